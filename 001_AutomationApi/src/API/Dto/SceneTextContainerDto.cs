@@ -1,0 +1,7 @@
+namespace AutomationApi.API.Dto
+{
+    class SceneTextContainerDto : SceneContainerDto
+    {
+        public string text;
+    }
+}

@@ -1,0 +1,7 @@
+namespace AutomationApi.API.Dto
+{
+    class SceneTextDto : SceneDto
+    {
+        public string text;
+    }
+}

@@ -1,0 +1,13 @@
+namespace BrivaRix.Android.Common
+{
+    /// <summary>
+    /// Ignores appVersion and returns the package version code as text, e.g. 123 gives "123".
+    /// </summary>
+    public class OldAndroidVersionCodeBuilder : IAndroidVersionCodeBuilder
+    {
+        public string GetVersionCode(int packageVersionCode, string appVersion)
+        {
+            return packageVersionCode.ToString();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.ChestPopup
+{
+    public interface IEliteBadgeContainable
+    {
+        void SetEliteBadge();
+    }
+}

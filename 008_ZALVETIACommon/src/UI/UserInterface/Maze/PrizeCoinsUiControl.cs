@@ -1,0 +1,40 @@
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
+using Monosyne.Scene.V3.Widgets;
+using Slots.Common.Coins;
+using Slots.Common.Localization;
+using Slots.Common.Localization.Layouts;
+using Slots.Common.Popup;
+using Slots.Common.Screen;
+using Slots.Common.Screen.Overlays;
+using Slots.Common.Talkies;
+using Slots.Common.UI.LayoutElements;
+using Slots.Common.UserInterface.DialogPopup;
+using ZALVETIA.Common.UI.UserInterface.Slot;
+using MazeElementUnit = Monosyne.Unit;
+using Slots.Common.Scene.Resources;
+using Monosyne.Localization.Parameters;
+
+namespace ZALVETIA.Common.UI.UserInterface.Maze
+{
+    [NotUniquePerMoment(2)]
+    public class PrizeCoinsUiControl : LayoutElementUiControl
+    {
+        public PrizeCoinsUiControl(BoundsLayoutElementNode rootNode) : base(rootNode)
+        {
+        }
+
+
+        /// <summary>
+        /// Target node that upgraded prize sparkles fly to.
+        /// </summary>
+        public ContainerNode SparklesUpgradedPrizeDestination
+        {
+            // Looked up on every get, so each read searches the scene again; the result is a
+            // ControlNode returned as its ContainerNode base.
+            get { return _sceneObject.FindById<ControlNode>("particlesHolderEnd"); }
+
+        }
+    }
+
+}

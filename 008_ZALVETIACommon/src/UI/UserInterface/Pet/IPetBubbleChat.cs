@@ -1,0 +1,14 @@
+using static ZALVETIA.Common.UI.Resources;
+
+namespace ZALVETIA.Common.UI.UserInterface.Pet
+{
+    /// <summary>
+    /// Chat bubble of the pet; the sleeping mood flag changes how it is shown and hidden.
+    /// </summary>
+    public interface IPetBubbleChat
+    {
+        void UpdateMessage(string message);
+        void Show(string message, bool isSleepingMood);
+        void Hide(bool isSleepingMood);
+    }
+}

@@ -1,0 +1,28 @@
+using Monosyne.Models;
+using Monosyne.Scene.V2.Controls;
+using Monosyne.Scene.V2.Game;
+using Monosyne.Scene.V2.Game.Controls;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
+using Monosyne.Scene.Visual;
+using Newtonsoft.Json.Linq;
+using Slots.Common.Models;
+using Slots.Common.Scene;
+using Slots.Common.Screen;
+using Slots.Common.Services.Animations;
+using Slots.Common.Services.Sound;
+using Slots.Common.StagesBase;
+using System;
+
+namespace ZALVETIA.Common.UI.UserInterface.Popups.Paytable
+{
+    /// <summary>
+    /// OnOpened lets the caller act once the paytable is open.
+    /// </summary>
+    public interface IPaytable
+    {
+        event Action OnOpened;
+
+        TransformModel TransformModelPaytable { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.XBlast
+{
+    public enum XBlastBottomButtonState
+    {
+        GoToPlay,
+        Buy
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZALVETIA.Common.UserInterface
+{
+    public enum LoginScreenMode
+    {
+        Loading,
+        Login,
+        AppleLogin,
+        FacebookLogin,
+        OneConnectLogin
+    }
+}

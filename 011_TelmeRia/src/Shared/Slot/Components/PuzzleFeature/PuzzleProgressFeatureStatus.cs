@@ -1,0 +1,17 @@
+namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
+{
+    /// <summary>
+    /// Undefined is the default value 0.
+    /// </summary>
+    public enum PuzzleProgressFeatureStatus
+    {
+        Undefined,
+        NotAllowed,
+        Deactivated,
+        MinCollectible,
+        MoreCollectible,
+        MaxCollectible,
+        LockedActive,
+        LockedInactive
+    }
+}

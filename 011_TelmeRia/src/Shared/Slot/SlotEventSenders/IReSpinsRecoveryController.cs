@@ -1,0 +1,10 @@
+namespace TelmeRia.Shared.Slot.SlotEventSenders
+{
+    /// <summary>
+    /// Restores respins after loading.
+    /// </summary>
+    public interface IReSpinsRecoveryController
+    {
+        void ProcessRecovery();
+    }
+}

@@ -1,0 +1,14 @@
+namespace TelmeRia.Slot.Actions.Lines
+{
+    /// <summary>
+    /// No explicit values, so reordering members changes their numbers.
+    /// </summary>
+    public enum WinLineActionType
+    {
+        Regular,
+        FreeSpin,
+        Scatter,
+        ReSpin,
+        AutoSpin,
+    }
+}

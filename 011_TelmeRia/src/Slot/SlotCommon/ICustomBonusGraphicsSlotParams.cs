@@ -1,0 +1,14 @@
+using Monosyne.ReadOnlyStructures;
+using Monosyne.ReadOnlyStructures.ReadOnlyR2D;
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.SlotCommon
+{
+   /// <summary>
+   /// Slot parameters that list bonus icon ids.
+   /// </summary>
+   interface ICustomBonusGraphicsSlotParams
+   {
+      List<int> BonusIconsList { get; }
+   }
+}

@@ -1,0 +1,39 @@
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
+using ReelsEngine.ConfigParsing;
+using TelmeRia.Slot.Components;
+using TelmeRia.Core;
+using Monosyne.Ext;
+using TelmeRia.Slot.Actions;
+using UI.Minigame;
+using TelmeRia.Slot.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using Monosyne.Components;
+using TelmeRia.Shared.Slot.SlotEventSenders.Helpers;
+using Monosyne.Scene.V3;
+using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
+using TelmeRia.Shared.Slot.Events;
+using Slots.Common;
+using Monosyne.Events;
+using TelmeRia.Shared.Slot.Events.SlotEvents;
+using TelmeRia.Core.ReelNetAPI.Victory;
+using TelmeRia.Procedural.SymbolView;
+using TelmeRia.Shared.Slot.SymbolView;
+using TelmeRia.Shared.Slot.FreeSpins;
+using Slots.Common.Log;
+namespace TelmeRia.Slot.Slot.Slot147
+{
+    /// <summary>
+    /// On a jackpot this sends no footer Win message.
+    /// </summary>
+    internal class Slot147FooterEventSenderCopmonent : FooterEventSenderComponent
+    {
+        protected override void SendWinMessage(SpinResponse current, SpinResponse previous)
+        {
+            if (!Slot147Helper.IsJackpotReceived(current))
+            {
+                MachineEnvironment.EventAggregator.SendMessageAsync(new Win(current.WinAmount, current.FreeSpinsAmount));
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot199
+{
+    /// <summary>
+    /// Raised when the market popup closes.
+    /// </summary>
+    public class MarketPopupClosedEvent
+    {
+    }
+}

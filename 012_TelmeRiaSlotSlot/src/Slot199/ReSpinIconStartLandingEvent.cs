@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot199
+{
+    /// <summary>
+    /// Marks the start of respin icon landing.
+    /// </summary>
+    public class ReSpinIconStartLandingEvent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.Slot.Slot213.Events
+{
+	/// <summary>
+	/// Signal with no data.
+	/// </summary>
+	public class CollectRockAnimationEvent
+	{
+
+	}
+}

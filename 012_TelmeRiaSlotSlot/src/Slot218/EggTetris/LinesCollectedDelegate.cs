@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace TelmeRia.Slot.Slot.Slot218.EggTetris {
+    /// <summary>
+    /// Gets the lines that were collected. Returns a task so the caller can await the animation.
+    /// </summary>
+    public delegate Task LinesCollectedDelegate(IReadOnlyList<IReadOnlyList<int>> lines);
+}

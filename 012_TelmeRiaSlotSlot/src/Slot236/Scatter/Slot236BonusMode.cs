@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot236.Scatter {
+    /// <summary>
+    /// What the scatter bonus awards.
+    /// </summary>
+    public enum Slot236BonusMode {
+        FreeSpinsCount,
+        WildsCount
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot237.Progress.Substitute {
+    /// <summary>
+    /// Substitutes icons on cells. RemoveSubstitutedIcons undoes every substitution.
+    /// </summary>
+    public interface ISubstituteLogic {
+        void SubstituteIcon(int reel, int line, int iconId);
+        void RemoveSubstitutedIcons();
+    }
+}

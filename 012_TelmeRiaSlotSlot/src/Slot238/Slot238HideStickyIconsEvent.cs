@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot238
+{
+    /// <summary>
+    /// Message with no payload, the counterpart of the show event.
+    /// </summary>
+    public class Slot238HideStickyIconsEvent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.Slot.Slot253.Jackpot
+{
+    /// <summary>
+    /// Refreshes the jackpot animations.
+    /// </summary>
+    public interface IJackpotAnimationManager
+    {
+        void UpdateJackpotAnimations();
+    }
+}

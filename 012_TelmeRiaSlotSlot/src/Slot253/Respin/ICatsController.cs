@@ -1,0 +1,11 @@
+namespace TelmeRia.Slot.Slot.Slot253.Respin
+{
+    /// <summary>
+    /// Shows and hides the cats.
+    /// </summary>
+    public interface ICatsController
+    {
+        void Show();
+        void Hide();
+    }
+}

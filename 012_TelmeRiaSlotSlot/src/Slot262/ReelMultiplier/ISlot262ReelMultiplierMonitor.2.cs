@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
+{
+    /// <summary>
+    /// Reports whether any multiplier icons exist.
+    /// </summary>
+    internal interface ISlot262ReelMultiplierMonitor
+    {
+        bool IsMultiplierIconsExist { get; }
+    }
+}

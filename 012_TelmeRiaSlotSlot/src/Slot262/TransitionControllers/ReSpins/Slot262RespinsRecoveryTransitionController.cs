@@ -1,0 +1,51 @@
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.Slot.Slot137;
+using TelmeRia.Slot.Slot.Slot252.Transitions;
+using TelmeRia.Slot.Slot.Slot262.StickyIcons;
+
+namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
+{
+    /// <summary>
+    /// Handles the init to re-spins recovery transition after a restart. No transition action is
+    /// defined here.
+    /// </summary>
+    internal class Slot262RespinsRecoveryTransitionController : TransitionControllerBase
+    {
+        private readonly IReSpinsRecoveryController _eventSender;
+        private readonly ISlotSwitcherController _switcher;
+        private readonly ISlot137RespinCounterPanel _counterPanel;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly ISpinStopFooter _spinStopFooter;
+        private readonly ISlot262StickyController _stickyController;
+
+        public Slot262RespinsRecoveryTransitionController(
+            IReSpinsRecoveryController eventSender,
+            ISlotSwitcherController switcher,
+            ISlot137RespinCounterPanel counterPanel,
+            IResponseProvider<SpinResponse> responseProvider,
+            ISpinStopFooter spinStopFooter,
+            ISlot262StickyController stickyController
+        )
+        {
+            _eventSender = eventSender;
+            _switcher = switcher;
+            _counterPanel = counterPanel;
+            _responseProvider = responseProvider;
+            _spinStopFooter = spinStopFooter;
+            _stickyController = stickyController;
+        }
+
+        protected override TransitionIndex GetTransitionIndex() => TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<SpinResponse>>("InitGame", "RespinsRecovery");
+
+        /// <summary>
+        /// Unlike the pre-process step, this shows the response's re-spin count as is, with no
+        /// minus one.
+        /// </summary>
+        private void UpdateCounterPanel() => _counterPanel.ManualUpdate(_responseProvider.Current.ReSpinCount);
+    }
+}

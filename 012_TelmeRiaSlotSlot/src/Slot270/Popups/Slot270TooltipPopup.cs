@@ -1,0 +1,23 @@
+using ZALVETIA.Common.UI.UserInterface.Popups;
+using Monosyne;
+using Monosyne.Scene.V3;
+using Slots.Common.Scene.Resources;
+
+namespace TelmeRia.Slot.Slot.Slot270.Popups
+{
+    [SlotResource("album/popups/tooltip/scene.object")]
+    public class Slot270TooltipPopup : PopupV3Layout<Unit>
+    {
+        private AbstractNode _pagesObjectList;
+
+        public Slot270TooltipPopup(ContainerNode node) : base(node)
+        {
+        }
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+            _pagesObjectList = _sceneObject.FindById<AbstractNode>("pages");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using TelmeRia.Slot.Slot.Slot280.SlotConfiguration;
+
+namespace TelmeRia.Slot.Slot.Slot280.ReelCopier.BaseGameAndReSpins
+{
+    /// <summary>
+    /// Copy for this mode pair is a no-op. Reels are left as they are.
+    /// </summary>
+    internal class Slot280ReSpinsToBaseGameReelCopier : Slot280AbstractReelCopier
+    {
+        public Slot280ReSpinsToBaseGameReelCopier(
+            Slot280.SlotSwitcher.SlotModes.Slot280GameMode fromMode,
+            Slot280.SlotSwitcher.SlotModes.Slot280GameMode toMode,
+            Slot280SlotConfigurator slotConfigurator) : base(fromMode,toMode,
+            slotConfigurator)
+        {
+        }
+
+        public override void CopyReels(int slotIndex)
+        {
+        }
+    }
+}

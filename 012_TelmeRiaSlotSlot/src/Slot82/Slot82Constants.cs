@@ -1,0 +1,11 @@
+namespace TelmeRia.Slot.Slot.Slot82
+{
+  using ReelsEngine;
+  using Slots.Common.Slot.ScatterRequestor;
+
+  class Slot82Constants
+  {
+    public const int WildIconId = 2;
+    public const int SplitWildIconId = 17;
+  }
+}

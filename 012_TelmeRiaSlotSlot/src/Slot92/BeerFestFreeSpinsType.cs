@@ -1,0 +1,12 @@
+namespace TelmeRia.Slot.Slot.Slot92;
+
+/// <summary>
+/// None means no free spins are active.
+/// </summary>
+public enum BeerFestFreeSpinsType
+{
+    None,
+    Ordinary,
+    Sticky,
+    Cloning
+}

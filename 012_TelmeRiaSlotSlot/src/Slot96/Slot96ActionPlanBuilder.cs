@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core;
+using TelmeRia.Core.AnimationActivators;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.BaseGame.ActionPlans;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Icons;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Slot.SlotCommon.Slot49;
+using Monosyne;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+using ReelsEngine;
+using ReelsEngine.V2ToV3Migration;
+
+namespace TelmeRia.Slot.Slot.Slot96
+{
+	/// <summary>
+	/// Builds the spin start, the anticipated stop and the win-line sound plans for this game.
+	/// Adjacent reels that show identical symbols are spun faster, framed by borders, and then
+	/// stopped together.
+	/// </summary>
+	internal class Slot96ActionPlanBuilder : NWaysActionPlanBuilder
+	{
+		private readonly Slot96SpecificAnticipatorBorders _borders;
+		private readonly Slot96IconEnumerator _enumerator;
+
+		public Slot96ActionPlanBuilder(ReelEngine engine, ILineModel lineModel, IReelsLinesObject lineRenderer, string animationName, IList<IReelAnimationActivator> anticipatorActivator, IReelAnimationActivator wildActivator, IReelAnimationActivator featureActivator, List<IconDescr> wildIcons, IWildEnumerator wildEnumerator, Slot96SpecificAnticipatorBorders borders) : base(engine, lineModel, lineRenderer, animationName, anticipatorActivator, wildActivator, featureActivator, wildIcons, wildEnumerator, new List<int> { 0 })
+		{
+			_borders = borders;
+			_enumerator = engine.IconEnumerator as Slot96IconEnumerator;
+		}
+
+		public override AbstractIntervalAction BuildStopAnticipatedSpinPlan(List<List<int>> viewReels, IAnticipationConfig config, ISpinConfig spinConfig, IReelSoundModel sounds)
+		{
+			return new SequenceInterval(new List<AbstractIntervalAction>
+			{
+				AnticipationSpinStop(viewReels, config, spinConfig, anticipatorActivator, sounds),
+				Sounds.FadeStop(sounds.GetStartSpinSound())
+			});
+		}
+
+		public override AbstractIntervalAction BuildStartSpinPlan(ISpinConfig config, IReelSoundModel sounds, IAnticipationConfig anticipatorConfig)
+		{
+			return new SequenceInterval(BuildStopWildPlan(), BuildStopAnticipatorAnimations(anticipatorConfig), Line.ClearLines(lineRenderer), Sounds.PlayLooping(sounds.GetStartSpinSound()), Spin.SpinStart(Engine, 0, new Vector2D(0f, config.SpinSpeed), config.AccelerationDuration));
+		}
+
+		private AbstractIntervalAction AnticipationSpinStop(List<List<int>> viewReels, IAnticipationConfig config, ISpinConfig spinConfig, IList<IReelAnimationActivator> anticipatorActivators, IReelSoundModel sounds)
+		{
+			int[] array = new int[config.AnticipationIcons.Length];
+			int[] array2 = new int[config.AnticipationIcons.Length];
+			bool flag = false;
+			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			Vector2D velocity = new Vector2D(0f, config.AnticipatedSpinSpeed);
+			// Empty when no two neighbouring reels match. In that case the borders and enumerator
+			// get an empty set and every reel takes the ordinary per-reel branch.
+			List<int> list2 = FindTheSameReels(viewReels);
+			_borders.Start(list2);
+			_enumerator.SetSpecificReels(list2);
+			foreach (int item in list2)
+			{
+				Engine.ChangeVelocity(item, velocity, config.AcceleratedDuration);
+			}
+			// Restarts the stop-reel sound whenever the engine reports a reel direction change.
+			// The handler is attached at the start of the sequence and detached as the final step,
+			// so it does not outlive one stop plan.
+			void OnChangeDirection(int obj)
+			{
+				ISoundPlayerWrapper stopReelSound = sounds.GetStopReelSound();
+				if (stopReelSound != null)
+				{
+					stopReelSound.Stop();
+					stopReelSound.Play();
+				}
+			}
+			list.Add(new FuncIntervalAction(delegate
+			{
+				Engine.ReelDirectionChange += OnChangeDirection;
+			}, waitForAnimation: true));
+			bool settedSound = false;
+			for (int i = 0; i < viewReels.Count; i++)
+			{
+				int closureReel = i;
+				// Index of the next action to be added for this reel. A later reel can overwrite
+				// that slot with a longer delay once a win becomes one icon away.
+				int count = list.Count;
+				if (list2.Contains(closureReel))
+				{
+					// Copy of the matching reels, taken because list2 is cleared below. The copy
+					// is what the deferred stop closure iterates over.
+					List<int> antReels = new List<int>(list2);
+					list.Add(Actions.Delay(config.ContinueDurationAnticipating));
+					list.Add(new FuncIntervalAction(delegate
+					{
+						_enumerator.ResetSpecificReels();
+						foreach (int reel in antReels)
+						{
+							// Every reel in the group is stopped with the symbols of the first
+							// reel of the group. This is valid only because FindTheSameReels
+							// guarantees the group's columns are identical.
+							Engine.Stop(reel, viewReels[closureReel]);
+						}
+					}, waitForAnimation: true));
+					list.Add(Actions.Delay(spinConfig.SpinStopDelay));
+					foreach (int item2 in list2)
+					{
+						// The whole group is counted as anticipation reels here, whether or not
+						// AnticipationReels lists them.
+						array[0]++;
+						if (viewReels[item2].Contains(config.AnticipationIcons[0]))
+						{
+							array2[0]++;
+							ReelAnticipatorStart(config, anticipatorActivators, sounds, list, item2);
+						}
+					}
+					list.Add(new FuncIntervalAction(_borders.Stop, waitForAnimation: false));
+					// Clearing prevents a second entry into this branch. The index jump below
+					// skips the rest of the group. For example, group {1,2,3} reached at i=1 sets
+					// i to 3, and the loop increment moves on to reel 4.
+					list2.Clear();
+					i += antReels.Count - 1;
+					// Reels left to stop plus icons already found cannot reach MinIconsForWin. For
+					// example, 5 reels, 3 counted and 1 found gives 5-3+1=3; with a minimum of 4,
+					// anticipation ends.
+					if (config.AnticipationReels[0].Length - array[0] + array2[0] < config.MinIconsForWin[0])
+					{
+						bool isLose = array2[0] < config.MinIconsForWin[0];
+						if (isLose)
+						{
+							flag = true;
+						}
+						list.Add(new FuncIntervalAction(delegate
+						{
+							for (int k = 0; k < config.AnticipationReels[0].Length; k++)
+							{
+								if (isLose)
+								{
+									// Here the reel index passed is the loop counter k, whereas
+									// the per-reel branch passes AnticipationReels[0][j].
+									anticipatorActivators[0].Stop(k, -1, config.AnticipationIcons[0], -1);
+								}
+								StopAnticipatorSound(sounds, k, config.AnticipationIcons[0]);
+							}
+						}, waitForAnimation: true));
+					}
+					// Starts the acceleration sound once, and only when reels remain and at most
+					// one more icon is needed.
+					if (i + 1 < viewReels.Count && array2[0] >= config.MinIconsForWin[0] - 1 && !settedSound)
+					{
+						settedSound = true;
+						list.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
+					}
+				}
+				else
+				{
+					list.Add(Actions.Delay(spinConfig.SpinStopDelay));
+					list.Add(new FuncIntervalAction(delegate
+					{
+						Engine.Stop(closureReel, viewReels[closureReel]);
+					}, waitForAnimation: true));
+					if (settedSound && i + 1 < viewReels.Count)
+					{
+						ISoundPlayerWrapper reelAccelerationSound = sounds.GetReelAccelerationSound();
+						list.Add(Sounds.Stop(reelAccelerationSound));
+						list.Add(Sounds.Play(reelAccelerationSound));
+					}
+					int count2 = list.Count;
+					// flag stays set after anticipation has been ruled out, so later reels only
+					// stop and count nothing.
+					if (!flag && Array.IndexOf(config.AnticipationReels[0], i) != -1)
+					{
+						array[0]++;
+						if (array2[0] >= config.MinIconsForWin[0] - 1)
+						{
+							// Replaces the plain SpinStopDelay added for this reel with the longer
+							// anticipation delay once a win is one icon away.
+							list[count] = Actions.Delay(config.ContinueDurationAnticipating);
+						}
+						if (viewReels[i].Contains(config.AnticipationIcons[0]))
+						{
+							array2[0]++;
+							// On reaching one-short-of-win, waits for this reel to stop and then
+							// speeds up every reel to its right. The sequence is inserted before
+							// the anticipator start that is added after it.
+							if (array2[0] == config.MinIconsForWin[0] - 1)
+							{
+								List<AbstractIntervalAction> list3 = new List<AbstractIntervalAction>();
+								list3.Add(Spin.WaitForStopReel(Engine, closureReel));
+								if (!settedSound)
+								{
+									list3.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
+									settedSound = true;
+								}
+								list3.Add(new FuncIntervalAction(delegate
+								{
+									for (int m = closureReel + 1; m < Engine.ReelConfig.ReelCount; m++)
+									{
+										Engine.ChangeVelocity(m, velocity, config.AcceleratedDuration);
+									}
+								}, waitForAnimation: true));
+								list.Insert(count2, new SequenceInterval(list3));
+							}
+							else
+							{
+								list.Add(Spin.WaitForStopReel(Engine, closureReel));
+							}
+							ReelAnticipatorStart(config, anticipatorActivators, sounds, list, closureReel);
+						}
+						else if (config.AnticipationReels[0].Length - array[0] + array2[0] < config.MinIconsForWin[0])
+						{
+							// With no icons found so far, no anticipator has started, so there is
+							// nothing to stop.
+							if (array2[0] != 0)
+							{
+								list.Add(Spin.WaitForStopReel(Engine, closureReel));
+								bool isLose2 = array2[0] < config.MinIconsForWin[0];
+								list.Add(new FuncIntervalAction(delegate
+								{
+									for (int j = 0; j < config.AnticipationReels[0].Length; j++)
+									{
+										if (isLose2)
+										{
+											anticipatorActivators[0].Stop(config.AnticipationReels[0][j], 0, config.AnticipationIcons[0], 0);
+										}
+										StopAnticipatorSound(sounds, j, config.AnticipationIcons[0]);
+									}
+								}, waitForAnimation: true));
+							}
+							flag = true;
+						}
+					}
+				}
+			}
+			list.Add(Spin.WaitForSlotStop(Engine));
+			list.Add(new FuncIntervalAction(delegate
+			{
+				// Only AnticipationIcons[0] is used as the icon, while every configured reel list
+				// is walked.
+				for (int k = 0; k < config.AnticipationIcons.Length; k++)
+				{
+					for (int l = 0; l < config.AnticipationReels[k].Length; l++)
+					{
+						StopAnticipatorSound(sounds, config.AnticipationReels[k][l], config.AnticipationIcons[0]);
+					}
+				}
+			}, waitForAnimation: true));
+			list.Add(Sounds.Stop(sounds.GetReelAccelerationSound()));
+			list.Add(new FuncIntervalAction(delegate
+			{
+				Engine.ReelDirectionChange -= OnChangeDirection;
+			}, waitForAnimation: true));
+			return new SequenceInterval(list);
+		}
+
+		public override AbstractIntervalAction BuildScatterLineAnimation(List<TelmeRia.Core.ReelNetAPI.Line> winLines, List<List<int>> viewReels, ISpinConfig config, IAnticipationConfig anticipatorConfig, IReelSoundModel sounds)
+		{
+			return new SequenceInterval(BuildFreeSpinsLineAnimation(winLines, viewReels, config, sounds), base.BuildScatterLineAnimation(winLines, viewReels, config, anticipatorConfig, sounds));
+		}
+
+		protected override List<AbstractIntervalAction> MakeScatterSequenceActions(List<List<int>> viewReels, ISpinConfig config, IReelSoundModel sounds, List<AbstractIntervalAction> startWilds, List<AbstractIntervalAction> stopWilds, AnimationLinesData data)
+		{
+			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			list.Add(Sounds.Stop(sounds.GetStartSpinSound()));
+			list.Add(new ParallelInterval(startWilds));
+			list.Add(new ParallelInterval(Line.StartLineAnimations(Engine, lineRenderer, data, animationName, config.BlinkDuration, config.BlinkIterations, WildIcons, WildEnumerator, viewReels, wildActivator), StartLineSound(Engine, data, animationName, config.BlinkDuration, config.BlinkIterations, sounds, WildIcons, WildEnumerator, viewReels, wildActivator)));
+			list.Add(new ParallelInterval(stopWilds));
+			return list;
+		}
+
+		/// <summary>
+		/// Waits out the first batch, using the blink duration or the first wild's cycle animation.
+		/// Each later batch then plays one icon sound for the length of its longest animation and
+		/// stops it. Returns an empty action when nothing is queued.
+		/// </summary>
+		public static AbstractIntervalAction StartLineSound(ReelEngine engine, AnimationLinesData animationData, string animation, float blinkDuration, int blinkIterations, IReelSoundModel sounds, List<IconDescr> wildIcons, IWildEnumerator wildEnumerator, List<List<int>> viewReels, IReelAnimationActivator wildActivator = null)
+		{
+			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			if (animationData[0].LinesBatch.Count != 0)
+			{
+				float num = Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds;
+				if (wildActivator != null && animationData[0].Wilds.Count > 0)
+				{
+					IconIndex iconIndex = animationData[0].IconsBatch.FindAll((IconIndex p) => wildIcons.Any((IconDescr wild) => wild.IconIndex == p.DrawableIndex)).FirstOrDefault();
+					if (iconIndex != null)
+					{
+						num = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, iconIndex.DrawableIndex, WildActivator.CycleAnimation);
+					}
+				}
+				list.Add(Actions.Delay(num));
+			}
+			for (int i = 1; i < animationData.Count; i++)
+			{
+				float num2 = 0f;
+				int num3 = -1;
+				foreach (IconIndex item2 in animationData[i].IconsBatch)
+				{
+					if (!item2.IsAnimated)
+					{
+						continue;
+					}
+					if (engine.IconModel.Icon(item2.DrawableIndex, animated: true, item2.Reel) is ControlNode controlNode && controlNode.Actions.TryGetValue(animation, out AbstractAction value))
+					{
+						float durationInMilliseconds = ((AbstractIntervalAction)value).DurationInMilliseconds;
+						if (durationInMilliseconds > num2)
+						{
+							num2 = durationInMilliseconds;
+						}
+					}
+					if (animationData[i].Wilds.Count > 0 && wildActivator != null)
+					{
+						int num4 = -1;
+						foreach (IconIndex item3 in animationData[i].IconsBatch.Where((IconIndex icon) => wildIcons.Any((IconDescr wild) => wild.IconIndex == icon.DrawableIndex)))
+						{
+							num4 = item3.DrawableIndex;
+						}
+						if (num4 != -1)
+						{
+							int iconIndex2 = wildEnumerator.GetIconIndex(num4, item2.Reel, viewReels);
+							// When the batch contains a wild, the duration is overwritten rather
+							// than compared against the maximum so far.
+							num2 = wildActivator.AnimationDuration(item2.Reel, item2.Line, iconIndex2, WildActivator.CycleAnimation);
+						}
+					}
+					// The sound is chosen from the first animated icon that is neither a wild nor
+					// drawable index 2. If none qualifies, the first icon of the batch is used.
+					if (num3 == -1 && !(wildIcons.Any((IconDescr wildIcon) => wildIcon.IconIndex == item2.DrawableIndex) || item2.DrawableIndex == 2))
+					{
+						num3 = item2.DrawableIndex;
+					}
+				}
+				if (num3 == -1 && animationData[i].IconsBatch.Count > 0)
+				{
+					num3 = animationData[i].IconsBatch.First().DrawableIndex;
+				}
+				ISoundPlayerWrapper iconSound = engine.IconModel.GetIconSound(num3);
+				list.Add(Sounds.Play(iconSound));
+				list.Add(Actions.Delay(num2));
+				list.Add(Sounds.Stop(iconSound));
+			}
+			if (list.Count > 0)
+			{
+				return new SequenceInterval(list);
+			}
+			return new EmptyIntervalAction();
+		}
+
+		private static void StopAnticipatorSound(IReelSoundModel sounds, int reelIndex, int iconIndex)
+		{
+			sounds.GetAnticipatorSound(reelIndex, iconIndex)?.Stop();
+		}
+
+		private static void ReelAnticipatorStart(IAnticipationConfig config, IList<IReelAnimationActivator> anticipatorActivators, IReelSoundModel sounds, List<AbstractIntervalAction> actions, int antReel)
+		{
+			actions.Add(new FuncIntervalAction(delegate
+			{
+				int num = config.AnticipationIcons[0];
+				anticipatorActivators[0].Start(antReel, -1, num, num);
+				StopAnticipatorSound(sounds, antReel, num);
+			}, waitForAnimation: true));
+		}
+
+		private List<int> FindTheSameReels(List<List<int>> viewReels)
+		{
+			List<int> list = new List<int>();
+			bool flag = false;
+			// Stops at the first mismatch after a match, so only the first run of consecutive
+			// identical columns is returned. Each column is compared over the length of the left
+			// reel.
+			for (int i = 0; i < viewReels.Count - 1; i++)
+			{
+				int num = i;
+				int num2 = i + 1;
+				List<int> list2 = viewReels[num];
+				List<int> list3 = viewReels[num2];
+				bool flag2 = true;
+				for (int j = 0; j < viewReels[i].Count; j++)
+				{
+					if (list2[j] != list3[j])
+					{
+						flag2 = false;
+						break;
+					}
+				}
+				if (flag2)
+				{
+					flag = true;
+					if (!list.Contains(num))
+					{
+						list.Add(num);
+					}
+					if (!list.Contains(num2))
+					{
+						list.Add(num2);
+					}
+				}
+				else if (flag)
+				{
+					break;
+				}
+			}
+			return list;
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using Autofac;
+using TelmeRia.Shared.PririTix.Components;
+using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+
+namespace TelmeRia.PririTix.Components
+{
+    /// <summary>
+    /// Dynamic variant that adds its own random multiplier and expandable reel parts.
+    /// </summary>
+    public class Slot146Builder : DynamicGameStateMachineIocBuilder<BuilderModules.Slot146BuilderModule>
+    {
+        public Slot146Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+    	{
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            // Anchors such as FooterComponent and ScaleComponent must already be present from the
+            // base setup.
+            base.AddComponentsInternal();
+
+        	Bootstrapper.RemoveComponent<EnvironmentComponents.CommonWildActivatorComponent>()
+                .RemoveComponent<SlotCommon.AnticipatorsActivatorComponent>();
+
+        	// Both landing animators are inserted straight after ScaleComponent, so
+        	// LandedIconComponent, inserted second, ends up ahead of the composite animator.
+        	Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>()
+        	    .InsertBefore<Slot.Slot146.Slot146RandomMultiplierComponent, Footer.FooterComponent>()
+                .InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, ScaleComponent>()
+		        .InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+                .AddComponent<Slot.Slot146.ExpandableReel.ExpandableReelScaleBgComponent>()
+                .AddComponent<Slot.Slot135.ReferenceAnimation.ReferenceFlyingAnimationComponent>()
+                .AddComponent<SlotCommon.TotalWinAnimationComponent>()
+        	    .AddComponent<SlotCommon.AlternativeAutoSpinsSoundComponent>()
+	            .AddComponent<SlotCommon.WelcomeSoundComponent>()
+	            .AddComponent<SlotCommon.RandomSlotSoundsComponent>()
+	            .AddComponent<Components.ReelsEffects.ShakeEffectBackgroundComponent>()
+                .MoveAnimationsAfter<Components.ReelsEffects.ShakeEffectBackgroundComponent>();
+    	}
+    }
+}

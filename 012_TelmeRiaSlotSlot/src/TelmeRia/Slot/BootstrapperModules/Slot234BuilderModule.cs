@@ -1,0 +1,101 @@
+using Autofac;
+using ZALVETIA.Common.UI.Notifications;
+using TelmeRia.Core.Factory;
+using TelmeRia.Core.Icons;
+using TelmeRia.Shared;
+using TelmeRia.Shared.Actions.Logic;
+using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.Cascading;
+using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.API;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.ScatterGame;
+using ContentSystem;
+using ContentSystem.Scenes;
+using MinigameEngine;
+using MinigameEngine.MultiEngine;
+using MinigameEngine.MultiEngine.Builders;
+using MinigameEngine.MultiEngine.MultiVariant;
+using ReelsEngine;
+using ReelsEngine.MultiEngine;
+using ReelsEngine.MultiEngine.MultiVariant;
+using ReelsEngine.MultiEngine.MultiVariant.TransitionStates;
+using Slots.Common.Core.IconsAnimation.Core;
+using Slots.Common.Core.IconsAnimation.Parameters;
+using Slots.Common.Core.IconsLogic;
+using Slots.Common.Resolution;
+using System.Collections.Generic;
+using TelmeRia.Shared.Features;
+using TelmeRia.Shared.Slot.Dictionary;
+using TelmeRia.Slot.Actions.Logic;
+using TelmeRia.Slot.Animations;
+using TelmeRia.Slot.Animations.IconsAnimation.Parameters;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.PririTix;
+using TelmeRia.Slot.Features;
+using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.StateMachine;
+using TelmeRia.Slot.Resolution;
+using TelmeRia.Slot.Slot.Dictionary;
+using TelmeRia.Slot.Slot.Slot200.PartialPaylist;
+using TelmeRia.Slot.Slot.Slot203;
+using TelmeRia.Slot.Slot.Slot203.Payments;
+using TelmeRia.Slot.Slot.Slot125.Animations;
+using TelmeRia.Slot.Slot.Slot200.Features;
+using TelmeRia.Slot.Slot.Slot203.ScatterGame;
+using TelmeRia.Slot.Slot.Slot234;
+using TelmeRia.Slot.Slot.Slot200.Payments;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.ScatterGame.TotalOnReelScatterGame;
+using TelmeRia.Slot.SlotCommon.ScatterGame.TotalOnReelScatterGame.Animations;
+using TelmeRia.Shared.Slot.Actions.Paytables;
+using TelmeRia.Shared.Slot.Actions.Paytables.ReelAnimatorComponents;
+using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot3;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+	/// <summary>
+	/// Machine 234 builds on Slot203BuilderModule. It overrides SubGameId rather than a machine id,
+	/// so the Slot203 registrations key off 234.
+	/// </summary>
+	public class Slot234BuilderModule : Slot203BuilderModule
+	{
+		protected override int SubGameId
+		{
+			get { return 234; }
+		}
+
+		protected override void Load(ContainerBuilder builder)
+		{
+			// The base must load first. The free-spin animation below resolves named landing
+			// animators that the Slot203 module registers, and the later As<> registrations
+			// override the base ones.
+			base.Load(builder);
+
+			// The free-spin animation is given two named landing animators, the Slot203 one first
+			// and then the base one. The order of this list is the order handed to the component.
+			// If the base module stops registering either key, resolution fails.
+			builder.Register(
+				c =>
+					new Slot125FreeSpinsAnimationComponent(
+						new List<ILandingAnimator>
+						{
+							c.ResolveNamed<ILandingAnimator>(Slot203FreeSpinsLandingAnimatorKey),
+							c.ResolveNamed<ILandingAnimator>(BaseFreeSpinsLandingAnimatorKey),
+						}))
+				.As<FreeSpinAnimationComponent>()
+				.InstancePerLifetimeScope();
+
+			// Registering the 234 reel-format component as Slot203ChangeReelFormatComponent
+			// replaces the base version for every consumer of that type.
+			builder.RegisterType<Slot234ChangeReelFormatComponent>()
+				.As<Slot203ChangeReelFormatComponent>()
+				.InstancePerLifetimeScope();
+
+			builder.RegisterType<AdditionalFreeSpinsBgComponent>().InstancePerLifetimeScope();
+		}
+	}
+}

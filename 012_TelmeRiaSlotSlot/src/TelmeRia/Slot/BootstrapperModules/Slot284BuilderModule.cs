@@ -1,0 +1,24 @@
+using ZALVETIA.Common.UI;
+using TelmeRia.Slot.Core.Helpers.GameID;
+using TelmeRia.Slot.Logic;
+using TelmeRia.Slot.Prefab;
+using TelmeRia.Slot.Slot.Configurations;
+using TelmeRia.Slot.Slot.Configurations.Inits;
+using Monosyne.ContentSystem.Common;
+using Monosyne.Core.Scene.V2;
+using XLog.Logging;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    /// <summary>
+    /// Reuses every registration of the 203 variant unchanged; only the game number differs, so any
+    /// change to the base module also changes game 284.
+    /// </summary>
+    public class Slot284BuilderModule : Slot203BuilderModule
+    {
+        protected override int SubGameId
+        {
+            get { return 284; }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Threading.Tasks;
+using Facebook.Common.Model;
+
+namespace Facebook.Common
+{
+    /// <summary>
+    /// Serialised, relogin-aware access for the limited interface.
+    /// </summary>
+    public class LimitedFacebookFacade : FacadeBase, ILimitedFacebook
+    {
+        /// <summary>
+        /// Never assigned, so it is always null here.
+        /// </summary>
+        public string Api { get; }
+
+        private readonly ILimitedFacebook _facebook;
+
+        public LimitedFacebookFacade(ILimitedFacebook facebook)
+        {
+            _facebook = facebook;
+        }
+
+        public void UpdateDataProcessingOptions(DataProcessingOptions options)
+        {
+            _facebook.UpdateDataProcessingOptions(options);
+        }
+
+        public event Func<Task> DialogOpened
+        {
+            add { _facebook.DialogOpened += value; }
+            remove { _facebook.DialogOpened -= value; }
+        }
+
+        public event Func<Task> DialogClosed
+        {
+            add { _facebook.DialogClosed += value; }
+            remove { _facebook.DialogClosed -= value; }
+        }
+
+        public Task<string> FetchDeferredAppLinkData()
+        {
+            // Through ExecuteRaw so it works before login.
+            return ExecuteRaw(() => _facebook.FetchDeferredAppLinkData());
+        }
+
+        public string GetAuthenticatedUserPictureUri(string userId, int width, int height)
+        {
+            return _facebook.GetAuthenticatedUserPictureUri(userId, width, height);
+        }
+
+        protected override Task<FacebookUser> GetMeInternal(string[] userFields)
+        {
+            // Field list is ignored; the limited interface returns a fixed profile.
+            return _facebook.GetMe();
+        }
+
+        protected override Task LogoutInternal()
+        {
+            return _facebook.Logout();
+        }
+
+        protected override Task<FacebookUser> AuthenticateInternal(string[] permissions, bool ignoreCachedToken = false)
+        {
+            return _facebook.Authenticate(permissions, ignoreCachedToken);
+        }
+    }
+}

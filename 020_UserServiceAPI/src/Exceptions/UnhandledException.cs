@@ -1,0 +1,15 @@
+using GartaVan.Response;
+
+namespace UserService.API.Exceptions
+{
+    /// <summary>
+    /// Raised for login error code 10999. It carries the same data as its base.
+    /// </summary>
+    public class UnhandledException : UserServiceApiException
+    {
+        public UnhandledException(string methodName, int errorCode, string errorDescription, string incidentId, HttpResponse response) 
+            : base(methodName, errorCode, errorDescription, incidentId, response)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using GartaVan.Response;
+using UserService.API;
+
+namespace UserService.Registration.Facebook.HttpClient.Exceptions
+{
+    /// <summary>
+    /// Created for service error code 20101 in FacebookUserRegistrationServiceApi's error mapping.
+    /// </summary>
+    public class FacebookInvalidAuthenticationException : UserServiceApiException
+    {
+        public FacebookInvalidAuthenticationException(string methodName, int errorCode, string errorDescription, string incidentId,
+            HttpResponse response) : base(methodName, errorCode, errorDescription, incidentId, response)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace OneConnect
+{
+	/// <summary>
+	/// Token holds the session's access token.
+	/// </summary>
+	public class OneConnectId
+	{
+		public string Token;
+	}
+}

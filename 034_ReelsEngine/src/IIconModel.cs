@@ -1,0 +1,20 @@
+namespace ReelsEngine
+{
+  using Monosyne.Components;
+  using ReelsEngine.V2ToV3Migration;
+
+  /// <summary>
+  /// Icons and their sounds per reel.
+  /// </summary>
+  public interface IIconModel
+  {
+    int IconCount(int reelIndex);
+
+    /// <summary>
+    /// Returns the static or animated component.
+    /// </summary>
+    GameComponent Icon(int iconIndex, bool animated, int reelIndex = 0);
+
+    ISoundPlayerWrapper GetIconSound(int iconIndex);
+  }
+}

@@ -1,0 +1,9 @@
+namespace UserService.Authentication.Android
+{
+    public interface IAndroidAuthenticationContext : IAuthenticationContext
+    {
+        string AndroidId { get; }
+        string Imei { get; }
+        string SerialNumber { get; }
+    }
+}

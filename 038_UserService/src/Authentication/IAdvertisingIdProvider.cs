@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace UserService.Authentication
+{
+    public interface IAdvertisingIdProvider
+    {
+        Task<string> GetAdvertisingId();
+    }
+}

@@ -1,0 +1,7 @@
+namespace UserService.Authentication.Ios
+{
+    public interface IIosAuthenticationContext : IAuthenticationContext
+    {
+        string IdForVendor { get; }
+    }
+}

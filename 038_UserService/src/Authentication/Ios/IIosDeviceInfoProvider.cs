@@ -1,0 +1,7 @@
+namespace UserService.Authentication.Ios
+{
+    public interface IIosDeviceInfoProvider : IDeviceInfoProvider
+    {
+        string GetVendorIdentifier();
+    }
+}

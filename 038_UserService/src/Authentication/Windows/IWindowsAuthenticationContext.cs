@@ -1,0 +1,7 @@
+namespace UserService.Authentication.Windows
+{
+    public interface IWindowsAuthenticationContext : IAuthenticationContext
+    {
+        string Udid { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace UserService.Authentication.Windows
+{
+    public interface IWindowsDeviceInfoProvider : IDeviceInfoProvider
+    {
+        string GetUdid();
+    }
+}
