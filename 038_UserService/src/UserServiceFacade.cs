@@ -92,7 +92,7 @@ namespace UserService
             CancellationToken cancellationToken)
         {
             // The session must belong to this same authenticator, not just any logged-in user.
-            if (!_authorizationContextProvider.IsLoggedIn(deletingAccountAuthenticator, logoutIfExpired: false))
+            if (!_authorizationContextProvider.IsLoggedIn(deletingAccountAuthenticator, validateSessionToken: false))
             {
                 throw new InvalidOperationException(
                     "You should be logged in under the same authenticator to Delete Account");
@@ -107,7 +107,7 @@ namespace UserService
         /// </summary>
         private void EnsureUserIsLoggedIn()
         {
-            if (!_authorizationContextProvider.IsLoggedIn(logoutIfExpired: false))
+            if (!_authorizationContextProvider.IsLoggedIn(validateSessionToken: false))
             {
                 throw new InvalidOperationException("You should be logged in to perform this operation");
             }

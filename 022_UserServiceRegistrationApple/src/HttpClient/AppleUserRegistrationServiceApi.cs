@@ -43,7 +43,7 @@ namespace UserService.Registration.Apple.HttpClient
                 identityToken = idToken
             };
 
-            var request = new HttpRequest(HttpMethod.POST, CompleteUrl(requestUrl)).WithJsonContent(DtoFormatter.Serialize(requestBodyContent));
+            var request = new HttpRequest(HttpMethod.Post, CompleteUrl(requestUrl)).WithJsonContent(DtoFormatter.Serialize(requestBodyContent));
             var response = await HttpService.GetStringResponseAsync(request, cancellationToken);
 
             // The method name is passed so that an error reply can name the call that failed.
@@ -59,7 +59,7 @@ namespace UserService.Registration.Apple.HttpClient
             };
             
             // Same body as registration, but the session token header selects the account to link.
-            var request = new HttpRequest(HttpMethod.POST, CompleteUrl(requestUrl)).WithJsonContent(DtoFormatter.Serialize(requestBodyContent)).AddHeader("sessionToken", sessionToken);
+            var request = new HttpRequest(HttpMethod.Post, CompleteUrl(requestUrl)).WithJsonContent(DtoFormatter.Serialize(requestBodyContent)).AddHeader("sessionToken", sessionToken);
             var response = await HttpService.GetStringResponseAsync(request, cancellationToken);
 
             // Connect has no reply body to parse, so the response is only validated.
@@ -70,7 +70,7 @@ namespace UserService.Registration.Apple.HttpClient
         {
             // As a GET this sends the identity token in the query string rather than in a body.
             var requestUrl = $"/{ServiceName}/connect/{applicationName}/evaluation/identitytoken?identityToken={idToken}";
-            var request = new HttpRequest(HttpMethod.GET, CompleteUrl(requestUrl)).AddHeader("sessionToken", sessionToken);
+            var request = new HttpRequest(HttpMethod.Get, CompleteUrl(requestUrl)).AddHeader("sessionToken", sessionToken);
             var response = await HttpService.GetStringResponseAsync(request, cancellationToken);
             return ValidateAndParseResponse<ConnectEvaluationResponse>(response, nameof(IdTokenConnectEvaluation));
         }

@@ -1,4 +1,3 @@
-using UserService.API.Registration.Requests;
 using UserService.Authenticators;
 
 namespace UserService.Registration.Facebook.SignedRequest

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Nucleus.Dto;
 using Nucleus.Endpoint;
 using Nucleus.Logging;
-using Nucleus.Serialization;
+using Telrania.Serialization;
 
 namespace Nucleus.Authorization
 {

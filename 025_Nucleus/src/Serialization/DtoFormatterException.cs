@@ -1,6 +1,6 @@
 using System;
 
-namespace Nucleus.Serialization
+namespace Telrania.Serialization
 {
     /// <summary>
     /// Thrown for serialization failures; the inner exception holds the cause.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Nucleus.Serialization
+namespace Telrania.Serialization
 {
     /// <summary>
     /// Converts DTOs to and from text.

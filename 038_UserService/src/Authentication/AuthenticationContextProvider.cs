@@ -71,7 +71,7 @@ namespace UserService.Authentication
             }
             catch (Exception e)
             {
-                _logger.Log(LogLevel.Warning, $"Failed to get {parameterName}. Reason: {e.Message}");
+                _logger.Log(LogLevel.Warn, $"Failed to get {parameterName}. Reason: {e.Message}");
             }
             return default(T);
         }

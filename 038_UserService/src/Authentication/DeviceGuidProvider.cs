@@ -31,7 +31,7 @@ namespace UserService.Authentication
             }
             catch (Exception e)
             {
-                _logger.Log(LogLevel.Warning, $"IPersistentStorage.RestoreData() failed trying to restore data from file '{_userServiceConfig.DeviceGuidPersistentStorageKey}'. Error: {e.Message}");
+                _logger.Log(LogLevel.Warn, $"IPersistentStorage.RestoreData() failed trying to restore data from file '{_userServiceConfig.DeviceGuidPersistentStorageKey}'. Error: {e.Message}");
             }
 
             if (deviceGuid == null)
@@ -49,7 +49,7 @@ namespace UserService.Authentication
                 }
                 catch (Exception e)
                 {
-                    _logger.Log(LogLevel.Warning, $"IPersistentStorage.StoreData() failed trying to store data to file '{_userServiceConfig.DeviceGuidPersistentStorageKey}'. Error: {e.Message}");
+                    _logger.Log(LogLevel.Warn, $"IPersistentStorage.StoreData() failed trying to store data to file '{_userServiceConfig.DeviceGuidPersistentStorageKey}'. Error: {e.Message}");
                 }
             }
 

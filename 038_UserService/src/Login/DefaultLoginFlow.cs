@@ -56,7 +56,7 @@ namespace UserService.Login
         /// </summary>
         public async Task ReloginAsync(CancellationToken cancellationToken)
         {
-            if (_authorizationContextProvider.IsLoggedIn(logoutIfExpired: true))
+            if (_authorizationContextProvider.IsLoggedIn(validateSessionToken: true))
                 return;
 
             await _refreshLastSessionStrategy.RefreshAsync(cancellationToken).ConfigureAwait(false);
