@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using Autofac;
 using BrivaRix.Tests.ClientLibraries;
 using GartaVan;
 using Melretix.Api.Http;
@@ -11,6 +12,9 @@ using UserService.API.Registration.Standalone.Exceptions;
 using UserService.Authentication;
 using UserService.Authentication.Ios;
 using UserService.Authentication.Windows;
+using UserService.Authorization;
+using UserService.Login.LoginOverRegistration.Registration;
+using UserService.Registration;
 using UserService.Registration.Standalone;
 using UserService.Registration.Standalone.Ios;
 using UserService.Registration.Standalone.Windows;
@@ -71,6 +75,23 @@ namespace BrivaRix.Tests.UserService
             Assert.Equal("s-1", delete.Headers["sessionToken"]);
             Assert.False(rig.Authorization.IsLoggedIn());
             Assert.False(File.Exists(Path.Combine(rig.StorageDirectory, "authorization")));
+        }
+
+        [Fact]
+        public async Task TheStandaloneModuleGivesTheFacadeThePlatformStrategies()
+        {
+            using var rig = new UserServiceRig();
+            var builder = new ContainerBuilder();
+            builder.RegisterType<RegistrationFacade>().As<IRegistrationFacade>().SingleInstance();
+            builder.RegisterInstance<IMobileUserRegistrationService>(new MobileUserRegistrationServiceApi(rig.Server.Url, new HttpService(), rig.Formatter));
+            builder.RegisterInstance<IAuthenticationContextProvider<IWindowsAuthenticationContext>>(new Context<IWindowsAuthenticationContext>(new WindowsAuthenticationContext { Udid = "u" }));
+            builder.RegisterInstance<IAuthorizationContextProvider>(rig.Authorization);
+            builder.RegisterModule(new StandaloneRegistrationModule<WindowsUserRegistrationStrategy, WindowsDeleteAccountStrategy>());
+
+            var facade = builder.Build().Resolve<IRegistrationFacade>();
+
+            Assert.Equal("lt-1", (await facade.Register(new StandaloneUserAuthenticator("win"), None)).LoginToken);
+            Assert.Equal(new[] { "POST /mobile-user-registration-service/registration/windows" }, rig.Calls);
         }
 
         private sealed class Context<T> : IAuthenticationContextProvider<T> where T : class
