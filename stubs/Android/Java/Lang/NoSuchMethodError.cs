@@ -1,0 +1,14 @@
+// Stands in for Java.Lang.NoSuchMethodError (java.lang.NoSuchMethodError: a Java method that no class of the object has).
+namespace Java.Lang
+{
+    public class NoSuchMethodError : Error
+    {
+        public NoSuchMethodError()
+        {
+        }
+
+        public NoSuchMethodError(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stands in for Java.Lang.NullPointerException (java.lang.NullPointerException: a call on a null Java reference).
+namespace Java.Lang
+{
+    public class NullPointerException : RuntimeException
+    {
+        public NullPointerException()
+        {
+        }
+
+        public NullPointerException(string message) : base(message)
+        {
+        }
+    }
+}
