@@ -10,9 +10,9 @@ namespace InAppPurchases.GooglePlay
         {
             switch (type)
             {
-                case SkuType.ITEM_TYPE_INAPP:
+                case SkuType.InApp:
                     return Model.ItemType.inapp;
-                case SkuType.ITEM_TYPE_SUBS:
+                case SkuType.Subscription:
                     return Model.ItemType.subs;
                 default:
                     return Model.ItemType.inapp;
@@ -31,11 +31,11 @@ namespace InAppPurchases.GooglePlay
             switch (type)
             {
                 case Model.ItemType.inapp:
-                    return SkuType.ITEM_TYPE_INAPP;
+                    return SkuType.InApp;
                 case Model.ItemType.subs:
-                    return SkuType.ITEM_TYPE_SUBS;
+                    return SkuType.Subscription;
                 default:
-                    return SkuType.ITEM_TYPE;
+                    return SkuType.None;
             }
         }
     }

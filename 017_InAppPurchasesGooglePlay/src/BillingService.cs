@@ -56,7 +56,7 @@ namespace InAppPurchases.GooglePlay
 
             if (client.IsReadyAndInAppsSupported())
             {
-                Capabilities |= BillingServiceCapabilities.InAppPurchases;
+                Capabilities |= BillingServiceCapabilities.InApps;
             }
             else
             {

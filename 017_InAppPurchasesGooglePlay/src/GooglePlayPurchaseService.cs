@@ -65,7 +65,7 @@ namespace InAppPurchases.GooglePlay
                 var result = await _initializationTask.ConfigureAwait(false);
                 // Ready only if one-time products can be bought; subscription support alone does
                 // not count.
-                return result.HasFlag(BillingServiceCapabilities.BuyProducts);
+                return result.HasFlag(BillingServiceCapabilities.InApps);
             }
             catch (Exception e)
             {
@@ -84,8 +84,8 @@ namespace InAppPurchases.GooglePlay
             // passes the check below and goes on to the store.
             var requiredBillingCapabilities = purchase.SkuType switch
             {
-                SkuType.Inapp => BillingServiceCapabilities.BuyProducts,
-                SkuType.Subs => BillingServiceCapabilities.Subscribe,
+                SkuType.InApp => BillingServiceCapabilities.InApps,
+                SkuType.Subscription => BillingServiceCapabilities.Subscriptions,
                 _ => BillingServiceCapabilities.None,
             };
             
@@ -199,14 +199,14 @@ namespace InAppPurchases.GooglePlay
 
             // One-time products are consumed so they can be bought again. Subscriptions are only
             // acknowledged.
-            if (type == ItemType.InApp)
+            if (type == ItemType.inapp)
             {
                 Log.Info($"Consuming {type} {purchase.ProductName}");
                 var responseCode = await _billingService.ConsumePurchase(token).ConfigureAwait(false);
                 return IsFullFillSuccessful(responseCode, recovery, purchase.ProductName);
             }
             
-            if (type == ItemType.Subscriptions)
+            if (type == ItemType.subs)
             {
                 Log.Info($"Acknowledging {type} {purchase.ProductName}");
                 var responseCode = await _billingService.AcknowledgePurchase(token).ConfigureAwait(false);
@@ -222,7 +222,7 @@ namespace InAppPurchases.GooglePlay
         /// </summary>
         public Task<IList<GooglePlayPurchase>> GetPurchases(bool recovery)
         {
-            return GetPurchases(ItemType.InApp, recovery);
+            return GetPurchases(ItemType.inapp, recovery);
         }
 
         public async Task<bool> IsAvailable(string productName)
@@ -245,7 +245,7 @@ namespace InAppPurchases.GooglePlay
 
         public Task<IList<GooglePlayPurchase>> GetSubscriptions()
         {
-            return GetPurchases(ItemType.Subscriptions, recovery: false);
+            return GetPurchases(ItemType.subs, recovery: false);
         }
 
         /// <summary>

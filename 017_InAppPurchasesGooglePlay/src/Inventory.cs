@@ -63,9 +63,9 @@ namespace InAppPurchases.GooglePlay
         {
             switch (type)
             {
-                case ItemType.InApp:
+                case ItemType.inapp:
                     return _inappDetails;
-                case ItemType.Subscriptions:
+                case ItemType.subs:
                     return _subsDetails;
                 default:
                     // Only InApp and Subscriptions have caches. Any other type throws instead of

@@ -1,0 +1,13 @@
+namespace InAppPurchases
+{
+	/// <summary>
+	/// Answer to whether a product can be bought.
+	/// </summary>
+	public enum ProductAvailabilityResult
+	{
+		Yes,
+		No,
+		Failed,
+		StoreNotInitialized
+	}
+}
