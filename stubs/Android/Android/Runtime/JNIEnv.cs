@@ -78,7 +78,7 @@ namespace Android.Runtime
         {
             if (array == null)
                 return IntPtr.Zero;
-            var elements = array.Cast<object>().Select(e => e is IJavaObject || e is string ? (object) JavaVm.FromManaged(e) : e).ToArray();
+            var elements = array.Cast<object>().Select(JavaVm.ToJava).ToArray();
             return JavaVm.NewRef(JavaVm.Create("[Ljava/lang/Object;", elements));
         }
 
@@ -108,8 +108,7 @@ namespace Android.Runtime
             var elements = (object[]) JavaVm.Deref(destination).Value;
             for (var i = 0; i < elements.Length; i++)
             {
-                var e = source.GetValue(i);
-                elements[i] = e is IJavaObject || e is string ? JavaVm.FromManaged(e) : e;
+                elements[i] = JavaVm.ToJava(source.GetValue(i));
             }
         }
     }

@@ -14,6 +14,7 @@ namespace Android.Runtime
         public JValue(float value) { _value = new JniArgumentValue(value); }
         public JValue(double value) { _value = new JniArgumentValue(value); }
         public JValue(IntPtr value) { _value = new JniArgumentValue(value); }
+        public JValue(IJavaObject value) { _value = new JniArgumentValue(value == null ? IntPtr.Zero : value.Handle); }
 
         internal JniArgumentValue Value => _value;
     }

@@ -20,6 +20,13 @@ namespace Java.Interop
 
         private const BindingFlags AllInstance = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
+        static JavaVm()
+        {
+            Define(Com.Galsazo.Events.EventJavaClass.Create());
+            Define(Com.Galsazo.IxroLix.IxroLixJavaClass.Create());
+            Define(Com.Galsazo.IxroLix.IxroLixJavaClass.CreateEventClass());
+        }
+
         public static IntPtr NewRef(JavaVmObject value)
         {
             if (value == null)
@@ -91,6 +98,32 @@ namespace Java.Interop
                 return MethodIds[id.ToInt32()];
         }
 
+        /// <summary>Binds a managed peer to the Java object of a handle; without a transfer the peer takes its own reference.</summary>
+        public static IntPtr Bind(IJavaObject peer, IntPtr handle, JniHandleOwnership transfer)
+        {
+            var target = Deref(handle);
+            if (target.Peer == null)
+                target.Peer = peer;
+            return transfer == JniHandleOwnership.DoNotTransfer ? NewRef(target) : handle;
+        }
+
+        /// <summary>A new Java object of a managed subclass, bound to it.</summary>
+        public static IntPtr CreatePeer(IJavaObject peer)
+        {
+            var created = Create(peer.GetType());
+            created.Peer = peer;
+            return NewRef(created);
+        }
+
+        /// <summary>Unbinds a managed peer and releases its reference.</summary>
+        public static void Release(IJavaObject peer, IntPtr handle)
+        {
+            var target = Deref(handle);
+            if (target.Peer == peer)
+                target.Peer = null;
+            DeleteRef(handle);
+        }
+
         /// <summary>The Java name of a managed type: its Register name, or for a managed subclass its own name.</summary>
         public static string JavaName(Type type)
         {
@@ -130,6 +163,9 @@ namespace Java.Interop
                     target.Chain.Add(c);
         }
 
+        /// <summary>The Java form of a managed value: a Java object for a reference, the value itself for a primitive.</summary>
+        public static object ToJava(object value) => value is string || value is IJavaObject ? FromManaged(value) : value;
+
         public static JavaVmObject FromManaged(object value)
         {
             switch (value)
@@ -145,6 +181,8 @@ namespace Java.Interop
         {
             if (javaValue is JavaVmObject o)
             {
+                if (type == typeof(object))
+                    type = o.Value is string ? typeof(string) : typeof(Java.Lang.Object);
                 if (type == typeof(string))
                     return o.Value as string;
                 return Java.Lang.Object.Wrap(o, type);

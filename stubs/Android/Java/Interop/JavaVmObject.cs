@@ -18,7 +18,7 @@ namespace Java.Interop
         public object Value { get; set; }
 
         /// <summary>The managed object bound to this Java object, if any.</summary>
-        public Java.Lang.Object Peer { get; set; }
+        public Android.Runtime.IJavaObject Peer { get; set; }
 
         /// <summary>The Java fields, keyed "name.signature".</summary>
         public Dictionary<string, object> Fields { get; } = new Dictionary<string, object>();

@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.Error (java.lang.Error).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class Error : Throwable
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public Error(string message) : base(message)
+        {
+        }
+
+        protected Error(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

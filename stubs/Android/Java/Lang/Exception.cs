@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.Exception (java.lang.Exception).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class Exception : Throwable
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public Exception(string message) : base(message)
+        {
+        }
+
+        protected Exception(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

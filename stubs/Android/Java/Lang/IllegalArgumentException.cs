@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.IllegalArgumentException (java.lang.IllegalArgumentException).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class IllegalArgumentException : RuntimeException
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public IllegalArgumentException(string message) : base(message)
+        {
+        }
+
+        protected IllegalArgumentException(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.NoSuchFieldError (java.lang.NoSuchFieldError: a Java field that the class lacks).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class NoSuchFieldError : Error
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public NoSuchFieldError(string message) : base(message)
+        {
+        }
+
+        protected NoSuchFieldError(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

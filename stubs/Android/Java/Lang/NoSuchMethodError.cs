@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.NoSuchMethodError (java.lang.NoSuchMethodError: a Java method that no class of the object has).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class NoSuchMethodError : Error
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public NoSuchMethodError(string message) : base(message)
+        {
+        }
+
+        protected NoSuchMethodError(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.NullPointerException (java.lang.NullPointerException: a call on a null Java reference).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class NullPointerException : RuntimeException
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public NullPointerException(string message) : base(message)
+        {
+        }
+
+        protected NullPointerException(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

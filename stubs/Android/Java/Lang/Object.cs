@@ -14,9 +14,7 @@ namespace Java.Lang
         /// <summary>A managed subclass: its Java peer is created with it.</summary>
         public Object()
         {
-            var created = JavaVm.Create(GetType());
-            created.Peer = this;
-            Handle = JavaVm.NewRef(created);
+            Handle = JavaVm.CreatePeer(this);
         }
 
         /// <summary>Wraps an existing Java object; a zero handle leaves the peer unbound, for the bindings' constructors.</summary>
@@ -37,12 +35,9 @@ namespace Java.Lang
         internal JavaVmObject JavaObject => JavaVm.Deref(Handle);
 
         /// <summary>Binds this peer to a Java object; without a transfer the peer takes its own reference.</summary>
-        protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
+        public void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
-            var target = JavaVm.Deref(value);
-            Handle = transfer == JniHandleOwnership.DoNotTransfer ? JavaVm.NewRef(target) : value;
-            if (target.Peer == null)
-                target.Peer = this;
+            Handle = JavaVm.Bind(this, value, transfer);
         }
 
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
@@ -97,10 +92,7 @@ namespace Java.Lang
         {
             if (Handle == IntPtr.Zero)
                 return;
-            var target = JavaVm.Deref(Handle);
-            if (target.Peer == this)
-                target.Peer = null;
-            JavaVm.DeleteRef(Handle);
+            JavaVm.Release(this, Handle);
             Handle = IntPtr.Zero;
         }
     }

@@ -1,4 +1,7 @@
 // Stands in for Java.Lang.RuntimeException (java.lang.RuntimeException).
+using System;
+using Android.Runtime;
+
 namespace Java.Lang
 {
     public class RuntimeException : Exception
@@ -8,6 +11,10 @@ namespace Java.Lang
         }
 
         public RuntimeException(string message) : base(message)
+        {
+        }
+
+        protected RuntimeException(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
