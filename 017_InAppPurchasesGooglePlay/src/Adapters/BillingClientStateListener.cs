@@ -32,7 +32,7 @@ namespace InAppPurchases.GooglePlay.Adapters
     {
         public event Action<BillingClientResult> PurchaseUpdated = _ => { };
 
-        public void OnPurchasesUpdated(BillingResult billingResult, System.Collections.Generic.IList<Android.BillingClient.Api.Purchase> purchaseList)
+        public void OnPurchasesUpdated(BillingResult billingResult, System.Collections.Generic.IList<global::Android.BillingClient.Api.Purchase> purchaseList)
         {
             PurchaseUpdated(new BillingClientResult(billingResult, purchaseList));
         }
