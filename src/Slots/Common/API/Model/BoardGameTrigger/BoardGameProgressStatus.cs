@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.BoardGameTrigger
+{
+    public enum BoardGameProgressStatus
+    {
+        Claimed,
+        Completed,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.API.Model.Cashback
+{
+    public enum CashbackType
+    {
+        Leprechaun,
+        PayBack,
+        Rake,
+        Rank,
+    }
+}

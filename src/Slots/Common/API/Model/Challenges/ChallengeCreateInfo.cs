@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Challenges
+{
+    public class ChallengeCreateInfo
+    {
+        public string type { get; set; }
+    }
+}

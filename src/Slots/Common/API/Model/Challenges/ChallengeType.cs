@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Challenges
+{
+    public enum ChallengeType
+    {
+        Undefined,
+        UnSp,
+    }
+}

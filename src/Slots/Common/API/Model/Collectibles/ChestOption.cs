@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Collectibles
+{
+    public class ChestOption
+    {
+        public long CoinsReward { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Contests
+{
+    public class ClientContestInfoDto
+    {
+        public double jackpot { get; set; }
+    }
+}

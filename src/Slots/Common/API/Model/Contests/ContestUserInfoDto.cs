@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Contests
+{
+    public class ContestUserInfoDto
+    {
+        public int Rank { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Contests
+{
+    public class ContestsSettingsResponse
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.DailyBonus
+{
+    public class DailyBonusInfoResponse
+    {
+    }
+}

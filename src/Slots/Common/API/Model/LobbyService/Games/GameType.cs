@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.LobbyService.Games
+{
+    public class GameType
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.LobbyService.InApp
+{
+    public class MessageContentType
+    {
+    }
+}

@@ -1,0 +1,33 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public enum BonusState
+    {
+        Active,
+        Base,
+        BonusFinished,
+        BonusWin,
+        Closed,
+        Collect,
+        Complete,
+        Completed,
+        Continue,
+        Done,
+        End,
+        Failed,
+        Finish,
+        FinishBonus,
+        Finished,
+        Game,
+        InProgress,
+        LastLevel,
+        NonAwaited,
+        Open,
+        OutOfGame,
+        Restore,
+        Restored,
+        RuleFinished,
+        SavedData,
+        Stopped,
+        Win,
+    }
+}

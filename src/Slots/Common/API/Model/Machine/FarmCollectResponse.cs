@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Machine
+{
+    public class FarmCollectResponse
+    {
+        public FarmCardMessage CardMessage { get; set; }
+        public double collectWin { get; set; }
+        public List<Currency> CurrencyBalance { get; set; }
+        public int gemsCount { get; set; }
+    }
+}

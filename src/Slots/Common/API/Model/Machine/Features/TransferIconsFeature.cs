@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Machine.Features
+{
+    public class TransferIconsFeature
+    {
+        public List<TransferIconsMessage> TransferIconsMessages { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public interface IBonusPrize
+    {
+        double picks { get; }
+    }
+}

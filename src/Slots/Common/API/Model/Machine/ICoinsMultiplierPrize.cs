@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public interface ICoinsMultiplierPrize
+    {
+        double value { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public interface IMultiplierIncreasePrize
+    {
+        double amount { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Machine
+{
+    public class ProgressiveState
+    {
+        public bool active { get; set; }
+        public double betValue { get; set; }
+        public List<ProgressiveCheckpoint> checkpoints { get; set; }
+        public int coinsPrizePool { get; set; }
+        public int currentProgress { get; set; }
+        public int id { get; set; }
+        public bool isActive { get; set; }
+        public int nextProgressiveSize { get; set; }
+        public int progressiveSize { get; set; }
+        public string progressiveType { get; set; }
+        public bool stopped { get; set; }
+    }
+}

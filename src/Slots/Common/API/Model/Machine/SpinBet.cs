@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public class SpinBet
+    {
+        public long value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public class SpinFeature
+    {
+        public string triggerType { get; set; }
+    }
+}

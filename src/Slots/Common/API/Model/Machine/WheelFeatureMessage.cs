@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public class WheelFeatureMessage
+    {
+        public int Value { get; set; }
+    }
+}

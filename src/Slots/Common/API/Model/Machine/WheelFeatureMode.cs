@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public enum WheelFeatureMode
+    {
+        Bonus,
+        None,
+        Regular,
+    }
+}

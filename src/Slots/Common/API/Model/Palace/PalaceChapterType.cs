@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public enum PalaceChapterType
+    {
+        Bonus,
+        Regular,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public class PalacePositionDTO
+    {
+        public int Layer { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public class PalaceSpecialItemLocationDto
+    {
+        public int Id { get; set; }
+        public int RoomId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Payments
+{
+    public class Option<T>
+    {
+        public bool DefaultOption { get; set; }
+        public T Bundle { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.PersonalOffer
+{
+    public class OfferAdditionalDataDto
+    {
+        public bool mgapEnabled { get; set; }
+    }
+}

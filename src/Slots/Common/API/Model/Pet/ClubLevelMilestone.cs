@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Pet
+{
+    public class ClubLevelMilestone
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Slots.Common.API.Model.Pet
+{
+    public enum PetMood
+    {
+        Feed,
+        Happy,
+        Regular,
+        Sad,
+        Sleep,
+    }
+}

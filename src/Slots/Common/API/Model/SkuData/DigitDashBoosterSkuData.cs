@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class DigitDashBoosterSkuData
+    {
+    }
+}

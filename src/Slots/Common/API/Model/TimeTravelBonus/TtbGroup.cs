@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.TimeTravelBonus
+{
+    public class TtbGroup
+    {
+        public TtbEventGroup name { get; set; }
+    }
+}

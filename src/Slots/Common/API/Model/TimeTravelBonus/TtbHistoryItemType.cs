@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.TimeTravelBonus
+{
+    public enum TtbHistoryItemType
+    {
+        CanFill,
+        Done,
+        Missed,
+    }
+}

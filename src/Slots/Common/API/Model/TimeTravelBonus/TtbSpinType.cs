@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.TimeTravelBonus
+{
+    public enum TtbSpinType
+    {
+        TtbBonusRequest,
+    }
+}

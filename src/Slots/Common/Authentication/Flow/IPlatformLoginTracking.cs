@@ -1,0 +1,6 @@
+namespace Slots.Common.Authentication.Flow
+{
+    public interface IPlatformLoginTracking
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.Authentication
+{
+    public interface IUser
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.Authentication.Model
+{
+    public enum CredentialType
+    {
+        Apple,
+        Facebook,
+        Guest,
+        OneConnect,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.Authentication.SocialNetwork
+{
+    public interface ISocialService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class CoinsCurrencyInfo
+    {
+        public bool mgapEnabled { get; set; }
+    }
+}

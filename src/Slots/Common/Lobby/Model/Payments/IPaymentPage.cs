@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public interface IPaymentPage
+    {
+        /// <summary>
+        /// The page's packages of the asked currency kind.
+        /// </summary>
+        List<T> GetCurrencyInfos<T>() where T : CurrencyInfoBase;
+    }
+}

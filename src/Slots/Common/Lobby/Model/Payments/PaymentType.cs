@@ -1,0 +1,8 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public enum PaymentType
+    {
+        BuyCoins,
+        TimeTravelBonusFill,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.Models
+{
+    public interface IDataView<T>
+    {
+    }
+}

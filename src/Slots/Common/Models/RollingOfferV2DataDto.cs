@@ -1,0 +1,6 @@
+namespace Slots.Common.Models
+{
+    public class RollingOfferV2DataDto
+    {
+    }
+}
