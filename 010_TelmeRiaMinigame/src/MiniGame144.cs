@@ -12,7 +12,7 @@ namespace TelmeRia.Minigame
 	using Monosyne.Components;
 	using Monosyne.Ext;
 	using TelmeRia.Shared;
-	using TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
+	using static TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
 	using ReelsEngine.V2ToV3Migration.SceneV2.NodesReadOnly;
 	using ReelsEngine.V2ToV3Migration;
 	using ContentSystem.Scenes;

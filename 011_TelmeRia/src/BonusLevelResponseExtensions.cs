@@ -1,7 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events.ExtraWinEvents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

@@ -4,7 +4,7 @@ namespace TelmeRia.Core.EventArgs {
     /// <summary>
     /// Event payloads for the free-spin round, grouped as nested types.
     /// </summary>
-    public class FreeSpins {
+    namespace FreeSpins {
         public class Base {
             public int CurrentFreeSpins { get; }
             public int TotalFreeSpins { get; }

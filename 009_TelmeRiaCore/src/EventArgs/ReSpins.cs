@@ -5,7 +5,7 @@ namespace TelmeRia.Core.EventArgs {
 	/// Event payloads for the re-spin round; Start, Last and End let listeners hold the flow
 	/// through their Awaiter.
 	/// </summary>
-	public class ReSpins {
+	namespace ReSpins {
 		public class Base {
 			public int ReSpinsAmount { get; }
 			public int MaxReSpinAmount { get; }

@@ -1,6 +1,6 @@
 using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Slot.Events.TopPanelEvents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Interface;
@@ -311,7 +311,7 @@ namespace TelmeRia.Minigame.Minigame
             // Once the server reports the bonus completed, the queued messages are stopped and
             // cleared. The final reveal and the End round are sent next, then the progressive
             // bonus is signalled.
-            if (this.BonusGameState == Machines.BonusState.Completed)
+            if (this.BonusGameState == TelmeRia.BonusState.Completed)
             {
                 this.StopMessagesQueue(true);
                 this.ClearMessagesQuery();

@@ -27,6 +27,7 @@ using Slots.Common.Machines;
 using Slots.Common.Multiplayer.Slot.Game;
 using Slots.Common.Slot;
 using Slots.Common.TrackerProvider;
+using TopPanelEvents = TelmeRia.Slot.Events.TopPanelEvents;
 
 namespace TelmeRia.Minigame.MiniGame124
 {

@@ -8,7 +8,7 @@ namespace TelmeRia.Minigame.MiniGame166
     using TelmeRia.Shared.Slot.Events;
     using TelmeRia.Slot.Actions;
     using TelmeRia.Slot.SlotCommon.Slot106;
-    using TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
+    using static TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
     using TelmeRia.Slot.SlotCommon.Slot166;
     using TelmeRia.V2ToV3;
     using global::ContentSystem.GameMachine;

@@ -149,7 +149,7 @@ namespace TelmeRia.Minigame.MiniGame211
                 StopTimer();
                 StopMessagesQueue(true);
                 ClearMessagesQuery();
-                EventAggregator.SendMessage(new Machines.Shared.Slot.Events.SlotEvents.BonusExtraWin(response.winType));
+                EventAggregator.SendMessage(new TelmeRia.Shared.Slot.Events.SlotEvents.BonusExtraWin(response.winType));
 
                 yield return GetFinalMessage(response);
                 var finishMessage = GetFinishMessage(response);

@@ -1,4 +1,4 @@
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using Slots.Common;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using Monosyne;

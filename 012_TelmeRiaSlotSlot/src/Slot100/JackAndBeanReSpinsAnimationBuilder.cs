@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.RespinsSlot;
 using Monosyne.Actions.Interval;

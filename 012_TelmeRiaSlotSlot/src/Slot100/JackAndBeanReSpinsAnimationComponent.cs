@@ -1,5 +1,5 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;

@@ -6,6 +6,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 
 namespace TelmeRia.Slot.Slot.Slot113
 {

@@ -3,7 +3,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.StickyIcons;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;

@@ -1,7 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;

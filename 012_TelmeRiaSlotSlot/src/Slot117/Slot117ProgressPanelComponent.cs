@@ -4,6 +4,7 @@ using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 
 namespace TelmeRia.Slot.Slot.Slot117
 {

@@ -12,7 +12,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Events.SkipEvents;

@@ -16,6 +16,7 @@ using Monosyne.Ext.Utils;
 using ReelsEngine.V2ToV3Migration;
 using System;
 using System.Linq;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot118
 {

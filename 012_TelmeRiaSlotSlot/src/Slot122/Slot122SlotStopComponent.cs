@@ -23,6 +23,7 @@ using ReelsEngine.Components;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using MultiEngineSlotParams = TelmeRia.Slot.MultiEngine.MultiEngineSlotParams;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot122
 {

@@ -7,7 +7,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

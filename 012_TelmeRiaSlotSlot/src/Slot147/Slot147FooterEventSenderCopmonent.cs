@@ -15,7 +15,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.Events;
 using Slots.Common;
 using Monosyne.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Core.ReelNetAPI.Victory;
 using TelmeRia.Procedural.SymbolView;
 using TelmeRia.Shared.Slot.SymbolView;

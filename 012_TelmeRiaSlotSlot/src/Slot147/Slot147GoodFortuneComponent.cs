@@ -2,7 +2,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using Monosyne.Scene.V3;
 using ReelsEngine;

@@ -8,7 +8,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.InnerTickableJackpot;

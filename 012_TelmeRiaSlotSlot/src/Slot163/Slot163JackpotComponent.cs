@@ -5,6 +5,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;
 using Slots.Common.ShiftedCounter;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot163
 {

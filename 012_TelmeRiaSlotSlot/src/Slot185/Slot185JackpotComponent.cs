@@ -4,6 +4,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot185
 {

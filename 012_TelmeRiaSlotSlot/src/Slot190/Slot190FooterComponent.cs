@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.Components.LockItLink.Events;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot196
         {
         }
 
-        public override void Handle(Machines.Shared.Slot.Events.SlotEvents.BonusFinished e)
+        public override void Handle(TelmeRia.Shared.Slot.Events.SlotEvents.BonusFinished e)
         {
             // Counters stay stopped after a bonus if the current response still has a bonus,
             // scatter, free spins or respins.

@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot200
 {
-    using Machines.Core;
-    using Machines.Slot.Components.LandingAnimator;
+    using TelmeRia.Core;
+    using TelmeRia.Slot.Components.LandingAnimator;
     using System.Collections.Generic;
 
     /// <summary>

@@ -13,6 +13,8 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot203
 {

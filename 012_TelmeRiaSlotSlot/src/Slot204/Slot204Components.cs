@@ -41,6 +41,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 #endregion
 

@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot210.ReelAnticipator;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.Utils;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot210
 {

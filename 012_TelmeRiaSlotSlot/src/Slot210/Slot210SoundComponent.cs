@@ -11,6 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot210
     using Monosyne.Components;
     using Monosyne.Ext;
     using TelmeRia.Slot.Events;
+    using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
     /// <summary>
     /// Plays a background track for respins and, when a respin ends, hands music back to the

@@ -19,6 +19,7 @@ using Monosyne.Actions.Interval;
 using Slots.Common;
 using Slots.Common.Utils;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot218
 {

@@ -25,7 +25,7 @@ using Slots.Common;
 using static TelmeRia.BonusLevelResponseExtensions;
 using TelmeRia.Slot.Tools.CodeBehind;
 using LinqExtensions = TelmeRia.Slot.Tools.LinqExtensions;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Machines;

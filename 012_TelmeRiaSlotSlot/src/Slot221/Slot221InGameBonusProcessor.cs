@@ -13,7 +13,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.Events.Jackpot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Require;
 using TelmeRia.Slot.Api;
 using TelmeRia.Slot.Components;
@@ -49,7 +49,7 @@ using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot221
 {
-    using IJackpotDataProvider = Machines.Shared.Slot.Components.Jackpot.IJackpotDataProvider;
+    using IJackpotDataProvider = TelmeRia.Shared.Slot.Components.Jackpot.IJackpotDataProvider;
     
     /// <summary>
     /// Plays one wheel level: repeats spin requests until the server marks the response as last,
@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot221
         private readonly int _currentLevel;
         private readonly ContainerNode _holder;
         private readonly Slot221BonusFreeSpinCounterController _counter;
-        private readonly Machines.Shared.SlotUiControlFactory _controlFactory;
+        private readonly TelmeRia.Shared.SlotUiControlFactory _controlFactory;
         private readonly Slot221SpinAgainPopupController _popupController;
         private readonly Slot221CustomConfig _config;
         private readonly IJackpotDataProvider _dataProvider;
@@ -93,7 +93,7 @@ namespace TelmeRia.Slot.Slot.Slot221
             CancellationToken cts,
             ContainerNode holder,
             Slot221BonusFreeSpinCounterController counter,
-            Machines.Shared.SlotUiControlFactory controlFactory,
+            TelmeRia.Shared.SlotUiControlFactory controlFactory,
             Slot221SpinAgainPopupController popupController, 
             IJackpotDataProvider dataProvider,
             Slot221CustomConfig config)

@@ -9,7 +9,7 @@ using Slots.Common.Machines;
 using Slots.Common.Resources;
 using Slots.Common.Screen;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot237

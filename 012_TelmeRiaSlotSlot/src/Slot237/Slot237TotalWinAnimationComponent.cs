@@ -1,6 +1,6 @@
 using System;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 using TelmeRia.Slot.Footer;
 using Slots.Common.Machines;

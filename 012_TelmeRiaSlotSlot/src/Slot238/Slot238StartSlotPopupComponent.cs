@@ -1,5 +1,5 @@
 using Autofac;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

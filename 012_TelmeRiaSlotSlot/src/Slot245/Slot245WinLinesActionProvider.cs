@@ -4,7 +4,7 @@ using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Actions;

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.Slot248;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Icons;
 using TelmeRia.Core.Lines;

@@ -1,9 +1,10 @@
 using TelmeRia.Core.AnimationActivators;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Icons;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
+using Line = TelmeRia.Core.ReelNetAPI.Line;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57;

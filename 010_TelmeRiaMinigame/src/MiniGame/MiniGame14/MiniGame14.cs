@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using TelmeRia.Minigame.Configs;
 using TelmeRia.Minigame.MiniGamePluginV3;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Events.TopPanelEvents;
 using Monosyne.Components;
 using MinigameEngine.Infrastructure.Messaging;

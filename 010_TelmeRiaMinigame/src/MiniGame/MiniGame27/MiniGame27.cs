@@ -4,7 +4,7 @@ using System.Linq;
 using ZALVETIA.Common.UI.Core.Animations;
 using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Slot.Events.TopPanelEvents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
 using Monosyne.Ext;
@@ -505,7 +505,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
 
             // While the bonus still has rounds left, a loss moves on to the next level instead of
             // ending the bonus.
-            if (BonusGameState != Machines.BonusState.WithoutRound)
+            if (BonusGameState != TelmeRia.BonusState.WithoutRound)
             {
                 if (isLoseRound)
                 {
@@ -542,7 +542,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
 
             // Only a response with no rounds left goes on to the final reveal and the finish
             // screen.
-            if (BonusGameState != Machines.BonusState.WithoutRound)
+            if (BonusGameState != TelmeRia.BonusState.WithoutRound)
             {
                 yield break;
             }

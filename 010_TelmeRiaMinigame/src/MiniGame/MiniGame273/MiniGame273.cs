@@ -13,6 +13,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
+using TopPanelEvents = TelmeRia.Slot.Events.TopPanelEvents;
 
 namespace TelmeRia.Minigame.Minigame.MiniGame273
 {

@@ -8,6 +8,7 @@ using Slots.Common;
 using TelmeRia.Slot.SlotCommon.Slot49;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace TelmeRia.Slot.EnvironmentComponents
 {

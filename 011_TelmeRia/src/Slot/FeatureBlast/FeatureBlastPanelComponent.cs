@@ -11,7 +11,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.SlotUi.FeatureBlast;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 
 namespace TelmeRia.Slot.FeatureBlast

@@ -33,6 +33,8 @@ using Monosyne.Scene.V2.Widgets;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Utils = TelmeRia.Shared.Utils;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 
 namespace TelmeRia.Slot.Footer
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.ReelsSceneObjects;
 using Monosyne.Actions.Interval;
 using ReelsEngine;

@@ -12,6 +12,8 @@ namespace TelmeRia.Slot.SlotCommon
 	using TelmeRia.Slot.Main;
 	using Slots.Common;
 	using Slots.Common.Events;
+	using BetEvents = TelmeRia.Slot.Events.BetEvents;
+	using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 	/// <summary>
 	/// Turns footer spin, stop and max-bet presses into reel actions and charges the total bet

@@ -7,7 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;

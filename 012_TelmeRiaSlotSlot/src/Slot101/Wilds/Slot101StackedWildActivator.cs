@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.Sounds;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

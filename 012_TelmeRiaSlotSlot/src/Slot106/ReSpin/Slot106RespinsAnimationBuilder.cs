@@ -2,7 +2,7 @@ using Monosyne.Actions;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.BaseGame.GameComponents;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Util.CoroutineManager;

@@ -8,7 +8,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.GameStateMachine.Phase;
 using TelmeRia.Slot.SlotUi;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 using Monosyne;
 using Monosyne.Events;

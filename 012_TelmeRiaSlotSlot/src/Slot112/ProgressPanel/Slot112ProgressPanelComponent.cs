@@ -10,6 +10,7 @@ using TelmeRia.Slot.Events;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Components;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot112.ProgressPanel
 {

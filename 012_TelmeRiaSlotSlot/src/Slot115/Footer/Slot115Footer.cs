@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot115.Footer
                 // Counts the total up over 1000 ms, while the win text is set straight to the
                 // final number.
                 ActionHelpers.AnimateDigitValue(TotalWinText, totalWin, 1000);
-                SlotFooter.WinText.TextRenderer.Text = Machines.StringFormater.StringSeparatedByCommaFromNumber(totalWin);
+                SlotFooter.WinText.TextRenderer.Text = TelmeRia.StringFormater.StringSeparatedByCommaFromNumber(totalWin);
             }
         }
 

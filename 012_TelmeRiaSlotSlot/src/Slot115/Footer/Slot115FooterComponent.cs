@@ -3,7 +3,7 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.SlotUi.Footer;

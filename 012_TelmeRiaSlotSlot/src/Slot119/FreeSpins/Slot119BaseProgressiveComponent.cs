@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
     /// Base for the progressive free spin feature: builds the helpers through virtual factories and
     /// turns auto spin and free spin events into overridable hooks.
     /// </summary>
-    internal class Slot119BaseProgressiveComponent: ListenerSlotComponent, IListener<Start>, IListener<End>, IListener<StartFreeSpinsClose>, IListener<Machines.Core.EventArgs.FreeSpins.End>, IRunnerComponent
+    internal class Slot119BaseProgressiveComponent: ListenerSlotComponent, IListener<Start>, IListener<End>, IListener<StartFreeSpinsClose>, IListener<TelmeRia.Core.EventArgs.FreeSpins.End>, IRunnerComponent
     {
         protected readonly int[] FreeSpinsSlotsPassOrder;
         protected readonly int FreeSpinsProgressiveIconId;
@@ -194,7 +194,7 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
             OnAutoSpinsEnd();
         }
         
-        public void Handle(Machines.Core.EventArgs.FreeSpins.End message)
+        public void Handle(TelmeRia.Core.EventArgs.FreeSpins.End message)
         {
             OnBeforeFreeSpinsEnd(GameStateMachine.Stop.CurrentResponse);
         }

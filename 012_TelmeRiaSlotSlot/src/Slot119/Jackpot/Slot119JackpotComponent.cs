@@ -26,7 +26,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using MinigameEngine;
 using Monosyne.Scene;
 

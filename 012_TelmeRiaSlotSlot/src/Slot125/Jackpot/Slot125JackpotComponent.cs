@@ -10,7 +10,7 @@ using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.SoundEvents;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions;

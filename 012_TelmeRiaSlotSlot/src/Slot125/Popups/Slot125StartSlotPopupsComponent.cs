@@ -5,7 +5,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;

@@ -5,7 +5,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Anticipators;
 using TelmeRia.Slot.Actions.Sounds;

@@ -4,6 +4,7 @@ using System.Linq;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.References;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Common.Denomination;

@@ -4,7 +4,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;

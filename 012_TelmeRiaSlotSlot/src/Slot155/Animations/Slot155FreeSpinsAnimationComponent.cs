@@ -36,6 +36,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using SlotParams = TelmeRia.Shared.Slot.SlotParams;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot155.Animations
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;

@@ -27,6 +27,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot163.RandomWild
 {

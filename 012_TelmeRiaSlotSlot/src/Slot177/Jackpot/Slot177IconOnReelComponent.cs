@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Jackpot
     using SlotCommon;
     using TelmeRia.Slot.Events.ReelsEvents;
     using TelmeRia.Slot.Components;
-    using Machines.Shared;
+    using TelmeRia.Shared;
     using Slots.Common;
 
     /// <summary>

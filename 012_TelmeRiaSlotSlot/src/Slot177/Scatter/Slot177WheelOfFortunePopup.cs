@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Scatter
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
-    using Machines.Shared;
+    using TelmeRia.Shared;
     using Minigame.MiniGame166;
     using Slots.Common.Utils;
     using Slots.Common.StagesBase;

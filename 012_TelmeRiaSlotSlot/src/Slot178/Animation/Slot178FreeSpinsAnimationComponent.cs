@@ -10,7 +10,7 @@ using TelmeRia.Shared.Slot.Components.PopupsComponents.IconSelect.WinTooltip;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Popup;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Popup.Abstractions;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Infra.ResponseHolder;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Common;

@@ -18,7 +18,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TypeExtensions = Monosyne.Ext.TypeExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot184.Jackpot

@@ -8,6 +8,7 @@ using TelmeRia.Slot.Events;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 // ReSharper disable CheckNamespace
 
 #pragma warning disable 67

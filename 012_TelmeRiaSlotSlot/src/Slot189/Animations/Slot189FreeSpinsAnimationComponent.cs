@@ -16,7 +16,7 @@ using TelmeRia.Shared.RespinsSlot;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Events.Respins;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.States;
 using TelmeRia.Slot.Actions;

@@ -6,6 +6,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using Monosyne.Actions.Interval;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot190.Animations
 {

@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
 
     using Minigame;
     using Shared.Slot.Components.PopupsComponents.InnerJackpot;
-    using Shared.Slot.Events.SlotEvents;
+    using static Shared.Slot.Events.SlotEvents;
     using Win = Shared.Slot.Events.SlotEvents.Win;
 
     /// <summary>

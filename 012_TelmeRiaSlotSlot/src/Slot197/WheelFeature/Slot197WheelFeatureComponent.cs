@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using Core;
     using Core.BaseGame.GameStateMachine.States;
     using Core.EventArgs;
+    using FreeSpins = Core.EventArgs.FreeSpins;
     using Core.RE;
     using Core.ReelNetAPI;
     using Events.FeatureEvents;

@@ -1,6 +1,6 @@
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.ReelsEvents;

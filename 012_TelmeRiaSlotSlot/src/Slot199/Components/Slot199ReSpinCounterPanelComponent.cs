@@ -12,6 +12,7 @@ using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.Utils;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 using IState = TelmeRia.Core.BaseGame.GameStateMachine.States.IState<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components

@@ -4,6 +4,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using ReelsEngine;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 using IState = TelmeRia.Core.BaseGame.GameStateMachine.States.IState<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components

@@ -10,6 +10,7 @@ using TelmeRia.Slot.Events;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 using IState = TelmeRia.Core.BaseGame.GameStateMachine.States.IState<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components

@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot203.Animations
     using MultiEngine.Actions.Lines;
     using MultiEngine.Actions.Scale;
     using Slot.Slot234.Progressive;
-    using Machines.Slot.MultiEngine;
+    using TelmeRia.Slot.MultiEngine;
     using System.Collections.Generic;
     using Core.Sounds;
     using ReelsEngine.V2ToV3Migration;

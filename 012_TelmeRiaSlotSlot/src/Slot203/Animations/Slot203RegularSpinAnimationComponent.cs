@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Slot.Slot203.Animations
     using Actions.Stop;
     using Common.Infra;
     using Components.LandingAnimator;
-    using Machines.Slot.MultiEngine;
+    using TelmeRia.Slot.MultiEngine;
     using System.Collections.Generic;
 
     /// <summary>

@@ -14,14 +14,14 @@ namespace TelmeRia.Slot.Slot.Slot203.Progressive
     using ReelsEngine.V2ToV3Migration;
     using Slots.Common.Utils;
     using Slots.Common.Utils.Machines;
-    using Machines.Shared.Slot.MultiEngine;
+    using TelmeRia.Shared.Slot.MultiEngine;
     using Monosyne.Scene.V3;
 
     /// <summary>
     /// Landing animator for the wild symbols. When a gift icon lands, its gift is hidden and sent
     /// flying to a target, and the spin result is held until every flight has been handled.
     /// </summary>
-    internal class Slot203WildLandingAnimationComponent : BaseLandingAnimationComponent<BaseLandingAnimator>, Slots.Common.IListener<Machines.Core.EventArgs.FreeSpins.End>
+    internal class Slot203WildLandingAnimationComponent : BaseLandingAnimationComponent<BaseLandingAnimator>, Slots.Common.IListener<TelmeRia.Core.EventArgs.FreeSpins.End>
     {
         private const string FlyObjectName = "slot/wild_fly.object";
 
@@ -137,7 +137,7 @@ namespace TelmeRia.Slot.Slot.Slot203.Progressive
             this.PostStateToIcons(this._giftIcons, "show");
         }
 
-        public void Handle(Machines.Core.EventArgs.FreeSpins.End message)
+        public void Handle(TelmeRia.Core.EventArgs.FreeSpins.End message)
         {
             this.PostStateToIcons(this._giftIcons, "show");
         }

@@ -27,7 +27,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 using UtilsV3 = Slots.Common.Utils.Machines.UtilsV3;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 namespace TelmeRia.Slot.Slot.Slot213.Components
 {

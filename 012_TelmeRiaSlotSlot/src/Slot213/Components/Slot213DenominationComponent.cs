@@ -15,6 +15,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot213.Components
 {

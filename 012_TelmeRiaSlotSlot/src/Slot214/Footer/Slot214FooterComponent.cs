@@ -11,6 +11,7 @@ using TelmeRia.Slot.Slot.Slot214.Switcher;
 using Slots.Common;
 using Slots.Common.SlotUi.Footer;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot214.Footer
 {

@@ -21,6 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
     using Slots.Common.Utils;
     using Events = TelmeRia.Shared.Slot.Events.SlotEvents;
     using Monosyne.Ext;
+    using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
     /// <summary>
     /// Drives the feature-bet flow: the indicator button, the level-selection popup and the reel

@@ -24,6 +24,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Events;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot235.Characters
 {

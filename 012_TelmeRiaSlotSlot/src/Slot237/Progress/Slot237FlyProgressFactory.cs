@@ -8,7 +8,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using Shared;
     using Resources;
     using Shared.Slot.SlotCommon;
-    using Machines.Shared.Slot.ReelEngineInfra;
+    using TelmeRia.Shared.Slot.ReelEngineInfra;
     using ReelsEngine;
 
     /// <summary>

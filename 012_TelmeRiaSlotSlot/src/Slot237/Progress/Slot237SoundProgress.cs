@@ -3,7 +3,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using Slot237.Progress.Accumulator;
     using Slot237.Progress.Data;
     using Shared.Slot.Components.ProgressAccumulator;
-    using Machines.Shared;
+    using TelmeRia.Shared;
     using Monosyne.Scene.V3;
     using Scene;
     using SlotCommon.Slot237;

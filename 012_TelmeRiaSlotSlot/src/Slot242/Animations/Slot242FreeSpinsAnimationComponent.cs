@@ -143,7 +143,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
                     CreateFreeSpinAnimation(CurrentResponse),
                     _stickyProcessor.GetBankPigIconsWinAnimation()));
 
-            _eventAggregator.SendMessage(new Machines.Slot.Events.RespinEvents.Start { WinAmount = 0L });
+            _eventAggregator.SendMessage(new TelmeRia.Slot.Events.RespinEvents.Start { WinAmount = 0L });
 
             // The base-game view reels are copied onto the respin engines before sticking. Pig
             // icons are carried over and every other cell becomes EmptyIconId, so the sticky
@@ -201,10 +201,10 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
                 await _actionLauncher.StartActionAsync(_superJackpot.GetAnimation("win"));
                 await _popupController.ShowPopupAsync(_slotConfig.Respins.SuperJackpotWinPopupPath, jackpotWin);
 
-                _eventAggregator.SendMessage(new Machines.Slot.Events.RespinEvents.Update(jackpotWin));
+                _eventAggregator.SendMessage(new TelmeRia.Slot.Events.RespinEvents.Update(jackpotWin));
                 // This Win event covers the jackpot alone. The Win event sent at the end repeats
                 // it inside the total.
-                _eventAggregator.SendMessage(new Machines.Shared.Slot.Events.SlotEvents.Win(jackpotWin, CurrentResponse.FreeSpinsAmount));
+                _eventAggregator.SendMessage(new TelmeRia.Shared.Slot.Events.SlotEvents.Win(jackpotWin, CurrentResponse.FreeSpinsAmount));
 
                 await _actionLauncher.StartActionAsync(new DelayAction((float)_slotConfig.Respins.DelayAfterJackpotWin));
             }
@@ -217,8 +217,8 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
             // Icons are unstuck only after the switch back to the regular reels has finished.
             _stickyProcessor.UnStickIcons();
 
-            _eventAggregator.SendMessage(new Machines.Slot.Events.RespinEvents.End { WinAmount = winAmount });
-            _eventAggregator.SendMessage(new Machines.Shared.Slot.Events.SlotEvents.Win(winAmount + jackpotWin, CurrentResponse.FreeSpinsAmount));
+            _eventAggregator.SendMessage(new TelmeRia.Slot.Events.RespinEvents.End { WinAmount = winAmount });
+            _eventAggregator.SendMessage(new TelmeRia.Shared.Slot.Events.SlotEvents.Win(winAmount + jackpotWin, CurrentResponse.FreeSpinsAmount));
         }
 
         protected override Task StickIconsAsync()
@@ -246,8 +246,8 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
         /// </summary>
         protected override AbstractIntervalAction GetRespinsRecoveryAnimation(SpinResponse current)
         {
-            _eventAggregator.SendMessage<Machines.Shared.Slot.Events.SlotEvents.PopupIsOpened>(null);
-            _eventAggregator.SendMessage(new Machines.Slot.Events.RespinEvents.Start { WinAmount = Hel.GetRedPigWin(current, Bet) });
+            _eventAggregator.SendMessage<TelmeRia.Shared.Slot.Events.SlotEvents.PopupIsOpened>(null);
+            _eventAggregator.SendMessage(new TelmeRia.Slot.Events.RespinEvents.Start { WinAmount = Hel.GetRedPigWin(current, Bet) });
 
             return new ParallelInterval(
                 _slotSwitcher.GetSwitchAction(_slotConfig.Respins.RespinSlotMode),

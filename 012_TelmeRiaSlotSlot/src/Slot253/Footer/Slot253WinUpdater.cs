@@ -1,7 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using Slots.Common;
-using Machines.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot253.Footer

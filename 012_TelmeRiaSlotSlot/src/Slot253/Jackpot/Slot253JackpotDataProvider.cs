@@ -7,7 +7,7 @@ using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.Slot.Slot253;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using Machines.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.API.Model.Machine.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot253.Jackpot

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Footer
         {
             // Sets the shared footer type on every footer creation, so the global slot parameters
             // report a total-win footer for this game.
-            Machines.Slot.Slot.MachineEnvironment.SlotParams.FooterType = FooterType.TotalWin;
+            TelmeRia.Slot.Slot.MachineEnvironment.SlotParams.FooterType = FooterType.TotalWin;
 
             // The footer gets the auto-spin flag from the load response, and the factory binds it
             // to the footer scene after construction.

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using Slots.Common;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot277.AverageBet
 {

@@ -1,6 +1,7 @@
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using Slots.Common;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot277.AverageBet
 {

@@ -9,6 +9,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
 using TelmeRia.Shared.Slot.SlotCommon.Slot277.Jackpot;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot277.Jackpot
 {

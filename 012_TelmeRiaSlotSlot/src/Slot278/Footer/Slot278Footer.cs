@@ -4,6 +4,7 @@ using TelmeRia.Slot.Footer;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot278.Footer
 {

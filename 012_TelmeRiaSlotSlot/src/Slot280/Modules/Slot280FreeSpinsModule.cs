@@ -2,21 +2,21 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
 {
     using Autofac;
     using Autofac.Core;
-    using Machines.Shared.Slot.FreeSpinsLogic.Start.Configuration;
-    using Machines.Shared.Slot.FreeSpinsLogic.Start.Data;
-    using Machines.Shared.Slot.WorkersInfra.Workers;
+    using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Configuration;
+    using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Data;
+    using TelmeRia.Shared.Slot.WorkersInfra.Workers;
     using Popups.EndFreeSpins;
     using Popups.RetriggerFreeSpins;
     using Popups.StartFreeSpins;
     using StateMachine.Workers.FreeSpins;
-    using Machines.Shared.Slot.WorkersInfra.StateMachine;
-    using Machines.Shared.Slot.SlotCommon.GameStateMachine.State;
-    using Machines.Core.ReelNetAPI;
-    using Machines.Core.BaseGame.GenericStateMachine;
-    using Machines.Core.BaseGame.GameStateMachine.Transitions.Infra;
-    using Machines.Core.Sounds;
-    using Machines.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
-    using Machines.Core.BaseGame.GameStateMachine.Transitions;
+    using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
+    using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
+    using TelmeRia.Core.ReelNetAPI;
+    using TelmeRia.Core.BaseGame.GenericStateMachine;
+    using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+    using TelmeRia.Core.Sounds;
+    using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
+    using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 
     /// <summary>
     /// Wires free-spin popups and the workers that the state machine runs on specific transitions.

@@ -2,9 +2,9 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
 {
     using Autofac;
     using Autofac.Core;
-    using Machines.Shared.Slot.WorkersInfra.StateMachine;
-    using Machines.Shared.Slot.SlotCommon.GameStateMachine.State;
-    using Machines.Shared.Slot.WorkersInfra.Workers;
+    using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
+    using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
+    using TelmeRia.Shared.Slot.WorkersInfra.Workers;
     using GoodFortune;
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot287.Banks
         /// Each entry pairs an icon id range with the name returned by GetPigName; order matters
         /// because GetPigName takes the first range that contains the id.
         /// </summary>
-        private readonly List<Tuple<Machines.Range, string>> _allPigs = new List<Tuple<Machines.Range, string>>();
+        private readonly List<Tuple<TelmeRia.Range, string>> _allPigs = new List<Tuple<TelmeRia.Range, string>>();
 
         public Slot287BankIconController(Slot287Config config, IEventAggregator eventAggregator)
         {

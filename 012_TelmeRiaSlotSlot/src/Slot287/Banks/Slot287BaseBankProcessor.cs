@@ -9,6 +9,7 @@ using Monosyne.Actions.Interval;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.Utils;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot287.Banks
 {

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Slot.Slot242.Sticky;

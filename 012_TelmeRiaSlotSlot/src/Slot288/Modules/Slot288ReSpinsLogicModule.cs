@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
                     c.Resolve<Slot245FallenIconsStartAnimationProvider>(),
                     c.Resolve<Shared.Slot.SlotEventSenders.IReSpinsPopupController>(),
                     c.Resolve<Slot245FallenIconsController>(),
-                    c.ResolveKeyed<ISlotActionProvider>(Machines.Shared.Slot.Config.NRE.SpinType.Regular),
+                    c.ResolveKeyed<ISlotActionProvider>(TelmeRia.Shared.Slot.Config.NRE.SpinType.Regular),
                     c.Resolve<Slot245WinLinesActionProvider>(),
                     c.Resolve<IFramePulse>(),
                     c.Resolve<IResponseProvider<SpinResponse>>(),

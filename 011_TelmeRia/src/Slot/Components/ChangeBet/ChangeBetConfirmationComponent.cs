@@ -7,6 +7,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Components.ChangeBet.Popup;
 using Slots.Common;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace TelmeRia.Slot.Components.ChangeBet
 {

@@ -6,6 +6,8 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Events;
 using JetBrains.Annotations;
 using Slots.Common;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Components.FeatureBet
 {

@@ -7,6 +7,7 @@ using TelmeRia.Slot.Slot;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Components.FeatureBet
 {

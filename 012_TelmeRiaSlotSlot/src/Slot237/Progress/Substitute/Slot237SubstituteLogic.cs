@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot237.Progress.Substitute {
     using Shared.Slot.ReelEngineInfra;
     using Core;
-    using Machines.Shared.Slot.ReelEngineInfra.Systems;
+    using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
     using Monosyne.Entities;
     using ReelsEngine.Components;
 

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Slot.Events;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers
 {

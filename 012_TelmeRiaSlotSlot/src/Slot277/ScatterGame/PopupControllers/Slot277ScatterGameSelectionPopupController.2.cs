@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.Slot.Slot277.ScatterGame.Popups;
 using Monosyne;

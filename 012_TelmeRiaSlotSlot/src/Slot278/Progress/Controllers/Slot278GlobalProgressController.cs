@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Events;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot278.Progress.Controllers
 {

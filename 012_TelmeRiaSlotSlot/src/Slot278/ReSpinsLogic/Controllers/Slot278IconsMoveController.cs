@@ -8,7 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Configuration;
 using Slots.Common.Helpers;
-using Machines.Shared;
+using TelmeRia.Shared;
 using ReelsEngine.V2ToV3Migration;
 using Slot197.Controllers;
 using Slot197.Scoops;

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
-using Machines.Shared;
+using TelmeRia.Shared;
 using Slots.Common.Utils;
 using System.Threading;
 

@@ -65,7 +65,7 @@ using TelmeRia.Slot.Slot.Slot223.StateMachine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot100.Features;
 using TelmeRia.Slot.SlotCommon.Slot223;
-using SelneRo.Machines.Slot;
+using TelmeRia.Slot;
 using TelmeRia.Shared.Resolution;
 using TelmeRia.Shared.Slot.Actions.IconsLogic;
 

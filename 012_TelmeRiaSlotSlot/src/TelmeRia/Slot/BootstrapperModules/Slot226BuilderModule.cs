@@ -27,7 +27,7 @@ using Slots.Common.MultiEngine;
 using Slots.Common.MultiEngine.Configuration;
 using Slots.Common.MultiEngine.MasterProcessing.IconLogic.SymbolsProcessing;
 using Slots.Common.Resolution;
-using SelneRo.Machines.Slot.SlotLogic.Hardcode.WildReels;
+using TelmeRia.Slot.SlotLogic.Hardcode.WildReels;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Features;
 using TelmeRia.Shared.MultiEngine;

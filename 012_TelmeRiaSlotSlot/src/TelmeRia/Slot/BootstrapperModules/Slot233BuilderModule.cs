@@ -5,7 +5,7 @@ using TelmeRia.Shared.Slot.API;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot;
 using Slots.Common.MultiEngine.Configuration;
-using SelneRo.Machines.Slot;
+using TelmeRia.Slot;
 using ContentSystem;
 using ContentSystem.Scenes;
 using MinigameEngine;
@@ -42,7 +42,7 @@ using TelmeRia.Slot.Slot.Slot233;
 using TelmeRia.Slot.Slot.Slot233.Features;
 using TelmeRia.Slot.Slot.Slot233.Payments;
 using TelmeRia.Slot.SlotCommon;
-using SelneRo.Machines.Slot.SlotLogic;
+using TelmeRia.Slot.SlotLogic;
 using TelmeRia.Shared.Slot.Actions.Paytables.ReelAnimatorComponents;
 using TelmeRia.Shared.Slot.Actions.Paytables;
 

@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<FreeSpinsEndPopupComponent>().InstancePerLifetimeScope();
             builder.RegisterType<OutOfCoinsComponent>().InstancePerLifetimeScope();
             // The resume component is taken from the Slot1 namespace, reused by this game.
-            builder.RegisterType<Machines.Slot.Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>().InstancePerLifetimeScope();
             // ExternallyOwned means Autofac does not dispose the popup controller when the scope
             // ends; whoever resolves it must dispose it if needed. It is also not scoped, so each
             // resolve yields a new instance.

@@ -166,7 +166,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot200IconModelComponentWithoutRecreation>()
                 .As<DefaultIconModelComponent>().InstancePerLifetimeScope();
             // The icon enumerator is built with a Range(2, 12) and the fixed values 22 and 0.
-            builder.Register(c => new Slot218MultiEngineIconEnumeratorComponent(new Machines.Range(2, 12), 22, 0)).As<IconEnumeratorComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new Slot218MultiEngineIconEnumeratorComponent(new TelmeRia.Range(2, 12), 22, 0)).As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<OutOfCoinsComponent>().InstancePerLifetimeScope();
             //worker

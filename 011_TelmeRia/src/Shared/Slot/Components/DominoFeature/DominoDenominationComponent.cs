@@ -13,6 +13,9 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature
 	using TelmeRia.Slot.Events;
 
 	using Slots.Common;
+	using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+	using BetEvents = TelmeRia.Slot.Events.BetEvents;
+	using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 	internal class DominoDenominationComponent : ListenerSlotComponent
 		, IListener<DominoEvents.UpgradeBetEvent>

@@ -2,7 +2,7 @@ namespace TelmeRia.Shared.Slot.Components.DrawOrder
 {
 	using System.Collections.Generic;
 
-	using Machines.Slot.SlotCommon;
+	using TelmeRia.Slot.SlotCommon;
 
 	using ReelsEngine.ReelsSceneObjects;
 

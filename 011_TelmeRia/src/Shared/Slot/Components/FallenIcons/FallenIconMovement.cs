@@ -1,6 +1,6 @@
 namespace TelmeRia.Shared.Slot.Components.FallenIcons
 {
-	using Machines.Core.BaseGame;
+	using TelmeRia.Core.BaseGame;
 	
 	using Monosyne;
 	

@@ -2,8 +2,8 @@ namespace TelmeRia.Shared.Slot.Components.FallenIcons
 {
 	using System.Collections.Generic;
 
-	using Machines.Core.BaseGame;
-	using Machines.Slot;
+	using TelmeRia.Core.BaseGame;
+	using TelmeRia.Slot;
 
 	using Monosyne.Ext;
 

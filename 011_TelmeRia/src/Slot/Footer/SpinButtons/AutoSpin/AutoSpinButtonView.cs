@@ -4,13 +4,14 @@ using TelmeRia.Slot.Events.AutoSpinEvents;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.SpinBlock.FeatureManager;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SpinBlock.FeatureManager;
 using JetBrains.Annotations;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Monosyne.Scene.V3;
 using End = TelmeRia.Slot.Events.AutoSpinEvents.End;
+using Start = TelmeRia.Slot.Events.AutoSpinEvents.Start;
 using FreeSpinsEnd = TelmeRia.Core.EventArgs.FreeSpins.End;
 
 namespace TelmeRia.Slot.Footer.SpinButtons.AutoSpin

@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.AllMine.LockItLink
     {
         private readonly RectBoundleResourceManager _resourceManager;
         private readonly Lazy<AbstractNode> _stacksHolder;
-        private readonly Lazy<Machines.Core.IReelEngine> _reelEngine;
+        private readonly Lazy<TelmeRia.Core.IReelEngine> _reelEngine;
 
         public Slot280RectStackItemAnimationControllerFactory(
             ISlotSceneProvider slotSceneProvider,
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.AllMine.LockItLink
             // slot scene or engines exist.
             _stacksHolder = new Lazy<AbstractNode>(
               () => slotSceneProvider.SlotScene.FindById<AbstractNode>("lock_it_link_holder"));
-            _reelEngine = new Lazy<Machines.Core.IReelEngine>(
+            _reelEngine = new Lazy<TelmeRia.Core.IReelEngine>(
                 () => slotConfigurator.GetEnginesByMode(Slot280GameMode.ReSpinsMode3).First());
         }
 

@@ -4,7 +4,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.Services.Machine;
 using TelmeRia.Shared.Slot.Slots.Features;

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Events.AutoSpinEvents
+{
+    public class StopSound
+    {
+    }
+}

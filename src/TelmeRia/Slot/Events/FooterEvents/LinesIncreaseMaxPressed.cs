@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Events.FooterEvents
+{
+    public class LinesIncreaseMaxPressed
+    {
+    }
+}

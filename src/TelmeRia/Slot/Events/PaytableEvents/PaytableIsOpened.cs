@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Events.PaytableEvents
+{
+    public class PaytableIsOpened
+    {
+    }
+}

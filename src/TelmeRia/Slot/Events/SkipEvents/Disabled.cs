@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Events.SkipEvents
+{
+    /// <summary>
+    /// Skipping is no longer possible.
+    /// </summary>
+    public class Disabled
+    {
+    }
+}
