@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot221
             // Missing keys fall back to an empty wheel config and a 2000 ms win delay.
             WheelConfig = JsonUtils.ReadObject(json, "BonusWheelConfig", () => new Slot221WheelConfig());
             WheelWinDelay = JsonUtils.ReadInt(json, "WheelWinDelay", 2000);
-            CashIconIds = JsonUtils.ReadArray<int>(json, "CashIcons", null);
+            CashIconIds = JsonUtils.ReadArray<int>(json, "CashIcons", (int[]) null);
 
             JackpotIconsProgressIds =
                 JsonUtils.ReadDictionary<int, int>(json, "JackpotIconsProgressIds", null);
@@ -58,8 +58,8 @@ namespace TelmeRia.Slot.Slot.Slot221
                 .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
                 
             LandingIcons = JsonUtils.ReadDictionary<LandingIconType, IList<int>>(json, "LandingIcons", null);
-            BonusIconIds = JsonUtils.ReadArray<int>(json, "BonusIcons", null);
-            LowIcons = JsonUtils.ReadArray<int>(json, "LowIcons", null);
+            BonusIconIds = JsonUtils.ReadArray<int>(json, "BonusIcons", (int[]) null);
+            LowIcons = JsonUtils.ReadArray<int>(json, "LowIcons", (int[]) null);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace TelmeRia.Shared.Slot.MultiEngine
         {
             // Each reference is loaded relative to the "slot/" folder, and configs come back in
             // the array's order.
-            var references = json.ReadArray<string>("references", null);
+            var references = json.ReadArray<string>("references", (string[]) null);
             if (references == null)
                 return null;
             var configs = new List<ReelsEngineConfig>();
