@@ -1,0 +1,84 @@
+using Autofac;
+using TelmeRia.Shared.PririTix.Components.Bootstrapper;
+using TelmeRia.Slot.Components;
+
+namespace TelmeRia.Shared.BootstrapperModules
+{
+    /// <summary>
+    /// The ordered list of components a slot is built from, kept by the game's builders, and the
+    /// lifetime scope of the slot the components are resolved from. Lookups match the first
+    /// unnamed registration of a type and throw when there is none.
+    /// </summary>
+    public class SlotBootstrapper
+    {
+        private readonly ILifetimeScope _scope;
+
+        public SlotComponentRegistrationCollection Components { get; } = new SlotComponentRegistrationCollection();
+
+        /// <summary>
+        /// Autofac passes the scope the bootstrapper is resolved in, which is the slot's scope.
+        /// </summary>
+        public SlotBootstrapper(ILifetimeScope scope)
+        {
+            _scope = scope;
+        }
+
+        public T Resolve<T>()
+        {
+            return _scope.Resolve<T>();
+        }
+
+        /// <summary>
+        /// Appends the component; the parameters go to its constructor by position.
+        /// </summary>
+        public SlotBootstrapper AddComponent<T>(params object[] parameters) where T : ISlotComponent
+        {
+            Components.Add<T>("", parameters);
+            return this;
+        }
+
+        public SlotBootstrapper RemoveComponent<T>() where T : ISlotComponent
+        {
+            Components.Remove<T>();
+            return this;
+        }
+
+        /// <summary>
+        /// The new component takes the place of the old one in the order.
+        /// </summary>
+        public SlotBootstrapper ReplaceComponent<TComponentToReplace, TComponent>(params object[] parameters)
+            where TComponentToReplace : ISlotComponent where TComponent : ISlotComponent
+        {
+            Components.Replace<TComponentToReplace, TComponent>("", "", parameters);
+            return this;
+        }
+
+        public SlotBootstrapper InsertBefore<TComponent, TBeforeComponent>(params object[] parameters)
+            where TComponent : ISlotComponent where TBeforeComponent : ISlotComponent
+        {
+            Components.InsertBefore<TComponent, TBeforeComponent>("", "", parameters);
+            return this;
+        }
+
+        public SlotBootstrapper InsertAfter<TComponent, TAfterComponent>(params object[] parameters)
+            where TComponent : ISlotComponent where TAfterComponent : ISlotComponent
+        {
+            Components.InsertAfter<TComponent, TAfterComponent>("", "", parameters);
+            return this;
+        }
+
+        public SlotBootstrapper MoveBefore<TComponent, TBeforeComponent>()
+            where TComponent : ISlotComponent where TBeforeComponent : ISlotComponent
+        {
+            Components.MoveBefore<TComponent, TBeforeComponent>();
+            return this;
+        }
+
+        public SlotBootstrapper MoveAfter<TComponent, TAfterComponent>()
+            where TComponent : ISlotComponent where TAfterComponent : ISlotComponent
+        {
+            Components.MoveAfter<TComponent, TAfterComponent>();
+            return this;
+        }
+    }
+}
