@@ -1,6 +1,6 @@
 namespace Slots.Common.Lobby.Model.Payments
 {
-    public class CoinsCurrencyInfo
+    public class CoinsCurrencyInfo : CurrencyInfoBase
     {
         public bool mgapEnabled { get; set; }
     }

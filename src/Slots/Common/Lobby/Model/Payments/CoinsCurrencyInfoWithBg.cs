@@ -1,6 +1,6 @@
 namespace Slots.Common.Lobby.Model.Payments
 {
-    public class CoinsCurrencyInfoWithBg
+    public class CoinsCurrencyInfoWithBg : CoinsCurrencyInfo
     {
     }
 }

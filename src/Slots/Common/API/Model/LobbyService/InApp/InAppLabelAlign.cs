@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.LobbyService.InApp
+{
+    public enum InAppLabelAlign
+    {
+        Left,
+        Center,
+        Right,
+    }
+}
