@@ -309,7 +309,7 @@ namespace WebSockets
         switch (socketError)
         {
           // This indicates that no operation occured on Socket or TCP level, i.e. operation is considered to be successful.
-          case SocketError.Success:
+          case CustomSocketError.Success:
             Log.Warn("CustomSocketException was thrown, but SocketError is Success");
             break;
           default:

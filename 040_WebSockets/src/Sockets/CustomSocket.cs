@@ -159,7 +159,7 @@ namespace WebSockets.Sockets
             }
             catch (SocketException ex)
             {
-                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode);
+                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode.ToCustomSocketError());
             }
         }
 

@@ -159,7 +159,7 @@ namespace WebSockets.Sockets
                 }
                 else
                 {
-                    taskCompletionSource.TrySetException(new CustomSocketException(socketError));
+                    taskCompletionSource.TrySetException(new CustomSocketException(socketError.ToCustomSocketError()));
                 }
             };
 
@@ -186,7 +186,7 @@ namespace WebSockets.Sockets
             }
             catch (SocketException ex)
             {
-                throw new CustomSocketException(ex.Message, ex.SocketErrorCode);
+                throw new CustomSocketException(ex.Message, ex.SocketErrorCode.ToCustomSocketError());
             }
             catch (ObjectDisposedException)
             {
@@ -229,7 +229,7 @@ namespace WebSockets.Sockets
             }
             catch (SocketException ex)
             {
-                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode);
+                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode.ToCustomSocketError());
             }
         }
 
@@ -248,7 +248,7 @@ namespace WebSockets.Sockets
             }
             catch (SocketException ex)
             {
-                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode);
+                throw new CustomSocketException(ex.Message, ex, ex.SocketErrorCode.ToCustomSocketError());
             }
             catch (SecurityException ex)
             {

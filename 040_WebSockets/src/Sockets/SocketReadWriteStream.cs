@@ -36,7 +36,7 @@ namespace WebSockets.Sockets
                 out SocketError socketError, callback, state);
             if (socketError != SocketError.Success)
             {
-                throw new CustomSocketException("Socket error occured", socketError);
+                throw new CustomSocketException("Socket error occured", socketError.ToCustomSocketError());
             }
 
             return asyncResult;
@@ -48,7 +48,7 @@ namespace WebSockets.Sockets
             int bytesReceived = _underlyingSocket.EndReceive(asyncResult, out SocketError socketError);
             if (socketError != SocketError.Success)
             {
-                throw new CustomSocketException("Socket error occured", socketError);
+                throw new CustomSocketException("Socket error occured", socketError.ToCustomSocketError());
             }
 
             return bytesReceived;
@@ -61,7 +61,7 @@ namespace WebSockets.Sockets
                 out SocketError socketError, callback, state);
             if (socketError != SocketError.Success)
             {
-                throw new CustomSocketException("Socket error occured", socketError);
+                throw new CustomSocketException("Socket error occured", socketError.ToCustomSocketError());
             }
 
             return asyncResult;
@@ -73,7 +73,7 @@ namespace WebSockets.Sockets
             _underlyingSocket.EndSend(asyncResult, out SocketError socketError);
             if (socketError != SocketError.Success)
             {
-                throw new CustomSocketException("Socket error occured", socketError);
+                throw new CustomSocketException("Socket error occured", socketError.ToCustomSocketError());
             }
         }
 

@@ -1,0 +1,10 @@
+namespace WebSockets
+{
+    public enum CloseReason
+    {
+        ClientClosedConnection,
+        ClosingHandshakeReceived,
+        ClosingHandshakeSent,
+        ConnectionFailed
+    }
+}

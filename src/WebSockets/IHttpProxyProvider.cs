@@ -1,0 +1,9 @@
+using System;
+
+namespace WebSockets
+{
+    public interface IHttpProxyProvider
+    {
+        ProxyInfo GetProxyInfo(Uri destination);
+    }
+}

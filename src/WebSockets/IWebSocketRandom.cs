@@ -1,0 +1,7 @@
+namespace WebSockets
+{
+    public interface IWebSocketRandom
+    {
+        byte[] NextRandomKeyBytes(int length);
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebSockets
+{
+    public interface IWebSocketTraits
+    {
+        bool CanGetProxy { get; }
+
+        bool IsSecureWebSocketSupported { get; }
+    }
+}

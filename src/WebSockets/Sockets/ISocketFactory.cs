@@ -1,0 +1,9 @@
+namespace WebSockets.Sockets
+{
+    public interface ISocketFactory
+    {
+        ISecureSocket GetSecureSocket(SocketProtection socketProtection);
+
+        ISocket GetInsecureSocket();
+    }
+}

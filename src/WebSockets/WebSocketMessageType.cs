@@ -1,0 +1,11 @@
+namespace WebSockets
+{
+    public enum WebSocketMessageType
+    {
+        Text,
+        Binary,
+        Close,
+        Ping,
+        Pong
+    }
+}
