@@ -21,7 +21,7 @@ namespace Messaging.Stomp
 
         private RawSubscriptionToken<WebSocketMessage> _subscriptionToken;
 
-        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(StompOverWebSocketsMessenger));
+        private static readonly Logger Log = XLog.LogManager.Default.GetLogger(nameof(StompOverWebSocketsMessenger));
 
         public StompOverWebSocketsMessenger([NotNull] IStompOverWebSocketsConnection connection, [NotNull] IRawMessenger<WebSocketMessage> webSocketMessenger, [NotNull] IStompSettings settings, [NotNull] IStompAcknowledger acknowledger, [NotNull] AmbientTaskFactory<Task<bool>> ambientTaskFactory)
             : base(ambientTaskFactory)

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Messaging
+{
+    public interface IAcknowledgeable
+    {
+        Task TryAcknowledgeOnce();
+    }
+}

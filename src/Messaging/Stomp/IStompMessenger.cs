@@ -1,0 +1,6 @@
+namespace Messaging.Stomp
+{
+    public interface IStompMessenger : IRawMessenger<StompMessage>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Messaging.Stomp
+{
+    public enum StompAcknowledgeMode
+    {
+        Auto,
+        Client,
+        ClientIndividual
+    }
+}

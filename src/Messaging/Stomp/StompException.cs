@@ -1,0 +1,11 @@
+using System;
+
+namespace Messaging.Stomp
+{
+    public class StompException : Exception
+    {
+        public StompException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Messaging.WebSockets
+{
+    public struct WebSocketConnectData
+    {
+        public readonly Uri Uri;
+
+        public WebSocketConnectData(Uri uri)
+        {
+            Uri = uri;
+        }
+    }
+}
