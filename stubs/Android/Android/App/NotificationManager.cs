@@ -6,6 +6,19 @@ namespace Android.App
     public class NotificationManager : Java.Lang.Object
     {
         private readonly Dictionary<int, Notification> _shown = new Dictionary<int, Notification>();
+        private readonly Dictionary<string, NotificationChannel> _channels = new Dictionary<string, NotificationChannel>();
+
+        public NotificationChannel GetNotificationChannel(string channelId)
+        {
+            lock (_channels)
+                return _channels.TryGetValue(channelId, out var channel) ? channel : null;
+        }
+
+        public void CreateNotificationChannel(NotificationChannel channel)
+        {
+            lock (_channels)
+                _channels[channel.Id] = channel;
+        }
 
         public void Notify(int id, Notification notification)
         {

@@ -6,6 +6,7 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
+        GrantReadUriPermission = 0x1,
         ClearTop = 0x4000000,
         SingleTop = 0x20000000,
         NewTask = 0x10000000,

@@ -42,6 +42,14 @@ namespace Android.Content
             }
         }
 
+        public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager(this);
+
+        public virtual Android.Content.PM.ApplicationInfo ApplicationInfo => new Android.Content.PM.ApplicationInfo { PackageName = PackageName };
+
+        public virtual Android.Content.Res.Resources Resources => new Android.Content.Res.Resources(Android.App.Application.Context?.GetType().Assembly);
+
+        public virtual ContentResolver ContentResolver => new ContentResolver();
+
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
             lock (Preferences)
@@ -72,6 +80,10 @@ namespace Android.Content
             switch (name)
             {
                 case NotificationService: return new Android.App.NotificationManager();
+                case ActivityService: return new Android.App.ActivityManager();
+                case AlarmService: return new Android.App.AlarmManager();
+                case TelephonyService: return new Android.Telephony.TelephonyManager();
+                case WifiService: return new Android.Net.Wifi.WifiManager();
                 default: return null;
             }
         }

@@ -104,6 +104,12 @@ namespace Android.Content
             return this;
         }
 
+        public Intent SetClassName(Context packageContext, string className)
+        {
+            Component = new ComponentName(packageContext.PackageName, className);
+            return this;
+        }
+
         public Intent SetFlags(ActivityFlags flags)
         {
             Flags = flags;

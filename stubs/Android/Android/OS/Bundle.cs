@@ -40,6 +40,17 @@ namespace Android.OS
                 _values[pair.Key] = pair.Value;
         }
 
+        /// <summary>The value under the key in its Java form: a bundle as it is, any other value boxed as a Java object.</summary>
+        public Java.Lang.Object Get(string key)
+        {
+            if (!_values.TryGetValue(key, out var value) || value == null)
+                return null;
+            if (value is Java.Lang.Object javaObject)
+                return javaObject;
+            var boxed = Java.Interop.JavaVm.Create(value is string ? "java/lang/String" : "java/lang/" + value.GetType().Name, value);
+            return (Java.Lang.Object) Java.Lang.Object.Wrap(boxed, typeof(Java.Lang.Object));
+        }
+
         private T Read<T>(string key, T defaultValue) => _values.TryGetValue(key, out var value) && value is T t ? t : defaultValue;
 
         public void PutString(string key, string value) => _values[key] = value;

@@ -77,6 +77,8 @@ namespace Java.Lang
         public override string ToString()
         {
             var target = JavaObject;
+            if (target?.Value is bool flag)
+                return flag ? "true" : "false";
             if (target?.Value != null)
                 return target.Value.ToString();
             return target == null ? base.ToString() : $"{target.ClassName.Replace('/', '.')}@{GetHashCode():x}";
