@@ -22,6 +22,8 @@ namespace Android.App
 
         public string ChannelId { get; private set; }
 
+        public RemoteViews ContentView { get; set; }
+
         public RemoteViews BigContentView { get; set; }
 
         public class Builder : Java.Lang.Object

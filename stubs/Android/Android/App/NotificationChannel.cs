@@ -17,5 +17,13 @@ namespace Android.App
         public NotificationImportance Importance { get; }
 
         public NotificationVisibility LockscreenVisibility { get; set; }
+
+        public bool LightsEnabled { get; private set; }
+
+        public bool VibrationEnabled { get; private set; }
+
+        public void EnableLights(bool lights) => LightsEnabled = lights;
+
+        public void EnableVibration(bool vibration) => VibrationEnabled = vibration;
     }
 }

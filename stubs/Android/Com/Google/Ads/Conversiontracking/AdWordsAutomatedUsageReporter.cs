@@ -1,0 +1,18 @@
+// Stands in for the Google AdWords conversion tracking SDK's automated usage reporter: which conversion ids
+// have it turned off.
+using System.Collections.Generic;
+using Android.Content;
+
+namespace Com.Google.Ads.Conversiontracking
+{
+    public static class AdWordsAutomatedUsageReporter
+    {
+        public static HashSet<string> Disabled { get; } = new HashSet<string>();
+
+        public static void DisableAutomatedUsageReporting(Context context, string conversionId)
+        {
+            lock (Disabled)
+                Disabled.Add(conversionId);
+        }
+    }
+}

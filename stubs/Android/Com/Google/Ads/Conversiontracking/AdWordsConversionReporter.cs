@@ -1,0 +1,18 @@
+// Stands in for the Google AdWords conversion tracking SDK's reporter, with no reach to Google's servers: the
+// reports are held, unsent.
+using System.Collections.Generic;
+using Android.Content;
+
+namespace Com.Google.Ads.Conversiontracking
+{
+    public static class AdWordsConversionReporter
+    {
+        public static List<string> Unsent { get; } = new List<string>();
+
+        public static void ReportWithConversionId(Context context, string conversionId, string label, string value, bool isRepeatable)
+        {
+            lock (Unsent)
+                Unsent.Add($"{conversionId}/{label}:{value}");
+        }
+    }
+}
