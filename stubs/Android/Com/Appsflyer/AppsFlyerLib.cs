@@ -15,7 +15,7 @@ namespace Com.Appsflyer
 
         public static AppsFlyerLib Instance { get; } = new AppsFlyerLib();
 
-        public string SdkVersion => "4.8.18";
+        public string SdkVersion => "stand-in";
 
         public bool CollectIMEI { get; private set; } = true;
 
