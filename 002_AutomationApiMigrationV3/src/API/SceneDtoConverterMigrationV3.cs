@@ -5,11 +5,11 @@ using AutomationApi.Navigator.Container;
 using AutomationApi.Navigator.Mapping;
 using AutomationApi.V2.API.Ext;
 using AutomationApi.V3.API.Ext;
-using Evtero;
-using Evtero.Fsm;
-using Evtero.Scene.V2;
-using Evtero.Scene.V3;
-using Evtero.Scene.V3.Widgets;
+using Monosyne;
+using Monosyne.Fsm;
+using Monosyne.Scene.V2;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,8 +55,8 @@ namespace AutomationApi.Migration.V3.API {
                 containerDto = ToContainerDto(SceneVisibilityHook(Convert((AbstractNode)container.Source, coordinateSystem), container, coordinateSystem));
             }
 
-            if (container.Source is Evtero.Game) {
-                containerDto = ToContainerDto(SceneVisibilityHook(Convert((Evtero.Game)container.Source), container, coordinateSystem));
+            if (container.Source is Monosyne.Game) {
+                containerDto = ToContainerDto(SceneVisibilityHook(Convert((Monosyne.Game)container.Source), container, coordinateSystem));
             }
 
             // Reached only when the source is neither a scene object, a node nor the game.
@@ -68,7 +68,7 @@ namespace AutomationApi.Migration.V3.API {
             return containerDto;
         }
 
-        public SceneDto Convert(Evtero.Game game) {
+        public SceneDto Convert(Monosyne.Game game) {
             return new SceneDto {
                 type = _nameMapping.GetName(game)
             };
@@ -135,8 +135,8 @@ namespace AutomationApi.Migration.V3.API {
                 return SceneVisibilityHook(Convert((AbstractNode)container.Source, coordinateSystem), container, coordinateSystem);
             }
 
-            if (container.Source is Evtero.Game) {
-                return SceneVisibilityHook(Convert((Evtero.Game)container.Source), container, coordinateSystem);
+            if (container.Source is Monosyne.Game) {
+                return SceneVisibilityHook(Convert((Monosyne.Game)container.Source), container, coordinateSystem);
             }
 
             throw new ArgumentException("Could not convert " + container.GetType().FullName + " to SceneDto");

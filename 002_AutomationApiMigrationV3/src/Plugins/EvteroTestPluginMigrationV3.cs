@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using Evtero.Scene.V2;
+using Monosyne.Scene.V2;
 using AutomationApi.Plugins;
 using HttpServer.HttpCommands;
-using Evtero;
+using Monosyne;
 using HttpListener.Contract.HttpCommands;
 using AutomationApi.Migration.V3.Wrapper;
 

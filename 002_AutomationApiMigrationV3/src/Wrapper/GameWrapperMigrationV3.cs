@@ -5,8 +5,8 @@ using AutomationApi.Navigator.Mapping;
 using AutomationApi.V2.Navigator.Container;
 using AutomationApi.V3.Navigator.Container;
 using AutomationApi.Wrapper;
-using Evtero.Scene.V2;
-using Evtero.Scene.V3;
+using Monosyne.Scene.V2;
+using Monosyne.Scene.V3;
 
 namespace AutomationApi.Migration.V3.Wrapper {
     /// <summary>
@@ -18,12 +18,12 @@ namespace AutomationApi.Migration.V3.Wrapper {
         /// The object casts route every public overload into the same internal constructor, which
         /// takes the root without further type checks.
         /// </summary>
-        public GameWrapperMigrationV3(Evtero.Game game) : this(game, (object)game) { }
-        public GameWrapperMigrationV3(Evtero.Game game, SceneObject scene) : this(game, (object)scene) { }
-        public GameWrapperMigrationV3(Evtero.Game game, AbstractNode node) : this(game, (object)node) { }
+        public GameWrapperMigrationV3(Monosyne.Game game) : this(game, (object)game) { }
+        public GameWrapperMigrationV3(Monosyne.Game game, SceneObject scene) : this(game, (object)scene) { }
+        public GameWrapperMigrationV3(Monosyne.Game game, AbstractNode node) : this(game, (object)node) { }
 
-        internal GameWrapperMigrationV3(Evtero.Game game, object root) : this(game, root, new SimpleEvteroTypeNameMapping()) { }
+        internal GameWrapperMigrationV3(Monosyne.Game game, object root) : this(game, root, new SimpleEvteroTypeNameMapping()) { }
 
-        internal GameWrapperMigrationV3(Evtero.Game game, object root, ISceneTypeNameMapping nameMapping) : base(game, root, new SceneDtoConverterMigrationV3(nameMapping), new ContainerFactoryV2V3(nameMapping)) { }
+        internal GameWrapperMigrationV3(Monosyne.Game game, object root, ISceneTypeNameMapping nameMapping) : base(game, root, new SceneDtoConverterMigrationV3(nameMapping), new ContainerFactoryV2V3(nameMapping)) { }
     }
 }

@@ -4,7 +4,7 @@ using AutomationApi.Navigator.Container;
 using AutomationApi.Navigator.Mapping;
 using AutomationApi.V2.Navigator.Container;
 using AutomationApi.V3.Navigator.Container;
-using Evtero.Scene.V2ToV3Migration;
+using Monosyne.Scene.V2ToV3Migration;
 
 namespace AutomationApi.Migration.V3.Navigator.Container {
     /// <summary>
@@ -42,7 +42,7 @@ namespace AutomationApi.Migration.V3.Navigator.Container {
             if (source is SceneObject2Node) {
                 return new SceneObject2NodeContainer(source as SceneObject2Node, this, _nameMapping, parent, _v2AttributeProvider);
             }
-            if (source is Evtero.Game) {
+            if (source is Monosyne.Game) {
                 return new GameContainer(source as Evtero.Game, this, _nameMapping);
             }
             // The older factory is tried first; an EmptyContainer from it means the source is not

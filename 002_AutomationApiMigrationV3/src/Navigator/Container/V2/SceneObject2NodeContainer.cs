@@ -3,7 +3,7 @@ using AutomationApi.Navigator.Container;
 using AutomationApi.Navigator.Container.CustomAttributes;
 using AutomationApi.Navigator.Mapping;
 using AutomationApi.V2.Navigator.Container;
-using Evtero.Scene.V2ToV3Migration;
+using Monosyne.Scene.V2ToV3Migration;
 
 namespace AutomationApi.Migration.V3.Navigator.Container.V2 {
     /// <summary>

@@ -11,7 +11,7 @@ using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 using Bootstrap = Slots.Common.Utils.MoreLinqEnumerableExt;
-using Tech.Monosyne.Sound;
+using Monosyne.Sound;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.Popups;

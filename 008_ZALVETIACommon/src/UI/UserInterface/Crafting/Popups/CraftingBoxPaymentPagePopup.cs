@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using MpaScenes = Slots.Common.MyPigmyAnimals.MpaSpecialBox.Resources;
 using Slots.Common.Resources;
-using Tech.Monosyne.Sound;
+using Monosyne.Sound;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 using Monosyne.Scene.V3;

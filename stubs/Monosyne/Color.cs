@@ -1,0 +1,34 @@
+// Stand-in for the engine's Monosyne.Color: an RGBA colour of bytes.
+using System;
+
+namespace Monosyne
+{
+    public struct Color : IEquatable<Color>
+    {
+        public static readonly Color White = new Color(255, 255, 255, 255);
+        public static readonly Color Transparent = new Color(0, 0, 0, 0);
+        public static readonly Color Yellow = new Color(255, 255, 0, 255);
+        public static readonly Color Red = new Color(255, 0, 0, 255);
+        public static readonly Color Blue = new Color(0, 0, 255, 255);
+
+        public byte R;
+        public byte G;
+        public byte B;
+        public byte A;
+
+        public Color(byte r, byte g, byte b, byte a)
+        {
+            R = r;
+            G = g;
+            B = b;
+            A = a;
+        }
+
+        public static bool operator ==(Color a, Color b) => a.Equals(b);
+        public static bool operator !=(Color a, Color b) => !a.Equals(b);
+
+        public bool Equals(Color o) => R == o.R && G == o.G && B == o.B && A == o.A;
+        public override bool Equals(object obj) => obj is Color c && Equals(c);
+        public override int GetHashCode() => HashCode.Combine(R, G, B, A);
+    }
+}

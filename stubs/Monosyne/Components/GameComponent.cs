@@ -1,0 +1,54 @@
+// Stand-in for the engine's Monosyne.Components.GameComponent: the base of everything that lives in the game
+// (scene nodes, scene objects); it knows its game, its id and whether it is active and visible.
+using System;
+
+namespace Monosyne.Components
+{
+    public class GameComponent : IDisposable
+    {
+        private bool _active = true;
+
+        public GameComponent(Game game)
+        {
+            Game = game;
+        }
+
+        public event Action<GameComponent> ActiveChanged;
+
+        public Game Game { get; }
+
+        public string Id { get; set; }
+
+        public virtual bool Visible { get; set; } = true;
+
+        public bool Hidden
+        {
+            get { return !Visible; }
+            set { Visible = !value; }
+        }
+
+        public bool Active
+        {
+            get { return _active; }
+            set
+            {
+                if (_active == value) return;
+                _active = value;
+                ActiveChanged?.Invoke(this);
+            }
+        }
+
+        public bool IsDisposed { get; private set; }
+
+        public virtual void Update(GameTime gameTime)
+        {
+        }
+
+        public virtual void Dispose()
+        {
+            IsDisposed = true;
+        }
+
+        public override string ToString() => $"{GetType().Name} '{Id}'";
+    }
+}

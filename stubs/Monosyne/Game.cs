@@ -1,0 +1,39 @@
+// Stand-in for the engine's Monosyne.Game: the game object; it runs the frame loop, raising the frame pulse
+// and updating its components once a frame.
+using System;
+using System.Collections.Generic;
+using Monosyne.Components;
+
+namespace Monosyne
+{
+    public class Game : IFramePulse
+    {
+        private readonly List<GameComponent> _components = new List<GameComponent>();
+
+        public event Action<float> FramePulsate;
+
+        public Game()
+        {
+            GameTime = GameTime.Zero;
+        }
+
+        public IFramePulse FramePulse => this;
+
+        public GameTime GameTime { get; private set; }
+
+        public TimeSpan TotalTime => GameTime.TotalTime;
+
+        public IList<GameComponent> Components => _components;
+
+        /// <summary>Runs one frame: advances the time, updates the components and raises the frame pulse.</summary>
+        public void Tick(TimeSpan elapsed)
+        {
+            GameTime = new GameTime(GameTime.TotalTime + elapsed, elapsed);
+            foreach (var component in _components.ToArray())
+            {
+                if (component.Active) component.Update(GameTime);
+            }
+            FramePulsate?.Invoke((float) elapsed.TotalMilliseconds);
+        }
+    }
+}

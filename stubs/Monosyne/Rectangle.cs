@@ -1,0 +1,48 @@
+// Stand-in for the engine's Monosyne.Rectangle: a rectangle in whole units.
+using System;
+
+namespace Monosyne
+{
+    public struct Rectangle : IEquatable<Rectangle>
+    {
+        public static readonly Rectangle Empty = new Rectangle(0, 0, 0, 0);
+
+        public int X;
+        public int Y;
+        public int Width;
+        public int Height;
+
+        public Rectangle(int x, int y, int width, int height)
+        {
+            X = x;
+            Y = y;
+            Width = width;
+            Height = height;
+        }
+
+        public Rectangle(Size size) : this(0, 0, size.Width, size.Height)
+        {
+        }
+
+        public int Left => X;
+        public int Top => Y;
+        public int Right => X + Width;
+        public int Bottom => Y + Height;
+
+        public Size Size => new Size(Width, Height);
+
+        public bool IsEmpty() => Width == 0 && Height == 0;
+
+        public bool Contains(int x, int y) => x >= X && x < Right && y >= Y && y < Bottom;
+
+        public static RectangleF ToRectangleF(Rectangle r) => new RectangleF(r.X, r.Y, r.Width, r.Height);
+
+        public static bool operator ==(Rectangle a, Rectangle b) => a.Equals(b);
+        public static bool operator !=(Rectangle a, Rectangle b) => !a.Equals(b);
+
+        public bool Equals(Rectangle o) => X == o.X && Y == o.Y && Width == o.Width && Height == o.Height;
+        public override bool Equals(object obj) => obj is Rectangle r && Equals(r);
+        public override int GetHashCode() => HashCode.Combine(X, Y, Width, Height);
+        public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for the engine's Monosyne.Scene.V3.AbstractNode: a node of the V3 scene tree with a name (Id),
+// a parent, children, a position, a size and visibility. A node of a loaded scene (Blank) has no file behind
+// it: looking up a child that is not there creates it, of the asked type and name.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Components;
+
+namespace Monosyne.Scene.V3
+{
+    public class AbstractNode : GameComponent
+    {
+        private readonly List<AbstractNode> _children = new List<AbstractNode>();
+
+        public AbstractNode(Game game) : base(game)
+        {
+        }
+
+        public AbstractNode(Game game, int capacity) : this(game)
+        {
+        }
+
+        public AbstractNode Parent { get; private set; }
+
+        public IReadOnlyList<AbstractNode> Children => _children;
+
+        /// <summary>True for the nodes of a loaded scene: a missing child is made when first looked up.</summary>
+        public bool Blank { get; set; }
+
+        public Vector2D Position { get; set; }
+
+        public Vector2D Scale { get; set; } = Vector2D.One;
+
+        public float Rotation { get; set; }
+
+        public Vector2D Pivot { get; set; }
+
+        public Size Size { get; set; }
+
+        public bool BlockEvents { get; set; }
+
+        protected void AddChild(AbstractNode child)
+        {
+            child.Parent?.RemoveChild(child);
+            child.Parent = this;
+            _children.Add(child);
+            OnChildAdded(child);
+        }
+
+        protected bool RemoveChild(AbstractNode child)
+        {
+            if (!_children.Remove(child)) return false;
+            child.Parent = null;
+            OnChildRemoved(child);
+            return true;
+        }
+
+        protected virtual void OnChildAdded(AbstractNode child)
+        {
+        }
+
+        protected virtual void OnChildRemoved(AbstractNode child)
+        {
+        }
+
+        /// <summary>The first node of the subtree (depth first, this node excluded) with the id and type.</summary>
+        public T FindById<T>(string id) where T : GameComponent
+        {
+            foreach (var child in _children)
+            {
+                if (child.Id == id && child is T found) return found;
+                var deeper = child.FindById<T>(id);
+                if (deeper != null) return deeper;
+            }
+            return Blank ? CreateBlankChild<T>(id) : null;
+        }
+
+        public AbstractNode FindById(string id) => FindById<AbstractNode>(id);
+
+        public IEnumerable<T> FindAllById<T>(string id) where T : GameComponent
+        {
+            var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
+            if (found.Count == 0 && Blank)
+            {
+                var made = CreateBlankChild<T>(id);
+                if (made != null) found.Add(made);
+            }
+            return found;
+        }
+
+        public IEnumerable<AbstractNode> Descendants()
+        {
+            foreach (var child in _children)
+            {
+                yield return child;
+                foreach (var deeper in child.Descendants()) yield return deeper;
+            }
+        }
+
+        private T CreateBlankChild<T>(string id) where T : GameComponent
+        {
+            var type = typeof(T);
+            if (type.IsAbstract || !typeof(AbstractNode).IsAssignableFrom(type))
+                type = typeof(ControlNode).IsAssignableFrom(type) || type.IsAssignableFrom(typeof(ControlNode))
+                    ? typeof(ControlNode)
+                    : null;
+            var ctor = type?.GetConstructor(new[] {typeof(Game)});
+            if (ctor == null) return null;
+            var node = (AbstractNode) ctor.Invoke(new object[] {Game});
+            node.Id = id;
+            node.Blank = true;
+            AddChild(node);
+            return node as T;
+        }
+    }
+}
