@@ -1,0 +1,34 @@
+// Stand-in for the engine's Monosyne.Actions.FuncIntervalAction: calls a delegate when it begins. An instant one
+// ends at once, so a sequence goes on in the same frame; otherwise it ends on the next frame.
+using System;
+using Monosyne.Actions.Interval;
+
+namespace Monosyne.Actions
+{
+    public class FuncIntervalAction : AbstractIntervalAction
+    {
+        private readonly Action _action;
+        private readonly bool _instant;
+
+        public FuncIntervalAction(Action action, bool instant = true)
+        {
+            _action = action;
+            _instant = instant;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _action?.Invoke();
+            if (_instant)
+            {
+                End();
+            }
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the engine's frame pulse extensions (Monosyne.Ext): run an interval action on the frame loop.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Actions.Interval;
+
+namespace Monosyne.Ext
+{
+    public static class FramePulseExtensions
+    {
+        /// <summary>Finishes when the action has ended; cancelled with the token.</summary>
+        public static Task StartActionAsync(this IFramePulse framePulse, AbstractIntervalAction action, CancellationToken cancellationToken = default)
+        {
+            return new ActionLauncher(framePulse).StartActionAsync(action, cancellationToken);
+        }
+
+        /// <summary>Like StartActionAsync, but a cancelled run finishes quietly instead of throwing.</summary>
+        public static async Task StartActionSafeAsync(this IFramePulse framePulse, AbstractIntervalAction action, CancellationToken cancellationToken = default)
+        {
+            try
+            {
+                await framePulse.StartActionAsync(action, cancellationToken);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+        }
+    }
+}

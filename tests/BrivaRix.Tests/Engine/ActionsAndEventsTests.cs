@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Slots.Common;
+using TelmeRia.Slot.Slot.Slot231.Features;
+using TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers;
+using Xunit;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+
+namespace BrivaRix.Tests.Engine
+{
+    public class ActionsAndEventsTests
+    {
+        private sealed class Processor : ISlot231RandomFeatureProcessor
+        {
+            private readonly string _name;
+            private readonly List<string> _log;
+
+            public Processor(string name, List<string> log)
+            {
+                _name = name;
+                _log = log;
+            }
+
+            public AbstractIntervalAction ShowFeature()
+            {
+                return new FuncIntervalAction(() => _log.Add(_name));
+            }
+        }
+
+        private sealed class AccelerateListener : IListener<ReelsEvents.Accelerate>
+        {
+            public int Received { get; private set; }
+
+            public void Handle(ReelsEvents.Accelerate message)
+            {
+                Received++;
+            }
+        }
+
+        private static void Frames(Game game, int count, int milliseconds)
+        {
+            for (var i = 0; i < count; i++)
+            {
+                game.Tick(TimeSpan.FromMilliseconds(milliseconds));
+            }
+        }
+
+        [Fact]
+        public async Task CompositeShowsEachFeatureThenWaitsItsDelayOnTheFrameLoop()
+        {
+            var log = new List<string>();
+            var composite = new Slot231RandomComposite(new ISlot231RandomFeatureProcessor[]
+            {
+                new Processor("first", log), new Processor("second", log)
+            });
+            var game = new Game();
+            var run = new ActionLauncher(game.FramePulse).StartActionAsync(composite.ShowFeature());
+
+            Assert.Empty(log);
+            Frames(game, 1, 16);
+            Assert.Equal(new[] { "first" }, log);
+
+            Frames(game, 25, 16);
+            Assert.Equal(new[] { "first", "second" }, log);
+            Assert.False(run.IsCompleted);
+
+            Frames(game, 25, 16);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+        }
+
+        [Fact]
+        public async Task LauncherCancelledByItsTokenSourceStopsTheRun()
+        {
+            var composite = new Slot231RandomComposite(new ISlot231RandomFeatureProcessor[] { new Processor("only", new List<string>()) });
+            var game = new Game();
+            var cancellation = new CancellationTokenSource();
+            var run = new ActionLauncher(game.FramePulse, cancellation).StartActionAsync(composite.ShowFeature());
+
+            Frames(game, 2, 16);
+            cancellation.Cancel();
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => run);
+        }
+
+        [Fact]
+        public async Task AccelerateWorkerReachesTheAggregatorsListeners()
+        {
+            var aggregator = new EventAggregator();
+            var listener = new AccelerateListener();
+            aggregator.AddListener(listener);
+
+            await new Slot277AccelerateEventWorker(aggregator).DoWorkAsync(CancellationToken.None);
+
+            Assert.Equal(1, listener.Received);
+        }
+
+        [Fact]
+        public async Task RemovedListenerHearsNothing()
+        {
+            var aggregator = new EventAggregator();
+            var listener = new AccelerateListener();
+            aggregator.AddListener(listener);
+            aggregator.RemoveListener(listener);
+
+            await new Slot277AccelerateEventWorker(aggregator).DoWorkAsync(CancellationToken.None);
+
+            Assert.Equal(0, listener.Received);
+        }
+    }
+}
