@@ -1,0 +1,12 @@
+// Stand-in for the engine's Monosyne.Scene.V3.Layout.BoundsLayoutElementNode: a layout element with bounds.
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Scene.V3.Layout
+{
+    public class BoundsLayoutElementNode : ControlNode
+    {
+        public BoundsLayoutElementNode(Game game) : base(game)
+        {
+        }
+    }
+}

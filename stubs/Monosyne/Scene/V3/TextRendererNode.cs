@@ -1,0 +1,10 @@
+// Stand-in for the engine's Monosyne.Scene.V3.TextRendererNode: a text node; the text is kept, nothing is drawn.
+namespace Monosyne.Scene.V3
+{
+    public class TextRendererNode : AbstractTextRendererNode
+    {
+        public TextRendererNode(Game game) : base(game)
+        {
+        }
+    }
+}

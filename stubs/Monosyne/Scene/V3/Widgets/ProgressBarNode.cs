@@ -1,0 +1,12 @@
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar.
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Scene.V3.Widgets
+{
+    public class ProgressBarNode : WidgetNode
+    {
+        public ProgressBarNode(Game game) : base(game)
+        {
+        }
+    }
+}
