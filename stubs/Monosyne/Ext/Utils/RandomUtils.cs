@@ -1,0 +1,33 @@
+// Stand-in for the engine's Monosyne.Ext.Utils.RandomUtils: one shared random source.
+using System;
+using System.Collections.Generic;
+
+namespace Monosyne.Ext.Utils
+{
+    public static class RandomUtils
+    {
+        private static readonly Random Random = new Random();
+
+        public static int Next()
+        {
+            lock (Random)
+            {
+                return Random.Next();
+            }
+        }
+
+        /// <summary>From min inclusive to max exclusive.</summary>
+        public static int Next(int min, int max)
+        {
+            lock (Random)
+            {
+                return Random.Next(min, max);
+            }
+        }
+
+        public static T RandomElement<T>(this IList<T> items)
+        {
+            return items[Next(0, items.Count)];
+        }
+    }
+}
