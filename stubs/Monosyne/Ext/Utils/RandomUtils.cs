@@ -16,6 +16,12 @@ namespace Monosyne.Ext.Utils
             }
         }
 
+        /// <summary>From 0 inclusive to max exclusive.</summary>
+        public static int Next(int max)
+        {
+            return Next(0, max);
+        }
+
         /// <summary>From min inclusive to max exclusive.</summary>
         public static int Next(int min, int max)
         {
