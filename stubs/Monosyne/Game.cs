@@ -23,7 +23,25 @@ namespace Monosyne
 
         public TimeSpan TotalTime => GameTime.TotalTime;
 
-        public IList<GameComponent> Components => _components;
+        public event Action<GameComponent> ComponentAdded;
+
+        public event Action<GameComponent, ComponentRemoveMode> ComponentRemoved;
+
+        /// <summary>The components the frame loop updates: the scenes shown.</summary>
+        public IReadOnlyList<GameComponent> Children => _components;
+
+        public void Add(GameComponent component)
+        {
+            _components.Add(component);
+            ComponentAdded?.Invoke(component);
+        }
+
+        public bool Remove(GameComponent component)
+        {
+            if (!_components.Remove(component)) return false;
+            ComponentRemoved?.Invoke(component, ComponentRemoveMode.ByReparent);
+            return true;
+        }
 
         /// <summary>Runs one frame: advances the time, updates the components and raises the frame pulse.</summary>
         public void Tick(TimeSpan elapsed)

@@ -1,9 +1,10 @@
-// Stand-in for the engine's Monosyne.Components.ComponentRemoveMode: how a child left its parent.
+// Stand-in for the engine's Monosyne.Components.ComponentRemoveMode: how a child leaves its parent. ByReparent
+// only takes it out; Destroy also disposes it.
 namespace Monosyne.Components
 {
     public enum ComponentRemoveMode
     {
-        Remove,
-        Dispose
+        ByReparent,
+        Destroy
     }
 }

@@ -40,6 +40,20 @@ namespace Monosyne.Components
 
         public bool IsDisposed { get; private set; }
 
+        public int DrawOrder { get; set; }
+
+        public bool IsInitialized { get; private set; }
+
+        public virtual void Initialize()
+        {
+            IsInitialized = true;
+        }
+
+        public virtual void Deinitialize()
+        {
+            IsInitialized = false;
+        }
+
         public virtual void Update(GameTime gameTime)
         {
         }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Components;
+using Monosyne.Models;
 
 namespace Monosyne.Scene.V3
 {
@@ -27,17 +28,27 @@ namespace Monosyne.Scene.V3
         /// <summary>True for the nodes of a loaded scene: a missing child is made when first looked up.</summary>
         public bool Blank { get; set; }
 
-        public Vector2D Position { get; set; }
+        public AbstractNode Root => Parent == null ? this : Parent.Root;
 
-        public Vector2D Scale { get; set; } = Vector2D.One;
+        public TransformModel TransformModel { get; } = new TransformModel();
 
-        public float Rotation { get; set; }
-
-        public Vector2D Pivot { get; set; }
-
-        public Size Size { get; set; }
+        public Rectangle BoundingRect { get; set; }
 
         public bool BlockEvents { get; set; }
+
+        /// <summary>The children as an array, a copy that stays put while the tree changes.</summary>
+        public AbstractNode[] GetArray() => _children.ToArray();
+
+        /// <summary>The transform from this node's space to the world's, through every parent.</summary>
+        public TransformModel CalculateTransformModel()
+        {
+            var world = Parent == null ? TransformModel.Then(new TransformModel()) : TransformModel.Then(Parent.CalculateTransformModel());
+            TransformModel.WorldTransform = world;
+            world.WorldTransform = world;
+            return world;
+        }
+
+        public Vector2D CalculateLocalToWorld(Vector2D point) => CalculateTransformModel().TransformVector(point);
 
         protected void AddChild(AbstractNode child)
         {

@@ -1,10 +1,22 @@
-// Stand-in for the engine's Monosyne.Scene.V3.BitmapTextNode: a text in a bitmap font; the text is kept, nothing is drawn.
+// Stand-in for the engine's Monosyne.Scene.V3.BitmapTextNode: a text in a bitmap font; the text is kept, nothing
+// is drawn.
+using Monosyne.Renderers;
+
 namespace Monosyne.Scene.V3
 {
     public class BitmapTextNode : AbstractTextRendererNode
     {
         public BitmapTextNode(Game game) : base(game)
         {
+        }
+
+        public string FontName { get; set; }
+
+        public ITextLineRenderer TextLineRenderer => TextRenderer.TextLineRenderer;
+
+        public void ChangeText(string text)
+        {
+            TextRenderer.Text = text;
         }
     }
 }

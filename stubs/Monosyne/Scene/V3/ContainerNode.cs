@@ -28,6 +28,15 @@ namespace Monosyne.Scene.V3
             return RemoveChild(node);
         }
 
+        public void RemoveAllChildren(ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
+        {
+            foreach (var child in GetArray())
+            {
+                RemoveChild(child);
+                if (mode == ComponentRemoveMode.Destroy) child.Dispose();
+            }
+        }
+
         protected override void OnChildAdded(AbstractNode child)
         {
             ComponentAdded?.Invoke(child);
@@ -35,7 +44,7 @@ namespace Monosyne.Scene.V3
 
         protected override void OnChildRemoved(AbstractNode child)
         {
-            ComponentRemoved?.Invoke(child, ComponentRemoveMode.Remove);
+            ComponentRemoved?.Invoke(child, ComponentRemoveMode.ByReparent);
         }
     }
 }

@@ -6,5 +6,17 @@ namespace Monosyne.Scene.V3
         public SoundPlayerNode(Game game) : base(game)
         {
         }
+
+        public void Play()
+        {
+        }
+
+        public void PlaySound()
+        {
+        }
+
+        public void Stop()
+        {
+        }
     }
 }

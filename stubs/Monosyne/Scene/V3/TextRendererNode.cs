@@ -1,4 +1,6 @@
 // Stand-in for the engine's Monosyne.Scene.V3.TextRendererNode: a text node; the text is kept, nothing is drawn.
+using Monosyne.Renderers;
+
 namespace Monosyne.Scene.V3
 {
     public class TextRendererNode : AbstractTextRendererNode
@@ -6,5 +8,7 @@ namespace Monosyne.Scene.V3
         public TextRendererNode(Game game) : base(game)
         {
         }
+
+        public ITextLineRenderer TextLineRenderer => TextRenderer.TextLineRenderer;
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed.
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed; Click raises
+// Clicked unless the button is disabled.
+using System;
 using Monosyne.Scene.V3;
 
 namespace Monosyne.Scene.V3.Widgets
@@ -7,6 +9,13 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public AbstractButtonNode(Game game) : base(game)
         {
+        }
+
+        public event Action Clicked;
+
+        public void Click()
+        {
+            if (!Disabled) Clicked?.Invoke();
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.CheckBoxNode: a button that is checked or not.
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.CheckBoxNode: a button that is checked or not; a click
+// turns it over.
 using Monosyne.Scene.V3;
 
 namespace Monosyne.Scene.V3.Widgets
@@ -7,6 +8,9 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public CheckBoxNode(Game game) : base(game)
         {
+            Clicked += () => Checked = !Checked;
         }
+
+        public bool Checked { get; set; }
     }
 }

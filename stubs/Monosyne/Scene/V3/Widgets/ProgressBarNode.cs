@@ -1,4 +1,4 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar.
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar; nothing is drawn.
 using Monosyne.Scene.V3;
 
 namespace Monosyne.Scene.V3.Widgets
@@ -8,5 +8,7 @@ namespace Monosyne.Scene.V3.Widgets
         public ProgressBarNode(Game game) : base(game)
         {
         }
+
+        public Numeric Numeric { get; } = new Numeric();
     }
 }
