@@ -6,5 +6,8 @@ namespace Android.Graphics
     public static class BitmapFactory
     {
         public static Bitmap DecodeResource(Resources res, int id) => id == 0 ? null : new Bitmap(id);
+
+        /// <summary>Decodes an image stream; an empty stream holds no image.</summary>
+        public static Bitmap DecodeStream(System.IO.Stream stream) => stream == null || stream.ReadByte() < 0 ? null : new Bitmap(0);
     }
 }

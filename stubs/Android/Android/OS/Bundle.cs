@@ -87,6 +87,8 @@ namespace Android.OS
 
         public void PutBundle(string key, Bundle value) => _values[key] = value;
 
+        public void PutParcelable(string key, Java.Lang.Object value) => _values[key] = value;
+
         public Bundle GetBundle(string key) => Read<Bundle>(key, null);
     }
 }
