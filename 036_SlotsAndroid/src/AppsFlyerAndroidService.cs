@@ -6,7 +6,6 @@ using Android.App;
 using Android.Content;
 using Slots.Android;
 using Com.Appsflyer;
-using Com.Appsflyer.Internal.Model;
 using Core.Events;
 
 using Java.Lang;

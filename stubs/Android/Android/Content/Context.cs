@@ -107,11 +107,14 @@ namespace Android.Content
         /// <summary>Delivers the intent to every registered receiver whose filter takes its action.</summary>
         public virtual void SendBroadcast(Intent intent)
         {
-            List<BroadcastReceiver> targets;
-            lock (Receivers)
-                targets = Receivers.Where(r => r.Item2.HasAction(intent.Action)).Select(r => r.Item1).ToList();
-            foreach (var receiver in targets)
+            foreach (var receiver in ReceiversFor(intent.Action))
                 receiver.OnReceive(this, intent);
+        }
+
+        internal static List<BroadcastReceiver> ReceiversFor(string action)
+        {
+            lock (Receivers)
+                return Receivers.Where(r => r.Item2.HasAction(action)).Select(r => r.Item1).ToList();
         }
 
         public virtual void StartActivity(Intent intent)

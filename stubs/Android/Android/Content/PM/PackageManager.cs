@@ -55,6 +55,13 @@ namespace Android.Content.PM
             return new ResolveInfo { ActivityInfo = new ActivityInfo { PackageName = LauncherPackage, Name = LauncherPackage + ".Launcher" } };
         }
 
+        /// <summary>The receivers registered for the intent's action.</summary>
+        public System.Collections.Generic.IList<ResolveInfo> QueryBroadcastReceivers(Intent intent, PackageInfoFlags flags) =>
+            Context.ReceiversFor(intent.Action).Select(r => new ResolveInfo
+            {
+                ActivityInfo = new ActivityInfo { PackageName = _context.PackageName, Name = r.GetType().FullName },
+            }).ToList();
+
         public string GetInstallerPackageName(string packageName)
         {
             if (packageName != _context.PackageName)
