@@ -1,0 +1,18 @@
+using System;
+
+namespace Slots.Common.Scene.Resources
+{
+    /// <summary>
+    /// Allows up to maxInstances controls of the class to live at the same time; without it a control is unique.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = true)]
+    public class NotUniquePerMomentAttribute : Attribute
+    {
+        public NotUniquePerMomentAttribute(int maxInstances)
+        {
+            MaxInstances = maxInstances;
+        }
+
+        public int MaxInstances { get; }
+    }
+}
