@@ -22,6 +22,8 @@ namespace Com.Facebook
 
         public Java.Util.Date DataAccessExpirationTime { get; private set; }
 
+        public bool IsExpired => Expires == null || !Expires.After(new Java.Util.Date());
+
         public bool IsDataAccessExpired => DataAccessExpirationTime == null || !DataAccessExpirationTime.After(new Java.Util.Date());
     }
 }
