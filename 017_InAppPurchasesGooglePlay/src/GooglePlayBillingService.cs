@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.BillingClient.Api;
 using InAppPurchases.Android.Common;
+using InAppPurchases.GooglePlay.Adapters;
 using InAppPurchases.GooglePlay.Exceptions;
 using InAppPurchases.GooglePlay.Model;
 using XLog;

@@ -23,6 +23,7 @@ using Facebook.XA.Extensions;
 using JavaObject = Java.Lang.Object;
 using AccessToken = Com.Facebook.AccessToken;
 using Uri = Android.Net.Uri;
+using FacebookException = Facebook.Common.Exceptions.FacebookException;
 using CancellationToken = System.Threading.CancellationToken;
 
 namespace Facebook.XA

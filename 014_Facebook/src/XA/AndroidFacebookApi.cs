@@ -15,6 +15,7 @@ using Facebook.Common.Model;
 using Facebook.XA.Callbacks;
 using Org.Json;
 using XLog;
+using AccessToken = Com.Facebook.AccessToken;
 
 namespace Facebook.XA
 {

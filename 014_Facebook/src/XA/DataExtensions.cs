@@ -84,7 +84,7 @@ namespace Facebook.XA
                 LastName = map.OptString("last_name", string.Empty),
                 Id = map.GetString("id"),
                 Email = map.OptString("email"),
-                Gender = string.Equals(gender, male, StringComparison.OrdinalIgnoreCase) ? Gender.Male : string.Equals(gender, female, StringComparison.OrdinalIgnoreCase) ? Gender.Female : Gender.Unknown,
+                Gender = string.Equals(gender, male, StringComparison.OrdinalIgnoreCase) ? Gender.Male : string.Equals(gender, female, StringComparison.OrdinalIgnoreCase) ? Gender.Female : Gender.Other,
                 FriendsCount = friendsCount,
                 FriendsInAppCount = friendsInApp,
                 LikedPages = likesArray.ToArray(),
