@@ -10,13 +10,13 @@ namespace BrivaRix.Tests.InAppPurchases
     public class PaymentServiceTests
     {
         private readonly Store _store = new Store();
-        private readonly Storage _storage = new Storage();
-        private readonly Verifier _verifier = new Verifier();
+        private readonly Storage<TestPurchase> _storage = new Storage<TestPurchase>();
+        private readonly Verifier<TestPurchase> _verifier = new Verifier<TestPurchase>();
         private readonly PaymentService<TestPurchase, Extra> _service;
 
         public PaymentServiceTests()
         {
-            _service = new PaymentService<TestPurchase, Extra>(_store, new PaymentContext<TestPurchase, Extra>(), new Factory(), _storage, _verifier,
+            _service = new PaymentService<TestPurchase, Extra>(_store, new PaymentContext<TestPurchase, Extra>(), new Factory<TestPurchase>(), _storage, _verifier,
                 new PaymentObserverStub<TestPurchase, Extra>());
         }
 
@@ -73,11 +73,6 @@ namespace BrivaRix.Tests.InAppPurchases
             Assert.Empty(_storage.Payments);
         }
 
-        public class Extra
-        {
-            public string Tag;
-        }
-
         public class TestPurchase : Purchase
         {
             public string Token;
@@ -115,40 +110,6 @@ namespace BrivaRix.Tests.InAppPurchases
             public Task<IList<TestPurchase>> GetPurchases(bool recovery) => Task.FromResult<IList<TestPurchase>>(Owned);
             public Task<IList<TestPurchase>> GetSubscriptions() => Task.FromResult<IList<TestPurchase>>(new List<TestPurchase>());
             public Task<bool> IsAvailable(string productName) => Task.FromResult(true);
-        }
-
-        private sealed class Factory : IPaymentFactory<TestPurchase, Extra>
-        {
-            public Payment<TestPurchase, Extra> Create(string productName, Extra extra) => new Payment<TestPurchase, Extra>(productName, extra);
-            public Payment<TestPurchase, Extra> Create(string productName, TestPurchase purchase) => new Payment<TestPurchase, Extra>(productName, new Extra()) {Purchase = purchase};
-        }
-
-        private sealed class Storage : IPaymentStorage<TestPurchase, Extra>
-        {
-            public readonly List<Payment<TestPurchase, Extra>> Payments = new List<Payment<TestPurchase, Extra>>();
-            public IEnumerable<Payment<TestPurchase, Extra>> GetAll() => Payments.ToList();
-            public void Add(Payment<TestPurchase, Extra> payment) => Payments.Add(payment);
-
-            public void Update(Payment<TestPurchase, Extra> payment)
-            {
-                if (!Payments.Contains(payment))
-                    Payments.Add(payment);
-            }
-
-            public void Remove(Payment<TestPurchase, Extra> payment) => Payments.Remove(payment);
-        }
-
-        private sealed class Verifier : IPaymentVerifier<TestPurchase, Extra>
-        {
-            public bool Fails;
-
-            public Task Verify(Payment<TestPurchase, Extra> payment)
-            {
-                if (Fails)
-                    throw new TimeoutException("verification server did not answer");
-                payment.VerifyStatus = VerifyStatus.Verified;
-                return Task.CompletedTask;
-            }
         }
     }
 }

@@ -4,7 +4,9 @@ using Android.BillingClient.Api;
 namespace InAppPurchases.GooglePlay.Adapters
 {
     /// <summary>
-    /// A billing result with the purchases that came with it; the list may be null.
+    /// A billing result with the purchases that came with it. The store sends no list with a
+    /// cancelled or failed flow; it reads as empty, since the purchase flow looks through it for its
+    /// product.
     /// </summary>
     public class BillingClientResult : BillingClientResultBase
     {
@@ -13,7 +15,7 @@ namespace InAppPurchases.GooglePlay.Adapters
         public BillingClientResult(BillingResult billingResult, IList<global::Android.BillingClient.Api.Purchase> purchaseList)
             : base(billingResult)
         {
-            PurchaseList = purchaseList;
+            PurchaseList = purchaseList ?? new List<global::Android.BillingClient.Api.Purchase>();
         }
     }
 }
