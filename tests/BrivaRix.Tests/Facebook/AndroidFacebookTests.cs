@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Com.Facebook.Appevents;
+using global::Facebook.Common;
+using global::Facebook.Common.Exceptions;
+using global::Facebook.XA;
+using Telrania.Serialization;
+using Xunit;
+
+namespace BrivaRix.Tests.Facebook
+{
+    public class AndroidFacebookTests
+    {
+        private readonly Activity _activity = new Activity();
+        private readonly AndroidFacebookSettings _settings = new AndroidFacebookSettings(
+            new FacebookSettings("app", "ns", "v12.0", TimeSpan.FromSeconds(5), 100, new DataProcessingOptions(new string[0], null, null), "client"));
+
+        [Fact]
+        public async Task WithoutAnAccountTheGraphRefusesTheFriendsList()
+        {
+            var api = new AndroidFacebookApi(_activity, _settings, new JsonDtoFormatter());
+
+            await Assert.ThrowsAsync<FacebookUnauthorizedCallException>(() => api.GetFriends(null, CancellationToken.None));
+        }
+
+        [Fact]
+        public void AppEventsAreLoggedUnderValidNamesOnly()
+        {
+            var events = new AndroidAppEvents(_activity);
+
+            events.LogEvent("level_up", 5, new Dictionary<string, string> {{"level", "5"}});
+
+            Assert.Contains("level_up", AppEventsLogger.Unsent);
+            Assert.Throws<ArgumentException>(() => events.LogEvent(" starts_with_space"));
+        }
+    }
+}
