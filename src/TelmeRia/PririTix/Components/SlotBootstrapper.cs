@@ -2,7 +2,7 @@ using Autofac;
 using TelmeRia.Shared.PririTix.Components.Bootstrapper;
 using TelmeRia.Slot.Components;
 
-namespace TelmeRia.Shared.BootstrapperModules
+namespace TelmeRia.PririTix.Components
 {
     /// <summary>
     /// The ordered list of components a slot is built from, kept by the game's builders, and the

@@ -1,0 +1,30 @@
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.ReelNetAPI;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Core.BaseGame.GameStateMachine.States
+{
+    /// <summary>
+    /// The state that asks the server for the spin. Once it is entered it sends the request; the
+    /// answer becomes the current response of the holder, the one before it the previous response,
+    /// and a response event lets the transitions to Stop choose on it.
+    /// </summary>
+    public class MakeRequest<TResponse> : ResponseState<TResponse> where TResponse : SpinResponse
+    {
+        private readonly ISpinRequestor<TResponse> _spinRequestor;
+
+        public MakeRequest(BaseState parentState, ISpinRequestor<TResponse> spinRequestor, ResponseHolder<TResponse> responseHolder, string id)
+            : base(parentState, id, responseHolder)
+        {
+            _spinRequestor = spinRequestor;
+            Entered += RequestSpin;
+        }
+
+        private async void RequestSpin()
+        {
+            var response = await _spinRequestor.DoRequest();
+            ResponseHolder.PushResponse(response);
+            Root.SendEvent(new ResponseEvent<TResponse>(response));
+        }
+    }
+}
