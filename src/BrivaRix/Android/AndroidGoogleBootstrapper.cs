@@ -1,0 +1,48 @@
+using Autofac;
+using InAppPurchases;
+using InAppPurchases.GooglePlay;
+using Monosyne;
+using Slots.Android.Google;
+using Slots.Android.Google.AppsFlyer;
+using Slots.Android.Google.Payments;
+using Slots.Common;
+using Slots.Common.AppsFlyer;
+using Slots.Common.PaymentsV2.NPS;
+using ZALVETIA.Common.Bootstrapper;
+
+namespace BrivaRix.Android
+{
+    /// <summary>
+    /// The Google Play build: Play store marketplace and billing, AppsFlyer and AdWords install
+    /// tracking, and the Facebook Messenger link.
+    /// </summary>
+    public class AndroidGoogleBootstrapper : AndroidBootstrapper
+    {
+        public AndroidGoogleBootstrapper(MainActivity activity, EarlyBootstrapper earlyBootstrapper)
+            : base(activity, earlyBootstrapper)
+        {
+        }
+
+        protected override void RegisterVendorServices(ContainerBuilder builder, Game game)
+        {
+            builder.Register<IApplicationMarketplace>(c => new AndroidGoogleApplicationMarketplace(c.Resolve<Slots.Android.Common.AndroidErrorEventStream>(), _applicationContext))
+                .SingleInstance();
+
+            builder.Register<IFacebookMessengerController>(c => new AndroidFacebookMessengerController(_applicationContext, c.Resolve<Slots.Common.Config.DynamicConfig>()))
+                .SingleInstance();
+
+            builder.RegisterType<AppsFlyerGoogleService>().As<IAppsFlyerService>().SingleInstance();
+
+            builder.Register<Slots.Common.GoogleAdWords.BaseGoogleAdWords>(c => new Slots.Android.Google.GoogleAdWords.GoogleAdWords(_applicationContext, c.Resolve<Slots.Common.Config.DynamicConfig>()))
+                .SingleInstance();
+
+            builder.RegisterType<GoogleUpdateTransactionRequestProvider>().As<Slots.Common.PaymentsV2.IUpdateTransactionRequestProvider>().SingleInstance();
+
+            // One observer and one billing connection serve every Play store purchase.
+            builder.RegisterType<GooglePlayPurchaseObserver>().AsSelf().As<IGooglePlayPurchaseObserver>()
+                .As<IPaymentObserver<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
+            builder.Register(c => new GooglePlayBillingService(_activity, c.Resolve<IGooglePlayPurchaseObserver>())).SingleInstance();
+            builder.RegisterType<GooglePlayPurchaseService<PaymentExtra>>().As<IPurchaseService<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
+        }
+    }
+}

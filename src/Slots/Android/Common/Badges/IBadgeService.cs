@@ -1,0 +1,9 @@
+namespace Slots.Android.Common.Badges
+{
+    public interface IBadgeService
+    {
+        void IncrementBadgeCount();
+
+        void ResetBadgeCount();
+    }
+}

@@ -1,0 +1,34 @@
+using System.Threading.Tasks;
+using Android.Content;
+using Slots.Android.Common.Badges.Helpers;
+
+namespace Slots.Android.Common.Badges.Managers
+{
+    /// <summary>
+    /// Sends the common badge update broadcast with package and activity names. It returns true
+    /// only when some receiver can handle the intent.
+    /// </summary>
+    public class DefaultBadgeManager : IBadgeManager
+    {
+        private const string IntentAction = "android.intent.action.BADGE_COUNT_UPDATE";
+        private const string IntentExtraBadgeCount = "badge_count";
+        private const string IntentExtraPackageName = "badge_count_package_name";
+        private const string IntentExtraActivityName = "badge_count_class_name";
+
+        public Task<bool> SetBadgeCount(Context context, ComponentName componentName, int badgeCount)
+        {
+            var intent = new Intent(IntentAction);
+            intent.PutExtra(IntentExtraBadgeCount, badgeCount);
+            intent.PutExtra(IntentExtraPackageName, componentName.PackageName);
+            intent.PutExtra(IntentExtraActivityName, componentName.ClassName);
+
+            if (BroadcastResolver.CanResolve(context, intent))
+            {
+                context.SendBroadcast(intent);
+                return Task.FromResult(true);
+            }
+
+            return Task.FromResult(false);
+        }
+    }
+}

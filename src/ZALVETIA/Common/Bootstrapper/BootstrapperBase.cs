@@ -1,0 +1,130 @@
+using System;
+using Autofac;
+using ClientLibraries.Common.PersistentStorage;
+using Monosyne;
+using Slots.Common;
+using Slots.Common.Config;
+using Slots.Common.DeviceInfo;
+using Slots.Common.Utils.Http;
+using Telrania.Serialization;
+using TelmeRia.Slot.BootstrapperModules;
+using ZALVETIA.Common.Utils;
+
+namespace ZALVETIA.Common.Bootstrapper
+{
+    /// <summary>
+    /// Builds the app's container once the game starts: the early bootstrapper's services, the
+    /// shared services and modules, then the platform's. Autofac keeps the last registration of a
+    /// service, so platform registrations override the shared ones.
+    /// </summary>
+    public abstract class BootstrapperBase : IDisposable
+    {
+        private readonly EarlyBootstrapper _earlyBootstrapper;
+
+        protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
+        {
+            _earlyBootstrapper = earlyBootstrapper;
+            DynamicConfig = new DynamicConfig();
+        }
+
+        public IContainer Container { get; private set; }
+
+        public DynamicConfig DynamicConfig { get; }
+
+        public ILantavexDeviceInfo DeviceInfo => _earlyBootstrapper.DeviceInfo;
+
+        public EarlyBootstrapper EarlyBootstrapper => _earlyBootstrapper;
+
+        /// <summary>
+        /// Set by the platform while it registers its services, for use outside the container.
+        /// </summary>
+        public IUserAgentProvider UserAgentProvider { get; protected set; }
+
+        protected abstract PlatformType GetPlatformType();
+
+        /// <summary>
+        /// Called by the game when it starts. Builds the container, creates the global services
+        /// and tracks the install.
+        /// </summary>
+        public void Run(BrivaRixGame game)
+        {
+            var builder = new ContainerBuilder();
+
+            _earlyBootstrapper.RegisterEarlyPlatformServices(builder, game, DynamicConfig);
+            RegisterCommonServices(builder, game);
+            RegisterPlatformServices(builder, game);
+            RegisterPlatformModules(builder, game);
+
+            Container = builder.Build();
+
+            CreateGlobalServices(Container, game);
+            TrackInstall();
+        }
+
+        private void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
+        {
+            builder.RegisterInstance(game).As<Game>().AsSelf().ExternallyOwned();
+            builder.RegisterInstance(this).As<BootstrapperBase>().ExternallyOwned();
+            builder.RegisterInstance(game.ApplicationExit).As<IApplicationExit>().ExternallyOwned();
+            builder.RegisterInstance(DynamicConfig).AsSelf().ExternallyOwned();
+            builder.RegisterInstance(GetPlatformType());
+            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+            builder.RegisterType<JsonDtoFormatter>().As<IDtoFormatter>().SingleInstance();
+            // The client libraries keep their files in the key-value storage folder.
+            builder.Register<IPersistentStorage>(c => new NetFrameworkPersistentStorage(_earlyBootstrapper.GetKeyValueStoragePath(), c.Resolve<IDtoFormatter>()))
+                .SingleInstance();
+        }
+
+        /// <summary>
+        /// Single services of the platform. Subclasses call the base first.
+        /// </summary>
+        protected virtual void RegisterPlatformServices(ContainerBuilder builder, Game game)
+        {
+        }
+
+        /// <summary>
+        /// The modules: the slot games' shared services and builders here, the platform's in
+        /// overrides.
+        /// </summary>
+        protected virtual void RegisterPlatformModules(ContainerBuilder builder, BrivaRixGame game)
+        {
+            builder.RegisterModule(new SlotsBaseModule());
+            builder.RegisterModule(new SlotBuildersModule());
+        }
+
+        /// <summary>
+        /// Services that have to exist from the start rather than on first use.
+        /// </summary>
+        protected virtual void CreateGlobalServices(IContainer container, BrivaRixGame game)
+        {
+        }
+
+        protected virtual void TrackInstall()
+        {
+        }
+
+        /// <summary>
+        /// The ad-exchange service starts as soon as it is built.
+        /// </summary>
+        protected T SubscribeToEvents<T>(T service) where T : Slots.Common.AdExchange.PerionServiceBase
+        {
+            service.Initialize();
+            return service;
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Container?.Dispose();
+                Container = null;
+            }
+        }
+    }
+}
