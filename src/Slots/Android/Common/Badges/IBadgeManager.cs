@@ -4,8 +4,8 @@ using Android.Content;
 namespace Slots.Android.Common.Badges
 {
     /// <summary>
-    /// Shows a badge count on the app's launcher icon the way one launcher family expects it.
-    /// True means the count was handed to the launcher, so it may be stored.
+    /// Sets the app icon's badge count through one launcher family's own protocol. True when the launcher took
+    /// the count, so that it may be stored.
     /// </summary>
     public interface IBadgeManager
     {

@@ -6,29 +6,24 @@ using Slots.Android.Common.Badges.Managers;
 namespace Slots.Android.Common.Badges.Helpers
 {
     /// <summary>
-    /// Finds the badge manager for a launcher package. Launchers of a family without its own
-    /// manager give null, and the manager is then chosen by manufacturer.
+    /// Finds the badge manager for a launcher package among the launcher families that have one; null for any
+    /// other launcher, which leaves the choice to the phone's manufacturer.
     /// </summary>
     public class SupportLaunchersHelper
     {
-        private readonly IList<Tuple<IList<string>, Type>> _managers;
-
-        public SupportLaunchersHelper()
-        {
-            var launchers = new Lauchers();
-            _managers = new List<Tuple<IList<string>, Type>>
-            {
-                Tuple.Create(launchers.Adw, typeof(AdwBadgeManager)),
-                Tuple.Create(launchers.Asus, typeof(AsusBadgeManager)),
-                Tuple.Create(launchers.Nova, typeof(NovaBadgeManager)),
-                Tuple.Create(launchers.Vivo, typeof(VivoBadgeManager)),
-                Tuple.Create(launchers.Zuk, typeof(ZukBadgeManager)),
-            };
-        }
+        private readonly Lauchers _lauchers = new Lauchers();
 
         public Type GetManagerTypeBySupportLauncher(string launcherName)
         {
-            return _managers.FirstOrDefault(m => m.Item1.Contains(launcherName))?.Item2;
+            var families = new List<Tuple<IList<string>, Type>>
+            {
+                Tuple.Create(_lauchers.Adw, typeof(AdwBadgeManager)),
+                Tuple.Create(_lauchers.Asus, typeof(AsusBadgeManager)),
+                Tuple.Create(_lauchers.Nova, typeof(NovaBadgeManager)),
+                Tuple.Create(_lauchers.Vivo, typeof(VivoBadgeManager)),
+                Tuple.Create(_lauchers.Zuk, typeof(ZukBadgeManager)),
+            };
+            return families.FirstOrDefault(f => f.Item1.Contains(launcherName))?.Item2;
         }
     }
 }

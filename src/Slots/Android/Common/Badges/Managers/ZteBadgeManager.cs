@@ -1,31 +1,34 @@
 using System.Threading.Tasks;
 using Android.Content;
-using Android.OS;
-using Uri = Android.Net.Uri;
+using Slots.Android.Common.Badges.Helpers;
 
 namespace Slots.Android.Common.Badges.Managers
 {
     /// <summary>
-    /// Calls the ZTE launcher's unread-count provider on a worker thread with the count and the
-    /// launch component. Errors reach BadgeService's handler.
+    /// Sends the count as the badge count update broadcast, as on Asus launchers. When no receiver handles it,
+    /// nothing is sent and false is returned, so the count is not stored.
     /// </summary>
     public class ZteBadgeManager : IBadgeManager
     {
-        private const string ContentUri = "content://com.android.launcher3.cornermark.unreadbadge";
-        private const string Method = "setAppUnreadCount";
-        private const string Count = "app_badge_count";
-        private const string Component = "app_badge_component_name";
+        private const string IntentAction = "android.intent.action.BADGE_COUNT_UPDATE";
+        private const string IntentExtraBadgeCount = "badge_count";
+        private const string IntentExtraPackageName = "badge_count_package_name";
+        private const string IntentExtraActivityName = "badge_count_class_name";
 
         public Task<bool> SetBadgeCount(Context context, ComponentName componentName, int badgeCount)
         {
-            return Task.Run(() =>
+            var intent = new Intent(IntentAction);
+            intent.PutExtra(IntentExtraBadgeCount, badgeCount);
+            intent.PutExtra(IntentExtraPackageName, componentName.PackageName);
+            intent.PutExtra(IntentExtraActivityName, componentName.ClassName);
+
+            if (BroadcastResolver.CanResolve(context, intent))
             {
-                var extras = new Bundle();
-                extras.PutInt(Count, badgeCount);
-                extras.PutString(Component, componentName.FlattenToString());
-                context.ContentResolver.Call(Uri.Parse(ContentUri), Method, null, extras);
-                return true;
-            });
+                context.SendBroadcast(intent);
+                return Task.FromResult(true);
+            }
+
+            return Task.FromResult(false);
         }
     }
 }
