@@ -9,6 +9,7 @@ using global::Facebook.Common.Exceptions;
 using global::Facebook.XA;
 using Telrania.Serialization;
 using Xunit;
+#pragma warning disable 618
 
 namespace BrivaRix.Tests.Facebook
 {
@@ -27,6 +28,25 @@ namespace BrivaRix.Tests.Facebook
         }
 
         [Fact]
+        public async Task WithoutAnAccountLoginIsCancelledAndAppRequestsRefused()
+        {
+            AndroidFacebook.Initialize(_activity, "app");
+            var lifecycle = new Lifecycle();
+            var android = new AndroidFacebook(_activity, lifecycle, _settings, new AndroidFacebookApi(_activity, _settings, new JsonDtoFormatter()), new AndroidAppEvents(_activity));
+            IFacebook facebook = new FacebookFacade(android);
+            var dialogs = 0;
+            facebook.DialogClosed += () => Task.FromResult(++dialogs);
+
+            await Assert.ThrowsAsync<FacebookUserCancelledException>(() => facebook.Authenticate(new[] {"public_profile", "user_friends"}));
+            await Assert.ThrowsAsync<FacebookUnauthorizedCallException>(() => android.SendAppRequest("Play", "Join me", AppRequestFilter.AppNonUser));
+            await Assert.ThrowsAsync<FacebookUnauthorizedCallException>(() => facebook.GetFriends());
+
+            Assert.Equal(1, dialogs);
+            Assert.Empty(facebook.GrantedPermissions);
+            android.Dispose();
+        }
+
+        [Fact]
         public void AppEventsAreLoggedUnderValidNamesOnly()
         {
             var events = new AndroidAppEvents(_activity);
@@ -35,6 +55,12 @@ namespace BrivaRix.Tests.Facebook
 
             Assert.Contains("level_up", AppEventsLogger.Unsent);
             Assert.Throws<ArgumentException>(() => events.LogEvent(" starts_with_space"));
+        }
+
+        private sealed class Lifecycle : IActivityLifecycle
+        {
+            public event Action Resumed = () => { };
+            public event Action<int, Result, global::Android.Content.Intent> Resulted = (a, b, c) => { };
         }
     }
 }

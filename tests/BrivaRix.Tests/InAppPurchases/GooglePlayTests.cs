@@ -38,6 +38,21 @@ namespace BrivaRix.Tests.InAppPurchases
         }
 
         [Fact]
+        public async Task ProductsCarryTheStorePrice()
+        {
+            var provider = new GooglePlayProductProvider(new GooglePlayBillingService(this, this), new SkuTypeProviderStub());
+
+            var coins = await provider.GetProduct("coins");
+            var unknown = await provider.GetProduct("gems");
+
+            Assert.True(coins.IsAvailable);
+            Assert.Equal("USD", coins.CurrencyCode);
+            Assert.Contains("0.99", coins.FormattedPrice);
+            Assert.False(unknown.IsAvailable);
+            Assert.Equal(new[] {"coins"}, (await provider.GetProducts()).Keys);
+        }
+
+        [Fact]
         public async Task APaidPurchaseIsVerifiedAndConsumed()
         {
             PlayStore.PayNextFlow("coins");
