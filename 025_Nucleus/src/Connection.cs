@@ -74,8 +74,8 @@ namespace Nucleus
 			var protocolOut = Channel.CreateUnbounded<byte[]>();
 			// Observes each reader's completion so a faulted channel does not surface as an
 			// unobserved task exception.
-			_ = protocolIn.Reader.Completion.AvoidUnobserved(_logContext);
-			_ = protocolOut.Reader.Completion.AvoidUnobserved(_logContext);
+			protocolIn.Reader.Completion.AvoidUnobserved(_logContext);
+			protocolOut.Reader.Completion.AvoidUnobserved(_logContext);
 
 			var transportSide = ChannelConnection.Create(protocolIn, protocolOut);
 			// Same channels with the roles swapped, so what the protocol writes the transport

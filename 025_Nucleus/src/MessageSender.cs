@@ -248,7 +248,7 @@ namespace Nucleus
             Log.Info(_logContext, $"Message [id='{message.Id}'] -> rejected, added to send queue as rejected message, will be resent");
             // Not signalled here; rejected tasks wait until Resume moves them in front of the
             // delivery queue.
-            var task = _deliveryManager.CreateTask(message);
+            var task = _deliveryManager.CreateTask(message, CancellationToken.None);
 
             lock (_syncRoot)
             {

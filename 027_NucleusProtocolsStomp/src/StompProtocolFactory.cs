@@ -46,11 +46,11 @@ namespace Nucleus.Protocols.Stomp
         {
             switch (clientAcknowledgeStrategyType)
             {
-                case DeliveryStrategyType.AtMostOnce:
+                case DeliveryStrategyType.Auto:
                     return global::Stomp.StompAcknowledgeMode.Auto;
-                case DeliveryStrategyType.AtLeastOnce:
+                case DeliveryStrategyType.Individual:
                     return global::Stomp.StompAcknowledgeMode.Individual;
-                case DeliveryStrategyType.LastMessage:
+                case DeliveryStrategyType.Multiple:
                     return global::Stomp.StompAcknowledgeMode.Client;
                 default:
                     // Any strategy not listed throws rather than picking an ack mode silently.

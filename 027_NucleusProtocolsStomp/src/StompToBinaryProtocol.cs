@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Nucleus.Logging;
 using Stomp;
 using Stomp.Frames;
-using Nucleus.Channels;
+
 using System.Threading.Channels;
 
 namespace Nucleus.Protocols.Stomp

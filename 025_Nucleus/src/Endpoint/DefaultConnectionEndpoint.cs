@@ -39,7 +39,7 @@ namespace Nucleus.Endpoint
         /// </summary>
         public bool HasProxy => !string.IsNullOrEmpty(ProxyHost) && ProxyPort != -1;
 
-        public IWebProxy Proxy => HasProxy ? new WebProxy(ProxyHost, ProxyPort) : null;
+        public IWebProxy Proxy => HasProxy ? new Transports.WebProxy(ProxyHost, ProxyPort) : null;
 
         public ClientInfo ClientInfo { get; private set; }
 

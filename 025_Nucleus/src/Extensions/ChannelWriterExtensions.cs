@@ -11,7 +11,7 @@ namespace Nucleus.Extensions
         {
             // Writes until accepted; returns without writing when the channel is completed and
             // WaitToWriteAsync yields false.
-            while (await writer.WaitToWriteAsync().WithCancellation(logContext, cancellationToken).ConfigureAwait(false))
+            while (await writer.WaitToWriteAsync().AsTask().WithCancellation(logContext, cancellationToken).ConfigureAwait(false))
             {
                 if (writer.TryWrite(payload))
                 {

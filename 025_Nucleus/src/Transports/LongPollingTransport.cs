@@ -349,7 +349,7 @@ namespace Nucleus.Transports
             try
             {
                 // Ends when the channel writer is completed or the transport is cancelled.
-                while (await _channel.Reader.WaitToReadAsync().WithCancellation(_logContext, _transportCts.Token).ConfigureAwait(false))
+                while (await _channel.Reader.WaitToReadAsync().AsTask().WithCancellation(_logContext, _transportCts.Token).ConfigureAwait(false))
                 {
                     // drain the channel
                     while (!_transportCts.Token.IsCancellationRequested && _channel.Reader.TryRead(out var message))

@@ -329,7 +329,7 @@ namespace Nucleus.Transports
             {
                 // Leaves the outer loop when the writer completes; the loop ends by an exception
                 // when the transport token is cancelled.
-                while (await _channel.Reader.WaitToReadAsync().WithCancellation(_logContext, _transportCts.Token).ConfigureAwait(false))
+                while (await _channel.Reader.WaitToReadAsync().AsTask().WithCancellation(_logContext, _transportCts.Token).ConfigureAwait(false))
                 {
                     while (_channel.Reader.TryRead(out Job<byte[]> job))
                     {

@@ -1,0 +1,7 @@
+namespace Stomp.Frames
+{
+    public class StompDisconnectFrame : StompFrameBase
+    {
+        public override StompCommand Command => StompCommand.Disconnect;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Stomp.Frames
+{
+    public class StompHeartbeatFrame : StompFrameBase
+    {
+        public override StompCommand Command => StompCommand.Heartbeat;
+    }
+}

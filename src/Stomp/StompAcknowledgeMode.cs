@@ -1,0 +1,9 @@
+namespace Stomp
+{
+    public enum StompAcknowledgeMode
+    {
+        Auto,
+        Client,
+        Individual
+    }
+}

@@ -1,0 +1,9 @@
+namespace Stomp
+{
+    public enum StompVersion
+    {
+        Ver10,
+        Ver11,
+        Ver12
+    }
+}
