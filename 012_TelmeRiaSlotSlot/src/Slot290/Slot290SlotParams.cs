@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot290
         {
             get
             {
-                return GameOrientation.Vertical;
+                return GameOrientation.Portrait;
             }
         }
 

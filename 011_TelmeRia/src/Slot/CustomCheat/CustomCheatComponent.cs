@@ -160,7 +160,7 @@ namespace TelmeRia.Slot.CustomCheat
             _bottomPanel.Spins += CheatAreaOnLongTouch;
 
             Utils.SetVisibility(_cheatScene, false);
-            if (_graphicsSlotParams.InitialSlotOrientation == GameOrientation.VerticalOrientation)
+            if (_graphicsSlotParams.InitialSlotOrientation == GameOrientation.Portrait)
             {
                 // Only the width is squeezed in vertical orientation; the height stays at full
                 // scale.

@@ -34,7 +34,7 @@ namespace TelmeRia.Shared.Popups.SomethingWentWrong
             _popup = await _screenFactory.RestartApplicationPopup();
         }
 
-        protected override async void OnRun()
+        protected override async void OnStart()
         {
             try
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace Slots.Common.Scene.Resources
 {
@@ -27,5 +28,21 @@ namespace Slots.Common.Scene.Resources
         /// True when the path is resolved at run time (its {placeholders} filled in) before loading.
         /// </summary>
         public virtual bool IsDynamic => false;
+
+        /// <summary>
+        /// The path to load. In a dynamic path the n-th {placeholder} takes the n-th value; a placeholder
+        /// with no value keeps the text written between its braces.
+        /// </summary>
+        public string GetPath(params object[] values)
+        {
+            if (!IsDynamic) return Path;
+            var index = 0;
+            return Regex.Replace(Path, @"\{([^}]*)\}", match =>
+            {
+                var value = values != null && index < values.Length ? values[index] : null;
+                index++;
+                return value?.ToString() ?? match.Groups[1].Value;
+            });
+        }
     }
 }

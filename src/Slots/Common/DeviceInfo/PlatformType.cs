@@ -1,0 +1,7 @@
+namespace Slots.Common.DeviceInfo
+{
+    public enum PlatformType
+    {
+        Android
+    }
+}

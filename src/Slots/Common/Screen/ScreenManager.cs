@@ -1,0 +1,42 @@
+using System;
+using Monosyne;
+
+namespace Slots.Common.Screen
+{
+    /// <summary>
+    /// Knows the screen's projection (the size scenes are laid out in) and its orientation, and tells
+    /// when the orientation changes.
+    /// </summary>
+    public class ScreenManager
+    {
+        public ScreenManager(Size projection, GameOrientation orientation = GameOrientation.Landscape)
+        {
+            Projection = projection;
+            Orientation = orientation;
+        }
+
+        public event Action<GameOrientation> OrientationChanged;
+
+        /// <summary>
+        /// The layout size in the current orientation.
+        /// </summary>
+        public Size Projection { get; private set; }
+
+        public GameOrientation Orientation { get; private set; }
+
+        public bool IsLandscapeOrientation => Orientation == GameOrientation.Landscape;
+
+        public bool IsPortraitOrientation => Orientation == GameOrientation.Portrait;
+
+        /// <summary>
+        /// Turning the device swaps the projection's width and height.
+        /// </summary>
+        public void SetOrientation(GameOrientation orientation)
+        {
+            if (orientation == Orientation) return;
+            Orientation = orientation;
+            Projection = new Size(Projection.Height, Projection.Width);
+            OrientationChanged?.Invoke(orientation);
+        }
+    }
+}

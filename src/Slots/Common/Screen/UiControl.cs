@@ -1,0 +1,78 @@
+using Monosyne;
+using Monosyne.Scene.V3;
+
+namespace Slots.Common.Screen
+{
+    /// <summary>
+    /// A piece of UI: a control node that holds the root node of its scene. Initialize looks the
+    /// scene's nodes up (InitializeComponents) and then wires them (OnInitialize); Dispose deinitializes
+    /// the control and disposes its scene.
+    /// </summary>
+    public class UiControl : ControlNode
+    {
+        protected readonly AbstractNode _sceneObject;
+
+        public UiControl(AbstractNode sceneObject) : base(sceneObject.Game)
+        {
+            _sceneObject = sceneObject;
+            Id = sceneObject.Id;
+            AddChild(sceneObject);
+        }
+
+        public AbstractNode SceneObject => _sceneObject;
+
+        public IFramePulse FramePulse => Game.FramePulse;
+
+        public bool IsActive => Active;
+
+        private bool _initialized;
+
+        /// <summary>
+        /// Runs once; a second call does nothing.
+        /// </summary>
+        public void Initialize()
+        {
+            if (_initialized) return;
+            InitializeComponents();
+            OnInitialize();
+            _initialized = true;
+        }
+
+        /// <summary>
+        /// Looks up the scene's nodes into the control's fields.
+        /// </summary>
+        protected virtual void InitializeComponents()
+        {
+        }
+
+        /// <summary>
+        /// Runs after InitializeComponents, with every field set.
+        /// </summary>
+        protected virtual void OnInitialize()
+        {
+        }
+
+        /// <summary>
+        /// Runs when an initialized control is disposed, before its scene goes.
+        /// </summary>
+        protected virtual void OnDeinitialize()
+        {
+        }
+
+        public override void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (IsDisposed) return;
+            if (disposing)
+            {
+                if (_initialized) OnDeinitialize();
+                _sceneObject.Dispose();
+            }
+            base.Dispose();
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Threading.Tasks;
+using Slots.Common.API.Model.Machine;
+using Slots.Common.Network.ApiRequests;
+
+namespace Slots.Common.Slot
+{
+    /// <summary>
+    /// The game server's machine requests: the machine's state, spins and bonus steps.
+    /// </summary>
+    public interface IGameService
+    {
+        /// <summary>
+        /// The machine's state (balance, bet, unfinished bonus) for the sub game.
+        /// </summary>
+        Task<StartGameResponse> StateAsync(int subGameId);
+
+        Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier,
+            ApiRequest.Cheat cheat = ApiRequest.Cheat.None);
+
+        /// <summary>
+        /// Plays (or, with BonusAction.None, starts) a step of the bonus game.
+        /// </summary>
+        Task<T> BonusAsync<T>(int bonusId, int subGameId, BonusAction action, ApiRequest.Cheat cheat = ApiRequest.Cheat.None);
+
+        /// <summary>
+        /// Drops the bonus game the machine was left in; the answer says whether it was completed.
+        /// </summary>
+        Task<StartGameResponse> CancelBonusRestore(int subGameId);
+    }
+}

@@ -1,0 +1,18 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Slots.Common.StagesBase
+{
+    /// <summary>
+    /// A place popups are shown in. Each call completes with the popup's result when it closes.
+    /// </summary>
+    public interface IViewContext
+    {
+        /// <summary>
+        /// Shows the popup over the others; input below it is blocked until it closes.
+        /// </summary>
+        Task<T> ShowModalPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken);
+
+        Task<T> ShowPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken);
+    }
+}
