@@ -112,7 +112,7 @@ namespace TelmeRia.Minigame
         private void InitIdleAnimationTimer()
         {
             var scene =  MiniGameEngine.CurrentRound.Scene;
-            _idleTimer = new GameTimer(IdleAnimationInterval, scene.Game.FramePulse, GameTimer.TimerMode.ClockTime);
+            _idleTimer = new GameTimer(IdleAnimationInterval, scene.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += RunIdleAnimation;
             _idleTimer.Start();
         }
@@ -138,7 +138,7 @@ namespace TelmeRia.Minigame
                                       {
                                           if(video != null)
                                           {
-                                              ((GameComponent)video.Parent).RemoveChild(video, ComponentRemoveMode.FreeNames);
+                                              ((GameComponent)video.Parent).RemoveChild(video, ComponentRemoveMode.ByReparent);
                                           }
                                       }
                                   }, singleTime:true);

@@ -321,14 +321,14 @@ namespace TelmeRia.Minigame
 				{
 					// The component is detached from its current holder before being added, so it
 					// has a single parent.
-					_smallSparcles.GetParent().RemoveChild(_smallSparcles, ComponentRemoveMode.Default);
+					_smallSparcles.GetParent().RemoveChild(_smallSparcles, ComponentRemoveMode.ByReparent);
 					gameComponent.AddChild(_smallSparcles);
 					_smallSparcles.PostStateMachineEvent("anim");
 				}
 				GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById("sparkles_59_holder");
 				if (gameComponent2 != null)
 				{
-					_bigSparcles.GetParent().RemoveChild(_bigSparcles, ComponentRemoveMode.Default);
+					_bigSparcles.GetParent().RemoveChild(_bigSparcles, ComponentRemoveMode.ByReparent);
 					gameComponent2.AddChild(_bigSparcles);
 					_bigSparcles.PostStateMachineEvent("anim");
 				}

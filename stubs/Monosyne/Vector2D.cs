@@ -7,6 +7,10 @@ namespace Monosyne
     {
         public static readonly Vector2D Zero = new Vector2D(0, 0);
         public static readonly Vector2D One = new Vector2D(1, 1);
+        public static readonly Vector2D Infinity = new Vector2D(float.PositiveInfinity, float.PositiveInfinity);
+
+        /// <summary>LinearInterpolation as a delegate, for the interpolating actions.</summary>
+        public static readonly Func<Vector2D, Vector2D, float, Vector2D> LinearInterpolationDelegate = LinearInterpolation;
 
         public float X;
         public float Y;
@@ -23,6 +27,48 @@ namespace Monosyne
         {
             return new Vector2D(from.X + (to.X - from.X) * t, from.Y + (to.Y - from.Y) * t);
         }
+
+        /// <summary>The point at t on the quadratic Bezier curve from start through control to end.</summary>
+        public static Vector2D SquaredBezierInterpolation(Vector2D start, Vector2D control, Vector2D end, float t)
+        {
+            var u = 1 - t;
+            return start * (u * u) + control * (2 * u * t) + end * (t * t);
+        }
+
+        /// <summary>The point at t on the cubic Bezier curve from start through two controls to end.</summary>
+        public static Vector2D CubicBezierInterpolation(Vector2D start, Vector2D control1, Vector2D control2, Vector2D end, float t)
+        {
+            var u = 1 - t;
+            return start * (u * u * u) + control1 * (3 * u * u * t) + control2 * (3 * u * t * t) + end * (t * t * t);
+        }
+
+        /// <summary>The angle, in radians, of the segment from a to b against the X axis.</summary>
+        public static float Angle(ref Vector2D a, ref Vector2D b) => (float) Math.Atan2(b.Y - a.Y, b.X - a.X);
+
+        /// <summary>The vector turned by the angle in radians.</summary>
+        public static void Rotate(ref Vector2D vector, float angle, out Vector2D result)
+        {
+            var cos = (float) Math.Cos(angle);
+            var sin = (float) Math.Sin(angle);
+            result = new Vector2D(vector.X * cos - vector.Y * sin, vector.X * sin + vector.Y * cos);
+        }
+
+        public static void Set(float x, float y, ref Vector2D vector)
+        {
+            vector.X = x;
+            vector.Y = y;
+        }
+
+        public static Vector2D Add(Vector2D a, Vector2D b) => a + b;
+
+        public static Vector2D Multiply(Vector2D a, Vector2D b) => a * b;
+
+        public static Vector2D Divide(Vector2D a, float f) => a / f;
+
+        /// <summary>The direction of the vector in degrees against the X axis.</summary>
+        public double CalculateToAngle() => Math.Atan2(Y, X) * 180 / Math.PI;
+
+        public Point ToPoint() => new Point((int) X, (int) Y);
 
         public static float Distance(Vector2D a, Vector2D b)
         {

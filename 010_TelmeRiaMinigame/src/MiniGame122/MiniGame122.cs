@@ -111,7 +111,7 @@ namespace TelmeRia.Minigame.MiniGame122
 
             // Ticks every 1000 ms on the game frame pulse; RunIdleAnimation turns these ticks into
             // a random 1 to 3 second gap.
-            _idleTimer = new GameTimer(IdleAnimationInterval, miniGameScene.Game.FramePulse, GameTimer.TimerMode.Cycle);
+            _idleTimer = new GameTimer(IdleAnimationInterval, miniGameScene.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += RunIdleAnimation;
             _idleTimer.Start();
         }
@@ -385,7 +385,7 @@ namespace TelmeRia.Minigame.MiniGame122
                 }
 
                 // Removed with DoDispose so the video resources are freed, not just detached.
-                videoSpriteNode.Parent.RemoveChild(videoSpriteNode, ComponentRemoveMode.DoDispose);
+                videoSpriteNode.Parent.RemoveChild(videoSpriteNode, ComponentRemoveMode.Dispose);
             }
         }
     }

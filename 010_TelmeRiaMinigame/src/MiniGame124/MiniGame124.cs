@@ -175,7 +175,7 @@ namespace TelmeRia.Minigame.MiniGame124
         {
             // LoopReset makes the cue repeat every fifteen seconds while the timer runs. A new
             // timer replaces any earlier one, and the earlier timer is not stopped here.
-            _idleTimer = new GameTimer(IdleAnimationInterval, Scene.Game.FramePulse, GameTimer.TimerMode.LoopReset);
+            _idleTimer = new GameTimer(IdleAnimationInterval, Scene.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += RunIdleSound;
             _idleTimer.Start();
         }

@@ -87,7 +87,7 @@ namespace TelmeRia.Minigame.MiniGame164
         private void InitIdleAnimationTimer()
         {
             var game = MiniGameEngine.CurrentRound.Scene;
-            _idleTimer = new GameTimer(IdleAnimationInterval, game.Game.FramePulse, GameTimer.TimerMode.Continuous);
+            _idleTimer = new GameTimer(IdleAnimationInterval, game.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += RunIdleAnimation;
             _idleTimer.Start();
         }

@@ -352,7 +352,7 @@ namespace TelmeRia.Minigame.MiniGame166
             this._backToGameButton.Clicked -= this.OnBackToGameClicked;
             this._boostPopup.PostStateMachineEventAsync("default");
 
-            this._boostPopup.RemoveChild((AbstractNode)(object)this._fade, ComponentRemoveMode.DisposeOnly);
+            this._boostPopup.RemoveChild((AbstractNode)(object)this._fade, ComponentRemoveMode.Dispose);
 
             this.ReplayBoosts();
         }

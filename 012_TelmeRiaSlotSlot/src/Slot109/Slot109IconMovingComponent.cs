@@ -260,7 +260,7 @@ namespace TelmeRia.Slot.Slot.Slot109
         {
             _machineEnvironment.ReelEngine.IconModel.Icon(GetIconId()).
                 RemoveChild(_fadeScene,
-                    ComponentRemoveMode.Immediately);
+                    ComponentRemoveMode.Dispose);
             _fadeScene = null;
         }
 

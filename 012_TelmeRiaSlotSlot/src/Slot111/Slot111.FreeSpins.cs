@@ -394,7 +394,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             {
                 if (_leprechauns[i] != null)
                 {
-                    AnimationHolder.RemoveChild(_leprechauns[i], ComponentRemoveMode.Destroy);
+                    AnimationHolder.RemoveChild(_leprechauns[i], ComponentRemoveMode.Dispose);
                     _leprechauns[i] = null;
                 }
             }
@@ -406,7 +406,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             {
                 if (_wilds[i] != null)
                 {
-                    _wildHolder.RemoveChild(_wilds[i], ComponentRemoveMode.Destroy);
+                    _wildHolder.RemoveChild(_wilds[i], ComponentRemoveMode.Dispose);
                     _wilds[i] = null;
                 }
             }

@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot143
                     for (int j = 0; j < _wilds[i].Length; j++)
                     {
                         var wild = _wilds[i][j];
-                        (wild?.Parent as ContainerNode)?.RemoveChild(wild, Monosyne.Components.ComponentRemoveMode.Deinitialize);
+                        (wild?.Parent as ContainerNode)?.RemoveChild(wild, Monosyne.Components.ComponentRemoveMode.ByReparent);
                     }
                 }
             }

@@ -115,8 +115,8 @@ namespace TelmeRia.Slot.Slot.Slot178
             _flyingObjActivator = null;
             // Disable mode detaches the objects without disposing them; they were taken from the
             // slot scene in Initialize.
-            _winHolder.RemoveChild(_winFlyingObject, ComponentRemoveMode.Disable);
-            _winHolder.RemoveChild(_winGlowObject, ComponentRemoveMode.Disable);
+            _winHolder.RemoveChild(_winFlyingObject, ComponentRemoveMode.ByReparent);
+            _winHolder.RemoveChild(_winGlowObject, ComponentRemoveMode.ByReparent);
 
             base.Deinitialize();
         }
@@ -179,7 +179,7 @@ namespace TelmeRia.Slot.Slot.Slot178
         private void MoveObjectToFooter(GameComponent movingObject)
         {
             // Unparent mode keeps the object alive so it can be added under the win holder.
-            movingObject.GetParent().RemoveChild(movingObject, ComponentRemoveMode.Unparent);
+            movingObject.GetParent().RemoveChild(movingObject, ComponentRemoveMode.ByReparent);
             _winHolder.AddChild(movingObject);
             // Objects start hidden and deinitialized; each effect activates them only while it
             // plays.

@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot221
             // leads there.
             EventUtils.SubscribeFireOnceEvent(e => showAction.Done += e, e => showAction.Done -= e, () =>
             {
-                _nudgingHolder.RemoveChild(animation, Monosyne.Components.ComponentRemoveMode.Destroy);
+                _nudgingHolder.RemoveChild(animation, Monosyne.Components.ComponentRemoveMode.Dispose);
             });
             
             // The show action is started only after the reel has come to rest.

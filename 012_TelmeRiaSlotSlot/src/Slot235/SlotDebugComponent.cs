@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot235
         private void CreateTimer()
         {
             // Repaints every 250 ms for as long as the component lives.
-            _timer = new GameTimer(RefreshDelay, MachineEnvironment.Game.FramePulse, GameTimer.TimerMode.Infinity);
+            _timer = new GameTimer(RefreshDelay, MachineEnvironment.Game.FramePulse, GameTimer.TimerMode.Interval);
             _timer.Elapsed += ShowDebugInfo;
         }
 

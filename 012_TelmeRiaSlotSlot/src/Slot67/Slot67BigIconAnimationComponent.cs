@@ -217,7 +217,7 @@ namespace TelmeRia.Slot.Slot.Slot67
         {
             for(int i = _animatedObjects.Count; i > 0; --i)
             {
-                _bigIconAnimationPosition.RemoveChild(_animatedObjects[i-1], ComponentRemoveMode.Remove);
+                _bigIconAnimationPosition.RemoveChild(_animatedObjects[i-1], ComponentRemoveMode.ByReparent);
                 _animatedObjects.Remove(_animatedObjects[i-1]);
             }
         }

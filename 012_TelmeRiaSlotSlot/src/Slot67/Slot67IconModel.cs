@@ -157,7 +157,7 @@ public class Slot67IconModel : SymbolIconModel
 		// the collection being enumerated.
 		if (blurScene != null)
 		{
-			sceneObject.RemoveChild(blurScene, ComponentRemoveMode.Unload);
+			sceneObject.RemoveChild(blurScene, ComponentRemoveMode.Dispose);
 		}
 	}
 }

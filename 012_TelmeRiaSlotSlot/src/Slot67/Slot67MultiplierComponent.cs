@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 				// The particle is moved under the footer win holder so that its position and
 				// flight are worked out in footer space. It is left in memory, not unloaded.
 				this._flyingObject = this._gameScene.FindById<AbstractNode>("glow_particle");
-				(this._flyingObject.Parent as ContainerNode).RemoveChild(this._flyingObject, ComponentRemoveMode.Leave);
+				(this._flyingObject.Parent as ContainerNode).RemoveChild(this._flyingObject, ComponentRemoveMode.ByReparent);
 				this._winHolderBridge = _footer.Footer.SlotFooter.WinHolder;
 				this._winHolderBridge.AddChild(this._flyingObject);
 			}

@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot80
                     // the RenderStatesNode, keeping its draw order.
                     var wildStaticIcon = new ControlNode(wildAnim.Game, 0);
                     var adapterStates = wildAnim.Parent as RenderStatesNode;
-                    adapterStates.RemoveChild(wildAnim, ComponentRemoveMode.NoMute);
+                    adapterStates.RemoveChild(wildAnim, ComponentRemoveMode.ByReparent);
                     wildStaticIcon.AddChild(wildAnim);
                     adapterStates.AddChild(wildStaticIcon);
                     wildStaticIcon.DrawOrder = wildAnim.DrawOrder;
@@ -103,7 +103,7 @@ namespace TelmeRia.Slot.Slot.Slot80
             {
                 var wrapperStates = new ReferenceModelNode(goldIcon.Game, 0);
                 var adapterStates = goldIcon.Parent as RenderStatesNode;
-                adapterStates.RemoveChild(goldIcon, ComponentRemoveMode.NoMute);
+                adapterStates.RemoveChild(goldIcon, ComponentRemoveMode.ByReparent);
                 wrapperStates.AddChild(goldIcon);
                 adapterStates.AddChild(wrapperStates);
                 wrapperStates.DrawOrder = goldIcon.DrawOrder;

@@ -767,7 +767,7 @@ namespace ReelsEngine.V2ToV3Migration
         /// </param>
         public static void RemoveAllChildren(
             this GameComponent gameComponent,
-            ComponentRemoveMode mode = ComponentRemoveMode.OnlyRemove)
+            ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {
             if (gameComponent is SceneObject)
             {
@@ -800,7 +800,7 @@ namespace ReelsEngine.V2ToV3Migration
         public static void RemoveChild(
             this GameComponent gameComponent,
             GameComponent child,
-            ComponentRemoveMode mode = ComponentRemoveMode.OnlyRemove)
+            ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {
             // A null child is ignored, so it is safe to pass the result of a failed lookup.
             if (child == null)
@@ -1562,14 +1562,14 @@ namespace ReelsEngine.V2ToV3Migration
 
                 if (parent != null)
                 {
-                    RemoveChild(parent, scene, ComponentRemoveMode.DelayedDisposeOnly);
+                    RemoveChild(parent, scene, ComponentRemoveMode.Dispose);
                 }
             }
 
             scene?.Dispose();
         }
 
-        public static void SetSingleChild(this GameComponent gameComponent, GameComponent child, ComponentRemoveMode removeMode = ComponentRemoveMode.DelayedDisposeOnly, Vector2D pos = default(Vector2D))
+        public static void SetSingleChild(this GameComponent gameComponent, GameComponent child, ComponentRemoveMode removeMode = ComponentRemoveMode.Dispose, Vector2D pos = default(Vector2D))
         {
             // The child must belong to the same system as the parent. The as-cast turns a child of
             // the other system into null before it reaches the helper.

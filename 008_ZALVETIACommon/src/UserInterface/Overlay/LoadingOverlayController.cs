@@ -123,7 +123,7 @@ namespace ZALVETIA.Common.UserInterface.Overlay
                 return new DisposableSource(() =>
                 {
                     // DontDispose so removal leaves the node itself undisposed.
-                    _game.ComponentManager.Remove(hackyNode, ComponentRemoveMode.DontDispose);
+                    _game.ComponentManager.Remove(hackyNode, ComponentRemoveMode.ByReparent);
 
                     Log.Trace($"LoadingOverlay HIDE InvisibleOverlay({contextLogItem})");
                 });

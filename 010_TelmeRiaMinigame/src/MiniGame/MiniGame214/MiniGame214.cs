@@ -371,7 +371,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame214
             if (_remindTimer == null)
             {
                 // Repeat mode keeps reminding every ten seconds while the player stays idle.
-                _remindTimer = new GameTimer(ReminderTime, Scene.Game.FramePulse, GameTimer.TimerMode.Repeat);
+                _remindTimer = new GameTimer(ReminderTime, Scene.Game.FramePulse, GameTimer.TimerMode.Interval);
                 _remindTimer.Elapsed += RemindUserToClick;
             }
         }

@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
         /// Only pooled coins are removed, so coins still in flight stay attached to the holder
         /// while the count resets to zero.
         /// </summary>
-        public void RemoveFlyObjects(ComponentRemoveMode mode = ComponentRemoveMode.All)
+        public void RemoveFlyObjects(ComponentRemoveMode mode = ComponentRemoveMode.Dispose)
         {
             _flyingObjects.ForEach(x => _animationHolder.RemoveChild(x, mode));
             _flyingObjects.Clear();

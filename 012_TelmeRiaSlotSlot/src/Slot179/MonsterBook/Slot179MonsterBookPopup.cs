@@ -204,7 +204,7 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 
         private void InitIdleTimer()
         {
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), Game.FramePulse, GameTimer.TimerMode.OneTime);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), Game.FramePulse, GameTimer.TimerMode.Once);
             _idleTimer.Elapsed += OnIdleAnimation;
         }
 

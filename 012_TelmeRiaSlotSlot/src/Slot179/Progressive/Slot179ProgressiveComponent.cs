@@ -97,7 +97,7 @@ namespace TelmeRia.Slot.Slot.Slot179.Progressive
             _idleActionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse);
             // The idle timer loops with a random interval, and each tick picks a new interval via
             // ResetTo.
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), mechine.Game.FramePulse, GameTimer.TimerMode.Looped);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), mechine.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += OnIdleAnimation;
 
 

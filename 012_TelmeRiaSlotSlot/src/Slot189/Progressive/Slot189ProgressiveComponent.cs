@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Progressive
             _idleActionActivator = new ActionActivator(((GameEnvironment) MachineEnvironment).Game.FramePulse);
             // The idle delay is random within the configured range and is drawn again after each
             // idle animation.
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), ((GameEnvironment) multiEnviroment).Game.FramePulse, GameTimer.TimerMode.Pulse);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), ((GameEnvironment) multiEnviroment).Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += OnIdleAnimation;
 
             _progressBarHolder = MachineEnvironment.SlotScene.FindById<AbstractNode>("progress_bar");

@@ -62,7 +62,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Controllers
             {
                 // With a null holder, nodes are not detached but models are still disposed and the
                 // list cleared.
-                iconsHolder?.RemoveChild(iconModel.IconGameComponent, ComponentRemoveMode.Deallocate);
+                iconsHolder?.RemoveChild(iconModel.IconGameComponent, ComponentRemoveMode.Dispose);
                 iconModel.Dispose();
             }
             

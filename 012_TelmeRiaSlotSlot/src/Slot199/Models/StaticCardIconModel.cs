@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Models
             
             // Removal with Deallocate comes before Dispose so the node leaves the holder before
             // its model is freed.
-            _flyCardComponentHolder.RemoveChild(FlyCardComponent.IconGameComponent, ComponentRemoveMode.Deallocate);
+            _flyCardComponentHolder.RemoveChild(FlyCardComponent.IconGameComponent, ComponentRemoveMode.Dispose);
             FlyCardComponent.Dispose();
             FlyCardComponent = null;
         }

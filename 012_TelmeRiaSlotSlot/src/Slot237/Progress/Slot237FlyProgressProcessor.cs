@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
             // holder.
             flyObjectControl.PostEvent("empty");
             // Removes the node from the scene after the fly so coins do not pile up between spins.
-            _flyHolder.Value.RemoveChild(flyObjectSceneObject, ComponentRemoveMode.RemoveFromParent);
+            _flyHolder.Value.RemoveChild(flyObjectSceneObject, ComponentRemoveMode.ByReparent);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace TelmeRia.Slot.Slot.Slot249.Bonus
         public override Task EndAsync()
         {
             // Retain keeps the control when it is taken off the holder.
-            _holder.RemoveChild(_wheelUiControl, ComponentRemoveMode.Retain);
+            _holder.RemoveChild(_wheelUiControl, ComponentRemoveMode.ByReparent);
             return Task.CompletedTask;
         }
 

@@ -310,7 +310,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
 
             foreach (var holder in _coinHolders)
             {
-                holder.RemoveAllChildren(ComponentRemoveMode.Recursive);
+                holder.RemoveAllChildren(ComponentRemoveMode.Dispose);
             }
             // Holder children are removed recursively first, so the cleared dictionary holds no
             // references to removed nodes.

@@ -447,7 +447,7 @@ namespace TelmeRia.Slot.Slot.Slot264.StickyIcons
             _startFlyAnimationProvider = null;
             // Holder children are removed with trigger events before the scene references are
             // dropped.
-            ReelEnginesMappings.ForEach(i => i.StickyHolder?.RemoveAllChildren(ComponentRemoveMode.WithTriggerEvents));
+            ReelEnginesMappings.ForEach(i => i.StickyHolder?.RemoveAllChildren(ComponentRemoveMode.ByReparent));
             mappings.ForEach(x => x.StickedIcons.ForEach(y => y.StickyIconScene = null));
             mappings.ForEach(x => x.IconsToStick.ForEach(y => y.StickyIconScene = null));
             // Both lists are emptied so the next respin round starts with no stuck reels.

@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot269.Fortune
 
         public void Unload()
         {
-            _holder?.RemoveAllChildren(ComponentRemoveMode.ReportAndDispose);
+            _holder?.RemoveAllChildren(ComponentRemoveMode.Dispose);
             _animation = null;
         }
 

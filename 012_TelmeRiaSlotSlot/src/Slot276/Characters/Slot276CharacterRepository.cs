@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters
         {
             // Throws if the id was never added. The control and its children are destroyed, not
             // just detached.
-            _container.Value.RemoveChild(_characters[characterId], ComponentRemoveMode.DestroyChildren);
+            _container.Value.RemoveChild(_characters[characterId], ComponentRemoveMode.Dispose);
             _characters.Remove(characterId);
         }
 
@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters
         {
             foreach (var character in _characters.Values)
             {
-                _container.Value.RemoveChild(character, ComponentRemoveMode.DestroyChildren);
+                _container.Value.RemoveChild(character, ComponentRemoveMode.Dispose);
             }
         }
     }

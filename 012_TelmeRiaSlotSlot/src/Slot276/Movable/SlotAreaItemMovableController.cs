@@ -94,7 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Movable
             // before the node leaves the container.
             if (!Items.TryGetValue(position, out var item)) return;
             Items.Remove(position);
-            _container.Value.RemoveChild(item, ComponentRemoveMode.Immediate);
+            _container.Value.RemoveChild(item, ComponentRemoveMode.Dispose);
         }
 
         public void RemoveItems()

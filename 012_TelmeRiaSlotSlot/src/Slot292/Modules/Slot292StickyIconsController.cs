@@ -199,7 +199,7 @@ namespace TelmeRia.Slot.Slot.Slot292.Modules
 				// All overlays share one parent, so clearing that parent's children disposes every
 				// overlay at once.
 				_stickyIconsByPosition.First().Value.Parent.RemoveAllChildren(
-					Monosyne.Components.ComponentRemoveMode.DisposeRemovedComponents);
+					Monosyne.Components.ComponentRemoveMode.Dispose);
 				_stickyIconsByPosition.Clear();
 			}
 		}

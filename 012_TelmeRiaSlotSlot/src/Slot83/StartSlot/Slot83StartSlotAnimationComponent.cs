@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot83.StartSlot {
     protected override Task PlayAnimationAsync(CancellationToken token) {
       // A new source and timer are made on each play, so older ones are dropped and not reused.
       _applauseCompletionSource = new TaskCompletionSource<Unit>();
-      _applauseTimer = new GameTimer(StartApplauseDelay, GameTimer.TimerMode.OneShot);
+      _applauseTimer = new GameTimer(StartApplauseDelay, GameTimer.TimerMode.Once);
       _applauseTimer.Elapsed += StartApplause;
       // Both the base animation and the applause must finish. If the timer never fires, this task
       // never completes.

@@ -33,7 +33,7 @@ namespace Monosyne.Scene.V3
             foreach (var child in GetArray())
             {
                 RemoveChild(child);
-                if (mode == ComponentRemoveMode.Destroy) child.Dispose();
+                if (mode == ComponentRemoveMode.Dispose) child.Dispose();
             }
         }
 

@@ -216,12 +216,12 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
         /// </summary>
         public void RemoveAllNewItemAnimator()
         {
-            _palaceIconPlaceHolder.RemoveAllChildren(Monosyne.Components.ComponentRemoveMode.DisposeAndDestroy);
+            _palaceIconPlaceHolder.RemoveAllChildren(Monosyne.Components.ComponentRemoveMode.Dispose);
         }
 
         public void RemoveNewItemAnimator(PalaceNewItemAnimationContainerUiControl animationUiControl)
         {
-            _palaceIconPlaceHolder.RemoveChild(animationUiControl, ComponentRemoveMode.DisposeAndDestroy);
+            _palaceIconPlaceHolder.RemoveChild(animationUiControl, ComponentRemoveMode.Dispose);
         }
 
         /// <summary>

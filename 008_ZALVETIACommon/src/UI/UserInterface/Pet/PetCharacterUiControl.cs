@@ -149,7 +149,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet
 
         public void RemoveWashMeOverlay()
         {
-            _starsWashHolder.RemoveAllChildren(ComponentRemoveMode.ReturnToPool);
+            _starsWashHolder.RemoveAllChildren(ComponentRemoveMode.ByReparent);
         }
 
         /// <summary>

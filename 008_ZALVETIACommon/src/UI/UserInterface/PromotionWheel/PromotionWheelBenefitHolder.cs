@@ -32,7 +32,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PromotionWheel
            bool shifted)
         {
             // Scene-local resources of the replaced child are unloaded as it is removed.
-            _holder.SetSingleChild(benefit, ComponentRemoveMode.UnloadResourceSceneLocal);
+            _holder.SetSingleChild(benefit, ComponentRemoveMode.Dispose);
 
             if (shifted)
             {

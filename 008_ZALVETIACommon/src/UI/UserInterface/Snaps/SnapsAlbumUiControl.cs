@@ -393,7 +393,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Snaps
 		{
 			if (disposing)
 			{
-				_dotsPlaceholder.RemoveAllChildren(ComponentRemoveMode.DisposeAll);
+				_dotsPlaceholder.RemoveAllChildren(ComponentRemoveMode.Dispose);
 				ClearNextPage();
 				ClearCurrentPage();
 				ClearPreviousPage();

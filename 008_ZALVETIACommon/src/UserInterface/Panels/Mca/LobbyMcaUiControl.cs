@@ -119,7 +119,7 @@ namespace ZALVETIA.Common.UserInterface.Panels.Mca
                 // Indicators are limited to 10 instances at once, so more than 10 messages goes
                 // past that limit.
                 var indicator = await controlFactory.CreateAndInitializeAsync<MCAIndicatorUiControl>();
-                ((indicator.BoundsLayout.Parent as ContainerNode)).RemoveChild(indicator.BoundsLayout, ComponentRemoveMode.KeepForm);
+                ((indicator.BoundsLayout.Parent as ContainerNode)).RemoveChild(indicator.BoundsLayout, ComponentRemoveMode.ByReparent);
                 _indicatorContainer.AddLayoutElementAsChild(indicator.BoundsLayout);
                 _indicators.Add(indicator);
             }

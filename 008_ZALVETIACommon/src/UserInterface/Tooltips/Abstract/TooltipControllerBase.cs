@@ -117,7 +117,7 @@ namespace ZALVETIA.Common.UserInterface.Tooltips.Abstract
         {
             if (TouchHook?.Parent != null)
             {
-                ParentScene.Parent?.RemoveChild(TouchHook, ComponentRemoveMode.Detach);
+                ParentScene.Parent?.RemoveChild(TouchHook, ComponentRemoveMode.ByReparent);
             }
         }
 

@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.Components.Stack
 
             void OnFinished()
             {
-                _placeholder.RemoveChild(stackedObj, ComponentRemoveMode.Destroy);
+                _placeholder.RemoveChild(stackedObj, ComponentRemoveMode.Dispose);
                 if (AnimEnded != null)
                     AnimEnded.Invoke(stack);
             }

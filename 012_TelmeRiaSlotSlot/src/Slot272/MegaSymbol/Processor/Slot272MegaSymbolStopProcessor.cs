@@ -169,7 +169,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor {
         /// </summary>
         public void RemoveAll() {
             _megaSymbols.Clear();
-            _megaSymbolHolder.Value.RemoveAllChildren(ComponentRemoveMode.IMMEDIATELY);
+            _megaSymbolHolder.Value.RemoveAllChildren(ComponentRemoveMode.Dispose);
         }
     }
 }

@@ -164,7 +164,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor {
 
         public void RemoveAll() {
             _megaSymbols.Clear();
-            _megaSymbolHolder.Value.RemoveAllChildren(ComponentRemoveMode.IMMEDIATELY);
+            _megaSymbolHolder.Value.RemoveAllChildren(ComponentRemoveMode.Dispose);
         }
 
         #endregion

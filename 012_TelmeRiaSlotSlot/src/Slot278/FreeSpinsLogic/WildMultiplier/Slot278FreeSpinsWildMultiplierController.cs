@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.WildMultiplier
         public void HideMultiplier()
         {
             // The panel goes back to the pool and is not disposed.
-            _container.Value.RemoveChild(_multiplier, ComponentRemoveMode.Pooled);
+            _container.Value.RemoveChild(_multiplier, ComponentRemoveMode.ByReparent);
         }
 
         private bool IsMultiplierCreated()

@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SelectGame.Popup {
         public Slot280SelectGamePopup(ContainerNode node) : base(node) {
             // A timeout timer fires Elapsed once after AutoCloseTime; it is stopped right away so
             // it only runs once a mode is picked.
-            _closeTimer = new GameTimer(AutoCloseTime, node.Game.FramePulse, GameTimer.TimerMode.Timeout);
+            _closeTimer = new GameTimer(AutoCloseTime, node.Game.FramePulse, GameTimer.TimerMode.Once);
             _closeTimer.Elapsed += ClosePopup;
             _closeTimer.Stop();
         }

@@ -108,7 +108,7 @@ namespace MinigameEngine.Infrastructure.Executor.Extensions
         }
 
         public static void RemoveSceneInUiThread(this GameComponent parent, GameComponent child,
-            Monosyne.Components.ComponentRemoveMode mode = ComponentRemoveMode.Override)
+            Monosyne.Components.ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {
             // Removal runs synchronously on the game thread.
             parent.Game.Platform.GameThreadEnvironment.SynchronizationContext.Send(

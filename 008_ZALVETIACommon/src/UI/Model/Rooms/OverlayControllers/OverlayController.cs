@@ -297,7 +297,7 @@ namespace ZALVETIA.Common.UI.Model.Rooms.OverlayControllers
         public async Task ShowLockAnimationAsync(IOverlayHolder overlayHolder, 
                                                  string level, CancellationToken token)
         {
-            (_lockOverlay?.Parent as ContainerNode)?.RemoveChild(_lockOverlay, ComponentRemoveMode.Hide);
+            (_lockOverlay?.Parent as ContainerNode)?.RemoveChild(_lockOverlay, ComponentRemoveMode.ByReparent);
             _lockOverlay = await UiControlFactory
                 .CreateAndInitializeAsync<LobbyLockOverlayUiControl>(token);
             

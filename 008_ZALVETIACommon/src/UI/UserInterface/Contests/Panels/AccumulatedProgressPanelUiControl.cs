@@ -74,7 +74,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 
         public AccumulatedProgressPanelUiControl(ContainerNode rootNode) : base(rootNode)
         {
-            _infoTooltipTimer = new GameTimer(InfoTooltipShowDelayMs, GameTimer.TimerMode.OneShot);
+            _infoTooltipTimer = new GameTimer(InfoTooltipShowDelayMs, GameTimer.TimerMode.Once);
         }
 
         public float Offset => BoundingRect.Width;

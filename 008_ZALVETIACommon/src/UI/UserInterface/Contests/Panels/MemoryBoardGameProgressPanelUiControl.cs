@@ -153,7 +153,7 @@ public class MemoryBoardGameProgressPanelUiControl : UiControl, IMemoryBoardGame
     {
         // One-shot timer. ShowTooltip attaches its Elapsed handler each time, and StopTooltipTimer
         // removes it again.
-        _tooltipTimer = new GameTimer(TooltipShowDelayMs, GameTimer.TimerMode.OneShot);
+        _tooltipTimer = new GameTimer(TooltipShowDelayMs, GameTimer.TimerMode.Once);
     }
 
     protected override void OnInitialize()

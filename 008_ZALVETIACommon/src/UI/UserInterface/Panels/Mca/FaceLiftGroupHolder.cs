@@ -40,7 +40,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Panels.Mca
 				_group = value;
 				// OnlyFromParent detaches the previous group without releasing it. The holder does
 				// not own the old group, so whoever supplied it is responsible for disposing it.
-				_tallIconGroup.RemoveAllChildren(mode: ComponentRemoveMode.OnlyFromParent);
+				_tallIconGroup.RemoveAllChildren(mode: ComponentRemoveMode.ByReparent);
 				_tallIconGroup.AddChild(_group);
 			}
 		}

@@ -161,7 +161,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Panels.Mca
 				// That is bad because we should provide node to other parent, but We Cann't remove node because somebody already
 				// remove it from "postInit hack", more proper it increases "retain counter"
 				((indicator.BoundsLayout.Parent as ContainerNode))
-					.RemoveChild(indicator.BoundsLayout, mode: ComponentRemoveMode.Default);
+					.RemoveChild(indicator.BoundsLayout, mode: ComponentRemoveMode.ByReparent);
 				// The layout node is detached from its creation parent first, then added here.
 				// Adding it while it is still attached to the other parent would give it two
 				// parents.
@@ -227,7 +227,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Panels.Mca
 					indicator.Dispose();
 				}
 				_indicators = null;
-				(this.Parent as ContainerNode)?.RemoveChild(this, mode: ComponentRemoveMode.Release);
+				(this.Parent as ContainerNode)?.RemoveChild(this, mode: ComponentRemoveMode.Dispose);
 			}
 			base.Dispose(disposing);
 		}

@@ -38,7 +38,7 @@ namespace ZALVETIA.Common.UI.UserInterface.ReelTravelers.Map
 		public ReelTravelersMapRewardItemUiControl(AbstractNode rootNode)
 			: base(rootNode)
 		{
-			_tooltipTimer = new GameTimer(TooltipShowTime, GameTimer.TimerMode.Disposable);
+			_tooltipTimer = new GameTimer(TooltipShowTime, GameTimer.TimerMode.Once);
 		}
 
 		public Task SetRewardStateAsync(string currentStatus, string nextMilestoneStatus)

@@ -106,7 +106,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.TopPanel
 
     protected override void OnDeinitialize()
     {
-      ((ContainerNode) this._chestTypePlaceholder).RemoveAllChildren(ComponentRemoveMode.Deinitialize);
+      ((ContainerNode) this._chestTypePlaceholder).RemoveAllChildren(ComponentRemoveMode.ByReparent);
       base.OnDeinitialize();
     }
 

@@ -216,7 +216,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.BonusButtons
             // the old timer keeps its Elapsed handler.
             if (_buttonsSwitcher != null)
                 _buttonsSwitcher.Stop();
-            _buttonsSwitcher = new GameTimer(ButtonsSwitchDelay, framePulse, GameTimer.TimerMode.Looped);
+            _buttonsSwitcher = new GameTimer(ButtonsSwitchDelay, framePulse, GameTimer.TimerMode.Interval);
             _buttonsSwitcher.Elapsed += () =>
             {
                 if (Elapsed != null) Elapsed();

@@ -287,7 +287,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.BonusButtons
                 _buttonsFactory.Buttons.Clear();
 
                 _dots.Clear();
-                _dotsPlaceholder.RemoveAllChildren(ComponentRemoveMode.DisposeComponent);
+                _dotsPlaceholder.RemoveAllChildren(ComponentRemoveMode.Dispose);
             }
         }
 

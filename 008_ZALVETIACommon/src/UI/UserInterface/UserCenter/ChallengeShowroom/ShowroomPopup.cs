@@ -185,7 +185,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom
             {
                 // The indicator is only detached from its parent here; Dispose on the next line
                 // frees it.
-                _challengeHolder.RemoveChild(_loadingContainer.Root, ComponentRemoveMode.DetachParentOnly);
+                _challengeHolder.RemoveChild(_loadingContainer.Root, ComponentRemoveMode.ByReparent);
                 _loadingContainer.Dispose();
             }
         }

@@ -331,8 +331,8 @@ protected ControlNode _puzzleInfinityBoardCommon;
 		{
 			// The board and wheel content added at run time is destroyed here only when disposing
 			// is true; base.Dispose runs after, so the holders still exist during removal.
-			_boardHolder.RemoveAllChildren(ComponentRemoveMode.Destroy);
-			_wheelHolder.RemoveAllChildren(ComponentRemoveMode.Destroy);
+			_boardHolder.RemoveAllChildren(ComponentRemoveMode.Dispose);
+			_wheelHolder.RemoveAllChildren(ComponentRemoveMode.Dispose);
 		}
 		
 		base.Dispose(disposing);

@@ -159,7 +159,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins.Boost
         {
             if (_boostableFeatureIcons != null)
             {
-                _iconsContainer.RemoveAllChildren(ComponentRemoveMode.DisposeComponent);
+                _iconsContainer.RemoveAllChildren(ComponentRemoveMode.Dispose);
                 _boostableFeatureIcons.Values.ForEach(x => x.Dispose());
             }
 
