@@ -1,7 +1,9 @@
 // Stand-in for the engine's Monosyne.Fsm.BaseState: a state that holds child states and transitions. Events sent
 // to any state go to the root, which hands them to the active states, the deepest first; the first transition that
 // accepts an event leaves its source state, runs its action on the frame pulse, then enters its target. Events
-// that come while a transition runs wait for it.
+// that come while a transition runs wait for it. A machine with no transitions at all is one of a loaded scene,
+// whose states live in the scene file that is not read here: a named event (ParamEvent<string>) enters the child
+// state of that name, made when first named.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +65,13 @@ namespace Monosyne.Fsm
 
             IsStarted = true;
             Enter();
+        }
+
+        /// <summary>Leaves every active state and enters the machine again from its initial state.</summary>
+        public void Restart()
+        {
+            Stop();
+            Start();
         }
 
         /// <summary>Leaves every active state; a later Start enters from the initial state again.</summary>
@@ -152,6 +161,18 @@ namespace Monosyne.Fsm
                     return;
                 }
             }
+
+            if (e is ParamEvent<string> named && !HasTransitions())
+            {
+                var state = _children.FirstOrDefault(c => c.Id == named.Param) ?? new BaseState(this) {Id = named.Param};
+                IsStarted = true;
+                EnterState(state);
+            }
+        }
+
+        private bool HasTransitions()
+        {
+            return _transitions.Count > 0 || _children.OfType<BaseState>().Any(c => c.HasTransitions());
         }
 
         private void Fire(AbstractTransition transition, Event e)

@@ -1,0 +1,13 @@
+// Stand-in for the engine's Monosyne.Fsm.BaseStateExtension: sends a state machine an event by name.
+using Monosyne.Events;
+
+namespace Monosyne.Fsm
+{
+    public static class BaseStateExtension
+    {
+        public static void SendEvent(this BaseState stateMachine, string eventName)
+        {
+            stateMachine.SendEvent(new ParamEvent<string>(eventName));
+        }
+    }
+}
