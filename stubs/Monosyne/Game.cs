@@ -21,6 +21,9 @@ namespace Monosyne
 
         public GameTime GameTime { get; private set; }
 
+        /// <summary>How fast game time runs against real time: each frame's elapsed time is multiplied by it.</summary>
+        public float TimeScale { get; set; } = 1f;
+
         public TimeSpan TotalTime => GameTime.TotalTime;
 
         public event Action<GameComponent> ComponentAdded;
@@ -46,6 +49,7 @@ namespace Monosyne
         /// <summary>Runs one frame: advances the time, updates the components and raises the frame pulse.</summary>
         public void Tick(TimeSpan elapsed)
         {
+            elapsed = TimeSpan.FromTicks((long) (elapsed.Ticks * TimeScale));
             GameTime = new GameTime(GameTime.TotalTime + elapsed, elapsed);
             foreach (var component in _components.ToArray())
             {

@@ -54,13 +54,13 @@ namespace AutomationApi.API.Handlers
             switch (direction.ToUpper())
             {
                 case "LEFTTORIGHT":
-                    return SwipeDirection.LeftToRight;
+                    return SwipeDirection.Right;
                 case "RIGHTTOLEFT":
-                    return SwipeDirection.RightToLeft;
+                    return SwipeDirection.Left;
                 case "UPTOBOTTOM":
-                    return SwipeDirection.UpToBottom;
+                    return SwipeDirection.Up;
                 case "BOTTOMTOUP":
-                    return SwipeDirection.BottomToUp;
+                    return SwipeDirection.Down;
                 default:
                     return SwipeDirection.Undefined;
             }

@@ -1,10 +1,14 @@
-// Stand-in for the engine's Monosyne.Scene.V3.ContainerNode: a node whose children can be added and removed.
+// Stand-in for the engine's Monosyne.Scene.V3.ContainerNode: a node whose children can be added and removed. An
+// event sent to it passes its event filters first; one that a filter swallows goes no further.
 using System;
+using System.Collections.Generic;
 using Monosyne.Components;
+using Monosyne.Events;
+using Monosyne.Events.Filters;
 
 namespace Monosyne.Scene.V3
 {
-    public class ContainerNode : AbstractNode
+    public class ContainerNode : AbstractNode, IEventListener
     {
         public ContainerNode(Game game) : base(game)
         {
@@ -13,6 +17,8 @@ namespace Monosyne.Scene.V3
         public ContainerNode(Game game, int capacity) : base(game, capacity)
         {
         }
+
+        public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
 
         public event Action<AbstractNode> ComponentAdded;
 
@@ -35,6 +41,20 @@ namespace Monosyne.Scene.V3
                 RemoveChild(child);
                 if (mode == ComponentRemoveMode.Dispose) child.Dispose();
             }
+        }
+
+        public void SendEvent(Event e)
+        {
+            foreach (var filter in EventFilters.ToArray())
+            {
+                if (filter.FilterEvent(this, e)) return;
+            }
+            OnEvent(e);
+        }
+
+        /// <summary>Handles an event that passed the filters.</summary>
+        protected virtual void OnEvent(Event e)
+        {
         }
 
         protected override void OnChildAdded(AbstractNode child)

@@ -20,5 +20,11 @@ namespace Monosyne.Scene.V3
         public BaseState StateMachine { get; }
 
         public Dictionary<string, AbstractIntervalAction> Actions { get; } = new Dictionary<string, AbstractIntervalAction>();
+
+        /// <summary>An event that passed the filters goes to the node's state machine.</summary>
+        protected override void OnEvent(Events.Event e)
+        {
+            StateMachine.SendEvent(e);
+        }
     }
 }
