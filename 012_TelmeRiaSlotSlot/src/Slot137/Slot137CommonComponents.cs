@@ -18,6 +18,7 @@ using TelmeRia.Slot.Interfaces;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.Slot.Slot137.Respins;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
 using Monosyne.Ext;

@@ -2,11 +2,15 @@
 // to any state go to the root, which hands them to the active states, the deepest first; the first transition that
 // accepts an event leaves its source state, runs its action on the frame pulse, then enters its target. Events
 // that come while a transition runs wait for it. A machine with no transitions at all is one of a loaded scene,
-// whose states live in the scene file that is not read here: a named event (ParamEvent<string>) enters the child
-// state of that name, made when first named.
+// whose states live in the scene file that is not read here: its child state of a name is made when first looked
+// up or named by an event (ParamEvent<string>), which enters it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using Monosyne.Events;
 
 namespace Monosyne.Fsm
@@ -105,7 +109,55 @@ namespace Monosyne.Fsm
                 }
             }
 
+            if (ParentState == null && !HasTransitions())
+            {
+                return new BaseState(this) {Id = id, EnterAction = FramePulse == null ? null : new EmptyIntervalAction()};
+            }
+
             return null;
+        }
+
+        /// <summary>True while a transition runs, events wait for one, or an active state is still entering.</summary>
+        public bool IsBusy
+        {
+            get
+            {
+                var root = Root;
+                return root._runningTransition != null || root._pendingEvents.Count > 0 ||
+                       root.GetActiveStates().Any(s => s.Status == StateStatus.Entering);
+            }
+        }
+
+        /// <summary>Finishes on the first frame the machine is not busy, at once if it is not busy now.</summary>
+        public Task WaitIdleAsync(CancellationToken cancellationToken = default)
+        {
+            var framePulse = FramePulse;
+            if (!IsBusy || framePulse == null)
+            {
+                return Task.CompletedTask;
+            }
+
+            var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            CancellationTokenRegistration registration = default;
+            Action<float> onFrame = null;
+            onFrame = elapsed =>
+            {
+                if (IsBusy)
+                {
+                    return;
+                }
+
+                framePulse.FramePulsate -= onFrame;
+                registration.Dispose();
+                completion.TrySetResult(true);
+            };
+            framePulse.FramePulsate += onFrame;
+            registration = cancellationToken.Register(() =>
+            {
+                framePulse.FramePulsate -= onFrame;
+                completion.TrySetCanceled(cancellationToken);
+            });
+            return completion.Task;
         }
 
         /// <summary>The active child, then its active child, and so on.</summary>
@@ -126,6 +178,12 @@ namespace Monosyne.Fsm
             }
 
             return result;
+        }
+
+        /// <summary>Sends the named event, a ParamEvent&lt;string&gt;.</summary>
+        public void SendEvent(string eventName)
+        {
+            SendEvent(new ParamEvent<string>(eventName));
         }
 
         public void SendEvent(Event e)
@@ -164,9 +222,8 @@ namespace Monosyne.Fsm
 
             if (e is ParamEvent<string> named && !HasTransitions())
             {
-                var state = _children.FirstOrDefault(c => c.Id == named.Param) ?? new BaseState(this) {Id = named.Param};
                 IsStarted = true;
-                EnterState(state);
+                EnterState(FindStateById(named.Param));
             }
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for the engine's Monosyne.Fsm.BaseStateExtension: sends a state machine an event by name.
+// Stand-in for the engine's Monosyne.Fsm.BaseStateExtension: sends a state machine an event by name (the form the
+// game calls as a static method).
 using Monosyne.Events;
 
 namespace Monosyne.Fsm

@@ -5,9 +5,14 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
 using Slots.Common;
 using TelmeRia.Slot.Slot.Slot231.Features;
 using TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers;
+using TelmeRia.Shared.Slot.SlotCommon.Slot276;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot276.Progressive.ViewControllers;
 using Xunit;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
@@ -110,6 +115,40 @@ namespace BrivaRix.Tests.Engine
             await new Slot277AccelerateEventWorker(aggregator).DoWorkAsync(CancellationToken.None);
 
             Assert.Equal(0, listener.Received);
+        }
+
+        private sealed class ProgressiveConfig : ISlot276ProgressiveConfig
+        {
+            public int MaxProgressSize => 3;
+
+            public int DefaultProgressSize => 0;
+        }
+
+        private sealed class SceneProvider : ISlotSceneProvider
+        {
+            public ContainerNode SlotScene { get; set; }
+
+            public ContainerNode GameScene => null;
+
+            public ContainerNode SoundScene => null;
+        }
+
+        [Fact]
+        public async Task GravestonePanelWaitsOnTheFrameLoopOnlyForTheFinalStep()
+        {
+            var game = new Game();
+            var scene = new ContainerNode(game) { Blank = true };
+            var panel = new Slot276GravestonePanelViewController(1, new ProgressiveConfig(), new SceneProvider { SlotScene = scene });
+
+            Assert.True(panel.SetProgressAsync(2, CancellationToken.None).IsCompleted);
+            Assert.True(panel.IsInState("step_2"));
+
+            var last = panel.SetProgressAsync(3, CancellationToken.None);
+            Assert.False(last.IsCompleted);
+            Frames(game, 2, 16);
+            await last.WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.False(panel.IsInState("step_2"));
+            Assert.True(panel.IsInState("step_3"));
         }
     }
 }

@@ -31,6 +31,13 @@ namespace Monosyne.Actions.Interval
             return this;
         }
 
+        public InterpolateIntervalAction<T> WithValues(T startValue, T endValue)
+        {
+            StartValue = startValue;
+            EndValue = endValue;
+            return this;
+        }
+
         public InterpolateIntervalAction<T> WithTimeFunction(Func<float, float> timeFunction)
         {
             TimeFunction = timeFunction;

@@ -3,6 +3,7 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine.Activators.BaseGameActivators;
 using TelmeRia.Slot.SlotCommon;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
 using ReelsEngine;

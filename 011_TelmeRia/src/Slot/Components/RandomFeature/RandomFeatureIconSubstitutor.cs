@@ -7,6 +7,7 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Components.ProgressPanel;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.API.Model.Machine;
 using ReelsEngine.V2ToV3Migration;

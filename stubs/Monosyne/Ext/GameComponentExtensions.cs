@@ -1,0 +1,47 @@
+// Stand-in for the engine's Monosyne.Ext.GameComponentExtensions: the node helpers for code that holds a node as a
+// GameComponent; on anything that is not a V3 node they do nothing.
+using Monosyne.Actions.Interval;
+using Monosyne.Components;
+using Monosyne.Models;
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Ext
+{
+    public static class GameComponentExtensions
+    {
+        public static void PostStateMachineEvent(this GameComponent component, string eventName)
+        {
+            (component as AbstractNode)?.PostStateMachineEvent(eventName);
+        }
+
+        public static bool IsInState(this GameComponent component, string stateId)
+        {
+            return component is AbstractNode node && node.IsInState(stateId);
+        }
+
+        public static float FindStateDuration(this GameComponent component, string stateId)
+        {
+            return (component as AbstractNode)?.FindStateDuration(stateId) ?? 0f;
+        }
+
+        public static AbstractIntervalAction CollectParallelAction(this GameComponent component, string stateId)
+        {
+            return component is AbstractNode node ? node.CollectParallelAction(stateId) : new ParallelInterval();
+        }
+
+        public static SoundPlayerNode GetSound(this GameComponent component)
+        {
+            return (component as AbstractNode)?.GetSound();
+        }
+
+        public static TransformModel GetTransformModel(this GameComponent component)
+        {
+            return (component as AbstractNode)?.TransformModel;
+        }
+
+        public static GameComponent GetParent(this GameComponent component)
+        {
+            return (component as AbstractNode)?.Parent;
+        }
+    }
+}

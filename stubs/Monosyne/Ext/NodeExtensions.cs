@@ -1,0 +1,183 @@
+// Stand-in for the engine's Monosyne.Ext.NodeExtensions: the V3 node helpers the game calls, for the state machine
+// of a node (a ControlNode's; other nodes have none), for looking nodes up and for its sound.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Components;
+using Monosyne.Fsm;
+using Monosyne.Models;
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Ext
+{
+    public static class NodeExtensions
+    {
+        public static BaseState GetStateMachine(this AbstractNode node)
+        {
+            return (node as ControlNode)?.StateMachine;
+        }
+
+        public static void PostStateMachineEvent(this AbstractNode node, string eventName)
+        {
+            node.GetStateMachine()?.SendEvent(eventName);
+        }
+
+        /// <summary>Sends the event; the task finishes once the transition and the entered state's action have run.</summary>
+        public static Task PostStateMachineEventAsync(this AbstractNode node, string eventName, CancellationToken cancellationToken = default)
+        {
+            var stateMachine = node.GetStateMachine();
+            if (stateMachine == null)
+            {
+                return Task.CompletedTask;
+            }
+
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return Task.FromCanceled(cancellationToken);
+            }
+
+            stateMachine.SendEvent(eventName);
+            return stateMachine.WaitIdleAsync(cancellationToken);
+        }
+
+        /// <summary>An action that sends the event, then waits the duration (when positive) or the state's enter action's.</summary>
+        public static AbstractIntervalAction PostStateMachineEventAndWait(this AbstractNode node, string eventName, float duration = 0f)
+        {
+            var state = node.GetStateMachine()?.FindStateById(eventName);
+            if (state == null)
+            {
+                return null;
+            }
+
+            var wait = (int) Math.Round(duration) > 0 ? (int) Math.Round(duration) : state.EnterAction?.DurationInMilliseconds ?? 0f;
+            return new SequenceInterval(
+                new FuncIntervalAction(() => node.PostStateMachineEvent(eventName)),
+                new EmptyIntervalAction(wait));
+        }
+
+        public static bool IsInState(this AbstractNode node, string stateId)
+        {
+            var stateMachine = node.GetStateMachine();
+            return stateMachine != null && stateMachine.GetActiveStates().Any(s => s.Id == stateId);
+        }
+
+        /// <summary>The id of the machine's active state; empty when none is active.</summary>
+        public static string GetActiveStateId(this AbstractNode node)
+        {
+            return node.GetStateMachine()?.GetActiveStates().FirstOrDefault()?.Id ?? string.Empty;
+        }
+
+        public static string GetCurrentStateId(this AbstractNode node)
+        {
+            return node.GetActiveStateId();
+        }
+
+        /// <summary>The state's own enter action; an empty one when the node has no such state.</summary>
+        public static AbstractIntervalAction GetAnimation(this AbstractNode node, string stateId)
+        {
+            return node.GetStateMachineAction(stateId) ?? new EmptyIntervalAction();
+        }
+
+        public static AbstractIntervalAction GetStateMachineAction(this AbstractNode node, string stateId)
+        {
+            return node.GetStateMachine()?.FindStateById(stateId)?.EnterAction;
+        }
+
+        /// <summary>How long the state's enter action lasts, in milliseconds.</summary>
+        public static float FindStateDuration(this AbstractNode node, string stateId)
+        {
+            return node.GetStateMachineAction(stateId)?.DurationInMilliseconds ?? 0f;
+        }
+
+        public static void RestartStateMachine(this AbstractNode node)
+        {
+            node.GetStateMachine()?.Restart();
+        }
+
+        /// <summary>The node's sound player: the node itself or the first one beneath it (made in a blank scene).</summary>
+        public static SoundPlayerNode GetSound(this AbstractNode node)
+        {
+            return node as SoundPlayerNode ?? node.Descendants().OfType<SoundPlayerNode>().FirstOrDefault() ??
+                   (node.Blank ? node.FindById<SoundPlayerNode>(node.Id) : null);
+        }
+
+        public static TransformModel GetTransformModel(this AbstractNode node)
+        {
+            return node.TransformModel;
+        }
+
+        public static AbstractNode GetParent(this AbstractNode node)
+        {
+            return node.Parent;
+        }
+
+        /// <summary>The nodes pattern_0, pattern_1, ... (the pattern holds {0}) from the first index up to the first missing
+        /// one; only nodes already in the tree count, a blank scene makes none here.</summary>
+        public static IList<T> FindAllByPattern<T>(this AbstractNode node, string pattern, int firstIndex = 0) where T : AbstractNode
+        {
+            var found = new List<T>();
+            for (var i = firstIndex; ; i++)
+            {
+                var child = Search<T>(node, string.Format(pattern, i));
+                if (child == null)
+                {
+                    return found;
+                }
+
+                found.Add(child);
+            }
+        }
+
+        public static IList<AbstractNode> FindAllByPattern(this AbstractNode node, string pattern, int firstIndex = 0)
+        {
+            return node.FindAllByPattern<AbstractNode>(pattern, firstIndex);
+        }
+
+        /// <summary>The nearest node of the subtree (breadth first) with the id and type.</summary>
+        public static T BfSearch<T>(this AbstractNode node, string id) where T : GameComponent
+        {
+            return Search<T>(node, id) ?? (node.Blank ? node.FindById<T>(id) : null);
+        }
+
+        private static T Search<T>(AbstractNode node, string id) where T : GameComponent
+        {
+            var queue = new Queue<AbstractNode>(node.Children);
+            while (queue.Count > 0)
+            {
+                var next = queue.Dequeue();
+                if (next.Id == id && next is T found)
+                {
+                    return found;
+                }
+
+                foreach (var child in next.Children)
+                {
+                    queue.Enqueue(child);
+                }
+            }
+
+            return null;
+        }
+
+        public static AbstractNode BfSearch(this AbstractNode node, string id)
+        {
+            return node.BfSearch<AbstractNode>(id);
+        }
+
+        /// <summary>The enter actions of the state of that id in the node and every node beneath, run side by side.</summary>
+        public static AbstractIntervalAction CollectParallelAction(this AbstractNode node, string stateId)
+        {
+            var actions = new[] {node}.Concat(node.Descendants())
+                .Select(n => n.GetStateMachine())
+                .Where(m => m != null && m.Children.Any(s => s.Id == stateId))
+                .Select(m => m.FindStateById(stateId).EnterAction)
+                .Where(a => a != null)
+                .ToList();
+            return new ParallelInterval(actions);
+        }
+    }
+}
