@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using Autofac;
 using ClientLibraries.Common.PersistentStorage;
+using Core.Cache;
+using Core.Http;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Config;
@@ -73,6 +76,10 @@ namespace ZALVETIA.Common.Bootstrapper
             // The client libraries keep their files in the key-value storage folder.
             builder.Register<IPersistentStorage>(c => new NetFrameworkPersistentStorage(_earlyBootstrapper.GetKeyValueStoragePath(), c.Resolve<IDtoFormatter>()))
                 .SingleInstance();
+            // Platforms put their own network handler and delegating handlers over this one.
+            builder.RegisterType<HttpClientHandlerFactory>().As<IHttpMessageHandlerFactory>();
+            builder.RegisterType<HttpClientFactory>().SingleInstance();
+            builder.Register(c => new CacheManager(Path.Combine(_earlyBootstrapper.GetGameDir(), "Cache"))).SingleInstance();
         }
 
         /// <summary>
