@@ -27,8 +27,13 @@ namespace ZALVETIA.Common.Bootstrapper
         protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
         {
             _earlyBootstrapper = earlyBootstrapper;
-            DynamicConfig = new DynamicConfig();
+            DynamicConfig = new DynamicConfig(File.ReadAllText(Path.Combine(earlyBootstrapper.GetGameDir(), DynamicConfigFileName)));
         }
+
+        /// <summary>
+        /// The game's settings (server addresses among them), a JSON file in the game folder.
+        /// </summary>
+        public const string DynamicConfigFileName = "dynamic_config.json";
 
         public IContainer Container { get; private set; }
 
