@@ -1,0 +1,75 @@
+using System;
+using System.Globalization;
+
+namespace Slots.Common.Utils
+{
+    public static class TypeExtensions
+    {
+        private static readonly string[] Suffixes = {"", "K", "M", "B", "T"};
+
+        /// <summary>
+        /// How a shortened amount is rounded to its decimals.
+        /// </summary>
+        public enum RoundingMode
+        {
+            /// <summary>Half away from zero, as Round.</summary>
+            Default,
+            Round,
+            BankersRounding,
+            HalfDown,
+            Down,
+            Floor
+        }
+
+        public static T[] GetArray<T>(params T[] items) => items;
+
+        /// <summary>
+        /// A value of up to precision digits is written in full ("9,999"); a longer one is divided by
+        /// thousands until at most precision digits are left before the point, rounded to decimals
+        /// places, written with the format and given its K, M, B or T: 1,250,000 with precision 3 and
+        /// one decimal is "1.3M".
+        /// </summary>
+        public static string ToShortenedString(this long value, int precision = 3, int decimals = 1, string format = "#.#",
+            RoundingMode rounding = RoundingMode.Default)
+        {
+            if (Digits(value) <= precision) return value.ToString("#,0", CultureInfo.InvariantCulture);
+            var scaled = (decimal) value;
+            var suffix = 0;
+            while (suffix < Suffixes.Length - 1 && Digits((long) decimal.Truncate(scaled)) > precision)
+            {
+                scaled /= 1000;
+                suffix++;
+            }
+            return Round(scaled, decimals, rounding).ToString(format, CultureInfo.InvariantCulture) + Suffixes[suffix];
+        }
+
+        public static string ToShortenedString(this long value, int precision, string format) =>
+            ToShortenedString(value, precision, 0, format);
+
+        private static int Digits(long value) => Math.Abs(value).ToString(CultureInfo.InvariantCulture).Length;
+
+        private static decimal Round(decimal value, int decimals, RoundingMode rounding)
+        {
+            switch (rounding)
+            {
+                case RoundingMode.BankersRounding:
+                    return Math.Round(value, decimals, MidpointRounding.ToEven);
+                case RoundingMode.HalfDown:
+                    return Math.Round(value, decimals,
+                        IsMidpoint(value, decimals) ? MidpointRounding.ToZero : MidpointRounding.AwayFromZero);
+                case RoundingMode.Down:
+                    return Math.Round(value, decimals, MidpointRounding.ToZero);
+                case RoundingMode.Floor:
+                    return Math.Round(value, decimals, MidpointRounding.ToNegativeInfinity);
+                default:
+                    return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
+            }
+        }
+
+        private static bool IsMidpoint(decimal value, int decimals)
+        {
+            var shifted = value * (decimal) Math.Pow(10, decimals);
+            return Math.Abs(shifted - decimal.Truncate(shifted)) == 0.5m;
+        }
+    }
+}
