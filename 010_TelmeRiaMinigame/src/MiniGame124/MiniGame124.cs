@@ -27,6 +27,7 @@ using Slots.Common.Machines;
 using Slots.Common.Multiplayer.Slot.Game;
 using Slots.Common.Slot;
 using Slots.Common.TrackerProvider;
+using TopPanelEvents = TelmeRia.Slot.Events.TopPanelEvents;
 
 namespace TelmeRia.Minigame.MiniGame124
 {
@@ -174,7 +175,7 @@ namespace TelmeRia.Minigame.MiniGame124
         {
             // LoopReset makes the cue repeat every fifteen seconds while the timer runs. A new
             // timer replaces any earlier one, and the earlier timer is not stopped here.
-            _idleTimer = new GameTimer(IdleAnimationInterval, Scene.Game.FramePulse, GameTimer.TimerMode.LoopReset);
+            _idleTimer = new GameTimer(IdleAnimationInterval, Scene.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += RunIdleSound;
             _idleTimer.Start();
         }

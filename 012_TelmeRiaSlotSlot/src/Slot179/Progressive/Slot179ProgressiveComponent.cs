@@ -30,6 +30,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Utils;
+using SoundEvents = TelmeRia.Slot.Events.SoundEvents;
 
 namespace TelmeRia.Slot.Slot.Slot179.Progressive
 {
@@ -96,7 +97,7 @@ namespace TelmeRia.Slot.Slot.Slot179.Progressive
             _idleActionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse);
             // The idle timer loops with a random interval, and each tick picks a new interval via
             // ResetTo.
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), mechine.Game.FramePulse, GameTimer.TimerMode.Looped);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), mechine.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += OnIdleAnimation;
 
 

@@ -7,7 +7,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Progressive
             _idleActionActivator = new ActionActivator(((GameEnvironment) MachineEnvironment).Game.FramePulse);
             // The idle delay is random within the configured range and is drawn again after each
             // idle animation.
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), ((GameEnvironment) multiEnviroment).Game.FramePulse, GameTimer.TimerMode.Pulse);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), ((GameEnvironment) multiEnviroment).Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += OnIdleAnimation;
 
             _progressBarHolder = MachineEnvironment.SlotScene.FindById<AbstractNode>("progress_bar");

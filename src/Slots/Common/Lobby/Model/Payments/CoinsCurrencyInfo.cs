@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class CoinsCurrencyInfo : CurrencyInfoBase
+    {
+        public bool mgapEnabled { get; set; }
+    }
+}
