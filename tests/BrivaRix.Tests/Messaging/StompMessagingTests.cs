@@ -77,6 +77,10 @@ namespace BrivaRix.Tests.Messaging
             var messenger = new Messenger<StompMessage, string>(stompMessenger, _ => true, new JsonBodyConverter(), taskFactory);
             var strategy = new Strategy(taskFactory, connection);
 
+            // Subscribed before connecting, so every frame finds its subscriber in place.
+            var greetings = new TaskCompletionSource<Message<Greeting>>();
+            await messenger.Subscribe<Greeting>("greeting", message => { greetings.TrySetResult(message); return Task.CompletedTask; }, replayMode: MessageReplayMode.ReplayAll);
+
             var accepted = server.AcceptAsync();
             Assert.True((await strategy.ConnectAsync(new WebSocketConnectData(server.Uri))).IsSuccessful);
             var serverSocket = await accepted;
@@ -91,7 +95,7 @@ namespace BrivaRix.Tests.Messaging
             // handling it sends the ACK.
             await LoopbackWebSocketServer.SendTextAsync(serverSocket, "ERROR\nmessage:slow down\n\n\0");
             await LoopbackWebSocketServer.SendTextAsync(serverSocket, $"MESSAGE\nsubscription:{subscriptionId}\nmessage-id:m-1\ndestination:/user/queue/events\ntype:greeting\n\n{{\"Name\":\"Ann\"}}\0");
-            var greeting = await messenger.WaitForMessageAsync<Greeting>("greeting").WaitAsync(Wait);
+            var greeting = await greetings.Task.WaitAsync(Wait);
             Assert.Equal("Ann", greeting.Payload.Name);
             Assert.Equal("m-1", greeting.MessageId);
             var ack = await LoopbackWebSocketServer.ReceiveTextAsync(serverSocket);

@@ -9,14 +9,13 @@ using System.Text;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using Nucleus;
 using Nucleus.Authorization;
 using Nucleus.Delivery;
 using Nucleus.Dto;
 using Nucleus.Endpoint;
 using Nucleus.Logging;
-using Nucleus.Serialization;
+using Telrania.Serialization;
 using Nucleus.Transports;
 using Xunit;
 
@@ -26,13 +25,6 @@ namespace BrivaRix.Tests.Nucleus
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
         private static readonly LogContext Log = new LogContext("test");
-
-        private sealed class JsonDtoFormatter : IDtoFormatter
-        {
-            public string Serialize(object value) => JsonConvert.SerializeObject(value);
-            public T Deserialize<T>(string value) => JsonConvert.DeserializeObject<T>(value);
-            public object Deserialize(Type type, string value) => JsonConvert.DeserializeObject(value, type);
-        }
 
         private static HttpListener StartListener(out int port)
         {
