@@ -10,7 +10,7 @@ namespace AutomationApi.Migration.V3.Plugins {
     /// <summary>
     /// Test plugin whose wrapper roots the tree at the whole game.
     /// </summary>
-    public class EvteroTestPluginMigrationV3 : AbstractEvteroTestPlugin {
+    public class EvteroTestPluginMigrationV3 : AbstractMonosyneTestPlugin {
         readonly Dictionary<HttpCommand, IHttpCommandHandler> _api;
         public EvteroTestPluginMigrationV3(Game game) : base(new GameWrapperMigrationV3(game)) { }
     }

@@ -34,20 +34,20 @@ namespace AutomationApi.V3.Mapping
                     return SceneType.Text;
                 if (source is AbstractTextEditNode ||
                     source.GetType().IsSubclassOfRawGeneric(_abstractTextEditorNodeType))
-                    return SceneType.TextBox;
+                    return SceneType.TextEdit;
                 if (source is VideoFrameNode)
                     return SceneType.Video;
                 if (source is SpriteRendererNode ||
                     source is TextureRendererNode ||
                     source is RenderTargetNode)
-                    return SceneType.Picture;
+                    return SceneType.Image;
                 if (source is ParticleRendererNode)
-                    return SceneType.Particle;
+                    return SceneType.Particles;
                 // A node matching no specific type is reported as Common; a non-node that is not a
                 // Game is Unknown.
-                return SceneType.Common;
+                return SceneType.Other;
             }
-            return SceneType.Unknown;
+            return SceneType.Undefined;
         }
 
         private readonly Type _abstractTextEditorNodeType = typeof (AbstractTextEditorNode<,>);

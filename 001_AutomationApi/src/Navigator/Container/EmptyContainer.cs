@@ -61,6 +61,11 @@ namespace AutomationApi.Navigator.Container
             return point;
         }
 
+        public override Vector2D[] CalculateCornerPointsInWorld(RectangleF rect)
+        {
+            return new Vector2D[0];
+        }
+
         /// <inheritdoc />
         ///
         /// <summary>Gets the bounding rectangle in world.</summary>

@@ -43,7 +43,7 @@ namespace AutomationApi.Migration.V3.Navigator.Container {
                 return new SceneObject2NodeContainer(source as SceneObject2Node, this, _nameMapping, parent, _v2AttributeProvider);
             }
             if (source is Monosyne.Game) {
-                return new GameContainer(source as Evtero.Game, this, _nameMapping);
+                return new GameContainer(source as Monosyne.Game, this, _nameMapping);
             }
             // The older factory is tried first; an EmptyContainer from it means the source is not
             // an older element and the newer factory is asked instead.

@@ -6,8 +6,8 @@ namespace AutomationApi.Migration.V3.Navigator.Mapping {
     /// gives no type.
     /// </summary>
     class SimpleEvteroTypeNameMapping : ISceneTypeNameMapping {
-        private readonly AutomationApi.V2.Mapping.SimpleEvteroTypeNameMapping _v2Mapping = new AutomationApi.V2.Mapping.SimpleEvteroTypeNameMapping();
-        private readonly AutomationApi.V3.Mapping.SimpleEvteroTypeNameMapping _v3Mapping = new AutomationApi.V3.Mapping.SimpleEvteroTypeNameMapping();
+        private readonly AutomationApi.V2.Mapping.SimpleMonosyneTypeNameMapping _v2Mapping = new AutomationApi.V2.Mapping.SimpleMonosyneTypeNameMapping();
+        private readonly AutomationApi.V3.Mapping.SimpleMonosyneTypeNameMapping _v3Mapping = new AutomationApi.V3.Mapping.SimpleMonosyneTypeNameMapping();
 
         public string GetName(object source) {
             return SceneTypeConverter.ToString(GetSceneType(source));
@@ -17,7 +17,7 @@ namespace AutomationApi.Migration.V3.Navigator.Mapping {
             var sceneType = _v3Mapping.GetSceneType(source);
             // SceneType.None from the newer mapping is the signal to fall back, so an object known
             // to both mappings always gets the newer name.
-            return sceneType == SceneType.None ? _v2Mapping.GetSceneType(source) : sceneType;
+            return sceneType == SceneType.Undefined ? _v2Mapping.GetSceneType(source) : sceneType;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace AutomationApi.V2.Mapping
                     return SceneType.Sound;
 
                 if (source is AbstractTextEdit)
-                    return SceneType.TextInput;
+                    return SceneType.TextEdit;
 
                 if (source is AbstractTextRendererSceneObject)
                     return SceneType.Text;
@@ -39,20 +39,20 @@ namespace AutomationApi.V2.Mapping
                 if (source is SpriteRendererSceneObject || source is TextureRendererSceneObject ||
                          source is RenderTargetSceneObject ||
                          source is Blur2SceneObject || source is Glow2SceneObject)
-                    return SceneType.Display;
+                    return SceneType.Image;
                 
                 if (source is ParticleSceneObject)
-                    return SceneType.ParticleEngine;
+                    return SceneType.Particles;
 
                 // Any other SceneObject falls back to Object; non-scene sources other than Game
                 // map to Unknown.
-                return SceneType.Object;
+                return SceneType.Other;
             }
                 
             if (source is Game)
                 return SceneType.Game;
 
-            return SceneType.Unknown;
+            return SceneType.Undefined;
         }
 
     }
