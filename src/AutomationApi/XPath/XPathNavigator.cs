@@ -36,6 +36,21 @@ namespace AutomationApi.XPath
 
         public override bool IsEmptyElement => _attributeIndex == -1 && !Clone().MoveToFirstChild();
 
+        public abstract bool IsSamePosition(XPathNavigator other);
+
+        public abstract bool MoveTo(XPathNavigator other);
+
+        /// <summary>Only another scene navigator can share a position with this one.</summary>
+        public override bool IsSamePosition(System.Xml.XPath.XPathNavigator other)
+        {
+            return other is XPathNavigator navigator && IsSamePosition(navigator);
+        }
+
+        public override bool MoveTo(System.Xml.XPath.XPathNavigator other)
+        {
+            return other is XPathNavigator navigator && MoveTo(navigator);
+        }
+
         public override bool MoveToFirstNamespace(XPathNamespaceScope namespaceScope)
         {
             return false;
