@@ -1,8 +1,11 @@
 // Stand-in for the engine's Monosyne.Game: the game object; it runs the frame loop, raising the frame pulse
-// and updating its components once a frame.
+// and updating its components once a frame. Made on a platform, it sets its view port and projection on start.
 using System;
 using System.Collections.Generic;
 using Monosyne.Components;
+using Monosyne.Graphics;
+using Monosyne.Graphics.States;
+using Monosyne.Platform;
 
 namespace Monosyne
 {
@@ -15,6 +18,75 @@ namespace Monosyne
         public Game()
         {
             GameTime = GameTime.Zero;
+        }
+
+        public Game(IPlatform platform) : this()
+        {
+            Platform = platform;
+            RenderContext = new RenderContext(platform.GraphicsDevice.ImmediateContext);
+        }
+
+        /// <summary>The game's design area: what the default projection shows.</summary>
+        public static readonly RectangleF DefaultProjection = new RectangleF(0, 0, 1920, 1080);
+
+        public IPlatform Platform { get; }
+
+        public IGameView GameView => Platform?.GameView;
+
+        public RenderSupport RenderSupport { get; } = new RenderSupport();
+
+        public RenderContext RenderContext { get; }
+
+        public DisposeCollector DisposeCollector { get; } = new DisposeCollector();
+
+        /// <summary>The screen rectangle the game is drawn into, set on start.</summary>
+        public ViewPort ViewPort { get; private set; }
+
+        public bool IsTerminated { get; private set; }
+
+        /// <summary>Starts the game: sets the default projection and the view port, then initializes it.</summary>
+        public void Run()
+        {
+            var projection = DefaultProjection;
+            var projectionState = new ProjectionState(new ProjectionDescription { Planes = projection });
+            RenderSupport.DefaultProjectionState = projectionState;
+            if (Platform != null)
+            {
+                var mode = Platform.GameView.CurrentDisplayMode;
+                ViewPort = GetViewPort(new Size(mode.Width, mode.Height), projection, GetAspectMode());
+                var context = Platform.GraphicsDevice.ImmediateContext;
+                context.ProjectionState = projectionState;
+                context.RasterizerContext = new RasterizerContext(new RasterizerState(new RasterizerDescription()), ViewPort);
+            }
+            Initialize();
+        }
+
+        /// <summary>Ends the game once: removes its components, then lets the subclass finish.</summary>
+        public void Terminate()
+        {
+            if (IsTerminated) return;
+            IsTerminated = true;
+            foreach (var component in _components.ToArray()) Remove(component);
+            OnTerminate();
+        }
+
+        protected virtual void Initialize()
+        {
+        }
+
+        protected virtual void OnTerminate()
+        {
+        }
+
+        protected virtual AspectMode GetAspectMode() => AspectMode.Original;
+
+        /// <summary>The part of the screen the game may use.</summary>
+        protected virtual Size GetAvailableScreenSize(Size screenSize) => screenSize;
+
+        protected virtual ViewPort GetViewPort(Size screenSize, RectangleF projection, AspectMode aspectMode)
+        {
+            var available = GetAvailableScreenSize(screenSize);
+            return ViewPort.CreateViewPort(0, 0, available.Width, available.Height, ref projection, aspectMode);
         }
 
         public IFramePulse FramePulse => this;

@@ -31,6 +31,8 @@ namespace Monosyne
 
         public static Rectangle ToRectangle(RectangleF r) => new Rectangle((int) r.X, (int) r.Y, (int) r.Width, (int) r.Height);
 
+        public Rectangle ToRectangle() => ToRectangle(this);
+
         public static bool operator ==(RectangleF a, RectangleF b) => a.Equals(b);
         public static bool operator !=(RectangleF a, RectangleF b) => !a.Equals(b);
 

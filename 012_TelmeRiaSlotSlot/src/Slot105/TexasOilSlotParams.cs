@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot105
             WildEnumerator = new BaseWildEnumerator(TexasOilConstants.WILD_ICON_INDEX);
 
             FooterType = FooterType.MinMaxGameFeatures;
-            SceneVersion = SceneVersion.Version1;
+            SceneVersion = SceneVersion.OLD_SCENE_VERSION;
         }
 
         public override IIconEnumerator CreateIconEnumerator()

@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             // Symbol 2 is the expanded wild, which is also the symbol the mystery logic excludes
             // from the 50% roll.
             WildIcons = new List<IconDescr> { new IconDescr(Slot111Helper.ExpandedWildIconId, 1) };
-            SceneVersion = SceneVersion.Version3;
+            SceneVersion = SceneVersion.V3;
 			ShowFooterInMiniGame = false;
         }
 

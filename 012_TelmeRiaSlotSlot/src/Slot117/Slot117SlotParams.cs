@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot117
             // Set before the wild enumerator and icon enumerator are built, which size themselves
             // from the row and reel counts.
             LineCount = 3;
-            SceneVersion = SceneVersion.Slot3;
+            SceneVersion = SceneVersion.V3;
             WildEnumerator = new FullReelWildEnumerator(ReelCount);
             WildIcons = new List<IconDescr> { new IconDescr(Slot117Constants.LADY_ICON_ID), new IconDescr(14) };
         }

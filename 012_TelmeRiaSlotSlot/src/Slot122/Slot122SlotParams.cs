@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot122
         /// </summary>
         public Slot122SlotParams() : base(5, 4)
         {
-            SceneVersion = ContentSystem.Scenes.SceneVersion.Version2020;
+            SceneVersion = ContentSystem.Scenes.SceneVersion.V3;
         }
 
         protected override void DefineSlotParams()

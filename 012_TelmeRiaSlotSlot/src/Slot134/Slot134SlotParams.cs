@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot134
     {
         public Slot134SlotParams()
         {
-            SceneVersion = SceneVersion.Version2;
+            SceneVersion = SceneVersion.V2;
             FooterType = FooterType.ThreeString;
             // Bonus and wheel-of-fortune icons are both treated as scatters, one per position.
             ScatterIcons = new List<IconDescr>

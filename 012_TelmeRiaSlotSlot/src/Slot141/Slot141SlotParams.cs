@@ -19,7 +19,7 @@ internal class Slot141SlotParams : MultiEngineSlotParams
     public Slot141SlotParams()
         : base(reelCount: 5, lineCount: 3)
     {
-        SceneVersion = SceneVersion.Staging_GS181;
+        SceneVersion = SceneVersion.V3;
     }
 
     protected override void DefineSlotParams()

@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot143
             ScatterIcons = new List<IconDescr> { new IconDescr(1, 1), new IconDescr(19, 1) };
             WildIcons = new List<IconDescr> { new IconDescr(2, 1), new IconDescr(13, 1)
                 , new IconDescr(14, 1),  new IconDescr(17, 1), new IconDescr(18, 1) };
-            SceneVersion = SceneVersion.V1;
+            SceneVersion = SceneVersion.OLD_SCENE_VERSION;
         }
 
         protected override void DefineSlotParams()

@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot146
         {
             // Eight lines is the full reel height, including rows hidden until the reels expand.
             LineCount = 8;
-            SceneVersion = ContentSystem.Scenes.SceneVersion.v3;
+            SceneVersion = ContentSystem.Scenes.SceneVersion.V3;
         }
 
         public override IIconEnumerator CreateIconEnumerator()

@@ -8,7 +8,7 @@ using ContentSystem.Scenes;
 
 namespace TelmeRia.Slot.Slot.Slot147 {
   internal class Slot147SlotParams : MultiEngineSlotParams {
-    public override SceneVersion SceneVersion => SceneVersion.v2;
+    public override SceneVersion SceneVersion => SceneVersion.V2;
 
     /// <summary>
     /// Both base arguments are -1.

@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                 _jackpots[i] = jackpot;
 
                 _jackpotItems[i].Texts = jackpot.FindAllById<GameComponent>("JP_txt").ToArray();
-                jackpotItem.Video = MachineEnvironment.SlotParams.SceneVersion != SceneVersion.v1
+                jackpotItem.Video = MachineEnvironment.SlotParams.SceneVersion != SceneVersion.OLD_SCENE_VERSION
                     ? (GameComponent)jackpot.FindByType<VideoSpriteSceneObject>().First()
                     : jackpot.FindByType<VideoSpriteNode>().First();
                 _jackpotItems[i].Video.Hidden = true;

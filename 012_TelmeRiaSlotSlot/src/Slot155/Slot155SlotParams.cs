@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot155
         {
             FooterType = FooterType.Type2;
             BonusIcons = new List<IconDescr>();
-            SceneVersion = SceneVersion.Version3;
+            SceneVersion = SceneVersion.V3;
         }
 
         public override IResourceNameConvention CreateResourceConvention()

@@ -11,7 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot175
     {
         public Slot175SlotParams()
         {
-            SceneVersion = SceneVersion.Version3;
+            SceneVersion = SceneVersion.V3;
         }
 
         public override IIconEnumerator CreateIconEnumerator()

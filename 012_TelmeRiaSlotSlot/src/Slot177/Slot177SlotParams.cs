@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot177
     {
         public Slot177SlotParams()
         {
-            SceneVersion = SceneVersion.Scene3;
+            SceneVersion = SceneVersion.V3;
             ShowFooterInMiniGame = false;
             FooterType = FooterType.Three_Banners;
 

@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot199
             _slotConfig = slotConfig;
             _reSpinsActivityEngineDetector = reSpinsActivityEngineDetector;
             FooterType = FooterType.Slot199;
-            SceneVersion = SceneVersion.NewSlotLayouts;
+            SceneVersion = SceneVersion.V3;
         }
 
         public override IResourceNameConvention CreateResourceConvention()

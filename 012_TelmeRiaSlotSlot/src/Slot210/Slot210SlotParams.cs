@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot210
         /// </summary>
         public Slot210SlotParams()
         {
-            SceneVersion = SceneVersion.Scene1;
+            SceneVersion = SceneVersion.OLD_SCENE_VERSION;
             LowIcons.AddRange(Slot210Constants.LowIconIds);
             LineCount = 4;
             WildIcons = new List<IconDescr>

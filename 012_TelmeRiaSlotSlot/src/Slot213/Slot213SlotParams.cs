@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot213
         public Slot213SlotParams() : base(-1, -1)
         {
             FooterType = FooterType.Large;
-            SceneVersion = SceneVersion.v2;
+            SceneVersion = SceneVersion.V2;
         }
 
         protected override Size ViewReelsSize => new Size(5, 4);
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot213
                 WildIcons = new List<IconDescr>(),
                 BonusIcons = new List<IconDescr>(),
                 ScatterIcons = new List<IconDescr>() { new IconDescr(1, 1), new IconDescr(18, 1) },
-                SceneVersion = SceneVersion.v2
+                SceneVersion = SceneVersion.V2
             };
         }
     }

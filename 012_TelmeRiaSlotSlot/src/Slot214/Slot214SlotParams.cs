@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot214
         {
             _bridges = bridges;
             _inactiveIconsProvider = inactiveIconsProvider;
-            SceneVersion = SceneVersion.Scene3;
+            SceneVersion = SceneVersion.V3;
         }
 
         protected override void DefineSlotParams()
@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot214
             {
                 LineCount = rowsCount,
                 ReelCount = 5,
-                SceneVersion = SceneVersion.Scene3,
+                SceneVersion = SceneVersion.V3,
                 ResourceConvention = new MultiEngineResourceNameConvention()
             };
 

@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot221
     {
         public Slot221SlotParams()
         {
-            SceneVersion = SceneVersion.One;
+            SceneVersion = SceneVersion.OLD_SCENE_VERSION;
             FooterType = FooterType.PayTable;
         }
         

@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot252
         {
             _slotConfig = slotConfig;
             _dataProvider = dataProvider;
-            SceneVersion = SceneVersion.Version3_0;
+            SceneVersion = SceneVersion.V3;
             FooterType = FooterType.SlotCommon;
             UseGlobalProviderFactory = true;
         }

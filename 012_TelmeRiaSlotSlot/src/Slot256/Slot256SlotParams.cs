@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot256
             // grid.
             LineCount = 3;
             ReelCount = 5;
-            SceneVersion = SceneVersion.Scene3;
+            SceneVersion = SceneVersion.V3;
             FooterType = FooterType.Type3;
         }
     }

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot262
             _multipliersConfig = multipliersConfig;
             _smartFakeReelsConfig = smartFakeReelsConfig;
             _betManager = betManager;
-            SceneVersion = SceneVersion.ContentSystemV3Separated;
+            SceneVersion = SceneVersion.V3;
             FooterType = FooterType.TotalWin;
 
             UseGlobalProviderFactory = true;

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot264
         private readonly Slot264Config _slotConfig;
         private readonly ISlot262SmartFakeReelsConfig _smartFakeReelsConfig;
 
-        public override SceneVersion SceneVersion => SceneVersion.Version3;
+        public override SceneVersion SceneVersion => SceneVersion.V3;
 
         /// <summary>
         /// The visible reel size is one regular grid, while the mapping grid below is twice as wide

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot268
         
         public Slot268SlotParams(ISlot268RegularConfig regularConfig)
         {
-            SceneVersion = SceneVersion.Cadenza;
+            SceneVersion = SceneVersion.V3;
             _tallIconId1 = regularConfig.TallIconId1;
             _tallIcon1Height = regularConfig.TallIcon1Height;
             _tallIcon1Width = regularConfig.TallIcon1Width;

@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot273
 		private readonly IConditionProvider _conditionProvider;
 		private readonly Slot273FreeSpinsConfig _freespinConfig;
 		private readonly Slot273RegularConfig _regularConfig;
-		public override ContentSystem.Scenes.SceneVersion SceneVersion => ContentSystem.Scenes.SceneVersion._3;
+		public override ContentSystem.Scenes.SceneVersion SceneVersion => ContentSystem.Scenes.SceneVersion.V3;
 
 		protected override Monosyne.Size ViewReelsSize => _regularConfig.ViewReelsSize.ToMonosyneSize();
 

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot275
 	{
 		public Slot275SlotParams()
 		{
-			SceneVersion = SceneVersion.V3D;
+			SceneVersion = SceneVersion.V3;
 			FooterType = TelmeRia.Slot.SlotCommon.FooterType.Old;
 			UseGlobalProviderFactory = true;
 			// The list is created with capacity 2 but starts empty, so no scatter icons are set

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot276
     /// </summary>
     public class Slot276SlotParams : MultiEngineSlotParams
     {
-        public override SceneVersion SceneVersion => SceneVersion.v2;
+        public override SceneVersion SceneVersion => SceneVersion.V2;
         protected override Monosyne.Size ViewReelsSize => new Monosyne.Size(5,3);
 
         /// <summary>

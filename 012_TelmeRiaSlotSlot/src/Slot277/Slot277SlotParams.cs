@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot277
         {
             _regularConfig = regularConfig;
 			_conditionProvider = conditionProvider;
-			SceneVersion = SceneVersion.v3;
+			SceneVersion = SceneVersion.V3;
 			UseGlobalProviderFactory = true;
 
 			ScatterIcons = new List<IconDescr>();

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot287
 
         protected override Size ViewReelsSize => new() { x = 5, y = 3 };
 
-        public override SceneVersion SceneVersion { get; set; } = SceneVersion.Slots2;
+        public override SceneVersion SceneVersion { get; set; } = SceneVersion.V2;
 
         private readonly IActivityEngineDetector _respinDetector;
         private readonly IResponseProvider<SpinResponse> _response;

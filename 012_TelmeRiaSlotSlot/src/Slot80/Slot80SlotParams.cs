@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot80
             };
 
             // Selects the scene layout that includes the surround scene.
-            SceneVersion = SceneVersion.V3_WITH_SURROUND_SCENE;
+            SceneVersion = SceneVersion.V3;
         }
         #endregion
 

@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot94
             SuperSymbols = new List<Symbol> { new Symbol(12, 4, 1), new Symbol(13, 4, 1) };
             WildIcons = new List<IconDescr> { new IconDescr(12, 4), new IconDescr(13, 4) };
             LowIcons = Enumerable.Range(5, 7).ToList();
-            SceneVersion = ContentSystem.Scenes.SceneVersion.Version4;
+            SceneVersion = ContentSystem.Scenes.SceneVersion.V3;
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
             : base(regularConfig.ReelCount, regularConfig.LineCount)
         {
             _slotConfigurator = slotConfigurator;
-            SceneVersion = SceneVersion.LastUIVersion;
+            SceneVersion = SceneVersion.V3;
             FooterType = FooterType.Slot260v2;
             UseGlobalProviderFactory = true;
         }

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 					WildIcons = new List<IconDescr> { new IconDescr(2, 1), new IconDescr(3, 1), new IconDescr(4, 1), new IconDescr(22, 1), new IconDescr(23, 1) },
 					ScatterIcons = new List<IconDescr> { new IconDescr(1, 1), new IconDescr(21, 1) },
 					ResourceConvention = new SeparatedResourceNameConvention(),
-					SceneVersion = SceneVersion.GameV3
+					SceneVersion = SceneVersion.V3
 				}).As<IGraphicsSlotParams>()
 				.InstancePerLifetimeScope();
 			// The Slot134 substitute-wild interfaces are served by the Slot138 types, each also

@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // receives 3, and the footer stays hidden during mini-games.
             builder.Register(c => new DefaultGraphicsSlotParams()
             {
-                SceneVersion = SceneVersion.Full,
+                SceneVersion = SceneVersion.V3,
                 WildEnumerator = new FullReelWildEnumerator(3),
                 ShowFooterInMiniGame = false,
                 WildIcons = new List<IconDescr>

@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // Slot 1 uses version-3 scenes and hides the footer while a mini game is shown.
             builder.Register(c => new DefaultGraphicsSlotParams
                     {
-                        SceneVersion = SceneVersion.Version3,
+                        SceneVersion = SceneVersion.V3,
                         ShowFooterInMiniGame = false
                     })
                 .As<IGraphicsSlotParams>()

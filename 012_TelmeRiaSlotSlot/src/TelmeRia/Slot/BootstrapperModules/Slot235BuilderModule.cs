@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.Register(c => new SeparatedResourceSlotParams
             {
-                SceneVersion = ContentSystem.Scenes.SceneVersion.Hd,
+                SceneVersion = ContentSystem.Scenes.SceneVersion.V3,
                 FooterType = FooterType.Wide
             })
             .As<IGraphicsSlotParams>()

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // The footer stays hidden while a mini-game is shown.
             builder.Register(c => new DefaultGraphicsSlotParams
             {
-                SceneVersion = SceneVersion.Common8K,
+                SceneVersion = SceneVersion.V3,
                 ShowFooterInMiniGame = false
             }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
 

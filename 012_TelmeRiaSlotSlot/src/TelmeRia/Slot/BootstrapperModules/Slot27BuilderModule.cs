@@ -55,9 +55,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterModule<DefaultEndFreeSpinPopupConfigurationModule>();
 			builder.RegisterModule<ExtraWinPopupModule>();
 
-			// This game's scenes use SceneVersion.Version2; the lambda builds one params object
+			// This game's scenes use SceneVersion.V2; the lambda builds one params object
 			// per lifetime scope.
-			builder.Register(c => new DefaultGraphicsSlotParams { SceneVersion = SceneVersion.Version2 }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
+			builder.Register(c => new DefaultGraphicsSlotParams { SceneVersion = SceneVersion.V2 }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             // Later registrations for SpinSoundModelsComponent, DefaultIconModelComponent and
             // SlotCenteringComponent replace earlier defaults for these base types, so the choice
             // of concrete type here decides which one is resolved.

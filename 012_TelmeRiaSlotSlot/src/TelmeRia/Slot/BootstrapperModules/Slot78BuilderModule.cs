@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             {
                 LineCount = 4,
                 WildEnumerator = new FullReelWildEnumerator(4),
-                SceneVersion = SceneVersion.VERSION_1_0
+                SceneVersion = SceneVersion.OLD_SCENE_VERSION
             }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             // No lifetime is set here, so Autofac's default applies and each resolve builds a new
             // activator instead of sharing one per scope.

@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                     new IconDescr(14, 1),
                     new IconDescr(15, 1)
                 },
-                SceneVersion = SceneVersion.VERSION_1_0
+                SceneVersion = SceneVersion.OLD_SCENE_VERSION
             }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             builder.RegisterType<ReferenceAnticipatorsActivatorComponent>().As<AnticipatorsActivatorComponent>()
                 .InstancePerLifetimeScope();

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // DefaultGraphicsSlotParams.
             builder.Register(c => new DefaultGraphicsSlotParams
             {
-                SceneVersion = SceneVersion.VERSION_1_0
+                SceneVersion = SceneVersion.OLD_SCENE_VERSION
             }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
 
             builder.RegisterType<FreeFallIconModelComponent>().As<DefaultIconModelComponent>()

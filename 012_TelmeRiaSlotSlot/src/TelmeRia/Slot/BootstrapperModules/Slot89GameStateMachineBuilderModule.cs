@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                         new IconDescr(19, 1),
                         new IconDescr(20, 1)
                     },
-                    SceneVersion = ContentSystem.Scenes.SceneVersion.v3
+                    SceneVersion = ContentSystem.Scenes.SceneVersion.V3
                 };
             }).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             builder.RegisterType<Game91NetAPIProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();

@@ -1,0 +1,32 @@
+// Stand-in for the engine's Android platform: a game view of the options' screen, a touch panel fed by
+// whoever plays the user, and a graphics device that draws nothing.
+using Monosyne.Device;
+using Monosyne.Graphics;
+using Monosyne.Input;
+
+namespace Monosyne.Platform.Android
+{
+    public class AndroidPlatform : IPlatform
+    {
+        public AndroidPlatform(AndroidActivity activity, AndroidPlatformOptions options)
+        {
+            Activity = activity;
+            Options = options;
+            GameView = new GameView(options.DisplayMode);
+        }
+
+        public AndroidActivity Activity { get; }
+
+        public AndroidPlatformOptions Options { get; }
+
+        public IGameView GameView { get; }
+
+        public ITouchPanel TouchPanel { get; } = new TouchPanel();
+
+        public ISoftInput SoftInput { get; } = new SoftInput();
+
+        public IGraphicsDevice GraphicsDevice { get; } = new GraphicsDevice();
+
+        public IDeviceInfo DeviceInfo { get; } = new AndroidDeviceInfo();
+    }
+}
