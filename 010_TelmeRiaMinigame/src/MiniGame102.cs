@@ -18,7 +18,6 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
-using Slots.Common.API.Client;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Base;
 using Slots.Common.Machines;

@@ -15,7 +15,6 @@ using MinigameEngine.Infrastructure.Messaging;
 using Slots.Common;
 using Slots.Common.Api.Model.Chests;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.MiniGames;
 using Slots.Common.Events;
 using Slots.Common.Machines;
 using Slots.Common.Slot;

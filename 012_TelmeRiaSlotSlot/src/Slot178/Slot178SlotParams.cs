@@ -3,8 +3,6 @@ using TelmeRia.Slot.SlotCommon;
 using ContentSystem.Scenes;
 using Monosyne;
 using ReelsEngine;
-using Slots.Common.API.Model.Configuration.Game;
-using Slots.Common.API.Model.Machine.Game;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;

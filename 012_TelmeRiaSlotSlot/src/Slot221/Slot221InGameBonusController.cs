@@ -34,7 +34,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.Stats;
 using Monosyne.Ext;
-using Slots.Common.API.Model.Features;
 using Monosyne;
 using TelmeRia.Slot.Variations;
 

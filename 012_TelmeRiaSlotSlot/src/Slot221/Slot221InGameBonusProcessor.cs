@@ -29,7 +29,6 @@ using Monosyne.Actions;
 using TelmeRia.Shared.Slot.Common.Events;
 using Monosyne.Ext;
 using Newtonsoft.Json.Linq;
-using Slots.Common.API.ApiClient.NRE;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Console;
 using Slots.Common.Machines;

@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Slot.Slot245
   using TelmeRia.Shared.Slot.SlotEventSenders;
   using TelmeRia.Slot.Slot.Slot137.Respins;
   using Slots.Common;
-  using Slots.Common.API.Types;
   using Monosyne;
   using Monosyne.Ext;
   using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;

@@ -54,7 +54,6 @@ using ReelsEngine;
 using Slots.Common;
 using Slots.Common.API.Model;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.Json;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Buttons;

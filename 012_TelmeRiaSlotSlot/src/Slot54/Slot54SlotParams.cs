@@ -1,6 +1,5 @@
 using TelmeRia.Core.Icons;
 using TelmeRia.Slot.SlotCommon;
-using Slots.Common.API.Model.Sound;
 using ReelsEngine;
 using ContentSystem.Scenes;
 

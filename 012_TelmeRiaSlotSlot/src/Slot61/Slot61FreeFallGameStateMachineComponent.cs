@@ -8,7 +8,6 @@ using Monosyne;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Network.Providers;
 using Slots.Common.Model;
 using Slots.Common.Network.ApiRequests;
 

@@ -19,7 +19,6 @@ using Slots.Common;
 using Slots.Common.AdExchange;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Common;
-using Slots.Common.Communication;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Content;
 using Slots.Common.Utils.Http;

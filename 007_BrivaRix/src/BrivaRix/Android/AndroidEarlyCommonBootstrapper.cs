@@ -23,7 +23,6 @@ using Slots.Android;
 using Slots.Common;
 using Slots.Common.Config;
 using Slots.Common.Content;
-using Slots.Common.Communication;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils;
 using XLog;

@@ -13,10 +13,8 @@ using ZALVETIA.Common.UserInterface.Popups.LevelUp;
 using ZALVETIA.Common.UserInterface.Popups.Merge;
 using ZALVETIA.Common.UserInterface.Popups.TotalRewardSocial;
 using ZALVETIA.Common.UserInterface.TopPanel;
-using Slots.Common.API.Model.Assets;
 using Slots.Common.API.Model.Contests;
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.Lobby.Model.ProductPurchase;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Network;
 

@@ -3,7 +3,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.Utils;
-using ResponseWrapper = Slots.Common.API.Model.Machine.ResponseWrapper;
+using ResponseWrapper = TelmeRia.Slot.ResponseWrapper;
 
 namespace TelmeRia.Slot.Slot.Slot115.Footer
 {

@@ -17,7 +17,6 @@ using Monosyne.Entities;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common;
-using Slots.Common.API.Model.Common;
 using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;

@@ -6,7 +6,6 @@ using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using static TelmeRia.Slot.Components.JackpotProgress.SlotJackpotComponent;
-using static Slots.Common.API.Model.Machine.JackpotInfoModel;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot160.Jackpot

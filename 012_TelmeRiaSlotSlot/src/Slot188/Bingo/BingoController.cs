@@ -18,7 +18,6 @@ using ReelsEngine.Components;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine.Features;
-using Slots.Common.API.ReelEngine;
 using Slots.Common.Infra.API;
 using Slots.Common.MachineState;
 using Slots.Common.Scene.Resources.Slot;

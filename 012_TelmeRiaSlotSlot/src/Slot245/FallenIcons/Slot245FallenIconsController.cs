@@ -15,7 +15,6 @@ using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
 using TelmeRia.Slot.Slot.Slot245.LockItLink;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Jackpot;
-using Slots.Common.API.Model.Machine.JackpotWin;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot245.FallenIcons

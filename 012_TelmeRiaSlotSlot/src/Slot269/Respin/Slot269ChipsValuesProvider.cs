@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot269.Chips;
 using TelmeRia.Slot.Slot.Slot269.Config;
 using TelmeRia.Slot.Slot.Slot269.FeatureBet;
-using Slots.Common.API.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot269.Respin
 {

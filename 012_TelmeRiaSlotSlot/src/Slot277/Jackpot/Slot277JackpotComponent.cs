@@ -11,7 +11,6 @@ using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.JackpotWin;
 using System;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using Slots.Common.API.Model.Coupons;
 using Slots.Common.Entities.Inbox;
 using Slots.Common.Entities.Inbox.Coupons;
 using Slots.Common.Friends;
-using Slots.Common.Lobby.Model.Gifts;
 
 namespace ZALVETIA.Common.Model.Inbox.ItemManagers
 {

@@ -19,7 +19,6 @@ using ZALVETIA.Common.UI.ResourceHolders;
 using ZALVETIA.Common.UI.UserInterface.Meta.PrizeToaster;
 using static ZALVETIA.Common.UI.Resources;
 using ZALVETIA.Common.UI.UserInterface.Odysseus.ChestPopup;
-using Slots.Common.API.Model.MemoryBoardGame;
 using Monosyne.Scene.V3.Extensions;
 using Monosyne;
 using ZALVETIA.Common.UI.UserInterface.Odysseus;

@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Tools.Ext;
 using Monosyne.Tools.TextRendering;
 using Slots.Common.API.Model.Palace;
-using Slots.Common.API.Model.Palace.Contracts;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

@@ -6,7 +6,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Palace;
-using Slots.Common.API.Model.Palace.Contracts;
 using Slots.Common.Messages;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -1,6 +1,5 @@
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Slots.Common.API.Configs;
 using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Components.Praise

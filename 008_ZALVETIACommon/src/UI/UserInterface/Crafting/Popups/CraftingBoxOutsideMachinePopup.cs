@@ -17,7 +17,6 @@ using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.Crafting;
 using Slots.Common.API.Model.Crafting;
-using Slots.Common.API.Model.Reward;
 using ZALVETIA.Common.UI.Controllers;
 namespace ZALVETIA.Common.UI.UserInterface.Crafting.Popups {
   /// <summary>
@@ -159,7 +158,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting.Popups {
           BoxType_Christmas();
           break;
 
-        case CraftingBoxTypes.Thanksgiving:
+        case CraftingBoxTypes.ThanksGiving:
           BoxType_Thanksgiving();
           break;
 

@@ -14,7 +14,6 @@ using ReelsEngine.Cache;
 using Monosyne.Scene.V3.Drawable;
 using Monosyne.Scene.V3.Helpers;
 using ZALVETIA.Common.UserInterface.Lobby.Items;
-using Slots.Common.API.Model.Games.Types;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items
 {

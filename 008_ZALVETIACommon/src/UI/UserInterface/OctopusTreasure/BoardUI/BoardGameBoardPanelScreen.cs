@@ -9,7 +9,6 @@ using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.API.Model.InfinityChallenge;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Timer;
 using ZALVETIA.Common.UI.UserInterface.VladChallenge.BoardUI.InfoTooltip;

@@ -10,7 +10,6 @@ using Monosyne.Ext.Utils;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.API.Services.Palace;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Monosyne.Components;

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using Slots.Common.API.Model.Base;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using static System.Linq.Enumerable;

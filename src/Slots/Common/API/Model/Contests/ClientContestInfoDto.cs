@@ -1,7 +1,14 @@
+using System.Collections.Generic;
+
 namespace Slots.Common.API.Model.Contests
 {
     public class ClientContestInfoDto
     {
-        public double jackpot { get; set; }
+        public long jackpot { get; set; }
+
+        /// <summary>
+        /// Prize of each place, by zero-based rank.
+        /// </summary>
+        public List<double> prizes { get; set; }
     }
 }

@@ -6,11 +6,14 @@ namespace Slots.Common.API.Model.Machine
     {
         public double averageBet { get; set; }
         public SpinBet bet { get; set; }
+        public int bonusChoosenRoom { get; set; }
         public bool bonus { get; set; }
+        public List<int> brokenTilesPosition { get; set; }
         public long collapsingWinAmount { get; set; }
         public List<SpinFeature> features { get; set; }
         public int freeSpins { get; set; }
         public double freeSpinsAmount { get; set; }
+        public int freeSpinModeId { get; set; }
         public int gameStage { get; set; }
         public int linesCount { get; set; }
         public int minigameId { get; set; }
@@ -25,6 +28,7 @@ namespace Slots.Common.API.Model.Machine
         public int surpriseType { get; set; }
         public int totalFreeSpins { get; set; }
         public List<List<int>> viewReels { get; set; }
+        public WildIconInfo wildIconInfo { get; set; }
         public long winAmount { get; set; }
         public List<WinLineResult> winLines { get; set; }
     }

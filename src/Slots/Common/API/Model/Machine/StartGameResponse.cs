@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Slots.Common.API.Model.UserInfo;
 
 namespace Slots.Common.API.Model.Machine
 {
@@ -7,5 +8,7 @@ namespace Slots.Common.API.Model.Machine
         public bool bonusGameCompleted { get; set; }
         public SpinResult lastSpinResult { get; set; }
         public List<PaytableItem> payTable { get; set; }
+        public UserLevel userLevel { get; set; }
+        public UserStatus userStatus { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Slots.Common.API.Model.Machine
     {
         public List<int> icons { get; set; }
         public int lineId { get; set; }
+        public bool scatter { get; set; }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne.MVC;
-using Slots.Common.API.Model.BenefitIcon;
 
 namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.Cashback
 {

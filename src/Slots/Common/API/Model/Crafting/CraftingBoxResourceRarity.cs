@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Crafting
+{
+    public enum CraftingBoxResourceRarity
+    {
+        Common,
+        Legend,
+    }
+}

@@ -1,0 +1,29 @@
+namespace Slots.Common.API.Model.Crafting
+{
+    public enum CraftingTriggerType
+    {
+        Campaign,
+        Chase,
+        ChasePrize,
+        Clot,
+        Contest,
+        DailyQuest,
+        DailyQuestComplete,
+        Legit,
+        LevelUp,
+        LightBarCard,
+        MarketingCampaign,
+        PaddysTreasure,
+        Payment,
+        RewardedAd,
+        Rotation,
+        SeasonPass,
+        StarOverlayCollect,
+        StarOverlaySuccessfulChallenge,
+        StoreOffer,
+        SuccessfulChallenge,
+        Walkthrough,
+        XBlastCompleted,
+        XBlastContinue,
+    }
+}
