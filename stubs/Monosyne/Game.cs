@@ -2,6 +2,7 @@
 // and updating its components once a frame. Made on a platform, it sets its view port and projection on start.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Monosyne.Components;
 using Monosyne.Graphics;
 using Monosyne.Graphics.States;
@@ -89,7 +90,12 @@ namespace Monosyne
             return ViewPort.CreateViewPort(0, 0, available.Width, available.Height, ref projection, aspectMode);
         }
 
+        private TaskCompletionSource<bool> _nextFrame = new TaskCompletionSource<bool>();
+
         public IFramePulse FramePulse => this;
+
+        /// <summary>Completes when the next frame has run.</summary>
+        public Task NextFrameActionPass => _nextFrame.Task;
 
         public GameTime GameTime { get; private set; }
 
@@ -128,6 +134,9 @@ namespace Monosyne
                 if (component.Active) component.Update(GameTime);
             }
             FramePulsate?.Invoke((float) elapsed.TotalMilliseconds);
+            var frame = _nextFrame;
+            _nextFrame = new TaskCompletionSource<bool>();
+            frame.SetResult(true);
         }
     }
 }

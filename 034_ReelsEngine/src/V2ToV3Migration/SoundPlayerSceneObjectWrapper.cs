@@ -30,7 +30,7 @@ namespace ReelsEngine.V2ToV3Migration
         public bool IsPlaying
         {
             // Only the Playing state counts; paused or stopped players report false.
-            get { return _sceneObject.Player.State == PlayerState.Playing; }
+            get { return _sceneObject.Player.State == PlayerState.PLAYING; }
         }
         
         public bool Loop
@@ -100,7 +100,7 @@ namespace ReelsEngine.V2ToV3Migration
         #region Properties
         public bool IsPlaying
         {
-            get { return _node.Player.State == PlayerState.Playing; }
+            get { return _node.Player.State == PlayerState.PLAYING; }
         }
         
         /// <summary>

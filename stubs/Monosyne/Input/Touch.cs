@@ -3,7 +3,7 @@ namespace Monosyne.Input
 {
     public class Touch
     {
-        public Touch(TouchDeviceType deviceType, bool isPrimary, int id, Point location, long timestamp)
+        public Touch(TouchDeviceType deviceType, bool isPrimary, uint id, Point location, long timestamp)
         {
             DeviceType = deviceType;
             IsPrimary = isPrimary;
@@ -16,7 +16,7 @@ namespace Monosyne.Input
 
         public bool IsPrimary { get; }
 
-        public int Id { get; }
+        public uint Id { get; }
 
         public Point Location { get; }
 

@@ -3,6 +3,8 @@ namespace Monosyne.Input
 {
     public enum TouchDeviceType
     {
+        /// <summary>A touch made up by the game itself, from no device.</summary>
+        TDT_UNDEFINED,
         Finger,
         Pointer
     }

@@ -1,5 +1,6 @@
 // Stand-in for the engine's Monosyne.Scene.V3.BitmapTextNode: a text in a bitmap font; the text is kept, nothing
 // is drawn.
+using Monosyne.Content;
 using Monosyne.Renderers;
 
 namespace Monosyne.Scene.V3
@@ -9,6 +10,14 @@ namespace Monosyne.Scene.V3
         public BitmapTextNode(Game game) : base(game)
         {
         }
+
+        /// <summary>A text node whose font is loaded by the content manager.</summary>
+        public BitmapTextNode(Game game, IContentManager contentManager) : base(game)
+        {
+            ContentManager = contentManager;
+        }
+
+        public IContentManager ContentManager { get; }
 
         public string FontName { get; set; }
 

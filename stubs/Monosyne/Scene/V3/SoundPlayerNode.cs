@@ -1,4 +1,7 @@
-// Stand-in for the engine's Monosyne.Scene.V3.SoundPlayerNode: a node that plays a sound; it plays nothing.
+// Stand-in for the engine's Monosyne.Scene.V3.SoundPlayerNode: a node that plays a sound through its player; no
+// sound is heard.
+using Monosyne.AudioPlayers;
+
 namespace Monosyne.Scene.V3
 {
     public class SoundPlayerNode : AbstractNode
@@ -7,16 +10,12 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public void Play()
-        {
-        }
+        public AbstractPlayer Player { get; } = new SilentPlayer();
 
-        public void PlaySound()
-        {
-        }
+        public bool Play() => Player.Play();
 
-        public void Stop()
-        {
-        }
+        public void PlaySound() => Player.Play();
+
+        public void Stop() => Player.Stop();
     }
 }

@@ -1,0 +1,23 @@
+// Stand-in for the engine's Monosyne.Scene.V2ToV3Migration.Node2SceneObject: a V3 node that holds a V2 scene
+// object, so that a V2 subtree can hang in a V3 tree; it updates the object with itself.
+using Monosyne.Scene.V2;
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Scene.V2ToV3Migration
+{
+    public class Node2SceneObject : ContainerNode
+    {
+        public Node2SceneObject(Game game, SceneObject sceneObject) : base(game)
+        {
+            SceneObject = sceneObject;
+        }
+
+        public SceneObject SceneObject { get; }
+
+        public override void Update(GameTime gameTime)
+        {
+            base.Update(gameTime);
+            if (SceneObject.Active) SceneObject.Update(gameTime);
+        }
+    }
+}
