@@ -153,9 +153,9 @@ namespace Monosyne.Scene.V2
         public Vector2D CalculateWorldToLocal(Vector2D point) => CalculateTransformModel().InvertTransformVector(point);
 
         /// <summary>Whether the world point falls in the object's touchable area.</summary>
-        public bool IsInPoint(Vector2D worldPoint)
+        public bool IsInPoint(Point worldPoint)
         {
-            var local = CalculateWorldToLocal(worldPoint);
+            var local = CalculateWorldToLocal(new Vector2D(worldPoint.X, worldPoint.Y));
             var area = TouchableArea;
             return local.X >= area.X && local.X < area.X + area.Width && local.Y >= area.Y && local.Y < area.Y + area.Height;
         }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Components;
+using Monosyne.Graphics;
 using Monosyne.Models;
 
 namespace Monosyne.Scene.V3
@@ -35,6 +36,11 @@ namespace Monosyne.Scene.V3
         public Rectangle BoundingRect { get; set; }
 
         public bool BlockEvents { get; set; }
+
+        /// <summary>Draws the node; the stand-in draws nothing.</summary>
+        public virtual void Draw(RenderContext renderContext)
+        {
+        }
 
         /// <summary>The children as an array, a copy that stays put while the tree changes.</summary>
         public AbstractNode[] GetArray() => _children.ToArray();

@@ -1,4 +1,7 @@
-// Stand-in for the engine's Monosyne.Scene.V3.ParticleRendererNode: a particle renderer; nothing is drawn.
+// Stand-in for the engine's Monosyne.Scene.V3.ParticleRendererNode: a particle effect; no particles are made, so
+// the effect only counts how long it has run.
+using System;
+
 namespace Monosyne.Scene.V3
 {
     public class ParticleRendererNode : AbstractNode
@@ -6,5 +9,17 @@ namespace Monosyne.Scene.V3
         public ParticleRendererNode(Game game) : base(game)
         {
         }
+
+        /// <summary>How long the effect has run since it was started or reset.</summary>
+        public TimeSpan Elapsed { get; private set; }
+
+        public override void Update(GameTime gameTime)
+        {
+            base.Update(gameTime);
+            Elapsed += gameTime.ElapsedTime;
+        }
+
+        /// <summary>Starts the effect over.</summary>
+        public void Reset() => Elapsed = TimeSpan.Zero;
     }
 }

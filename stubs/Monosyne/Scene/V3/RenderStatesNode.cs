@@ -1,4 +1,7 @@
-// Stand-in for the engine's Monosyne.Scene.V3.RenderStatesNode: a container node with render states.
+// Stand-in for the engine's Monosyne.Scene.V3.RenderStatesNode: a container node whose subtree is drawn with its
+// render states; nothing is drawn.
+using Monosyne.Graphics.States;
+
 namespace Monosyne.Scene.V3
 {
     public class RenderStatesNode : ContainerNode
@@ -6,5 +9,7 @@ namespace Monosyne.Scene.V3
         public RenderStatesNode(Game game) : base(game)
         {
         }
+
+        public RenderStates RenderStates { get; } = new RenderStates();
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar; nothing is drawn.
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar showing its numeric's value;
+// nothing is drawn.
+using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
+using Monosyne.Utils;
 
 namespace Monosyne.Scene.V3.Widgets
 {
@@ -10,5 +13,13 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public Numeric Numeric { get; } = new Numeric();
+
+        /// <summary>An action that moves the bar's value from one value to another, evenly over the duration (ms).</summary>
+        public AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, int durationInMilliseconds)
+        {
+            return new InterpolateIntervalAction<float>()
+                .WithParameters(durationInMilliseconds, from, to, MathHelper.LinearFloatInterpolationDelegate)
+                .WithAction(value => Numeric.Value = value);
+        }
     }
 }

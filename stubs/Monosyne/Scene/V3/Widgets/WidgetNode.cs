@@ -21,6 +21,14 @@ namespace Monosyne.Scene.V3.Widgets
 
         public Rectangle TouchableArea { get; set; }
 
+        /// <summary>Whether the world point falls in the widget's touchable area.</summary>
+        public bool IsInPoint(Point worldPoint)
+        {
+            var local = CalculateTransformModel().InvertTransformVector(new Vector2D(worldPoint.X, worldPoint.Y));
+            var area = TouchableArea;
+            return local.X >= area.X && local.X < area.X + area.Width && local.Y >= area.Y && local.Y < area.Y + area.Height;
+        }
+
         protected override void OnEvent(Event e)
         {
             if (e is AbstractTouchEvent touch) TouchEvent?.Invoke(this, touch);
