@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using Autofac;
 using ClientLibraries.Common.PersistentStorage;
+using Core.Cache;
+using Core.Http;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Config;
@@ -24,8 +27,13 @@ namespace ZALVETIA.Common.Bootstrapper
         protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
         {
             _earlyBootstrapper = earlyBootstrapper;
-            DynamicConfig = new DynamicConfig();
+            DynamicConfig = new DynamicConfig(File.ReadAllText(Path.Combine(earlyBootstrapper.GetGameDir(), DynamicConfigFileName)));
         }
+
+        /// <summary>
+        /// The game's settings (server addresses among them), a JSON file in the game folder.
+        /// </summary>
+        public const string DynamicConfigFileName = "dynamic_config.json";
 
         public IContainer Container { get; private set; }
 
@@ -73,6 +81,10 @@ namespace ZALVETIA.Common.Bootstrapper
             // The client libraries keep their files in the key-value storage folder.
             builder.Register<IPersistentStorage>(c => new NetFrameworkPersistentStorage(_earlyBootstrapper.GetKeyValueStoragePath(), c.Resolve<IDtoFormatter>()))
                 .SingleInstance();
+            // Platforms put their own network handler and delegating handlers over this one.
+            builder.RegisterType<HttpClientHandlerFactory>().As<IHttpMessageHandlerFactory>();
+            builder.RegisterType<HttpClientFactory>().SingleInstance();
+            builder.Register(c => new CacheManager(Path.Combine(_earlyBootstrapper.GetGameDir(), "Cache"))).SingleInstance();
         }
 
         /// <summary>
