@@ -16,15 +16,19 @@ namespace Monosyne
 
         public event Action<float> FramePulsate;
 
-        public Game()
+        public Game() : this(null)
         {
-            GameTime = GameTime.Zero;
         }
 
-        public Game(IPlatform platform) : this()
+        /// <summary>A game on the platform; without one its drawing context is its own. Both show the default projection.</summary>
+        public Game(IPlatform platform)
         {
+            GameTime = GameTime.Zero;
             Platform = platform;
-            RenderContext = new RenderContext(platform.GraphicsDevice.ImmediateContext);
+            var context = platform?.GraphicsDevice.ImmediateContext ?? new DeviceContext();
+            RenderSupport.DefaultProjectionState = new ProjectionState(new ProjectionDescription { Planes = DefaultProjection });
+            context.ProjectionState = RenderSupport.DefaultProjectionState;
+            RenderContext = new RenderContext(context);
         }
 
         /// <summary>The game's design area: what the default projection shows.</summary>
@@ -45,19 +49,15 @@ namespace Monosyne
 
         public bool IsTerminated { get; private set; }
 
-        /// <summary>Starts the game: sets the default projection and the view port, then initializes it.</summary>
+        /// <summary>Starts the game: fits the view port to the platform's screen, then initializes the game.</summary>
         public void Run()
         {
-            var projection = DefaultProjection;
-            var projectionState = new ProjectionState(new ProjectionDescription { Planes = projection });
-            RenderSupport.DefaultProjectionState = projectionState;
             if (Platform != null)
             {
                 var mode = Platform.GameView.CurrentDisplayMode;
-                ViewPort = GetViewPort(new Size(mode.Width, mode.Height), projection, GetAspectMode());
-                var context = Platform.GraphicsDevice.ImmediateContext;
-                context.ProjectionState = projectionState;
-                context.RasterizerContext = new RasterizerContext(new RasterizerState(new RasterizerDescription()), ViewPort);
+                ViewPort = GetViewPort(new Size(mode.Width, mode.Height), DefaultProjection, GetAspectMode());
+                Platform.GraphicsDevice.ImmediateContext.RasterizerContext =
+                    new RasterizerContext(new RasterizerState(new RasterizerDescription()), ViewPort);
             }
             Initialize();
         }

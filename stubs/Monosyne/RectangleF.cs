@@ -33,6 +33,10 @@ namespace Monosyne
 
         public Rectangle ToRectangle() => ToRectangle(this);
 
+        /// <summary>Whether the two rectangles overlap.</summary>
+        public static bool Intersects(ref RectangleF a, ref RectangleF b) =>
+            a.X < b.Right && b.X < a.Right && a.Y < b.Bottom && b.Y < a.Bottom;
+
         public static bool operator ==(RectangleF a, RectangleF b) => a.Equals(b);
         public static bool operator !=(RectangleF a, RectangleF b) => !a.Equals(b);
 

@@ -1,12 +1,28 @@
 // Stand-in for the engine's text renderers (Monosyne.Renderers): keeps the text; measures nothing, draws nothing.
+using System;
+
 namespace Monosyne.Renderers
 {
     public class TextRenderer : ITextLineRenderer
     {
         private long _number;
         private string _format;
+        private string _text = string.Empty;
 
-        public string Text { get; set; } = string.Empty;
+        public event Action<string> TextChanged;
+
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                if (_text == value) return;
+                _text = value;
+                TextChanged?.Invoke(value);
+            }
+        }
+
+        public string Watermark { get; set; }
 
         public long Number
         {
