@@ -10,6 +10,7 @@ using TelmeRia.Slot.Events.SkipEvents;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine;
 using ReelsEngine.Components;
 using ReelsEngine.V2ToV3Migration;

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext.Scene;
 using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;

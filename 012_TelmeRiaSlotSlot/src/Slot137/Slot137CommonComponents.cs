@@ -21,6 +21,7 @@ using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot124;
 using Monosyne;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;
 using ReelsEngine;

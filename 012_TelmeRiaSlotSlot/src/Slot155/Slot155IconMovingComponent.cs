@@ -47,6 +47,7 @@ using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Core;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.SceneManager;
 using Monosyne.SceneManager.HL;

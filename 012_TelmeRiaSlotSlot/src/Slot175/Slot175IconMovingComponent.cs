@@ -9,6 +9,7 @@ using TelmeRia.Slot.Slot.Slot124;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;

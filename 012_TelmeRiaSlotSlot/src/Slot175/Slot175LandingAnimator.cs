@@ -6,6 +6,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Components;
 
 namespace TelmeRia.Slot.Slot.Slot175

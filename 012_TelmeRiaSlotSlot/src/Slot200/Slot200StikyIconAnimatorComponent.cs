@@ -11,6 +11,7 @@ using MinigameEngine;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;

@@ -34,6 +34,7 @@ using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.Components;

@@ -15,6 +15,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Components;
 using ReelsEngine.ReelsSceneObjects;
 using ReelsEngine.V2ToV3Migration;

@@ -22,6 +22,7 @@ using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Threading;

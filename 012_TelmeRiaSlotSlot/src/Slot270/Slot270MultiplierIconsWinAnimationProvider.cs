@@ -12,6 +12,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 

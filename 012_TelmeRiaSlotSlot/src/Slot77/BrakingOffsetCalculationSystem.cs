@@ -1,6 +1,7 @@
 using System;
 using Monosyne;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine;
 using ReelsEngine.Components;
 

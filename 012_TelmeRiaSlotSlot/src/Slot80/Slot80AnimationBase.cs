@@ -16,6 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot80
     using Monosyne.Actions.Interval;
     using Monosyne.Components;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
 

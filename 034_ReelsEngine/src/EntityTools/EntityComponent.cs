@@ -1,5 +1,6 @@
 using Monosyne;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Components;
 using ReelsEngine.Nudging;
 using System;

@@ -1,4 +1,5 @@
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.Common;
 using System;
 using System.Collections.Generic;

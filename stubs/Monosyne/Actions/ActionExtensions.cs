@@ -1,6 +1,5 @@
 // Stand-in for the engine's fluent action helpers (Monosyne.Actions).
 using System;
-using Monosyne.Actions.Interval;
 
 namespace Monosyne.Actions
 {
@@ -10,12 +9,6 @@ namespace Monosyne.Actions
         public static T OnBeginning<T>(this T action, Action handler) where T : AbstractAction
         {
             action.Beginning += handler;
-            return action;
-        }
-
-        public static T WithDuration<T>(this T action, float durationInMilliseconds) where T : AbstractIntervalAction
-        {
-            action.DurationInMilliseconds = durationInMilliseconds;
             return action;
         }
     }

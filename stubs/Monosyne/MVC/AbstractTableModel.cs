@@ -6,8 +6,8 @@ namespace Monosyne.MVC
 {
     public abstract class AbstractTableModel
     {
-        /// <summary>Raised with the first and the last cell that changed.</summary>
-        public event Action<Index, Index> DataChanged;
+        /// <summary>Raised with the first and the last cell that changed, and the role of the data changed.</summary>
+        public event Action<Index, Index, int> DataChanged;
 
         public abstract int RowsCount { get; }
 
@@ -45,6 +45,6 @@ namespace Monosyne.MVC
 
         protected virtual bool DoRemoveRows(int startRow, int count) => false;
 
-        protected void OnDataChanged(Index from, Index to) => DataChanged?.Invoke(from, to);
+        protected void OnDataChanged(Index from, Index to, int role = 0) => DataChanged?.Invoke(from, to, role);
     }
 }

@@ -11,6 +11,7 @@ using Messaging;
 using Monosyne;
 using Monosyne.Images;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Platform;
 using Monosyne.Sprite;
 

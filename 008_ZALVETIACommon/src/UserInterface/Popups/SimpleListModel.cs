@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UserInterface.Popups
 {

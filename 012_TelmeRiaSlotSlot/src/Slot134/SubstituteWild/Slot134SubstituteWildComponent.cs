@@ -15,6 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot134.SubstituteWild
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
 
     using ReelsEngine.Components;
     using ReelsEngine.V2ToV3Migration;

@@ -15,6 +15,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using ReelsEngine;

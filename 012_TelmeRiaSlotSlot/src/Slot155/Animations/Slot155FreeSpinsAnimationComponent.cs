@@ -31,6 +31,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Delegate;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

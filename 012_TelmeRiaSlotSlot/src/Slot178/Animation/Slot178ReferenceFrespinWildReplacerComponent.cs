@@ -17,6 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using Monosyne;
     using Slots.Common.Utils;
     using TelmeRia.Shared.Slot.ReelEngineInfra;

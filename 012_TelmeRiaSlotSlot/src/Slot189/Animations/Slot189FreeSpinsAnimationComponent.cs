@@ -7,6 +7,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;

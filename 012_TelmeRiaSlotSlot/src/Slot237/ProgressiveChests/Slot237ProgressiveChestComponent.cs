@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot142.RandomWild;
 using TelmeRia.Slot.Slot.Slot62.CommonEntity;
 using TelmeRia.Slot.SlotCommon.Slot237;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Slots.Common.Utils.Machines;
 using TelmeRia.Slot.Components;
 using Monosyne.Actions;

@@ -13,6 +13,7 @@ using TelmeRia.Slot.Events.BetEvents;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;

@@ -11,6 +11,7 @@ using TelmeRia.Slot.Slot.Slot92.BeerFestFreespins;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Events;
 using ReelsEngine.V2ToV3Migration;
 

@@ -1,6 +1,7 @@
 using System;
 using Monosyne;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Scene.V3;
 using ZALVETIA.Common.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;

@@ -2,6 +2,7 @@ using System;
 using Monosyne.Images;
 using Monosyne.Utils;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Graphics;
 using Monosyne.Platform;
 using Monosyne.Threading;

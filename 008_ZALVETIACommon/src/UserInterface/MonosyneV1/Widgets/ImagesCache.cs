@@ -4,6 +4,7 @@ using Monosyne.Graphics;
 using Monosyne.Images;
 using Monosyne.Utils;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Sprite;
 
 namespace ZALVETIA.Common.UserInterface.MonosyneV1.Widgets

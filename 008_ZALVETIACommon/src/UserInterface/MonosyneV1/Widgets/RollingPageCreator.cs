@@ -2,6 +2,7 @@ using System;
 using Monosyne.Images;
 using Monosyne.Utils;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using System.Collections.Generic;
 
 namespace ZALVETIA.Common.UserInterface.MonosyneV1.Widgets

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Sprite;
 
 namespace ZALVETIA.Common.UserInterface.MonosyneV1.Widgets

@@ -25,7 +25,7 @@ namespace ZALVETIA.Common.UI.Model.DragonRun.Tiles
 		{
 			// Uses 4 and 1 with the "#.#" format and rounds down, so a shortened amount is never
 			// shown higher than the real one.
-			_coinsRewardTxt.TextRenderer.Text = coinsCount.ToShortenedString(4, 1, "#.#", TypeExtensions.RoundingMode.Down);
+			_coinsRewardTxt.TextRenderer.Text = coinsCount.ToShortenedString(4, 1, "#.#", Slots.Common.Utils.TypeExtensions.RoundingMode.Down);
 			// Waits for the reward state event to finish before the text line below runs.
 			await _controlRewards.PostStateMachineEventAsync(States.Reward);
 			_coinsRewardTxt.TextLineRenderer.Text = "";

@@ -6,6 +6,7 @@ using Monosyne.Components;
 using Monosyne.Fsm;
 using Monosyne.Fsm.Builder;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;

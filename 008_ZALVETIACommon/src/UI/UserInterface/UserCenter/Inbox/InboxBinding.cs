@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Monosyne;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Slots.Common.Entities.Inbox;
 using ZALVETIA.Common.UI.Model.Inbox;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls;

@@ -1,5 +1,6 @@
 using System;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UI.UserInterface.Widgets.SwipeGrid
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

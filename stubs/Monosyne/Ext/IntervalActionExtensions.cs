@@ -1,0 +1,14 @@
+// Stand-in for the engine's fluent interval action helpers (Monosyne.Ext).
+using Monosyne.Actions.Interval;
+
+namespace Monosyne.Ext
+{
+    public static class IntervalActionExtensions
+    {
+        public static T WithDuration<T>(this T action, float durationInMilliseconds) where T : AbstractIntervalAction
+        {
+            action.DurationInMilliseconds = durationInMilliseconds;
+            return action;
+        }
+    }
+}
