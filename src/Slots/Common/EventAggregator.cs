@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace Slots.Common
 {
-    public class EventAggregator : IEventAggregator
+    public class EventAggregator : IEventAggregator, IEventPublisher
     {
         private readonly object _sync = new object();
         private readonly List<Entry> _entries = new List<Entry>();
@@ -69,6 +69,19 @@ namespace Slots.Common
         {
             SendMessage(message);
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// With a dispatcher the message is delivered on the game thread at the next frame; with null, at once.
+        /// </summary>
+        public void SendMessage<T>(T message, IDispatcher dispatcher)
+        {
+            SendMessageAsync(message, dispatcher);
+        }
+
+        public Task SendMessageAsync<T>(T message, IDispatcher dispatcher)
+        {
+            return dispatcher == null ? SendMessageAsync(message) : dispatcher.ToGameThreadAsync(() => SendMessage(message));
         }
 
         public void SendMessage<T>() where T : new()

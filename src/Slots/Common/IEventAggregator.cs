@@ -16,6 +16,11 @@ namespace Slots.Common
 
         Task SendMessageAsync<T>(T message);
 
+        /// <summary>With a dispatcher the message is delivered on the game thread at the next frame; with null, at once.</summary>
+        void SendMessage<T>(T message, IDispatcher dispatcher);
+
+        Task SendMessageAsync<T>(T message, IDispatcher dispatcher);
+
         /// <summary>Sends a new T.</summary>
         void SendMessage<T>() where T : new();
 

@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 namespace Slots.Common
 {
     /// <summary>
@@ -6,6 +8,13 @@ namespace Slots.Common
     public interface IEventPublisher
     {
         void SendMessage<T>(T message);
+
+        /// <summary>With a dispatcher the message is delivered on the game thread at the next frame; with null, at once.</summary>
+        void SendMessage<T>(T message, IDispatcher dispatcher);
+
+        Task SendMessageAsync<T>(T message, IDispatcher dispatcher);
+
+        Task SendMessageAsync<T>(T message);
 
         /// <summary>
         /// Sends a new T.
