@@ -1,0 +1,10 @@
+namespace Slots.Common.Notifications.Local
+{
+    /// <summary>
+    /// What a local reminder is about.
+    /// </summary>
+    public enum LocalMessageType
+    {
+        Undefined
+    }
+}
