@@ -2,7 +2,6 @@ using BrivaRix.Android;
 using BrivaRix.Android.Common;
 using ZALVETIA.Android.Common.Analytics;
 using Monosyne.Platform.Android;
-using Slots.Android.Common.DeviceInfo;
 using Slots.Common.DeviceInfo;
 using ZALVETIA.Android;
 

@@ -18,7 +18,6 @@ namespace BrivaRix.Android
     using Monosyne.Platform.Android;
     using ZALVETIA.Common.Utils;
     using Slots.Android;
-    using Slots.Android.Common.ExceptionHandler;
     using AutomationTests;
     using InAppPurchases.Android.Common;
     using AndroidFacebook = Facebook.XA.AndroidFacebook;

@@ -13,7 +13,6 @@ using Monosyne.Utils;
 
 using Slots.Common.DeviceInfo;
 using Java.Lang;
-using ZALVETIA.Common.Extensions;
 
 using Environment = Android.OS.Environment;
 using Math = Java.Lang.Math;
