@@ -1,0 +1,9 @@
+namespace Core.Network
+{
+    /// <summary>
+    /// Keeps the process's HTTP proxy in line with the device's.
+    /// </summary>
+    public interface IProxyConfigurator
+    {
+    }
+}
