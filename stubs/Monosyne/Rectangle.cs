@@ -29,7 +29,7 @@ namespace Monosyne
         public int Right => X + Width;
         public int Bottom => Y + Height;
 
-        public Size Size => new Size(Width, Height);
+        public Size Size() => new Size(Width, Height);
 
         public bool IsEmpty() => Width == 0 && Height == 0;
 

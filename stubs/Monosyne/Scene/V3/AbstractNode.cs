@@ -33,7 +33,8 @@ namespace Monosyne.Scene.V3
 
         public TransformModel TransformModel { get; } = new TransformModel();
 
-        public Rectangle BoundingRect { get; set; }
+        /// <summary>The size of the node; a field, so that its width and height can be set one by one.</summary>
+        public Rectangle BoundingRect;
 
         public bool BlockEvents { get; set; }
 
