@@ -8,5 +8,7 @@ namespace Android.Telephony
         public string NetworkOperatorName => string.Empty;
 
         public string NetworkOperator => string.Empty;
+
+        public string DeviceId => null;
     }
 }
