@@ -13,7 +13,7 @@ namespace Core.Crashes
     {
         const string GitInfoAsset = "GitInfo.txt";
 
-        static readonly Logger Log = LogManager.Default.GetLogger(nameof(CrashHandlerBase));
+        protected static readonly Logger Log = LogManager.Default.GetLogger(nameof(CrashHandlerBase));
 
         /// <summary>
         /// The text of the GitInfo.txt asset the build writes; null when the build has none.
