@@ -21,7 +21,11 @@ namespace Slots.Common.Utils
             Floor
         }
 
-        public static T[] GetArray<T>(params T[] items) => items;
+        /// <summary>An array of the one item.</summary>
+        public static T[] GetArray<T>(this T item) => new[] { item };
+
+        /// <summary>Whether two amounts are the same but for floating-point error.</summary>
+        public static bool IsDoubleEquals(this double value, double other) => Math.Abs(value - other) < 1e-6;
 
         /// <summary>
         /// A value of up to precision digits is written in full ("9,999"); a longer one is divided by
@@ -45,6 +49,34 @@ namespace Slots.Common.Utils
 
         public static string ToShortenedString(this long value, int precision, string format) =>
             ToShortenedString(value, precision, 0, format);
+
+        /// <summary>
+        /// The shortened form with up to two decimals that never shows more than the value: 1,259,000 is
+        /// "1.25M"; up to three digits are written in full.
+        /// </summary>
+        public static string ToShortenedStringEx(this long value) =>
+            ToShortenedString(value, 3, 2, "0.##", RoundingMode.Floor);
+
+        public static string ToShortenedStringEx(this double value) => ToShortenedStringEx((long) Math.Round(value));
+
+        /// <summary>
+        /// Thousands and more as K, M, B or T with the format ("0.#": 1,250 is "1.3K"); below a thousand the
+        /// value as it is.
+        /// </summary>
+        public static string ToShortNotation(this long value, string format = "0.##")
+        {
+            var scaled = (decimal) value;
+            var suffix = 0;
+            while (suffix < Suffixes.Length - 1 && Math.Abs(scaled) >= 1000)
+            {
+                scaled /= 1000;
+                suffix++;
+            }
+            return scaled.ToString(format, CultureInfo.InvariantCulture) + Suffixes[suffix];
+        }
+
+        public static string ToShortNotation(this double value, string format = "0.##") =>
+            ToShortNotation((long) Math.Round(value), format);
 
         private static int Digits(long value) => Math.Abs(value).ToString(CultureInfo.InvariantCulture).Length;
 

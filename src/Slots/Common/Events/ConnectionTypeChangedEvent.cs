@@ -1,0 +1,9 @@
+namespace Slots.Common.Events
+{
+    /// <summary>
+    /// Sent when the device's network connection changes.
+    /// </summary>
+    public class ConnectionTypeChangedEvent
+    {
+    }
+}

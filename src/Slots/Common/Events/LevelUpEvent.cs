@@ -1,0 +1,9 @@
+namespace Slots.Common.Events
+{
+    /// <summary>
+    /// Sent when the player reaches a new level.
+    /// </summary>
+    public class LevelUpEvent
+    {
+    }
+}
