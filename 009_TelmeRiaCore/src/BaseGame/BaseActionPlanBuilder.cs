@@ -8,7 +8,6 @@ using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Graphics;
 using Monosyne.Graphics.Primitives;
-using Monosyne.Logging;
 using Monosyne.Polyline;
 using Monosyne.Utils.Converter;
 using TelmeRia.Core;

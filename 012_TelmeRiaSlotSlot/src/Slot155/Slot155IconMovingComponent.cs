@@ -76,7 +76,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System;
 using Monosyne.Audio;
-using Monosyne.Pools;
 using XLog;
 
 namespace TelmeRia.Slot.Slot.Slot155

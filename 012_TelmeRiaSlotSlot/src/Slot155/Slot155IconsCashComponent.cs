@@ -46,7 +46,6 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Content;
 using Monosyne.Core;
-using Monosyne.Pools;
 using Monosyne.SceneManager;
 using Monosyne.SceneManager.HL;
 using Monosyne.Scene.V2;

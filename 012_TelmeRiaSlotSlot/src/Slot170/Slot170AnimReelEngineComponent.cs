@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot137;
-using Monosyne.Utils.Extensions;
 using System.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot170

@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;
 using TelmeRia.Slot.SlotCommon.Slot171;
-using Monosyne.Actions.Action;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;

@@ -15,7 +15,6 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot49;
 using TelmeRia.Slot.Utils;
 using Monosyne.Actions;
-using Monosyne.Actions.Action;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Events;

@@ -22,7 +22,6 @@ using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Contrib.Easing;
 using Monosyne.Ext;
-using Monosyne.Logging;
 using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
 using Monosyne.Tools;

@@ -1,4 +1,3 @@
-using Monosyne.ReadOnlyStructures;
 
 namespace TelmeRia.Slot.SlotCommon
 {

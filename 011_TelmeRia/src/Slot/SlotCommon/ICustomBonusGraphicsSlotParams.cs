@@ -1,5 +1,3 @@
-using Monosyne.ReadOnlyStructures;
-using Monosyne.ReadOnlyStructures.ReadOnlyR2D;
 using System.Collections.Generic;
 
 namespace TelmeRia.Slot.SlotCommon

@@ -7,7 +7,6 @@ using TelmeRia.Slot.Components.InnerJackpot;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Shared.Slot.Events;
 using Slots.Common;
-using Monosyne.Utils.Extensions;
 using Slots.Common.API.Model.Machine;
 using Monosyne.Ext;
 

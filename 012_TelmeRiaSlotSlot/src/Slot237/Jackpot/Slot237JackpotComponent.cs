@@ -10,7 +10,6 @@ using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
-using Monosyne.Utils.Extensions;
 using Slots.Common.ShiftedCounter;
 
 namespace TelmeRia.Slot.Slot.Slot237.Jackpot

@@ -14,7 +14,6 @@ using Monosyne;
 using Monosyne.Events;
 using Monosyne.Ext.Utils;
 using Monosyne.Input;
-using Monosyne.Utils.Extensions;
 using Slots.Common;
 using SlotEvents = TelmeRia.Shared.Slot.Events.SlotEvents;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;

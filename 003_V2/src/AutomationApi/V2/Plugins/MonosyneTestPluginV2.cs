@@ -6,7 +6,6 @@ using HttpListener.Contract;
 using HttpListener.Contract.HttpCommands;
 using HttpServer.HttpCommands;
 using Monosyne;
-using Monosyne.Logging;
 
 namespace AutomationApi.V2.Plugins
 {

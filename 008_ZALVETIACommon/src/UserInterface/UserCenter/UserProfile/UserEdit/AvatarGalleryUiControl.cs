@@ -4,7 +4,6 @@ namespace ZALVETIA.Common.UserInterface.UserCenter.UserProfile.UserEdit
     using Slots.Common.Screen;
     using Monosyne.Utils;
     using Monosyne.Fsm;
-    using Monosyne.Logging;
     using Monosyne.Tools.InversionOfControl;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Attributes;
