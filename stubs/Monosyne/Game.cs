@@ -7,6 +7,7 @@ using Monosyne.Components;
 using Monosyne.Graphics;
 using Monosyne.Graphics.States;
 using Monosyne.Platform;
+using Monosyne.Threading;
 
 namespace Monosyne
 {
@@ -124,9 +125,11 @@ namespace Monosyne
             return true;
         }
 
-        /// <summary>Runs one frame: advances the time, updates the components and raises the frame pulse.</summary>
+        /// <summary>Runs one frame: runs the work queued to the game thread, advances the time, updates the
+        /// components and raises the frame pulse.</summary>
         public void Tick(TimeSpan elapsed)
         {
+            (Platform?.GameThreadEnvironment.SynchronizationContext as FrameLoopSynchronizationContext)?.RunQueued();
             elapsed = TimeSpan.FromTicks((long) (elapsed.Ticks * TimeScale));
             GameTime = new GameTime(GameTime.TotalTime + elapsed, elapsed);
             foreach (var component in _components.ToArray())

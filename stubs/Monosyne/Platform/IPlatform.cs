@@ -1,8 +1,9 @@
 // Stand-in for the engine's Monosyne.Platform.IPlatform: what the platform gives the game (view, input,
-// graphics device, device info).
+// graphics device, device info) and the threads it runs work on.
 using Monosyne.Device;
 using Monosyne.Graphics;
 using Monosyne.Input;
+using Monosyne.Threading;
 
 namespace Monosyne.Platform
 {
@@ -17,5 +18,11 @@ namespace Monosyne.Platform
         IGraphicsDevice GraphicsDevice { get; }
 
         IDeviceInfo DeviceInfo { get; }
+
+        /// <summary>The frame loop's thread.</summary>
+        IThreadEnvironment GameThreadEnvironment { get; }
+
+        /// <summary>The platform's main (UI) thread.</summary>
+        IThreadEnvironment MainThreadEnvironment { get; }
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the engine's Android platform: a game view of the options' screen, a touch panel fed by
-// whoever plays the user, and a graphics device that draws nothing.
+// whoever plays the user, and a graphics device that draws nothing. The thread that makes it (the activity's)
+// is both its main thread and its game thread: work for either waits for the next frame of the game loop.
 using Monosyne.Device;
 using Monosyne.Graphics;
 using Monosyne.Input;
+using Monosyne.Threading;
 
 namespace Monosyne.Platform.Android
 {
@@ -13,6 +15,8 @@ namespace Monosyne.Platform.Android
             Activity = activity;
             Options = options;
             GameView = new GameView(options.DisplayMode);
+            var thread = System.Environment.CurrentManagedThreadId;
+            GameThreadEnvironment = new ThreadEnvironment(new FrameLoopSynchronizationContext(thread), thread);
         }
 
         public AndroidActivity Activity { get; }
@@ -28,5 +32,9 @@ namespace Monosyne.Platform.Android
         public IGraphicsDevice GraphicsDevice { get; } = new GraphicsDevice();
 
         public IDeviceInfo DeviceInfo { get; } = new AndroidDeviceInfo();
+
+        public IThreadEnvironment GameThreadEnvironment { get; }
+
+        public IThreadEnvironment MainThreadEnvironment => GameThreadEnvironment;
     }
 }
