@@ -21,6 +21,7 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using XLog;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot153.FreeSpins
 {

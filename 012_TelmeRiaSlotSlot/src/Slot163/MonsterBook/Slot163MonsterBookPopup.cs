@@ -26,6 +26,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Extensions;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Utils;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot163.MonsterBook
 {

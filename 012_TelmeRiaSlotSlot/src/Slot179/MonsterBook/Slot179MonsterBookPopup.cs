@@ -20,6 +20,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Utils;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 {

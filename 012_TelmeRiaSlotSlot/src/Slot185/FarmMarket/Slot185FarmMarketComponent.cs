@@ -17,6 +17,7 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Scene.Resources.Slot;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
 {

@@ -4,6 +4,7 @@ using TelmeRia.Slot.BoardGame;
 using TelmeRia.Slot.SlotMarket;
 using Slots.Common.API.Model.Machine;
 using XLog;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot200.Monopoly
 {

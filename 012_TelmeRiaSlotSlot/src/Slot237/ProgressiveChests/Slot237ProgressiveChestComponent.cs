@@ -25,6 +25,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot237.ProgressiveChests {
 	/// <summary>

@@ -8,6 +8,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
 using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Components.FeatureBet
 {

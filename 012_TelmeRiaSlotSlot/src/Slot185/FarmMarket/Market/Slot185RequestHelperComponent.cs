@@ -16,6 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Market
     using Utils;
 
     using XLog;
+    using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
     /// <summary>
     /// Tracks the farm card prices from the first book page and updates them from each collect

@@ -121,9 +121,9 @@ namespace TelmeRia.Shared.Slot.Events
         /// </summary>
         public class ProgressiveBonusCompleted
         {
-            public StartGameResponse StartGame { get; }
+            public Slots.Common.API.Model.Machine.StartGameResponse StartGame { get; }
 
-            public ProgressiveBonusCompleted(StartGameResponse startGame = null)
+            public ProgressiveBonusCompleted(Slots.Common.API.Model.Machine.StartGameResponse startGame = null)
             {
                 StartGame = startGame;
             }
@@ -131,10 +131,10 @@ namespace TelmeRia.Shared.Slot.Events
 
         public class ProgressiveBonusFinished
         {
-            public StartGameResponse StartGame { get; }
+            public TelmeRia.Core.ReelNetAPI.StartGameResponse StartGame { get; }
             public MinigameStartParams StartParams { get; }
 
-            public ProgressiveBonusFinished(StartGameResponse startGame, MinigameStartParams startParams)
+            public ProgressiveBonusFinished(TelmeRia.Core.ReelNetAPI.StartGameResponse startGame, MinigameStartParams startParams)
             {
                 StartGame = startGame;
                 StartParams = startParams;
@@ -158,9 +158,9 @@ namespace TelmeRia.Shared.Slot.Events
 
         public class StartGameReceived
         {
-            public StartGameResponse StartGame { get; }
+            public TelmeRia.Core.ReelNetAPI.StartGameResponse StartGame { get; }
 
-            public StartGameReceived(StartGameResponse startGame)
+            public StartGameReceived(TelmeRia.Core.ReelNetAPI.StartGameResponse startGame)
             {
                 StartGame = startGame;
             }
