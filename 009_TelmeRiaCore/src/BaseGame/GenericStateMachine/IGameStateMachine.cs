@@ -25,7 +25,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
     public interface IGameStateMachineAdapter
     {
-        IGameStateMachine<SpinResponse> GetGameStateMachineAdapter();
+        GameStateMachine.IGameStateMachine<SpinResponse> GetGameStateMachineAdapter();
     }
 
     /// <summary>
