@@ -1,4 +1,9 @@
-// Stand-in for the engine's Monosyne.Scene.V3.SoundPlayerNode: a node that plays a sound; it plays nothing.
+// Stand-in for the engine's Monosyne.Scene.V3.SoundPlayerNode: a node that plays a sound through its player; no
+// sound is heard.
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.AudioPlayers;
+
 namespace Monosyne.Scene.V3
 {
     public class SoundPlayerNode : AbstractNode
@@ -7,16 +12,15 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public void Play()
-        {
-        }
+        public AbstractPlayer Player { get; } = new SilentPlayer();
 
-        public void PlaySound()
-        {
-        }
+        public bool Play() => Player.Play();
 
-        public void Stop()
-        {
-        }
+        public void PlaySound() => Player.Play();
+
+        public void Stop() => Player.Stop();
+
+        /// <summary>An action that plays the sound; the sounds here last no time, so it ends as it starts.</summary>
+        public AbstractIntervalAction GetPlaySoundAnimation() => new FuncIntervalAction(() => Play());
     }
 }
