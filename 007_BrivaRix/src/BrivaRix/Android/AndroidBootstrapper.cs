@@ -18,6 +18,7 @@ using Slots.Android.Common.Share;
 using Slots.Common;
 using Slots.Common.AdExchange;
 using Slots.Common.Analytics.EventStreaming;
+using Slots.Common.Authentication.Flow;
 using Slots.Common.Common;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Content;

@@ -14,6 +14,7 @@ using Core.Http;
 using Core.Network;
 using Core.Storage;
 using Core.Threading;
+using Monosyne.Threading;
 using ZALVETIA.Common.Analytics;
 using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.Utils;

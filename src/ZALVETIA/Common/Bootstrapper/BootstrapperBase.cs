@@ -6,11 +6,13 @@ using Core.Cache;
 using Core.Http;
 using Monosyne;
 using Slots.Common;
+using Slots.Common.Analytics.EventStreaming;
+using Slots.Common.Analytics.EventStreaming.Loading;
 using Slots.Common.Config;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
 using Telrania.Serialization;
-using TelmeRia.Slot.BootstrapperModules;
+using XLog;
 using ZALVETIA.Common.Utils;
 
 namespace ZALVETIA.Common.Bootstrapper
@@ -22,6 +24,8 @@ namespace ZALVETIA.Common.Bootstrapper
     /// </summary>
     public abstract class BootstrapperBase : IDisposable
     {
+        protected static readonly Logger Log = LogManager.Default.GetLogger(nameof(BootstrapperBase));
+
         private readonly EarlyBootstrapper _earlyBootstrapper;
 
         protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
@@ -75,7 +79,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterInstance(this).As<BootstrapperBase>().ExternallyOwned();
             builder.RegisterInstance(game.ApplicationExit).As<IApplicationExit>().ExternallyOwned();
             builder.RegisterInstance(DynamicConfig).AsSelf().ExternallyOwned();
-            builder.RegisterInstance(GetPlatformType());
+            var platformType = GetPlatformType();
+            builder.Register(c => platformType);
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<JsonDtoFormatter>().As<IDtoFormatter>().SingleInstance();
             // The client libraries keep their files in the key-value storage folder.
@@ -85,6 +90,10 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<HttpClientHandlerFactory>().As<IHttpMessageHandlerFactory>();
             builder.RegisterType<HttpClientFactory>().SingleInstance();
             builder.Register(c => new CacheManager(Path.Combine(_earlyBootstrapper.GetGameDir(), "Cache"))).SingleInstance();
+            builder.RegisterType<UserSettings>().SingleInstance();
+            builder.RegisterType<GlobalClientSettings>().SingleInstance();
+            builder.RegisterType<LoadingFunnelIdProvider>().SingleInstance();
+            builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
         }
 
         /// <summary>
@@ -100,8 +109,7 @@ namespace ZALVETIA.Common.Bootstrapper
         /// </summary>
         protected virtual void RegisterPlatformModules(ContainerBuilder builder, BrivaRixGame game)
         {
-            builder.RegisterModule(new SlotsBaseModule());
-            builder.RegisterModule(new SlotBuildersModule());
+            // SlotsBaseModule and SlotBuildersModule are registered here once the slot machines compile.
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stands in for Android.App.AlertDialog: a dialog with a title, a message and buttons. Once shown it waits for the
+// Stands in for Android.App.AlertDialog: a dialog with a title, a message, a view and buttons. Once shown it waits for the
 // user: a click on a button (GetButton(...).PerformClick()) or a cancel tells its listeners and closes it.
 using System.Collections.Generic;
 using Android.Content;
@@ -18,6 +18,8 @@ namespace Android.App
         public bool Cancelable { get; private set; } = true;
 
         public bool IsShowing { get; private set; }
+
+        public Android.Views.View View { get; private set; }
 
         public void Show() => IsShowing = true;
 
@@ -46,6 +48,8 @@ namespace Android.App
             public Builder SetMessage(string message) { _dialog.Message = message; return this; }
 
             public Builder SetCancelable(bool cancelable) { _dialog.Cancelable = cancelable; return this; }
+
+            public Builder SetView(Android.Views.View view) { _dialog.View = view; return this; }
 
             public Builder SetPositiveButton(string text, IDialogInterfaceOnClickListener listener) => SetButton(DialogButtonType.Positive, text, listener);
 

@@ -57,7 +57,7 @@ namespace BrivaRix.Android.Common.CompositionModules
 
         protected virtual void RegisterSettings(ContainerBuilder builder)
         {
-            builder.RegisterType<AppBoyNotificationSettings>()
+            builder.RegisterType<Notifications.AndroidAppBoyNotificationSettings>()
                 .As<PushNotificationSettings>()
                 .SingleInstance();
         }

@@ -1,6 +1,6 @@
 using Autofac;
 
-namespace ZALVETIA.Common.Notifications
+namespace ZALVETIA.Common.BootstrapperModules
 {
     /// <summary>
     /// Registers the notification services: the local ones, then the platform's Appboy push
