@@ -39,6 +39,7 @@ namespace BrivaRix.Tests.Zalvetia
         public async Task ACollectedCrashIsKeptUntilTheSenderTakesIt()
         {
             var storage = NewStorage();
+            AppCenterCrashSender.LogsUrl = "http://127.0.0.1:9/logs";
             var handler = new Handler { Status = HttpStatusCode.ServiceUnavailable };
             var info = new CrashPlatformInfo { AppVersion = "4.10.1", Model = "Pixel" };
             var collector = CrashCollector.Init(storage, new PlatformInfoWriter(info), new AppCenterCrashSender("secret", () => new HttpClient(handler)))

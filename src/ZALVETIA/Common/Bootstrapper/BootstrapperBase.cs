@@ -8,6 +8,7 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Loading;
+using Slots.Common.Authentication.Flow;
 using Slots.Common.Config;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
@@ -31,17 +32,11 @@ namespace ZALVETIA.Common.Bootstrapper
         protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
         {
             _earlyBootstrapper = earlyBootstrapper;
-            DynamicConfig = new DynamicConfig(File.ReadAllText(Path.Combine(earlyBootstrapper.GetGameDir(), DynamicConfigFileName)));
         }
-
-        /// <summary>
-        /// The game's settings (server addresses among them), a JSON file in the game folder.
-        /// </summary>
-        public const string DynamicConfigFileName = "dynamic_config.json";
 
         public IContainer Container { get; private set; }
 
-        public DynamicConfig DynamicConfig { get; }
+        public DynamicConfig DynamicConfig => _earlyBootstrapper.DynamicConfig;
 
         public ILantavexDeviceInfo DeviceInfo => _earlyBootstrapper.DeviceInfo;
 
@@ -94,6 +89,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<GlobalClientSettings>().SingleInstance();
             builder.RegisterType<LoadingFunnelIdProvider>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
+            builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using XLog.Categories;
 using XLog.Formatters;
 using XLog.Targets;
 using ZALVETIA.Common.Analytics;
+using ZALVETIA.Common.Analytics.CrashSender;
 
 namespace ZALVETIA.Common.Bootstrapper
 {
@@ -52,6 +53,17 @@ namespace ZALVETIA.Common.Bootstrapper
         public IDeepLinkHandler DeepLinkHandler { get; private set; }
 
         /// <summary>
+        /// The game's settings (server addresses among them), a JSON file in the game folder, read
+        /// when first asked for.
+        /// </summary>
+        public const string DynamicConfigFileName = "dynamic_config.json";
+
+        private DynamicConfig _dynamicConfig;
+
+        public DynamicConfig DynamicConfig =>
+            _dynamicConfig ?? (_dynamicConfig = new DynamicConfig(File.ReadAllText(Path.Combine(GetGameDir(), DynamicConfigFileName))));
+
+        /// <summary>
         /// Builds the HTTP clients used before the container exists (crash sending).
         /// </summary>
         public abstract Func<HttpClient> EarlyHttpClientFactory { get; }
@@ -71,11 +83,12 @@ namespace ZALVETIA.Common.Bootstrapper
 
         /// <summary>
         /// Platform tools first, so logging and crash reporting find their folders; then the
-        /// log targets.
+        /// log targets. Crash reports go to the log address of the settings.
         /// </summary>
         public void Initialize(IDeepLinkHandler deepLinkHandler)
         {
             DeepLinkHandler = deepLinkHandler;
+            AppCenterCrashSender.LogsUrl = DynamicConfig.GetValueSafe<string>(AppCenterCrashSender.LogsUrlKey);
             PlatformToolsInitialize();
             LoggingInitialize();
         }

@@ -1,16 +1,19 @@
 using Autofac;
+using Slots.Common.Notifications.Remote;
 
 namespace ZALVETIA.Common.BootstrapperModules
 {
     /// <summary>
-    /// Registers the notification services: the local ones, then the platform's Appboy push
-    /// services, which each platform supplies.
+    /// Registers the notification services: the local ones, who the player is to the push
+    /// service and its analytics, then the platform's Appboy push services.
     /// </summary>
     public abstract class NotificationsModule : Module
     {
         protected override void Load(ContainerBuilder builder)
         {
             RegisterLocal(builder);
+            builder.RegisterType<PushUserInfo>().SingleInstance();
+            builder.RegisterType<PushNotificationAnalytics>().As<IPushNotificationAnalytics>().SingleInstance();
             RegisterAppboyPlatform(builder);
         }
 

@@ -9,11 +9,20 @@ namespace ZALVETIA.Common.Analytics.CrashSender
 {
     /// <summary>
     /// Sends crash reports to App Center's log ingestion: the error log, and the description as a
-    /// text attachment of that error.
+    /// text attachment of that error. Without a log address nothing is sent and the reports stay.
     /// </summary>
     public class AppCenterCrashSender : ICrashSender
     {
-        public const string LogsUrl = "https://in.appcenter.ms/logs?Api-Version=1.0.0";
+        /// <summary>
+        /// The setting of dynamic_config.json that holds the log address.
+        /// </summary>
+        public const string LogsUrlKey = "servers:crash_logs_url";
+
+        /// <summary>
+        /// The log address; the early bootstrapper sets it from the settings before crash
+        /// reporting starts.
+        /// </summary>
+        public static string LogsUrl { get; set; }
 
         readonly string _appSecret;
         readonly Func<HttpClient> _httpClientFactory;
@@ -29,6 +38,12 @@ namespace ZALVETIA.Common.Analytics.CrashSender
 
         public async Task<bool> SendAsync(CrashReport report)
         {
+            var logsUrl = LogsUrl;
+            if (string.IsNullOrEmpty(logsUrl))
+            {
+                return false;
+            }
+
             CrashSending?.Invoke(report.Id);
 
             var logs = new JArray { report.Log };
@@ -47,7 +62,7 @@ namespace ZALVETIA.Common.Analytics.CrashSender
             }
 
             using (var client = _httpClientFactory())
-            using (var request = new HttpRequestMessage(HttpMethod.Post, LogsUrl))
+            using (var request = new HttpRequestMessage(HttpMethod.Post, logsUrl))
             {
                 request.Headers.Add("App-Secret", _appSecret);
                 request.Headers.Add("Install-ID", _installId);
