@@ -1,0 +1,135 @@
+// Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
+// (user service, login tracking, maintenance status) and logs each request with its answer.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+    public class LoopbackGameServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+
+        /// <summary>Listens on 127.0.0.1 at the port; 0 takes a free one.</summary>
+        public LoopbackGameServer(int port = 0)
+        {
+            Port = port != 0 ? port : FreePort();
+            _listener.Prefixes.Add($"http://127.0.0.1:{Port}/");
+        }
+
+        public int Port { get; }
+
+        /// <summary>The address the client's settings point at.</summary>
+        public string Address => $"http://127.0.0.1:{Port}/";
+
+        public UserAccounts Users { get; } = new UserAccounts();
+
+        /// <summary>While set and ahead of now, the servers are in maintenance until then.</summary>
+        public DateTime? MaintenanceUntil { get; set; }
+
+        public Action<string> Log { get; set; } = Console.WriteLine;
+
+        public void Start()
+        {
+            _listener.Start();
+            Log($"GameServer: listening on {Address}");
+            Task.Run(Serve);
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint) probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private async Task Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext http;
+                try
+                {
+                    http = await _listener.GetContextAsync();
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Answer(http));
+            }
+        }
+
+        private void Answer(HttpListenerContext http)
+        {
+            var request = http.Request;
+            Reply reply;
+            try
+            {
+                reply = Route(request.HttpMethod, request.Url.AbsolutePath, request.Headers["sessionToken"], ReadBody(request));
+            }
+            catch (JsonException e)
+            {
+                reply = Reply.Error(400, -1, "Body is not JSON: " + e.Message);
+            }
+
+            Log($"GameServer: {request.HttpMethod} {request.Url.PathAndQuery} -> {reply.Status}");
+            var bytes = Encoding.UTF8.GetBytes(reply.BodyText);
+            var response = http.Response;
+            response.StatusCode = reply.Status;
+            response.ContentType = "application/json; charset=utf-8";
+            foreach (var header in reply.Headers) response.Headers[header.Key] = header.Value;
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        private Reply Route(string method, string path, string sessionToken, JsonObject body)
+        {
+            switch (method + " " + path.TrimEnd('/'))
+            {
+                case "POST /mobile-user-registration-service/registration/android":
+                    return Users.RegisterAndroid(body);
+                case "POST /login-service/v2/login":
+                    return Users.Login(body);
+                case "POST /login-service/v2/refresh":
+                    return Users.Refresh(body);
+                case "GET /login-service/me":
+                    return Users.Me(sessionToken);
+                case "POST /login-tracking-service/public/v2/track/android":
+                    return Users.TrackLogin(body);
+                case "GET /maintenance/status":
+                    return MaintenanceStatus();
+            }
+            return Reply.Error(404, 404, $"No route {method} {path}");
+        }
+
+        private Reply MaintenanceStatus()
+        {
+            var secondsLeft = MaintenanceUntil.HasValue ? (int) Math.Ceiling((MaintenanceUntil.Value - DateTime.UtcNow).TotalSeconds) : 0;
+            return Reply.Ok(new JsonObject { ["maintenanceMode"] = secondsLeft > 0, ["secondsLeft"] = Math.Max(0, secondsLeft) });
+        }
+
+        private static JsonObject ReadBody(HttpListenerRequest request)
+        {
+            if (!request.HasEntityBody) return null;
+            using (var reader = new StreamReader(request.InputStream, request.ContentEncoding))
+            {
+                var text = reader.ReadToEnd();
+                return string.IsNullOrWhiteSpace(text) ? null : JsonNode.Parse(text) as JsonObject;
+            }
+        }
+    }
+}
