@@ -1,0 +1,99 @@
+// Plays Android's part for the app: the app's data folders, its manifest (the application class and the launcher
+// activity, found by their attributes as Android finds them), the lifecycle calls and the frame loop.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Monosyne.Platform.Android;
+
+namespace AndroidHost
+{
+    public class AndroidDevice
+    {
+        /// <summary>Time between two frames of the loop.</summary>
+        public static readonly TimeSpan FrameTime = TimeSpan.FromMilliseconds(16);
+
+        private readonly Assembly _app;
+        private readonly Action<string> _log;
+        private readonly Instrumentation _instrumentation = new Instrumentation();
+
+        public AndroidDevice(Assembly app, Action<string> log)
+        {
+            _app = app;
+            _log = log;
+        }
+
+        public Application Application { get; private set; }
+
+        public AndroidActivity Activity { get; private set; }
+
+        /// <summary>
+        /// Gives the app its own data folder, as Android gives each app one: .NET's personal folder (the app's files,
+        /// its game folder) is Documents under the home folder, its application data folder the config folder.
+        /// </summary>
+        public static string UseDataDir(string dataDir)
+        {
+            Environment.SetEnvironmentVariable("HOME", dataDir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dataDir, ".config"));
+            Directory.CreateDirectory(Path.Combine(dataDir, ".config"));
+            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
+            return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        }
+
+        /// <summary>Starts the app as the launcher does: its application, then its launcher activity created,
+        /// started and resumed.</summary>
+        public void Launch()
+        {
+            var applicationType = _app.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null
+                                                              && typeof(Application).IsAssignableFrom(t));
+            var activityType = _app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+
+            _log($"creating the application {applicationType.FullName}");
+            Application = (Application) Activator.CreateInstance(applicationType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            _instrumentation.CallApplicationOnCreate(Application);
+
+            _log($"creating the launcher activity {activityType.FullName}");
+            Activity = (AndroidActivity) Activator.CreateInstance(activityType);
+            Activity.Intent = new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
+            _instrumentation.CallActivityOnCreate(Activity, null);
+            _log("activity created; starting");
+            _instrumentation.CallActivityOnStart(Activity);
+            _log("activity started; resuming");
+            _instrumentation.CallActivityOnResume(Activity);
+            _log("activity resumed");
+        }
+
+        /// <summary>Runs the engine's frame loop until done says so or the time is out; true when done.</summary>
+        public bool RunFrames(Func<bool> done, TimeSpan timeout)
+        {
+            var clock = Stopwatch.StartNew();
+            var last = clock.Elapsed;
+            while (!done())
+            {
+                if (clock.Elapsed > timeout) return false;
+                Thread.Sleep(FrameTime);
+                var now = clock.Elapsed;
+                Activity.Game?.Tick(now - last);
+                last = now;
+            }
+            return true;
+        }
+
+        /// <summary>Closes the app as leaving it does: its activity paused, stopped and destroyed.</summary>
+        public void Close()
+        {
+            _log("pausing the activity");
+            _instrumentation.CallActivityOnPause(Activity);
+            _log("stopping the activity");
+            _instrumentation.CallActivityOnStop(Activity);
+            _log("destroying the activity");
+            _instrumentation.CallActivityOnDestroy(Activity);
+            _log("activity destroyed");
+        }
+    }
+}
