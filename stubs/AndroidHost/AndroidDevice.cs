@@ -1,8 +1,7 @@
-// Plays Android's part for the app: the app's data folders, its manifest (the application class and the launcher
+// Plays Android's part inside the app's process: the app's manifest (the application class and the launcher
 // activity, found by their attributes as Android finds them), the lifecycle calls and the frame loop.
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -32,19 +31,6 @@ namespace AndroidHost
 
         public AndroidActivity Activity { get; private set; }
 
-        /// <summary>
-        /// Gives the app its own data folder, as Android gives each app one: .NET's personal folder (the app's files,
-        /// its game folder) is Documents under the home folder, its application data folder the config folder.
-        /// </summary>
-        public static string UseDataDir(string dataDir)
-        {
-            Environment.SetEnvironmentVariable("HOME", dataDir);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dataDir, ".config"));
-            Directory.CreateDirectory(Path.Combine(dataDir, ".config"));
-            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
-            return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-        }
-
         /// <summary>Starts the app as the launcher does: its application, then its launcher activity created,
         /// started and resumed.</summary>
         public void Launch()
@@ -61,6 +47,8 @@ namespace AndroidHost
             Activity = (AndroidActivity) Activator.CreateInstance(activityType);
             Activity.Intent = new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
             _instrumentation.CallActivityOnCreate(Activity, null);
+            // The main thread's looper from here on: what the app posts to its main thread runs in the frame loop.
+            SynchronizationContext.SetSynchronizationContext(Activity.Platform.MainThreadEnvironment.SynchronizationContext);
             _log("activity created; starting");
             _instrumentation.CallActivityOnStart(Activity);
             _log("activity started; resuming");
@@ -91,7 +79,7 @@ namespace AndroidHost
             _instrumentation.CallActivityOnPause(Activity);
             _log("stopping the activity");
             _instrumentation.CallActivityOnStop(Activity);
-            _log("destroying the activity");
+            _log(AppProcess.Destroying);
             _instrumentation.CallActivityOnDestroy(Activity);
             _log("activity destroyed");
         }

@@ -1,0 +1,44 @@
+// The app's process on this machine: the launcher activity launched, the frame loop run until the lobby shows,
+// then the activity closed, each stage logged.
+using System;
+using System.Reflection;
+
+namespace AndroidHost
+{
+    public static class AppProcess
+    {
+        public const string LobbyShown = "the lobby is shown";
+        public const string Destroying = "destroying the activity";
+        public const string Crashed = "the app crashed";
+
+        public static int Run(TimeSpan timeout)
+        {
+            var device = new AndroidDevice(Assembly.Load(new AssemblyName("BrivaRix")), Log);
+            try
+            {
+                Log($"game folder {Environment.GetFolderPath(Environment.SpecialFolder.Personal)}");
+                device.Launch();
+                Log("running the frame loop until the lobby shows");
+                if (!device.RunFrames(() => Lobby.IsShown(device.Activity), timeout))
+                {
+                    Log($"the lobby did not show within {timeout.TotalSeconds:0} s");
+                    return 1;
+                }
+                Log(LobbyShown);
+                device.Close();
+            }
+            catch (Exception e)
+            {
+                Log(Crashed + ": " + e);
+                return 1;
+            }
+            Log("the app ended");
+            return 0;
+        }
+
+        private static void Log(string message)
+        {
+            Console.WriteLine("AndroidHost[app]: " + message);
+        }
+    }
+}
