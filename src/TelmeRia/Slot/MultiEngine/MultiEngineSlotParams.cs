@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Ext;
+using ReelsEngine;
+using ReelsEngine.V2ToV3Migration;
+using TelmeRia.PririTix;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.MultiEngine
+{
+    /// <summary>
+    /// Parameters of a slot that runs several reel engines: Params[i] and ReelMappings[i] describe engine i.
+    /// Both are filled by DefineSlotParams and DefineMapReels when the object is built through
+    /// PostConstructionFactory, so that they may read what the subclass constructor has set.
+    /// </summary>
+    public abstract class MultiEngineSlotParams : DefaultGraphicsSlotParams, IPostConstruction
+    {
+        public List<IGraphicsSlotParams> Params { get; } = new List<IGraphicsSlotParams>();
+
+        public List<MultiEngineReelMapping> ReelMappings { get; } = new List<MultiEngineReelMapping>();
+
+        /// <summary>
+        /// Filled by CreateIconEnumerator, one per engine.
+        /// </summary>
+        public ReadOnlyCollection<IIconEnumerator> MultiIconEnumerators { get; protected set; }
+
+        /// <summary>
+        /// Filled by CreateReelConfig, one per engine.
+        /// </summary>
+        public ReadOnlyCollection<IReelsConfig> MultiReelConfigs { get; protected set; }
+
+        /// <summary>
+        /// Size of the whole field of the spin response that the engines share.
+        /// </summary>
+        protected abstract Size ViewReelsSize { get; }
+
+        /// <summary>
+        /// A negative count stands for the matching side of ViewReelsSize, taken at post-construction.
+        /// </summary>
+        protected MultiEngineSlotParams(int reelCount, int lineCount)
+        {
+            ReelCount = reelCount;
+            LineCount = lineCount;
+        }
+
+        public void PostConstruction()
+        {
+            if (ReelCount < 0)
+                ReelCount = ViewReelsSize.Width;
+            if (LineCount < 0)
+                LineCount = ViewReelsSize.Height;
+
+            DefineSlotParams();
+            DefineMapReels();
+        }
+
+        protected abstract void DefineSlotParams();
+
+        protected abstract void DefineMapReels();
+
+        /// <summary>
+        /// Creates the icon enumerator of every engine into MultiIconEnumerators; the single result is null.
+        /// </summary>
+        public override IIconEnumerator CreateIconEnumerator()
+        {
+            MultiIconEnumerators = Params
+                .Select((p, engineIndex) => CreateIconEnumerator(engineIndex, p.ReelCount, p.LineCount))
+                .ToList().AsReadOnly();
+            return null;
+        }
+
+        protected virtual IIconEnumerator CreateIconEnumerator(int engineIndex, int slotColumns, int slotRows)
+        {
+            return new DefaultIconEnumerator(slotColumns, slotRows);
+        }
+
+        /// <summary>
+        /// Creates the reels config of every engine into MultiReelConfigs; the single result is null.
+        /// Engine i lies in the icons holder named by its convention's IconsHolderName formatted with i; the
+        /// cell size is the distance between the holder's start and end markers spread over the gaps, or the
+        /// end marker's own size on a side of one cell.
+        /// </summary>
+        public override IReelsConfig CreateReelConfig(GameComponent so)
+        {
+            var multiReelConfigs = new List<IReelsConfig>(Params.Count);
+            for (var engineIndex = 0; engineIndex < Params.Count; engineIndex++)
+            {
+                var gfxParams = Params[engineIndex];
+                var iconsHolder = so.BfSearch(string.Format(gfxParams.ResourceConvention.IconsHolderName, engineIndex));
+                var slotStart = iconsHolder.BfSearch(string.Format(gfxParams.ResourceConvention.SlotStartHolderName, engineIndex));
+                var slotEnd = iconsHolder.BfSearch(string.Format(gfxParams.ResourceConvention.SlotEndHolderName, engineIndex));
+
+                var horizontalDelta = gfxParams.ReelCount == 1
+                    ? slotEnd.GetSize().Width
+                    : (slotEnd.GetTransformModel().Position.X - slotStart.GetTransformModel().Position.X) / (gfxParams.ReelCount - 1);
+                var verticalDelta = gfxParams.LineCount == 1
+                    ? slotEnd.GetSize().Height
+                    : (slotEnd.GetTransformModel().Position.Y - slotStart.GetTransformModel().Position.Y) / (gfxParams.LineCount - 1);
+
+                multiReelConfigs.Add(CreateReelsConfig(engineIndex, iconsHolder, new Vector2D(horizontalDelta, verticalDelta), gfxParams));
+            }
+
+            MultiReelConfigs = multiReelConfigs.AsReadOnly();
+            return null;
+        }
+
+        /// <summary>
+        /// The engine's grid starts at its icons holder and spans its reels and lines in cells of symbolSize.
+        /// </summary>
+        protected virtual DefaultReelsConfig CreateReelsConfig(int engineIndex, GameComponent iconHolder, Vector2D symbolSize, IGraphicsSlotParams currentParams)
+        {
+            return new DefaultReelsConfig(
+                new Vector2D(iconHolder.GetTransformModel().Position),
+                new Vector2D(symbolSize.X * currentParams.ReelCount, symbolSize.Y * currentParams.LineCount),
+                symbolSize, currentParams.ReelCount, currentParams.LineCount);
+        }
+    }
+}
