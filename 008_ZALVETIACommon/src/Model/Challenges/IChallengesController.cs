@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Challenges;
 using ZALVETIA.Common.Model.Challenges.Features;
-using ZALVETIA.Common.UI.Model.NavigationManager;
 
 namespace ZALVETIA.Common.Model.Challenges
 {

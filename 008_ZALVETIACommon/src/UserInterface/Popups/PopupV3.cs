@@ -1,6 +1,5 @@
 using System;
 using Slots.Common;
-using ZALVETIA.Common.Model.SceneBehaviors;
 using Slots.Common.Navigation;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;

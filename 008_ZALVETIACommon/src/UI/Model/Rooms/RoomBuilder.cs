@@ -7,7 +7,6 @@ using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
 using ZALVETIA.Common.UI.UserInterface.Lobby.Items.BindingModels;
 using XLog;
-using ZALVETIA.Common.Model.Lobby;
 using Slots.Common.API.Model;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using Slots.Common.Screen;

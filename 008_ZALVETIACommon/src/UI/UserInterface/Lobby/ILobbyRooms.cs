@@ -1,6 +1,5 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using static ZALVETIA.Common.UI.LayoutConstants;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby
 {

@@ -1,6 +1,5 @@
 namespace ZALVETIA.Common.UI.UserInterface.Maze
 {
-    using static ZALVETIA.Common.UI.LayoutConstants;
 
     /// <summary>
     /// Limits on how many craft icons can be shown in each maze prize area.

@@ -2,28 +2,15 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Effects.FlyCoins;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using ZALVETIA.Common.UI.Common.Enums;
-using ZALVETIA.Common.UI.Services.Ui;
-using ZALVETIA.Common.UI.UserInterface.Popup2;
-using Slots.Common.Audio;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.Utils.Dispatchers;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Services.MemoryBoardGame;
-using ZALVETIA.Common.UI.Services.Meta;
-using ZALVETIA.Common.UI.Factory.Meta;
-using ZALVETIA.Common.UI.ResourceHolders;
-using ZALVETIA.Common.UI.UserInterface.Meta.PrizeToaster;
-using static ZALVETIA.Common.UI.Resources;
 using ZALVETIA.Common.UI.UserInterface.Odysseus.ChestPopup;
 using Monosyne.Scene.V3.Extensions;
 using Monosyne;
 using ZALVETIA.Common.UI.UserInterface.Odysseus;
-using Slots.Common.Screen.Messages;
-using ZALVETIA.Common.UI.Common.Constants;
 
 namespace ZALVETIA.Common.UI.UserInterface.MemoryBoardGame
 {

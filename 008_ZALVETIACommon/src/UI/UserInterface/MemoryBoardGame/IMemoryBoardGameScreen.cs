@@ -1,12 +1,6 @@
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
-using ZALVETIA.Common.UI.Common.Enums;
-using ZALVETIA.Common.UI.Model.MemoryBoardGame;
-using ZALVETIA.Common.UI.Services.Ui;
-using ZALVETIA.Common.UI.Ui;
 using ZALVETIA.Common.UI.UserInterface.Maze;
-using ZALVETIA.Common.UI.UserInterface.Meta.PrizeToaster;
-using ZALVETIA.Common.UI.UserInterface.Popup2;
 using Slots.Common.StagesBase;
 using System;
 using System.Collections.Generic;

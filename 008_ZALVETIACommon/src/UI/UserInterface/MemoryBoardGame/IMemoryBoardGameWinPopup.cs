@@ -1,13 +1,9 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Effects.FlyCoins;
 using Monosyne.Scene.V3.Layout;
-using ZALVETIA.Common.UI.UserInterface.Popup2;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.Utils.Dispatchers;
 using System;
-using static ZALVETIA.Common.UI.LayoutConstants;
-using static ZALVETIA.Common.UI.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.MemoryBoardGame
 {

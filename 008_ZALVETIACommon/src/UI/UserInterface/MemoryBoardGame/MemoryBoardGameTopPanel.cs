@@ -1,16 +1,10 @@
-using Facebook.MiniJSON;
-using ZALVETIA.Common.UI.Core;
 using System;
 using Monosyne.Scene.Common;
 using Monosyne.Scene.V3.Core;
-using Core.NativeLobby.Core;
-using Core.NativeSlot.Scene;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using EventStream;
-using TelmeRia.Core.Logic;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;

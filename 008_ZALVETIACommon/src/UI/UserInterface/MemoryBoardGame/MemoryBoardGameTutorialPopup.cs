@@ -5,7 +5,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using EventStream;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;
 using Monosyne.Ext;

@@ -1,4 +1,3 @@
-using static ZALVETIA.Common.UI.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace
 {

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.DynamicAssets;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Fsm;

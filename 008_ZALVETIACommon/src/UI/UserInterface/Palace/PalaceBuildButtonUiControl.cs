@@ -1,19 +1,15 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserInterface.DynamicAssets;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Palace;
-using Slots.Common.Messages;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Monosyne.Tools.TextRendering;
-using Slots.Common.IoC;
 using Monosyne.Audio;
 using ZALVETIA.Common.UI.UserInterface.Palace.Walkthrough;
-using ZALVETIA.Common.UI.UserInterface.Palace.Walkthrough.Messaging;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace
 {

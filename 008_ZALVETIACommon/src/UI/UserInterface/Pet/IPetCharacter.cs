@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Pet;
 using Slots.Common.Screen;
-using static ZALVETIA.Common.UI.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet
 {

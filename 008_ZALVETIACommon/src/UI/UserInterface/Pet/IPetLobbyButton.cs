@@ -1,6 +1,4 @@
 using System;
-using static ZALVETIA.Common.UI.Resources;
-using static ZALVETIA.Common.UI.LayoutConstants;
 using ZALVETIA.Common.UI.UserInterface.Lobby.Items;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet

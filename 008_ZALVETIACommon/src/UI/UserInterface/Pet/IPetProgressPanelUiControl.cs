@@ -3,8 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
-using static ZALVETIA.Common.UI.LayoutConstants;
-using static ZALVETIA.Common.UI.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet
 {

@@ -1,6 +1,5 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox;
-using ZALVETIA.Common.UserInterface.UserCenter.TabButtons;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;

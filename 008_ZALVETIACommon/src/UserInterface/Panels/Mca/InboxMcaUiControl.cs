@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.LobbyService.InApp;
-using ZALVETIA.Common.UserInterface.Buttons.Extension;
 using Monosyne.Fsm;
 using Monosyne.Input;
 using Monosyne.Scene.V3;

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UserInterface.Buttons.Extension;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;

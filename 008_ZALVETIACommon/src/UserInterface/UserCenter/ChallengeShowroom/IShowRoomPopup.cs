@@ -4,7 +4,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Navigation;
 using Slots.Common.StagesBase;
 using Monosyne;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
 using ZALVETIA.Common.Model.UserCenter.ChallengeShowroom;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom;
 

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.UI;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.AlbumCompletePopup
 {

@@ -5,7 +5,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using System;
-using ZALVETIA.Common.UI.Model.Collectibles.Models.Sets;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SetPickerPopup
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Components.Button;
-using ZALVETIA.Common.UI.UserInterface.ControlNodeExtensions.Communications;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

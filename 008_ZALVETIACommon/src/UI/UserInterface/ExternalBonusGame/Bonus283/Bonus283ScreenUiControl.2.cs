@@ -5,7 +5,6 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Scene.V3;
-using Slots.UiGames.Common.UserInterface.ExternalBonusGame;
 using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 

@@ -7,8 +7,6 @@ using Monosyne.Migration.V3;
 using Monosyne.Scene.Common;
 using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
-using Slots.Common.Game.LineGame;
-using Slots.Common.ReelsEngine.Components;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 

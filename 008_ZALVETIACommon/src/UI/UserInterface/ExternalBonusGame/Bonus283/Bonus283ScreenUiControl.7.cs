@@ -1,21 +1,10 @@
-using BubblesLogic.Events.GameCore;
-using Components.Text;
-using ZALVETIA.Common.UI.Common;
-using ZALVETIA.Common.UI.Events;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.UserInterface.Sound.BackgroundSound.ExternalBonusGameScreenBackgroundSoundDescriptors;
-using ZALVETIA.GamesEngine.GameSDK.Subs.Bonuses.Bonus283.Api;
-using ZALVETIA.GamesEngine.GameSDK.Subs.Bonuses.Bonus283.Client.Events;
-using ZALVETIA.GamesEngine.GameSDK.Subs.GameRules;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3.Content;
 using Monosyne.Scene.V3.Extensions;
 using Monosyne.Scene.V3.Transform;
-using ReelEngine.RunTime.Scripts.SlotGame.Enums;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.SceneLayout;
 using Slots.Common.StagesBase;
-using TMPro;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus283
 {

@@ -1,12 +1,9 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar;
-using Slots.Common.Screen.VisualEffects;
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.Model.LevelRush;
-using static ZALVETIA.Common.UI.LayoutConstants;
-using ZALVETIA.Common.UI.Common.Enums;
 
 namespace ZALVETIA.Common.UI.UserInterface.LevelRush.LevelRushXpBar
 {

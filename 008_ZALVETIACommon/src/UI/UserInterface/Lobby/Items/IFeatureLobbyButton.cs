@@ -1,7 +1,6 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using System;
-using static ZALVETIA.Common.UI.LayoutConstants;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items
 {

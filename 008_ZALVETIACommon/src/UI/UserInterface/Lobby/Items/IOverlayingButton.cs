@@ -1,5 +1,4 @@
 using Monosyne.Scene.V3;
-using static ZALVETIA.Common.UI.LayoutConstants;
 
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items

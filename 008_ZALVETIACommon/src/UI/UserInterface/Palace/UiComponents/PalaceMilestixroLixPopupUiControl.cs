@@ -1,6 +1,4 @@
 using ZALVETIA.Common.UI.UserInterface.AnimationActionPopup;
-using ZALVETIA.Common.UI.UserInterface.Components;
-using ZALVETIA.Common.UI.UserInterface.Palace.Components.PalaceWheel.Interfaces;
 using ZALVETIA.Common.UI.UserInterface.Palace.Walkthrough;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;

@@ -1,5 +1,4 @@
 using Monosyne.Scene.V2.Events.Pointer;
-using Monosyne.Scene.V2.Game.Controls;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.InApp
 {

@@ -1,7 +1,5 @@
 using Monosyne.Models;
 using Monosyne.Scene.V2.Controls;
-using Monosyne.Scene.V2.Game;
-using Monosyne.Scene.V2.Game.Controls;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.Visual;
@@ -9,8 +7,6 @@ using Newtonsoft.Json.Linq;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Screen;
-using Slots.Common.Services.Animations;
-using Slots.Common.Services.Sound;
 using Slots.Common.StagesBase;
 using System;
 

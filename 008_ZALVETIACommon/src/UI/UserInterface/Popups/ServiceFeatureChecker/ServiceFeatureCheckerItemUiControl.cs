@@ -1,7 +1,6 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using System;
-using ZALVETIA.Common.Model.Test.ServiceFeatureChecker;
 using Slots.Common.Scene;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;

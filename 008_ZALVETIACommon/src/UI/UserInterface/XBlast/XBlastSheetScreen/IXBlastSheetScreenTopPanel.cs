@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserActionControl;
-using ZALVETIA.Common.UI.UserInterface.Boards;
 using Monosyne.Core;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.ToolTips;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Models;

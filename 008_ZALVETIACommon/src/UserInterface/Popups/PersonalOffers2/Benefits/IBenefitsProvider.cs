@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UserInterface.Bank;
 
 namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Benefits
 {

@@ -1,7 +1,4 @@
-using ZALVETIA.Common.UI.Models.InfinityChallenge;
 using Slots.Common.StagesBase;
-using static ZALVETIA.Common.UI.LayoutConstants;
-using ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.Tutorial.Items;
 using System;
 
 namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.Tutorial

@@ -1,7 +1,6 @@
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
 using ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem;
-using static ZALVETIA.Common.UI.LayoutConstants;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items.LobbyInlineMachines
 {

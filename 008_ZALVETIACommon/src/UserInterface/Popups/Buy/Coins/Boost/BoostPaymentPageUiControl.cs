@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZALVETIA.Common.Model.BoostMode.Model;
-using ZALVETIA.Common.Model.BoostMode.Utils;
 using ZALVETIA.Common.UserInterface.BenefitIcons;
-using ZALVETIA.Common.UserInterface.Tooltip;
 using Monosyne.Fsm;
 using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
