@@ -12,6 +12,7 @@ namespace Slots.Common.GoogleAdWords
         public const string PaymentEventKey = "other:adwords_payment_event";
 
         private readonly DynamicConfig _dynamicConfig;
+        private bool _paymentEventEnabled;
 
         protected BaseGoogleAdWords(DynamicConfig dynamicConfig)
         {
@@ -26,8 +27,6 @@ namespace Slots.Common.GoogleAdWords
         /// Purchases are reported only when the settings ask for it and name a conversion label.
         /// </summary>
         protected bool IsNeedPaymentEvent => _paymentEventEnabled && !string.IsNullOrEmpty(ConversionId) && !string.IsNullOrEmpty(PurchaseConversationLabel);
-
-        private bool _paymentEventEnabled;
 
         public virtual void Initialize()
         {
