@@ -17,6 +17,9 @@ namespace AndroidHost
                 ["servers"] = new JObject
                 {
                     ["api_server"] = serverAddress,
+                    ["one_connect_server"] = serverAddress + "oneconnect",
+                    ["one_connect_refresh_url"] = serverAddress + "oneconnect/refresh",
+                    // No crash_logs_url: crash reports stay in the app's crash folder.
                 },
                 ["websockets"] = new JObject
                 {
@@ -42,6 +45,7 @@ namespace AndroidHost
                 ["other"] = new JObject
                 {
                     ["adwords_payment_label"] = "purchase",
+                    ["one_connect_client_id"] = "brivarix",
                 },
             };
 
