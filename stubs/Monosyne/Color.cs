@@ -24,6 +24,13 @@ namespace Monosyne
             A = a;
         }
 
+        /// <summary>The colour a fraction t of the way from one colour to the other, channel by channel.</summary>
+        public static Color LinearInterpolation(Color from, Color to, float t)
+        {
+            byte Lerp(byte a, byte b) => (byte) Math.Round(a + (b - a) * t);
+            return new Color(Lerp(from.R, to.R), Lerp(from.G, to.G), Lerp(from.B, to.B), Lerp(from.A, to.A));
+        }
+
         public static bool operator ==(Color a, Color b) => a.Equals(b);
         public static bool operator !=(Color a, Color b) => !a.Equals(b);
 

@@ -104,7 +104,6 @@ namespace Monosyne.Scene.Common { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Common.Interfaces { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Common.PopupTooltip { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Common.UI.Widgets { internal static class NamespaceMarker { } }
-namespace Monosyne.Scene.Components { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Core { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V2.Common { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V2.Components { internal static class NamespaceMarker { } }

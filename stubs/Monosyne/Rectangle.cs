@@ -31,6 +31,20 @@ namespace Monosyne
 
         public Size Size() => new Size(Width, Height);
 
+        /// <summary>The top left corner.</summary>
+        public Vector2D Position() => new Vector2D(X, Y);
+
+        /// <summary>The middle of the rectangle.</summary>
+        public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
+
+        /// <summary>The part the two rectangles share; Empty when they do not overlap.</summary>
+        public static void Intersect(ref Rectangle a, ref Rectangle b, ref Rectangle result)
+        {
+            int left = Math.Max(a.X, b.X), top = Math.Max(a.Y, b.Y);
+            int right = Math.Min(a.Right, b.Right), bottom = Math.Min(a.Bottom, b.Bottom);
+            result = right > left && bottom > top ? new Rectangle(left, top, right - left, bottom - top) : Empty;
+        }
+
         public bool IsEmpty() => Width == 0 && Height == 0;
 
         public bool Contains(int x, int y) => x >= X && x < Right && y >= Y && y < Bottom;

@@ -16,6 +16,14 @@ namespace Monosyne
             Height = height;
         }
 
+        /// <summary>Whether both the width and the height are zero.</summary>
+        public bool IsValueZero() => Width == 0 && Height == 0;
+
+        public static bool IsValueZero(ref Size size) => size.IsValueZero();
+
+        /// <summary>The middle of the size: half its width and half its height.</summary>
+        public Vector2D GetMidpoint() => new Vector2D(Width / 2f, Height / 2f);
+
         public static bool operator ==(Size a, Size b) => a.Equals(b);
         public static bool operator !=(Size a, Size b) => !a.Equals(b);
 

@@ -1,10 +1,11 @@
 // Stand-in for the engine's Monosyne.Components.GameComponent: the base of everything that lives in the game
-// (scene nodes, scene objects); it knows its game, its id and whether it is active and visible.
+// (scene nodes, scene objects); it knows its game, its id and whether it is active and visible, and its properties
+// can be read and written by name.
 using System;
 
 namespace Monosyne.Components
 {
-    public class GameComponent : IDisposable
+    public class GameComponent : IDisposable, IReflectComponent
     {
         private bool _active = true;
 
@@ -47,11 +48,21 @@ namespace Monosyne.Components
         public virtual void Initialize()
         {
             IsInitialized = true;
+            OnInitialize();
         }
 
         public virtual void Deinitialize()
         {
             IsInitialized = false;
+            OnDeinitialize();
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        protected virtual void OnDeinitialize()
+        {
         }
 
         public virtual void Update(GameTime gameTime)
@@ -62,6 +73,9 @@ namespace Monosyne.Components
         {
             IsDisposed = true;
         }
+
+        /// <summary>The component's public properties by name.</summary>
+        public PropertyMap GetPropertyMap() => PropertyMap.Of(GetType());
 
         public override string ToString() => $"{GetType().Name} '{Id}'";
     }

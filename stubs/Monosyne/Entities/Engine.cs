@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Monosyne.Utils;
 
 namespace Monosyne.Entities
 {
@@ -11,6 +12,7 @@ namespace Monosyne.Entities
         private readonly Dictionary<string, Index> _indexes = new Dictionary<string, Index>();
         private readonly List<Entity> _entities;
         private readonly List<AbstractSystem> _systems = new List<AbstractSystem>();
+        private readonly List<KeyValuePair<Filter, SetArray<Entity>>> _views = new List<KeyValuePair<Filter, SetArray<Entity>>>();
 
         public Engine(Game game, int capacity)
         {
@@ -33,6 +35,17 @@ namespace Monosyne.Entities
 
         public Filter GetFilterByIndex(params Index[] indexes) => new Filter(indexes);
 
+        public Filter GetFilterByName(params string[] componentNames) => new Filter(componentNames.Select(GetComponentIndex).ToArray());
+
+        /// <summary>The registered entities that match the filter, kept up to date as entities come, go and change.</summary>
+        public IArrayHolder<Entity> GetEntities(Filter filter)
+        {
+            var view = new SetArray<Entity>();
+            foreach (var entity in _entities.Where(filter.Matches)) view.Add(entity);
+            _views.Add(new KeyValuePair<Filter, SetArray<Entity>>(filter, view));
+            return view;
+        }
+
         /// <summary>Unregisters every entity that carries the named component.</summary>
         public void RemoveEntitiesByFilter(string componentName)
         {
@@ -40,9 +53,28 @@ namespace Monosyne.Entities
             foreach (var entity in _entities.Where(e => e.Has(index)).ToList()) entity.Unregister();
         }
 
-        internal void Add(Entity entity) => _entities.Add(entity);
+        internal void Add(Entity entity)
+        {
+            _entities.Add(entity);
+            Refresh(entity);
+        }
 
-        internal void Remove(Entity entity) => _entities.Remove(entity);
+        internal void Remove(Entity entity)
+        {
+            _entities.Remove(entity);
+            foreach (var view in _views) view.Value.Remove(entity);
+        }
+
+        /// <summary>Puts a registered entity whose components changed into, or out of, each filtered view.</summary>
+        internal void Refresh(Entity entity)
+        {
+            if (!entity.IsRegistered) return;
+            foreach (var view in _views)
+            {
+                if (view.Key.Matches(entity)) view.Value.Add(entity);
+                else view.Value.Remove(entity);
+            }
+        }
 
         internal void Add(AbstractSystem system)
         {
@@ -60,6 +92,7 @@ namespace Monosyne.Entities
         {
             _systems.Clear();
             _entities.Clear();
+            _views.Clear();
         }
     }
 }

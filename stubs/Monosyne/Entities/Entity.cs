@@ -23,7 +23,9 @@ namespace Monosyne.Entities
 
         public void Set<T>(Index index, T value)
         {
+            var added = !_components.ContainsKey(index.Value);
             _components[index.Value] = value;
+            if (added) Engine.Refresh(this);
         }
 
         public void AddComponent<T>(string componentName, T value) => Set(Engine.GetComponentIndex(componentName), value);
@@ -32,7 +34,7 @@ namespace Monosyne.Entities
 
         public void Remove(Index index)
         {
-            _components.Remove(index.Value);
+            if (_components.Remove(index.Value)) Engine.Refresh(this);
         }
 
         /// <summary>Hands the entity to its engine: from now on the systems whose filter it matches see it.</summary>

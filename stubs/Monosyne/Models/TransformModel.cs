@@ -1,12 +1,26 @@
 // Stand-in for the engine's Monosyne.Models.TransformModel: a node's place (position, angle in degrees, scale
-// about an origin) and the vectors it maps from the node's space to its parent's.
+// about an origin) and the vectors it maps from the node's space to its parent's. A change marks it dirty until its
+// world transform is worked out again.
 using System;
 
 namespace Monosyne.Models
 {
-    public class TransformModel
+    public class TransformModel : AbstractModel
     {
-        public Vector2D Position { get; set; }
+        public const int IntType = 0;
+
+        private Vector2D _position;
+        private float _angle;
+        private Vector2D _scale = Vector2D.One;
+        private Vector2D _origin;
+        private Vector2D _skew;
+        private bool _dirty = true;
+
+        public Vector2D Position
+        {
+            get { return _position; }
+            set { _position = value; _dirty = true; }
+        }
 
         public float PositionX
         {
@@ -20,16 +34,60 @@ namespace Monosyne.Models
             set { Position = new Vector2D(Position.X, value); }
         }
 
-        public float Angle { get; set; }
+        public float Angle
+        {
+            get { return _angle; }
+            set { _angle = value; _dirty = true; }
+        }
 
-        public Vector2D Scale { get; set; } = Vector2D.One;
+        public Vector2D Scale
+        {
+            get { return _scale; }
+            set { _scale = value; _dirty = true; }
+        }
 
-        public Vector2D Origin { get; set; }
+        public float ScaleX
+        {
+            get { return Scale.X; }
+            set { Scale = new Vector2D(value, Scale.Y); }
+        }
+
+        public float ScaleY
+        {
+            get { return Scale.Y; }
+            set { Scale = new Vector2D(Scale.X, value); }
+        }
+
+        public Vector2D Origin
+        {
+            get { return _origin; }
+            set { _origin = value; _dirty = true; }
+        }
+
+        /// <summary>The shear of the node; kept for drawing, which the stand-in does not do.</summary>
+        public Vector2D Skew
+        {
+            get { return _skew; }
+            set { _skew = value; _dirty = true; }
+        }
+
+        /// <summary>Whether the transform changed since its world transform was last worked out.</summary>
+        public DirtyFlags WorldDirty => _dirty ? DirtyFlags.Transform : DirtyFlags.None;
+
+        /// <summary>Works the world transform out anew: through the owning node's parents, or as this one alone.</summary>
+        internal System.Func<TransformModel> WorldCalculator { get; set; }
 
         public Color Color { get; set; } = Color.White;
 
         /// <summary>The transform from the node's space to the world's; set by CalculateTransformModel.</summary>
         public TransformModel WorldTransform { get; internal set; }
+
+        public override void CalculateWorldParams()
+        {
+            if (WorldCalculator != null) WorldCalculator();
+            else WorldTransform = Then(new TransformModel());
+            _dirty = false;
+        }
 
         /// <summary>Maps a point of the node's space into its parent's.</summary>
         public Vector2D TransformVector(Vector2D v)

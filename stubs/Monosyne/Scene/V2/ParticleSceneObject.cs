@@ -11,9 +11,9 @@ namespace Monosyne.Scene.V2
         /// <summary>How long the effect has run since it was started or reset.</summary>
         public System.TimeSpan Elapsed { get; private set; }
 
-        public override void Update(GameTime gameTime)
+        public override void Update(GameTime gameTime, Models.TransformModel transformModel, Models.ColorCorrectionModel colorCorrectionModel, Models.AbstractModel[] customModels)
         {
-            base.Update(gameTime);
+            base.Update(gameTime, transformModel, colorCorrectionModel, customModels);
             Elapsed += gameTime.ElapsedTime;
         }
 

@@ -12,6 +12,7 @@ using Monosyne.Events;
 using Monosyne.Events.Filters;
 using Monosyne.Fsm;
 using Monosyne.Graphics.States;
+using Monosyne.Scene.Components;
 using Monosyne.Models;
 
 namespace Monosyne.Scene.V2
@@ -26,7 +27,11 @@ namespace Monosyne.Scene.V2
         public SceneObject(Game game) : base(game)
         {
             StateMachine = new BaseState {FramePulse = game?.FramePulse};
+            TransformModel.WorldCalculator = CalculateTransformModel;
         }
+
+        /// <summary>The models handed down when there are none: an array with no model set.</summary>
+        public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[ModelsRegistrator.DefaultModelsRegistrator.ModelsCount];
 
         public SceneObject(Game game, int capacity) : this(game)
         {
@@ -61,7 +66,28 @@ namespace Monosyne.Scene.V2
 
         public IFramePulse FramePulse => Game?.FramePulse;
 
-        public RenderStates RenderStates { get; } = new RenderStates();
+        public RenderStatesComponent RenderStates { get; } = new RenderStatesComponent();
+
+        public ColorCorrectionModel ColorCorrectionModel { get; } = new ColorCorrectionModel();
+
+        /// <summary>A frame of the object as a top component of the game: its subtree is updated with no parent models.</summary>
+        public override void Update(GameTime gameTime)
+        {
+            Update(gameTime, null, null, EmptyModelCollection);
+        }
+
+        /// <summary>A frame of the object under its parent: its tint is put over the parent's, then the active
+        /// children are updated with this object's transform and tint, then its world transform is worked out anew.</summary>
+        public virtual void Update(GameTime gameTime, TransformModel transformModel, ColorCorrectionModel colorCorrectionModel, AbstractModel[] customModels)
+        {
+            ColorCorrectionModel.Parent = colorCorrectionModel;
+            ColorCorrectionModel.CalculateWorldParams();
+            foreach (var child in _children.ToArray())
+            {
+                if (child.Active) child.Update(gameTime, TransformModel, ColorCorrectionModel, customModels);
+            }
+            TransformModel.CalculateWorldParams();
+        }
 
         public void AddChild(SceneObject child)
         {

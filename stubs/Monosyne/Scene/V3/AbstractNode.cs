@@ -16,6 +16,7 @@ namespace Monosyne.Scene.V3
 
         public AbstractNode(Game game) : base(game)
         {
+            TransformModel.WorldCalculator = CalculateTransformModel;
         }
 
         public AbstractNode(Game game, int capacity) : this(game)
@@ -38,6 +39,23 @@ namespace Monosyne.Scene.V3
 
         public bool BlockEvents { get; set; }
 
+        /// <summary>A frame of the node as a top component of the game: its subtree is updated with no parent models.</summary>
+        public override void Update(GameTime gameTime)
+        {
+            Update(gameTime, null, new AbstractModel[ModelsRegistrator.DefaultModelsRegistrator.ModelsCount]);
+        }
+
+        /// <summary>A frame of the node under its parent, whose transform and models it is handed: the active
+        /// children are updated with this node's transform, then its world transform is worked out anew.</summary>
+        public virtual void Update(GameTime time, TransformModel transformModel, AbstractModel[] customModels)
+        {
+            foreach (var child in GetArray())
+            {
+                if (child.Active) child.Update(time, TransformModel, customModels);
+            }
+            TransformModel.CalculateWorldParams();
+        }
+
         /// <summary>Draws the node; the stand-in draws nothing.</summary>
         public virtual void Draw(RenderContext renderContext)
         {
@@ -56,6 +74,12 @@ namespace Monosyne.Scene.V3
         }
 
         public Vector2D CalculateLocalToWorld(Vector2D point) => CalculateTransformModel().TransformVector(point);
+
+        /// <summary>Maps a world point into the node's space, through every parent from the root down.</summary>
+        public Vector2D CalculateWorldToLocal(Vector2D point)
+        {
+            return TransformModel.InvertTransformVector(Parent == null ? point : Parent.CalculateWorldToLocal(point));
+        }
 
         protected void AddChild(AbstractNode child)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the engine's Monosyne.Scene.V3.ParticleRendererNode: a particle effect; no particles are made, so
 // the effect only counts how long it has run.
 using System;
+using Monosyne.Models;
 
 namespace Monosyne.Scene.V3
 {
@@ -13,10 +14,10 @@ namespace Monosyne.Scene.V3
         /// <summary>How long the effect has run since it was started or reset.</summary>
         public TimeSpan Elapsed { get; private set; }
 
-        public override void Update(GameTime gameTime)
+        public override void Update(GameTime time, TransformModel transformModel, AbstractModel[] customModels)
         {
-            base.Update(gameTime);
-            Elapsed += gameTime.ElapsedTime;
+            base.Update(time, transformModel, customModels);
+            Elapsed += time.ElapsedTime;
         }
 
         /// <summary>Starts the effect over.</summary>

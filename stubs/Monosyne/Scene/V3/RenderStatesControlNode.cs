@@ -1,6 +1,6 @@
 // Stand-in for the engine's Monosyne.Scene.V3.RenderStatesControlNode: a control node whose subtree is drawn with
 // its render states; nothing is drawn.
-using Monosyne.Graphics.States;
+using Monosyne.Scene.Components;
 
 namespace Monosyne.Scene.V3
 {
@@ -10,6 +10,6 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public RenderStates RenderStates { get; } = new RenderStates();
+        public RenderStatesComponent RenderStates { get; } = new RenderStatesComponent();
     }
 }

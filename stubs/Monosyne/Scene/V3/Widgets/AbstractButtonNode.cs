@@ -1,5 +1,5 @@
 // Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed; Click raises
-// Clicked unless the button is disabled.
+// Clicked unless the button is disabled; Checked tells whether it is held down.
 using System;
 using Monosyne.Scene.V3;
 
@@ -12,6 +12,9 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public event Action Clicked;
+
+        /// <summary>Whether the button is held down (a check box: checked).</summary>
+        public bool Checked { get; set; }
 
         public void Click()
         {

@@ -10,7 +10,5 @@ namespace Monosyne.Scene.V3.Widgets
         {
             Clicked += () => Checked = !Checked;
         }
-
-        public bool Checked { get; set; }
     }
 }
