@@ -231,3 +231,4 @@ namespace Monosyne.V3.Scene.Controllers { internal static class NamespaceMarker 
 namespace Monosyne.Video { internal static class NamespaceMarker { } }
 namespace Monosyne.View { internal static class NamespaceMarker { } }
 namespace Monosyne.Zip { internal static class NamespaceMarker { } }
+namespace Monosyne.Actions.Interval.Extensions { internal static class NamespaceMarker { } }

@@ -115,6 +115,14 @@ namespace Monosyne.Ext
             return node.Parent;
         }
 
+        /// <summary>Takes every child out of the node (disposing them in Dispose mode), then adds the child at the position.</summary>
+        public static void SetSingleChild(this ContainerNode node, AbstractNode child, ComponentRemoveMode removeMode = ComponentRemoveMode.Dispose, Vector2D pos = default(Vector2D))
+        {
+            node.RemoveAllChildren(removeMode);
+            child.TransformModel.Position = pos;
+            node.Add(child);
+        }
+
         /// <summary>The nodes pattern_0, pattern_1, ... (the pattern holds {0}) from the first index up to the first missing
         /// one; only nodes already in the tree count, a blank scene makes none here.</summary>
         public static IList<T> FindAllByPattern<T>(this AbstractNode node, string pattern, int firstIndex = 0) where T : AbstractNode

@@ -117,6 +117,12 @@ namespace Monosyne.Fsm
             return null;
         }
 
+        /// <summary>The state of that id when it is of the type; null otherwise.</summary>
+        public T FindStateById<T>(string id) where T : AbstractState
+        {
+            return FindStateById(id) as T;
+        }
+
         /// <summary>True while a transition runs, events wait for one, or an active state is still entering.</summary>
         public bool IsBusy
         {

@@ -1,11 +1,10 @@
 // Stand-in for the engine's Monosyne.Xml.Xml: an XML document read from a stream, its root element at hand.
-using System;
 using System.IO;
 using System.Xml.Linq;
 
 namespace Monosyne.Xml
 {
-    public class Xml : IDisposable
+    public class Xml : Disposable
     {
         private Xml(XElement root)
         {
@@ -16,7 +15,7 @@ namespace Monosyne.Xml
 
         public static Xml Load(Stream stream) => new Xml(XDocument.Load(stream).Root);
 
-        public void Dispose()
+        protected override void OnDispose()
         {
             Root = null;
         }

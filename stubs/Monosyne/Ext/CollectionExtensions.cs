@@ -1,0 +1,15 @@
+// Stand-in for the engine's collection helpers (Monosyne.Ext).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Monosyne.Ext
+{
+    public static class CollectionExtensions
+    {
+        /// <summary>True for null or a sequence with no items.</summary>
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
+        }
+    }
+}
