@@ -2,6 +2,17 @@
 // here by a marker type only, so that the program's using directives resolve.
 // Left out, as they would hide names the engine code uses: Monosyne.Math (System.Math), Monosyne.Actions.Action
 // (System.Action), Monosyne.Scene.V2.Game (Monosyne.Game), Monosyne.Scene.V3.Events (Monosyne.Events).
+namespace ContentSystem.API.ContentEditor.CsInspector.Attributes { internal static class NamespaceMarker { } }
+namespace ContentSystem.Bets { internal static class NamespaceMarker { } }
+namespace ContentSystem.BingoSlotMachine.Data.Framework.ReelEngine { internal static class NamespaceMarker { } }
+namespace ContentSystem.Common { internal static class NamespaceMarker { } }
+namespace ContentSystem.ContentCoreComponents { internal static class NamespaceMarker { } }
+namespace ContentSystem.Dependencies { internal static class NamespaceMarker { } }
+namespace ContentSystem.GameMachine { internal static class NamespaceMarker { } }
+namespace ContentSystem.Keys { internal static class NamespaceMarker { } }
+namespace ContentSystem.LoaderTool { internal static class NamespaceMarker { } }
+namespace ContentSystem.Machine.ButtonPanels.Coins.Coins.ButtonPanel { internal static class NamespaceMarker { } }
+namespace ContentSystem.Resources { internal static class NamespaceMarker { } }
 namespace Monosyne.Actions.ActionParsers { internal static class NamespaceMarker { } }
 namespace Monosyne.Actions.Activators { internal static class NamespaceMarker { } }
 namespace Monosyne.Actions.AnimateTo { internal static class NamespaceMarker { } }
@@ -77,7 +88,6 @@ namespace Monosyne.Fsm.Statecharts { internal static class NamespaceMarker { } }
 namespace Monosyne.Geometry { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Batchers { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Effects { internal static class NamespaceMarker { } }
-namespace Monosyne.Graphics.Primitives { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Primitives2D { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Renderers { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.SpriteGraphics { internal static class NamespaceMarker { } }
@@ -186,7 +196,6 @@ namespace Monosyne.Services { internal static class NamespaceMarker { } }
 namespace Monosyne.Services.ServiceBus.Message { internal static class NamespaceMarker { } }
 namespace Monosyne.Sound { internal static class NamespaceMarker { } }
 namespace Monosyne.Sounds { internal static class NamespaceMarker { } }
-namespace Monosyne.Sprite { internal static class NamespaceMarker { } }
 namespace Monosyne.StateMachine { internal static class NamespaceMarker { } }
 namespace Monosyne.Syntax { internal static class NamespaceMarker { } }
 namespace Monosyne.Systems.Rendering { internal static class NamespaceMarker { } }

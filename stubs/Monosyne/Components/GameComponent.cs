@@ -2,6 +2,7 @@
 // (scene nodes, scene objects); it knows its game, its id and whether it is active and visible, and its properties
 // can be read and written by name.
 using System;
+using Monosyne.Graphics;
 
 namespace Monosyne.Components
 {
@@ -17,6 +18,11 @@ namespace Monosyne.Components
         public event Action<GameComponent> ActiveChanged;
 
         public Game Game { get; }
+
+        /// <summary>The game's frame pulse, which the component's actions run on.</summary>
+        public IFramePulse FramePulse => Game?.FramePulse;
+
+        public RenderSupport RenderSupport => Game?.RenderSupport;
 
         public string Id { get; set; }
 

@@ -4,5 +4,11 @@ namespace Monosyne.Graphics
     public class GraphicsDevice : IGraphicsDevice
     {
         public DeviceContext ImmediateContext { get; } = new DeviceContext();
+
+        /// <summary>The texture keeps only its size; the pixels are not read.</summary>
+        public T CreateTexture<T>(SurfaceFormat format, int width, int height, bool mipMap, System.IntPtr data) where T : Texture2D, new()
+        {
+            return new T {Width = width, Height = height};
+        }
     }
 }

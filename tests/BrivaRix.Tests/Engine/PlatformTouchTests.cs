@@ -25,8 +25,8 @@ namespace BrivaRix.Tests.Engine
             root.FindById<ControlNode>("rewardItems").StateMachine.EventPosted += e => hidden.Add(((ParamEvent<string>) e).Param);
             var button = root.FindById<ButtonNode>("rewardtBtn");
 
-            button.Click();
-            button.Click();
+            button.DoClick();
+            button.DoClick();
             Assert.Equal(1, clicks);
             Assert.Empty(hidden);
 
@@ -35,7 +35,7 @@ namespace BrivaRix.Tests.Engine
             platform.TouchPanel.DoDown(touch);
             Assert.Equal(new[] {"hide"}, hidden);
 
-            button.Click();
+            button.DoClick();
             Assert.Equal(2, clicks);
         }
     }

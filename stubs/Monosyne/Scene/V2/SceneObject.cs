@@ -64,8 +64,6 @@ namespace Monosyne.Scene.V2
 
         public Dictionary<string, AbstractIntervalAction> Actions { get; } = new Dictionary<string, AbstractIntervalAction>();
 
-        public IFramePulse FramePulse => Game?.FramePulse;
-
         public RenderStatesComponent RenderStates { get; } = new RenderStatesComponent();
 
         public ColorCorrectionModel ColorCorrectionModel { get; } = new ColorCorrectionModel();

@@ -6,5 +6,7 @@ namespace Monosyne.Scene.V2
         public SpriteRendererSceneObject(Game game) : base(game)
         {
         }
+
+        public Renderers.AbstractSpriteRenderer SpriteRenderer { get; } = new Renderers.SpriteRenderer();
     }
 }

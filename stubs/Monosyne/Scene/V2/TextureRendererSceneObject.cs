@@ -6,5 +6,7 @@ namespace Monosyne.Scene.V2
         public TextureRendererSceneObject(Game game) : base(game)
         {
         }
+
+        public Renderers.TextureRenderer TextureRenderer { get; } = new Renderers.TextureRenderer();
     }
 }

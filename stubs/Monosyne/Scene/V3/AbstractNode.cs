@@ -81,15 +81,15 @@ namespace Monosyne.Scene.V3
             return TransformModel.InvertTransformVector(Parent == null ? point : Parent.CalculateWorldToLocal(point));
         }
 
-        protected void AddChild(AbstractNode child)
+        protected void AttachChild(AbstractNode child)
         {
-            child.Parent?.RemoveChild(child);
+            child.Parent?.DetachChild(child);
             child.Parent = this;
             _children.Add(child);
             OnChildAdded(child);
         }
 
-        protected bool RemoveChild(AbstractNode child)
+        protected bool DetachChild(AbstractNode child)
         {
             if (!_children.Remove(child)) return false;
             child.Parent = null;
@@ -151,7 +151,7 @@ namespace Monosyne.Scene.V3
             var node = (AbstractNode) ctor.Invoke(new object[] {Game});
             node.Id = id;
             node.Blank = true;
-            AddChild(node);
+            AttachChild(node);
             return node as T;
         }
     }

@@ -10,6 +10,8 @@ namespace Monosyne.Scene.V3
 {
     public class ContainerNode : AbstractNode, IEventListener
     {
+        private ComponentRemoveMode _removeMode = ComponentRemoveMode.ByReparent;
+
         public ContainerNode(Game game) : base(game)
         {
         }
@@ -26,7 +28,7 @@ namespace Monosyne.Scene.V3
 
         public void Add(AbstractNode node)
         {
-            AddChild(node);
+            AttachChild(node);
         }
 
         public bool Remove(AbstractNode node)
@@ -34,13 +36,25 @@ namespace Monosyne.Scene.V3
             return RemoveChild(node);
         }
 
+        /// <summary>Hangs the node under this one, taking it from its old parent.</summary>
+        public void AddChild(AbstractNode child)
+        {
+            AttachChild(child);
+        }
+
+        /// <summary>Takes the child out; with Dispose it is disposed too. False when it was not a child.</summary>
+        public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
+        {
+            _removeMode = mode;
+            var removed = DetachChild(child);
+            _removeMode = ComponentRemoveMode.ByReparent;
+            if (removed && mode == ComponentRemoveMode.Dispose) child.Dispose();
+            return removed;
+        }
+
         public void RemoveAllChildren(ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {
-            foreach (var child in GetArray())
-            {
-                RemoveChild(child);
-                if (mode == ComponentRemoveMode.Dispose) child.Dispose();
-            }
+            foreach (var child in GetArray()) RemoveChild(child, mode);
         }
 
         public void SendEvent(Event e)
@@ -64,7 +78,7 @@ namespace Monosyne.Scene.V3
 
         protected override void OnChildRemoved(AbstractNode child)
         {
-            ComponentRemoved?.Invoke(child, ComponentRemoveMode.ByReparent);
+            ComponentRemoved?.Invoke(child, _removeMode);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed; Click raises
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed; DoClick raises
 // Clicked unless the button is disabled; Checked tells whether it is held down.
 using System;
 using Monosyne.Scene.V3;
@@ -16,7 +16,7 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>Whether the button is held down (a check box: checked).</summary>
         public bool Checked { get; set; }
 
-        public void Click()
+        public void DoClick()
         {
             if (!Disabled) Clicked?.Invoke();
         }

@@ -21,6 +21,12 @@ namespace Monosyne.Scene.V3.Widgets
 
         public Rectangle TouchableArea { get; set; }
 
+        /// <summary>From now on the widget accepts every touch sent to it, so none reaches the nodes beneath.</summary>
+        public void AcceptAllTouchEvent()
+        {
+            TouchEvent += (widget, touch) => touch.Accept();
+        }
+
         /// <summary>Whether the world point falls in the widget's touchable area.</summary>
         public bool IsInPoint(Point worldPoint)
         {
