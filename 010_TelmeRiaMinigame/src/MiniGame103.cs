@@ -6,7 +6,6 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Events.ClientStateParameters;
 
 namespace TelmeRia.Minigame
 {   

@@ -1,7 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot82
 {
   using ReelsEngine;
-  using Slots.Common.Slot.ScatterRequestor;
 
   class Slot82Constants
   {

@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Slot.Slot82 {
   using TelmeRia.Core;
   using TelmeRia.Slot.Components.Stack;
   using ReelsEngine;
-  using Slots.Common.Slot.ScatterRequestor;
 
   public class Slot82StackedAdditionAnim : StackedAdditionAnim {
     /// <summary>

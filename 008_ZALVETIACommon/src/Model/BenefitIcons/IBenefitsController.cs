@@ -1,4 +1,3 @@
-using Slots.Common.UserInterface.BenefitIcons.IconsWithTitle;
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
 using System;
 using System.Collections.Generic;

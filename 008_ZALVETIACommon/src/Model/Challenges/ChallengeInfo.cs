@@ -6,7 +6,6 @@ using ZALVETIA.Common.Utils;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Challenges;
 using Slots.Common.API.Model.Collectibles;
-using Slots.Common.GameExtension;
 
 namespace ZALVETIA.Common.Model.Challenges
 {

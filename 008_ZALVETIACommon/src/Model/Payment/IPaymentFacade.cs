@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.Payments;
 using Slots.Common.PaymentsV2;
 
 namespace ZALVETIA.Common.Model.Payment

@@ -1,7 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Parameters;
 
 namespace ZALVETIA.Common.UserInterface.Jackpot
 {

@@ -4,7 +4,6 @@ using Monosyne.Ext;
 using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Audio;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;

@@ -4,7 +4,6 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Parameters;
 
 namespace ZALVETIA.Common.UserInterface.Popups
 {

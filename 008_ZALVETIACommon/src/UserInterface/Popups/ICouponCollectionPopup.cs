@@ -1,6 +1,5 @@
 using Monosyne;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Parameters;
 
 namespace ZALVETIA.Common.UserInterface.Popups
 {

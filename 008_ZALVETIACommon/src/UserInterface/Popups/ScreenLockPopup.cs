@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.DI;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
-using Slots.Common.SlotMachine.MiniGame;
 
 namespace TelmeRia.Minigame.Minigame.MiniGame14
 {

@@ -3,7 +3,6 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Model;
 
 namespace TelmeRia.Shared.ServiceFacade
 {

@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
-using Slots.Common.Debug;
 
 namespace TelmeRia.Slot.Slot.Slot278.FakeReels
 {

@@ -1,3 +1,4 @@
+using Monosyne.Layouts;
 using Monosyne.Scene.V3.Layout;
 
 namespace Slots.Common.Screen
@@ -5,7 +6,7 @@ namespace Slots.Common.Screen
     /// <summary>
     /// A control whose root is a layout element, so it can be placed in a layout group.
     /// </summary>
-    public class LayoutElementUiControlBase : UiControl
+    public class LayoutElementUiControlBase : UiControl, ILayoutElementHolder
     {
         public LayoutElementUiControlBase(BoundsLayoutElementNode root) : base(root)
         {
@@ -13,5 +14,7 @@ namespace Slots.Common.Screen
         }
 
         public BoundsLayoutElementNode BoundsLayout { get; }
+
+        public ILayoutElement LayoutElementInterface => BoundsLayout;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Monosyne.Scene.V3;
-using Slots.Common.RemoteResource.Assets.Loader;
 
 namespace ZALVETIA.Common.Model.AlwaysWinMachine.Models {
     /// <summary>

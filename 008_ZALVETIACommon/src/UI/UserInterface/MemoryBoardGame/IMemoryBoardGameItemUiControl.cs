@@ -1,7 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Audio;
 using Slots.Common.Screen;
 using Slots.Common.Utils;
 using System;

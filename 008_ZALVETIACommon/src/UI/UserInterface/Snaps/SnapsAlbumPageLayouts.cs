@@ -5,7 +5,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Snaps
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Layout;
     using Slots.Common.Screen;
-    using Slots.Common.Scene.Constants;
     using Slots.Common.Scene.Resources;
 
     /// <summary>

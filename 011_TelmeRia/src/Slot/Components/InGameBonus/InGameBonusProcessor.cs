@@ -7,7 +7,6 @@ using Slots.Common.Machines;
 using Slots.Common.Network;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Model;
 
 namespace TelmeRia.Slot.Components.InGameBonus
 {

@@ -10,8 +10,9 @@ namespace Slots.Common.Utils.Machines
     /// </summary>
     public static class SoundNodeExtensions
     {
-        /// <summary>The node itself when it plays sound, else the first sound player under it, or null.</summary>
-        public static SoundPlayerNode GetSound(this AbstractNode node)
+        /// <summary>The node itself when it plays sound, else the first sound player under it, or null. Generic, so
+        /// that where the engine's own GetSound is in scope too, the engine's is taken.</summary>
+        public static SoundPlayerNode GetSound<T>(this T node) where T : AbstractNode
         {
             return node as SoundPlayerNode ?? node?.Descendants().OfType<SoundPlayerNode>().FirstOrDefault();
         }

@@ -2,7 +2,6 @@ using System;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
-using Slots.Common.Media;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

@@ -1,6 +1,5 @@
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.Palace.UiComponents;
-using Slots.Common.Audio;
 using Slots.Common.Screen;
 using System;
 using System.Threading.Tasks;

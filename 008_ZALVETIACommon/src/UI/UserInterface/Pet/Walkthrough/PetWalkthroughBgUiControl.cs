@@ -1,7 +1,6 @@
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Utils;
 using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet.Walkthrough

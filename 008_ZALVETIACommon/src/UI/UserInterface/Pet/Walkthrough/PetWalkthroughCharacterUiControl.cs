@@ -5,7 +5,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Pet;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Utils;
 using Slots.Common.Screen;
 using Monosyne.Ext;
 

@@ -1,7 +1,5 @@
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3;
-using Slots.Common.Configs.Framework.Sound;
-using Slots.Common.Framework.Sound;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Monosyne.Ext;

@@ -1,12 +1,10 @@
 using Monosyne.Scene.V3;
-using Slots.Common.Framework.Sound;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using Slots.Common.Configs.Framework.Sound;
 
 namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.JumpingBoard
 {

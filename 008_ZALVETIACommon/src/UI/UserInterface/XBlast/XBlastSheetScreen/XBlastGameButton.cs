@@ -3,12 +3,8 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Scene.Color;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Text;
 using Slots.Common.Screen;
-using Slots.Common.Utility.Commands;
-using Slots.Common.Utility.Interfaces;
 using Monosyne.Fsm;
 
 namespace ZALVETIA.Common.UI.UserInterface.XBlast.XBlastSheetScreen

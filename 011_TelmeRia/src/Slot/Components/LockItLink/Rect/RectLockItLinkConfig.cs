@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ReelsEngine.V2ToV3Migration;
 using Monosyne;
 using Slots.Common.Screen;
-using Slots.Common.Scripts;
 using TelmeRia.Slot.Components.LockItLink.Config;
 
 namespace TelmeRia.Slot.Components.LockItLink.Rect

@@ -17,7 +17,7 @@ namespace Slots.Common.API.Model.Challenges
         public int missions_to_complete { get; set; }
         public string name { get; set; }
         public long remaining_time { get; set; }
-        public MissionReward reward { get; set; }
+        public Reward reward { get; set; }
         public string type { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.User;
 using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.StarConverter.Chest

@@ -8,7 +8,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.User;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.StarConverter.ProgressBar
 {

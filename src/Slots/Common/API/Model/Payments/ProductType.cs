@@ -1,6 +1,0 @@
-namespace Slots.Common.API.Model.Payments
-{
-    public class ProductType
-    {
-    }
-}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Infinity
+{
+    /// <summary>
+    /// A spin the player can buy in an infinity challenge game. The screens only pass it on; no member of it is read on the client side.
+    /// </summary>
+    public class InfinityChallengeSpinOption
+    {
+    }
+}
