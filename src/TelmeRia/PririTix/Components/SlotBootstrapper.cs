@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using Autofac;
+using Autofac.Core;
 using TelmeRia.Shared.PririTix.Components.Bootstrapper;
 using TelmeRia.Slot.Components;
 
@@ -9,9 +12,10 @@ namespace TelmeRia.PririTix.Components
     /// lifetime scope of the slot the components are resolved from. Lookups match the first
     /// unnamed registration of a type and throw when there is none.
     /// </summary>
-    public class SlotBootstrapper
+    public class SlotBootstrapper : IDisposable
     {
-        private readonly ILifetimeScope _scope;
+        private ILifetimeScope _scope;
+        private ILifetimeScope _machineScope;
 
         public SlotComponentRegistrationCollection Components { get; } = new SlotComponentRegistrationCollection();
 
@@ -26,6 +30,37 @@ namespace TelmeRia.PririTix.Components
         public T Resolve<T>()
         {
             return _scope.Resolve<T>();
+        }
+
+        /// <summary>
+        /// From here on everything is resolved from a scope inside the slot's scope that holds the
+        /// machine's registrations.
+        /// </summary>
+        public void LoadModule(IModule module)
+        {
+            _machineScope = _scope.BeginLifetimeScope(builder => builder.RegisterModule(module));
+            _scope = _machineScope;
+        }
+
+        /// <summary>
+        /// Resolves the components in the order of the list, named ones by their name.
+        /// </summary>
+        public ISlotComponent[] ResolveComponents()
+        {
+            return Components.Registrations
+                .Select(r => r.IsNameRegistration
+                    ? _scope.ResolveNamed(r.ComponentName, r.ComponentType, r.ComponentParameterSequence)
+                    : _scope.Resolve(r.ComponentType, r.ComponentParameterSequence))
+                .Cast<ISlotComponent>()
+                .ToArray();
+        }
+
+        /// <summary>
+        /// Ends the machine's scope; the slot's own scope belongs to whoever made it.
+        /// </summary>
+        public void Dispose()
+        {
+            _machineScope?.Dispose();
         }
 
         /// <summary>

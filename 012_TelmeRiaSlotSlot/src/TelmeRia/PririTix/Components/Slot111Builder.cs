@@ -43,7 +43,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Binds the generic builder to its default module.
     /// </summary>
-    public class Slot111Builder : Slot111Builder<BootstrapperModules.Slot111BuilderModule>
+    public class Slot111Builder : Slot111Builder<TelmeRia.Slot.BootstrapperModules.Slot111BuilderModule>
     {
         public Slot111Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

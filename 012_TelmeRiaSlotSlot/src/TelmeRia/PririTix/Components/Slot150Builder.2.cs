@@ -22,7 +22,7 @@ namespace TelmeRia.PririTix.Components
     /// parameter lets a derived module reuse the same list.
     /// </summary>
     public class Slot150Builder<T> : MultiEngineGameStateMachineIocBuilder<T>
-        where T : BootstrapperModules.Slot150BuilderModule, new()
+        where T : TelmeRia.Slot.BootstrapperModules.Slot150BuilderModule, new()
     {
         public Slot150Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

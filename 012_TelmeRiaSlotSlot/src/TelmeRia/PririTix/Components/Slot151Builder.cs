@@ -14,7 +14,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Builds the component list for this machine on the dynamic state-machine base.
     /// </summary>
-    public class Slot151Builder : DynamicGameStateMachineIocBuilder<BootstrapperModules.Slot151BuilderModule>
+    public class Slot151Builder : DynamicGameStateMachineIocBuilder<TelmeRia.Slot.BootstrapperModules.Slot151BuilderModule>
     {
         public Slot151Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

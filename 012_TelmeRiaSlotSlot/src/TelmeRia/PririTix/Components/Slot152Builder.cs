@@ -11,7 +11,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Takes the whole component list from Slot119Builder and changes only the parts below.
     /// </summary>
-    public class Slot152Builder : Slot119Builder<BootstrapperModules.Slot152BuilderModule>
+    public class Slot152Builder : Slot119Builder<TelmeRia.Slot.BootstrapperModules.Slot152BuilderModule>
     {
         public Slot152Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

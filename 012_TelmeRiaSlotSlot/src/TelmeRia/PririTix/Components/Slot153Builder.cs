@@ -21,7 +21,7 @@ namespace TelmeRia.PririTix.Components
     /// Builds a multi-engine machine that drops scaling and adds its own landing, jackpot and
     /// progressive parts.
     /// </summary>
-    public class Slot153Builder : MultiEngineGameStateMachineIocBuilder<BootstrapperModules.Slot153BuilderModule>
+    public class Slot153Builder : MultiEngineGameStateMachineIocBuilder<TelmeRia.Slot.BootstrapperModules.Slot153BuilderModule>
     {
         public Slot153Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

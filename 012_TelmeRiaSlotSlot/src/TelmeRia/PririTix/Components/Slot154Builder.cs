@@ -9,7 +9,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Extends the Slot144 list. The anchors below come from that base.
     /// </summary>
-    public class Slot154Builder : Slot144Builder<BootstrapperModules.Slot154BuilderModule>
+    public class Slot154Builder : Slot144Builder<TelmeRia.Slot.BootstrapperModules.Slot154BuilderModule>
     {
         public Slot154Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -58,7 +58,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Binds the generic Slot155 list to its own module.
     /// </summary>
-    public class Slot155Builder : Slot155Builder<BootstrapperModules.Slot155BuilderModule>
+    public class Slot155Builder : Slot155Builder<TelmeRia.Slot.BootstrapperModules.Slot155BuilderModule>
     {
         public Slot155Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -16,7 +16,7 @@ namespace TelmeRia.PririTix.Components
     /// Builds the component list on the dynamic base, with its own anticipator position and
     /// progress panels.
     /// </summary>
-    public class Slot156Builder : DynamicGameStateMachineIocBuilder<BootstrapperModules.Slot156BuilderModule>
+    public class Slot156Builder : DynamicGameStateMachineIocBuilder<TelmeRia.Slot.BootstrapperModules.Slot156BuilderModule>
     {
         public Slot156Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -15,7 +15,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Builds the component list on the dynamic base, adding collect, towers and jackpot locking.
     /// </summary>
-    public class Slot159Builder : DynamicGameStateMachineIocBuilder<BootstrapperModules.Slot159BuilderModule>
+    public class Slot159Builder : DynamicGameStateMachineIocBuilder<TelmeRia.Slot.BootstrapperModules.Slot159BuilderModule>
     {
         public Slot159Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

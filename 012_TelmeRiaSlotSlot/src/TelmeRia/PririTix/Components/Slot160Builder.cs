@@ -6,7 +6,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Extends the Slot137 list with a progress panel.
     /// </summary>
-    public class Slot160Builder : Slot137Builder<BootstrapperModules.Slot160BuilderModule>
+    public class Slot160Builder : Slot137Builder<TelmeRia.Slot.BootstrapperModules.Slot160BuilderModule>
     {
         public Slot160Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -6,7 +6,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Extends the Slot147 list with a reel engine and a puzzle panel.
     /// </summary>
-    public class Slot161Builder : Slot147Builder<BootstrapperModules.Slot161BuilderModule>
+    public class Slot161Builder : Slot147Builder<TelmeRia.Slot.BootstrapperModules.Slot161BuilderModule>
     {
         public Slot161Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

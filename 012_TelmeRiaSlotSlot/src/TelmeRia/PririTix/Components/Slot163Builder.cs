@@ -18,7 +18,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Builds the multi-engine list for this machine, with jackpot, chest, book and coffin parts.
     /// </summary>
-    public class Slot163Builder : MultiEngineGameStateMachineIocBuilder<BootstrapperModules.Slot163BuilderModule>
+    public class Slot163Builder : MultiEngineGameStateMachineIocBuilder<TelmeRia.Slot.BootstrapperModules.Slot163BuilderModule>
     {
         public Slot163Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -26,7 +26,7 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// Generic Slot210 setup. The module type must be Slot210BuilderModule or derive from it.
     /// </summary>
-    public class Slot210Builder<T> : DynamicGameStateMachineIocBuilder<T> where T : BootstrapperModules.Slot210BuilderModule, new()
+    public class Slot210Builder<T> : DynamicGameStateMachineIocBuilder<T> where T : TelmeRia.Slot.BootstrapperModules.Slot210BuilderModule, new()
     {
         public Slot210Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

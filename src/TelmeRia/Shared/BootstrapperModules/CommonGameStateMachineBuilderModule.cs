@@ -1,0 +1,60 @@
+using Autofac;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.EnvironmentComponents;
+
+namespace TelmeRia.Shared.BootstrapperModules
+{
+    /// <summary>
+    /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators,
+    /// each also given under the providers it implements so components can ask for those, and the
+    /// experience and event-sender components.
+    /// </summary>
+    public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+
+            RegisterDecorator<ReelEngineDecoratorComponent>(builder);
+            RegisterDecorator<RhombusReelEngineDecoratorComponent>(builder);
+            RegisterDecorator<GameStateMachineDecoratorComponent>(builder);
+            RegisterDecorator<SpinStopFooterDecoratorComponent>(builder);
+            RegisterDecorator<SlotSceneProviderDecoratorComponent>(builder);
+            RegisterDecorator<BetManagerProviderDecoratorComponent>(builder);
+            RegisterDecorator<IconModelDecoratorComponent>(builder);
+            RegisterDecorator<IconEnumeratorDecoratorComponent>(builder);
+            RegisterDecorator<SpinRequestDecoratorComponent>(builder);
+            RegisterDecorator<MultiReelEngineDecoratorComponent>(builder);
+            RegisterDecorator<ReelSoundModelDecoratorComponent>(builder);
+            RegisterDecorator<FreeSpinReelSoundModelDecoratorComponent>(builder);
+            RegisterDecorator<SlotStateProviderDecoratorComponent>(builder);
+            RegisterDecorator<GameConfigDecoratorComponent>(builder);
+            RegisterDecorator<LineModelDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineLinesRendererDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineIconRenderObjectDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineIconModelDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineReelsConfigsDecoratorComponent>(builder);
+            RegisterDecorator<LineRendererDecoratorComponent>(builder);
+            RegisterDecorator<MultiGameConfigDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineIconEnumeratorsDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineReelMappingDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineResponseHolderDecoratorComponent>(builder);
+            RegisterDecorator<MultiEngineSlotParamsDecoratorComponent>(builder);
+            RegisterDecorator<StartGameResponseProviderDecoratorComponent>(builder);
+            RegisterDecorator<SpinFacadeDecoratorComponent>(builder);
+            RegisterDecorator<CheatAreaDecoratorComponent>(builder);
+
+            builder.RegisterType<ExperienceComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
+        }
+
+        private static void RegisterDecorator<TDecorator>(ContainerBuilder builder) where TDecorator : ISlotComponent
+        {
+            builder.RegisterType<TDecorator>().AsSelf().AsImplementedInterfaces().InstancePerLifetimeScope();
+        }
+    }
+}
