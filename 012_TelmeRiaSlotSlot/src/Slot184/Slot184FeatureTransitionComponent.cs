@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using TelmeRia.Slot.Components.PopupsComponents;
-using TelmeRia.Slot.Slot.Slot147.Slot147Events;
+using static TelmeRia.Slot.Slot.Slot147.Slot147Events;
 using TelmeRia.Slot.Slot.Slot184.Events;
 using TelmeRia.Slot.Slot.Slot184.Jackpot;
 using TelmeRia.Slot.Slot.Slot184.ProgressiveMap;

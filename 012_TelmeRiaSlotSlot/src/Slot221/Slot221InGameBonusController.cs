@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TelmeRia.Core.Awaiter;
+using TelmeRia.Core;
 using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.IntegrationAPI;
 using TelmeRia.Slot.IntegrationAPI.Client;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TelmeRia.Core.Awaiter;
+using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Factory;
 using TelmeRia.Shared.Slot.Common.Events;

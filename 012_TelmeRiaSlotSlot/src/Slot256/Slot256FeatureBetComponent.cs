@@ -7,7 +7,7 @@ using ZALVETIA.Condition;
 using Slots.Common;
 using System;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Components.FeatureBet.FeatureBetEvents;
+using static TelmeRia.Slot.Components.FeatureBet.FeatureBetEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using Slots.Common.StagesBase;
 using Monosyne.Fsm;

@@ -10,7 +10,7 @@ using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.Praise;
-using TelmeRia.Slot.Components.Praise.PraiseEvents;
+using static TelmeRia.Slot.Components.Praise.PraiseEvents;
 using TelmeRia.Slot.Slot.Slot83.Respin;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

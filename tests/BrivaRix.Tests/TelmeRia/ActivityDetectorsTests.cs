@@ -8,8 +8,8 @@ namespace BrivaRix.Tests.TelmeRia
 {
     public class ActivityDetectorsTests
     {
-        private static SpinResponse FreeSpins(int left) => new SpinResponse { CurrentFreeSpins = left };
-        private static SpinResponse ReSpins(int left) => new SpinResponse { ReSpinCount = left };
+        private static SpinResponse FreeSpins(int left) => new SpinResponse { FreeSpins = new FreeSpin { Count = left } };
+        private static SpinResponse ReSpins(int left) => new SpinResponse { ReSpinCount = left, FreeSpins = new FreeSpin() };
 
         [Fact]
         public void FreeSpinsRunFromTheFirstResponseWithFreeSpinsToTheFirstWithout()
@@ -37,7 +37,7 @@ namespace BrivaRix.Tests.TelmeRia
             var detector = new CompositeActivityEngineDetector(new FreeSpinsActivityEngineDetector(), new ReSpinsActivityEngineDetector());
 
             Assert.True(detector.IsActive(null, ReSpins(2), null));
-            Assert.False(detector.IsActive(null, new SpinResponse(), null));
+            Assert.False(detector.IsActive(null, FreeSpins(0), null));
         }
     }
 }

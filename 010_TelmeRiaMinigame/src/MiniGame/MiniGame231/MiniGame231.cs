@@ -3,7 +3,7 @@ using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Shared.Slot.SlotCommon.Slot231.Config;
 using TelmeRia.Slot.Events.TopPanelEvents;
 using TelmeRia.Slot.SlotCommon.Slot231;
-using TelmeRia.Slot.SlotCommon.Slot231.Slot231Events;
+using static TelmeRia.Slot.SlotCommon.Slot231.Slot231Events;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Configuration;
 using MinigameEngine.Infrastructure.Interface;

@@ -1,4 +1,5 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;

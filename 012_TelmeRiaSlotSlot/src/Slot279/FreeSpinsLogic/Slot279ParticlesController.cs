@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.SlotUiControlFactory;
+using static TelmeRia.Shared.SlotUiControlFactory;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot279.FreeSpinsLogic.RandomWild;
 using Monosyne;

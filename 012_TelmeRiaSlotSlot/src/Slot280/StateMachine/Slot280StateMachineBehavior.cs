@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;

@@ -4,7 +4,7 @@ using TelmeRia.Core.ReelNetAPI;
 namespace TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins
 {
     /// <summary>
-    /// Active while free spins are left (CurrentFreeSpins above 0). The first free spin is the first
+    /// Active while the response has free spins (FreeSpins.Count above 0). The first free spin is the first
     /// response with free spins after one without; the last is the first response without after one with.
     /// </summary>
     public class FreeSpinsActivityEngineDetector : IActivityFreeSpinsDetector
@@ -16,17 +16,17 @@ namespace TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins
 
         public bool IsFirstFreeSpin(SpinResponse current, SpinResponse previous)
         {
-            return (previous == null || previous.CurrentFreeSpins == 0) && current.CurrentFreeSpins > 0;
+            return (previous == null || previous.FreeSpins.Count == 0) && current.FreeSpins.Count > 0;
         }
 
         public bool IsLastFreeSpin(SpinResponse current, SpinResponse previous)
         {
-            return previous != null && previous.CurrentFreeSpins > 0 && current.CurrentFreeSpins == 0;
+            return previous != null && previous.FreeSpins.Count > 0 && current.FreeSpins.Count == 0;
         }
 
         protected bool IsActive(SpinResponse current)
         {
-            return current.CurrentFreeSpins > 0;
+            return current.FreeSpins.Count > 0;
         }
     }
 }
