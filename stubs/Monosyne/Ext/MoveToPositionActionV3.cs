@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 
 namespace Monosyne.Ext
 {
-    public class MoveToPositionActionV3 : MoveToPositionAction
+    internal class MoveToPositionActionV3 : MoveToPositionAction
     {
         public MoveToPositionActionV3(AbstractNode node, Vector2D position, float durationInMilliseconds)
             : base(node, position, durationInMilliseconds)
