@@ -1,10 +1,12 @@
 // Stand-in for the engine's Monosyne.Components.GameComponent: the base of everything that lives in the game
-// (scene nodes, scene objects); it knows its game, its id and whether it is active and visible.
+// (scene nodes, scene objects); it knows its game, its id and whether it is active and visible, and its properties
+// can be read and written by name.
 using System;
+using Monosyne.Graphics;
 
 namespace Monosyne.Components
 {
-    public class GameComponent : IDisposable
+    public class GameComponent : IDisposable, IReflectComponent
     {
         private bool _active = true;
 
@@ -16,6 +18,11 @@ namespace Monosyne.Components
         public event Action<GameComponent> ActiveChanged;
 
         public Game Game { get; }
+
+        /// <summary>The game's frame pulse, which the component's actions run on.</summary>
+        public IFramePulse FramePulse => Game?.FramePulse;
+
+        public RenderSupport RenderSupport => Game?.RenderSupport;
 
         public string Id { get; set; }
 
@@ -47,11 +54,21 @@ namespace Monosyne.Components
         public virtual void Initialize()
         {
             IsInitialized = true;
+            OnInitialize();
         }
 
         public virtual void Deinitialize()
         {
             IsInitialized = false;
+            OnDeinitialize();
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        protected virtual void OnDeinitialize()
+        {
         }
 
         public virtual void Update(GameTime gameTime)
@@ -62,6 +79,9 @@ namespace Monosyne.Components
         {
             IsDisposed = true;
         }
+
+        /// <summary>The component's public properties by name.</summary>
+        public PropertyMap GetPropertyMap() => PropertyMap.Of(GetType());
 
         public override string ToString() => $"{GetType().Name} '{Id}'";
     }
