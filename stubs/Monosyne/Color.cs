@@ -31,6 +31,10 @@ namespace Monosyne
             return new Color(Lerp(from.R, to.R), Lerp(from.G, to.G), Lerp(from.B, to.B), Lerp(from.A, to.A));
         }
 
+        /// <summary>The colours mixed channel by channel, as a tint over a colour.</summary>
+        public static Color operator *(Color a, Color b) =>
+            new Color((byte) (a.R * b.R / 255), (byte) (a.G * b.G / 255), (byte) (a.B * b.B / 255), (byte) (a.A * b.A / 255));
+
         public static bool operator ==(Color a, Color b) => a.Equals(b);
         public static bool operator !=(Color a, Color b) => !a.Equals(b);
 

@@ -86,8 +86,6 @@ namespace Monosyne.Fsm.Ext { internal static class NamespaceMarker { } }
 namespace Monosyne.Fsm.FsmStates { internal static class NamespaceMarker { } }
 namespace Monosyne.Fsm.Statecharts { internal static class NamespaceMarker { } }
 namespace Monosyne.Geometry { internal static class NamespaceMarker { } }
-namespace Monosyne.Graphics.Batchers { internal static class NamespaceMarker { } }
-namespace Monosyne.Graphics.Effects { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Primitives2D { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.Renderers { internal static class NamespaceMarker { } }
 namespace Monosyne.Graphics.SpriteGraphics { internal static class NamespaceMarker { } }

@@ -75,6 +75,11 @@ namespace Monosyne.Components
         {
         }
 
+        /// <summary>Draws the component; the stand-in draws nothing.</summary>
+        public virtual void Draw(RenderContext renderContext)
+        {
+        }
+
         public virtual void Dispose()
         {
             IsDisposed = true;

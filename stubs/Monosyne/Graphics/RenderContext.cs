@@ -1,4 +1,7 @@
-// Stand-in for the engine's Monosyne.Graphics.RenderContext: what nodes draw with; it gives the device context.
+// Stand-in for the engine's Monosyne.Graphics.RenderContext: what nodes draw with; it gives the device context, the batch
+// states and the batches.
+using Monosyne.Graphics.Batchers;
+
 namespace Monosyne.Graphics
 {
     public class RenderContext
@@ -9,5 +12,11 @@ namespace Monosyne.Graphics
         }
 
         public IDeviceContext DeviceContext { get; }
+
+        public BatchStateManager BatchStateManager { get; } = new BatchStateManager();
+
+        public QuadBatch QuadBatch { get; } = new QuadBatch();
+
+        public VertexBasedQuadBatch VertexBasedQuadBatch { get; } = new VertexBasedQuadBatch();
     }
 }

@@ -71,6 +71,9 @@ namespace Monosyne.Models
             set { _skew = value; _dirty = true; }
         }
 
+        /// <summary>The rotation and scale part of the transform.</summary>
+        public Matrix2D Transform => Matrix2D.CreateScaleRotation(Scale, Angle);
+
         /// <summary>Whether the transform changed since its world transform was last worked out.</summary>
         public DirtyFlags WorldDirty => _dirty ? DirtyFlags.Transform : DirtyFlags.None;
 

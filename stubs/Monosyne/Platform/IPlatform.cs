@@ -1,8 +1,9 @@
 // Stand-in for the engine's Monosyne.Platform.IPlatform: what the platform gives the game (view, input,
-// graphics device, device info) and the threads it runs work on.
+// graphics device, device info, files) and the threads it runs work on.
 using Monosyne.Device;
 using Monosyne.Graphics;
 using Monosyne.Input;
+using Monosyne.Storage;
 using Monosyne.Threading;
 
 namespace Monosyne.Platform
@@ -18,6 +19,8 @@ namespace Monosyne.Platform
         IGraphicsDevice GraphicsDevice { get; }
 
         IDeviceInfo DeviceInfo { get; }
+
+        IFileSystem FileSystem { get; }
 
         /// <summary>The frame loop's thread.</summary>
         IThreadEnvironment GameThreadEnvironment { get; }

@@ -1,9 +1,11 @@
 // Stand-in for the engine's Android platform: a game view of the options' screen, a touch panel fed by
-// whoever plays the user, and a graphics device that draws nothing. The thread that makes it (the activity's)
+// whoever plays the user, and a graphics device that draws nothing, the
+// assets of the options' folder. The thread that makes it (the activity's)
 // is both its main thread and its game thread: work for either waits for the next frame of the game loop.
 using Monosyne.Device;
 using Monosyne.Graphics;
 using Monosyne.Input;
+using Monosyne.Storage;
 using Monosyne.Threading;
 
 namespace Monosyne.Platform.Android
@@ -15,6 +17,7 @@ namespace Monosyne.Platform.Android
             Activity = activity;
             Options = options;
             GameView = new GameView(options.DisplayMode);
+            FileSystem = new FileSystem(options.AssetsDirectory);
             var thread = System.Environment.CurrentManagedThreadId;
             GameThreadEnvironment = new ThreadEnvironment(new FrameLoopSynchronizationContext(thread), thread);
         }
@@ -32,6 +35,8 @@ namespace Monosyne.Platform.Android
         public IGraphicsDevice GraphicsDevice { get; } = new GraphicsDevice();
 
         public IDeviceInfo DeviceInfo { get; } = new AndroidDeviceInfo();
+
+        public IFileSystem FileSystem { get; }
 
         public IThreadEnvironment GameThreadEnvironment { get; }
 

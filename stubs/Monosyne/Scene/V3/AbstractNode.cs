@@ -56,11 +56,6 @@ namespace Monosyne.Scene.V3
             TransformModel.CalculateWorldParams();
         }
 
-        /// <summary>Draws the node; the stand-in draws nothing.</summary>
-        public virtual void Draw(RenderContext renderContext)
-        {
-        }
-
         /// <summary>The children as an array, a copy that stays put while the tree changes.</summary>
         public AbstractNode[] GetArray() => _children.ToArray();
 
@@ -129,6 +124,9 @@ namespace Monosyne.Scene.V3
             }
             return found;
         }
+
+        /// <summary>Every node of the subtree (this node excluded) of the type, depth first.</summary>
+        public List<T> FindByType<T>() where T : class => Descendants().OfType<T>().ToList();
 
         public IEnumerable<AbstractNode> Descendants()
         {

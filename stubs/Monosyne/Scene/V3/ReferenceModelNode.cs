@@ -6,5 +6,9 @@ namespace Monosyne.Scene.V3
         public ReferenceModelNode(Game game) : base(game)
         {
         }
+
+        public ReferenceModelNode(Game game, int capacity) : base(game, capacity)
+        {
+        }
     }
 }

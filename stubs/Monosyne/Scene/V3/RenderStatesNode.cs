@@ -10,6 +10,10 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        public RenderStatesNode(Game game, int capacity) : base(game, capacity)
+        {
+        }
+
         public RenderStatesComponent RenderStates { get; } = new RenderStatesComponent();
 
         public RenderStatesComponent RenderStatesComponent => RenderStates;

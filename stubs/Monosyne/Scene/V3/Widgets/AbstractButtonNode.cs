@@ -11,6 +11,10 @@ namespace Monosyne.Scene.V3.Widgets
         {
         }
 
+        public AbstractButtonNode(Game game, int capacity) : base(game, capacity)
+        {
+        }
+
         public event Action Clicked;
 
         /// <summary>Whether the button is held down (a check box: checked).</summary>

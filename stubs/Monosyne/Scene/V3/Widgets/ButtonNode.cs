@@ -8,5 +8,9 @@ namespace Monosyne.Scene.V3.Widgets
         public ButtonNode(Game game) : base(game)
         {
         }
+
+        public ButtonNode(Game game, int capacity) : base(game, capacity)
+        {
+        }
     }
 }
