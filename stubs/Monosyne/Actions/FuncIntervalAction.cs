@@ -10,10 +10,10 @@ namespace Monosyne.Actions
         private readonly Action _action;
         private readonly bool _instant;
 
-        public FuncIntervalAction(Action action, bool instant = true)
+        public FuncIntervalAction(Action action, bool instantExecute = true)
         {
             _action = action;
-            _instant = instant;
+            _instant = instantExecute;
         }
 
         public override void Begin()

@@ -81,7 +81,11 @@ namespace Monosyne.Ext
         /// <summary>Moves the node evenly to the position (in its parent's space) over the duration.</summary>
         public static Task MoveAsync(this AbstractNode node, Vector2D position, int durationInMilliseconds, CancellationToken cancellationToken = default)
         {
-            return node.StartActionAsync(new MoveToPositionActionV3(node, position, durationInMilliseconds), cancellationToken);
+            var move = new InterpolateIntervalAction<Vector2D>()
+                .WithParameters(durationInMilliseconds, node.TransformModel.Position, position, Vector2D.LinearInterpolation)
+                .WithAction(value => node.TransformModel.Position = value);
+            move.Beginning += () => move.StartValue = node.TransformModel.Position;
+            return node.StartActionAsync(move, cancellationToken);
         }
 
         private static ITextRenderer GetTextRenderer(GameComponent text)

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
+using Monosyne.Ext.Actions;
 using Monosyne.Fsm;
 using Monosyne.Models;
 using Monosyne.Scene.V3;
@@ -143,6 +144,37 @@ namespace Monosyne.Ext
         public static IList<AbstractNode> FindAllByPattern(this AbstractNode node, string pattern, int firstIndex = 0)
         {
             return node.FindAllByPattern<AbstractNode>(pattern, firstIndex);
+        }
+
+        public static IList<T> GetAllChildByPattern<T>(this AbstractNode node, string pattern, int firstIndex = 0) where T : AbstractNode
+        {
+            return node.FindAllByPattern<T>(pattern, firstIndex);
+        }
+
+        /// <summary>Where the other node is, in the space of this node's parent.</summary>
+        public static Vector2D GetPositionRelativeTo(this AbstractNode node, AbstractNode other)
+        {
+            var world = other.CalculateTransformModel().Position;
+            return node.Parent == null ? world : node.Parent.CalculateTransformModel().InvertTransformVector(world);
+        }
+
+        /// <summary>An action that moves the node to where the target is over the duration.</summary>
+        public static AbstractIntervalAction GetMoveAction(this AbstractNode node, AbstractNode target, int durationInMilliseconds)
+        {
+            return new MoveToObjectV3(node, target) {DurationInMilliseconds = durationInMilliseconds};
+        }
+
+        /// <summary>Moves the node along the quadratic Bezier curve over the duration.</summary>
+        public static Task QuadraticBezierMoveAsync(this AbstractNode node, int durationInMilliseconds, Vector2D start, Vector2D middle, Vector2D end,
+            CancellationToken cancellationToken = default)
+        {
+            return node.StartActionAsync(new QuadraticBezierMoveActionV3(node, durationInMilliseconds, start, middle, end), cancellationToken);
+        }
+
+        /// <summary>Starts the action on the node's frame loop.</summary>
+        public static void StartAction(this AbstractNode node, AbstractIntervalAction action)
+        {
+            new ActionActivator(node.Game.FramePulse, action).Start();
         }
 
         /// <summary>The nearest node of the subtree (breadth first) with the id and type.</summary>

@@ -8,6 +8,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
+using ZALVETIA.Common.UI.Model.DragonRun.TopPanel;
 using TelmeRia.Slot.Slot.Slot231.Features;
 using TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
@@ -149,6 +150,26 @@ namespace BrivaRix.Tests.Engine
             await last.WaitAsync(TimeSpan.FromSeconds(5));
             Assert.False(panel.IsInState("step_2"));
             Assert.True(panel.IsInState("step_3"));
+        }
+
+        [Fact]
+        public async Task DragonRunProgressTweensOnTheFrameLoopFromWhereTheBarIs()
+        {
+            var game = new Game();
+            var panel = new DragonRunTopPanelUiControl(new ControlNode(game) { Blank = true });
+            panel.Initialize();
+            panel.SetProgressWithoutAnimation(0.2f);
+            var bar = panel.SceneObject.FindById<ControlNode>("prizePanel").FindById<Monosyne.Scene.V3.Widgets.ProgressBarNode>("progressBar");
+
+            var run = panel.SetProgressAnimated(1f);
+            Frames(game, 1, 16);
+            Frames(game, 1, 500);
+            Assert.InRange(bar.Numeric.Value, 0.5f, 0.7f);
+            Assert.False(run.IsCompleted);
+
+            Frames(game, 1, 500);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.Equal(1f, bar.Numeric.Value);
         }
     }
 }
