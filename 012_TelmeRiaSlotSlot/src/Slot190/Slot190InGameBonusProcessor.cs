@@ -28,7 +28,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Slot.Model;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot190

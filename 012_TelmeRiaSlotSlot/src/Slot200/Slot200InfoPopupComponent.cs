@@ -5,7 +5,6 @@ using TelmeRia.Slot.Slot.Slot163;
 using TelmeRia.Slot.Slot.Slot163.Machine;
 using TelmeRia.Slot.BoardGame;
 using TelmeRia.Slot.Slot.Slot163.Machine.MultiLineRollUp;
-using Slots.Common.ServiceInterfaces;
 
 namespace TelmeRia.Slot.Slot.Slot200
 {

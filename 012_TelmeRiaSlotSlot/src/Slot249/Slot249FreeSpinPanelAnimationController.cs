@@ -9,7 +9,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.StateMachine;
 using Slots.Common;
-using Slots.Common.Ext;
 
 
 namespace TelmeRia.Slot.Slot.Slot249

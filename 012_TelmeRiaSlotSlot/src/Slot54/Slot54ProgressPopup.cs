@@ -1,4 +1,3 @@
-using Slots.Common.Scene.Resources.Scene;
 using Slots.Common.Scene.Resources.Slot;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;

@@ -5,7 +5,6 @@ using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.API.Model;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Scene.Resources.Scene;
 using Slots.Common.Scene.Resources.Slot;
 using Monosyne;
 using Monosyne.Components;

@@ -6,8 +6,6 @@ using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.SlotUi.Footer;
-using Slots.Common.SlotUi.Footer.Buttons;
-using Slots.Common.SlotUi.Footer.Buttons.Infinity;
 using Monosyne.Events;
 
 namespace TelmeRia.Slot.Slot.Slot94

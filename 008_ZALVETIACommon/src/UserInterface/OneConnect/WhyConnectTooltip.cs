@@ -3,17 +3,10 @@ using ZALVETIA.Common.UserInterface.Popups.InternetConnection;
 using ZALVETIA.Common.UserInterface.Screens;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Audio;
 using Slots.Common.Common;
-using Slots.Common.GameCommon;
-using Slots.Common.GameCommon.Roles;
-using Slots.Common.JallerenWrapper;
-using Slots.Common.JallerenWrapper.ServiceContracts;
-using Slots.Common.PopupCommon;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Socket;
 using Monosyne.Fsm;
 
 namespace ZALVETIA.Common.UserInterface.OneConnect

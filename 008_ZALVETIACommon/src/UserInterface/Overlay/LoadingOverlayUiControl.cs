@@ -1,11 +1,9 @@
 using ZALVETIA.Common.Core.Audio;
 using Monosyne.Scene.V3;
 using Slots.Common.Analytics;
-using Slots.Common.GameCommon;
 using Slots.Common.Logging;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Screen.Theatrical;
 using Monosyne.Fsm;
 
 namespace ZALVETIA.Common.UserInterface.Overlay {

@@ -1,6 +1,5 @@
 using System;
 using MinigameEngine.Infrastructure.Messaging;
-using Slots.Common.SlotMachine.MiniGame;
 
 namespace TelmeRia.Minigame.Minigame.MiniGame101
 {

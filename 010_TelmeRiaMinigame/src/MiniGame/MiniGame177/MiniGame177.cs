@@ -17,7 +17,6 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.EventAggregator;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 using StateStatus = TelmeRia.BonusState;

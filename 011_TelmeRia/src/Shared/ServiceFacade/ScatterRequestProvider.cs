@@ -6,7 +6,6 @@ using TelmeRia.Slot.Models;
 using Slots.Common.Machines;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Model;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Shared.ServiceFacade

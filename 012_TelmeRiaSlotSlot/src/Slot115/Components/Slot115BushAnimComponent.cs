@@ -12,7 +12,6 @@ using Monosyne.Ext.Utils;
 using Slots.Common.API.Model.Machine;
 using ReelsEngine.V2ToV3Migration;
 using ReelsEngine.Components;
-using Slots.Common.SlotUi.Spin.ResponseAdapter;
 using ReelsEngine;
 using TelmeRia.Core.BaseGame;
 

@@ -20,7 +20,6 @@ using Slots.Common;
 using Slots.Common.Utils.AnimatePropertyActions;
 using TelmeRia.Slot.Overview.Views;
 using Monosyne.Content;
-using Slots.Common.Runtime.TypedContext;
 
 namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
 {

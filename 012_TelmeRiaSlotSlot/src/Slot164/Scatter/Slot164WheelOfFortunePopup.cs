@@ -10,7 +10,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
-using Slots.Common.Scene.SceneObject.ComponentBehavior;
 using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot164.Scatter

@@ -16,7 +16,6 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
     using ReelsEngine.V2ToV3Migration;
     using Slots.Common;
     using Slots.Common.API.Model.Machine.Features;
-    using Slots.Common.Extensions;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
     using Events = TelmeRia.Shared.Slot.Events.SlotEvents;

@@ -4,7 +4,6 @@ using TelmeRia.Slot.Slot.Slot153._777Wild.Jackpot;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using Slots.Common.Sound;
 using Slots.Monosyne.Sound;
 using System.Linq;
 

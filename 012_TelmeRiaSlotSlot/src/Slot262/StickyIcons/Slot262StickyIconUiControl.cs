@@ -6,8 +6,6 @@ using Monosyne.Ext.Enumerable;
 using Monosyne.Scene.V3;
 using Monosyne.Tools.StringUtils;
 using Monosyne.Utils;
-using Slots.Common.Extensions;
-using Slots.Common.Io;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;

@@ -18,7 +18,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Extensions;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot264.ReSpins

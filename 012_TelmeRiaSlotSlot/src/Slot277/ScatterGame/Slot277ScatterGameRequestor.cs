@@ -3,7 +3,6 @@ using TelmeRia.Slot.ReplaceWithCommonClasses;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Model;
 using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.Machines;

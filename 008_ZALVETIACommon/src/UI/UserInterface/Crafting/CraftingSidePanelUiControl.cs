@@ -16,7 +16,6 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.Crafting;
-using Slots.Common.Crafting.Enums;
 using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

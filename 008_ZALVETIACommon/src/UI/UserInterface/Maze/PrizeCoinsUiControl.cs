@@ -1,15 +1,7 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Coins;
-using Slots.Common.Localization;
-using Slots.Common.Localization.Layouts;
-using Slots.Common.Popup;
 using Slots.Common.Screen;
-using Slots.Common.Screen.Overlays;
-using Slots.Common.Talkies;
-using Slots.Common.UI.LayoutElements;
-using Slots.Common.UserInterface.DialogPopup;
 using ZALVETIA.Common.UI.UserInterface.Slot;
 using MazeElementUnit = Monosyne.Unit;
 using Slots.Common.Scene.Resources;

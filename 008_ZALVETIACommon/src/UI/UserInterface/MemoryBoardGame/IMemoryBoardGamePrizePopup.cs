@@ -5,10 +5,8 @@ using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.Common.Enums;
 using ZALVETIA.Common.UI.Services.Ui;
 using ZALVETIA.Common.UI.UserInterface.Popup2;
-using Slots.Common.Audio;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.Utils.Dispatchers;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -22,7 +20,6 @@ using ZALVETIA.Common.UI.UserInterface.Odysseus.ChestPopup;
 using Monosyne.Scene.V3.Extensions;
 using Monosyne;
 using ZALVETIA.Common.UI.UserInterface.Odysseus;
-using Slots.Common.Screen.Messages;
 using ZALVETIA.Common.UI.Common.Constants;
 
 namespace ZALVETIA.Common.UI.UserInterface.MemoryBoardGame

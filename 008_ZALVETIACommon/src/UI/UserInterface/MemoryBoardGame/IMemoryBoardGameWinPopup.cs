@@ -4,7 +4,6 @@ using Monosyne.Scene.V3.Layout;
 using ZALVETIA.Common.UI.UserInterface.Popup2;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.Utils.Dispatchers;
 using System;
 using static ZALVETIA.Common.UI.LayoutConstants;
 using static ZALVETIA.Common.UI.Resources;

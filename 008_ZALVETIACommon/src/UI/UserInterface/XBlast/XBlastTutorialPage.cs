@@ -8,9 +8,6 @@ using Slots.Common;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Text;
-using Slots.Common.Utility.Events;
-using Slots.Common.Utility.Interfaces;
 using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.XBlast

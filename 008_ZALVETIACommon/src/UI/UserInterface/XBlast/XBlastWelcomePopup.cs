@@ -6,7 +6,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Text;
 using ZALVETIA.Common.UI.Utilities;
 using Monosyne;
 

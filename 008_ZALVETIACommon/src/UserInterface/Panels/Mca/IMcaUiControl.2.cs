@@ -4,9 +4,6 @@ using System.Threading.Tasks;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.LobbyService.InApp;
-using Slots.Common.EventStream.Events.Lobby.InApp.RewardCoins;
-using Slots.Common.EventStream.Events.Lobby.InApp.RewardCoins.Models;
-using Slots.Common.EventStream.Events.Lobby.InApp.RewardResource;
 using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UserInterface.Panels.Mca

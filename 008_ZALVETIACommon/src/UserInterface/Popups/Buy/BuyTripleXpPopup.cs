@@ -4,13 +4,10 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3.Widgets.Graph;
-using Slots.Common.Popups.WinDialog;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 using Color = Microsoft.Xna.Framework.Color;
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.StagesBase.Factories;
-using Slots.Common.Scene.ResourceManagement;
 using ZALVETIA.Common.UserInterface.BuyCurrency;
 
 namespace ZALVETIA.Common.UserInterface.Popups.Buy {

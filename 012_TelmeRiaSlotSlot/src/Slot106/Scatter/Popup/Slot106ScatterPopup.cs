@@ -12,7 +12,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.Sounds;
 
 namespace TelmeRia.Slot.Slot.Slot106.Scatter.Popup
 {

@@ -8,7 +8,6 @@ using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
-using Slots.Common.Slot.Model;
 
 namespace TelmeRia.Slot.Slot.Slot272.Battle.Bonus
 {

@@ -5,7 +5,6 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Events;
 using Slots.Common;
 using Slots.Common.Controllers;
-using Slots.Common.Controllers.SlotUiControls.Popups;
 using Slots.Common.StagesBase;
 using System;
 using System.Threading.Tasks;

@@ -8,7 +8,6 @@ using Monosyne.Scene.V3;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Slots.Common.Helpers;
-using Slots.Common.Params;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;

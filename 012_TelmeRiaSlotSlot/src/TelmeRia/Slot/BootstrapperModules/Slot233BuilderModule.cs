@@ -4,22 +4,15 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.API;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot;
-using Slots.Common.MultiEngine.Configuration;
 using TelmeRia.Slot;
 using ContentSystem;
 using ContentSystem.Scenes;
 using MinigameEngine;
 using ReelsEngine;
-using Slots.Common.Core.IconsAnimation.Core;
-using Slots.Common.Core.IconsAnimation.Parameters;
-using Slots.Common.Core.IconsLogic;
-using Slots.Common.Core.SlotDefinition;
-using Slots.Common.Resolution;
 
 using MinigameEngine.MultiEngine;
 using MinigameEngine.MultiEngine.Builders;
 using ReelsEngine.MultiEngine;
-using Slots.Common.MultiEngine;
 using Newtonsoft.Json.Linq;
 
 using TelmeRia.Shared.Animations;

@@ -1,12 +1,8 @@
-using Slots.Common.UI.UiControllers;
 using System;
 using System.Collections.Generic;
 using ZALVETIA.Common.UI.Sequence;
 using ZALVETIA.Common.UI.UserInterface.SceneGraphComponents.Labels;
-using Slots.Common.Crafting.Enums;
-using Slots.Common.Crafting.Static;
 using RcCrafting = Slots.Common.MyPigmyAnimals.MpaSpecialBox.Resources;
-using Slots.Common.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;

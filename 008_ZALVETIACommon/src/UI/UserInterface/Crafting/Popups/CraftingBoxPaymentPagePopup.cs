@@ -1,8 +1,6 @@
-using Slots.Common.Scene.Nodes.Core;
 using System;
 using System.Linq;
 using MpaScenes = Slots.Common.MyPigmyAnimals.MpaSpecialBox.Resources;
-using Slots.Common.Resources;
 using Monosyne.Sound;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;

@@ -12,7 +12,6 @@ using ZALVETIA.Common.UI.UserInterface.Challenges;
 using ZALVETIA.Common.UI.UserInterface.Narrow.General;
 using ZALVETIA.Common.UI.UserInterface.Popup2;
 using Slots.Common.StagesBase;
-using Slots.Common.UserInterface.Icons.MachineIconFactory;
 using Slots.Network.Controllers.Menu.Contests.SpecialContest;
 using System;
 using static ZALVETIA.Common.UI.LayoutConstants;

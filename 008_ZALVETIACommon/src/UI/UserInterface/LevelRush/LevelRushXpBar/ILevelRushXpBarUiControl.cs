@@ -1,7 +1,6 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar;
-using Slots.Common.Screen.VisualEffects;
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.Model.LevelRush;

@@ -6,7 +6,6 @@ using ZALVETIA.Common.UI.Common.Enums;
 using ZALVETIA.Common.UI.Helpers.Extensions;
 using ZALVETIA.Common.UI.Models.HighLimitRoom;
 using ZALVETIA.Common.UI.Services.SpecialCalendar;
-using Slots.Common.UserInterface.Icons.MachineIconFactory;
 using ZALVETIA.Common.UI.UserInterface.Maintenance.Components.MachineIcon;
 using System.Collections.Generic;
 using static ZALVETIA.Common.UI.LayoutConstants;

@@ -9,8 +9,6 @@ using Newtonsoft.Json.Linq;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Screen;
-using Slots.Common.Services.Animations;
-using Slots.Common.Services.Sound;
 using Slots.Common.StagesBase;
 using System;
 

@@ -3,7 +3,6 @@ using Monosyne.Scene.V3;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Screen.S2;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
 {

@@ -12,8 +12,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Resources.V2;
-using Slots.Common.Scene.Control;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

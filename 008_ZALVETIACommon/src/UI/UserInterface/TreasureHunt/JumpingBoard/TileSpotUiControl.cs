@@ -12,7 +12,6 @@ using Monosyne.Fsm;
 using Monosyne.Migration.V3.Components;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.UI.Popups.Coins;
 using Slots.Common.Utils;
 using Monosyne.Events.Filters;
 

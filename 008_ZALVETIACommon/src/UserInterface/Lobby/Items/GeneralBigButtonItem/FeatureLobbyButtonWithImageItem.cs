@@ -17,7 +17,6 @@ using System.Threading;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;
 using Monosyne.Ext;
-using Slots.Common.Model;
 using Monosyne;
 using Monosyne.Scene.V3.Events;
 using FeatureButtonModel = ZALVETIA.Common.UserInterface.Lobby.FeatureButtonItems.FeatureButtonModel;

@@ -7,7 +7,6 @@ using TelmeRia.Slot.Slot.Slot280.ReelCopier;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
-using Slots.Common.IconModel;
 
 namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.ReSpins
 {

@@ -6,7 +6,6 @@ using Monosyne.Scene.V3.Layout;
 using Slots.Common;
 using Slots.Common.API.Model.Collectibles;
 using Slots.Common.Config;
-using Slots.Common.Features;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;

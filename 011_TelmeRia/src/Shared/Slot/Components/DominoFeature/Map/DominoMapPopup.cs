@@ -5,7 +5,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Animations.Generator;
 using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Shared.Slot.Components.DominoFeature.Map

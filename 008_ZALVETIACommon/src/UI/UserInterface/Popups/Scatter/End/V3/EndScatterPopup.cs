@@ -3,7 +3,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.Server.PlayStorage;
 using ZALVETIA.Common.Configurations.Game;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 
