@@ -1,4 +1,5 @@
 using Monosyne;
+using Slots.Common.Scene.Components;
 
 namespace Slots.Common
 {
@@ -7,5 +8,9 @@ namespace Slots.Common
     /// </summary>
     public class SlotsGame : Game
     {
+        private ComponentManager _componentManager;
+
+        /// <summary>The scenes and popups on screen.</summary>
+        public IComponentManager ComponentManager => _componentManager ??= new ComponentManager(this);
     }
 }
