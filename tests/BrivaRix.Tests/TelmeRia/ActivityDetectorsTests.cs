@@ -32,12 +32,14 @@ namespace BrivaRix.Tests.TelmeRia
         }
 
         [Fact]
-        public void ACompositeEngineIsActiveWhenAnyOfItsDetectorsIs()
+        public void ACompositeEngineNeedsAllItsDetectorsOrAnyOfThemOnceAskedTo()
         {
-            var detector = new CompositeActivityEngineDetector(new FreeSpinsActivityEngineDetector(), new ReSpinsActivityEngineDetector());
+            var both = new CompositeActivityEngineDetector(new FreeSpinsActivityEngineDetector(), new ReSpinsActivityEngineDetector());
+            var either = new CompositeActivityEngineDetector(new FreeSpinsActivityEngineDetector(), new ReSpinsActivityEngineDetector()).ActiveOnAny();
 
-            Assert.True(detector.IsActive(null, ReSpins(2), null));
-            Assert.False(detector.IsActive(null, FreeSpins(0), null));
+            Assert.False(both.IsActive(null, ReSpins(2), null));
+            Assert.True(either.IsActive(null, ReSpins(2), null));
+            Assert.False(either.IsActive(null, FreeSpins(0), null));
         }
     }
 }
