@@ -2,7 +2,7 @@ namespace ZALVETIA.Common.UI.UserInterface.XBlast
 {
     public enum XBlastBottomButtonState
     {
-        GoToPlay,
+        Continue,
         Buy
     }
 }
