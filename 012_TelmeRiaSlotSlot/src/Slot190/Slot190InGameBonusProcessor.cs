@@ -29,6 +29,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

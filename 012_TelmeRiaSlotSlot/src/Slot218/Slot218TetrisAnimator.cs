@@ -14,6 +14,7 @@ using ReelsEngine.ReelsSceneObjects;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

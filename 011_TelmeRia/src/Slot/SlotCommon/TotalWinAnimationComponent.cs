@@ -12,6 +12,7 @@ using TelmeRia.Shared.Slot.Events;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.Utils;
+using TypeExtensions = Monosyne.Ext.TypeExtensions;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.SlotCommon

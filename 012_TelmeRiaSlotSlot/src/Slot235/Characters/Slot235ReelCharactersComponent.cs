@@ -15,6 +15,7 @@ using TelmeRia.Shared.FreeSpins.FreeSpinsComponents;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.Handlers;
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.Start;

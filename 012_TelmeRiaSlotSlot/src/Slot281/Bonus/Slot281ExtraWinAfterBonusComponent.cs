@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot281.Bonus
 {

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Scene.V3;
 
@@ -26,6 +28,16 @@ namespace Slots.Common.Screen
         public bool IsActive => Active;
 
         private bool _initialized;
+
+        private readonly List<IDisposable> _owned = new List<IDisposable>();
+
+        /// <summary>
+        /// Ties the object's lifetime to the control: it is disposed with the control.
+        /// </summary>
+        public void AddOwnership(IDisposable owned)
+        {
+            _owned.Add(owned);
+        }
 
         /// <summary>
         /// Runs once; a second call does nothing.
@@ -70,6 +82,8 @@ namespace Slots.Common.Screen
             if (disposing)
             {
                 if (_initialized) OnDeinitialize();
+                foreach (var owned in _owned) owned?.Dispose();
+                _owned.Clear();
                 _sceneObject.Dispose();
             }
             base.Dispose();

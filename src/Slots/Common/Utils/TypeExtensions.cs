@@ -24,6 +24,9 @@ namespace Slots.Common.Utils
         /// <summary>An array of the one item.</summary>
         public static T[] GetArray<T>(this T item) => new[] { item };
 
+        /// <summary>An array of the one item.</summary>
+        public static T[] ConvertToArray<T>(this T item) => new[] { item };
+
         /// <summary>Whether two amounts are the same but for floating-point error.</summary>
         public static bool IsDoubleEquals(this double value, double other) => Math.Abs(value - other) < 1e-6;
 

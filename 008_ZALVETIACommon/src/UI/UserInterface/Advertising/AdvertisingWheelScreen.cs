@@ -12,6 +12,7 @@ using Autofac;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace ZALVETIA.Common.UI.UserInterface.Advertising
 {

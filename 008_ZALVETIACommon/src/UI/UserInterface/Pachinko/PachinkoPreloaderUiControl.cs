@@ -5,6 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 using Slots.Common.Scene.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pachinko

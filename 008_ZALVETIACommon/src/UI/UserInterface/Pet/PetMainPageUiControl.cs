@@ -8,6 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 using Slots.Common.Scene.Resources;
 
 #endregion

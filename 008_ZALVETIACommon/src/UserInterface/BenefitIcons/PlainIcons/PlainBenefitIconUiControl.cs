@@ -8,7 +8,7 @@ namespace ZALVETIA.Common.UserInterface.BenefitIcons.PlainIcons
     /// Up to 50 instances of this icon can exist at once, so it must not hold state shared between
     /// copies.
     /// </summary>
-    [NotUniquePerMoment(limitSize: 50)]
+    [NotUniquePerMoment(maxInstances: 50)]
     [DynamicSceneResource("{UnifiedBenefitIcons}/{CommonIcons}{Standard}/{coin}.object", SceneAspect.None)]
     public class PlainBenefitIconUiControl : LayoutElementUiControl
     {

@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot118.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot118;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System.Linq;
 
 namespace TelmeRia.Slot.BootstrapperModules

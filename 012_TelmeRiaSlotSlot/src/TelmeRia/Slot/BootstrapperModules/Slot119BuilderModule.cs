@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot119.Jackpot;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System.Collections.Generic;
 using System.Linq;
 

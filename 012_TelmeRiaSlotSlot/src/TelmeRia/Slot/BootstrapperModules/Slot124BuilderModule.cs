@@ -3,6 +3,7 @@ using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Shared.BootstrapperModules;

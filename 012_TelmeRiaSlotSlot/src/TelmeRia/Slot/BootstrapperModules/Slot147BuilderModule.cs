@@ -20,6 +20,7 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Footer;
 using RegularSpinAnimationComponent = TelmeRia.Slot.Actions.Lines.Animations.RegularSpinAnimationComponent;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 
 namespace TelmeRia.Slot.BootstrapperModules

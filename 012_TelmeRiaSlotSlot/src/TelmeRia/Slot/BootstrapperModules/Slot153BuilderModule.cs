@@ -30,6 +30,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.PririTix;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using TelmeRia.Shared.Slot.Components;
 
 namespace TelmeRia.Slot.BootstrapperModules

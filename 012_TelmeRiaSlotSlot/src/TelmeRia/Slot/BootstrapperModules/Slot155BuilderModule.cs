@@ -27,6 +27,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Monosyne;
     using Slots.Common;
     using Slots.Common.Utils;
+    using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
     public class Slot155BuilderModule : MultiEngineComponentsBuilderModule
     {

@@ -22,6 +22,7 @@ using TelmeRia.Slot.Slot.Slot159.TouchArea;
 using TelmeRia.Slot.Slot.Slot159.Towers;
 using Monosyne;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -26,6 +26,7 @@ using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot163.MonsterBook;
 using TelmeRia.PririTix;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 
 namespace TelmeRia.Slot.BootstrapperModules

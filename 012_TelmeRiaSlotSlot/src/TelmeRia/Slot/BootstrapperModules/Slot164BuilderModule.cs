@@ -31,6 +31,7 @@ using TelmeRia.Slot.SoundsComponents;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System.Collections.Generic;
 
 namespace TelmeRia.Slot.BootstrapperModules

@@ -39,6 +39,7 @@ using TelmeRia.Slot.Slot.Slot178.Scatter;
 using Slots.Common;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System.Linq;
 
 namespace TelmeRia.Slot.BootstrapperModules

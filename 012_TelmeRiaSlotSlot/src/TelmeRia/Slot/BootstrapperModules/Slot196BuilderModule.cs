@@ -20,6 +20,7 @@ using TelmeRia.Slot.Slot.Slot196.RandomWild;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot196;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

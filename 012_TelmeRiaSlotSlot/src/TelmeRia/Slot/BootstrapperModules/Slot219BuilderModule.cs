@@ -45,6 +45,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.SlotCommon;
     using Monosyne;
     using Slots.Common.Utils;
+    using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
     /// <summary>
     /// Registers the container parts for machine 219, reusing many components built for other

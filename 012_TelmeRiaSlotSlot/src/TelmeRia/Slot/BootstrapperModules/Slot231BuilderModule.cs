@@ -45,6 +45,7 @@ using Slots.Common.MultiEngine.MasterProcessing.IconLogic.SymbolsProcessing;
 using Slots.Common.Repositories;
 using Slots.Common.Resolution;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using Slots.Common.Variables;
 using TelmeRia.Slot;
 using TelmeRia.Slot.SlotLogic.Hardcode.WildReels;

@@ -27,6 +27,7 @@ using TelmeRia.Slot.Slot.Slot240.Rapids;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using System.Collections.Generic;
 using System.Linq;
 

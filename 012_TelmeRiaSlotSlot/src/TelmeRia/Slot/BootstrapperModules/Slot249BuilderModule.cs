@@ -29,6 +29,7 @@ using TelmeRia.Slot.Slot.Slot249.FeatureBet;
 using TelmeRia.Slot.SlotCommon;
 
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

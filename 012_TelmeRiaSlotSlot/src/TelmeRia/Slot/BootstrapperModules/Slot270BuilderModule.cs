@@ -47,6 +47,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot163;
 using TelmeRia.Slot.SlotMarket;
 using Slots.Common.Utils;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

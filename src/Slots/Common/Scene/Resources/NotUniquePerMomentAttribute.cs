@@ -3,12 +3,13 @@ using System;
 namespace Slots.Common.Scene.Resources
 {
     /// <summary>
-    /// Allows up to maxInstances controls of the class to live at the same time; without it a control is unique.
+    /// Allows up to maxInstances controls of the class to live at the same time (with no argument, any number);
+    /// without it a control is unique.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public class NotUniquePerMomentAttribute : Attribute
     {
-        public NotUniquePerMomentAttribute(int maxInstances)
+        public NotUniquePerMomentAttribute(int maxInstances = int.MaxValue)
         {
             MaxInstances = maxInstances;
         }
