@@ -11,5 +11,11 @@ namespace Monosyne.Ext
         {
             return items == null || !items.Any();
         }
+
+        /// <summary>The value under the key, or the type's default when the key is absent.</summary>
+        public static TValue GetWithDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
+        {
+            return dictionary.TryGetValue(key, out var value) ? value : default;
+        }
     }
 }

@@ -88,6 +88,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<UserSettings>().SingleInstance();
             builder.RegisterType<GlobalClientSettings>().SingleInstance();
             builder.RegisterType<LoadingFunnelIdProvider>().SingleInstance();
+            builder.RegisterType<EventStream>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
         }

@@ -9,7 +9,7 @@ namespace Slots.Common.Managers.TotalRewardSocial
 
         public TrsStatusType Status { get; set; }
 
-        public int StatusPoints { get; set; }
+        public long StatusPoints { get; set; }
 
         public string TrAccountId { get; set; }
 

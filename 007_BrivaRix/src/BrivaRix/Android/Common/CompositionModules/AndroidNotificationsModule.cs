@@ -49,7 +49,7 @@ namespace BrivaRix.Android.Common.CompositionModules
                             c.Resolve<PushUserInfo>(),
                             c.Resolve<RootEventAggregator>(),
                             c.Resolve<IPushNotificationAnalytics>(),
-                            c.Resolve<GameSession>(),
+                            c.Resolve<IGameSession>(),
                             c.Resolve<IDeepLinkHandler>(),
                             c.Resolve<FirebaseCloudMessaging>()))
                 .SingleInstance();
