@@ -19,13 +19,10 @@ namespace AndroidHost
                 Log($"game folder {Environment.GetFolderPath(Environment.SpecialFolder.Personal)}");
                 device.Launch();
                 Log("running the frame loop until the lobby shows");
-                if (!device.RunFrames(() => Lobby.IsShown(device.Activity), timeout))
-                {
-                    Log($"the lobby did not show within {timeout.TotalSeconds:0} s");
-                    return 1;
-                }
-                Log(LobbyShown);
+                var shown = device.RunFrames(() => Lobby.IsShown(device.Activity), timeout);
+                Log(shown ? LobbyShown : $"the lobby did not show within {timeout.TotalSeconds:0} s");
                 device.Close();
+                if (!shown) return 1;
             }
             catch (Exception e)
             {

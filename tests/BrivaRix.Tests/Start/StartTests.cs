@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace BrivaRix.Tests.Start
+{
+    /// <summary>
+    /// The app started as the README starts it: the host as its own process, with its own stand-in servers.
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void TheAppBootsThroughItsBootstrappersAndEndsWhenClosed()
+        {
+            // No part holds a login or lobby stage yet: the host closes the app when the lobby has not shown in time.
+            var output = RunHost(out _, "--timeout", "5");
+
+            AssertInOrder(output,
+                "creating the application BrivaRix.Android.MainApplication",
+                "creating the launcher activity BrivaRix.Android.MainGooglePlayActivity",
+                "OnCreate initialize early bootstrapper",
+                "AppsFlyer SDK stand-in",
+                "activity resumed",
+                "running the frame loop",
+                "destroying the activity",
+                "Kill application");
+            Assert.DoesNotContain("the app crashed", output);
+        }
+
+        private static string RunHost(out int exitCode, params string[] args)
+        {
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll"));
+            foreach (var arg in args) start.ArgumentList.Add(arg);
+            using (var process = Process.Start(start))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                exitCode = process.ExitCode;
+                return output + error.Result;
+            }
+        }
+
+        private static void AssertInOrder(string output, params string[] lines)
+        {
+            var at = 0;
+            foreach (var line in lines)
+            {
+                var found = output.IndexOf(line, at, StringComparison.Ordinal);
+                Assert.True(found >= 0, $"'{line}' missing (in order) from:\n{output}");
+                at = found + line.Length;
+            }
+        }
+    }
+}
