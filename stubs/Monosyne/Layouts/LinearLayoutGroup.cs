@@ -20,7 +20,7 @@ namespace Monosyne.Layouts
 
         public override void GetElementInfo(out LayoutElementInfo info)
         {
-            var sizes = Elements.Select(e => e.BoundingRect.Size()).ToList();
+            var sizes = Elements.Select(MinimumSize).ToList();
             var gaps = System.Math.Max(0, sizes.Count - 1);
             info = new LayoutElementInfo();
             if (Orientation == LayoutOrientation.Vertical)
@@ -33,6 +33,13 @@ namespace Monosyne.Layouts
                 info.Width.MinimumSize = sizes.Sum(s => s.Width) + gaps * HorizontalSpacing;
                 info.Height.MinimumSize = sizes.Count == 0 ? 0 : sizes.Max(s => s.Height);
             }
+        }
+
+        /// <summary>The least size of an element: its own size, unless its layout settings say its size is no minimum.</summary>
+        private static Size MinimumSize(AbstractNode element)
+        {
+            var settings = (element as Scene.V3.Layout.BoundsLayoutElementNode)?.LayoutElement;
+            return settings == null || settings.MinimumFromPreffered ? element.BoundingRect.Size() : Size.Empty;
         }
 
         public override void UpdateLayout()

@@ -76,19 +76,33 @@ namespace Monosyne.Scene.V3
             return TransformModel.InvertTransformVector(Parent == null ? point : Parent.CalculateWorldToLocal(point));
         }
 
+        /// <summary>Hangs the node under this one, taking it from its old parent.</summary>
+        public void AddChild(AbstractNode child)
+        {
+            AttachChild(child);
+        }
+
+        /// <summary>Takes the child out; with Dispose it is disposed too. False when it was not a child.</summary>
+        public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
+        {
+            var removed = DetachChild(child, mode);
+            if (removed && mode == ComponentRemoveMode.Dispose) child.Dispose();
+            return removed;
+        }
+
         protected void AttachChild(AbstractNode child)
         {
-            child.Parent?.DetachChild(child);
+            child.Parent?.DetachChild(child, ComponentRemoveMode.ByReparent);
             child.Parent = this;
             _children.Add(child);
             OnChildAdded(child);
         }
 
-        protected bool DetachChild(AbstractNode child)
+        protected bool DetachChild(AbstractNode child, ComponentRemoveMode mode)
         {
             if (!_children.Remove(child)) return false;
             child.Parent = null;
-            OnChildRemoved(child);
+            OnChildRemoved(child, mode);
             return true;
         }
 
@@ -96,7 +110,7 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        protected virtual void OnChildRemoved(AbstractNode child)
+        protected virtual void OnChildRemoved(AbstractNode child, ComponentRemoveMode mode)
         {
         }
 

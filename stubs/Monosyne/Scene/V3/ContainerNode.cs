@@ -10,8 +10,6 @@ namespace Monosyne.Scene.V3
 {
     public class ContainerNode : AbstractNode, IEventListener
     {
-        private ComponentRemoveMode _removeMode = ComponentRemoveMode.ByReparent;
-
         public ContainerNode(Game game) : base(game)
         {
         }
@@ -34,22 +32,6 @@ namespace Monosyne.Scene.V3
         public bool Remove(AbstractNode node)
         {
             return RemoveChild(node);
-        }
-
-        /// <summary>Hangs the node under this one, taking it from its old parent.</summary>
-        public void AddChild(AbstractNode child)
-        {
-            AttachChild(child);
-        }
-
-        /// <summary>Takes the child out; with Dispose it is disposed too. False when it was not a child.</summary>
-        public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
-        {
-            _removeMode = mode;
-            var removed = DetachChild(child);
-            _removeMode = ComponentRemoveMode.ByReparent;
-            if (removed && mode == ComponentRemoveMode.Dispose) child.Dispose();
-            return removed;
         }
 
         public void RemoveAllChildren(ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
@@ -76,9 +58,9 @@ namespace Monosyne.Scene.V3
             ComponentAdded?.Invoke(child);
         }
 
-        protected override void OnChildRemoved(AbstractNode child)
+        protected override void OnChildRemoved(AbstractNode child, ComponentRemoveMode mode)
         {
-            ComponentRemoved?.Invoke(child, _removeMode);
+            ComponentRemoved?.Invoke(child, mode);
         }
     }
 }

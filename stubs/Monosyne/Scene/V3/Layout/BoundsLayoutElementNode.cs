@@ -11,5 +11,7 @@ namespace Monosyne.Scene.V3.Layout
         }
 
         public ILayoutElement LayoutElementInterface => this;
+
+        public LayoutElement LayoutElement { get; } = new LayoutElement();
     }
 }
