@@ -1,5 +1,6 @@
 using Monosyne;
 using Slots.Common.Scene.Components;
+using Slots.Common.Screen;
 
 namespace Slots.Common
 {
@@ -12,5 +13,9 @@ namespace Slots.Common
 
         /// <summary>The scenes and popups on screen.</summary>
         public IComponentManager ComponentManager => _componentManager ??= new ComponentManager(this);
+
+        /// <summary>The device's screen, as the platform's game view shows it now.</summary>
+        public DeviceScreen DeviceScreen =>
+            new DeviceScreen(Platform.GameView.CurrentDisplayMode.Width, Platform.GameView.CurrentDisplayMode.Height);
     }
 }
