@@ -38,7 +38,7 @@ using TelmeRia.Shared.Slot.Scene.Background;
 using TelmeRia.Shared.Slot.Scene.Base;
 using TelmeRia.Shared.Slot.Scene.Prefabs;
 using TelmeRia.Shared.Slot.Spin;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using ContentApi;
 using ContentSystem.Bets;
 using Monosyne;

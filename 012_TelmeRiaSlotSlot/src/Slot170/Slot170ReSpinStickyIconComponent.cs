@@ -7,7 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Common;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using Monosyne;

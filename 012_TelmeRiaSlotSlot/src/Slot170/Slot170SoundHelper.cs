@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using Monosyne.Components;
 using ReelsEngine.V2ToV3Migration;
 

@@ -11,7 +11,7 @@ using TelmeRia.Core.Resources;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MultiEngine;

@@ -19,7 +19,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Notifications;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Appearance;
 using TelmeRia.Slot.Common;
 using TelmeRia.Slot.Components;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Components.ReelsEffects;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,7 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot211.Conditions
 {

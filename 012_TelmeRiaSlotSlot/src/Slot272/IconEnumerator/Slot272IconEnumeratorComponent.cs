@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Utils.RandomGen;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot272.Config.Battle;
 using TelmeRia.Slot.Slot.Slot272.SmartFakeReels;

@@ -32,7 +32,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Roll;
 using TelmeRia.Shared.Slot.WorkersInfra.SpinCycle;
 using TelmeRia.Shared.Slot.WorkersInfra.Synchronization;
 using TelmeRia.Shared.Slot.WorkersInfra.WinLines.BarAnnouncement;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using Slots.Common.StagesBase;
 using TelmeRia.Slot.Slot.Slot276.FreeSpins.Command;
 using TelmeRia.Shared.Slot.WorkersInfra.Presentations.Idle;

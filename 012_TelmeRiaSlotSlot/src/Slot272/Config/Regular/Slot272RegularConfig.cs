@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot272.Config.Regular
 {

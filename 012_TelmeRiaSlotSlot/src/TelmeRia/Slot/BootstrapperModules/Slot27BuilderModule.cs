@@ -27,7 +27,6 @@ using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.FileTypeCache;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.View;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.View.Factories;
 using TelmeRia.Shared.Slot.SoundsComponents;
-using TelmeRia.Shared.Utils.ProviderToggler;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;

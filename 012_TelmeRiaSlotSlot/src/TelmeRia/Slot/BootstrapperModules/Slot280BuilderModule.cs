@@ -44,7 +44,7 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Shared.Slot.Symbols;
 using TelmeRia.Shared.Slot.WheelsController;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -9,7 +9,7 @@ using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Sticky;
