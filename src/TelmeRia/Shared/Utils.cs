@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Machines;
 
 namespace TelmeRia.Shared
@@ -53,6 +56,54 @@ namespace TelmeRia.Shared
             for (var i = 0; i < exponent; i++)
                 result *= value;
             return result;
+        }
+
+        /// <summary>
+        /// The Android build never runs on an iPad, so the iPad layouts are never taken.
+        /// </summary>
+        public static bool IsIPad => false;
+
+        /// <summary>
+        /// The sound player of the component: the component itself or the first player under it.
+        /// </summary>
+        public static SoundPlayerNode GetSound(GameComponent component)
+        {
+            return component.GetSound();
+        }
+
+        /// <summary>
+        /// Null when the component is missing or holds no sound player.
+        /// </summary>
+        public static ISoundPlayerWrapper GetSoundWrapper(GameComponent component)
+        {
+            var sound = component?.GetSound();
+            return sound == null ? null : new SoundPlayerNodeWrapper(sound);
+        }
+
+        /// <summary>
+        /// A missing sound plays nothing.
+        /// </summary>
+        public static void PlaySound(ISoundPlayerWrapper sound)
+        {
+            sound?.Play();
+        }
+
+        public static void PlaySound(SoundPlayerNode sound)
+        {
+            sound?.Play();
+        }
+
+        /// <summary>
+        /// An action that starts the sound when it runs and ends at once.
+        /// </summary>
+        public static AbstractIntervalAction GetPlaySoundAnimation(ISoundPlayerWrapper sound)
+        {
+            return new FuncIntervalAction(() => PlaySound(sound));
+        }
+
+        public static AbstractIntervalAction GetPlaySoundAnimation(SoundPlayerNode sound)
+        {
+            return new FuncIntervalAction(() => PlaySound(sound));
         }
     }
 }
