@@ -1,4 +1,5 @@
 using TelmeRia.Core;
+using TelmeRia.Core.EventArgs;
 
 namespace TelmeRia.Shared.Slot.Events.ExtraWinEvents
 {
@@ -6,7 +7,7 @@ namespace TelmeRia.Shared.Slot.Events.ExtraWinEvents
     /// The mega-win popup to show. The sender has taken a reference on Awaiter and waits on its task; the handler
     /// releases it when the popup is done.
     /// </summary>
-    public class MegaWin
+    public class MegaWin : IAwaitEvent
     {
         public Awaiter Awaiter { get; }
 
