@@ -1,3 +1,4 @@
+using System;
 using Monosyne;
 using Slots.Common.StagesBase;
 
@@ -6,7 +7,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
 	/// <summary>
 	/// The builder methods return the popup, so calls can be chained before it is shown.
 	/// </summary>
-	public interface IGenericPopup : IPopupV3<bool>
+	public interface IGenericPopup : IPopupV3<bool>, IDisposable
 	{
 		IGenericPopup WithTitle(string title);
         /// <summary>

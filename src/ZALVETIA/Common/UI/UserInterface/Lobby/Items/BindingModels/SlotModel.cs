@@ -44,5 +44,13 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items.BindingModels
         public event Action<string> PrizePoolUpdate;
 
         public event Action Deinitialized;
+
+        /// <summary>
+        /// Tells the icons showing this model that it is dropped, so they let go of it.
+        /// </summary>
+        public void Deinitialize()
+        {
+            Deinitialized?.Invoke();
+        }
     }
 }
