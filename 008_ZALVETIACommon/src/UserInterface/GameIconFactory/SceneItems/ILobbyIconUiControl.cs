@@ -6,7 +6,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Challenges;
 using System.Threading.Tasks;
-using ZALVETIA.Common.API.Jackpot;
 
 namespace ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems
 {
