@@ -241,7 +241,7 @@ namespace TelmeRia.Minigame
             return 0;
         }
 
-        private FuncAction GetDynamicAction(int startLevel, int expectedLevel)
+        private FuncIntervalAction GetDynamicAction(int startLevel, int expectedLevel)
         {
             var previousIndexName = GetAnticipationIndex(startLevel);
             var newIndexName = GetAnticipationIndex(expectedLevel);
@@ -249,14 +249,14 @@ namespace TelmeRia.Minigame
             // no-op action keeps the key present.
             if (previousIndexName != newIndexName)
             {
-                return new FuncAction(() =>
+                return new FuncIntervalAction(() =>
                 {
                     Scene.FindById(GetBgMusicName(previousIndexName)).PostStateMachineEvent("off");
                     Scene.FindById(GetBgMusicName(newIndexName)).PostStateMachineEvent("on");
                     Lightbulb.PostStateMachineEvent(GetLightbulbStateName(newIndexName));
                 }, true);
             }
-            return new FuncAction(() => { }, true);
+            return new FuncIntervalAction(() => { }, true);
         }
 
         public static string ToRoundedString(double value, bool useBillion, bool useMillion)

@@ -119,7 +119,7 @@ namespace TelmeRia.Minigame
 
         private AbstractAction DisposeVideosAction()
         {
-            return new FuncAction(() =>
+            return new FuncIntervalAction(() =>
                                   {
                                       var scene = MiniGameEngine.CurrentRound.Scene;
 

@@ -118,7 +118,7 @@ namespace TelmeRia.Minigame.MiniGame122
 
         private AbstractAction BatFlyAction(List<int> indexes)
         {
-            return new FuncAction(() =>
+            return new FuncIntervalAction(() =>
             {
                 foreach (int itemIndex in indexes)
                 {
@@ -132,7 +132,7 @@ namespace TelmeRia.Minigame.MiniGame122
 
         private AbstractAction ResetBatFlyAction(List<int> indexes)
         {
-            return new FuncAction(() =>
+            return new FuncIntervalAction(() =>
             {
                 foreach (int itemIndex in indexes)
                 {
@@ -146,7 +146,7 @@ namespace TelmeRia.Minigame.MiniGame122
 
         private AbstractAction DisposeVideosAction()
         {
-            return new FuncAction(DisposeVideos);
+            return new FuncIntervalAction(DisposeVideos);
         }
 
         private void RunIdleAnimation()

@@ -147,7 +147,7 @@ namespace TelmeRia.Slot.Slot.Slot170
                     });
 
                     _slotSoundHelper.PlaySound(ReSpinSoundType.QuickHitLanding);
-                }, runImmediately: true));
+                }, useEndOfFrame: true));
 
                 actions.Add(new EmptyIntervalAction(animIconDuration));
             }
@@ -205,7 +205,7 @@ namespace TelmeRia.Slot.Slot.Slot170
                     {
                         animEngine.StartAnimation(icon, "anticipation");
                         _slotSoundHelper.PlaySound(ReSpinSoundType.FastCashLanding);
-                    }, runImmediately: true));
+                    }, useEndOfFrame: true));
                 }
             }
 

@@ -527,7 +527,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                 {
                     new FuncIntervalAction(
                         () => { MachineEnvironment.EventAggregator.SendMessageAsync<SlotEvents.PopupIsOpened>(); },
-                        immediate: true),
+                        useEndOfFrame: true),
                     _utils.TwinkAction,
 
                     // Exploding icons and lines
@@ -568,7 +568,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                                 spinResponse.FreeSpinsAmount += Respin.WinAmount;
                             }
                         }
-                    }, immediate: true),
+                    }, useEndOfFrame: true),
 
                     // Cloning animations
                     _currentAnimation
@@ -578,7 +578,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                 // spin follows, so that the next stage can close it.
                 if (spinResponse.FreeSpins.Count != 1 && !spinResponse.IsBonus && !spinResponse.IsScatter && !spinResponse.FreeSpins.IsBegin)
                 {
-                    cloningActions.Add(new FuncIntervalAction(() => { MachineEnvironment.EventAggregator.SendMessageAsync<SlotEvents.PopupIsClosed>(); }, immediate: true));
+                    cloningActions.Add(new FuncIntervalAction(() => { MachineEnvironment.EventAggregator.SendMessageAsync<SlotEvents.PopupIsClosed>(); }, useEndOfFrame: true));
                 }
 
                 var sequence = new SequenceInterval(cloningActions);
@@ -603,7 +603,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                 new FuncIntervalAction(() =>
                 {
                     MachineEnvironment.EventAggregator.SendMessageAsync<SlotEvents.PopupIsClosed>();
-                }, immediate: true)
+                }, useEndOfFrame: true)
             };
 
             // If the game has no free spins, the stop-to-idle transition plays the regular line
@@ -611,7 +611,7 @@ namespace TelmeRia.Slot.Slot.Slot83
             // are exploded and cleared inside the restore sequence.
             if (_stateMachine.InitGame.CurrentResponse.TotalFreeSpins == 0)
             {
-                actions.Add(new FuncIntervalAction(() => { _stateMachine.Resume(); }, immediate: true));
+                actions.Add(new FuncIntervalAction(() => { _stateMachine.Resume(); }, useEndOfFrame: true));
                 var regularSpinAction = _actionPlanBuilder.BuildRegularLineAnimation(Respin.WinLines, Respin.ViewReels, _reelsGame.GameConfig.RegularSpinConfig, _gameEnvironment.RegularSpinSoundModel);
 
                 StartRestoreActions(actions);
@@ -622,7 +622,7 @@ namespace TelmeRia.Slot.Slot.Slot83
             {
                 actions.Add(_actionPlanBuilder.BuildCustomLinesAnimation(Respin.WinLines, Respin.ViewReels));
                 actions.Add(Core.BaseGame.ActionPlans.Line.ClearLines(_gameEnvironment.LineRenderObject));
-                actions.Add(new FuncIntervalAction(() => { _stateMachine.Resume(); }, immediate: true));
+                actions.Add(new FuncIntervalAction(() => { _stateMachine.Resume(); }, useEndOfFrame: true));
 
                 StartRestoreActions(actions);
             }

@@ -25,6 +25,7 @@ namespace ReelsEngine.V2ToV3Migration
     using Monosyne.Utils;
 
     using SceneObject = Monosyne.Scene.V2.SceneObject;
+    using MoveToObject = MinigameEngine.Infrastructure.Executor.CustomAction.MoveToObject;
 
     /// <summary>
     ///     Extensions that work on both V2 scene objects and V3 nodes.

@@ -1,5 +1,5 @@
-// Stand-in for the engine's Monosyne.Actions.FuncIntervalAction: calls a delegate when it begins. An instant one
-// ends at once, so a sequence goes on in the same frame; otherwise it ends on the next frame.
+// Stand-in for the engine's Monosyne.Actions.FuncIntervalAction: calls a delegate when it begins. With
+// useEndOfFrame it ends at once, so a sequence goes on in the same frame; otherwise it ends on the next frame.
 using System;
 using Monosyne.Actions.Interval;
 
@@ -10,10 +10,10 @@ namespace Monosyne.Actions
         private readonly Action _action;
         private readonly bool _instant;
 
-        public FuncIntervalAction(Action action, bool instantExecute = true)
+        public FuncIntervalAction(Action action, bool useEndOfFrame = true)
         {
             _action = action;
-            _instant = instantExecute;
+            _instant = useEndOfFrame;
         }
 
         public override void Begin()

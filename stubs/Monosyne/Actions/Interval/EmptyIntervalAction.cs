@@ -3,9 +3,9 @@ namespace Monosyne.Actions.Interval
 {
     public class EmptyIntervalAction : AbstractIntervalAction
     {
-        public EmptyIntervalAction(float durationInMilliseconds = 0f)
+        public EmptyIntervalAction(float delay = 0f)
         {
-            DurationInMilliseconds = durationInMilliseconds;
+            DurationInMilliseconds = delay;
         }
     }
 }

@@ -8,11 +8,11 @@ namespace Monosyne.Actions.Interval
         private readonly int _times;
         private int _count;
 
-        public RepeatInterval(AbstractIntervalAction action, int times = 0)
+        public RepeatInterval(AbstractIntervalAction actions, int repeatTimes = 0)
         {
-            _action = action;
-            _times = times;
-            DurationInMilliseconds = times > 0 ? action.DurationInMilliseconds * times : -1f;
+            _action = actions;
+            _times = repeatTimes;
+            DurationInMilliseconds = repeatTimes > 0 ? actions.DurationInMilliseconds * repeatTimes : -1f;
         }
 
         public override void Begin()

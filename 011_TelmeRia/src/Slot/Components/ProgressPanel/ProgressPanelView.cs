@@ -145,11 +145,11 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                 new FuncIntervalAction(() =>
                 {
                     SetCoinsText(coins);
-                }, instantExecute: true),
+                }, useEndOfFrame: true),
                 new FuncIntervalAction(() =>
                 {
                     CoinsIcon?.PostStateMachineEvent("anim");
-                }, instantExecute: true)
+                }, useEndOfFrame: true)
             };
 
             AbstractIntervalAction skipAction = null;
@@ -165,17 +165,17 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                     actions.Add(new FuncIntervalAction(() =>
                     {
                         _eventAggregator.SendMessageAsync(new SlotEvents.PopupIsOpened());
-                    }, instantExecute: true));
+                    }, useEndOfFrame: true));
                     if (_isSkipEnabled)
                     {
                         actions.Add(new FuncIntervalAction(() =>
                         {
                             _eventAggregator.SendMessageAsync<TelmeRia.Slot.Events.SkipEvents.Enabled>();
-                        }, instantExecute: true));
+                        }, useEndOfFrame: true));
                         skipAction = new FuncIntervalAction(() =>
                         {
                             _eventAggregator.SendMessageAsync<TelmeRia.Slot.Events.SkipEvents.Disabled>();
-                        }, instantExecute: true);
+                        }, useEndOfFrame: true);
                     }
                 }
 
@@ -198,17 +198,17 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     Progress.GetNumeric().SetValues(0.0f, step, size + 1);
-                }, instantExecute: true));
+                }, useEndOfFrame: true));
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     SetValueText(step, size);
-                }, instantExecute: true));
+                }, useEndOfFrame: true));
                 if (ValueIcon != null)
                 {
                     actions.Add(new FuncIntervalAction(() =>
                     {
                         ValueIcon.PostStateMachineEvent("anim");
-                    }, instantExecute: true));
+                    }, useEndOfFrame: true));
                 }
                 actions.Add(GetPrizeWinAction());
                 if (IsNeedIndicatorAnimation)
@@ -228,7 +228,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             actions.Add(new FuncIntervalAction(() =>
             {
                 SetValueText(value, size);
-            }, instantExecute: true));
+            }, useEndOfFrame: true));
             if (value == size)
             {
                 actions.Add(GetPrizeBigWinAction());
@@ -238,7 +238,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     Indicator.PostStateMachineEvent("default");
-                }, instantExecute: true));
+                }, useEndOfFrame: true));
             }
             // Only set when skipping is enabled and at least one icon existed; the flown icons are
             // stopped and the prize reset before skip is disabled again.
@@ -248,7 +248,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     Prize.PostStateMachineEvent("default");
-                }, instantExecute: true));
+                }, useEndOfFrame: true));
                 actions.Add(skipAction);
             }
             actions.Add(GetAdditionalAnimation(value, size, icons));
@@ -292,13 +292,13 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                         // The ball jumps to the icon's middle before it is shown, so the flight
                         // starts from the symbol.
                         progressBall.GetTransformModel().Position = MachineEnvironment.ReelEngine.GetIconMiddlePosition(entity);
-                    }, instantExecute: true),
+                    }, useEndOfFrame: true),
                     GetProgressParticleShowState(progressBall),
                     animation,
                     new FuncIntervalAction(() =>
                     {
                         progressBall.PostStateMachineEvent("default");
-                    }, instantExecute: true));
+                    }, useEndOfFrame: true));
             }
             return new EmptyIntervalAction();
         }
@@ -308,7 +308,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             return new FuncIntervalAction(() =>
             {
                 progressBall.PostStateMachineEvent("show");
-            }, instantExecute: true);
+            }, useEndOfFrame: true);
         }
         protected virtual AbstractIntervalAction GetPrizeWinAction()
         {
@@ -317,7 +317,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
                 Prize.PostStateMachineEvent("default");
                 // Resetting to "default" first lets "win" replay on each batch.
                 Prize.PostStateMachineEvent("win");
-            }, instantExecute: true);
+            }, useEndOfFrame: true);
         }
         protected virtual AbstractIntervalAction GetPrizeBigWinAction()
         {
