@@ -1,7 +1,6 @@
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.BaseGame.ScreenModeMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using Monosyne;

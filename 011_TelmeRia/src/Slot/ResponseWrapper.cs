@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.SlotUtil;
 using Monosyne.Models;
 using Slots.Common.API.Model.Machine;
 using System;

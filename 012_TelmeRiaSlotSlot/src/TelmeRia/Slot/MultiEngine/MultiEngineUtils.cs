@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.MultiEngine
         }
 
         public static string GetCurrentSpinConfigName(IGameConfig config, ISlotStateProvider slotStateProvider) =>
-            config.Mapper[slotStateProvider.CurrentState];
+            config.Mapper[slotStateProvider.State];
 
         /// <summary>
         /// Maps the current slot state to a spin config name, then looks that name up; both
@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.MultiEngine
         /// </summary>
         public static ISpinConfig GetSpinConfig(ISlotStateProvider state, IGameConfig gameConfig)
         {
-            var spinConfigName = gameConfig.Mapper[state.CurrentState];
+            var spinConfigName = gameConfig.Mapper[state.State];
             return gameConfig.SpinConfigs[spinConfigName];
         }
     }
