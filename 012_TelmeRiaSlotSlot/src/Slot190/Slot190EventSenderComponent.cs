@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.EventArgs.ReSpins;
+using TelmeRia.Core.Extensions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.LockItLink.Events;
 using TelmeRia.Shared.Slot.RespinsSlot;

@@ -1,4 +1,5 @@
 using TelmeRia.Core.Conditions;
+using TelmeRia.Core.Extensions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins;

@@ -3,6 +3,7 @@ using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using Monosyne.Events;
 using Monosyne.Fsm;
+using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Core.BaseGame.GenericStateMachine
 {

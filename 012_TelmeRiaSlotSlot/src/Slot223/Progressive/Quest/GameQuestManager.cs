@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using ContentSystem.ContentCoreComponents;
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.Extensions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon.Slot223;
 using TelmeRia.Slot.Workflow;

@@ -1,6 +1,5 @@
 using System;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
-using TelmeRia.Core.Extensions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Events;
 using Monosyne.Fsm;
