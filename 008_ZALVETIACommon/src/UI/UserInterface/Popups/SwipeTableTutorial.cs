@@ -4,7 +4,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
 using Slots.Common.Screen;
-using Slots.Common.Widgets;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups {
     /// <summary>
