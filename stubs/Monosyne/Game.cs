@@ -1,5 +1,5 @@
 // Stand-in for the engine's Monosyne.Game: the game object; it runs the frame loop, raising the frame pulse
-// and updating its components once a frame. Made on a platform, it sets its view port and projection on start.
+// and updating its components once a frame; the touches of its platform go into its scene. Made on a platform, it sets its view port and projection on start.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -30,6 +30,7 @@ namespace Monosyne
             RenderSupport.DefaultProjectionState = new ProjectionState(new ProjectionDescription { Planes = DefaultProjection });
             context.ProjectionState = RenderSupport.DefaultProjectionState;
             RenderContext = new RenderContext(context);
+            if (platform != null) new Scene.SceneTouchRouter(this, platform.TouchPanel);
         }
 
         /// <summary>The game's design area: what the default projection shows.</summary>

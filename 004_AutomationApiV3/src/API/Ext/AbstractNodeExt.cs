@@ -77,7 +77,7 @@ namespace AutomationApi.V3.API.Ext
 
         public static Vector2D[] GetCornerPoints(this AbstractNode node)
         {
-            Rectangle sizeResolver = node.GetSizeResolver();
+            Rectangle sizeResolver = SizeResolverUtils.GetSizeResolver(node);
             if (sizeResolver.IsEmpty())
             {
                 // A node with an empty size borrows the world corners of its descendants; with no

@@ -77,7 +77,7 @@ namespace AutomationApi.V2.API.Ext
         /// </summary>
         public static Vector2D[] GetCornerPoints(this SceneObject scene)
         {
-            var touchableArea = scene.GetSizeResolver();
+            var touchableArea = SizeResolverUtils.GetSizeResolver(scene);
 
             if (touchableArea.IsEmpty())
             {
@@ -85,7 +85,7 @@ namespace AutomationApi.V2.API.Ext
             }
             else
             {
-                return scene.CalculateCornerPointsInWorld(touchableArea.ToRectangleF());
+                return scene.CalculateCornerPointsInWorld(Rectangle.ToRectangleF(touchableArea));
             }
         }
 
