@@ -6,11 +6,15 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using AutomationApi.Migration.V3.Plugins;
+using AutomationApi.V2.Plugins;
 using AutomationApi.V3.Plugins;
 using httpserver::HttpServer;
 using httpserver::HttpServer.AutomationApi.Plugins;
 using Monosyne;
+using Monosyne.Events;
 using Monosyne.Platform.Android;
+using Monosyne.Scene.V2;
+using Monosyne.Scene.V2.Widgets;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
@@ -19,7 +23,7 @@ using Xunit;
 namespace BrivaRix.Tests.Automation
 {
     /// <summary>
-    /// A lobby with a Play button on the game's platform, built through the engine stand-in and served by the parts' plugin on a free
+    /// A lobby with a Play button (V3) and a table with a Deal button (V2) on the game's platform, built through the engine stand-in and served by the parts' plugin on a free
     /// loopback port while the game runs its frames; each command is called with HttpClient.
     /// </summary>
     public sealed class AutomationApiTests : IDisposable
@@ -31,6 +35,7 @@ namespace BrivaRix.Tests.Automation
         private LoopbackHttpServer _server;
         private HttpClient _client;
         private int _touches;
+        private int _dealTouches;
 
         public AutomationApiTests()
         {
@@ -39,6 +44,11 @@ namespace BrivaRix.Tests.Automation
             _play.TouchEvent += (node, touch) => Interlocked.Increment(ref _touches);
             lobby.Add(_play);
             _game.Add(lobby);
+            var table = new SceneObject(_game) { Id = "Table" };
+            var deal = new AbstractButton(_game) { Id = "Deal", IsTouchable = true, TouchableArea = new Rectangle(300, 0, 200, 100) };
+            deal.StateMachine.EventPosted += e => { if (e is AbstractTouchEvent) Interlocked.Increment(ref _dealTouches); };
+            table.AddChild(deal);
+            _game.Add(table);
             _game.Run();
             Task.Run(async () =>
             {
@@ -168,6 +178,21 @@ namespace BrivaRix.Tests.Automation
             var (_, body) = await Call(HttpMethod.Get, "/elements?" + Play);
 
             Assert.Equal("Play", (string) Assert.Single((JArray) body)["id"]);
+        }
+    
+        [Fact]
+        public async Task The_V2_plugin_finds_and_clicks_a_V2_button()
+        {
+            Serve(new MonosyneTestPluginV2(_game));
+            const string deal = "searchQuery=//Button[@Id='Deal']";
+
+            var (_, body) = await Call(HttpMethod.Get, "/elements?" + deal);
+            var (status, _) = await Call(HttpMethod.Post, "/element/click?" + deal);
+
+            Assert.Equal("Deal", (string) Assert.Single((JArray) body)["id"]);
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.True(_dealTouches >= 2);
+            Assert.Equal(0, _touches);
         }
     }
 }
