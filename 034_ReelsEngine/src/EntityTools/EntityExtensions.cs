@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 
 namespace ReelsEngine.EntityTools
 {

@@ -128,7 +128,7 @@ namespace Monosyne.Scene.V3
 
         public AbstractNode FindById(string id) => FindById<AbstractNode>(id);
 
-        public IEnumerable<T> FindAllById<T>(string id) where T : GameComponent
+        public List<T> FindAllById<T>(string id) where T : GameComponent
         {
             var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
             if (found.Count == 0 && Blank)
