@@ -19,7 +19,7 @@ namespace Monosyne.Scene.V3
 
         public BaseState StateMachine { get; }
 
-        public Dictionary<string, AbstractIntervalAction> Actions { get; } = new Dictionary<string, AbstractIntervalAction>();
+        public Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } = new Dictionary<string, Monosyne.Actions.AbstractAction>();
 
         /// <summary>An event that passed the filters goes to the node's state machine.</summary>
         protected override void OnEvent(Events.Event e)
