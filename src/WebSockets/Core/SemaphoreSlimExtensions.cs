@@ -9,25 +9,9 @@ namespace WebSockets.Core
         /// <summary>
         /// Waits for the semaphore; disposing the result releases it.
         /// </summary>
-        public static async Task<IDisposable> LockAsync(this SemaphoreSlim semaphore, CancellationToken cancellationToken = default(CancellationToken))
+        public static Task<IDisposable> LockAsync(this SemaphoreSlim semaphore, CancellationToken cancellationToken = default(CancellationToken))
         {
-            await semaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
-            return new Releaser(semaphore);
-        }
-
-        private sealed class Releaser : IDisposable
-        {
-            private SemaphoreSlim _semaphore;
-
-            public Releaser(SemaphoreSlim semaphore)
-            {
-                _semaphore = semaphore;
-            }
-
-            public void Dispose()
-            {
-                Interlocked.Exchange(ref _semaphore, null)?.Release();
-            }
+            return global::Core.SemaphoreSlimExtensions.LockAsync(semaphore, cancellationToken);
         }
     }
 }
