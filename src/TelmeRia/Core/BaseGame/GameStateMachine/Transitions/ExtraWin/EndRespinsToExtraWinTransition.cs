@@ -6,22 +6,15 @@ using Monosyne.Fsm;
 namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin
 {
     /// <summary>
-    /// From the end of respins to a win celebration, when the condition on the current and previous responses holds.
+    /// From the end of respins to a win celebration, when the condition on the current and previous responses holds,
+    /// as from the reel stop.
     /// </summary>
-    public class EndRespinsToExtraWinTransition<TResponse> : ExtraWinTransition<TResponse> where TResponse : SpinResponse
+    public class EndRespinsToExtraWinTransition<TResponse> : StopToExtraWin<TResponse> where TResponse : SpinResponse
     {
-        private readonly ICondition<TResponse, TResponse> _condition;
-
         public EndRespinsToExtraWinTransition(AbstractState targetState, ResponseHolder<TResponse> responseHolder,
             Func<ExtraWinType, bool> winTypePredicate, ICondition<TResponse, TResponse> condition)
-            : base(targetState, responseHolder, winTypePredicate)
+            : base(targetState, responseHolder, winTypePredicate, condition)
         {
-            _condition = condition;
-        }
-
-        protected override bool ResponseCondition(TResponse response)
-        {
-            return _condition.IsSatisfied(response, PreviousResponse);
         }
     }
 }
