@@ -1,4 +1,4 @@
-using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.Common.Events;
 
 namespace TelmeRia.Slot.Events.Jackpot
 {
@@ -6,24 +6,15 @@ namespace TelmeRia.Slot.Events.Jackpot
     /// Asks for the prize won with the jackpot token Token: the listener sets Prize and calls Release,
     /// which completes Task.
     /// </summary>
-    public class JackpotGetWinEvent
+    public class JackpotGetWinEvent : AwaitEvent
     {
-        private readonly TaskCompletionSource<bool> _tcs = new TaskCompletionSource<bool>();
-
         public string Token { get; }
 
         public double Prize { get; set; }
 
-        public Task Task => _tcs.Task;
-
         public JackpotGetWinEvent(string token)
         {
             Token = token;
-        }
-
-        public void Release()
-        {
-            _tcs.TrySetResult(true);
         }
     }
 }

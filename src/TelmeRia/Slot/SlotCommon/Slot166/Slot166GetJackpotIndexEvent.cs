@@ -1,4 +1,4 @@
-using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.Common.Events;
 
 namespace TelmeRia.Slot.SlotCommon.Slot166
 {
@@ -6,24 +6,15 @@ namespace TelmeRia.Slot.SlotCommon.Slot166
     /// Asks which jackpot tier the prize Prize belongs to: the listener sets Index and calls Release,
     /// which completes Task.
     /// </summary>
-    public class Slot166GetJackpotIndexEvent
+    public class Slot166GetJackpotIndexEvent : AwaitEvent
     {
-        private readonly TaskCompletionSource<bool> _tcs = new TaskCompletionSource<bool>();
-
         public double Prize { get; }
 
         public int Index { get; set; }
 
-        public Task Task => _tcs.Task;
-
         public Slot166GetJackpotIndexEvent(double prize)
         {
             Prize = prize;
-        }
-
-        public void Release()
-        {
-            _tcs.TrySetResult(true);
         }
     }
 }
