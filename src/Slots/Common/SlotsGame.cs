@@ -11,6 +11,14 @@ namespace Slots.Common
     {
         private ComponentManager _componentManager;
 
+        public SlotsGame()
+        {
+        }
+
+        public SlotsGame(Monosyne.Platform.IPlatform platform) : base(platform)
+        {
+        }
+
         /// <summary>The scenes and popups on screen.</summary>
         public IComponentManager ComponentManager => _componentManager ??= new ComponentManager(this);
 

@@ -17,6 +17,16 @@ namespace Slots.Common.DeviceInfo
 
         PlatformType PlatformType { get; }
 
+        /// <summary>
+        /// The platform's name as the user service knows it.
+        /// </summary>
+        string UserServicePlatform { get; }
+
+        /// <summary>
+        /// The store this build is sold in.
+        /// </summary>
+        string MarketType { get; }
+
         ClientType StandaloneClientType { get; }
 
         ClientType SocialNetworkClientType { get; }

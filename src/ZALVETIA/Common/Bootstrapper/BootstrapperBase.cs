@@ -14,6 +14,7 @@ using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
 using Telrania.Serialization;
 using XLog;
+using ZALVETIA.Common.Stages;
 using ZALVETIA.Common.Utils;
 
 namespace ZALVETIA.Common.Bootstrapper
@@ -70,7 +71,7 @@ namespace ZALVETIA.Common.Bootstrapper
 
         private void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
         {
-            builder.RegisterInstance(game).As<Game>().AsSelf().ExternallyOwned();
+            builder.RegisterInstance(game).As<Game>().As<SlotsGame>().AsSelf().ExternallyOwned();
             builder.RegisterInstance(this).As<BootstrapperBase>().ExternallyOwned();
             builder.RegisterInstance(game.ApplicationExit).As<IApplicationExit>().ExternallyOwned();
             builder.RegisterInstance(DynamicConfig).AsSelf().ExternallyOwned();
@@ -91,6 +92,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventStream>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
+            builder.RegisterModule(new StagesModule());
         }
 
         /// <summary>

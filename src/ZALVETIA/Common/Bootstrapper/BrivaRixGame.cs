@@ -1,15 +1,17 @@
 using System;
-using Monosyne;
+using Autofac;
 using Monosyne.Platform;
+using Slots.Common;
+using ZALVETIA.Common.Stages;
 using ZALVETIA.Common.Utils;
 
 namespace ZALVETIA.Common.Bootstrapper
 {
     /// <summary>
     /// The app's game: when the engine initializes it, the bootstrapper builds the container,
-    /// then Initialized is raised.
+    /// Initialized is raised, then the stage manager takes the game through its stages: login first.
     /// </summary>
-    public class BrivaRixGame : Game
+    public class BrivaRixGame : SlotsGame
     {
         private readonly BootstrapperBase _bootstrapper;
 
@@ -29,6 +31,17 @@ namespace ZALVETIA.Common.Bootstrapper
             base.Initialize();
             _bootstrapper.Run(this);
             Initialized?.Invoke();
+            RunStages();
+        }
+
+        /// <summary>
+        /// Runs on the game thread; a stage that fails ends in the frame loop, as the game's other errors do.
+        /// </summary>
+        private async void RunStages()
+        {
+            var container = _bootstrapper.Container;
+            var stageManager = container.Resolve<IStageManager>();
+            await stageManager.GoToAsync(container.Resolve<LoginStage>());
         }
     }
 }
