@@ -11,21 +11,31 @@ namespace BrivaRix.Tests.Start
     public class StartTests
     {
         [Fact]
-        public void TheAppBootsThroughItsBootstrappersAndEndsWhenClosed()
+        public void TheAppBootsThroughItsBootstrappersAndLogsInAgainstTheServers()
         {
-            // No part holds a login or lobby stage yet: the host closes the app when the lobby has not shown in time.
-            var output = RunHost(out _, "--timeout", "5");
+            // No part holds a lobby screen yet: the host closes the app when the lobby has not shown in time.
+            var output = RunHost(out var exitCode, "--timeout", "5");
 
             AssertInOrder(output,
                 "creating the application BrivaRix.Android.MainApplication",
                 "creating the launcher activity BrivaRix.Android.MainGooglePlayActivity",
                 "OnCreate initialize early bootstrapper",
-                "AppsFlyer SDK stand-in",
+                "StageManager: Stage none -> LoginStage",
+                "LoginStage: Logging in as a ClientTypeBrivaRixAndroidStandaloneGoogle guest",
                 "activity resumed",
                 "running the frame loop",
+                "LoginStage: Logged in: user ",
+                "the lobby did not show",
                 "destroying the activity",
                 "Kill application");
+            foreach (var request in new[]
+                     {
+                         "POST /mobile-user-registration-service/registration/android -> 200", "POST /login-service/v2/login -> 200",
+                         "POST /login-tracking-service/public/v2/track/android -> 200", "GET /login-service/me -> 200",
+                     })
+                Assert.Contains("GameServer: " + request, output);
             Assert.DoesNotContain("the app crashed", output);
+            Assert.Equal(1, exitCode);
         }
 
         private static string RunHost(out int exitCode, params string[] args)
