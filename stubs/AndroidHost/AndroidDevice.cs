@@ -32,8 +32,8 @@ namespace AndroidHost
         public AndroidActivity Activity { get; private set; }
 
         /// <summary>Starts the app as the launcher does: its application, then its launcher activity created,
-        /// started and resumed.</summary>
-        public void Launch()
+        /// started and resumed. A test harness hands the automation port in the launch intent.</summary>
+        public void Launch(int automationPort)
         {
             var applicationType = _app.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null
                                                               && typeof(Application).IsAssignableFrom(t));
@@ -46,6 +46,7 @@ namespace AndroidHost
             _log($"creating the launcher activity {activityType.FullName}");
             Activity = (AndroidActivity) Activator.CreateInstance(activityType);
             Activity.Intent = new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
+            if (automationPort != 0) Activity.Intent.PutExtra("automation_port", automationPort);
             _instrumentation.CallActivityOnCreate(Activity, null);
             // The main thread's looper from here on: what the app posts to its main thread runs in the frame loop.
             SynchronizationContext.SetSynchronizationContext(Activity.Platform.MainThreadEnvironment.SynchronizationContext);

@@ -31,14 +31,20 @@ namespace AndroidHost
             return gameDir;
         }
 
-        /// <summary>Runs the app's process until it ends; true when it showed the lobby and ended cleanly.</summary>
-        public bool RunApp(string dataDir, TimeSpan timeout)
+        /// <summary>Runs the app's process until it ends; true when it showed the lobby (or, handed an automation
+        /// port, served until the timeout) and ended cleanly.</summary>
+        public bool RunApp(string dataDir, TimeSpan timeout, int automationPort)
         {
             var start = new ProcessStartInfo(Environment.ProcessPath) { UseShellExecute = false, RedirectStandardOutput = true };
             if (Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet")
                 start.ArgumentList.Add(typeof(AndroidSystem).Assembly.Location);
             foreach (var arg in new[] { "--app", "--timeout", ((int) timeout.TotalSeconds).ToString() })
                 start.ArgumentList.Add(arg);
+            if (automationPort != 0)
+            {
+                start.ArgumentList.Add("--automation-port");
+                start.ArgumentList.Add(automationPort.ToString());
+            }
             start.Environment["HOME"] = dataDir;
             start.Environment["XDG_CONFIG_HOME"] = Path.Combine(dataDir, ".config");
 
@@ -63,7 +69,7 @@ namespace AndroidHost
                 }
                 app.WaitForExit();
                 _log($"app process {app.Id} ended with exit code {app.ExitCode}");
-                return lobbyShown && destroying && !crashed && (app.ExitCode == 0 || app.ExitCode == KilledExitCode);
+                return (lobbyShown || automationPort != 0) && destroying && !crashed && (app.ExitCode == 0 || app.ExitCode == KilledExitCode);
             }
         }
     }

@@ -1,7 +1,9 @@
 // The start of the app on this machine, in Android's place: `dotnet run --project stubs/AndroidHost`. It starts the
 // stand-in of the game's servers on 127.0.0.1 (or uses the one given), installs the app with settings pointing at
 // it, runs the app's process (the launcher activity, the frame loop until the lobby shows, then the activity closed)
-// and exits 0 when the app came to the lobby and ended cleanly.
+// and exits 0 when the app came to the lobby and ended cleanly. With --automation-port N the launch intent hands the
+// app that port, where its automation build serves the automation API on 127.0.0.1; the app then runs until the
+// timeout or until the host is stopped.
 using System;
 using System.IO;
 using GameServer;
@@ -10,12 +12,12 @@ namespace AndroidHost
 {
     public static class Program
     {
-        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS]";
+        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS] [--automation-port N]";
 
         public static int Main(string[] args)
         {
             string server = null, dataDir = null;
-            int port = 0, timeout = 120;
+            int port = 0, timeout = 120, automationPort = 0;
             var app = false;
             for (var i = 0; i < args.Length; i++)
             {
@@ -29,6 +31,7 @@ namespace AndroidHost
                 var known = value != null && (option == "--server" ? (server = value) != null
                     : option == "--data" ? (dataDir = value) != null
                     : option == "--port" ? int.TryParse(value, out port)
+                    : option == "--automation-port" ? int.TryParse(value, out automationPort)
                     : option == "--timeout" && int.TryParse(value, out timeout));
                 if (!known)
                 {
@@ -37,13 +40,13 @@ namespace AndroidHost
                 }
             }
 
-            if (app) return AppProcess.Run(TimeSpan.FromSeconds(timeout));
+            if (app) return AppProcess.Run(TimeSpan.FromSeconds(timeout), automationPort);
 
             var ownData = dataDir == null;
             dataDir = Path.GetFullPath(dataDir ?? Path.Combine(Path.GetTempPath(), "BrivaRix-" + Guid.NewGuid().ToString("N")));
             try
             {
-                return Run(server, port, dataDir, TimeSpan.FromSeconds(timeout));
+                return Run(server, port, dataDir, TimeSpan.FromSeconds(timeout), automationPort);
             }
             finally
             {
@@ -51,15 +54,16 @@ namespace AndroidHost
             }
         }
 
-        private static int Run(string server, int port, string dataDir, TimeSpan timeout)
+        private static int Run(string server, int port, string dataDir, TimeSpan timeout, int automationPort)
         {
             var system = new AndroidSystem(Log);
             using (var gameServer = server == null ? new LoopbackGameServer(port) : null)
             {
                 gameServer?.Start();
                 system.Install(dataDir, server ?? gameServer.Address);
-                var clean = system.RunApp(dataDir, timeout);
-                Log(clean ? "the app came to the lobby and ended cleanly" : "the app did not come to the lobby and end cleanly");
+                var clean = system.RunApp(dataDir, timeout, automationPort);
+                var stage = automationPort != 0 ? "run until the timeout" : "come to the lobby";
+                Log((clean ? "the app did " : "the app did not ") + stage + " and end cleanly");
                 return clean ? 0 : 1;
             }
         }

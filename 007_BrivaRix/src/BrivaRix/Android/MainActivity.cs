@@ -39,6 +39,7 @@ namespace BrivaRix.Android
     public abstract class MainActivity : AndroidActivity, IActivity, Facebook.XA.IActivityLifecycle
     {
         private static XLog.Logger Log;
+        private const string AutomationPortExtra = "automation_port";
         private readonly TestPluginServerWrapper _testPlugin = new TestPluginServerWrapper();
         private AndroidBootstrapper _bootstrapper;
         private BroadcastReceivers.NetworkConnectionTypeBroadcastReceiver _connectionTypeBroadcastReceiver;
@@ -206,6 +207,7 @@ namespace BrivaRix.Android
 
             PerformanceMeasure.Stop();
             PerformanceMeasure.Reset();
+            _testPlugin.Stop();
 
             base.OnDestroy();
             Destroyed?.Invoke();
@@ -299,6 +301,9 @@ namespace BrivaRix.Android
 
         private void OnGameInitialized(Monosyne.Game game)
         {
+            // Automation builds only: the test harness hands the port in the launch intent.
+            _testPlugin.Initialize(_bootstrapper.Container, HostingPlatform.Android, Intent.GetIntExtra(AutomationPortExtra, 0));
+            _testPlugin.Start();
             AfterGameInitialized(game);
         }
 

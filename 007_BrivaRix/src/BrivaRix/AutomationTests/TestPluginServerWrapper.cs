@@ -27,7 +27,8 @@ namespace BrivaRix.AutomationTests
         [Conditional("AUTOMATION_TESTS_BUILD")]
         public void Stop()
         {
-            _server.Stop();
+            // Null when the activity ends before the game was initialized.
+            _server?.Stop();
         }
     }
 }
