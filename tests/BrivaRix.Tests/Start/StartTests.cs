@@ -24,6 +24,7 @@ namespace BrivaRix.Tests.Start
                 "LoginStage: Logging in as a ClientTypeBrivaRixAndroidStandaloneGoogle guest",
                 "activity resumed",
                 "running the frame loop",
+                "EventStream: login_tracking_android ",
                 "LoginStage: Logged in: user ",
                 "the lobby did not show",
                 "destroying the activity",

@@ -1,5 +1,8 @@
 using System.Globalization;
 using System.Threading.Tasks;
+using Slots.Common.Analytics.EventStreaming.Loading;
+using Slots.Common.Authentication.Flow;
+using Slots.Common.Authentication.Model;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
 using Slots.Common.StagesBase;
@@ -13,7 +16,7 @@ namespace ZALVETIA.Common.Stages
     /// <summary>
     /// The first stage: tells the user service which client this is, logs the device in as its standalone
     /// (guest) user through the user service's login flow (the saved session, else registration and login),
-    /// then fetches the current user.
+    /// then fetches the current user and records the login in the event stream.
     /// </summary>
     public class LoginStage : StageBase
     {
@@ -26,15 +29,20 @@ namespace ZALVETIA.Common.Stages
         private readonly ClientInfo _clientInfo;
         private readonly ILantavexDeviceInfo _deviceInfo;
         private readonly IDeepLinkHandler _deepLinkHandler;
+        private readonly IPlatformLoginTracking _loginTracking;
+        private readonly LoadingFunnelIdProvider _funnelIdProvider;
 
         public LoginStage(IViewContext screen, IUserServiceFacade userService, ClientInfo clientInfo,
-            ILantavexDeviceInfo deviceInfo, IDeepLinkHandler deepLinkHandler)
+            ILantavexDeviceInfo deviceInfo, IDeepLinkHandler deepLinkHandler, IPlatformLoginTracking loginTracking,
+            LoadingFunnelIdProvider funnelIdProvider)
             : base(screen)
         {
             _userService = userService;
             _clientInfo = clientInfo;
             _deviceInfo = deviceInfo;
             _deepLinkHandler = deepLinkHandler;
+            _loginTracking = loginTracking;
+            _funnelIdProvider = funnelIdProvider;
         }
 
         /// <summary>The logged-in user, once the stage is done.</summary>
@@ -55,6 +63,8 @@ namespace ZALVETIA.Common.Stages
             Log.Info($"Logging in as a {clientType} guest");
             var firstRegistration = await _userService.Login(new StandaloneUserAuthenticator(clientType), StageCancellationToken);
             User = await _userService.GetUserInfoAsync(StageCancellationToken);
+            _loginTracking.LoginTracking(new AuthenticationState { CredentialType = CredentialType.Guest },
+                _funnelIdProvider.FunnelId, _clientInfo.Link.Type, _clientInfo.Link.Url);
             Log.Info($"Logged in: user {User.userId}, session {User.sessionId}{(firstRegistration ? ", first registration" : string.Empty)}");
         }
     }
