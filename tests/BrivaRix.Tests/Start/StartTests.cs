@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
+using GameServer;
 using Xunit;
 
 namespace BrivaRix.Tests.Start
@@ -37,6 +39,30 @@ namespace BrivaRix.Tests.Start
                 Assert.Contains("GameServer: " + request, output);
             Assert.DoesNotContain("the app crashed", output);
             Assert.Equal(1, exitCode);
+        }
+
+        [Fact]
+        public void ASecondLaunchKeepsTheDevicesUserThroughItsSavedSession()
+        {
+            using var server = new LoopbackGameServer { Log = _ => { } };
+            server.Start();
+            var data = Directory.CreateTempSubdirectory().FullName;
+            try
+            {
+                var first = RunHost(out _, "--server", server.Address, "--data", data, "--timeout", "3");
+                var second = RunHost(out _, "--server", server.Address, "--data", data, "--timeout", "3");
+
+                string User(string output) => Regex.Match(output, "LoginStage: Logged in: user (\\w+)").Groups[1].Value;
+                Assert.NotEqual(string.Empty, User(first));
+                Assert.Equal(User(first), User(second));
+                Assert.Contains("first registration", first);
+                Assert.DoesNotContain("first registration", second);
+                Assert.DoesNotContain("/registration/android", second);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
         }
 
         private static string RunHost(out int exitCode, params string[] args)
