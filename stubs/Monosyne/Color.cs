@@ -27,7 +27,7 @@ namespace Monosyne
         /// <summary>The colour a fraction t of the way from one colour to the other, channel by channel.</summary>
         public static Color LinearInterpolation(Color from, Color to, float t)
         {
-            byte Lerp(byte a, byte b) => (byte) Math.Round(a + (b - a) * t);
+            byte Lerp(byte a, byte b) => (byte) System.Math.Round(a + (b - a) * t);
             return new Color(Lerp(from.R, to.R), Lerp(from.G, to.G), Lerp(from.B, to.B), Lerp(from.A, to.A));
         }
 

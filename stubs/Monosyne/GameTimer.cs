@@ -97,7 +97,7 @@ namespace Monosyne
         /// <summary>A task that ends after the milliseconds of the frame pulse (of the clock when null).</summary>
         public static Task Wait(double milliseconds, IFramePulse framePulse = null, CancellationToken token = default)
         {
-            if (framePulse == null) return Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, milliseconds)), token);
+            if (framePulse == null) return Task.Delay(TimeSpan.FromMilliseconds(System.Math.Max(0, milliseconds)), token);
             var source = new TaskCompletionSource<bool>();
             var passed = 0.0;
             Action<float> onPulse = null;

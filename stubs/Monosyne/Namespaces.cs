@@ -1,7 +1,8 @@
 // Stand-in for the engine's namespaces that the program imports without using a type from them: each is declared
 // here by a marker type only, so that the program's using directives resolve.
-// Left out, as they would hide names the engine code uses: Monosyne.Math (System.Math), Monosyne.Actions.Action
-// (System.Action), Monosyne.Scene.V2.Game (Monosyne.Game), Monosyne.Scene.V3.Events (Monosyne.Events).
+// Monosyne.Math and Monosyne.Scene.V3.Events hide System.Math and Monosyne.Events inside the engine's namespaces:
+// the stand-in writes System.Math and Monosyne.Events in full there. Left out, as no caller needs them and they would
+// hide names the engine code uses: Monosyne.Actions.Action (System.Action), Monosyne.Scene.V2.Game (Monosyne.Game).
 namespace ContentSystem.API.ContentEditor.CsInspector.Attributes { internal static class NamespaceMarker { } }
 namespace ContentSystem.Bets { internal static class NamespaceMarker { } }
 namespace ContentSystem.BingoSlotMachine.Data.Framework.ReelEngine { internal static class NamespaceMarker { } }
@@ -95,6 +96,7 @@ namespace Monosyne.Images { internal static class NamespaceMarker { } }
 namespace Monosyne.Layouts.Elements { internal static class NamespaceMarker { } }
 namespace Monosyne.Localization.Parameters { internal static class NamespaceMarker { } }
 namespace Monosyne.Localization.Text { internal static class NamespaceMarker { } }
+namespace Monosyne.Math { internal static class NamespaceMarker { } }
 namespace Monosyne.Logging { internal static class NamespaceMarker { } }
 namespace Monosyne.Messaging { internal static class NamespaceMarker { } }
 namespace Monosyne.Migration { internal static class NamespaceMarker { } }
@@ -143,6 +145,7 @@ namespace Monosyne.Scene.V3.Drawable { internal static class NamespaceMarker { }
 namespace Monosyne.Scene.V3.Effects.FlyCoins { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Effects.PointLight { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Experimental { internal static class NamespaceMarker { } }
+namespace Monosyne.Scene.V3.Events { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Extensions { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.FX { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Fonts { internal static class NamespaceMarker { } }

@@ -40,8 +40,8 @@ namespace Monosyne
         /// <summary>The part the two rectangles share; Empty when they do not overlap.</summary>
         public static void Intersect(ref Rectangle a, ref Rectangle b, ref Rectangle result)
         {
-            int left = Math.Max(a.X, b.X), top = Math.Max(a.Y, b.Y);
-            int right = Math.Min(a.Right, b.Right), bottom = Math.Min(a.Bottom, b.Bottom);
+            int left = System.Math.Max(a.X, b.X), top = System.Math.Max(a.Y, b.Y);
+            int right = System.Math.Min(a.Right, b.Right), bottom = System.Math.Min(a.Bottom, b.Bottom);
             result = right > left && bottom > top ? new Rectangle(left, top, right - left, bottom - top) : Empty;
         }
 

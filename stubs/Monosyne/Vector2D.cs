@@ -21,7 +21,7 @@ namespace Monosyne
             Y = y;
         }
 
-        public float Length => (float) Math.Sqrt(X * X + Y * Y);
+        public float Length => (float) System.Math.Sqrt(X * X + Y * Y);
 
         public static Vector2D LinearInterpolation(Vector2D from, Vector2D to, float t)
         {
@@ -43,13 +43,13 @@ namespace Monosyne
         }
 
         /// <summary>The angle, in radians, of the segment from a to b against the X axis.</summary>
-        public static float Angle(ref Vector2D a, ref Vector2D b) => (float) Math.Atan2(b.Y - a.Y, b.X - a.X);
+        public static float Angle(ref Vector2D a, ref Vector2D b) => (float) System.Math.Atan2(b.Y - a.Y, b.X - a.X);
 
         /// <summary>The vector turned by the angle in radians.</summary>
         public static void Rotate(ref Vector2D vector, float angle, out Vector2D result)
         {
-            var cos = (float) Math.Cos(angle);
-            var sin = (float) Math.Sin(angle);
+            var cos = (float) System.Math.Cos(angle);
+            var sin = (float) System.Math.Sin(angle);
             result = new Vector2D(vector.X * cos - vector.Y * sin, vector.X * sin + vector.Y * cos);
         }
 
@@ -66,7 +66,7 @@ namespace Monosyne
         public static Vector2D Divide(Vector2D a, float f) => a / f;
 
         /// <summary>The direction of the vector in degrees against the X axis.</summary>
-        public double CalculateToAngle() => Math.Atan2(Y, X) * 180 / Math.PI;
+        public double CalculateToAngle() => System.Math.Atan2(Y, X) * 180 / System.Math.PI;
 
         public Point ToPoint() => new Point((int) X, (int) Y);
 

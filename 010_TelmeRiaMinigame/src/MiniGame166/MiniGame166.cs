@@ -26,7 +26,7 @@ namespace TelmeRia.Minigame.MiniGame166
     using Monosyne.Actions.Interval;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
-    using MonosyneV3.Content;
+    using Monosyne.Content;
     using ReelsEngine.V2ToV3Migration;
     using Slot166BoostsHelper = TelmeRia.Slot.SlotCommon.Slot166.Slot166BoostsHelper;
 

@@ -25,25 +25,7 @@ namespace Monosyne.Ext
         /// <summary>Runs the action on the component's frame loop; finishes when it has ended, cancelled with the token.</summary>
         public static Task StartActionAsync(this GameComponent component, AbstractAction action, CancellationToken cancellationToken = default)
         {
-            if (cancellationToken.IsCancellationRequested)
-            {
-                return Task.FromCanceled(cancellationToken);
-            }
-
-            var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            var activator = new ActionActivator(component.Game.FramePulse, action);
-            var registration = cancellationToken.Register(() =>
-            {
-                activator.Stop();
-                completion.TrySetCanceled(cancellationToken);
-            });
-            activator.Ended += () =>
-            {
-                registration.Dispose();
-                completion.TrySetResult(true);
-            };
-            activator.Start();
-            return completion.Task;
+            return component.Game.FramePulse.StartActionAsync(action, cancellationToken);
         }
 
         /// <summary>Counts the number shown on the text component up (or down) to the value over the duration; null when
@@ -57,7 +39,7 @@ namespace Monosyne.Ext
             }
 
             var action = new InterpolateIntervalAction<long>();
-            action.WithParameters(durationInMilliseconds, 0, value, (from, to, t) => from + (long) Math.Round((to - from) * (double) t))
+            action.WithParameters(durationInMilliseconds, 0, value, (from, to, t) => from + (long) System.Math.Round((to - from) * (double) t))
                 .WithAction(shown => renderer.Text = shown.ToCommaSeparatedString());
             action.Beginning += () => action.StartValue = ShownNumber(renderer);
             return action;

@@ -2,6 +2,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 
 namespace Monosyne.Ext
@@ -11,7 +12,30 @@ namespace Monosyne.Ext
         /// <summary>Finishes when the action has ended; cancelled with the token.</summary>
         public static Task StartActionAsync(this IFramePulse framePulse, AbstractIntervalAction action, CancellationToken cancellationToken = default)
         {
-            return new ActionLauncher(framePulse).StartActionAsync(action, cancellationToken);
+            return framePulse.StartActionAsync((AbstractAction) action, cancellationToken);
+        }
+
+        internal static Task StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken)
+        {
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return Task.FromCanceled(cancellationToken);
+            }
+
+            var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var activator = new ActionActivator(framePulse, action);
+            var registration = cancellationToken.Register(() =>
+            {
+                activator.Stop();
+                completion.TrySetCanceled(cancellationToken);
+            });
+            activator.Ended += () =>
+            {
+                registration.Dispose();
+                completion.TrySetResult(true);
+            };
+            activator.Start();
+            return completion.Task;
         }
 
         /// <summary>Like StartActionAsync, but a cancelled run finishes quietly instead of throwing.</summary>

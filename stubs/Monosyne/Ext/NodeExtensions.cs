@@ -54,7 +54,7 @@ namespace Monosyne.Ext
                 return null;
             }
 
-            var wait = (int) Math.Round(duration) > 0 ? (int) Math.Round(duration) : state.EnterAction?.DurationInMilliseconds ?? 0f;
+            var wait = (int) System.Math.Round(duration) > 0 ? (int) System.Math.Round(duration) : state.EnterAction?.DurationInMilliseconds ?? 0f;
             return new SequenceInterval(
                 new FuncIntervalAction(() => node.PostStateMachineEvent(eventName)),
                 new EmptyIntervalAction(wait));

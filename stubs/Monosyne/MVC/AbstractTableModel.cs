@@ -38,7 +38,7 @@ namespace Monosyne.MVC
         /// <summary>Tells the views that every row from the given one on has changed.</summary>
         public void Invalidate(int fromRow)
         {
-            OnDataChanged(CreateIndex(fromRow, 0), CreateIndex(Math.Max(fromRow, RowsCount - 1), Math.Max(0, ColumnsCount - 1)));
+            OnDataChanged(CreateIndex(fromRow, 0), CreateIndex(System.Math.Max(fromRow, RowsCount - 1), System.Math.Max(0, ColumnsCount - 1)));
         }
 
         protected virtual bool DoInsertRows(int startRow, int count) => false;

@@ -96,8 +96,8 @@ namespace Monosyne.Models
         public Vector2D TransformVector(Vector2D v)
         {
             var p = (v - Origin) * Scale;
-            double a = Angle * Math.PI / 180;
-            float cos = (float) Math.Cos(a), sin = (float) Math.Sin(a);
+            double a = Angle * System.Math.PI / 180;
+            float cos = (float) System.Math.Cos(a), sin = (float) System.Math.Sin(a);
             return new Vector2D(p.X * cos - p.Y * sin, p.X * sin + p.Y * cos) + Position;
         }
 
@@ -105,8 +105,8 @@ namespace Monosyne.Models
         public Vector2D InvertTransformVector(Vector2D v)
         {
             var p = v - Position;
-            double a = -Angle * Math.PI / 180;
-            float cos = (float) Math.Cos(a), sin = (float) Math.Sin(a);
+            double a = -Angle * System.Math.PI / 180;
+            float cos = (float) System.Math.Cos(a), sin = (float) System.Math.Sin(a);
             return new Vector2D(p.X * cos - p.Y * sin, p.X * sin + p.Y * cos) / Scale + Origin;
         }
 

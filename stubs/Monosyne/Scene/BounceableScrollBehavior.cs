@@ -32,7 +32,7 @@ namespace Monosyne.Scene
         {
             _horizontal = contentSize.Width > scrollSize.Width;
             _vertical = contentSize.Height > scrollSize.Height;
-            _min = new Vector2D(Math.Min(0, scrollSize.Width - contentSize.Width), Math.Min(0, scrollSize.Height - contentSize.Height));
+            _min = new Vector2D(System.Math.Min(0, scrollSize.Width - contentSize.Width), System.Math.Min(0, scrollSize.Height - contentSize.Height));
         }
 
         public override void Down(Vector2D position)
@@ -69,8 +69,8 @@ namespace Monosyne.Scene
         {
             var seconds = elapsedMilliseconds / 1000f;
             _position += _velocity * seconds;
-            _velocity *= Math.Max(0, 1 - Damping * seconds);
-            if (Math.Sqrt(_velocity.X * _velocity.X + _velocity.Y * _velocity.Y) < AccelEpsilon)
+            _velocity *= System.Math.Max(0, 1 - Damping * seconds);
+            if (System.Math.Sqrt(_velocity.X * _velocity.X + _velocity.Y * _velocity.Y) < AccelEpsilon)
             {
                 _position = Clamp(_position);
                 Cancel();
@@ -83,7 +83,7 @@ namespace Monosyne.Scene
 
         private Vector2D Clamp(Vector2D position)
         {
-            return new Vector2D(Math.Min(0, Math.Max(_min.X, position.X)), Math.Min(0, Math.Max(_min.Y, position.Y)));
+            return new Vector2D(System.Math.Min(0, System.Math.Max(_min.X, position.X)), System.Math.Min(0, System.Math.Max(_min.Y, position.Y)));
         }
     }
 }

@@ -24,12 +24,12 @@ namespace Monosyne.Utils
 
         public static float ToDegrees(float radians)
         {
-            return radians * 180f / (float)Math.PI;
+            return radians * 180f / (float)System.Math.PI;
         }
 
         public static int Clamp(int value, int min, int max)
         {
-            return Math.Min(Math.Max(value, min), max);
+            return System.Math.Min(System.Math.Max(value, min), max);
         }
     }
 }

@@ -7,6 +7,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Slots.Common.Utils;
 using Slots.Common;
 using ZALVETIA.Common.UI.Model.DragonRun.TopPanel;
 using TelmeRia.Slot.Slot.Slot231.Features;

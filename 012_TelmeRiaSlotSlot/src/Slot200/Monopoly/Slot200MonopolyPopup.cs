@@ -1,5 +1,5 @@
 using Autofac;
-using Core.ContentSystem;
+using ContentSystem;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;

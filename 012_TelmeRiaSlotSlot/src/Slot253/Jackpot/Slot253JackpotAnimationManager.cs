@@ -4,7 +4,7 @@ using TelmeRia.Slot.Slot.Slot153._777Wild.Jackpot;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using Slots.Monosyne.Sound;
+using Monosyne.Sound;
 using System.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot253.Jackpot

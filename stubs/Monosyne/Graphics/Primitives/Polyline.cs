@@ -17,7 +17,7 @@ namespace Monosyne.Graphics.Primitives
             {
                 PolylinePoint from = points[i], to = points[(i + 1) % points.Length];
                 var along = to.Point - from.Point;
-                var length = (float) Math.Sqrt(along.X * along.X + along.Y * along.Y);
+                var length = (float) System.Math.Sqrt(along.X * along.X + along.Y * along.Y);
                 var side = length > 0 ? new Vector2D(-along.Y, along.X) * (width / 2 / length) : Vector2D.Zero;
                 Vertices[i * 4] = new PolylineVertex(from.Point + side, from.Color);
                 Vertices[i * 4 + 1] = new PolylineVertex(from.Point - side, from.Color);

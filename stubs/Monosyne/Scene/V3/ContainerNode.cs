@@ -1,5 +1,7 @@
 // Stand-in for the engine's Monosyne.Scene.V3.ContainerNode: a node whose children can be added and removed. An
-// event sent to it passes its event filters first; one that a filter swallows goes no further.
+// event sent to it passes its event filters first; one that a filter swallows goes no further. Sending is an
+// extension (ContainerNodeExtensions), so that inside a node class a call SendEvent(stateMachine, name) reaches the
+// statically imported Monosyne.Fsm.BaseStateExtension.SendEvent, as the game's node classes call it.
 using System;
 using System.Collections.Generic;
 using Monosyne.Components;
@@ -39,7 +41,8 @@ namespace Monosyne.Scene.V3
             foreach (var child in GetArray()) RemoveChild(child, mode);
         }
 
-        public void SendEvent(Event e)
+        /// <summary>Delivers an event to the node (through ContainerNodeExtensions.SendEvent).</summary>
+        internal void DeliverEvent(Event e)
         {
             foreach (var filter in EventFilters.ToArray())
             {

@@ -22,7 +22,7 @@ namespace Monosyne.Scene.V3
         public Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } = new Dictionary<string, Monosyne.Actions.AbstractAction>();
 
         /// <summary>An event that passed the filters goes to the node's state machine.</summary>
-        protected override void OnEvent(Events.Event e)
+        protected override void OnEvent(Monosyne.Events.Event e)
         {
             StateMachine.SendEvent(e);
         }

@@ -7,7 +7,7 @@ namespace Monosyne.Utils.Tweeners
     {
         public static float EaseOut(float t, float b, float c)
         {
-            return t >= 1f ? b + c : c * (1f - (float)Math.Pow(2, -10 * t)) + b;
+            return t >= 1f ? b + c : c * (1f - (float)System.Math.Pow(2, -10 * t)) + b;
         }
 
         public static float EaseInOut(float t, float b, float c)
@@ -23,8 +23,8 @@ namespace Monosyne.Utils.Tweeners
             }
 
             return t < 0.5f
-                ? c / 2f * (float)Math.Pow(2, 20 * t - 10) + b
-                : c / 2f * (2f - (float)Math.Pow(2, -20 * t + 10)) + b;
+                ? c / 2f * (float)System.Math.Pow(2, 20 * t - 10) + b
+                : c / 2f * (2f - (float)System.Math.Pow(2, -20 * t + 10)) + b;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Monosyne.Utils.Tweeners
     {
         public static float EaseOut(float t, float b, float c)
         {
-            return c * (float)Math.Sin(t * Math.PI / 2) + b;
+            return c * (float)System.Math.Sin(t * System.Math.PI / 2) + b;
         }
     }
 }

@@ -51,12 +51,12 @@ namespace Monosyne.Scene.V3.Widgets
         {
             get
             {
-                var columns = Math.Max(1, _dataModel?.ColumnsCount ?? 1);
+                var columns = System.Math.Max(1, _dataModel?.ColumnsCount ?? 1);
                 var shared = BoundingRect.Width / columns;
                 switch (DefaultColumnResizeMode)
                 {
                     case ResizeMode.Width: return shared;
-                    case ResizeMode.MinRatio: return Math.Min(DefaultColumnWidth, shared);
+                    case ResizeMode.MinRatio: return System.Math.Min(DefaultColumnWidth, shared);
                     default: return DefaultColumnWidth;
                 }
             }
@@ -70,7 +70,7 @@ namespace Monosyne.Scene.V3.Widgets
             base.OnEvent(e);
             if (!(e is UpEvent up) || _dataModel == null || ColumnWidth <= 0 || DefaultRowHeight <= 0) return;
             var local = CalculateWorldToLocal(new Vector2D(up.Touch.Location.X, up.Touch.Location.Y)) + ContentOffset;
-            int row = (int) Math.Floor(local.Y / DefaultRowHeight), column = (int) Math.Floor(local.X / ColumnWidth);
+            int row = (int) System.Math.Floor(local.Y / DefaultRowHeight), column = (int) System.Math.Floor(local.X / ColumnWidth);
             if (row >= 0 && row < _dataModel.RowsCount && column >= 0 && column < _dataModel.ColumnsCount)
                 IndexTouchUp?.Invoke(_dataModel.CreateIndex(row, column));
         }

@@ -1,13 +1,17 @@
-// Stand-in for the engine's Monosyne.Actions.Interval.ActionLauncher: runs interval actions on the frame pulse and
-// hands back tasks that finish when the actions end (cancelled when the launcher's token source is cancelled).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Actions.Interval;
 
-namespace Monosyne.Actions.Interval
+namespace Slots.Common.Utils
 {
+    /// <summary>
+    /// Runs interval actions on the frame pulse and hands back tasks that finish when the actions end
+    /// (cancelled when the launcher's token source is cancelled).
+    /// </summary>
     public class ActionLauncher : IDisposable
     {
         private readonly IFramePulse _framePulse;
