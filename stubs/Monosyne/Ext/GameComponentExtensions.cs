@@ -1,5 +1,6 @@
 // Stand-in for the engine's Monosyne.Ext.GameComponentExtensions: the node helpers for code that holds a node as a
 // GameComponent; on anything that is not a V3 node they do nothing.
+using System.Collections.Generic;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Models;
@@ -37,6 +38,16 @@ namespace Monosyne.Ext
         public static TransformModel GetTransformModel(this GameComponent component)
         {
             return (component as AbstractNode)?.TransformModel;
+        }
+
+        public static List<T> FindAllByPattern<T>(this GameComponent component, string pattern, int firstIndex = 0) where T : AbstractNode
+        {
+            return (component as AbstractNode)?.FindAllByPattern<T>(pattern, firstIndex) ?? new List<T>();
+        }
+
+        public static List<AbstractNode> FindAllByPattern(this GameComponent component, string pattern, int firstIndex = 0)
+        {
+            return component.FindAllByPattern<AbstractNode>(pattern, firstIndex);
         }
 
         public static GameComponent GetParent(this GameComponent component)

@@ -22,11 +22,6 @@ namespace Monosyne.Ext
             return (node as ControlNode)?.StateMachine;
         }
 
-        public static void PostStateMachineEvent(this AbstractNode node, string eventName)
-        {
-            node.GetStateMachine()?.SendEvent(eventName);
-        }
-
         /// <summary>Sends the event; the task finishes once the transition and the entered state's action have run.</summary>
         public static Task PostStateMachineEventAsync(this AbstractNode node, string eventName, CancellationToken cancellationToken = default)
         {
@@ -99,13 +94,6 @@ namespace Monosyne.Ext
             node.GetStateMachine()?.Restart();
         }
 
-        /// <summary>The node's sound player: the node itself or the first one beneath it (made in a blank scene).</summary>
-        public static SoundPlayerNode GetSound(this AbstractNode node)
-        {
-            return node as SoundPlayerNode ?? node.Descendants().OfType<SoundPlayerNode>().FirstOrDefault() ??
-                   (node.Blank ? node.FindById<SoundPlayerNode>(node.Id) : null);
-        }
-
         public static TransformModel GetTransformModel(this AbstractNode node)
         {
             return node.TransformModel;
@@ -122,28 +110,6 @@ namespace Monosyne.Ext
             node.RemoveAllChildren(removeMode);
             child.TransformModel.Position = pos;
             node.Add(child);
-        }
-
-        /// <summary>The nodes pattern_0, pattern_1, ... (the pattern holds {0}) from the first index up to the first missing
-        /// one; only nodes already in the tree count, a blank scene makes none here.</summary>
-        public static IList<T> FindAllByPattern<T>(this AbstractNode node, string pattern, int firstIndex = 0) where T : AbstractNode
-        {
-            var found = new List<T>();
-            for (var i = firstIndex; ; i++)
-            {
-                var child = Search<T>(node, string.Format(pattern, i));
-                if (child == null)
-                {
-                    return found;
-                }
-
-                found.Add(child);
-            }
-        }
-
-        public static IList<AbstractNode> FindAllByPattern(this AbstractNode node, string pattern, int firstIndex = 0)
-        {
-            return node.FindAllByPattern<AbstractNode>(pattern, firstIndex);
         }
 
         public static IList<T> GetAllChildByPattern<T>(this AbstractNode node, string pattern, int firstIndex = 0) where T : AbstractNode
@@ -175,37 +141,6 @@ namespace Monosyne.Ext
         public static void StartAction(this AbstractNode node, AbstractIntervalAction action)
         {
             new ActionActivator(node.Game.FramePulse, action).Start();
-        }
-
-        /// <summary>The nearest node of the subtree (breadth first) with the id and type.</summary>
-        public static T BfSearch<T>(this AbstractNode node, string id) where T : GameComponent
-        {
-            return Search<T>(node, id) ?? (node.Blank ? node.FindById<T>(id) : null);
-        }
-
-        private static T Search<T>(AbstractNode node, string id) where T : GameComponent
-        {
-            var queue = new Queue<AbstractNode>(node.Children);
-            while (queue.Count > 0)
-            {
-                var next = queue.Dequeue();
-                if (next.Id == id && next is T found)
-                {
-                    return found;
-                }
-
-                foreach (var child in next.Children)
-                {
-                    queue.Enqueue(child);
-                }
-            }
-
-            return null;
-        }
-
-        public static AbstractNode BfSearch(this AbstractNode node, string id)
-        {
-            return node.BfSearch<AbstractNode>(id);
         }
 
         /// <summary>The enter actions of the state of that id in the node and every node beneath, run side by side.</summary>

@@ -23,7 +23,7 @@ namespace Monosyne.Ext.Utils
         }
 
         /// <summary>Shows the number with comma thousands separators.</summary>
-        public static void ChangeText(AbstractNode node, long value)
+        public static void ChangeText(this AbstractNode node, long value)
         {
             ChangeText(node, value.ToCommaSeparatedString());
         }

@@ -151,6 +151,66 @@ namespace Monosyne.Scene.V3
             }
         }
 
+        /// <summary>The node's place in its parent's space (its transform's position).</summary>
+        public Vector2D Position
+        {
+            get => TransformModel.Position;
+            set => TransformModel.Position = value;
+        }
+
+        public IFramePulse GetFramePulse() => Game.FramePulse;
+
+        /// <summary>Sends the event to the node's state machine (a ControlNode's; other nodes have none).</summary>
+        public void PostStateMachineEvent(string eventName)
+        {
+            (this as ControlNode)?.StateMachine.SendEvent(eventName);
+        }
+
+        /// <summary>Whether the node lays out its own elements (a layout group), so that it need not be placed by hand.</summary>
+        public bool IsLayoutBased() => this is Layout.AbstractLayoutGroupNode;
+
+        /// <summary>The node's sound player: the node itself or the first one beneath it (made in a blank scene).</summary>
+        public SoundPlayerNode GetSound()
+        {
+            return this as SoundPlayerNode ?? Descendants().OfType<SoundPlayerNode>().FirstOrDefault() ??
+                   (Blank ? FindById<SoundPlayerNode>(Id) : null);
+        }
+
+        /// <summary>The nearest node of the subtree (breadth first) with the id and type.</summary>
+        public T BfSearch<T>(string id) where T : GameComponent
+        {
+            return Search<T>(id) ?? (Blank ? FindById<T>(id) : null);
+        }
+
+        public AbstractNode BfSearch(string id) => BfSearch<AbstractNode>(id);
+
+        /// <summary>The nodes pattern_0, pattern_1, ... (the pattern holds {0}) from the first index up to the first missing
+        /// one; only nodes already in the tree count, a blank scene makes none here.</summary>
+        public List<T> FindAllByPattern<T>(string pattern, int firstIndex = 0) where T : AbstractNode
+        {
+            var found = new List<T>();
+            for (var i = firstIndex; ; i++)
+            {
+                var child = Search<T>(string.Format(pattern, i));
+                if (child == null) return found;
+                found.Add(child);
+            }
+        }
+
+        public List<AbstractNode> FindAllByPattern(string pattern, int firstIndex = 0) => FindAllByPattern<AbstractNode>(pattern, firstIndex);
+
+        private T Search<T>(string id) where T : GameComponent
+        {
+            var queue = new Queue<AbstractNode>(_children);
+            while (queue.Count > 0)
+            {
+                var next = queue.Dequeue();
+                if (next.Id == id && next is T found) return found;
+                foreach (var child in next._children) queue.Enqueue(child);
+            }
+            return null;
+        }
+
         private T CreateBlankChild<T>(string id) where T : GameComponent
         {
             var type = typeof(T);

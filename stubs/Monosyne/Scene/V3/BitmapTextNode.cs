@@ -23,6 +23,11 @@ namespace Monosyne.Scene.V3
 
         public ITextLineRenderer TextLineRenderer => TextRenderer.TextLineRenderer;
 
+        /// <summary>Scales the text down to fit its box; text is not measured here, so its scale stays as it is.</summary>
+        public void FixTextScale()
+        {
+        }
+
         public void ChangeText(string text)
         {
             TextRenderer.Text = text;

@@ -1,5 +1,5 @@
 // Stand-in for the engine's Monosyne.Scene.V3.ParticleRendererNode: a particle effect; no particles are made, so
-// the effect only counts how long it has run.
+// the effect only counts how long it has run and keeps its root layer's emitter settings.
 using System;
 using Monosyne.Models;
 
@@ -20,7 +20,13 @@ namespace Monosyne.Scene.V3
             Elapsed += time.ElapsedTime;
         }
 
+        /// <summary>The effect's top layer, whose emitter settings can be changed while it runs.</summary>
+        public ParticleLayer RootLayer { get; private set; } = new ParticleLayer();
+
         /// <summary>Starts the effect over.</summary>
         public void Reset() => Elapsed = TimeSpan.Zero;
+
+        /// <summary>Builds the layers anew, so that settings changed while the effect ran are back to their start.</summary>
+        public void ReInitialize() => RootLayer = new ParticleLayer();
     }
 }

@@ -7,7 +7,21 @@ namespace Monosyne.Scene.V3.Widgets
 
         public float Max { get; set; } = 1;
 
-        public float Value { get; set; }
+        private float _value;
+
+        public float Value
+        {
+            get => _value;
+            set
+            {
+                if (_value == value) return;
+                _value = value;
+                ValueChanged?.Invoke(value);
+            }
+        }
+
+        /// <summary>Told of each new value (by the progress bar that shows it).</summary>
+        internal System.Action<float> ValueChanged { get; set; }
 
         public void SetValues(float min, float value, float max)
         {

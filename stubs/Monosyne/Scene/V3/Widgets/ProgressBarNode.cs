@@ -1,5 +1,6 @@
-// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar showing its numeric's value;
-// nothing is drawn.
+// Stand-in for the engine's Monosyne.Scene.V3.Widgets.ProgressBarNode: a progress bar showing its numeric's value,
+// reporting each change of it; nothing is drawn.
+using System;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
@@ -10,9 +11,16 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public ProgressBarNode(Game game) : base(game)
         {
+            Numeric.ValueChanged = value => ValueChange?.Invoke(value);
         }
 
+        /// <summary>Raised with the bar's new value whenever it changes.</summary>
+        public event Action<float> ValueChange;
+
         public Numeric Numeric { get; } = new Numeric();
+
+        /// <summary>The id, among the node's actions, of the action that fills the bar.</summary>
+        public string ActionId { get; set; }
 
         /// <summary>An action that moves the bar's value from one value to another, evenly over the duration (ms).</summary>
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, int durationInMilliseconds)
