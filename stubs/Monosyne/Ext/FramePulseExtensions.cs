@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame pulse extensions (Monosyne.Ext): run an interval action on the frame loop.
+// Stand-in for the engine's frame pulse extensions (Monosyne.Ext): run an action on the frame loop.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,12 +10,7 @@ namespace Monosyne.Ext
     public static class FramePulseExtensions
     {
         /// <summary>Finishes when the action has ended; cancelled with the token.</summary>
-        public static Task StartActionAsync(this IFramePulse framePulse, AbstractIntervalAction action, CancellationToken cancellationToken = default)
-        {
-            return framePulse.StartActionAsync((AbstractAction) action, cancellationToken);
-        }
-
-        internal static Task StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken)
+        public static Task StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken = default)
         {
             if (cancellationToken.IsCancellationRequested)
             {

@@ -4,6 +4,7 @@ using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.GroupPages;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
+using Monosyne.Ext.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Helpers
 {
