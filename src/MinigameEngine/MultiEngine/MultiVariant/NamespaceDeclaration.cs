@@ -1,0 +1,5 @@
+// The parts import MinigameEngine.MultiEngine.MultiVariant in 1 file and use no type of it; this declares the
+// namespace so the import resolves.
+namespace MinigameEngine.MultiEngine.MultiVariant
+{
+}

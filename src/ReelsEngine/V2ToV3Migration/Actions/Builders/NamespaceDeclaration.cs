@@ -1,0 +1,5 @@
+// The parts import ReelsEngine.V2ToV3Migration.Actions.Builders in 1 file and use no type of it; this declares the
+// namespace so the import resolves.
+namespace ReelsEngine.V2ToV3Migration.Actions.Builders
+{
+}

@@ -1,0 +1,5 @@
+// The parts import TelmeRia.Core.BaseGame.GameStateMachine.Components in 5 files and use no type of it; this declares the
+// namespace so the imports resolve.
+namespace TelmeRia.Core.BaseGame.GameStateMachine.Components
+{
+}
