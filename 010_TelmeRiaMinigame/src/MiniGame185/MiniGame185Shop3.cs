@@ -20,6 +20,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
+using MultiplierItem = TelmeRia.Minigame.MiniGame154.MultiplierItem;
 
 namespace TelmeRia.Minigame.MiniGame185
 {

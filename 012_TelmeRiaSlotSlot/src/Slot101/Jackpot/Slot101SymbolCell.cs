@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
-using static Slots.Common.Utils.ActionHelpers;
+using static Monosyne.Ext.ActionHelpers;
 
 namespace TelmeRia.Slot.Slot.Slot101.Jackpot
 {

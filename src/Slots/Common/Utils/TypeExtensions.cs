@@ -53,6 +53,18 @@ namespace Slots.Common.Utils
         public static string ToShortenedString(this long value, int precision, string format) =>
             ToShortenedString(value, precision, 0, format);
 
+        /// <summary>The shortened form of the amount rounded to a whole number.</summary>
+        public static string ToShortenedString(this double value, int precision = 3, int decimals = 1,
+            string format = "#.#", RoundingMode rounding = RoundingMode.Default) =>
+            ToShortenedString((long) Math.Round(value), precision, decimals, format, rounding);
+
+        public static string ToShortenedString(this double value, int precision, string format) =>
+            ToShortenedString((long) Math.Round(value), precision, 0, format);
+
+        public static string ToShortenedString(this int value, int precision = 3, int decimals = 1,
+            string format = "#.#", RoundingMode rounding = RoundingMode.Default) =>
+            ToShortenedString((long) value, precision, decimals, format, rounding);
+
         /// <summary>
         /// The shortened form with up to two decimals that never shows more than the value: 1,259,000 is
         /// "1.25M"; up to three digits are written in full.

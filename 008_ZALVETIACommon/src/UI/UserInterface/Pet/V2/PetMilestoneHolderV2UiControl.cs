@@ -97,7 +97,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.V2
         /// </summary>
         public Task SetAppearanceStateAsync()
         {
-            var tcs = new Slots.Common.TaskCompletionSource();
+            var tcs = new TaskCompletionSource();
 
             // The filter is registered before the event is sent so an immediate "openNext" is not
             // missed.
@@ -115,7 +115,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.V2
         /// </summary>
         public Task SetSweetPassUnlockedStateAsync()
         {
-            var tcs = new Slots.Common.TaskCompletionSource();
+            var tcs = new TaskCompletionSource();
 
             _milestoneStates.EventFilters.Clear();
             _milestoneStates.EventFilters.Add(new EventFilterByEventName("openNext", () => { tcs.TrySetResult(); }));

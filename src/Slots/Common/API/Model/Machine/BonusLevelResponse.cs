@@ -3,9 +3,10 @@ using System.Collections.Generic;
 namespace Slots.Common.API.Model.Machine
 {
     /// <summary>
-    /// Server reply for one step of a bonus game; the typed form adds the prize messages.
+    /// Server reply for one step of a bonus game, a spin reply with the bonus state; the typed form adds the
+    /// prize messages.
     /// </summary>
-    public class BonusLevelResponse
+    public class BonusLevelResponse : SpinGameResponse
     {
         public List<int> additionalIcons { get; set; }
         public Dictionary<string, object> additionalValues { get; set; }
@@ -21,7 +22,6 @@ namespace Slots.Common.API.Model.Machine
         public int failsCount { get; set; }
         public List<long> icons { get; set; }
         public int jackpot { get; set; }
-        public string jackpotToken { get; set; }
         public double levelAmount { get; set; }
         public int multiplayer { get; set; }
         public List<List<object>> savedDataByLevels { get; set; }
@@ -31,7 +31,6 @@ namespace Slots.Common.API.Model.Machine
         public int userSelection { get; set; }
         public List<int> values { get; set; }
         public short winningSet { get; set; }
-        public string winType { get; set; }
         public List<ZIconItem> zIcons { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Slots.Common.API.Model.Machine
 {
-    public class FarmCollectResponse
+    public class FarmCollectResponse : CollectResponse
     {
         public FarmCardMessage CardMessage { get; set; }
         public double collectWin { get; set; }

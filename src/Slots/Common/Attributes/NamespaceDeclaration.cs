@@ -1,0 +1,5 @@
+// TtbHistoryUiControl imports Slots.Common.Attributes and uses no type of it; this declares the namespace so the
+// import resolves.
+namespace Slots.Common.Attributes
+{
+}

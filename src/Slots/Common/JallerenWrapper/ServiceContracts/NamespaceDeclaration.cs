@@ -1,0 +1,5 @@
+// OneConnectLoginInAppPopup imports Slots.Common.JallerenWrapper.ServiceContracts and uses no type of it; this
+// declares the namespace so the import resolves.
+namespace Slots.Common.JallerenWrapper.ServiceContracts
+{
+}

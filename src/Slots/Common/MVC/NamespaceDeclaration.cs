@@ -1,0 +1,5 @@
+// BoardChallengeGameUiControlFactoryBase imports Slots.Common.MVC and uses no type of it; this declares the
+// namespace so the import resolves.
+namespace Slots.Common.MVC
+{
+}

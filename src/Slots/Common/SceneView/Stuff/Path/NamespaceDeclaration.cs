@@ -1,0 +1,5 @@
+// Carriage imports Slots.Common.SceneView.Stuff.Path and uses no type of it; this declares the namespace so the
+// import resolves.
+namespace Slots.Common.SceneView.Stuff.Path
+{
+}

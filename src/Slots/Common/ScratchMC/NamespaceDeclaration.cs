@@ -1,0 +1,5 @@
+// StickyScrollBehavior imports Slots.Common.ScratchMC and uses no type of it; this declares the namespace so the
+// import resolves.
+namespace Slots.Common.ScratchMC
+{
+}

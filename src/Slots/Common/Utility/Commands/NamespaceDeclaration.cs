@@ -1,0 +1,5 @@
+// XBlastTutorialPopup imports Slots.Common.Utility.Commands and uses no type of it; this declares the namespace
+// so the import resolves.
+namespace Slots.Common.Utility.Commands
+{
+}
