@@ -30,7 +30,7 @@ namespace TelmeRia.Minigame.MiniGame125
         protected readonly WinProgress Progress = new WinProgress();
         protected double TotalWin;
 
-        public MiniGame125(Slot.IGameService gameService, MinigameStartParams startParams, SlotsGame game, int miniGameId = 125, int picksCount = 15) : base(miniGameId, gameService, startParams, picksCount, game)
+        public MiniGame125(Slots.Common.Slot.IGameService gameService, MinigameStartParams startParams, SlotsGame game, int miniGameId = 125, int picksCount = 15) : base(miniGameId, gameService, startParams, picksCount, game)
         {
             _currentBet = startParams.Bet.Value;
             _picksCount = picksCount;

@@ -1,3 +1,4 @@
+using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
 
@@ -6,7 +7,7 @@ namespace Slots.Common.Scene
     /// <summary>
     /// A control shown as one item (a page or a row) of a scrolled list.
     /// </summary>
-    public class ScrollItemUiControl : UiControl
+    public class ScrollItemUiControl : UiControl, IScrollItem
     {
         public ScrollItemUiControl(AbstractNode root) : base(root)
         {

@@ -2,6 +2,7 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using ZALVETIA.Common.Model.SceneBehaviors;
 using Slots.Common.Screen;
+using Slots.Common.Scene;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups {
     /// <summary>

@@ -2,6 +2,7 @@ using ZALVETIA.Common.UI.Model.SceneBehaviors;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
+using Slots.Common.Scene;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups {
     /// <summary>

@@ -6,6 +6,7 @@ using Slots.Common.DeviceInfo;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
+using Slots.Common.Scene;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
