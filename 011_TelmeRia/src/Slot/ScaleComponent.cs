@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Screen;
 
-namespace TelmeRia.Slot
+namespace TelmeRia.Slot.EnvironmentComponents
 {
     public class ScaleComponent : SlotComponent
     {

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Machines;
 
@@ -104,6 +107,27 @@ namespace TelmeRia.Shared
         public static AbstractIntervalAction GetPlaySoundAnimation(SoundPlayerNode sound)
         {
             return new FuncIntervalAction(() => PlaySound(sound));
+        }
+
+        /// <summary>
+        /// Puts the scene in the middle of the game's design area: the space left beside and above
+        /// its size is shared on both sides.
+        /// </summary>
+        public static void CenterScene(GameComponent scene, Game game)
+        {
+            var node = (AbstractNode)scene;
+            var projection = Game.DefaultProjection;
+            node.TransformModel.Position = new Vector2D(
+                (projection.Width - node.BoundingRect.Width) / 2f,
+                (projection.Height - node.BoundingRect.Height) / 2f);
+        }
+
+        /// <summary>
+        /// A scene whose top holds a layout group: its layout places it, not a hand-made position.
+        /// </summary>
+        public static bool IsLayoutBased(AbstractNode scene)
+        {
+            return scene is AbstractLayoutGroupNode || scene.Children.Any(c => c is AbstractLayoutGroupNode);
         }
     }
 }

@@ -3,6 +3,7 @@ using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot154;
 using TelmeRia.Slot.Slot.Slot154.Animation;
 using TelmeRia.Slot.Slot.Slot154.BreakingTiles;

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.Stack;
 using TelmeRia.Slot.Slot.Slot66;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.EnvironmentComponents;
 using Monosyne;
 
 namespace TelmeRia.Slot.BootstrapperModules
