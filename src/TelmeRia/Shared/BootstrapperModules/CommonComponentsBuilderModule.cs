@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
