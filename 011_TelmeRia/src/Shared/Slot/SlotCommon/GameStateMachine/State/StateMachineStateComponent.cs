@@ -44,7 +44,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State
             // The action is wrapped in a LazyAction, so GetStateEnterAction is not called here.
             // The assignment replaces any enter action the state already had. StateName must name
             // a state in this machine.
-            state.EnterAction = new Core.Actions.LazyAction(GetStateEnterAction);
+            state.EnterAction = new Monosyne.Actions.Interval.LazyAction(GetStateEnterAction);
         }
     }
 }

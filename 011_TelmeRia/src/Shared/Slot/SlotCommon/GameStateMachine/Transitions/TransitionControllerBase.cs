@@ -15,7 +15,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions
         /// </summary>
         public void SetTransitionAction(IGameStateMachine stm)
         {
-            Monosyne.Fsm.AbstractTransition transition = stm.GetTransition(GetTransitionIndex());
+            TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ITransition transition = stm.GetTransition(GetTransitionIndex());
             transition.SetLazyAnimation(new Func<AbstractIntervalAction>(BuildTransitionAction));
         }
 
