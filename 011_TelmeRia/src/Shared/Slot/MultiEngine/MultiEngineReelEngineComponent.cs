@@ -8,7 +8,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;
 using XLog;
-using static TelmeRia.Utils;
+using static TelmeRia.Shared.Utils;
 
 namespace TelmeRia.Shared.Slot.MultiEngine
 {
