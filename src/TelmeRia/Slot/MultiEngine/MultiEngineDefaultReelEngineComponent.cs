@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.MultiEngine
     {
         private readonly int _engineIndex;
 
-        public MultiEngineDefaultReelEngineComponent(int engineIndex)
+        public MultiEngineDefaultReelEngineComponent(int engineIndex = 0)
         {
             _engineIndex = engineIndex;
         }
