@@ -11,11 +11,11 @@ namespace TelmeRia.Slot.Components
     public class ListenerSlotComponent<TResult, TStateMachine> : ListenerSlotComponent
         where TStateMachine : class, IGameStateMachine<SpinResponse>
     {
-        protected TStateMachine GameStateMachine { get; private set; }
+        protected new TStateMachine GameStateMachine { get; private set; }
 
-        protected SpinResponse CurrentResponse => GameStateMachine.Stop.CurrentResponse;
+        protected new SpinResponse CurrentResponse => GameStateMachine.Stop.CurrentResponse;
 
-        protected SpinResponse PreviousResponse => GameStateMachine.Stop.PreviousResponse;
+        protected new SpinResponse PreviousResponse => GameStateMachine.Stop.PreviousResponse;
 
         public override void InitializeStateMachine()
         {

@@ -1,16 +1,33 @@
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;
+using SpinResult = Slots.Common.API.Model.Machine.SpinResult;
 
 namespace TelmeRia.Slot.Components
 {
     /// <summary>
-    /// Base of the slot components: keeps the machine environment it is given and does nothing in
-    /// the other lifecycle steps, which subclasses override as they need.
+    /// Base of the slot components: keeps the machine environment it is given, takes the machine's
+    /// game state machine from it when the state machines are initialized, and does nothing in the
+    /// other lifecycle steps, which subclasses override as they need. The responses it reads are
+    /// the ones of the Stop state; the start, last response and spin result are the response wrapper's.
     /// </summary>
     public class SlotComponent : ISlotComponent
     {
         protected MachineEnvironment MachineEnvironment { get; private set; }
+
+        protected IGameStateMachine<SpinResponse> GameStateMachine { get; private set; }
+
+        protected SpinResponse CurrentResponse => GameStateMachine.Stop.CurrentResponse;
+
+        protected SpinResponse PreviousResponse => GameStateMachine.Stop.PreviousResponse;
+
+        protected SpinResponse StartGameResponse => MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse;
+
+        protected SpinResponse LastResponse => MachineEnvironment.ResponseWrapper.LastResponse;
+
+        protected SpinResult SpinResult => MachineEnvironment.ResponseWrapper.SpinResult;
 
         public virtual void SetGameEnvironment(MachineEnvironment environment)
         {
@@ -23,6 +40,7 @@ namespace TelmeRia.Slot.Components
 
         public virtual void InitializeStateMachine()
         {
+            GameStateMachine = MachineEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
         }
 
         public virtual void Load(LoadContext context)

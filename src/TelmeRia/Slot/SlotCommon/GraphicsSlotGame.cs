@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
+using Monosyne.Components;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+using Slots.Common;
+using Slots.Common.Machines;
+using Slots.Common.Network.ApiRequests;
+using Slots.Common.Slot;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
+
+namespace TelmeRia.Slot.SlotCommon
+{
+    /// <summary>
+    /// The scene of a slot game: it asks the server for the machine's state and sends its spins
+    /// through the spin facade, with the bet of the bet manager and the cheat area's last cheat.
+    /// The environment and the components are handed to it once they are made.
+    /// </summary>
+    public class GraphicsSlotGame : ContainerNode
+    {
+        protected readonly ISlotRequestFacade _requestFacade;
+        protected readonly IGameService _gameService;
+        protected readonly ResponseConverter _respConverter;
+        protected readonly GameInfo _gameInfo;
+        protected readonly IGameSession _gameSession;
+        protected readonly ResponseWrapper ResponseWrapper;
+        protected SpinFacade _spinFacade;
+        protected MachineEnvironment _gameEnviroment;
+
+        public SlotStateListener SlotStateListener { get; private set; }
+
+        protected GameFeatureManager BetManager => _gameEnviroment.BetManager;
+
+        protected CancellationTokenSource CancellationTokenSource => _gameEnviroment.CancellationTokenSource;
+
+        protected virtual SpinFacade SpinFacade => _spinFacade ??= new SpinFacade(
+            _requestFacade,
+            _gameService,
+            _respConverter,
+            ResponseWrapper
+        );
+
+        public GraphicsSlotGame(GraphicsSlotGameParams slotGameParams)
+        {
+            _requestFacade = slotGameParams.RequestFacade;
+            _gameService = slotGameParams.GameService;
+            _respConverter = slotGameParams.ResponseConverter;
+            _gameInfo = slotGameParams.GameInfo;
+            _gameSession = slotGameParams.GameSession;
+            ResponseWrapper = GetResponseWrapper(slotGameParams.IsAutoSpinEnabled);
+        }
+
+        public void SetGameEnvironment(MachineEnvironment environment)
+        {
+            _gameEnviroment = environment;
+        }
+
+        /// <summary>
+        /// The slot state listener is the one among the slot's components.
+        /// </summary>
+        public void SetComponents(IEnumerable<ISlotComponent> components)
+        {
+            SlotStateListener = components.OfType<SlotStateListener>().FirstOrDefault();
+        }
+
+        public GameComponent GetFreeSpinsBackground()
+        {
+            return this.BfSearch<GameComponent>(DefaultSlotIds.FreeSpinsBackground);
+        }
+
+        protected virtual ResponseWrapper GetResponseWrapper(bool isAutoSpinEnabled)
+        {
+            return new ResponseWrapper(isAutoSpinEnabled);
+        }
+
+        /// <summary>
+        /// Asks for the machine's state until it comes (a cancelled request throws), lets
+        /// responsePostProcess change the server's answer, updates the session's level and status,
+        /// and waits for the load to end before the answer is kept and converted.
+        /// </summary>
+        protected virtual async Task<StartGameResponse> DoStartGameRequestAsync(Task endLoad, CancellationToken cancellationToken,
+            Action<Slots.Common.API.Model.Machine.StartGameResponse> responsePostProcess = null)
+        {
+            var response = await _requestFacade.CallAndRepeatWhileFails(() => _gameService.StateAsync(_gameInfo.gameSubTypeId), cancellationToken);
+            responsePostProcess?.Invoke(response);
+            _gameSession.UpdateData(response.userLevel, response.userStatus);
+            await endLoad;
+
+            ResponseWrapper.ParseResponse(response);
+            var startGameResponse = _respConverter.Convert<Slots.Common.API.Model.Machine.StartGameResponse, StartGameResponse>(response);
+            ResponseWrapper.REStartGameResponse = startGameResponse;
+            return startGameResponse;
+        }
+
+        /// <summary>
+        /// The cheat goes with one spin only: it is cleared once the spin has completed.
+        /// </summary>
+        protected virtual async Task<SpinResponse> DoSpinRequestAsync()
+        {
+            var result = await SpinFacade.SpinAsync(BetManager, _gameInfo.gameSubTypeId, _gameEnviroment.CheatArea, null, CancellationTokenSource.Token);
+            _gameEnviroment.CheatArea.LastCheat = ApiRequest.Cheat.None;
+            return result;
+        }
+    }
+}
