@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Footer {
         IListener<FooterEvents.DoForceSpin>,
         IListener<SkipEvents.Enabled>,
         IListener<SkipEvents.Disabled>,
-        IListener<UpgradeButtonHideEvent>,
+        IListener<SlotEvents.UpgradeButtonHideEvent>,
         IListener<FooterEvents.ShowChestTooltip>
     {
         /// <summary>
@@ -266,7 +266,7 @@ namespace TelmeRia.Slot.Footer {
                 _footer.ToBusySpin();
         }
 
-        public void Handle(UpgradeButtonHideEvent message) {
+        public void Handle(SlotEvents.UpgradeButtonHideEvent message) {
             _footer.SetUpgradeButtonVisibility(false);
         }
 

@@ -9,12 +9,15 @@ namespace TelmeRia.Slot.Components
 {
     /// <summary>
     /// Base of the slot components: keeps the machine environment it is given, takes the machine's
-    /// game state machine from it when the state machines are initialized, and does nothing in the
-    /// other lifecycle steps, which subclasses override as they need. The responses it reads are
-    /// the ones of the Stop state; the start, last response and spin result are the response wrapper's.
+    /// game state machine from it when the state machines are initialized, notes when it is
+    /// disposed, and does nothing in the other lifecycle steps, which subclasses override as they
+    /// need. The responses it reads are the ones of the Stop state; the start, last response and
+    /// spin result are the response wrapper's.
     /// </summary>
     public class SlotComponent : ISlotComponent
     {
+        protected bool _isDisposed;
+
         protected MachineEnvironment MachineEnvironment { get; private set; }
 
         protected IGameStateMachine<SpinResponse> GameStateMachine { get; private set; }
@@ -69,6 +72,7 @@ namespace TelmeRia.Slot.Components
 
         public virtual void Dispose()
         {
+            _isDisposed = true;
         }
     }
 }

@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.SlotCommon
             ResponseWrapper
         );
 
-        public GraphicsSlotGame(GraphicsSlotGameParams slotGameParams)
+        public GraphicsSlotGame(GraphicsSlotGameParams slotGameParams) : base(slotGameParams.Game)
         {
             _requestFacade = slotGameParams.RequestFacade;
             _gameService = slotGameParams.GameService;

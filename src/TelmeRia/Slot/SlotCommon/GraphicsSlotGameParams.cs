@@ -1,5 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
+using Monosyne;
 using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
@@ -7,11 +8,12 @@ using Slots.Common.Slot;
 namespace TelmeRia.Slot.SlotCommon
 {
     /// <summary>
-    /// What a slot game is built with: the machine it plays, the session, and the services its
-    /// start and spin requests go through.
+    /// What a slot game is built with: the game it is shown in, the machine it plays, the session,
+    /// and the services its start and spin requests go through.
     /// </summary>
     public class GraphicsSlotGameParams
     {
+        public readonly Game Game;
         public readonly GameInfo GameInfo;
         public readonly IGameSession GameSession;
         public readonly ISlotRequestFacade RequestFacade;
@@ -19,9 +21,10 @@ namespace TelmeRia.Slot.SlotCommon
         public readonly ResponseConverter ResponseConverter;
         public readonly bool IsAutoSpinEnabled;
 
-        public GraphicsSlotGameParams(GameInfo gameInfo, IGameSession gameSession, ISlotRequestFacade requestFacade,
+        public GraphicsSlotGameParams(Game game, GameInfo gameInfo, IGameSession gameSession, ISlotRequestFacade requestFacade,
             IGameService gameService, ResponseConverter responseConverter, bool isAutoSpinEnabled)
         {
+            Game = game;
             GameInfo = gameInfo;
             GameSession = gameSession;
             RequestFacade = requestFacade;
