@@ -15,12 +15,6 @@ using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
 {
-	internal interface ISlot197WheelFeatureHolder : IWheelFeatureHolder<IWheelFeatureItem>
-	{
-		string GetFeatureState();
-		void SetReadyForMiniGame();
-	}
-
 	/// <summary>
 	/// Shows one wheel prize cell; the displayed state and value come from the prize at the current
 	/// queue index, so the index must be kept in step with the queue position.

@@ -7,19 +7,6 @@ using TelmeRia.Slot.Slot.Slot199.Models;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {
-    interface IIconsAnimationProvider
-    {
-        AbstractIntervalAction GetAppearIconsAction(IList<OverlayIconModel> models, int iconsState);
-        AbstractIntervalAction GetLandingIconsAction(IList<OverlayIconModel> models, int iconsState);
-        AbstractIntervalAction GetTransformationIconsAction(IList<OverlayIconModel> models, int iconsState);
-        AbstractIntervalAction GetRecoveryIconsAction(IList<OverlayIconModel> models,
-            IDictionary<int, PositionState> positionStates);
-
-        AbstractIntervalAction GetLandingIconAction(OverlayIconModel model, int iconState);
-        AbstractIntervalAction GetAppearIconAction(OverlayIconModel model, int iconState);
-        AbstractIntervalAction GetRecoveryIconAction(OverlayIconModel model, int iconState);
-    }
-
     /// <summary>
     /// Builds Monosyne interval actions for overlay icons, naming each state animation by
     /// formatting a convention pattern with the icon state number.

@@ -8,12 +8,6 @@ using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot236.RandomWild
 {
-    public interface ISlot236RandomWildPlacementController
-    {
-        Task PlaceAsync(IList<IconIndex> wildIndexes, CancellationToken token);
-        void Clear();
-    }
-
     /// <summary>
     /// Shared scene lookup and cleanup for the wild placers. PlacedWilds holds only the nodes a
     /// subclass chose to track, and Clear removes exactly those.

@@ -7,10 +7,8 @@ namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
     /// Controls the per-reel multipliers. Regular multiplier objects are loaded asynchronously,
     /// once per count.
     /// </summary>
-    internal interface ISlot262ReelMultiplierController
+    internal partial interface ISlot262ReelMultiplierController
     {
-        Task LoadRegularMultipliersObjectsAsync(int count);
-        
         /// <summary>
         /// The three update methods refresh the values, the state, or both, for all reels.
         /// </summary>
@@ -30,12 +28,6 @@ namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
         /// </summary>
         int GetMultiplierForReel(int reel, bool isLastReSpin = false);
         
-        AbstractIntervalAction GetRegularMultiplierAnimation();
-        /// <summary>
-        /// The free spin animation changes when isLastFreeSpin is true.
-        /// </summary>
-        AbstractIntervalAction GetFreeSpinsMultiplierAnimation(bool isLastFreeSpin);
         AbstractIntervalAction GetReSpinsMultiplierAnimation(int reel);
-        AbstractIntervalAction GetMultiplierResetAnimation();
     }
 }

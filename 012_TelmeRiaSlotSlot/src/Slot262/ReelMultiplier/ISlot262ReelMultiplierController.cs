@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
 {
-    internal interface ISlot262ReelMultiplierController
+    internal partial interface ISlot262ReelMultiplierController
     {
         /// <summary>
         /// Creates count hidden fly objects. A regular animation uses one per multiplier icon, so

@@ -3,7 +3,7 @@ namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
     /// <summary>
     /// Reports whether any multiplier icons exist.
     /// </summary>
-    internal interface ISlot262ReelMultiplierMonitor
+    internal partial interface ISlot262ReelMultiplierMonitor
     {
         bool IsMultiplierIconsExist { get; }
     }

@@ -3,7 +3,7 @@ using ReelsEngine.Monitors;
 
 namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
 {
-    internal interface ISlot262ReelMultiplierMonitor : IReelMonitor
+    internal partial interface ISlot262ReelMultiplierMonitor : IReelMonitor
     {
         /// <summary>
         /// When isLastReSpin is true, the value is read from the previous response, not the current
