@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot144
 
             return new Slot144SlotStopActionWithLanding(MachineEnvironment.ReelEngine,
                 response.ViewReels, GetRegularSpinConfig(), MachineEnvironment.GameConfig.AnticipationConfig, GetRegularSoundModel(),
-                MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators, fastNudgeStepsForSpinStop:1);
+                MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators, maxWinIconsOnReel:1);
         }
     }
 }

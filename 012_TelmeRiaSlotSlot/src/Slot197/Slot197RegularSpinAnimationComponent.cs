@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot197
                         GetRegularSoundModel(),
                         MachineEnvironment.AnticipatorActivator[i],
                         _landingAnimators,
-                        isInverted: true,
+                        isUseAnticipation: true,
                         GetRandomVoiceover(),
                         _luckyReel));
         }

@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot67
             // The fade comes after the stop in the sequence, so the loop keeps playing until every
             // reel has stopped.
             return new SequenceInterval(new List<AbstractIntervalAction>{
-                Slot67ActionPlans.Spin.RegularSpinStop(Engine, config.SpinStopDelay, config.SymbolReels, viewReels, anticipationConfig, sounds),
+                Slot67ActionPlans.Spin.RegularSpinStop(Engine, config.SpinStopDelay, config.SymbolReels, viewReels, anticipationConfig, sounds, anticipationConfig.AnticipationIcons[0]),
                 Sounds.FadeStop(sounds.GetStartSpinSound())
             });
         }
@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot67
         public override AbstractIntervalAction BuildStopAnticipatedSpinPlan(List<List<int>> viewReels, IAnticipationConfig config, ISpinConfig spinConfig, IReelSoundModel sounds)
         {
             return new SequenceInterval(new List<AbstractIntervalAction>{
-                Slot67ActionPlans.Spin.AnticipationSpinStop(Engine, viewReels, config, spinConfig, anticipatorActivator, sounds),
+                Slot67ActionPlans.Spin.AnticipationSpinStop(Engine, viewReels, config, spinConfig, anticipatorActivator, sounds, config.AnticipationIcons[0]),
                 Sounds.FadeStop(sounds.GetStartSpinSound())
             });
         }

@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
 				_gameConfigs, i =>
 					new Slot143SlotStopAction(i, _reelEngines[i], _responseHolder.SubViewReels[i],
 						_gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, soundModel, 
-						MachineEnvironment.AnticipatorActivator[i], _landingAnimators));
+						MachineEnvironment.AnticipatorActivator[i], _landingAnimators, true));
 		}
 	}
 }

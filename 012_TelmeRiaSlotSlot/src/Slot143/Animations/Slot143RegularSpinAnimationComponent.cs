@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
 			return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines, _gameConfigs,
 					i => new Slot143SlotStopAction(i, _reelEngines[i], _responseHolder.SubViewReels[i],
 						MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig,
-						GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator[i], _landingAnimators));
+						GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator[i], _landingAnimators, true));
 		}
 	}
 }

@@ -152,7 +152,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
                 _actionLauncher,
                 _featureConfig,
                 _holderFactory,
-                featureCallDelayInMilliseconds: 500,
+                delayBeforeNewPrize: 500,
                 _stateHelper);
         }
 

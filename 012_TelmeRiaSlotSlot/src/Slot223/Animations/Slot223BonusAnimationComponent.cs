@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot223.Animations
                 new Slot147SlotStopAction(i, _reelEngines[i], _responseHolder.SubViewReels[i],
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig,
                     GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator[i],
-                    _landingAnimators));
+                    _landingAnimators, true));
         }
     }
 
@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot223.Animations
                 new Slot147SlotStopAction(i, _reelEngines[i], _responseHolder.SubViewReels[i],
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig,
                     GetRegularSoundModel(),
-                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators));
+                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, true));
         }
     }
 
@@ -83,7 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot223.Animations
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines, _gameConfigs, i =>
                 new Slot147SlotStopAction(i, _reelEngines[i], _responseHolder.SubViewReels[i],
                     _gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, soundModel,
-                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators));
+                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, true));
         }
     }
 }

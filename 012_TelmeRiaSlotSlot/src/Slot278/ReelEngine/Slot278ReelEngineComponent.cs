@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot278.ReelEngine
         private readonly IReadOnlyList<int> _regularEngineReelsHeight;
         private readonly int _regularEngineIndex;
 
-        public Slot278ReelEngineComponent(Game game, IMultiEngineIconRenderObjects renders, IMultiIconModel multiIconModel, IMultiReelsConfigs reelsConfigs, IMultiEngineIconEnumerators iconEnumerators, IRhombusReelEngineOffsetCalculator offsetCalculator, IReadOnlyList<int> regularEngineReelsHeight, int regularEngineIndex, bool fixFirstLineShift) : base(fixFirstLineShift)
+        public Slot278ReelEngineComponent(Game game, IMultiEngineIconRenderObjects renders, IMultiIconModel multiIconModel, IMultiReelsConfigs reelsConfigs, IMultiEngineIconEnumerators iconEnumerators, IRhombusReelEngineOffsetCalculator offsetCalculator, IReadOnlyList<int> regularEngineReelsHeight, int regularEngineIndex, bool fixFirstLineShift = false) : base(fixFirstLineShift)
         {
             _game = game;
             _renders = renders;

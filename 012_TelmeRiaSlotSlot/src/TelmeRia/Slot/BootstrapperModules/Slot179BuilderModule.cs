@@ -141,7 +141,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
                     // The first argument is 0, and reverseAppear is set to true.
                     return new Slot179ProgressiveLandingAnimationComponent(0,
-                        reverseAppear: true,
+                        playLandingAfterStopPressed: true,
                         progressiveIds);
                 })
                 .As<ILandingAnimator>()

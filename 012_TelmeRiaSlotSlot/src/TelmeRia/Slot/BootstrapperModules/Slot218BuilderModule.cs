@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new Slot218MultiEngineIconEnumeratorComponent(new Range(1, 12), 39)).As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             // Receives every ILandingAnimator registered in this module, so adding another landing
             // animator below also adds it to scatter handling.
-            builder.Register(c => new Slot189ScatterAnimationComponent(c.Resolve<IList<ILandingAnimator>>())).As<ScatterAnimationComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new Slot189ScatterAnimationComponent(c.Resolve<IList<ILandingAnimator>>(), 0)).As<ScatterAnimationComponent>().InstancePerLifetimeScope();
             builder.Register(c => new CustomBackgroundComponent("bg_top", "bg_0", "bg_1", "bg_2")).InstancePerLifetimeScope();
             builder.Register(c => new Slot218RespinWinLinesPlayer(new ReSpinsInactivityEngineDetector())).InstancePerLifetimeScope();
             // Nudging is limited to the icon id listed here; other icons are not nudged.
