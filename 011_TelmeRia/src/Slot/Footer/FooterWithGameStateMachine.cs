@@ -80,7 +80,7 @@ namespace TelmeRia.Slot.Footer {
             // Forces the big-buttons footer type. TFooter must have a (bool, IEventAggregator)
             // constructor, or Activator throws at runtime.
             MachineEnvironment.SlotParams.FooterType = SlotCommon.FooterType.BigButtons;
-            return Factory.PostConstructionFactory.Create<TFooter, ISlotFooter>(
+            return PririTix.PostConstructionFactory.Create<TFooter, ISlotFooter>(
                 () => (TFooter)System.Activator.CreateInstance(typeof(TFooter), context.ResponseWrapper.AutoSpinEnabled, context.EventAggregator), footerScene);
         }
     }
