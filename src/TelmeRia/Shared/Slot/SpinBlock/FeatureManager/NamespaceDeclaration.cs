@@ -1,0 +1,5 @@
+// AutoSpinButtonView imports TelmeRia.Shared.Slot.SpinBlock.FeatureManager and uses no type of it;
+// this declares the namespace so the import resolves.
+namespace TelmeRia.Shared.Slot.SpinBlock.FeatureManager
+{
+}
