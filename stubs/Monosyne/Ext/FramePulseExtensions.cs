@@ -1,7 +1,8 @@
-// Stand-in for the engine's frame pulse extensions (Monosyne.Ext): run an interval action on the frame loop.
+// Stand-in for the engine's frame pulse extensions (Monosyne.Ext): run an action on the frame loop.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 
 namespace Monosyne.Ext
@@ -9,9 +10,27 @@ namespace Monosyne.Ext
     public static class FramePulseExtensions
     {
         /// <summary>Finishes when the action has ended; cancelled with the token.</summary>
-        public static Task StartActionAsync(this IFramePulse framePulse, AbstractIntervalAction action, CancellationToken cancellationToken = default)
+        public static Task StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken = default)
         {
-            return new ActionLauncher(framePulse).StartActionAsync(action, cancellationToken);
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return Task.FromCanceled(cancellationToken);
+            }
+
+            var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var activator = new ActionActivator(framePulse, action);
+            var registration = cancellationToken.Register(() =>
+            {
+                activator.Stop();
+                completion.TrySetCanceled(cancellationToken);
+            });
+            activator.Ended += () =>
+            {
+                registration.Dispose();
+                completion.TrySetResult(true);
+            };
+            activator.Start();
+            return completion.Task;
         }
 
         /// <summary>Like StartActionAsync, but a cancelled run finishes quietly instead of throwing.</summary>
