@@ -46,6 +46,9 @@ namespace Monosyne.Entities
             return view;
         }
 
+        /// <summary>Every registered entity, kept up to date as entities come and go.</summary>
+        public IArrayHolder<Entity> GetAllEntities() => GetEntities(new Filter(new Index[0]));
+
         /// <summary>Unregisters every entity that carries the named component.</summary>
         public void RemoveEntitiesByFilter(string componentName)
         {

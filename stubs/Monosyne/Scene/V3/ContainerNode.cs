@@ -1,7 +1,8 @@
 // Stand-in for the engine's Monosyne.Scene.V3.ContainerNode: a node whose children can be added and removed. An
-// event sent to it passes its event filters first; one that a filter swallows goes no further. Sending is an
-// extension (ContainerNodeExtensions), so that inside a node class a call SendEvent(stateMachine, name) reaches the
-// statically imported Monosyne.Fsm.BaseStateExtension.SendEvent, as the game's node classes call it.
+// event delivered to it passes its event filters first; one that a filter swallows goes no further. Only widgets
+// (WidgetNode.SendEvent) take events sent by the game: a container has no SendEvent of its own, so that inside the
+// game's node classes a call SendEvent(stateMachine, name) reaches the statically imported
+// Monosyne.Fsm.BaseStateExtension.SendEvent, as those classes call it.
 using System;
 using System.Collections.Generic;
 using Monosyne.Components;
@@ -41,7 +42,7 @@ namespace Monosyne.Scene.V3
             foreach (var child in GetArray()) RemoveChild(child, mode);
         }
 
-        /// <summary>Delivers an event to the node (through ContainerNodeExtensions.SendEvent).</summary>
+        /// <summary>Delivers an event to the node: its filters, then OnEvent.</summary>
         internal void DeliverEvent(Event e)
         {
             foreach (var filter in EventFilters.ToArray())

@@ -35,6 +35,9 @@ namespace Monosyne.Scene.V3.Widgets
             return local.X >= area.X && local.X < area.X + area.Width && local.Y >= area.Y && local.Y < area.Y + area.Height;
         }
 
+        /// <summary>Sends the event to the widget, through its event filters first.</summary>
+        public void SendEvent(Event e) => DeliverEvent(e);
+
         protected override void OnEvent(Event e)
         {
             if (e is AbstractTouchEvent touch) TouchEvent?.Invoke(this, touch);
