@@ -129,5 +129,24 @@ namespace TelmeRia.Shared
         {
             return scene is AbstractLayoutGroupNode || scene.Children.Any(c => c is AbstractLayoutGroupNode);
         }
+
+        /// <summary>
+        /// Lets the game button id press the control too, through the game controls manager; with
+        /// no manager (a device without game controls) the control answers touches only.
+        /// </summary>
+        public static void AddGameControlHandler(GameComponent control, GameButton buttonId)
+        {
+            GameControlsProvider.Instance.Manager?.AddGameButtonListener(control, buttonId);
+        }
+
+        public static void RemoveGameControlHandler(GameComponent control)
+        {
+            GameControlsProvider.Instance.Manager?.RemoveGameButtonListener(control);
+        }
+
+        public static void RemoveAllGameControlHandlers()
+        {
+            GameControlsProvider.Instance.Manager?.RemoveAllListeners();
+        }
     }
 }
