@@ -35,6 +35,7 @@ using Slots.Common.BlockingAction;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 using Unit = Monosyne.Unit;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot211
 {

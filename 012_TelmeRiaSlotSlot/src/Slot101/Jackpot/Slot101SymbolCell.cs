@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
         public Task ShiftAsync()
         {
             var nextRowPos = new Vector2D(Position.X, Position.Y - (float)_textNode.BoundingRect.Height);
-            return MoveAsync(_textNode, nextRowPos, _shiftDuration);
+            return _textNode.MoveAsync(nextRowPos, _shiftDuration);
         }
 
         public Slot101SymbolCell(BitmapTextNode textNode, int shiftDuration)

@@ -1,4 +1,5 @@
 using Monosyne.Scene.V3;
+using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.SlotUi.Footer;

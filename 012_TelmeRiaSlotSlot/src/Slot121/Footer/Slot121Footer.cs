@@ -1,6 +1,7 @@
 using ContentSystem.Scenes;
 using TelmeRia.Slot.Footer;
 using Monosyne.Scene.V3;
+using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.Utils;
