@@ -1,6 +1,7 @@
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Input;
+using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Utils.Machines;
 using Xunit;
