@@ -10,6 +10,7 @@ namespace Slots.Common
     public class SlotsGame : Game
     {
         private ComponentManager _componentManager;
+        private ScreenManager _screenManager;
 
         public SlotsGame()
         {
@@ -25,5 +26,20 @@ namespace Slots.Common
         /// <summary>The device's screen, as the platform's game view shows it now.</summary>
         public DeviceScreen DeviceScreen =>
             new DeviceScreen(Platform.GameView.CurrentDisplayMode.Width, Platform.GameView.CurrentDisplayMode.Height);
+
+        /// <summary>
+        /// The screen's projection and orientation, made from the platform's game view the first time it is
+        /// asked for: a screen wider than high is landscape.
+        /// </summary>
+        public ScreenManager ScreenManager
+        {
+            get
+            {
+                if (_screenManager != null) return _screenManager;
+                var mode = Platform.GameView.CurrentDisplayMode;
+                return _screenManager = new ScreenManager(new Size(mode.Width, mode.Height),
+                    mode.Width >= mode.Height ? GameOrientation.Landscape : GameOrientation.Portrait);
+            }
+        }
     }
 }

@@ -29,6 +29,11 @@ namespace Slots.Common.Screen
         public bool IsPortraitOrientation => Orientation == GameOrientation.Portrait;
 
         /// <summary>
+        /// The layout size in portrait orientation (the narrow side as the width), whatever the orientation now.
+        /// </summary>
+        public Size PortraitProjection => IsPortraitOrientation ? Projection : new Size(Projection.Height, Projection.Width);
+
+        /// <summary>
         /// Turning the device swaps the projection's width and height.
         /// </summary>
         public void SetOrientation(GameOrientation orientation)
