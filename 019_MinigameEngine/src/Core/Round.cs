@@ -391,7 +391,7 @@ namespace MinigameEngine.Core
             var components = new List<IRoundComponent>();
             foreach (var componentConfiguration in _componentConfigurations)
             {
-                if (componentConfiguration.Type == ComponentType.Default || componentConfiguration.Type == ComponentType.Share)
+                if (componentConfiguration.Type == ComponentType.ButtonSet || componentConfiguration.Type == ComponentType.Share)
                 {
                     // Default and Share configurations both become touchable components; unknown
                     // types are skipped.

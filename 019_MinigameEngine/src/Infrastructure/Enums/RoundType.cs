@@ -7,6 +7,7 @@ namespace MinigameEngine.Infrastructure.Enums
     {
         Scene,
 
-        Popup
+        Popup,
+        InnerRound
     }
 }

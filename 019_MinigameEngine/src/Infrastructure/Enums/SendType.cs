@@ -18,6 +18,8 @@ namespace MinigameEngine.Infrastructure.Enums
         Count,
 
         FinishGame,
-        ClosePopup
+        ClosePopup,
+        OnUserInput,
+        Auto
     }
 }

@@ -13,7 +13,7 @@ namespace MinigameEngine.Infrastructure.Executor.OnceExecute
         private readonly string _propertyName;
         private readonly List<GameComponent> _propertyHolders;
 
-        public PropertyChangeOnceExecute(List<GameComponent> holders, object value, string propertyName, bool isInitial) : base(isInitial)
+        public PropertyChangeOnceExecute(List<GameComponent> holders, object value, string propertyName, bool isPersistent) : base(isPersistent)
         {
             _propertyHolders = holders;
             _value = value;
