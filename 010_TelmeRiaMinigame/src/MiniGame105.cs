@@ -18,7 +18,7 @@ namespace TelmeRia.Minigame
     /// Pick-and-reveal bonus on an 18-item grid. Negative item values grant extra picks and fill
     /// one of four barrels, and filling all four ends the round as a win-all.
     /// </summary>
-    public class MiniGame105 : MiniGamePluginV3
+    public class MiniGame105 : MiniGamePluginV3.MiniGamePluginV3
     {
         private const int MaxPicks = 18;
         private const int StartPicks = 3;

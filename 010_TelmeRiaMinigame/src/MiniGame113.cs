@@ -26,7 +26,7 @@ namespace TelmeRia.Minigame
     /// Bonus where the player picks one of nine items, shows win or loss and keeps a character
     /// idling through random animation states.
     /// </summary>
-    public class MiniGame113 : MiniGamePluginV3
+    public class MiniGame113 : MiniGamePluginV3.MiniGamePluginV3
     {
         private const int PicksCount = 9;
         private readonly List<AbstractIntervalAction> _idleActions = new List<AbstractIntervalAction>();

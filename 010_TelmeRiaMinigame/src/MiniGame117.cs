@@ -16,7 +16,7 @@ namespace TelmeRia.Minigame
     /// Pick bonus whose items reveal coins, extra picks or a multiplier. It hides the top panel
     /// while it runs.
     /// </summary>
-    public class MiniGame117 : MiniGamePluginV3
+    public class MiniGame117 : MiniGamePluginV3.MiniGamePluginV3
     {
         /// <summary>
         /// Position far off screen, handed to the scene through "DefaultPosition".

@@ -15,7 +15,7 @@ namespace TelmeRia.Minigame
     /// <summary>
     /// Pick game over rounds 1 to 4. Round 0 is the intro and round 5 is the finish screen.
     /// </summary>
-    public class MiniGame48 : MiniGamePluginV3
+    public class MiniGame48 : MiniGamePluginV3.MiniGamePluginV3
     {
         private int _picks;
         private bool _isWin;

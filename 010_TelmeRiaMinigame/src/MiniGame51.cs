@@ -14,7 +14,7 @@ namespace TelmeRia.Minigame
     /// <summary>
     /// Collect game. Three of one free-spin item award free spins.
     /// </summary>
-    public class MiniGame51 : MiniGamePluginV3
+    public class MiniGame51 : MiniGamePluginV3.MiniGamePluginV3
     {
         private readonly List<int> _winCombination;
         private readonly List<string> _templates;

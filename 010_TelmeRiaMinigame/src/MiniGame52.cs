@@ -12,7 +12,7 @@ using System.Linq;
 
 namespace TelmeRia.Minigame
 {
-    public class MiniGame52 : MiniGamePluginV3
+    public class MiniGame52 : MiniGamePluginV3.MiniGamePluginV3
     {
         private readonly List<int> _levelTable;
 

@@ -12,7 +12,7 @@ using MinigameEngine.Core.Messaging;
 
 namespace TelmeRia.Minigame
 {
-    public class MiniGame54 : MiniGamePluginV3
+    public class MiniGame54 : MiniGamePluginV3.MiniGamePluginV3
     {
         private List<int> _oldValues;
         private List<int> _oldUserChoices;

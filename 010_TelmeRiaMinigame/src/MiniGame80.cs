@@ -162,7 +162,7 @@ namespace TelmeRia.Minigame
             yield return roundMessage;
             // Once the bonus has finished, messages already queued are stopped and cleared before
             // the final reveal and the finish message are yielded.
-            if (BonusGameState == TelmeRia.BonusState.Finished)
+            if (BonusGameState == BonusState.Finished)
             {
                 StopMessagesQueue(true);
                 ClearMessagesQuery();

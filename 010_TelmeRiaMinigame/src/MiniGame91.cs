@@ -26,7 +26,7 @@ namespace TelmeRia.Minigame
     /// Pick game in which each tile gives coins or extra picks. A negative value means extra picks.
     /// The game ends when picks run out.
     /// </summary>
-    public class MiniGame91 : MiniGamePluginV3
+    public class MiniGame91 : MiniGamePluginV3.MiniGamePluginV3
     {
         //
         // Constants

@@ -28,7 +28,7 @@ namespace TelmeRia.Minigame
     /// Race game: each pick advances one of four characters, or all of them on a zero, and at the
     /// end the characters with four steps win.
     /// </summary>
-    public class MiniGame92 : MiniGamePluginV3
+    public class MiniGame92 : MiniGamePluginV3.MiniGamePluginV3
     {
         //
         // Constants

@@ -202,7 +202,7 @@ namespace TelmeRia.Minigame.Minigame
 				}
 				
 				//по какой то ошибке вручную выбрасываем очередь сообщений
-				StopMessagesQueue(throwMessages:true);
+				StopMessagesQueue(isStop:true);
 				ClearMessagesQuery();
 				yield return new NextRoundMessage(MiniGameEngine.LastRoundIndex, GetFinishMessage(response));
 			}

@@ -311,7 +311,7 @@ namespace TelmeRia.Minigame.Minigame
             // Once the server reports the bonus completed, the queued messages are stopped and
             // cleared. The final reveal and the End round are sent next, then the progressive
             // bonus is signalled.
-            if (this.BonusGameState == TelmeRia.BonusState.Completed)
+            if (this.BonusGameState == BonusState.Completed)
             {
                 this.StopMessagesQueue(true);
                 this.ClearMessagesQuery();

@@ -179,7 +179,7 @@ namespace TelmeRia.Minigame.MiniGame122
 
             message.SetValue("idleId", GetIdleAnimationItemId());
             message.SetValue("idleAnimatioId", GetIdleAnimationName());
-            MiniGameEngine.ProceedMessage(message, restore: false);
+            MiniGameEngine.ProceedMessage(message, forse: false);
         }
 
         private int GetIdleAnimationItemId()

@@ -31,7 +31,7 @@ using TopPanelEvents = TelmeRia.Slot.Events.TopPanelEvents;
 
 namespace TelmeRia.Minigame.MiniGame124
 {
-    public class MiniGame124 : MiniGamePluginV3
+    public class MiniGame124 : MiniGamePluginV3.MiniGamePluginV3
     {
         private const int PicksCount = 11;
         private const int IdleAnimationInterval = 15000;

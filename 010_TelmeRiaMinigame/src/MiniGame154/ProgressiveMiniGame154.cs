@@ -17,7 +17,7 @@ using System.Linq;
 
 namespace TelmeRia.Minigame.MiniGame154
 {
-    public class ProgressiveMiniGame154 : MiniGamePluginV3
+    public class ProgressiveMiniGame154 : MiniGamePluginV3.MiniGamePluginV3
     {
         private const int IterationDuration = 5000;
 

@@ -16,7 +16,7 @@ namespace TelmeRia.Minigame.MiniGame158 {
     /// Pick game laid out as six rows of buttons with global ids 0..23; one pick per row, moving up
     /// from row 0, with the current row tracked in _currentLineId.
     /// </summary>
-    public class MiniGame158 : MiniGamePluginV3 {
+    public class MiniGame158 : MiniGamePluginV3.MiniGamePluginV3 {
         private const int PickCount = 1;
         private const string WelcomeSoundStatePattern = "sound_{0}";
         private readonly int _bonusId;

@@ -35,9 +35,9 @@ namespace TelmeRia.Minigame.MiniGame196
         /// <summary>
         /// Read through a delegate so every access sees the host's current state, not a snapshot.
         /// </summary>
-        private Func<TelmeRia.BonusState> BonusGameStateFunc { get; }
+        private Func<BonusState> BonusGameStateFunc { get; }
 
-        protected TelmeRia.BonusState BonusGameState
+        protected BonusState BonusGameState
         {
             get { return BonusGameStateFunc(); }
         }
@@ -52,7 +52,7 @@ namespace TelmeRia.Minigame.MiniGame196
             IMiniGame miniGameEngine, 
             List<IMessageCore> restoreMessages, 
             MinigameResourceManager resourceManager,
-            Func<TelmeRia.BonusState> bonusGameStateFunc,
+            Func<BonusState> bonusGameStateFunc,
             Func<int, SelectionEventArgs> getSelectionArgsFunc,
             Action<object, SelectionEventArgs> onUserSelectionFunc)
         {

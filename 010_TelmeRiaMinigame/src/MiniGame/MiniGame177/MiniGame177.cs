@@ -20,7 +20,7 @@ using Slots.Common.API.Model.Machine;
 using static Slots.Common.EventAggregator;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
-using StateStatus = TelmeRia.BonusState;
+using StateStatus = Slots.Common.API.Model.Machine.BonusState;
 
 namespace TelmeRia.Minigame.Minigame.MiniGame177
 {

@@ -133,7 +133,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame214
             // depends on BonusGameState.
             if (response.bonusLevel != 0)
             {
-                if (BonusGameState == TelmeRia.BonusState.Started)
+                if (BonusGameState == BonusState.Started)
                 {
                     // Messages still queued for the ended round are dropped so they cannot play
                     // after the popup or the round switch.

@@ -20,7 +20,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
     /// levels until the lives run out. Incoming responses go through _converter: Ship handles the
     /// opening pick, Arena handles every later pick.
     /// </summary>
-    public class MiniGame27 : MiniGamePluginV3
+    public class MiniGame27 : MiniGamePluginV3.MiniGamePluginV3
     {
         /// <summary>
         /// Swapped to Arena once the opening pick has been shown, or straight away on restore, so
@@ -505,7 +505,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
 
             // While the bonus still has rounds left, a loss moves on to the next level instead of
             // ending the bonus.
-            if (BonusGameState != TelmeRia.BonusState.WithoutRound)
+            if (BonusGameState != BonusState.WithoutRound)
             {
                 if (isLoseRound)
                 {
@@ -542,7 +542,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
 
             // Only a response with no rounds left goes on to the final reveal and the finish
             // screen.
-            if (BonusGameState != TelmeRia.BonusState.WithoutRound)
+            if (BonusGameState != BonusState.WithoutRound)
             {
                 yield break;
             }

@@ -180,6 +180,12 @@ namespace MinigameEngine.Core.Messaging
             }
         }
 
+        public object this[string key]
+        {
+            get { return GetPropertyValue(key); }
+            set { SetValue(key, value); }
+        }
+
         /// <summary>
         /// Returns null for a missing key instead of throwing.
         /// </summary>
