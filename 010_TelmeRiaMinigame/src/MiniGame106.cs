@@ -11,7 +11,7 @@ using MinigameEngine.Infrastructure.Messaging;
 
 namespace TelmeRia.Minigame
 {
-    public class MiniGame106 : Minigame.MiniGamePluginV3.MiniGamePluginV3
+    public class MiniGame106 : MiniGamePluginV3.MiniGamePluginV3
     {
         /// <summary>
         /// Number of picks the player gets in this round; the same value is sent on both the start
