@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
-using TelmeRia.Core.Animations;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;

@@ -1,4 +1,3 @@
-using TelmeRia.Core.BaseGame.Adapters;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using TelmeRia.Slot.Components;

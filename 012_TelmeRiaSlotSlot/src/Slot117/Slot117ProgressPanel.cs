@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Content.Data.Model;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components.ProgressPanel;

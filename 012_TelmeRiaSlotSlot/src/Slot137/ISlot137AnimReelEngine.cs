@@ -1,6 +1,5 @@
 using ReelsEngine;
 using TelmeRia.Shared.Slot.Config;
-using TelmeRia.Shared.Slot.ConfigurationApply;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Slot.RespinsSlot;
 using Monosyne.Actions.Interval;

@@ -1,8 +1,6 @@
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.SlotComponents;
-using TelmeRia.Shared.Slot.ConfigurationApply;
 using TelmeRia.Slot.RespinsSlot;
 
 using Monosyne.Scene;
@@ -13,14 +11,12 @@ using Monosyne.Actions.Interval;
 
 
 using ReelsEngine;
-using ReelsEngine.V2ToV3Migration.BaseGameV3;
 
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 
 using TelmeRia.Core.ReelNetAPI;
 
-using TelmeRia.Slot.SlotCommon.SuperFreeSpinsSlot.Components;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Shared.Slot;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Slot.Bridge.EnvComponentsV2;
-using TelmeRia.Slot.Bridge.EnvComponentsV2.Sound;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon.Slot144;
 using Monosyne;

@@ -1,5 +1,4 @@
 using Slots.Common;
-using TelmeRia.Core.BaseGame.FeatureBalance;
 using TelmeRia.Slot.Footer;
 using Autofac;
 

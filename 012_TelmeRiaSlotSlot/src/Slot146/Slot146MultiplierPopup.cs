@@ -1,8 +1,5 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Slot.Scene.Resources.Factories;
-using TelmeRia.Slot.Scene.Resources.Resolvers;
-using TelmeRia.Slot.Utils;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

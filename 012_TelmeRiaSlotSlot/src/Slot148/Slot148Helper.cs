@@ -1,4 +1,3 @@
-using TelmeRia.Core.BaseGame.Presenters.Components;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot142;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Minigame.Utils;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Actions.Transitions.FeatureTransition;
-using TelmeRia.Slot.Slot.Slot155.Slot155IconIndexes;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -6,7 +6,6 @@ using TelmeRia.Slot.Components.ReelsEffects;
 using TelmeRia.Slot.Components.LockItLink.Rect;
 using TelmeRia.Slot.Components.LockItLink.Config;
 using TelmeRia.Slot.Components.CommonInterfaces;
-using TelmeRia.Slot.Components.Pause;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

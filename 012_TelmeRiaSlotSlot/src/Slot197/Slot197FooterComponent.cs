@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.GameStates;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Events.ReelsEvents;

@@ -2,12 +2,8 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Icons;
-using TelmeRia.Core.Reels;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot163.Machine;
-using TelmeRia.Slot.SlotCommon.CommonConfigs;
-using TelmeRia.Slot.SlotSound;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;

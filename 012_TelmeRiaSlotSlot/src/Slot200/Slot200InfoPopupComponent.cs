@@ -1,10 +1,6 @@
 #nullable disable
-using TelmeRia.Slot.Slot.Slot125.Jokers;
-using TelmeRia.Slot.Slot.Slot125.Jokers.ProgressStates;
 using TelmeRia.Slot.Slot.Slot163;
-using TelmeRia.Slot.Slot.Slot163.Machine;
 using TelmeRia.Slot.BoardGame;
-using TelmeRia.Slot.Slot.Slot163.Machine.MultiLineRollUp;
 
 namespace TelmeRia.Slot.Slot.Slot200
 {

@@ -1,7 +1,6 @@
 #nullable disable
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;
-using TelmeRia.Slot.Slot.Slot125.Progressives;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
 namespace TelmeRia.Slot.Slot.Slot200

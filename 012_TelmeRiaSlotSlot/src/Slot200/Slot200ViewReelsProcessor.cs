@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Core.BaseGame.Features;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot200 {

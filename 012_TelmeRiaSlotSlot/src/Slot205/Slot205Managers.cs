@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.ExtendedResolving;
 using TelmeRia.Minigame.Common;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;

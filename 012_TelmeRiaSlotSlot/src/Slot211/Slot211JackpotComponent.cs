@@ -5,8 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
-using TelmeRia.Slot.Slot.Slot126.Jackpot;
 using TelmeRia.Slot.Slot.Slot196;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Shared.Slot.Require;
 using TelmeRia.Slot.Slot.Slot221.Wheel;
 using TelmeRia.Slot.Components.LandingAnimator;
 using Newtonsoft.Json.Linq;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ContentSystem.Scenes;
-using TelmeRia.Core.BaseGame.Settings.GameConfigs;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.SlotCommon;

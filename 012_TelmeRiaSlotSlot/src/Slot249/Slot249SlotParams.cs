@@ -1,9 +1,7 @@
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Slot.UI;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.MachineGameBackground;
 using TelmeRia.Core.Lines;
 using TelmeRia.Shared;
 using Monosyne;

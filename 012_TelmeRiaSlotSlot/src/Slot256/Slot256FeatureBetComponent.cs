@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Slot.Slot256.FeatureBet;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using ZALVETIA.Condition;
 using Slots.Common;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.ReelNetAPI.Extensions;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using Slots.Common.API.Model.Machine;
 

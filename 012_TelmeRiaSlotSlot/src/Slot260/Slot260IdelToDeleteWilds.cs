@@ -3,7 +3,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Events;
 using Monosyne.Fsm;
-using ReelsEngine.ReelEngine;
 
 namespace TelmeRia.Slot.Slot.Slot260
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.SlotCommon.ReelSetsFeature;
 using TelmeRia.Slot.Slot.Slot270.Configs;
 using TelmeRia.Slot.Slot.Slot270.SwapIconsFeature;
 

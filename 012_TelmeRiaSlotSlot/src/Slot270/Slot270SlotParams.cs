@@ -8,7 +8,6 @@ using Monosyne.Components;
 using ReelsEngine;
 using Slots.Common.Machines;
 using System.Collections.Generic;
-using TelmeRia.CommonSlot.EngineComponents.Camera;
 using TelmeRia.Shared.Slot.SlotCommon;
 using Monosyne.Ext;
 

@@ -1,10 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Sound.Sounds;
 using TelmeRia.Slot.Events.SoundEvents;
-using TelmeRia.Slot.Sounds.Popups;
-using TelmeRia.Slot.Sounds.Reels;
 using TelmeRia.Slot.Slot.Slot137;
 using Monosyne.Fsm;
 using Slots.Common;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot283.Config;
 
 namespace TelmeRia.Slot.Slot.Slot283
 {

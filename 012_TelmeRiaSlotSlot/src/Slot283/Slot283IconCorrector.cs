@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot283.Config;
 using Monosyne.Ext.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot283

@@ -7,7 +7,6 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
-using ReelsEngine.ReelMappings;
 
 namespace TelmeRia.Slot.Slot.Slot286
 {

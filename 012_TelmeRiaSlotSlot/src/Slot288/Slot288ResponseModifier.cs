@@ -2,7 +2,6 @@ using Monosyne.Ext.Utils;
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Extensions;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot245.FallenIcons;

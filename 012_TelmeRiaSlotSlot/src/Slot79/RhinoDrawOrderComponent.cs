@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Components;
-using TelmeRia.Core.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon;
 

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot80
     using Monosyne.Scene.V3;
 
     using ReelsEngine;
-    using ReelsEngine.Entities;
     using ReelsEngine.EntityTools;
     using ReelsEngine.Systems;
 

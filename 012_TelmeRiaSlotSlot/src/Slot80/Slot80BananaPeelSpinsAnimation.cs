@@ -2,7 +2,6 @@ namespace TelmeRia.Slot.Slot.Slot80
 {
     using System.Collections.Generic;
     using TelmeRia.Core.AnimationActivators;
-    using TelmeRia.Core.GameApi.Response;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Slot.SlotCommon;
     using Monosyne.Actions;
@@ -10,7 +9,6 @@ namespace TelmeRia.Slot.Slot.Slot80
     using Monosyne.Components;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
-    using ReelsEngine.Entities;
 
     /// <summary>
     /// Banana-peel free-spin start sequence: the feature video plays alongside delayed wild

@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Enums;
 using TelmeRia.Slot.Common;
 using Monosyne;
 using ReelsEngine;

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot83 {
   using TelmeRia.Shared.Managers;
   using TelmeRia.Slot.ReplaceWithCommonClasses;
   using TelmeRia.Slot.SlotCommon;
-  using Slots.Common.Apps.Providers.Context;
   using Slots.Common.Machines;
   using Slots.Common.Slot;
 

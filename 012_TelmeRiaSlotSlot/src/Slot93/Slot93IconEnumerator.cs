@@ -1,4 +1,3 @@
-using TelmeRia.Core.BaseGame.Utils;
 using TelmeRia.Core.Icons;
 using ReelsEngine;
 using System.Collections.Generic;

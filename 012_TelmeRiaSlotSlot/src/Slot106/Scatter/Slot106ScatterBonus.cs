@@ -5,8 +5,6 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot106.Scatter.Popup;
-using TelmeRia.Slot.Util.Scope;
-using TelmeRia.Slot.Widgets;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V2.Widgets;

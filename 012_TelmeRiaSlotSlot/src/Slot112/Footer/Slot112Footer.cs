@@ -6,7 +6,6 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 
-using TelmeRia.Slot.Extenstions.Scene.UIScenes.SceneObject;
 
 namespace TelmeRia.Slot.Slot.Slot112.Footer
 {

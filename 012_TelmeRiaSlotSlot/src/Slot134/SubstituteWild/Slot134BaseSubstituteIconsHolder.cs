@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon;
 using System.Linq;

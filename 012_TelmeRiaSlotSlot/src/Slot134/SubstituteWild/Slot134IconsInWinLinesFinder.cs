@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;

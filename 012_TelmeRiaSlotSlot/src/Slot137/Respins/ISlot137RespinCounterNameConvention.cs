@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.SlotComponents;
 using TelmeRia.Slot.RespinsSlot;
 
 namespace TelmeRia.Slot.Slot.Slot137.Respins

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Extensions;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common.API.Model.Machine;
 

@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
 
 namespace TelmeRia.Slot.Slot.Slot138.Progressive

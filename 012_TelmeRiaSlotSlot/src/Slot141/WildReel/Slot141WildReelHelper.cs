@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 
 namespace TelmeRia.Slot.Slot.Slot141.WildReel;

@@ -5,7 +5,6 @@ using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.Components.LifecycleComponents;
 using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Slot.Slot146.ExpandableReel

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Slot.SlotComponents;
 using Monosyne;
 using Monosyne.Actions.Interval;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Actions.IndicatorFlying;
 using TelmeRia.Slot.Slot.Slot119.FreeSpins;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Slot.DataClasses.FreeSpins;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot119.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
@@ -8,7 +7,6 @@ using ReelsEngine.V2ToV3Migration;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
-using ReelsEngine.V2ToV3Migration.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot153.FreeSpins
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
-using TelmeRia.Slot.Slot.Slot156.Commons;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot156.BaseGame

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.UI;
 using TelmeRia.Slot.Slot.Slot134.Scatter;
 using TelmeRia.Slot.SlotCommon.Slot106;
 using Monosyne;

@@ -3,7 +3,6 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
-using TelmeRia.Slot.Slot.Slot166.Rapid;
 
 namespace TelmeRia.Slot.Slot.Slot170.Detectors
 {

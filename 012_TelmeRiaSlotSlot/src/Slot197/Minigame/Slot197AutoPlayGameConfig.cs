@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Common.View.Primitives;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Common.View.Primitives;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

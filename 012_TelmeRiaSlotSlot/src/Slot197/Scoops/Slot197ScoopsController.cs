@@ -8,7 +8,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Slots.Common.Utils;
-using TelmeRia.Slot.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared;
 using ReelsEngine.V2ToV3Migration;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Slot.Actions.FinishMoveToObject;
 using ContentSystem.Machine.ButtonPanels.Coins.Coins.ButtonPanel;
 using Monosyne;
 using Monosyne.Actions.Interval;

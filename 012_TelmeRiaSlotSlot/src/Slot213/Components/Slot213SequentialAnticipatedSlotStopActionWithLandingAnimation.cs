@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Slot.Actions.Scope;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Common.Infra;

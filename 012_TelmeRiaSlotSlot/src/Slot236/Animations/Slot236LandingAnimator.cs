@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Core.ReelEngines;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Shared.Slot.ReelEngineTools;
 using System;

@@ -13,10 +13,8 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
-using ReelsEngine.ReelsEngine.Events.Animations;
 using Slots.Common.Helpers;
 using Slots.Common.Logging;
-using Slots.Common.Resources;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot237.Progress

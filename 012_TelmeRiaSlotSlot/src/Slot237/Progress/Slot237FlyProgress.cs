@@ -1,5 +1,4 @@
 namespace TelmeRia.Slot.Slot.Slot237.Progress {
-    using BaseGame;
     using Slot237.Progress.Accumulator;
     using Slot237.Progress.Data;
     using Slots.Common.Helpers;

@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using Monosyne.Entities;
 using ReelsEngine.Components;
-using ReelsEngine.Setters;
 using System;
 
 namespace TelmeRia.Slot.Slot.Slot240.FreeSpins

@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.FreeSpins;
 using TelmeRia.Shared.Slot.SlotCommon.Slot240;
 
 namespace TelmeRia.Slot.Slot.Slot240.FreeSpins

@@ -5,14 +5,12 @@ using TelmeRia.Shared;
 using TelmeRia.Slot.Slot.Slot211;
 using TelmeRia.Slot.Slot.Slot237.Jackpot;
 using Slots.Common.ShiftedCounter;
-using TelmeRia.Slot.SlotCommon.Base;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot252.DataProviders.Engine;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Scene.V3;
 using TelmeRia.Slot.Slot.Slot252.RespinAnimation;
-using TelmeRia.Core.ReelNetAPI.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot252.Jackpot
 {

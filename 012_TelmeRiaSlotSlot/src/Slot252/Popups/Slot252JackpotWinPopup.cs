@@ -1,6 +1,5 @@
 using System;
 using Monosyne;
-using ZALVETIA.Common.UI.UserInterface.GameScene;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.SlotCommon;
 using TelmeRia.Shared;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;

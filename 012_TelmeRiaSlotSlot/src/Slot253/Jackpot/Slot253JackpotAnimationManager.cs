@@ -1,10 +1,6 @@
-using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.Start.V3;
-using TelmeRia.Slot.Slot.Slot150.Jackpot;
-using TelmeRia.Slot.Slot.Slot153._777Wild.Jackpot;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using Slots.Monosyne.Sound;
 using System.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot253.Jackpot

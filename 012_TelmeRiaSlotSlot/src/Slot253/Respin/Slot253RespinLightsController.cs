@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.SlotCommon;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 using System;

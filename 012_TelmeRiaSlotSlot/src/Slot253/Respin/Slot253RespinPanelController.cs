@@ -1,6 +1,5 @@
 using System;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.SlotCommon;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 

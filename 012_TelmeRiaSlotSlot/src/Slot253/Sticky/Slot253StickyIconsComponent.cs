@@ -1,12 +1,9 @@
 using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseMachine;
-using TelmeRia.Core.BaseMachine.Reels;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.RespinsSlot.Components;
 using TelmeRia.Slot.Slot.Slot253.Respin;
 using Slots.Common;
 

@@ -1,10 +1,8 @@
 using Monosyne;
-using Monosyne.Math;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
-using TelmeRia.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using Monosyne.Actions.Interval;
 using Monosyne.Fsm;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.GenericStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.ReelEngineTools;

@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using Monosyne.Fsm;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Shared.Slot.StickyIcons;
-using ReelsEngine.SlotGame.GenericWinDetectionStrategies;
 
 namespace TelmeRia.Slot.Slot.Slot261.SpinProgress
 {

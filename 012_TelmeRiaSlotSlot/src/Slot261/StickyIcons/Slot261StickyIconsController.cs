@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.StickyIcons;
 using TelmeRia.Slot.Scene;
 using Monosyne;
-using ReelsEngine.SlotGame.GenericWinDetectionStrategies;
 using ReelsEngine.V2ToV3Migration;
 
 namespace TelmeRia.Slot.Slot.Slot261.StickyIcons

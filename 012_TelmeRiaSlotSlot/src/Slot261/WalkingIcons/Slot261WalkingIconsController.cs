@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.WalkingIcons;
 using TelmeRia.Slot.Scene;
 using Monosyne;
-using ReelsEngine.SlotGame.GenericWinDetectionStrategies;
 using ReelsEngine.V2ToV3Migration;
 using XLog;
 

@@ -2,8 +2,6 @@ using System;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Slot.Components.FeatureBet;
-using TelmeRia.Slot.SlotCommon.Config;
-using TelmeRia.Slot.Slot.Slot215.Presentation;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using ReelsEngine;

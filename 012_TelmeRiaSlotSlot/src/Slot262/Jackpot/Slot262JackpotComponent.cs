@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot211;
-using TelmeRia.Slot.Slot.Slot211.Presentation;
 using TelmeRia.Slot.Slot.Slot237.Jackpot;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne;

@@ -1,6 +1,5 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Slot.Slot.Slot211.Presentation;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

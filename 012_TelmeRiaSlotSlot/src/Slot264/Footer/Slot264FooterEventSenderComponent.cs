@@ -1,5 +1,4 @@
 using Slots.Common;
-using TelmeRia.Core.BaseGame.ReelNetAPI;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Slot.Slot.Slot252.Footer;

@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Shared.Slot.SlotCommon.Slot264;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Components.Animations;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot262.Jackpot;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.Actions;
-using TelmeRia.Core.BaseGame.GenericStateMachine.State;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Progressive;

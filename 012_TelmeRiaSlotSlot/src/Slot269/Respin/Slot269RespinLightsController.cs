@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Monosyne.Ext;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Shared.Slot.Sound;
 using Monosyne.Scene.V3;
 using Monosyne.Sound;
 using Slots.Common.Utils.Machines;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.ReelEngineAnimation;
 using TelmeRia.Slot.Slot.Slot248;
 using TelmeRia.Slot.Slot.Slot248.Train;
-using TelmeRia.Slot.Slot.Slot248.Train.ModeMachine;
 using Monosyne;
 using XLog;
 

@@ -1,17 +1,8 @@
 using System.Threading.Tasks;
-using TelmeRia.CommonSlot.EngineComponents.Controllers;
-using TelmeRia.CommonSlot.EngineComponents.Controllers.SoundControllers;
-using TelmeRia.Slot.Components.Sound;
-using TelmeRia.Slot.MultiEngine.Sound;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot248.Train;
-using TelmeRia.Slot.Slot.Slot248.Train.ParamedModeMachine;
 using TelmeRia.Slot.Slot.Slot270;
-using TelmeRia.Slot.Slot.Slot271.MainSlot;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Models;
-using TelmeRia.Slot.Sound.FrameMachine;
-using TelmeRia.Slot.Utils.SoundControllers;
 using TelmeRia.Shared.Slot.SlotCommon.Slot248;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

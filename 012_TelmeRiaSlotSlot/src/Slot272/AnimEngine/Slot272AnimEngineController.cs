@@ -3,8 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot272.Config.Regular;
-using TelmeRia.Slot.Slot.StaticFactoryCollections;
-using TelmeRia.Slot.Utils;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext.Actions;

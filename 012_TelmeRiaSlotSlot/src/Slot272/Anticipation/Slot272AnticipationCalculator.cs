@@ -2,7 +2,6 @@ using TelmeRia.Shared.Slot.Anticipation;
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot272.Config.Regular;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Messaging.Server.DTO.Config.DTO;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 
 namespace TelmeRia.Slot.Slot.Slot272.Anticipation {

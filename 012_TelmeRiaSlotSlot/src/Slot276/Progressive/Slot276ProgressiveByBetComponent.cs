@@ -1,17 +1,11 @@
-using TelmeRia.Minigame.Reels;
-using TelmeRia.Minigame.Reels.SlotCommon;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Controllers.Progressive;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Controllers.Game;
 using TelmeRia.Slot.Slot.Slot276.Progressive.ViewControllers;
-using TelmeRia.Slot.Slot.Slot276.Progressive.ViewModels;
-using TelmeRia.Slot.Slot.Slot276.Scene;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common;

@@ -6,7 +6,6 @@ using Slots.Common.Slot;
 using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.Machines;
-using TelmeRia.Core.ReelNetAPI.RequestsManagement;
 
 namespace TelmeRia.Slot.Slot.Slot277.ScatterGame
 {

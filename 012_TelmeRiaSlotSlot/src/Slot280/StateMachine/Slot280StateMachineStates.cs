@@ -1,4 +1,3 @@
-using TelmeRia.Core.Utils.StateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot280.StateMachine;
 

@@ -3,8 +3,6 @@ using System.Threading;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.Minigames.DoubleWheel.ListenerEvents;
-using TelmeRia.Minigame.Minigames.PockerSpins.ListenerEvents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Components;

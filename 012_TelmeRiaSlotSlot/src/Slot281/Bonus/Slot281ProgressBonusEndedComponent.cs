@@ -5,7 +5,6 @@ using TelmeRia.Slot.Footer;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
-using UIEngine.TextVariants;
 
 namespace TelmeRia.Slot.Slot.Slot281.Bonus
 {

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Events.FreeSpinsEvents;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 
 namespace TelmeRia.Slot.Slot.Slot286.FreeSpins

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Slot.ExpandableIcons.Icon;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using Monosyne.Scene.V3;
 

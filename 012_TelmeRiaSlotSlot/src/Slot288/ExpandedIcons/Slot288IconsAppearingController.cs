@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core;
-using TelmeRia.Slot.ExpandableIcons.Icon;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using Monosyne.Entities;
 using ReelsEngine.Components;

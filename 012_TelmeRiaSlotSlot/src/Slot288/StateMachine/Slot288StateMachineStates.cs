@@ -1,4 +1,3 @@
-using TelmeRia.Core.Utils.StateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot288.StateMachine;
 

@@ -1,5 +1,3 @@
-using TelmeRia.Shared.Slot.SlotMarket;
-using TelmeRia.Slot.Slot.Slot184.FarmMarket;
 
 namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm
 {

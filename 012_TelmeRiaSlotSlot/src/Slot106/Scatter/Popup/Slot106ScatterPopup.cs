@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Shared.Sound;
 using TelmeRia.Slot.SlotCommon.Slot106;
-using TelmeRia.Slot.Util.Scope;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

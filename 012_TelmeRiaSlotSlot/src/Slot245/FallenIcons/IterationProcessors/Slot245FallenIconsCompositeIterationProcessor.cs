@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Popups.TimeEnded;
 using TelmeRia.Shared.Slot.Components.FallenIcons;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Footer;

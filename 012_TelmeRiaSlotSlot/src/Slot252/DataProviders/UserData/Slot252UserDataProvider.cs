@@ -1,6 +1,3 @@
-using TelmeRia.Core.UserAPI;
-using TelmeRia.Core.UserAPI.Model;
-using TelmeRia.Slot.Slot.Slot137.DataProviders.UserData;
 using Slots.Common;
 using Slots.Common.API.Model.UserInfo;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Slot.Components.Config;
 
 namespace TelmeRia.Slot.Slot.Slot272.Config.MegaSymbol
 {

@@ -1,9 +1,7 @@
 using System.Threading.Tasks;
 using System.Threading;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.EnvironmentComponents.Providers;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
-using TelmeRia.Shared.Slot.SlotCommon.Slot276.Features;
 using TelmeRia.Shared.Slot.WorkersInfra;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot276.Characters.ViewControllers;

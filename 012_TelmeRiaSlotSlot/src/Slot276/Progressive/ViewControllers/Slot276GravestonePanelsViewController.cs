@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Controller;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

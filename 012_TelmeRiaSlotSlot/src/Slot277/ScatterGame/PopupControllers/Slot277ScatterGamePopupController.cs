@@ -8,7 +8,6 @@ using Slots.Common.Controllers;
 using Slots.Common.StagesBase;
 using System;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.SlotCommon.Slot277.Scatter;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot277.ScatterGame.PopupControllers

@@ -10,7 +10,6 @@ using Configuration;
 using Slots.Common.Helpers;
 using TelmeRia.Shared;
 using ReelsEngine.V2ToV3Migration;
-using Slot197.Controllers;
 using Slot197.Scoops;
 using System.Collections.Generic;
 using System.Linq;

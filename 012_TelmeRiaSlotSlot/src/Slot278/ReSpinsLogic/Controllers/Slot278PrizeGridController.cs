@@ -16,7 +16,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot221.Jackpot;
-using RSG;
 
 namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers {
     /// <summary>

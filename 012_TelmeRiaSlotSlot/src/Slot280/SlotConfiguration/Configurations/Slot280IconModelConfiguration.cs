@@ -2,7 +2,6 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
 {
     using System.Collections.Generic;
     using TelmeRia.Slot.Slot.Slot280.IconModel;
-    using TelmeRia.Slot.Slot.Slot280.IconModel.Config;
     using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 
     /// <summary>

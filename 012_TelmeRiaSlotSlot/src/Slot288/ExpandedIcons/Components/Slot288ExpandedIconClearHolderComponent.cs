@@ -1,11 +1,8 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Factory;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.SlotEvents;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
-using TelmeRia.Slot.Slot.Slot34;
 using JetBrains.Annotations;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Common.Storage.Directory;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using JetBrains.Annotations;
 using Monosyne.Ext;

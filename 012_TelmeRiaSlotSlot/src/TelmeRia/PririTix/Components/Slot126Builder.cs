@@ -1,7 +1,6 @@
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.RandomEngine;
 
 namespace TelmeRia.PririTix.Components
 {

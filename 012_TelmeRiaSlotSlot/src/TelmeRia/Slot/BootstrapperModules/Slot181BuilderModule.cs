@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot180.Animations;
 using TelmeRia.Slot.Slot.Slot181;
 
 namespace TelmeRia.Slot.BootstrapperModules

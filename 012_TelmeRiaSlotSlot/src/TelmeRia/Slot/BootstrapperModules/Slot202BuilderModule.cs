@@ -1,7 +1,5 @@
 using Autofac;
-using TelmeRia.Shared.Animation.Components;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Extension;
 using TelmeRia.Slot.BootstrapperModules;
 using Monosyne.Components;
 using Monosyne.Components.Interfaces;

@@ -1,17 +1,9 @@
 using Autofac;
 using TelmeRia.Slot.BootstrapperModules;
-using TelmeRia.Slot.Domain;
 using TelmeRia.Slot.Slot.Slot248.Train;
-using TelmeRia.Slot.Slot.Slot248_A;
-using TelmeRia.Slot.Slot.Slot248_A.Train;
 using TelmeRia.Slot.Slot.Slot248;
-using TelmeRia.Slot.Slot.Slot248_A_3R_FS.Train;
-using TelmeRia.Slot.Slot.Slot248_A_5R_FS_Train;
-using TelmeRia.Slot.Slot.Slot248_A_5R_FS.Train;
-using TelmeRia.Slot.Slot.Slot248_Comp;
 using TelmeRia.Slot.Slot.Slot271.Wheel;
 using TelmeRia.Slot.Slot.Slot271;
-using TelmeRia.Slot.Slot.Slot271.Train;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

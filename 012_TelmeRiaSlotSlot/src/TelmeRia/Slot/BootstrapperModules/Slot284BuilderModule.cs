@@ -1,12 +1,6 @@
 using ZALVETIA.Common.UI;
-using TelmeRia.Slot.Core.Helpers.GameID;
-using TelmeRia.Slot.Logic;
-using TelmeRia.Slot.Prefab;
-using TelmeRia.Slot.Slot.Configurations;
-using TelmeRia.Slot.Slot.Configurations.Inits;
 using Monosyne.ContentSystem.Common;
 using Monosyne.Core.Scene.V2;
-using XLog.Logging;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot2;
-using TelmeRia.Slot.Slot.Slot280.ILogics;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 using TelmeRia.Slot.SlotCommon;

@@ -3,7 +3,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot4;
 using TelmeRia.Slot.Slot.Slot280.IconModel;
-using TelmeRia.Slot.Slot.Slot280.ILogics;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 using TelmeRia.Slot.SlotCommon;

@@ -1,8 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Components.Dto;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Slot.Popups.StartFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
 using TelmeRia.Slot.Slot.Slot280.SelectGame;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher;
