@@ -1,6 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using Monosyne.Sound;
 using System.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot253.Jackpot
