@@ -4,8 +4,6 @@ using Autofac;
 using TelmeRia.Core.BaseGame.Fsm.Autofact;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Util;
-using TelmeRia.Slot.Util.Scope;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot106

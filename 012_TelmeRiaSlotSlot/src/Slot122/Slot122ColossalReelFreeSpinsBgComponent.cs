@@ -1,5 +1,4 @@
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot122;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 

@@ -15,7 +15,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Animations;
 using ReelsEngine;
 using Monosyne.Actions;
-using TelmeRia.Slot.BaseGame;
 using Slots.Common;
 using Monosyne.Components;
 using Monosyne.Events;

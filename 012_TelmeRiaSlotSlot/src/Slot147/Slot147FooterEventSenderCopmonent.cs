@@ -5,11 +5,8 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Core;
 using Monosyne.Ext;
 using TelmeRia.Slot.Actions;
-using UI.Minigame;
-using TelmeRia.Slot.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Components;
-using TelmeRia.Shared.Slot.SlotEventSenders.Helpers;
 using Monosyne.Scene.V3;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.Events;
@@ -17,9 +14,6 @@ using Slots.Common;
 using Monosyne.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Core.ReelNetAPI.Victory;
-using TelmeRia.Procedural.SymbolView;
-using TelmeRia.Shared.Slot.SymbolView;
-using TelmeRia.Shared.Slot.FreeSpins;
 using Slots.Common.Log;
 namespace TelmeRia.Slot.Slot.Slot147
 {

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot200
     using Core.BaseGame.GameStateMachine.States;
     using Core.EventArgs.FreeSpins;
     using Core.ReelNetAPI;
-    using Ext;
     using Monosyne.Components;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;

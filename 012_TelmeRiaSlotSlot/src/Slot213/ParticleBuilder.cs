@@ -1,5 +1,4 @@
 using TelmeRia.Shared;
-using TelmeRia.Slot.ReelServices.Particles.Symbols;
 using ContentSystem;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

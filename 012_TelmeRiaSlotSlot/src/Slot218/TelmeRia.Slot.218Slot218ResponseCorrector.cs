@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.UserSessionConfig;
 
 namespace TelmeRia.Slot.Slot.Slot218
 {

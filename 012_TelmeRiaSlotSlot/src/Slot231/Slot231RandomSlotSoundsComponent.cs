@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core;
 using TelmeRia.Core.EventArgs.Machine;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Slot.Actions.Icons;
 using TelmeRia.Slot.Slot.Slot231.DataProvider;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;

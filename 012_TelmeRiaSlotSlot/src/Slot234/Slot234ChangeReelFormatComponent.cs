@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Loader;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.SlotCommon.Slot203;
 using Monosyne.Ext;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.MinigameManager;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;

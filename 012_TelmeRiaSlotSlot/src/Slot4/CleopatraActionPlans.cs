@@ -3,21 +3,18 @@ using System.Linq;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Scene.V3.Widgets;
-using MonsterSlots.Engine.FS;
 using ReelsEngine;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.Icons;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
-using CS;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameLogic.ActionPlans;
 using TelmeRia.Core.BaseGame.GameLogic;
 using TelmeRia.Core.BaseGame.GameLogic.Propositions;
 using TelmeRia.Core.BaseGame.GameLogic.Propositions.Common;
 using TelmeRia.Core.BaseGame.GameLogic.Props;
-using MonsterSlots.Engine.FS.BF;
 using ReelsEngine.V2ToV3Migration;
 
 namespace TelmeRia.Slot.Slot.Slot4

@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.GameStates;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
 

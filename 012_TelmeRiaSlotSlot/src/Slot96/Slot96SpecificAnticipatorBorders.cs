@@ -1,6 +1,5 @@
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Slot.Slot.Slot49;
-using TelmeRia.Slot.Sounds;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils.Machines;
 using System;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Events;
-using TelmeRia.Core.Game;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Events;

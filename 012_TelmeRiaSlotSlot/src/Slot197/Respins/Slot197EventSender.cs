@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Events.AwardingEvents;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using Slots.Common;

@@ -3,8 +3,6 @@ using System.Linq;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components.RandomFeature;
 using TelmeRia.Slot.Events.BetEvents;
-using TelmeRia.Slot.Model;
-using TelmeRia.Slot.Model.Slot197;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

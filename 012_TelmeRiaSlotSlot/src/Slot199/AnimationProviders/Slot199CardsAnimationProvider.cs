@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using TelmeRia.Slot.Slot.Slot199.Models;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using Monosyne;

@@ -2,7 +2,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.VaultAPI;
-using TelmeRia.Shared.Balance;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using Slots.Common;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Infrastructure.IoC;
 using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Slot.Slot214.Animations

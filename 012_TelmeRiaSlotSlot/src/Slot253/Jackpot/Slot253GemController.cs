@@ -1,5 +1,4 @@
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.SlotCommon;
 using TelmeRia.Shared;
 using Monosyne.Scene.V3;
 using System;

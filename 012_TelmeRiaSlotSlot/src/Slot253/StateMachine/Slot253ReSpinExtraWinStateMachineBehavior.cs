@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.RespinsSlot.Transitions;
-using TelmeRia.Slot.Slot.Slot137.StateMachine;
 using System.Collections.Generic;
 using Monosyne.Fsm;
 

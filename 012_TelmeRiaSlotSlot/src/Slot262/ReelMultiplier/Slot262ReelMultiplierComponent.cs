@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MultiEngine.Listener;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Slot.Components;

@@ -4,11 +4,8 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.MultiEngine.Actions.Base.Values;
-using TelmeRia.Slot.MultiEngine.Spin.GameState;
 using Monosyne.Fsm;
 using System.Collections.Generic;
-using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using StateMachineBehavior = TelmeRia.Core.BaseGame.GenericStateMachine.StateMachineBehavior;
 
 namespace TelmeRia.Slot.Slot.Slot273.Behavior

@@ -1,9 +1,4 @@
 using Autofac;
-using TelmeRia.Shared.Reels.BarWin;
-using TelmeRia.Shared.Slot.CommonExtraPanel;
-using TelmeRia.Shared.Slot.FreeSpinsExtensions;
-using TelmeRia.Shared.Slot.FreeSpinsExtensions.Command;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Bar.Engine;
 using TelmeRia.Slot.Slot.Slot276.Characters;
 using TelmeRia.Slot.Slot.Slot276.Characters.Hunter;
 using TelmeRia.Slot.Slot.Slot276.Characters.ViewControllers;
@@ -15,27 +10,11 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Bar;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.WorkersInfra.Audio.SoundEngine;
-using TelmeRia.Shared.Slot.WorkersInfra.Audio;
-using TelmeRia.Shared.Slot.WorkersInfra.BarWinCollect;
-using TelmeRia.Shared.Slot.WorkersInfra.Cleaning;
-using TelmeRia.Shared.Slot.WorkersInfra.Configs;
-using TelmeRia.Shared.Slot.WorkersInfra.FreeSpins.GameState;
-using TelmeRia.Shared.Slot.WorkersInfra.Presentations.Badge;
-using TelmeRia.Shared.Slot.WorkersInfra.Presentations.Banner;
-using TelmeRia.Shared.Slot.WorkersInfra.Presentations.TotalWin;
-using TelmeRia.Shared.Slot.WorkersInfra.Roll;
-using TelmeRia.Shared.Slot.WorkersInfra.SpinCycle;
-using TelmeRia.Shared.Slot.WorkersInfra.Synchronization;
-using TelmeRia.Shared.Slot.WorkersInfra.WinLines.BarAnnouncement;
 using static TelmeRia.Shared.Utils;
 using Slots.Common.StagesBase;
-using TelmeRia.Slot.Slot.Slot276.FreeSpins.Command;
-using TelmeRia.Shared.Slot.WorkersInfra.Presentations.Idle;
 namespace TelmeRia.Slot.Slot.Slot276.Modules
 {
     public class Slot276CharacterModule : Module

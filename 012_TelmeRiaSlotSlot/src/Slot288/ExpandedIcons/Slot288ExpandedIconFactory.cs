@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Slot.ExpandableIcons.Icon;
 using TelmeRia.Slot.Slot.Slot280.Frame;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using TelmeRia.Shared;

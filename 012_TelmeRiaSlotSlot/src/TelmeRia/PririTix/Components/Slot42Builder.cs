@@ -1,4 +1,3 @@
-using TelmeRia.Shared.BonusGames;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Slot.BootstrapperModules;

@@ -1,10 +1,8 @@
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Slot.ActionPlanTimeModifier.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.NoWinLineTooltips;
 using TelmeRia.Slot.Slot.Slot100;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
