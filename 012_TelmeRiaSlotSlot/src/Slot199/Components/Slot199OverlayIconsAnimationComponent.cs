@@ -12,7 +12,7 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Events.RespinEvents;
-using TelmeRia.Slot.Machines.Slot199;
+using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot199.Controllers;
 using TelmeRia.Slot.Slot.Slot199.Models;

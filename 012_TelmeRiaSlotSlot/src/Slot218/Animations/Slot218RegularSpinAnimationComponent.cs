@@ -8,7 +8,7 @@ using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Common.Config;
+using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

@@ -2,8 +2,8 @@ namespace TelmeRia.Slot.Slot.Slot270.ResponseValidator
 {
     using System;
     using System.Threading.Tasks;
-    using Common.UserInterface.Factory;
-    using Common.UserInterface.Popups;
+    using ZALVETIA.Common.UserInterface.Factory;
+    using ZALVETIA.Common.UserInterface.Popups;
     using Core.Conditions;
     using Core.ReelNetAPI;
     using Shared.Slot.Events;

@@ -19,7 +19,7 @@ using TelmeRia.Shared.BootstrapperModules.GameStateMachine;
 using TelmeRia.Shared.BootstrapperModules.Jackpot;
 using TelmeRia.Shared.BootstrapperModules.Paytable;
 using TelmeRia.Shared.BootstrapperModules.SpinToStop;
-using TelmeRia.Shared.Config.NRE;
+using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.FeatureManager;
 using TelmeRia.Shared.Features;
 using TelmeRia.Shared.Gamble;

@@ -3,7 +3,7 @@ using Autofac;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Components;
+using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Controllers;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Managers.RCE;

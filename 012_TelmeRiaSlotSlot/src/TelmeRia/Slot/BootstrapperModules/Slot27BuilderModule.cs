@@ -30,7 +30,7 @@ using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Machines.BootstrapperModules;
+using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Slot.Stages;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Factories;

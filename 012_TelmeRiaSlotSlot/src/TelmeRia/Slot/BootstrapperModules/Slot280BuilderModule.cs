@@ -13,7 +13,7 @@ using TelmeRia.Shared.Common.Configuration;
 using TelmeRia.Shared.Popups.MegaWin.StateMachine;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot.Actions.Actions;
-using TelmeRia.Shared.Slot.Actions.Anticipation;
+using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Actions.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Actions.Lines;
 using TelmeRia.Shared.Slot.Actions.Lines.Animations;

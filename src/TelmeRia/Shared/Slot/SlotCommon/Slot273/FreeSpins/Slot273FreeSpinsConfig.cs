@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using TelmeRia.Shared.Slot.SlotCommon.Slot273.FakeReel;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins
 {
     /// <summary>
     /// The free spins of slot 273 (and of the games built on it): the engines of the free-spin
-    /// sizes (5x3 to 5x6) and the engine index of each active game zone, the landing icons, and
-    /// the free-spin counter node with its texts and its state name format.
+    /// sizes (5x3 to 5x6) and the engine index of each active game zone, the landing icons, the
+    /// fake reels of each feature bet, and the free-spin counter node with its texts and its
+    /// state name format.
     /// </summary>
     public class Slot273FreeSpinsConfig
     {
@@ -21,6 +23,8 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins
 
         public IList<int> ReelEngineIndexes { get; set; } = new List<int>();
         public IList<int> LandingIcons { get; set; } = new List<int>();
+
+        public IList<Slot273FeatureBetFakeReels> FakeReels { get; set; } = new List<Slot273FeatureBetFakeReels>();
 
         public string CounterComponentName { get; set; }
         public string CounterTextNodeCurrent { get; set; }
