@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
     /// <summary>
     /// Plays the chest sound once when any chest's wild is on the reels.
     /// </summary>
-    public class Slot237SoundProgress : IProgress<Slot237ProgressData> {
+    public class Slot237SoundProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData> {
         private readonly IFramePulse _pulse;
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;
         private readonly Lazy<SoundPlayerNode> _sound;

@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Progress
     /// Resets and then activates, all at once, every meter not in its win state, but only while the
     /// minimum feature bet is not satisfied.
     /// </summary>
-    public class Slot273AccumulatorActivateProgress : IProgress<Slot237ProgressData>
+    public class Slot273AccumulatorActivateProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         readonly IList<ISlot273ProgressAccumulatorProgressData> _accumulators;
         readonly IFramePulse _pulse;

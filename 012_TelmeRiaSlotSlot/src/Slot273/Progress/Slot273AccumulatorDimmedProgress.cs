@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Progress
     /// <summary>
     /// Dims every meter, one after another, when the minimum feature bet is satisfied.
     /// </summary>
-    public class Slot273AccumulatorDimmedProgress : IProgress<Slot237ProgressData>
+    public class Slot273AccumulatorDimmedProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         readonly IList<ISlot273ProgressAccumulatorProgressData> _accumulators;
         readonly IFramePulse _pulse;

@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Progress
     /// Plays the chest sound followed by the fly sound once per spin when any accumulator wild is
     /// on the view.
     /// </summary>
-    class Slot273SoundProgress : IProgress<Slot237ProgressData>
+    class Slot273SoundProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         private readonly IFramePulse _pulse;
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;

@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot277.Progress
     /// Resets and reactivates every accumulator not in its win state, and plays the update sound
     /// for updated ones, all in parallel. Data is ignored.
     /// </summary>
-    public class Slot277AccumulatorActivateProgress : IProgress<Slot237ProgressData>
+    public class Slot277AccumulatorActivateProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;
         private readonly IFramePulse _pulse;

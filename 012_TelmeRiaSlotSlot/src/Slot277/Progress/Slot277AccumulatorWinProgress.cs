@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot277.Progress
     /// Plays win animations of accumulators in win state one after another, and waits one
     /// configured iteration rather than the full sequence.
     /// </summary>
-    public class Slot277AccumulatorWinProgress : IProgress<Slot237ProgressData>
+    public class Slot277AccumulatorWinProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;
         private readonly ISlot277ProgressConfig _progressConfig;

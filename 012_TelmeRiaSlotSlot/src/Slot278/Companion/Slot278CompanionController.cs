@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Companion
     /// Keeps the companion's level in step with global progress and plays level-specific
     /// animations.
     /// </summary>
-    public class Slot278CompanionController : IProgress<Slot278GlobalProgressData>, ISlot278CompanionController
+    public class Slot278CompanionController : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot278GlobalProgressData>, ISlot278CompanionController
     {
         private readonly IFramePulse _framePulse;
         

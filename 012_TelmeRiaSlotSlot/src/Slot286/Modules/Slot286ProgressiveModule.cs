@@ -134,7 +134,7 @@ namespace TelmeRia.Slot.Slot.Slot286.Modules
                     // Progressive Sound
                     c.Resolve<Slot237SoundProgress>()
                 ))
-                .As<IProgress<Slot237ProgressData>>()
+                .As<TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>>()
                 .InstancePerLifetimeScope();
 
             // The chest settings come from the slot config, so they are resolved through
