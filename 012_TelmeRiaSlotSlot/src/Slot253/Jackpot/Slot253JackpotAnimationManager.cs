@@ -1,6 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.Start.V3;
-using TelmeRia.Slot.Slot.Slot150.Jackpot;
-using TelmeRia.Slot.Slot.Slot153._777Wild.Jackpot;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
