@@ -1,3 +1,4 @@
+using Slots.Common.MachinePurchase;
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
 
 namespace ZALVETIA.Common.UI.Model.BenefitIcons.IconStateModels
@@ -7,6 +8,11 @@ namespace ZALVETIA.Common.UI.Model.BenefitIcons.IconStateModels
     /// </summary>
     public class MachineFeatureBenefitIconState : BenefitIconStateBase
     {
+        /// <summary>
+        /// The machine and free spins the benefit grants, as the machine features widget shows them.
+        /// </summary>
+        public MachineFreeSpinsBenefitInfo BenefitInfo { get; set; }
+
         public override void Accept(IBenefitIconsStateVisitor visitor)
         {
             visitor.Visit(this);
