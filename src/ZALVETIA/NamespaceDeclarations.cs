@@ -1,26 +1,32 @@
 // Namespaces that the parts import (in a using directive) and that no file declares: most of these imports use
 // no type of the namespace. Each is declared here, empty, so the imports resolve. Left out, as they would hide a
 // name that code inside ZALVETIA uses: ZALVETIA.Slots (Slots.*), ZALVETIA.Common.UI.Game (Monosyne.Game),
-// ZALVETIA.Common.Core (Core.*), ZALVETIA.Common.UI.Debug, ZALVETIA.Common.UI.UserInterface.SuperBonus.Enum
-// (System.Enum), and the like.
+// ZALVETIA.Common.StagesBase (Slots.Common.StagesBase), ZALVETIA.Common.UI.Debug, ZALVETIA.Common.UI.UserInterface.
+// SuperBonus.Enum (System.Enum), and the like. ZALVETIA.Common.Core is declared: code in ZALVETIA.Common must
+// write the global Core namespace (src/Core) from a using directive at the top of its file, not inside the namespace.
 namespace ZALVETIA.Caching { }
 namespace ZALVETIA.Common.Architecture.BootStrapper.Module { }
+namespace ZALVETIA.Common.Core.Localization { }
 namespace ZALVETIA.Common.ExtendedPushNotifications { }
 namespace ZALVETIA.Common.Extensions { }
+namespace ZALVETIA.Common.Model.BoostMode.Utils { }
 namespace ZALVETIA.Common.Model.Pachinko { }
 namespace ZALVETIA.Common.Model.Rooms { }
 namespace ZALVETIA.Common.Model.SceneBehaviors { }
 namespace ZALVETIA.Common.Model.SuperBonus { }
+namespace ZALVETIA.Common.Platform { }
+namespace ZALVETIA.Common.Platform.Audio { }
 namespace ZALVETIA.Common.PlayerManagement { }
 namespace ZALVETIA.Common.PlayerManagement.Models { }
 namespace ZALVETIA.Common.Shared.DataModels.Campaigns { }
 namespace ZALVETIA.Common.Shared.DataModels.Campaigns.V2 { }
-namespace ZALVETIA.Common.StagesBase.ContentLoaders.Content { }
 namespace ZALVETIA.Common.UI.Animations { }
 namespace ZALVETIA.Common.UI.Animations.SkeletonAnimation { }
 namespace ZALVETIA.Common.UI.AssetCore { }
 namespace ZALVETIA.Common.UI.Components { }
 namespace ZALVETIA.Common.UI.Controllers { }
+namespace ZALVETIA.Common.UI.Core.Animations { }
+namespace ZALVETIA.Common.UI.Core.CompositionRoot { }
 namespace ZALVETIA.Common.UI.Extensions { }
 namespace ZALVETIA.Common.UI.ExtraUi.DoorTransitionEffect { }
 namespace ZALVETIA.Common.UI.GoldenwheelBonus { }

@@ -8,6 +8,7 @@ using ZALVETIA.Common.UI.UserInterface.Snaps.Models;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
+using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.BenefitIcons;
 using ZALVETIA.Common.Model.BoostMode.Model;
-using ZALVETIA.Common.Model.BoostMode.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Monosyne.Scene.V3;

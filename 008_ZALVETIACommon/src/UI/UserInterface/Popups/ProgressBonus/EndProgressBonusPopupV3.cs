@@ -1,3 +1,4 @@
+using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
