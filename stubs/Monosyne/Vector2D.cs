@@ -21,6 +21,10 @@ namespace Monosyne
             Y = y;
         }
 
+        public Vector2D(Vector2D other) : this(other.X, other.Y)
+        {
+        }
+
         public float Length => (float) System.Math.Sqrt(X * X + Y * Y);
 
         public static Vector2D LinearInterpolation(Vector2D from, Vector2D to, float t)

@@ -26,7 +26,7 @@ namespace TelmeRia.Core.ReelNetAPI
     /// </summary>
     public enum ExtraWinType
     {
-        [Value("Undefined")] Undefined = 0,
+        [Value("Undefined")] None = 0,
         [Value("NORMAL")] Normal = 1,
         [Value("BIGWIN")] BigWin = 2,
         [Value("BIGWIN_AND_DUST")] BigWinAndDust = 3,

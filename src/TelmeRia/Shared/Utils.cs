@@ -5,10 +5,14 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
+using Monosyne.Events;
 using Monosyne.Ext;
+using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
+using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
+using Slots.Common.Helpers;
 using Slots.Common.Machines;
 
 namespace TelmeRia.Shared
@@ -34,7 +38,7 @@ namespace TelmeRia.Shared
             return node.FindAllByPattern<T>(pattern, firstIndex);
         }
 
-        public static void SetVisibility(GameComponent component, bool visible)
+        public static void SetVisibility(this GameComponent component, bool visible)
         {
             component.Visible = visible;
         }
@@ -77,7 +81,7 @@ namespace TelmeRia.Shared
         /// <summary>
         /// Null when the component is missing or holds no sound player.
         /// </summary>
-        public static ISoundPlayerWrapper GetSoundWrapper(GameComponent component)
+        public static ISoundPlayerWrapper GetSoundWrapper(this GameComponent component)
         {
             var sound = component?.GetSound();
             return sound == null ? null : new SoundPlayerNodeWrapper(sound);
@@ -147,6 +151,43 @@ namespace TelmeRia.Shared
         public static void RemoveAllGameControlHandlers()
         {
             GameControlsProvider.Instance.Manager?.RemoveAllListeners();
+        }
+
+        /// <summary>
+        /// A press held for longPressTime milliseconds or more runs longPress, a shorter one press; a cancelled
+        /// touch runs neither. The handlers go when the disposable is disposed.
+        /// </summary>
+        public static void AddBtnPressHandlers(GameComponent button, int longPressTime, Action longPress, Action press,
+            IDisposableExt disposable)
+        {
+            var filter = new BtnPressEventFilter(longPressTime, longPress, press);
+            if (button is WidgetNode widget)
+            {
+                Action<WidgetNode, AbstractTouchEvent> handler = (w, touch) => filter.FilterEvent(w, touch);
+                widget.TouchEvent += handler;
+                disposable.Disposing += () => widget.TouchEvent -= handler;
+            }
+            else if (button is SceneObject sceneObject)
+            {
+                sceneObject.EventFilters.Add(filter);
+                disposable.Disposing += () => sceneObject.EventFilters.Remove(filter);
+            }
+        }
+
+        /// <summary>
+        /// An enabled control takes touches; a hidden one stays untouchable, so that no invisible button is pressed.
+        /// </summary>
+        public static void EnableControl(GameComponent control, bool enable)
+        {
+            control?.SetIsTouchable(enable && control.Visible);
+        }
+
+        /// <summary>
+        /// Scales a bitmap text down to fit its box after its text has changed; other components are left as they are.
+        /// </summary>
+        public static void FixTextScale(GameComponent text)
+        {
+            (text as BitmapTextNode)?.FixTextScale();
         }
     }
 }

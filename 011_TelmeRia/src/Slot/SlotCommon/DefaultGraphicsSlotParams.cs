@@ -9,7 +9,7 @@ using Monosyne.Models;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;
 using Slots.Common.Machines;
-using ReelsEngine.V2ToV3Migration.Extensions;
+using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core.Icons;
 using TelmeRia.Core.BaseGame.SlotBehavior;
 using TelmeRia.Core.BaseGame.Config;

@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Components
 {
     /// <summary>
     /// Base of the slot components: keeps the machine environment it is given, takes the machine's
-    /// game state machine from it when the state machines are initialized, notes when it is
+    /// game state machine (GetStateMachineInternal) when the state machines are initialized, notes when it is
     /// disposed, and does nothing in the other lifecycle steps, which subclasses override as they
     /// need. The responses it reads are the ones of the Stop state; the start, last response and
     /// spin result are the response wrapper's.
@@ -43,7 +43,16 @@ namespace TelmeRia.Slot.Components
 
         public virtual void InitializeStateMachine()
         {
-            GameStateMachine = MachineEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
+            GameStateMachine = GetStateMachineInternal();
+        }
+
+        /// <summary>
+        /// The game state machine the component follows: the machine's own, unless a subclass wants another
+        /// (a typed one, or the one it makes).
+        /// </summary>
+        protected virtual IGameStateMachine<SpinResponse> GetStateMachineInternal()
+        {
+            return MachineEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
         }
 
         public virtual void Load(LoadContext context)
