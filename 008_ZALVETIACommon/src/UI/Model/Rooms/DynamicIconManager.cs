@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.Lobby.Items;
+using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
 using Monosyne.Scene.V3;
 
 namespace ZALVETIA.Common.UI.Model.Rooms

@@ -10,7 +10,7 @@ using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using UserInterface.GameIconFactory.SceneItems;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
 
 namespace ZALVETIA.Common.UI.Model.Rooms
