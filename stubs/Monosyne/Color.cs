@@ -24,6 +24,11 @@ namespace Monosyne
             A = a;
         }
 
+        /// <summary>An opaque colour.</summary>
+        public Color(byte r, byte g, byte b) : this(r, g, b, 255)
+        {
+        }
+
         /// <summary>The colour a fraction t of the way from one colour to the other, channel by channel.</summary>
         public static Color LinearInterpolation(Color from, Color to, float t)
         {

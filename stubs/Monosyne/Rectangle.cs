@@ -24,6 +24,11 @@ namespace Monosyne
         {
         }
 
+        /// <summary>A rectangle of the size at the position, its coordinates cut to whole units.</summary>
+        public Rectangle(Vector2D position, Size size) : this((int) position.X, (int) position.Y, size.Width, size.Height)
+        {
+        }
+
         public int Left => X;
         public int Top => Y;
         public int Right => X + Width;

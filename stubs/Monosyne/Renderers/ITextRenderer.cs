@@ -11,7 +11,8 @@ namespace Monosyne.Renderers
         /// <summary>Setting a format shows it as the text.</summary>
         string Format { get; set; }
 
-        Size Size { get; }
+        /// <summary>The box the text is laid out in.</summary>
+        Size Size { get; set; }
 
         RectangleF TextBounds { get; }
 

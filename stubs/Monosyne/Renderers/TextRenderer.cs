@@ -44,7 +44,7 @@ namespace Monosyne.Renderers
             }
         }
 
-        public Size Size => Size.Empty;
+        public Size Size { get; set; } = Size.Empty;
 
         public RectangleF TextBounds => RectangleF.Empty;
 

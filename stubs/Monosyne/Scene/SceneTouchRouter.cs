@@ -11,11 +11,11 @@ using Monosyne.Scene.V3.Widgets;
 
 namespace Monosyne.Scene
 {
-    public class SceneTouchRouter
+    public class SceneTouchRouter : AbstractTouchTranslator
     {
         private readonly Game _game;
 
-        public SceneTouchRouter(Game game, ITouchPanel touchPanel)
+        public SceneTouchRouter(Game game, ITouchPanel touchPanel) : base(touchPanel)
         {
             _game = game;
             touchPanel.Down += touch => Send(touch.Location, new TouchEvent(touch));

@@ -14,6 +14,6 @@ namespace ZALVETIA.Common.Model.Payment
         /// Both flags default to true, so retries and silent reconnects are on unless turned off.
         /// </summary>
         Task<IPaymentPage> GetPaymentPage(PaymentType paymentType, IViewContext screen, CancellationToken cancellationToken, bool useSilentReconnect = true, bool allowCancellingRepeat = true);
-        Task<IPaymentPage> GetPaymentPageSilentAsync(PaymentType paymentType, CancellationToken cancellationToken);
+        Task<IPaymentPage> GetPaymentPageSilentAsync(PaymentType paymentType, CancellationToken cancellationToken = default(CancellationToken));
     }
 }

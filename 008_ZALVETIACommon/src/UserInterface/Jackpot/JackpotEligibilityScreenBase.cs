@@ -113,7 +113,7 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
         private string GetBetValue(JackpotPoolName poolName)
         {
             //base pool 
-            if (poolName == JackpotPoolName.Pool0)
+            if (poolName == JackpotPoolName.None)
             {
                 return _betWithoutJackpot.ToCommaSeparatedString();
             }
@@ -131,7 +131,7 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
             {
                 // Pool0 is skipped, so its prize label is never set here.
                 if (_eligibleItems.ContainsKey((JackpotPoolName)poolType) 
-                    && (JackpotPoolName) poolType != JackpotPoolName.Pool0)
+                    && (JackpotPoolName) poolType != JackpotPoolName.None)
                 {
                     _eligibleItems[(JackpotPoolName)poolType].PoolText.TextRenderer.Text =
                         GetPoolValue((JackpotPoolName)poolType);

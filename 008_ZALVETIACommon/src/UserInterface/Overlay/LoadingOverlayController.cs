@@ -5,6 +5,7 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
+using Facebook.XA;
 using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.Navigation;

@@ -39,6 +39,9 @@ namespace Monosyne.Scene.V3
 
         public bool BlockEvents { get; set; }
 
+        /// <summary>The models handed down when there are none: an array with no model set.</summary>
+        public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[ModelsRegistrator.DefaultModelsRegistrator.ModelsCount];
+
         /// <summary>A frame of the node as a top component of the game: its subtree is updated with no parent models.</summary>
         public override void Update(GameTime gameTime)
         {

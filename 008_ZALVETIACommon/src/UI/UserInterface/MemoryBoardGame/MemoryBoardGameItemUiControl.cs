@@ -1,4 +1,5 @@
 using Monosyne.Ext;
+using Slots.Common.Utils;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

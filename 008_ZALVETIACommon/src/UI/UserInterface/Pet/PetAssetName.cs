@@ -8,6 +8,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet
     public enum PetAssetName
     {
         Pet = 0,
-        PetGirl = 1
+        PetGirl = 1,
+        Default = 2,
+        Holidays = 3
     }
 }

@@ -34,6 +34,9 @@ namespace Monosyne.Scene.V3.Widgets
 
         public Size ContentSize { get; set; }
 
+        /// <summary>The size of the part of the content shown; when not set, the area's own size.</summary>
+        public Size ViewportSize { get; set; }
+
         public Vector2D ContentOffset
         {
             get { return _contentOffset; }
@@ -93,7 +96,7 @@ namespace Monosyne.Scene.V3.Widgets
                 if (e is TouchEvent)
                 {
                     ScrollToBehaviour?.Cancel();
-                    ScrollBehaviour.SetParams(BoundingRect.Size(), ContentSize);
+                    ScrollBehaviour.SetParams(ViewportSize == Size.Empty ? BoundingRect.Size() : ViewportSize, ContentSize);
                     ScrollBehaviour.Down(-ContentOffset);
                     _lastTouch = touch;
                 }

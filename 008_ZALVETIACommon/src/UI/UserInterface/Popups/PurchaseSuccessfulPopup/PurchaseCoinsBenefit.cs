@@ -1,4 +1,5 @@
 using Monosyne.Ext;
+using Slots.Common.Utils;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;

@@ -1,5 +1,6 @@
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
+using Slots.Common.Utils;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
