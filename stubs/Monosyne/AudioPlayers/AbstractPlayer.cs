@@ -8,7 +8,7 @@ namespace Monosyne.AudioPlayers
     {
         public event Action PlayingFinished;
 
-        public PlayerState State { get; private set; }
+        public PlayerState State { get; protected set; }
 
         public bool Looping { get; set; }
 
@@ -21,7 +21,7 @@ namespace Monosyne.AudioPlayers
 
         public void Stop()
         {
-            if (State == PlayerState.PLAYING) Finish();
+            if (State != PlayerState.STOPPED) Finish();
         }
 
         private void Finish()

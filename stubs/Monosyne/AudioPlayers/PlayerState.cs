@@ -4,6 +4,7 @@ namespace Monosyne.AudioPlayers
     public enum PlayerState
     {
         STOPPED,
-        PLAYING
+        PLAYING,
+        PAUSED
     }
 }

@@ -9,7 +9,7 @@ namespace MinigameEngine.Infrastructure.Executor.Message
         /// Builds a formatter that applies a .NET format string with the invariant culture.
         /// Example: "N2" turns 1234.5 into "1,234.50".
         /// </summary>
-        public static Func<object, string> GetFormatter(string format)
+        public static Func<object, string> GetFormatter(this string format)
         {
             return x => DataFormat(x, format);
         }

@@ -1,6 +1,7 @@
 using System;
 using MinigameEngine.Infrastructure.Executor.Extensions;
 using MinigameEngine.Infrastructure.Executor.Message;
+using Monosyne.Ext;
 using Monosyne.Components;
 
 namespace MinigameEngine.Infrastructure.Executor.Container
