@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ContentSystem;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
+using Monosyne.Content;
+using Monosyne.Models;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
@@ -147,6 +150,51 @@ namespace TelmeRia.Shared
         public static void RemoveAllGameControlHandlers()
         {
             GameControlsProvider.Instance.Manager?.RemoveAllListeners();
+        }
+
+        public static GameComponent Load(IContentManager contentManager, string path)
+        {
+            return contentManager.Load<GameComponent>(path);
+        }
+
+        /// <summary>
+        /// The content of a package, under the package's own folder.
+        /// </summary>
+        public static IContentProvider GetContentProvider(Game game, string packageName)
+        {
+            return new ContentProvider(game, packageName);
+        }
+
+        /// <summary>
+        /// Puts what the scene shows in the middle of the design area: its bounds with their own
+        /// offset, so content drawn away from the scene's origin is centered too.
+        /// </summary>
+        public static void CenterSceneFullPosition(GameComponent scene, Game game = null)
+        {
+            var node = (AbstractNode)scene;
+            var projection = Game.DefaultProjection;
+            node.TransformModel.Position = new Vector2D(
+                (projection.Width - node.BoundingRect.Width) / 2f - node.BoundingRect.X,
+                (projection.Height - node.BoundingRect.Height) / 2f - node.BoundingRect.Y);
+        }
+
+        /// <summary>
+        /// Places the scene in height in the slot's design area, its bounds centered from top to
+        /// bottom; its place across is kept.
+        /// </summary>
+        public static void FixSlotCoordinateSystemPosition(GameComponent scene)
+        {
+            var node = (AbstractNode)scene;
+            node.TransformModel.Position = new Vector2D(node.TransformModel.Position.X,
+                (Game.DefaultProjection.Height - node.BoundingRect.Height) / 2f - node.BoundingRect.Y);
+        }
+
+        /// <summary>
+        /// On an iPad the scene takes the tablet's scale; the Android build never runs on an iPad
+        /// (IsIPad), so the transform is kept as it is.
+        /// </summary>
+        public static void AddIpadScale(TransformModel transformModel)
+        {
         }
     }
 }

@@ -3,6 +3,7 @@ using ContentSystem;
 using MinigameEngine.Infrastructure.Interface;
 using Monosyne;
 using Monosyne.Components;
+using Monosyne.Content;
 using Monosyne.Resource.Scene.V2;
 using Slots.Common.Utils;
 using System.Collections.Generic;

@@ -27,7 +27,10 @@ namespace Slots.Common.API.Model.Machine
         Restored,
         RuleFinished,
         SavedData,
+        Start,
+        Started,
         Stopped,
         Win,
+        WithoutRound,
     }
 }

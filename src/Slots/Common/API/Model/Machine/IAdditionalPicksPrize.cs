@@ -2,6 +2,6 @@ namespace Slots.Common.API.Model.Machine
 {
     public interface IAdditionalPicksPrize
     {
-        double picksNumber { get; }
+        int picksNumber { get; }
     }
 }

@@ -2,6 +2,6 @@ namespace Slots.Common.API.Model.Machine
 {
     public interface IBonusPrize
     {
-        double picks { get; }
+        int picks { get; }
     }
 }

@@ -2,6 +2,6 @@ namespace Slots.Common.API.Model.Machine
 {
     public interface IMultiplierIncreasePrize
     {
-        double amount { get; }
+        int amount { get; }
     }
 }

@@ -1,0 +1,5 @@
+// The minigames import TelmeRia.Slot.Util in 4 files and use no type of it; this declares the
+// namespace so the import resolves.
+namespace TelmeRia.Slot.Util
+{
+}
