@@ -95,9 +95,9 @@ namespace Monosyne
         }
 
         /// <summary>A task that ends after the milliseconds of the frame pulse (of the clock when null).</summary>
-        public static Task Wait(double milliseconds, IFramePulse framePulse = null, CancellationToken token = default)
+        public static Task Wait(double milliseconds, IFramePulse pulse = null, CancellationToken token = default)
         {
-            if (framePulse == null) return Task.Delay(TimeSpan.FromMilliseconds(System.Math.Max(0, milliseconds)), token);
+            if (pulse == null) return Task.Delay(TimeSpan.FromMilliseconds(System.Math.Max(0, milliseconds)), token);
             var source = new TaskCompletionSource<bool>();
             var passed = 0.0;
             Action<float> onPulse = null;
@@ -105,22 +105,22 @@ namespace Monosyne
             {
                 passed += elapsed;
                 if (passed < milliseconds) return;
-                framePulse.FramePulsate -= onPulse;
+                pulse.FramePulsate -= onPulse;
                 source.TrySetResult(true);
             };
             if (milliseconds <= 0) return Task.CompletedTask;
-            framePulse.FramePulsate += onPulse;
+            pulse.FramePulsate += onPulse;
             token.Register(() =>
             {
-                framePulse.FramePulsate -= onPulse;
+                pulse.FramePulsate -= onPulse;
                 source.TrySetCanceled(token);
             });
             return source.Task;
         }
 
-        public static Task Wait(TimeSpan time, IFramePulse framePulse = null, CancellationToken token = default)
+        public static Task Wait(TimeSpan time, IFramePulse pulse = null, CancellationToken token = default)
         {
-            return Wait(time.TotalMilliseconds, framePulse, token);
+            return Wait(time.TotalMilliseconds, pulse, token);
         }
     }
 }

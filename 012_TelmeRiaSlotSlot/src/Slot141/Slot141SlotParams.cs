@@ -45,17 +45,17 @@ internal class Slot141SlotParams : MultiEngineSlotParams
         // icon.
         result.WildIcons = new List<IconDescr>
         {
-            new(2, count: 1),
-            new(15, count: 1),
-            new(17, count: 1)
+            new(2, length: 1),
+            new(15, length: 1),
+            new(17, length: 1)
         };
 
         result.ScatterIcons = new List<IconDescr>
         {
-            new(Slot141Constants.FreeSpinsScatterIndex, count: 1),
-            new(Slot141Constants.BonusScatterIndex, count: 1),
-            new(Slot141Constants.AutoSpinScatterIndex, count: 1),
-            new(Slot141Constants.RespinScatterIndex, count: 1)
+            new(Slot141Constants.FreeSpinsScatterIndex, length: 1),
+            new(Slot141Constants.BonusScatterIndex, length: 1),
+            new(Slot141Constants.AutoSpinScatterIndex, length: 1),
+            new(Slot141Constants.RespinScatterIndex, length: 1)
         };
 
         return result;

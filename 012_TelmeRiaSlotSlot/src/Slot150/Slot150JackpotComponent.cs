@@ -236,7 +236,7 @@ namespace TelmeRia.Slot.Slot.Slot150 {
                 _quickHitActivator.Start();
                 // The feature animation plays for a fixed time before the popup; cancellation
                 // skips the rest but still resets the panel.
-                await GameTimer.Wait(QuickHitFeatureWaitingTime, cancellationToken: MachineEnvironment.CancellationTokenSource.Token);
+                await GameTimer.Wait(QuickHitFeatureWaitingTime, token: MachineEnvironment.CancellationTokenSource.Token);
                 await ShowPopup(winItem.WinAmount);
             }
             catch (OperationCanceledException)

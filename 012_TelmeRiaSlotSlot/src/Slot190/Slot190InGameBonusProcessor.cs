@@ -164,7 +164,7 @@ namespace TelmeRia.Slot.Slot.Slot190
                 // the JackpotWin message.
                 winAmount = await GetJackpotWinAsync(clickResult);
             }
-            await Monosyne.GameTimer.Wait(_afterWinWaitDuration, cancellationToken: CancelSource.Token);
+            await Monosyne.GameTimer.Wait(_afterWinWaitDuration, token: CancelSource.Token);
             
             // Assumes the play response is a SpinGameResponse; its win type falls back to Win when
             // it cannot be parsed.

@@ -262,7 +262,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                     // through the top of the reel area.
                     var middlePosition = new Vector2D((startPosition.X + endPosition.X) * 0.5f, 0f);
 
-                    await GameTimer.Wait(_drop0Duration, cancellationToken: _cancellationTokenSource.Token);
+                    await GameTimer.Wait(_drop0Duration, token: _cancellationTokenSource.Token);
 
                     token = _cancellationTokenSource.Token;
                     if (token.IsCancellationRequested)
@@ -272,7 +272,7 @@ namespace TelmeRia.Slot.Slot.Slot83
 
                     // The drop_2 timer starts before the flight, so the thrower's pose and the
                     // flight overlap instead of running one after the other.
-                    Task manAnimation = GameTimer.Wait(_drop1Duration, cancellationToken: _cancellationTokenSource.Token);
+                    Task manAnimation = GameTimer.Wait(_drop1Duration, token: _cancellationTokenSource.Token);
                     _reelEngine.StopAnimation(boxEntity, "drop_0");
                     _reelEngine.StartAnimation(boxEntity, "drop_2");
 

@@ -72,7 +72,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Scatter
 
                 await Bonus.ShowAsync();
 
-                await GameTimer.Wait(ShowWheelOfFortuneDelay, cancellationToken: CancellationTokenSource.Token);
+                await GameTimer.Wait(ShowWheelOfFortuneDelay, token: CancellationTokenSource.Token);
 
                 var result = await Bonus.Run(SpinResult);
 

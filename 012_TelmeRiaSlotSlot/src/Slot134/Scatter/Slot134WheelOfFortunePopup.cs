@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Scatter
                 _wheelController.Start(WheelAcceleration, 1);
             }
 
-            await GameTimer.Wait(WheelRotateAdditionalDuration, cancellationToken: _cancelationToken);
+            await GameTimer.Wait(WheelRotateAdditionalDuration, token: _cancelationToken);
 
             // Always returns 0; the server picks the sector, not the client.
             return 0;
@@ -144,7 +144,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Scatter
 
             // Waits for the stop time reported by the controller rather than the requested 3000
             // ms.
-            await GameTimer.Wait(wheelStopperDuration, cancellationToken: _cancelationToken);
+            await GameTimer.Wait(wheelStopperDuration, token: _cancelationToken);
 
             _winSound.PostStateMachineEvent("play");
 

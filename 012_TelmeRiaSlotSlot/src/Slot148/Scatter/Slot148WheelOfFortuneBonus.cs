@@ -84,7 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter
 
             // The wheel keeps spinning for the configured Rotation time, 5000 ms for Slot148,
             // before stopping is requested.
-            await GameTimer.Wait(_parameters.Rotation, cancellationToken: token);
+            await GameTimer.Wait(_parameters.Rotation, token: token);
 
             int sector = response.Choose;
             // Max count 1: the moving system releases it once when the wheel reaches the clean

@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter
                 // A one-second pause lets the scatter result and popup messages take effect before
                 // the wheel appears.
                 await GameTimer.Wait(BeforeStartWheelOfFortuneDelay,
-                    cancellationToken: _cancellationTokenSource.Token);
+                    token: _cancellationTokenSource.Token);
 
                 var progress = await _bonus.Run(SpinResult);
                 MachineEnvironment.ReelEngine.StopAllAnimations();

@@ -305,7 +305,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Jackpot
             // state machine still run.
             try
             {
-                await GameTimer.Wait(JackpotIconsWinAnimationTime, passedCancellationToken: MachineEnvironment.CancellationTokenSource.Token);
+                await GameTimer.Wait(JackpotIconsWinAnimationTime, token: MachineEnvironment.CancellationTokenSource.Token);
                 await ShowPopupAsync(platinumJackpot);
             }
             catch (OperationCanceledException)

@@ -198,7 +198,7 @@ namespace TelmeRia.Slot.Slot.Slot240.Rapids
                 // Small wins still wait the same time, so the animation gets its moment without
                 // the panel.
                 await GameTimer.Wait(RapidPanelAnimationTime,
-                    cancellationToken: MachineEnvironment.CancellationTokenSource.Token);
+                    token: MachineEnvironment.CancellationTokenSource.Token);
             }
         }
 
@@ -252,7 +252,7 @@ namespace TelmeRia.Slot.Slot.Slot240.Rapids
                 }
             }
             return GameTimer.Wait(RapidPanelAnimationTime,
-                cancellationToken: MachineEnvironment.CancellationTokenSource.Token);
+                token: MachineEnvironment.CancellationTokenSource.Token);
         }
         
         private Task ShowRapidPopupAsync(long rapidWin, int rapdisCount)

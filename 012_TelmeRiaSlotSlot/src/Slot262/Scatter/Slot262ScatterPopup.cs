@@ -60,10 +60,10 @@ namespace TelmeRia.Slot.Slot.Slot262.Scatter
                 }
                 
                 await Buttons[SelectedButtonId].PostStateMachineEventAsync("win", _cancellationToken);
-                await GameTimer.Wait(_showUnselectedItemDelay, cancellationToken: _cancellationToken);
+                await GameTimer.Wait(_showUnselectedItemDelay, token: _cancellationToken);
                 // All unselected buttons dim together; the popup waits until every one finishes.
                 await Task.WhenAll(Buttons.Where((v, i) => i != SelectedButtonId).Select(x => x.PostStateMachineEventAsync("dimmed", _cancellationToken)));
-                await GameTimer.Wait(_popupCloseDelay, cancellationToken: _cancellationToken);
+                await GameTimer.Wait(_popupCloseDelay, token: _cancellationToken);
             }
             catch (OperationCanceledException)
             {

@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot273.ScatterGame
                     await Buttons[index].PostStateMachineEventAsync(_config.MysteryId + gameSelected.ScatterInfos[index].Id, _cancellationToken);
                 }
 
-                await GameTimer.Wait(_config.ScatterPopupCloseDelay, cancellationToken: _cancellationToken);
+                await GameTimer.Wait(_config.ScatterPopupCloseDelay, token: _cancellationToken);
             }
             catch (OperationCanceledException) { }
 

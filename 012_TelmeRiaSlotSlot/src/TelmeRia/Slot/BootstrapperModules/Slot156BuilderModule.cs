@@ -79,18 +79,18 @@ namespace TelmeRia.Slot.BootstrapperModules
             // single resolve gets only the last.
             builder.Register(c =>
                     new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(false, 1,
-                        params2: new[] {1, 1, 1, 1, 1},
-                        icons: new[] {12, Slot156Helper.ScatterFreeSpinId}))
+                        maxIconOnReel: new[] {1, 1, 1, 1, 1},
+                        iconsIds: new[] {12, Slot156Helper.ScatterFreeSpinId}))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             builder.Register(c =>
-                    new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(false, 1, icons: new[] {13}))
+                    new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(false, 1, iconsIds: new[] {13}))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             builder.Register(c =>
                     new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(false, 3,
-                        params2: new[] {0, 1, 1, 1, 0},
-                        icons: new[] {1}))
+                        maxIconOnReel: new[] {0, 1, 1, 1, 0},
+                        iconsIds: new[] {1}))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
         }

@@ -81,22 +81,22 @@ namespace TelmeRia.Slot.BootstrapperModules
             // other. A consumer that takes IEnumerable<ILandingAnimator> receives all three, in
             // registration order.
             builder.Register(c =>
-                new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(anticipateFirstIcons: false, iconIds: Slot180Constants.RandomFeatureLandingIcons.ToArray())
+                new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(playLandingAfterStopPressed: false, iconsIds: Slot180Constants.RandomFeatureLandingIcons.ToArray())
             ).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.Register(c =>
-                new BaseSingleLandingAnimationComponent<Slot180WildLandingAnimator>(anticipateFirstIcons: false, iconIds: (int)ExpandingWildIcons.ExpandingWild1)
+                new BaseSingleLandingAnimationComponent<Slot180WildLandingAnimator>(playLandingAfterStopPressed: false, iconsIds: (int)ExpandingWildIcons.ExpandingWild1)
             ).As<ILandingAnimator>().InstancePerLifetimeScope();
             // The scatter pattern has one entry per reel, five in all: the middle three reels are
             // 1 and the outer two are 0. With requiredFirstIcons at 3, scatters must land on those
             // three reels.
             builder.Register(c =>
                 new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(
-                    anticipateFirstIcons: false,
-                    requiredFirstIcons: 3,
-                    scatterPattern: new[] {
+                    playLandingAfterStopPressed: false,
+                    minIconsToWin: 3,
+                    maxIconOnReel: new[] {
                         0, 1, 1, 1, 0
                     },
-                    scatterIcons: c.Resolve<IGraphicsSlotParams>().ScatterIcons.Select(i => i.IconIndex).ToArray()
+                    iconsIds: c.Resolve<IGraphicsSlotParams>().ScatterIcons.Select(i => i.IconIndex).ToArray()
                 )
             ).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.Register(c => new Slot180LandedIconComponent(
@@ -110,9 +110,9 @@ namespace TelmeRia.Slot.BootstrapperModules
                 new[] { "anticipation" })
             ).InstancePerLifetimeScope();
             builder.Register(c => new Slot137SoundComponent(
-                _pAppearSoundTag: "free_spins_bg",
-                _pAppearSoundTagSecond: "free_spins_bg",
-                _pMiscSoundTag: "free_spins_bg"
+                freeSpinSoundName: "free_spins_bg",
+                autoSpinSoundName: "free_spins_bg",
+                respinSoundName: "free_spins_bg"
             )).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot180RespinComponent>().InstancePerLifetimeScope();

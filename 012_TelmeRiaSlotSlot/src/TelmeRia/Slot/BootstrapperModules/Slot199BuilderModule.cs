@@ -250,8 +250,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                                 c.Resolve<Slot199Config>().Regular.ScatterIconId
                             })
                         .ToList(),
-                        componentPrefix: "anim",
-                        animationsExceptions: new[] {"anticipation"}))
+                        repeatedAnimName: "anim",
+                        additionalAnimations: new[] {"anticipation"}))
                 .InstancePerLifetimeScope();
             // First landing animator: scatter only, table spans five entries (0,1,1,1,0) with
             // decreaseBy 3 and excludeIconFunction off. Both animators register as

@@ -122,7 +122,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // Resolve<ILandingAnimator> returns only the last registration.
             builder.Register(
                     c => new BaseLandingAnimationComponent<Slot142ScatterLandingAnimator>(
-                        TypeExtensions.GetArray(0), reverse: false, new[] {1}))
+                        TypeExtensions.GetArray(0), playLandingAfterStopPressed: false, new[] {1}))
                 .As<ILandingAnimator>().InstancePerLifetimeScope();;
             
             // The reel flags enable only the first and last reels, and icon 20 is animated, with 2

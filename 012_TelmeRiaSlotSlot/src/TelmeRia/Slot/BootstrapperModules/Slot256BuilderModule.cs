@@ -127,7 +127,6 @@ using TelmeRia.Slot.Actions.Lines.Animations.SlotCommon.PopupActionProviders;
 using Monosyne.Content.Services;
 using Slots.Common.StagesBase.Template;
 using Slots.Common.UI.Footer.TotalWinWithoutLines;
-using IGameContext = TelmeRia.Core.BaseGame.GameStateMachine.IGameContext;
 #region
 
 
@@ -368,19 +367,19 @@ namespace TelmeRia.Slot.BootstrapperModules
             // config has no entry for that type. autoStart is false, so something else has to
             // start them.
             builder.Register(c =>
-                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(autoStart: false,
+                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(playLandingAfterStopPressed: false,
                         c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Multiplier].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             
             builder.Register(c =>
-                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(autoStart: false,
+                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(playLandingAfterStopPressed: false,
                         c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.JackpotWheel].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             
             builder.Register(c =>
-                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(autoStart: false,
+                    new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(playLandingAfterStopPressed: false,
                         c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.WildMultiplier].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();

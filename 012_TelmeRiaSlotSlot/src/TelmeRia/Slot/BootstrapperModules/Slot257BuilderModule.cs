@@ -54,8 +54,8 @@ public class Slot257BuilderModule : MultiEngineComponentsBuilderModule
         // blocked while this landing animation plays.
         builder.Register(c => new BaseLandingAnimationComponent<Slot142ScatterLandingAnimator>(
                 0.GetArray(),
-                animateReelsUnblocked: false,
-                slowdownReelsIndexes: new []{1})) 
+                playLandingAfterStopPressed: false,
+                iconsIds: new []{1})) 
             .As<ILandingAnimator>()
             .InstancePerLifetimeScope();
         

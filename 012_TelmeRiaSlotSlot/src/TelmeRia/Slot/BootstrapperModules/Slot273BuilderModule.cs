@@ -185,9 +185,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             // a single resolve gets only the last one registered.
             builder.Register(c => new Slot273ParametricSingleLandingAnimationComponent(
                 c.Resolve<IMultiReelEngine>(),
-                useCallback: false,
-                iconId: 3,
-                reelIndexes: new int[] { 1, 1, 1, 1, 1 },
+                playLandingAfterStopPressed: false,
+                minIconsToWin: 3,
+                maxIconOnReel: new int[] { 1, 1, 1, 1, 1 },
                 c.Resolve<Slot273FreeSpinsConfig>().LandingIcons.ToArray()))
             .As<ILandingAnimator>()
             .InstancePerLifetimeScope();
@@ -198,9 +198,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new Slot273ParametricLandingAnimationComponent(
                 c.Resolve<IMultiReelEngine>(),
                 c.Resolve<Slot273FreeSpinsConfig>().ReelEngineIndexes,
-                useCallback: false,
-                iconId: 3,
-                reelIndexes: new int[] { 1, 1, 1, 1, 1 },
+                playLandingAfterStopPressed: false,
+                minIconsToWin: 3,
+                maxIconOnReel: new int[] { 1, 1, 1, 1, 1 },
                 c.Resolve<Slot273FreeSpinsConfig>().LandingIcons.ToArray()))
             .As<ILandingAnimator>()
             .InstancePerLifetimeScope();
@@ -211,8 +211,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .Register(c => new Slot273WildSingleLandingAnimationComponent(
                     c.Resolve<IMultiReelEngine>(),
                     c.Resolve<FeatureBetFeatureManager>(),
-                    useCallback: false,
-                    iconId: new[] { 2 }))
+                    playLandingAfterStopPressed: false,
+                    iconsIds: new[] { 2 }))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
 
@@ -223,8 +223,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                     c.Resolve<FeatureBetFeatureManager>(),
                     c.Resolve<IMultiReelEngine>(),
                     c.Resolve<Slot273FreeSpinsConfig>().ReelEngineIndexes,
-                    useCallback: false,
-                    iconId: new[] { 2 }))
+                    playLandingAfterStopPressed: false,
+                    iconsIds: new[] { 2 }))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
 
@@ -233,7 +233,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder
                 .Register(c => new LandedIconComponent(
                     c.Resolve<Slot273FreeSpinsConfig>().LandingIcons,
-                    animName: "anim",
+                    repeatedAnimName: "anim",
                     additionalAnimations: new[] { "anticipation" }))
                 .InstancePerLifetimeScope();
 
