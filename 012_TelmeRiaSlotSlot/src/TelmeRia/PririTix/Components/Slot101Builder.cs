@@ -18,6 +18,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.OutOfcoins;
+using ExtraWinsComponents = TelmeRia.Slot.ExtraWinsComponents;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -6,6 +6,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot113;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
+using Footer = TelmeRia.Slot.Footer;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -1,6 +1,9 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -31,8 +34,8 @@ namespace TelmeRia.PririTix.Components
 	    	// Each insert anchors on the component inserted just before it, so the chain keeps a
 	    	// fixed order starting after ScaleComponent. Reordering the calls would break an
 	    	// anchor that is not yet in the list.
-	    	Bootstrapper.InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
-				.InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, Components.LandingAnimator.LandedIconComponent>()
+	    	Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+				.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
 				.InsertAfter<SlotCommon.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
 				.InsertAfter<Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()

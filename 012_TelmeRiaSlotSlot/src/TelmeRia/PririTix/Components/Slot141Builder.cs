@@ -1,6 +1,9 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -42,8 +45,8 @@ namespace TelmeRia.PririTix.Components
     	    // switcher and jackpot parts listed later.
     	    Bootstrapper
     	        .InsertAfter<SlotCommon.TotalWinAnimationComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
-    	        .AddComponent<Components.LandingAnimator.LandedIconComponent>()
-    	        .AddComponent<Components.LandingAnimator.CompositeLandingAnimatorComponent>()
+    	        .AddComponent<Slot.Components.LandingAnimator.LandedIconComponent>()
+    	        .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
     	        .AddComponent<SlotCommon.RandomSlotSoundsComponent>()
     	        .AddComponent<Shared.Slot.Components.Sounds.CustomAnticipatorsReelSoundModelComponent>()
                 .AddComponent<Slot.Slot113.Slot113AnticipatorIconComponent>()

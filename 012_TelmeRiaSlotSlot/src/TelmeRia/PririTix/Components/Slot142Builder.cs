@@ -1,6 +1,10 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using ExtraWinsComponents = TelmeRia.Slot.ExtraWinsComponents;
+using MultiEngine = TelmeRia.Slot.MultiEngine;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -28,8 +32,8 @@ namespace TelmeRia.PririTix.Components
                 .RemoveComponent<EnvironmentComponents.CommonWildActivatorComponent>();
 
             Bootstrapper
-                .AddComponent<Components.LandingAnimator.LandedIconComponent>()
-                .AddComponent<Components.LandingAnimator.CompositeLandingAnimatorComponent>()
+                .AddComponent<Slot.Components.LandingAnimator.LandedIconComponent>()
+                .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
                 .AddComponent<Slot.Slot142.RandomWild.Slot142RandomWildComponent>()
                 .AddComponent<ExtraWinsComponents.CustomExtraWinComponent>()
                 .AddComponent<SlotCommon.StartSlotPopupComponent>()

@@ -1,6 +1,11 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using Actions = TelmeRia.Slot.Actions;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using MultiEngine = TelmeRia.Slot.MultiEngine;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -22,13 +27,13 @@ namespace TelmeRia.PririTix.Components
 
     		  Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>();
 
-			    Bootstrapper.InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>();
+			    Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>();
 			
-		      Bootstrapper.InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, Components.LandingAnimator.LandedIconComponent>();
+		      Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>();
 			
 		      // The common wild activator is kept rather than removed, and is moved to run after
 		      // the landing animators inserted just above.
-		      Bootstrapper.MoveAfter<EnvironmentComponents.CommonWildActivatorComponent, Components.LandingAnimator.CompositeLandingAnimatorComponent>();
+		      Bootstrapper.MoveAfter<EnvironmentComponents.CommonWildActivatorComponent, Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>();
 			
 		      // This chain runs in sequence from the reels touch area. The last two inserts
 		      // instead sit next to the scatter and free spin animation components.

@@ -1,6 +1,9 @@
 using TelmeRia.Shared.PririTix.Components;
 using Autofac;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -27,8 +30,8 @@ namespace TelmeRia.PririTix.Components
             // Landing animators follow ScaleComponent, and the upper draw order follows the popup
             // sender. The rest is one ordered chain after the reels touch area, each step anchored
             // on the one before it, so moving or dropping a link breaks the ones after it.
-            Bootstrapper.InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
-                .InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, Components.LandingAnimator.LandedIconComponent>()
+            Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+                .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
                 .InsertAfter<Shared.Slot.Components.DrawOrder.UpperOrderedIconsDrawOrderComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
                 .InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
                 .InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.TotalWinAnimationComponent>()

@@ -1,6 +1,9 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -26,16 +29,16 @@ namespace TelmeRia.PririTix.Components
         	// LandedIconComponent, inserted second, ends up ahead of the composite animator.
         	Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>()
         	    .InsertBefore<Slot.Slot146.Slot146RandomMultiplierComponent, Footer.FooterComponent>()
-                .InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, ScaleComponent>()
-		        .InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+                .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, ScaleComponent>()
+		        .InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
                 .AddComponent<Slot.Slot146.ExpandableReel.ExpandableReelScaleBgComponent>()
                 .AddComponent<Slot.Slot135.ReferenceAnimation.ReferenceFlyingAnimationComponent>()
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()
         	    .AddComponent<SlotCommon.AlternativeAutoSpinsSoundComponent>()
 	            .AddComponent<SlotCommon.WelcomeSoundComponent>()
 	            .AddComponent<SlotCommon.RandomSlotSoundsComponent>()
-	            .AddComponent<Components.ReelsEffects.ShakeEffectBackgroundComponent>()
-                .MoveAnimationsAfter<Components.ReelsEffects.ShakeEffectBackgroundComponent>();
+	            .AddComponent<Slot.Components.ReelsEffects.ShakeEffectBackgroundComponent>()
+                .MoveAnimationsAfter<Slot.Components.ReelsEffects.ShakeEffectBackgroundComponent>();
     	}
     }
 }

@@ -1,6 +1,10 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using MultiEngine = TelmeRia.Slot.MultiEngine;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -40,7 +44,7 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()
                 .AddComponent<MultiEngine.MultiEngineIconsDrawOrderComponent>()
                 .AddComponent<SlotCommon.StartSlotPopupComponent>()
-                .AddComponent<Components.LandingAnimator.CompositeLandingAnimatorComponent>()
+                .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
                 .AddComponent<Slot.Slot147.Slot147SoundComponent>()
                 .AddComponent<Shared.Slot.Components.InfoTooltip.InfoTooltipComponent>()
                 .AddComponent<SlotCommon.AdditionalFreeSpinsBgComponent>()

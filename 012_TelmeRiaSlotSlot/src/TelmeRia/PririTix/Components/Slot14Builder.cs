@@ -9,6 +9,7 @@ using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {

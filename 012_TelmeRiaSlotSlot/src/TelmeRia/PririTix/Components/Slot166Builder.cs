@@ -13,6 +13,7 @@ using TelmeRia.Slot.Components.ReferenceAnimation;
 using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Slot.SlotCommon;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;

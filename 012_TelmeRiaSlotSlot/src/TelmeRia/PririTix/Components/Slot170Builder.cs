@@ -19,6 +19,7 @@ using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Components.ReferenceAnimation;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot166;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;

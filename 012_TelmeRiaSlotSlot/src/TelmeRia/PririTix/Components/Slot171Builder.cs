@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot129;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;

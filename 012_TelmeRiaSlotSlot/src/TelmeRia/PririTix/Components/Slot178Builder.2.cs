@@ -50,6 +50,8 @@ using TelmeRia.Slot.Slot.Slot189;
 using TelmeRia.Slot.Slot.Slot189.Progressive;
 using TelmeRia.Slot.Slot.Slot189.ScatterGame;
 using TelmeRia.Slot.SlotCommon;
+using ExtraWinsComponents = TelmeRia.Slot.ExtraWinsComponents;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -12,6 +12,7 @@ using TelmeRia.Slot.Slot.Slot203.Progressive;
 using TelmeRia.Slot.Slot.Slot203.ScatterGame;
 using TelmeRia.Slot.Slot.Slot234.Progressive;
 using TelmeRia.Slot.SlotCommon;
+using Actions = TelmeRia.Slot.Actions;
 
 namespace TelmeRia.PririTix.Components
 {

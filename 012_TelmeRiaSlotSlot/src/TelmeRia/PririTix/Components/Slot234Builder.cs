@@ -1,5 +1,6 @@
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Slot.Slot141;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;
 using TelmeRia.Shared.Popups.MegaWin.StateMachine;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Slot.Slot285.Sticky;
+using Common = ZALVETIA.Common;
 
 namespace TelmeRia.PririTix.Components
 {

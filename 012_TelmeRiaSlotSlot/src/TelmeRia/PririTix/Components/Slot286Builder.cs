@@ -14,6 +14,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot237.Progress.Component;
 using TelmeRia.Slot.Slot.Slot286.Jackpot;
+using Common = ZALVETIA.Common;
 
 namespace TelmeRia.PririTix.Components
 {

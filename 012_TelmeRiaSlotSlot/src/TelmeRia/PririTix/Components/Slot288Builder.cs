@@ -23,6 +23,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Shared.Popups.MegaWin.StateMachine;
 using TelmeRia.Shared.Popups.Paytable;
+using Common = ZALVETIA.Common;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -2,6 +2,9 @@ namespace TelmeRia.PririTix.Components
 {
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Slot.Slot67;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot67 by editing the common list the base class produces.

@@ -2,6 +2,9 @@ namespace TelmeRia.PririTix.Components
 {
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Slot.Slot73;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot73 on top of the common list.

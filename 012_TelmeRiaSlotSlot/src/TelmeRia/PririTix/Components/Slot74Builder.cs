@@ -3,6 +3,9 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Components.StartSlot;
     using TelmeRia.Slot.Slot.Slot74;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using ExtraWinsComponents = TelmeRia.Slot.ExtraWinsComponents;
+    using Footer = TelmeRia.Slot.Footer;
 
     /// <summary>
     /// Builds the component list for Slot74 on top of the common list.

@@ -3,6 +3,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Slot.Slot78;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot78 on top of the common game state machine list.

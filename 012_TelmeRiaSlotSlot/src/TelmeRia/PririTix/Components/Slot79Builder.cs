@@ -4,6 +4,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Slot.Slot79;
     using TelmeRia.Slot.NoWinLineTooltips;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot79 on top of the common game state machine list.

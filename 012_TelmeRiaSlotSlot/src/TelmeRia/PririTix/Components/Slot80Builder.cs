@@ -5,6 +5,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Components.StartSlot;
     using TelmeRia.Slot.Slot.Slot80;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
 
     /// <summary>
     /// Builds the component list for Slot80 on top of the common game state machine list.

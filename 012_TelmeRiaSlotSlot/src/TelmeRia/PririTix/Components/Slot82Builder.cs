@@ -3,6 +3,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Components.StartSlot;
     using TelmeRia.Slot.Slot.Slot82;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
 
     /// <summary>
     /// A generic version so that a subclass can supply a module derived from Slot82BuilderModule; T

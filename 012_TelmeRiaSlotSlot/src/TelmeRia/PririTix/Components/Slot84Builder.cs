@@ -4,6 +4,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Components;
     using TelmeRia.Slot.Slot.Slot57;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot84 on top of the common list, using the simple multiplier

@@ -3,6 +3,7 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Components.StartSlot;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 
     /// <summary>
     /// Builds the component list for Slot87: the shared wild activator is removed and the V3 start

@@ -3,6 +3,9 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Slot.Slot77;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot89 with the same Jekylls Jackpot components as Slot77,

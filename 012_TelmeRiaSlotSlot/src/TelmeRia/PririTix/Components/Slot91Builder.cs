@@ -4,6 +4,8 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Components.StartSlot;
     using TelmeRia.Slot.Slot.Slot91;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot91 by adding its own wild, start animation, draw order and

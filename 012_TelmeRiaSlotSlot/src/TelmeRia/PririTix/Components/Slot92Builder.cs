@@ -5,6 +5,9 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Slot.Slot92;
     using TelmeRia.Slot.Slot.Slot92.Wilds;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot92 on top of the common game state machine list.

@@ -4,6 +4,9 @@ namespace TelmeRia.PririTix.Components
     using TelmeRia.Slot.Components;
     using TelmeRia.Slot.Slot.Slot93;
     using TelmeRia.Shared.PririTix.Components;
+    using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+    using Footer = TelmeRia.Slot.Footer;
+    using SlotCommon = TelmeRia.Slot.SlotCommon;
 
     /// <summary>
     /// Builds the component list for Slot93 on top of the common game state machine list.
