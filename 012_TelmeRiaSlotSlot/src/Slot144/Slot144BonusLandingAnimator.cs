@@ -8,7 +8,6 @@ using ReelsEngine.V2ToV3Migration;
 using System;
 using System.Collections.Generic;
 using static TelmeRia.Slot.Components.Sound_v7.SoundServiceInterface;
-using ICoreAssets = TelmeRia.Core.Assets.IGameAssets;
 
 namespace TelmeRia.Slot.Slot.Slot144
 {

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot190
     using TelmeRia.Core;
     using TelmeRia.Core.BaseGame.GameStateMachine.States;
     using TelmeRia.Core.ReelNetAPI;
-    using TelmeRia.Core.ReSpins.GameStateMachine;
     using TelmeRia.Shared.Slot.Components.LockItLink.Events;
     using TelmeRia.Slot.Components;
     using TelmeRia.Slot.Components.LockItLink;

@@ -13,8 +13,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Minigame.MinigameEngine;
-using TelmeRia.Minigame.MinigameEngine.Animation;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Popups.MegaWin.StateMachine;
 using TelmeRia.Shared.Popups.Paytable;
@@ -57,10 +55,7 @@ using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.RespinsLogics.Wilds;
 using TelmeRia.Slot.WinBlockState;
 using Monosyne.Fsm;
-using ReelsEngine.TelmeRia.Minigame;
-using ReelsEngine.TelmeRia.Minigame.Animation;
 using Slots.Common;
-using PersistStateSlot = TelmeRia.Core.Data.PersistStates.PersistState;
 using ReelsComponents = TelmeRia.Slot.Components;
 
 #endregion

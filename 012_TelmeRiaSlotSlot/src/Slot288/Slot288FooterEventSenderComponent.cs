@@ -1,5 +1,5 @@
 using TelmeRia.Core;
-using TelmeRia.Core.BaseGame.GameStateMachine;
+using GameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;

@@ -11,7 +11,7 @@ using Monosyne.Actions.Interval;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using static TelmeRia.Core.BaseGame.GameStateMachine.StateMachineExtensions;
+using static TelmeRia.Slot.StateMachineExtensions;
 using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
 
 

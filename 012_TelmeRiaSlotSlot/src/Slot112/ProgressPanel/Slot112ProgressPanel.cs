@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Events;
-using TelmeRia.Core.Game;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common;

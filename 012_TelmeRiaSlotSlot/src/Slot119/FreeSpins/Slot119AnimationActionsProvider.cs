@@ -1,11 +1,9 @@
 using System;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Engine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Utils;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -9,7 +9,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot184.Events;
-using TelmeRia.Slot.Utils;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -15,7 +15,6 @@ using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.Utils;
 
-using WinLine = TelmeRia.Core.ReelNetAPI.WinLine;
 
 namespace TelmeRia.Slot.Slot.Slot190.InGameBonus
 {

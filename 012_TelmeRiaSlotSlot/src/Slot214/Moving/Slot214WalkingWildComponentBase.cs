@@ -13,7 +13,6 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using Monosyne;
-using Slot = TelmeRia.Core.ReelNetAPI.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot214.Moving
 {

@@ -9,7 +9,6 @@ using TelmeRia.Slot.Slot.Slot252.Messages.Filters;
 using Monosyne.Actions.Interval;
 using Monosyne.Actions.Interval.Composites;
 using Monosyne.Actions.Nodes;
-using StandardResponse = TelmeRia.Core.StandardResponse;
 
 
 namespace TelmeRia.Slot.Slot.Slot252.Animations

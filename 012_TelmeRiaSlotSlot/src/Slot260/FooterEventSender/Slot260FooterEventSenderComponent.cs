@@ -1,4 +1,4 @@
-using TelmeRia.Core.BaseGame.GameStateMachine;
+using GameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotEventSenders;

@@ -5,7 +5,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine.Args;
-using TelmeRia.Core.BaseGame.GenericStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.StateMachine.Args;
 using TelmeRia.Core.BaseGame.StateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;

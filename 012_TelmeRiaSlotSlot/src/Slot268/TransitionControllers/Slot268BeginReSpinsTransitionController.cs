@@ -1,6 +1,6 @@
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.GenericStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotEventSenders;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.GenericStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Footer;

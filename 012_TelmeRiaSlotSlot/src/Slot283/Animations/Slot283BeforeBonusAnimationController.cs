@@ -9,7 +9,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot283.Bonus;
 using TelmeRia.Slot.Slot.Slot283.IconRemover;
-using TelmeRia.Slot.Utils;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -8,7 +8,7 @@ using TelmeRia.Core.BaseGame.Configuration;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
-using TelmeRia.Core.BaseGame.GenericStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.Resource;
 using TelmeRia.Core.BaseGame.SpinVisuals;
 using TelmeRia.Core.Conditions;

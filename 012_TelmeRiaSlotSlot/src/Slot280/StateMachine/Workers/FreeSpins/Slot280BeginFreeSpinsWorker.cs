@@ -20,7 +20,7 @@ using Slots.Common.BlockingAction;
 using Slots.Common.Helpers;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Actions.WinValueCounter;
-using static TelmeRia.Core.EventArgs.FreeSpins.BaseFreeSpinGameEvent;
+using static TelmeRia.Core.EventArgs.FreeSpins.Base;
 using System;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;

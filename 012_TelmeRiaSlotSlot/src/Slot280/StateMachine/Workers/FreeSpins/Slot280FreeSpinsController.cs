@@ -32,7 +32,7 @@ using System.Threading.Tasks;
 using XLog;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot280.StateMachine.Workers;
-using static TelmeRia.Core.EventArgs.FreeSpins.BaseFreeSpinGameEvent;
+using static TelmeRia.Core.EventArgs.FreeSpins.Base;
 
 namespace TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.FreeSpins
 {

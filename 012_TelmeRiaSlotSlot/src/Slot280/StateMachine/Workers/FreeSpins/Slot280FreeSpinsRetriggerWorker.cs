@@ -26,7 +26,7 @@ using Slots.Common.Helpers;
 using XLog;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using static TelmeRia.Core.EventArgs.FreeSpins.BaseFreeSpinGameEvent;
+using static TelmeRia.Core.EventArgs.FreeSpins.Base;
 using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.FreeSpins
