@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Actions.Interval;
-using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Actions.Lines.Animations
 {
@@ -14,10 +11,8 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
     /// made from idle, the reel stops when the answer comes, and the win lines after the stop
     /// (the auto-spin variant while auto spins run).
     /// </summary>
-    public class RegularSpinAnimationComponent : SlotComponent
+    public class RegularSpinAnimationComponent : BaseSpinAnimationComponent
     {
-        protected const string LineAnimationName = "repeated";
-
         protected List<int> _wildsIconsIndexes;
         protected List<int> _bonusIconsIndexes;
         protected List<int> _scatterIconsIndexes;
@@ -36,32 +31,11 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
                 : CreateLineAnimation(response, GetRegularSoundModel()));
         }
 
-        protected virtual ISpinConfig GetRegularSpinConfig()
-        {
-            return MachineEnvironment.GameConfig.RegularSpinConfig;
-        }
-
-        protected virtual IReelSoundModel GetRegularSoundModel()
-        {
-            return MachineEnvironment.RegularSpinSoundModel;
-        }
-
         protected virtual AbstractIntervalAction CreateStartSpinAnimation()
         {
             return new StartSpinAction(MachineEnvironment.ReelEngine, MachineEnvironment.AnticipatorActivator?.FirstOrDefault(),
                                        MachineEnvironment.GameConfig.AnticipationConfig, MachineEnvironment.LineRenderObject,
                                        GetRegularSoundModel().GetStartSpinSound(), GetRegularSpinConfig());
-        }
-
-        protected virtual AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
-        {
-            return CreateSlotStopAction(response, GetRegularSpinConfig(), GetRegularSoundModel());
-        }
-
-        protected virtual AbstractIntervalAction CreateSlotStopAction(SpinResponse response, ISpinConfig spinConfig, IReelSoundModel soundModel)
-        {
-            return new SlotStopAction(MachineEnvironment.ReelEngine, response.ViewReels, spinConfig, MachineEnvironment.GameConfig.AnticipationConfig,
-                                      soundModel, MachineEnvironment.AnticipatorActivator?.FirstOrDefault());
         }
 
         protected virtual AbstractIntervalAction CreateLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
