@@ -131,7 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         {
             if (_multiplierObject != null)
             {
-                AnimationHolder.RemoveChild(_multiplierObject, removeMode: ComponentRemoveMode.ByReparent);
+                AnimationHolder.RemoveChild(_multiplierObject, mode: ComponentRemoveMode.ByReparent);
                 _multiplierObject = null;
             }
 
@@ -142,7 +142,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         {
             if (_flyObject != null)
             {
-                _footer.Footer.SlotFooter.RootComponent.RemoveChild(_flyObject, removeMode: ComponentRemoveMode.ByReparent);
+                _footer.Footer.SlotFooter.RootComponent.RemoveChild(_flyObject, mode: ComponentRemoveMode.ByReparent);
                 _flyObject = null;
             }
         }

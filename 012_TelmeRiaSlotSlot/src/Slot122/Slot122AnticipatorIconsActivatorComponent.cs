@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot122
                 var iconModel = _environment.MultiIconModels[i];
                 for (int j = 0; j < _iconsIndexes[i].Count; j++)
                 {
-                    var icon = iconModel.Icon(_iconsIndexes[i][j], isAnimated: true);
+                    var icon = iconModel.Icon(_iconsIndexes[i][j], animated: true);
 
                     if (icon != null)
                     {

@@ -46,8 +46,8 @@ namespace TelmeRia.Slot.Slot.Slot122
             {
                 for (int j = 0; j < _cashIcons.Count; j++)
                 {
-                    var icon = _iconModels[i].Icon(_cashIcons[j], isAnimated: false);
-                    var iconAnimated = _iconModels[i].Icon(_cashIcons[j], isAnimated: true);
+                    var icon = _iconModels[i].Icon(_cashIcons[j], animated: false);
+                    var iconAnimated = _iconModels[i].Icon(_cashIcons[j], animated: true);
                     // The first engine that has both static and animated icons wins; duplicate
                     // icon indices are skipped.
                     if (icon != null && iconAnimated != null && !_icons.ContainsKey(_cashIcons[j]))

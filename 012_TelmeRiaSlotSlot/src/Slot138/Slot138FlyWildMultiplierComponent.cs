@@ -16,6 +16,7 @@ using Monosyne.Core;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Tools;
+using JetBrains.Annotations;
 using ReelsEngine.V2ToV3Migration;
 using Vector2D = Monosyne.Vector2D;
 

@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Utils.Monosyne.Components.SceneGraph;
 using Slots.Common.SlotUi.Footer;
 using Monosyne.Components;
+using JetBrains.Annotations;
 
 namespace TelmeRia.Slot.Slot.Slot138
 {

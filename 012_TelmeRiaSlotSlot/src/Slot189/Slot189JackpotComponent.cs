@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot189
             // without a jump.
             JackpotItems.ForEach(x => x.PrevValue = x.CurValue);
             InitialFreeSpinsCount = count;
-            StartJackpotsAnimations(syncWithCurrentValue: true);
+            StartJackpotsAnimations(doNotCount: true);
         }
 
         protected override bool IsNeedToStopCounters(SpinResponse current)

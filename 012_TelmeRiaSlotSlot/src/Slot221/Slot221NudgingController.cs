@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot221
         
         public async Task NudgeReelAsync(int reel, int offset, IList<int> winTape, Vector2D velocity, CancellationToken token = default)
         {
-            var animation = await _uiControlFactory.CreateAndInitializeAsync<Slot221NudgingAnimation>(cancellationToken:token);
+            var animation = await _uiControlFactory.CreateAndInitializeAsync<Slot221NudgingAnimation>(token:token);
             _nudgingHolder.AddChild(animation);
 
             // One symbol width per reel, so the animation sits over the reel being nudged.

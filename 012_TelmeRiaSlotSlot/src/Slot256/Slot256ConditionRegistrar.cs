@@ -33,8 +33,8 @@ namespace TelmeRia.Slot.Slot.Slot256
             // A spin counts as regular only when it is neither a free spin nor the spin that
             // starts free spins; the composite is built with mode true and then inverted.
             ICondition isRegularSpinsCondition = new CompositeCondition(
-                mode: true,
-                conditions: new []
+                any: true,
+                innerConditions: new []
                 {
                     isFreeSpinsCondition,
                     isFreeSpinsStartCondition
@@ -44,47 +44,47 @@ namespace TelmeRia.Slot.Slot.Slot256
             // True when any progressive state in the current response is filled, meaning at least
             // one jackpot was won on this spin.
             provider.RegisterCondition(
-                id: "IsAnyJackpot",
+                key: "IsAnyJackpot",
                 condition: new ResponseFuncCondition<SpinResponse>((current, _) =>
                     current.GetProgressiveStates().Any(i => i.IsFilled())));
 
             provider.RegisterCondition(
-                id: "JackpotUpdate",
+                key: "JackpotUpdate",
                 condition: new ValueCondition<SpinResponse, int>(true));
 
             provider.RegisterCondition(
-                id: "JackpotWin",
+                key: "JackpotWin",
                 condition: new FuncCondition<ProgressiveState>(state =>
                     state.IsFilled()));
 
             provider.RegisterCondition(
-                id: "IsFreeSpins",
+                key: "IsFreeSpins",
                 condition: isFreeSpinsCondition);
 
             provider.RegisterCondition(
-                id: "IsRegularSpins",
+                key: "IsRegularSpins",
                 condition: isRegularSpinsCondition);
 
             // On game start this reads the start-game response, so a session resumed with free
             // spins left is treated as being inside free spins.
             provider.RegisterCondition(
-                id: "OnStartCondition",
+                key: "OnStartCondition",
                 condition: new FuncCondition(() => _startGameResponseProvider.Response.SpinResponse.FreeSpins.Count > 0));
 
             // Satisfied only when the spin wins more than the total feature bet value, so the
             // sound does not play on wins at or below the stake.
             provider.RegisterCondition(
-                id: "RandomSoundPlay",
+                key: "RandomSoundPlay",
                 condition: new FuncCondition<SpinResponse>(r => _betManager.TotalFeatureValue < r.WinAmount));
 
             provider.RegisterCondition(
-                id: "IsFreeSpinsEnd",
+                key: "IsFreeSpinsEnd",
                 condition: new IsFreeSpinsEnd<SpinResponse>());
 
             // Reads the dynamic icons that Slot256ResponseModifier adds under the DYNAMIC_ICON
             // feature; with no such feature present this is false.
             provider.RegisterCondition(
-                id: "IsSpecialWildsReceived",
+                key: "IsSpecialWildsReceived",
                 condition: new ResponseFuncCondition<SpinResponse>((c, _) =>
                     c.GetDynamicIconIndexes().Any()).WrapWithProvider(_responseProvider));
         }

@@ -312,7 +312,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Animations
 
         protected Task RetriggerRespins(int count)
         {
-            return ActionLauncher.StartActionAsync(CounterPanel.GetManualUpdateAction(count, allowNextTransition: true));
+            return ActionLauncher.StartActionAsync(CounterPanel.GetManualUpdateAction(count, playSound: true));
         }
 
         protected virtual AbstractIntervalAction GetRespinsFinalAnimation()

@@ -11,6 +11,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common.Machines;
+using JetBrains.Annotations;
 
 namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 {

@@ -30,6 +30,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Utils;
+using JetBrains.Annotations;
 using SoundEvents = TelmeRia.Slot.Events.SoundEvents;
 
 namespace TelmeRia.Slot.Slot.Slot179.Progressive

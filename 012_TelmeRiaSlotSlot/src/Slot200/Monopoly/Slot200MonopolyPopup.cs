@@ -130,7 +130,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
                         // Example: multiplier 2 with total feature value 500 shows 1000 in
                         // shortened form.
                         coins = messages[i].PrizeValue * _machineEnvironment.BetManager.TotalFeatureValue;
-                        SetPrizeValue(i, coins.ToShortenedString(digitsAfterComma: 3, decimalDigits: 1));
+                        SetPrizeValue(i, coins.ToShortenedString(precision: 3, decimals: 1));
                         break;
                     case "QUEST":
                         // Single throws if no quest, or more than one, matches the id carried in

@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot212.Animations
                 MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[engineIndex]),
                 _gameConfigs[engineIndex].AnticipationConfig,
                 GetRegularSoundModel(),
-                ((BaseGame.GameEnvironment)MachineEnvironment).AnticipatorActivator[engineIndex],
+                ((Core.BaseGame.GameEnvironment)MachineEnvironment).AnticipatorActivator[engineIndex],
                 _landingAnimators,
                 _isUseAnticipation,
                 null);

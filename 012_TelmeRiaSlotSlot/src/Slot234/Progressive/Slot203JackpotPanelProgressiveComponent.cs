@@ -380,7 +380,7 @@ namespace TelmeRia.Slot.Slot.Slot234.Progressive
 
         private Task ShowBonusJackpotPopupAsync(double jackpot)
         {
-            return _machineOpenPopupManager.OpenPopupAsync<InnerJackpotPopupController<InnerJackpotPopupWithSkipV3>, double, Unit>(jackpot, _stageHolder.CurrentStage.StageCancellationToken, BlockingActionCommandType.JumpContinue, closeCurrentPopup: true);
+            return _machineOpenPopupManager.OpenPopupAsync<InnerJackpotPopupController<InnerJackpotPopupWithSkipV3>, double, Unit>(jackpot, _stageHolder.CurrentStage.StageCancellationToken, BlockingActionCommandType.JumpContinue, isUnique: true);
         }
 
         private void DisableControls()

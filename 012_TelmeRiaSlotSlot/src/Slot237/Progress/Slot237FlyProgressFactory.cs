@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using System.Threading;
     using System.Threading.Tasks;
-    using BaseGame;
+    using Core.BaseGame;
     using Core;
     using Monosyne;
     using Monosyne.Models;

@@ -1,5 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot237.Progress {
-    using BaseGame;
+    using Core.BaseGame;
     using Monosyne;
     using Resources;
     using Scene;

@@ -2,7 +2,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using Slot237.Progress.Accumulator;
     using Slot237.Progress.Data;
     using Shared.Slot.Components.ProgressAccumulator;
-    using BaseGame;
+    using Core.BaseGame;
     using Monosyne;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

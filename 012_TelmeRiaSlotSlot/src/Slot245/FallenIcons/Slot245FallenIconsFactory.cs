@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons
 
         #region Methods
 
-        public async Task<Slot245FallenIconUiControl> CreateAsync ( BaseGame.IconIndex index,
+        public async Task<Slot245FallenIconUiControl> CreateAsync ( Core.BaseGame.IconIndex index,
             CancellationToken token )
         {
             // Cancellation is checked after the async create, so a cancelled request never

@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons
 
         #region Methods
 
-        public IList<BaseGame.IconIndex> GetIcons ( IList<int> fallenIconsId )
+        public IList<Core.BaseGame.IconIndex> GetIcons ( IList<int> fallenIconsId )
         {
             // Returns the view reel positions whose icons match any of the given ids.
             return _responseProvider.Current.ViewReels.Find (fallenIconsId);

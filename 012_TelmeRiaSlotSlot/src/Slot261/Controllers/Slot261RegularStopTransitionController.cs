@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 
 namespace TelmeRia.Slot.Slot.Slot261.Controllers
 {

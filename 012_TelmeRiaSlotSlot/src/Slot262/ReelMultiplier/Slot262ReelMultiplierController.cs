@@ -35,6 +35,7 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot212;
 using TelmeRia.Slot.Slot.Slot262.ReelMultiplier.Ui;
 using TelmeRia.Slot.Slot.Slot262.Sounds;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
 {

@@ -47,8 +47,8 @@ namespace TelmeRia.Slot.Slot.Slot264.FreeSpins
         {
             // Takes the place of the standard Stop to EndOfFreeSpins transition.
             return TransitionIndex.FromType<StopToEndFreeSpin<SpinResponse>>(
-                fromState: "Stop",
-                toState: "EndOfFreeSpins");
+                from: "Stop",
+                to: "EndOfFreeSpins");
         }
     }
 }

@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
                 ? (long)_responseProvider.Current.FreeSpinsAmount
                 : _responseProvider.Current.WinAmount;
 
-            var freeSpinModeSwitchAction = new FuncIntervalAction(() => { _spinStopFooter.SetFreeSpinMode(isEnabled: false); });
+            var freeSpinModeSwitchAction = new FuncIntervalAction(() => { _spinStopFooter.SetFreeSpinMode(enable: false); });
 
             var resetEnginesAction = new ParallelInterval(
                 new FuncIntervalAction(_switcher.SwitchToReSpins),

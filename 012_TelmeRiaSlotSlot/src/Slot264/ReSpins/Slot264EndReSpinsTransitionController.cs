@@ -107,9 +107,9 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
         }
 
         [NotNull]
-        protected override BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
+        protected override Core.BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
         {
-            return BaseGame.GenericStateMachine.TransitionIndex.FromType<RespinsSlot.Transitions.StopToEndRespins<SpinResponse>>("Stop", "EndOfRespins");
+            return Core.BaseGame.GenericStateMachine.TransitionIndex.FromType<RespinsSlot.Transitions.StopToEndRespins<SpinResponse>>("Stop", "EndOfRespins");
         }
     }
 }

@@ -41,9 +41,9 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
         }
 
         [NotNull]
-        protected override BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
+        protected override Core.BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
         {
-            return BaseGame.GenericStateMachine.TransitionIndex
+            return Core.BaseGame.GenericStateMachine.TransitionIndex
                 .FromType<RespinsSlot.Transitions.RespinsToMakeRequest>("Respins", "MakeRequest");
         }
     }

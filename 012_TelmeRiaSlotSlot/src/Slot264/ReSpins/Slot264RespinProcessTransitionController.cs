@@ -50,9 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
         }
 
         [NotNull]
-        protected override BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
+        protected override Core.BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
         {
-            return BaseGame.GenericStateMachine.TransitionIndex.FromType<RespinsSlot.Transitions.MakeRequestToStopRespins<SpinResponse>>("MakeRequest", "Stop");
+            return Core.BaseGame.GenericStateMachine.TransitionIndex.FromType<RespinsSlot.Transitions.MakeRequestToStopRespins<SpinResponse>>("MakeRequest", "Stop");
         }
     }
 }

@@ -77,9 +77,9 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
         }
 
         [NotNull]
-        protected override BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
+        protected override Core.BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()
         {
-            return BaseGame.GenericStateMachine.TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<SpinResponse>>("InitGame", "RespinsRecovery");
+            return Core.BaseGame.GenericStateMachine.TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<SpinResponse>>("InitGame", "RespinsRecovery");
         }
     }
 }

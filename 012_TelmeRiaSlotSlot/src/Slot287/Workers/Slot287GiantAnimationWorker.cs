@@ -29,11 +29,11 @@ internal class Slot287GiantAnimationWorker : IWorker
         // The two checks are separate, so an id in both sets plays both animations.
         if (_respinConfig.GiantGreenEmeraldIcons.Item1.Contains(num))
         {
-            _giantIcon.ShowAnim(isBlackEmerald: false);
+            _giantIcon.ShowAnim(isBlack: false);
         }
         if (_respinConfig.GiantBlackEmeraldIcons.Item1.Contains(num))
         {
-            _giantIcon.ShowAnim(isBlackEmerald: true);
+            _giantIcon.ShowAnim(isBlack: true);
         }
         return Task.CompletedTask;
     }

@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Conditions
             // already in free spins.
             conditionProvider.RegisterCondition(
                 key: "IsFreeSpinsReTrigger",
-                conditionBase: new IsFreeSpins<SpinResponse>()
+                condition: new IsFreeSpins<SpinResponse>()
                     .And(new FuncCondition<SpinResponse, SpinResponse>((current, prev)
                         => current.IsScatter))
                     .ToResponseCondition()
@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Conditions
             // expanded-wild path.
             conditionProvider.RegisterCondition(
             key: "HasExpandedIcons",
-                conditionBase: new ResponseFuncCondition<SpinResponse>((current, prev) =>
+                condition: new ResponseFuncCondition<SpinResponse>((current, prev) =>
                     _expandedIconCalculator.ContainsExpandedIcons(current) &&
                     !current.WinLines.IsNullOrEmpty() && current.WinLines.Count(w => w.IsScatter) != current.WinLines.Count
                 )
@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Conditions
 
             conditionProvider.RegisterCondition(
                 key: "BeginFreeSpins",
-                conditionBase: new ResponseFuncCondition<SpinResponse>((current, prev) =>
+                condition: new ResponseFuncCondition<SpinResponse>((current, prev) =>
                 {
                     // Only free-spin mode 1 can start free spins.
                     if (current.freeSpinModeId != 1) return false;
@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Conditions
             // remaining, and that the current response has a scatter.
             conditionProvider.RegisterCondition(
                 key: "IsFreeSpinsReTrigger",
-                conditionBase: new ResponseFuncCondition<SpinResponse>((current, prev)
+                condition: new ResponseFuncCondition<SpinResponse>((current, prev)
                     => prev != null && prev.freeSpinModeId == 1 && prev.FreeSpins.Count > 0 && current.IsScatter)
             );
         }

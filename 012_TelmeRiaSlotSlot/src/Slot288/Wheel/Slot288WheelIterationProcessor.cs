@@ -42,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Wheel
             {
                 _eventAggregator.SendMessage(new Slot288WheelEvents.Start());
                 await _machineOpenPopupManager.OpenPopupAsync<Slot288WheelController, Slot245.LockItLink.Slot245LockItLinkModel, Unit>(
-                    iteration.LockItLink, token, startSound: true);
+                    iteration.LockItLink, token, isUnique: true);
                 _eventAggregator.SendMessage(new Slot288WheelEvents.End());
                 
                 var winItem = iteration.LockItLink.WonPrize;

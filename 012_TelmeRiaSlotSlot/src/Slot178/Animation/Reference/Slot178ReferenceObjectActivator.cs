@@ -9,6 +9,7 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Models;
+using ReelAnticipatorInfo = TelmeRia.Slot.Slot.Slot122.ReferenceObjects.ReelAnticipatorInfo;
 
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {

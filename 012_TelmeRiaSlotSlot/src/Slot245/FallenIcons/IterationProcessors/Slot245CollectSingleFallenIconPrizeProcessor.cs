@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons.IterationProcessors
             // Uses CancellationToken.None so the error popup still opens even when the stage token
             // is already cancelled.
             await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, System.Threading.CancellationToken.None,
-                 behaviour: BlockingActionCommandType.IgnoreUser, true);
+                 commandType: BlockingActionCommandType.IgnoreUser, true);
 
             throw new OperationCanceledException();
         }

@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot252.TransitionControllers.ReSpins
                 blackPearlsWinAnimation,
                 zoneUnlockAnimation,
                 showJackpotWinAction,
-                new FuncIntervalAction(() => _counterPanel.ManualUpdate(_responseProvider.Current.ReSpinCount - 1, needTween: true)),
+                new FuncIntervalAction(() => _counterPanel.ManualUpdate(_responseProvider.Current.ReSpinCount - 1, playSound: true)),
                 _startActionProvider.GetStartRespinAction());
         }
 

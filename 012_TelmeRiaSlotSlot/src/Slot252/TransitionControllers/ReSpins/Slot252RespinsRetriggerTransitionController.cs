@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot252.TransitionControllers.ReSpins
             // Uses the full ReSpinCount here, with no minus one, because the retrigger adds
             // respins before the next one is consumed.
             return new SequenceInterval(
-                _counterPanel.GetManualUpdateAction(_responseProvider.Current.ReSpinCount, needTween: true),
+                _counterPanel.GetManualUpdateAction(_responseProvider.Current.ReSpinCount, playSound: true),
                 new DelayAction(_config.Respins.RespinRetriggerDelay));
         }
 

@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot286.Popups.Jackpot
 					var jackpotDto = new Slot286JackpotDto(jackpot.Value);
 					// The popup blocks presenter actions. The next jackpot is checked only after
 					// this one closes and the delay has passed.
-					await _machineOpenPopupManager.OpenPopupAsync<Slot286JackpotPopupController, Slot286JackpotDto, Unit>(jackpotDto, token, isBlockingPresenterAction: true);
+					await _machineOpenPopupManager.OpenPopupAsync<Slot286JackpotPopupController, Slot286JackpotDto, Unit>(jackpotDto, token, isUnique: true);
 					await GameTimer.Wait(_jackpotConfig.JackpotPopupDelay, _framePulse, token);
 				}
 			}

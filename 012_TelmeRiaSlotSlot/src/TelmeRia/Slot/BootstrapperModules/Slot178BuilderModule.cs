@@ -142,7 +142,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(
                 c => new ScaleComponent(
                     new Monosyne.Vector2D(-31f, -13f),
-                    scatterFieldScale: new Monosyne.Vector2D(1.12f, 1.12f))).InstancePerLifetimeScope();
+                    scale4X3: new Monosyne.Vector2D(1.12f, 1.12f))).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot178DeinitSlotVideosComponent>()
                    .WithParameter(TypedParameter.From(31))

@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // on both axes.
             builder.Register(c =>
             {
-                return new ScaleComponent(offset: new Vector2D(-28f,0f),new Vector2D(1.085f,1.085f));
+                return new ScaleComponent(offset4X3: new Vector2D(-28f,0f),new Vector2D(1.085f,1.085f));
             }).InstancePerLifetimeScope();
             // Registered as itself too, so consumers asking for the concrete manager get the same
             // scoped instance as those asking for GameFeatureManager.
@@ -193,7 +193,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // uniform 1.08 scale.
             builder.Register(c =>
             {
-                return new ScaleComponent(offset: new Vector2D(-43f,12f), scale: new Vector2D(1.080f,1.080f));
+                return new ScaleComponent(offset4X3: new Vector2D(-43f,12f), scale4X3: new Vector2D(1.080f,1.080f));
             }).InstancePerLifetimeScope();
            builder.RegisterType<Slot93SlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
            builder.RegisterType<Slot93FreeFallFooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();

@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Processors.Ui
                 await _machineOpenPopupManager.OpenPopupAsync<Slot272LeaderBoardCategoryPopupController, Slot272LeaderBoardCategoryPopupDto, Unit>(
                     dto,
                     cancellationToken,
-                ignoreSplashScreen: true
+                isUnique: true
                 );
             }
             catch (OperationCanceledException) { }

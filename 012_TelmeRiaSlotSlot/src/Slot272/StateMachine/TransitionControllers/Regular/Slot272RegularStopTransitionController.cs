@@ -114,7 +114,7 @@ namespace TelmeRia.Slot.Slot.Slot272.StateMachine.TransitionControllers.Regular
 		/// </summary>
 		protected override TransitionIndex GetTransitionIndex()
 		{
-			return TransitionIndex.FromType<MakeRequestToStopRegularSpin<SpinResponse>>(requestState: "MakeRequest", nextState: "Stop");
+			return TransitionIndex.FromType<MakeRequestToStopRegularSpin<SpinResponse>>(from: "MakeRequest", to: "Stop");
 		}
 	}
 }
