@@ -16,12 +16,12 @@ namespace TelmeRia.Slot.Slot.Slot231
     /// </summary>
     internal class Slot231FooterEventSenderComponent : FooterEventSenderComponent
     {
-        private IRespinsStateMachine<ReelNetAPI.SpinResponse> _stateMachine;
+        private IRespinsStateMachine<Core.ReelNetAPI.SpinResponse> _stateMachine;
 
-        protected override IGameStateMachine<ReelNetAPI.SpinResponse> GetStateMachineInternal()
+        protected override IGameStateMachine<Core.ReelNetAPI.SpinResponse> GetStateMachineInternal()
         {
             // Caches the respins state machine, so Subscribe depends on this having run first.
-            return _stateMachine = ((GameEnvironment) MachineEnvironment).GetGameStateMachine<IRespinsStateMachine<ReelNetAPI.SpinResponse>>();
+            return _stateMachine = ((GameEnvironment) MachineEnvironment).GetGameStateMachine<IRespinsStateMachine<Core.ReelNetAPI.SpinResponse>>();
         }
 
         public override void Subscribe()

@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot231
         protected override void CreateGameStateMachine()
         {
             _gameStateMachine =
-                    new Slot214GameStateMachine<ReelNetAPI.SpinResponse>(_framePulse,
+                    new Slot214GameStateMachine<Core.ReelNetAPI.SpinResponse>(_framePulse,
                         this);
 
             _gameStateMachine.Initialize();

@@ -17,8 +17,8 @@ namespace TelmeRia.Slot.Slot.Slot231
         /// Sends Start with the popup awaiter held by one reference and continues only after a
         /// listener releases it. The total free-spin count fills both count fields.
         /// </summary>
-        protected override async void OnStartFreeSpinPopup(ReelNetAPI.SpinResponse current,
-            ReelNetAPI.SpinResponse previous)
+        protected override async void OnStartFreeSpinPopup(Core.ReelNetAPI.SpinResponse current,
+            Core.ReelNetAPI.SpinResponse previous)
         {
             var awaiter = new Awaiter();
             awaiter.AddRef();
@@ -29,11 +29,11 @@ namespace TelmeRia.Slot.Slot.Slot231
             ProcessAfterStartFreeSpinPopupClosed();
         }
 
-        protected override bool IsStartFreeSpins(ReelNetAPI.SpinResponse current, ReelNetAPI.SpinResponse previous)
+        protected override bool IsStartFreeSpins(Core.ReelNetAPI.SpinResponse current, Core.ReelNetAPI.SpinResponse previous)
         {
             // Substitutes an empty response for a missing previous one, so the base check never
             // receives null on the first spin.
-            return base.IsStartFreeSpins(current, previous ?? new ReelNetAPI.SpinResponse());
+            return base.IsStartFreeSpins(current, previous ?? new Core.ReelNetAPI.SpinResponse());
         }
     }
 }

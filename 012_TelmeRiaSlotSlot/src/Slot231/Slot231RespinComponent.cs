@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot231
             }
         }
 
-        private AbstractIntervalAction BuildReSpinLineAction(ReelNetAPI.SpinResponse response,
+        private AbstractIntervalAction BuildReSpinLineAction(Core.ReelNetAPI.SpinResponse response,
             Core.BaseGame.Config.ISpinConfig spinConfig)
         {
             var gameEnvironment = (GameEnvironment) MachineEnvironment;

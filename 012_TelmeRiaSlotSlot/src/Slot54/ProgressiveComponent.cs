@@ -188,7 +188,7 @@ namespace TelmeRia.Slot.Slot.Slot54
 			base.Unload(context);
 		}
 
-		protected virtual void ParseProgressState(ReelNetAPI.SpinResponse spinResponse)
+		protected virtual void ParseProgressState(Core.ReelNetAPI.SpinResponse spinResponse)
 		{
 			if (spinResponse?.ProgressiveStates == null)
 			{ return; }

@@ -89,7 +89,7 @@ namespace TelmeRia.Slot.Slot.Slot54
 		protected async void OnSelection(int selection)
 		{
 			_progressiveGame.OnSelection -= OnSelection;
-			ReelNetAPI.ScatterResponse scatterResponse = await MiniGameRequestAsync(selection);
+			Core.ReelNetAPI.ScatterResponse scatterResponse = await MiniGameRequestAsync(selection);
 			// With a null response no result is shown and _win keeps its old value.
 			if (scatterResponse == null)
 			{ return; }

@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Animations
 		/// The extra animation engine is enabled only for the length of the line animation and
 		/// disabled afterwards, so it is never left running once the lines finish.
 		/// </summary>
-		protected override AbstractIntervalAction CreateLineAnimation(ReelNetAPI.SpinResponse response, IReelSoundModel soundModelFactory)
+		protected override AbstractIntervalAction CreateLineAnimation(Core.ReelNetAPI.SpinResponse response, IReelSoundModel soundModelFactory)
 		{
 			// The soundModelFactory argument is a sound model; only its win sound is used here.
 			RegularSpinLineAction item = new RegularSpinLineAction(MachineEnvironment.ReelEngine, response.ViewReels, response.WinLines, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject, GetRegularSpinConfig(), "repeated", _wildsIconsIndexes, _bonusIconsIndexes, _scatterIconsIndexes, soundModelFactory.GetWinSound());
@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Animations
 		/// This method only disables the extra animation engine and never enables it, so auto-spin
 		/// lines rely on it having been enabled earlier.
 		/// </summary>
-		protected override AbstractIntervalAction CreateAutoSpinsLineAnimation(ReelNetAPI.SpinResponse response, IReelSoundModel soundModelFactory)
+		protected override AbstractIntervalAction CreateAutoSpinsLineAnimation(Core.ReelNetAPI.SpinResponse response, IReelSoundModel soundModelFactory)
 		{
 			AutoSpinLineAction item = new AutoSpinLineAction(MachineEnvironment.ReelEngine, response.WinLines, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject, MachineEnvironment.GameConfig.FreeSpinConfig, soundModelFactory.GetWinSound());
 			return new SeriesAction(item, _animReelEngineComponent.DisableAnimEngine);
@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Animations
 		/// Each engine stops with its own sub-view reels, game config and anticipator, and all
 		/// engines stop in parallel with anticipation.
 		/// </summary>
-		protected override AbstractIntervalAction CreateSlotStopAction(ReelNetAPI.SpinResponse response)
+		protected override AbstractIntervalAction CreateSlotStopAction(Core.ReelNetAPI.SpinResponse response)
 		{
 			Func<int, AbstractIntervalAction> action = (int i) => {
 				// The spin config is resolved per engine from the current slot state, so each

@@ -38,9 +38,9 @@ namespace TelmeRia.PririTix.Components
 				.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
 				.InsertAfter<SlotCommon.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
-				.InsertAfter<Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
-				.InsertAfter<Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot129.Slot129StickyWildComponent>()
-				.InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
+				.InsertAfter<Slot.Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
+				.InsertAfter<Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot.Slot129.Slot129StickyWildComponent>()
+				.InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
 				.InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
 	    	    .InsertAfter<SlotCommon.WelcomeSoundComponent, SlotCommon.RandomSlotSoundsComponent>();
         }

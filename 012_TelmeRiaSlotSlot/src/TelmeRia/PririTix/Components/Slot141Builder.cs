@@ -49,17 +49,17 @@ namespace TelmeRia.PririTix.Components
     	        .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
     	        .AddComponent<SlotCommon.RandomSlotSoundsComponent>()
     	        .AddComponent<Shared.Slot.Components.Sounds.CustomAnticipatorsReelSoundModelComponent>()
-                .AddComponent<Slot.Slot113.Slot113AnticipatorIconComponent>()
+                .AddComponent<Slot.Slot.Slot113.Slot113AnticipatorIconComponent>()
                 .AddComponent<SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
-    	        .AddComponent<Slot.Slot141.Engine.Slot141EngineHelper>()
-                .AddComponent<Slot.Slot141.WildReel.Slot141ReelFinder>()
-                .AddComponent<Slot.Slot141.WildReel.Slot141MultiEngineWildReelComponent>()
-                .AddComponent<Slot.Slot141.Scatter.Slot141WheelOfFortuneComponent>()
-                .AddComponent<Slot.Slot141.Engine.Slot141SlotSwitcher>()
-                .AddComponent<Slot.Slot141.Denomination.Slot141TooltipComponent>()
-                .AddComponent<Slot.Slot141.Denomination.Slot141DenominationPanelComponent>()
-                .AddComponent<Slot.Slot141.Slot141WelcomeSoundComponent>()
-                .AddComponent<Slot.Slot141.Jackpot.Slot141MultiEngineJackpotComponent>();
+    	        .AddComponent<Slot.Slot.Slot141.Engine.Slot141EngineHelper>()
+                .AddComponent<Slot.Slot.Slot141.WildReel.Slot141ReelFinder>()
+                .AddComponent<Slot.Slot.Slot141.WildReel.Slot141MultiEngineWildReelComponent>()
+                .AddComponent<Slot.Slot.Slot141.Scatter.Slot141WheelOfFortuneComponent>()
+                .AddComponent<Slot.Slot.Slot141.Engine.Slot141SlotSwitcher>()
+                .AddComponent<Slot.Slot.Slot141.Denomination.Slot141TooltipComponent>()
+                .AddComponent<Slot.Slot.Slot141.Denomination.Slot141DenominationPanelComponent>()
+                .AddComponent<Slot.Slot.Slot141.Slot141WelcomeSoundComponent>()
+                .AddComponent<Slot.Slot.Slot141.Jackpot.Slot141MultiEngineJackpotComponent>();
         }
     }
 }

@@ -34,12 +34,12 @@ namespace TelmeRia.PririTix.Components
             Bootstrapper
                 .AddComponent<Slot.Components.LandingAnimator.LandedIconComponent>()
                 .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
-                .AddComponent<Slot.Slot142.RandomWild.Slot142RandomWildComponent>()
+                .AddComponent<Slot.Slot.Slot142.RandomWild.Slot142RandomWildComponent>()
                 .AddComponent<ExtraWinsComponents.CustomExtraWinComponent>()
                 .AddComponent<SlotCommon.StartSlotPopupComponent>()
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()
                 .AddComponent<MultiEngine.MultiEngineIconsDrawOrderComponent>()
-                .AddComponent<Slot.Slot142.Slot142JackpotComponent>()
+                .AddComponent<Slot.Slot.Slot142.Slot142JackpotComponent>()
                 .AddComponent<SlotCommon.AlternativeAutoSpinsSoundComponent>()
                 .AddComponent<Shared.Slot.Components.InfoTooltip.InfoTooltipComponent>()
                 .AddComponent<SlotCommon.AdditionalFreeSpinsBgComponent>();

@@ -42,8 +42,8 @@ namespace TelmeRia.PririTix.Components
 				  .InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.TotalWinAnimationComponent>()
 				  .InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, SlotCommon.RandomSlotSoundsComponent>()
 				  .InsertAfter<MultiEngine.UpperOrderedMultiEngineIconsDrawOrderComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
-				  .InsertAfter<Slot.Slot143.Slot143FreeSpinsNudgingComponent, Actions.Lines.Animations.ScatterAnimationComponent>()
-				  .InsertAfter<Slot.Slot143.SlotSwitching.Slot143FreeSpinsComponent, Actions.Lines.Animations.FreeSpinAnimationComponent>();
+				  .InsertAfter<Slot.Slot.Slot143.Slot143FreeSpinsNudgingComponent, Actions.Lines.Animations.ScatterAnimationComponent>()
+				  .InsertAfter<Slot.Slot.Slot143.SlotSwitching.Slot143FreeSpinsComponent, Actions.Lines.Animations.FreeSpinAnimationComponent>();
     	}
     }
 }

@@ -35,14 +35,14 @@ namespace TelmeRia.PririTix.Components
                 .InsertAfter<Shared.Slot.Components.DrawOrder.UpperOrderedIconsDrawOrderComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
                 .InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
                 .InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.TotalWinAnimationComponent>()
-                .InsertAfter<Slot.Slot144.Slot144JackpotComponent, SlotCommon.RandomSlotSoundsComponent>()
-                .InsertAfter<Slot.Slot144.Slot144QuickHitAnimationComponent, Slot.Slot144.Slot144JackpotComponent>()
-                .InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot144.Slot144QuickHitAnimationComponent>()
+                .InsertAfter<Slot.Slot.Slot144.Slot144JackpotComponent, SlotCommon.RandomSlotSoundsComponent>()
+                .InsertAfter<Slot.Slot.Slot144.Slot144QuickHitAnimationComponent, Slot.Slot.Slot144.Slot144JackpotComponent>()
+                .InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot.Slot144.Slot144QuickHitAnimationComponent>()
                 .InsertAfter<SlotCommon.AdditionalFreeSpinsBgComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
-                .InsertAfter<Slot.Slot144.Slot144CollapseIconsComponent, SlotCommon.AdditionalFreeSpinsBgComponent>()
-                .InsertAfter<SlotCommon.WelcomeSoundComponent, Slot.Slot144.Slot144CollapseIconsComponent>()
-                .InsertAfter<Slot.Slot144.Slot144LogoComponent, SlotCommon.WelcomeSoundComponent>()
-                .InsertAfter<Slot.Slot144.Slot144WildIconAnimationComponent, Slot.Slot144.Slot144LogoComponent>();
+                .InsertAfter<Slot.Slot.Slot144.Slot144CollapseIconsComponent, SlotCommon.AdditionalFreeSpinsBgComponent>()
+                .InsertAfter<SlotCommon.WelcomeSoundComponent, Slot.Slot.Slot144.Slot144CollapseIconsComponent>()
+                .InsertAfter<Slot.Slot.Slot144.Slot144LogoComponent, SlotCommon.WelcomeSoundComponent>()
+                .InsertAfter<Slot.Slot.Slot144.Slot144WildIconAnimationComponent, Slot.Slot.Slot144.Slot144LogoComponent>();
         }
     }
 

@@ -28,11 +28,11 @@ namespace TelmeRia.PririTix.Components
         	// Both landing animators are inserted straight after ScaleComponent, so
         	// LandedIconComponent, inserted second, ends up ahead of the composite animator.
         	Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>()
-        	    .InsertBefore<Slot.Slot146.Slot146RandomMultiplierComponent, Footer.FooterComponent>()
+        	    .InsertBefore<Slot.Slot.Slot146.Slot146RandomMultiplierComponent, Footer.FooterComponent>()
                 .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, ScaleComponent>()
 		        .InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
-                .AddComponent<Slot.Slot146.ExpandableReel.ExpandableReelScaleBgComponent>()
-                .AddComponent<Slot.Slot135.ReferenceAnimation.ReferenceFlyingAnimationComponent>()
+                .AddComponent<Slot.Slot.Slot146.ExpandableReel.ExpandableReelScaleBgComponent>()
+                .AddComponent<Slot.Slot.Slot135.ReferenceAnimation.ReferenceFlyingAnimationComponent>()
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()
         	    .AddComponent<SlotCommon.AlternativeAutoSpinsSoundComponent>()
 	            .AddComponent<SlotCommon.WelcomeSoundComponent>()

@@ -37,19 +37,19 @@ namespace TelmeRia.PririTix.Components
             // order written.
             Bootstrapper.RemoveComponent<EnvironmentComponents.CommonWildActivatorComponent>()
                 .RemoveComponent<EnvironmentComponents.LineRendererComponent>()
-                .InsertAfter<Slot.Slot147.Jackpot.Slot147JackpotComponent, Footer.FooterSoundComponent>()
-                .AddComponent<Slot.Slot147.Slot147ExpandedWildComponent>()
-                .AddComponent<Slot.Slot147.Slot147MysterySymbolComponent>()
-                .AddComponent<Slot.Slot147.LandingAnimators.Slot147LandedIconComponent>()
+                .InsertAfter<Slot.Slot.Slot147.Jackpot.Slot147JackpotComponent, Footer.FooterSoundComponent>()
+                .AddComponent<Slot.Slot.Slot147.Slot147ExpandedWildComponent>()
+                .AddComponent<Slot.Slot.Slot147.Slot147MysterySymbolComponent>()
+                .AddComponent<Slot.Slot.Slot147.LandingAnimators.Slot147LandedIconComponent>()
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()
                 .AddComponent<MultiEngine.MultiEngineIconsDrawOrderComponent>()
                 .AddComponent<SlotCommon.StartSlotPopupComponent>()
                 .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
-                .AddComponent<Slot.Slot147.Slot147SoundComponent>()
+                .AddComponent<Slot.Slot.Slot147.Slot147SoundComponent>()
                 .AddComponent<Shared.Slot.Components.InfoTooltip.InfoTooltipComponent>()
                 .AddComponent<SlotCommon.AdditionalFreeSpinsBgComponent>()
-                .AddComponent<Slot.Slot147.Slot147FloatingTextComponent>()
-                .AddComponent<Slot.Slot147.Slot147GoodFortuneComponent>();
+                .AddComponent<Slot.Slot.Slot147.Slot147FloatingTextComponent>()
+                .AddComponent<Slot.Slot.Slot147.Slot147GoodFortuneComponent>();
     	}
     }
 }

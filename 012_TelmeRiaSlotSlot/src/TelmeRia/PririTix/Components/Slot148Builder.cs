@@ -27,19 +27,19 @@ namespace TelmeRia.PririTix.Components
 			
 		    // The random wild goes right after ScaleComponent. The default draw order is added
 		    // before the sticky one so the sticky order comes later in the list.
-		    Bootstrapper.InsertAfter<Slot.Slot148.RandomWild.Slot148RandomWildComponent, ScaleComponent>()
+		    Bootstrapper.InsertAfter<Slot.Slot.Slot148.RandomWild.Slot148RandomWildComponent, ScaleComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
-				.AddComponent<Slot.Slot148.RandomWild.Slot148RandomWildIconComponent>()
-				.AddComponent<Slot.Slot148.Scatter.Slot148WheelOfFortuneComponent>()
+				.AddComponent<Slot.Slot.Slot148.RandomWild.Slot148RandomWildIconComponent>()
+				.AddComponent<Slot.Slot.Slot148.Scatter.Slot148WheelOfFortuneComponent>()
 				.AddComponent<Shared.Slot.Components.Sounds.CustomAnticipatorsReelSoundModelComponent>()
 				.AddComponent<SlotCommon.MultiFreeSpinsBgSoundComponent>()
 				.AddComponent<SlotCommon.RandomSlotSoundsComponent>()
 				.AddComponent<SlotCommon.DefaultIconsDrawOrderComponent>()
 				.AddComponent<SlotCommon.StickyIconsDrawOrderComponent>()
-				.AddComponent<Slot.Slot148.Sticky.Slot148StickyWildComponent>()
-				.AddComponent<Slot.Slot148.Scatter.Slot148DisplayWheelOfFortuneComponent>()
+				.AddComponent<Slot.Slot.Slot148.Sticky.Slot148StickyWildComponent>()
+				.AddComponent<Slot.Slot.Slot148.Scatter.Slot148DisplayWheelOfFortuneComponent>()
 				.AddComponent<SlotCommon.WelcomeSoundComponent>()
-				.AddComponent<Slot.Slot148.Reels.Slot148BaloonComponent>();
+				.AddComponent<Slot.Slot.Slot148.Reels.Slot148BaloonComponent>();
     	}
     }
 }

@@ -18,7 +18,7 @@ namespace TelmeRia.PririTix.Components
         {
             base.AddComponentsInternal();
 
-            Bootstrapper.AddComponent<Slot.Slot149.Animations.Slot149AdditionalFreeSpinsBgComponent>();
+            Bootstrapper.AddComponent<Slot.Slot.Slot149.Animations.Slot149AdditionalFreeSpinsBgComponent>();
         }
     }
 }

@@ -41,7 +41,7 @@ namespace TelmeRia.PririTix.Components
 
             Bootstrapper
                 .AddComponent<SlotCommon.AlternativeCustomFreeSpinsBgSoundComponent>()
-                .AddComponent<Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>()
+                .AddComponent<Slot.Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>()
                 .AddComponent<PaytablePopupComponent>()
                 .AddComponent<OutOfCoinsComponent>()
                 .AddComponent<FreeSpinsEndPopupComponent>();

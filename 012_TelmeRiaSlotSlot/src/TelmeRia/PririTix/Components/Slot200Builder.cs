@@ -53,7 +53,7 @@ namespace TelmeRia.PririTix.Components
                     .MoveAfter<BigWinComponent, MegaWinComponent>()
 
                 .AddComponent<TotalWinAnimationComponent>()
-                .AddComponent<Slot.Slot137.Slot137SoundComponent>()
+                .AddComponent<Slot.Slot.Slot137.Slot137SoundComponent>()
                 .AddComponent<RandomSlotSoundsComponent>()
                 .AddComponent<WelcomeSoundComponent>()
                 .AddComponent<Slot200StickyIconComponent>()

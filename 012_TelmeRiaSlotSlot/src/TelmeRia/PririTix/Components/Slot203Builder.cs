@@ -51,14 +51,14 @@ namespace TelmeRia.PririTix.Components
                 .InsertAfter<TotalWinAnimationComponent, Slot203JackpotPanelProgressiveComponent>()
                 .InsertAfter<Slot203FreeSpinsSelectorComponent, TotalWinAnimationComponent>()
                 .InsertAfter<AlternativeAutoSpinsSoundComponent, Slot203FreeSpinsSelectorComponent>()
-                .InsertAfter<Slot.Slot141.Slot141WelcomeSoundComponent, AlternativeAutoSpinsSoundComponent>()
-                .MoveAfter<Actions.Lines.Animations.RegularSpinAnimationComponent, Slot.Slot141.Slot141WelcomeSoundComponent>()
+                .InsertAfter<Slot.Slot.Slot141.Slot141WelcomeSoundComponent, AlternativeAutoSpinsSoundComponent>()
+                .MoveAfter<Actions.Lines.Animations.RegularSpinAnimationComponent, Slot.Slot.Slot141.Slot141WelcomeSoundComponent>()
                 .MoveAfter<Actions.Lines.Animations.BonusAnimationComponent, Actions.Lines.Animations.RegularSpinAnimationComponent>()
                 .MoveAfter<Actions.Lines.Animations.ScatterAnimationComponent, Actions.Lines.Animations.BonusAnimationComponent>()
                 .MoveAfter<Actions.Lines.Animations.FreeSpinAnimationComponent, Actions.Lines.Animations.ScatterAnimationComponent>()
 
                 .InsertAfter<Slot203ChangeReelFormatComponent, Actions.Lines.Animations.FreeSpinAnimationComponent>()
-                .AddComponent<Slot.Slot273.Progress.Component.Slot273ProgressBonusExtraWinComponent>()
+                .AddComponent<Slot.Slot.Slot273.Progress.Component.Slot273ProgressBonusExtraWinComponent>()
                 .AddComponent<MultiEngineDefaultReelEngineComponent>(0)
                 .AddComponent<Shared.Slot.SlotCommon.GameStateMachine.State.StateMachineStateComponent>()
 

@@ -21,8 +21,8 @@ namespace TelmeRia.PririTix.Components
             // is anchored after the Slot141 welcome sound, so it depends on the base line-up
             // containing that sound.
             Bootstrapper.RemoveComponent<Shared.Slot.Components.InfoTooltip.InfoTooltipComponent>()
-                .RemoveComponent<Slot.Slot203.Slot203JackpotTooltipComponent>()
-                .RemoveComponent<Slot.Slot234.Progressive.Slot203JackpotPanelProgressiveComponent>()
+                .RemoveComponent<Slot.Slot.Slot203.Slot203JackpotTooltipComponent>()
+                .RemoveComponent<Slot.Slot.Slot234.Progressive.Slot203JackpotPanelProgressiveComponent>()
                 .InsertAfter<SlotCommon.AdditionalFreeSpinsBgComponent, Slot141WelcomeSoundComponent>();
         }
     }

@@ -40,7 +40,7 @@ namespace TelmeRia.PririTix.Components
 
             // The praise component is added after all other placements, without an anchor.
             this.Bootstrapper
-                .AddComponent<Slot.Slot83.Praise.Slot83PraiseComponent>();
+                .AddComponent<Slot.Slot.Slot83.Praise.Slot83PraiseComponent>();
         }
     }
 }
