@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot276.WinLines
         private readonly ISlotSceneProvider _slotSceneProvider;
         private readonly IReelSoundModel _soundModel;
         private readonly IMultiEngineSlotParams _multiSlotParams;
-        public WinLineActionType ActionType => WinLineActionType.FreeSpins;
+        public WinLineActionType ActionType => WinLineActionType.FreeSpin;
         public Slot276FreeSpinWinLineActionProvider(IMultiEngineResponseHolder responseHolder, IMultiReelEngine multiReelEngines, IMultiGameConfig multiGameConfig, ISlotSceneProvider slotSceneProvider, IReelSoundModel soundModel, IMultiEngineSlotParams multiSlotParams)
         {
             _responseHolder = responseHolder;

@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot276.WinLines
         private readonly IMultiEngineResponseHolder _responseHolder;
         private readonly Slot276WildReelDataProvider _dataProvider;
         private readonly Slot276WildReelController _wildReels;
-        public WinLineActionType ActionType => WinLineActionType.FreeSpins;
+        public WinLineActionType ActionType => WinLineActionType.FreeSpin;
         public Slot276WildSpinWinLineActionProvider(IMultiEngineResponseHolder responseHolder, IMultiEngineSlotParams multiSlotParams, ISlotSceneProvider slotSceneProvider, 
             IMultiReelEngine multiReelEngines, IReelSoundModel soundModel, IMultiGameConfig multiGameConfig, Slot276WildReelDataProvider dataProvider, Slot276WildReelController wildReels)
         {

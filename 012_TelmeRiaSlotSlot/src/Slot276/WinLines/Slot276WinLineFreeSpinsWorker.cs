@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot276.WinLines
         {
             // Both free spin providers report FreeSpins as their type; the factory picks between
             // them.
-            return _framePulse.StartActionAsync(_winLineActionFactory.Create(WinLineActionType.FreeSpins), token).WithCancellation(token);
+            return _framePulse.StartActionAsync(_winLineActionFactory.Create(WinLineActionType.FreeSpin), token).WithCancellation(token);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers
 
         public Task DoWorkAsync(CancellationToken token)
         {
-            var action = _winLineActionFactory.Create(WinLineActionType.FreeSpins);
+            var action = _winLineActionFactory.Create(WinLineActionType.FreeSpin);
             // The win-line action runs on the frame pulse and can be stopped with the token.
             return _framePulse.StartActionSafeAsync(action, token);
         }

@@ -251,7 +251,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder
                 .Register(c => c.Resolve<Slot272Config>().LeaderBoardContestsConfig.TopFreeSpinsWinConfig)
-                .Keyed<ILeaderBoardContestConfig>(Slot272LeaderBoardCategory.TopFreeSpinWin.ToString())
+                .Keyed<ILeaderBoardContestConfig>(Slot272LeaderBoardCategory.TopFreeSpinsWin.ToString())
                 .InstancePerLifetimeScope();
 
             builder
@@ -394,8 +394,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<ILeaderBoardProcessor>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<LeaderBoardProcessor>()
-                .WithParameter(ResolvedParameter.ForKeyed<ILeaderBoardContestConfig>(Slot272LeaderBoardCategory.TopFreeSpinWin.ToString()))
-                .Keyed<ILeaderBoardProcessor>(Slot272LeaderBoardCategory.TopFreeSpinWin.ToString())
+                .WithParameter(ResolvedParameter.ForKeyed<ILeaderBoardContestConfig>(Slot272LeaderBoardCategory.TopFreeSpinsWin.ToString()))
+                .Keyed<ILeaderBoardProcessor>(Slot272LeaderBoardCategory.TopFreeSpinsWin.ToString())
                 .As<ILeaderBoardProcessor>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<LeaderBoardProcessor>()
@@ -414,7 +414,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .AsSelf()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot272LeaderBoardTopFreeSpinsWinUiProcessor>()
-                .WithParameter(ResolvedParameter.ForKeyed<ILeaderBoardProcessor>(Slot272LeaderBoardCategory.TopFreeSpinWin.ToString()))
+                .WithParameter(ResolvedParameter.ForKeyed<ILeaderBoardProcessor>(Slot272LeaderBoardCategory.TopFreeSpinsWin.ToString()))
                 .As<ILeaderBoardUiProcessor>()
                 .AsSelf()
                 .InstancePerLifetimeScope();
