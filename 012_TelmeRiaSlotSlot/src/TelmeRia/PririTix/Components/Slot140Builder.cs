@@ -1,6 +1,9 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -31,13 +34,13 @@ namespace TelmeRia.PririTix.Components
 	    	// Each insert anchors on the component inserted just before it, so the chain keeps a
 	    	// fixed order starting after ScaleComponent. Reordering the calls would break an
 	    	// anchor that is not yet in the list.
-	    	Bootstrapper.InsertAfter<Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
-				.InsertAfter<Components.LandingAnimator.CompositeLandingAnimatorComponent, Components.LandingAnimator.LandedIconComponent>()
+	    	Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+				.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
 				.InsertAfter<SlotCommon.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
-				.InsertAfter<Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
-				.InsertAfter<Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot129.Slot129StickyWildComponent>()
-				.InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
+				.InsertAfter<Slot.Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
+				.InsertAfter<Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot.Slot129.Slot129StickyWildComponent>()
+				.InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
 				.InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
 	    	    .InsertAfter<SlotCommon.WelcomeSoundComponent, SlotCommon.RandomSlotSoundsComponent>();
         }

@@ -1,6 +1,9 @@
 using Autofac;
 using TelmeRia.Shared.PririTix.Components;
 using BuilderModules = TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -42,21 +45,21 @@ namespace TelmeRia.PririTix.Components
     	    // switcher and jackpot parts listed later.
     	    Bootstrapper
     	        .InsertAfter<SlotCommon.TotalWinAnimationComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
-    	        .AddComponent<Components.LandingAnimator.LandedIconComponent>()
-    	        .AddComponent<Components.LandingAnimator.CompositeLandingAnimatorComponent>()
+    	        .AddComponent<Slot.Components.LandingAnimator.LandedIconComponent>()
+    	        .AddComponent<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent>()
     	        .AddComponent<SlotCommon.RandomSlotSoundsComponent>()
     	        .AddComponent<Shared.Slot.Components.Sounds.CustomAnticipatorsReelSoundModelComponent>()
-                .AddComponent<Slot.Slot113.Slot113AnticipatorIconComponent>()
+                .AddComponent<Slot.Slot.Slot113.Slot113AnticipatorIconComponent>()
                 .AddComponent<SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
-    	        .AddComponent<Slot.Slot141.Engine.Slot141EngineHelper>()
-                .AddComponent<Slot.Slot141.WildReel.Slot141ReelFinder>()
-                .AddComponent<Slot.Slot141.WildReel.Slot141MultiEngineWildReelComponent>()
-                .AddComponent<Slot.Slot141.Scatter.Slot141WheelOfFortuneComponent>()
-                .AddComponent<Slot.Slot141.Engine.Slot141SlotSwitcher>()
-                .AddComponent<Slot.Slot141.Denomination.Slot141TooltipComponent>()
-                .AddComponent<Slot.Slot141.Denomination.Slot141DenominationPanelComponent>()
-                .AddComponent<Slot.Slot141.Slot141WelcomeSoundComponent>()
-                .AddComponent<Slot.Slot141.Jackpot.Slot141MultiEngineJackpotComponent>();
+    	        .AddComponent<Slot.Slot.Slot141.Engine.Slot141EngineHelper>()
+                .AddComponent<Slot.Slot.Slot141.WildReel.Slot141ReelFinder>()
+                .AddComponent<Slot.Slot.Slot141.WildReel.Slot141MultiEngineWildReelComponent>()
+                .AddComponent<Slot.Slot.Slot141.Scatter.Slot141WheelOfFortuneComponent>()
+                .AddComponent<Slot.Slot.Slot141.Engine.Slot141SlotSwitcher>()
+                .AddComponent<Slot.Slot.Slot141.Denomination.Slot141TooltipComponent>()
+                .AddComponent<Slot.Slot.Slot141.Denomination.Slot141DenominationPanelComponent>()
+                .AddComponent<Slot.Slot.Slot141.Slot141WelcomeSoundComponent>()
+                .AddComponent<Slot.Slot.Slot141.Jackpot.Slot141MultiEngineJackpotComponent>();
         }
     }
 }

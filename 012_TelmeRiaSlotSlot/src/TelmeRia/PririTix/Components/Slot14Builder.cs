@@ -9,6 +9,7 @@ using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -40,7 +41,7 @@ namespace TelmeRia.PririTix.Components
 
             Bootstrapper
                 .AddComponent<SlotCommon.AlternativeCustomFreeSpinsBgSoundComponent>()
-                .AddComponent<Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>()
+                .AddComponent<Slot.Slot.Slot1.Slot1ScatterGameStateMachineResumeComponent>()
                 .AddComponent<PaytablePopupComponent>()
                 .AddComponent<OutOfCoinsComponent>()
                 .AddComponent<FreeSpinsEndPopupComponent>();

@@ -1,6 +1,9 @@
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Slot.BootstrapperModules;
+using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using Footer = TelmeRia.Slot.Footer;
+using SlotCommon = TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -38,18 +41,18 @@ namespace TelmeRia.PririTix.Components
             // fixed.
             Bootstrapper
                 .MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>()
-                .InsertAfter<Slot.Slot205.Nudging.Slot205NudgingComponent, EnvironmentComponents.BaseGameLogicComponent>()
-                .InsertAfter<Slot.Slot205.Bugs.Slot205WheelFeatureDataComponent, Slot.Slot205.Nudging.Slot205NudgingComponent>()
-                .InsertAfter<Slot.Slot205.Bugs.Slot205WheelFeatureComponent, Slot.Slot205.Bugs.Slot205WheelFeatureDataComponent>()
-                .InsertAfter<Slot.Slot205.Jackpot.Slot205JackpotComponent, Slot.Slot205.Bugs.Slot205WheelFeatureComponent>()
-                .InsertAfter<Slot.Slot205.FreeSpin.Slot205FreeSpinsUpdatedBalanceComponent, Slot.Slot205.Jackpot.Slot205JackpotComponent>()
-                .InsertAfter<Slot.Slot205.Slot205ScatterSelectorComponent, Slot.Slot205.FreeSpin.Slot205FreeSpinsUpdatedBalanceComponent>()
-                .InsertAfter<Slot.Slot205.Slot205ProgressiveComponent, Slot.Slot205.Slot205ScatterSelectorComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Nudging.Slot205NudgingComponent, EnvironmentComponents.BaseGameLogicComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Bugs.Slot205WheelFeatureDataComponent, Slot.Slot.Slot205.Nudging.Slot205NudgingComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Bugs.Slot205WheelFeatureComponent, Slot.Slot.Slot205.Bugs.Slot205WheelFeatureDataComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Jackpot.Slot205JackpotComponent, Slot.Slot.Slot205.Bugs.Slot205WheelFeatureComponent>()
+                .InsertAfter<Slot.Slot.Slot205.FreeSpin.Slot205FreeSpinsUpdatedBalanceComponent, Slot.Slot.Slot205.Jackpot.Slot205JackpotComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Slot205ScatterSelectorComponent, Slot.Slot.Slot205.FreeSpin.Slot205FreeSpinsUpdatedBalanceComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Slot205ProgressiveComponent, Slot.Slot.Slot205.Slot205ScatterSelectorComponent>()
                 .InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
                 .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
-                .InsertAfter<Slot.Slot151.Jackpot.Slot151TooltipComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
-                .InsertAfter<Slot.Slot205.Slot205InfoPanelComponent, Slot.Slot151.Jackpot.Slot151TooltipComponent>()
-                .InsertAfter<SlotCommon.DefaultIconsDrawOrderComponent, Slot.Slot205.Slot205InfoPanelComponent>()
+                .InsertAfter<Slot.Slot.Slot151.Jackpot.Slot151TooltipComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
+                .InsertAfter<Slot.Slot.Slot205.Slot205InfoPanelComponent, Slot.Slot.Slot151.Jackpot.Slot151TooltipComponent>()
+                .InsertAfter<SlotCommon.DefaultIconsDrawOrderComponent, Slot.Slot.Slot205.Slot205InfoPanelComponent>()
                 .InsertAfter<SlotCommon.WelcomeSoundComponent, SlotCommon.DefaultIconsDrawOrderComponent>()
                 .InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.WelcomeSoundComponent>()
                 .InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, SlotCommon.RandomSlotSoundsComponent>()
