@@ -204,7 +204,7 @@ namespace TelmeRia.Slot.Actions.Stop {
 
     public SequentialAnticipatedSlotStopActionWithLandingAnimation(int engineIndex, IReelEngine engine, List<List<int>> viewReels, ISpinConfig spinConfig,
       IAnticipationConfig anticipationConfig, IReelSoundModel sounds, IReelAnimationActivator anticipatorActivator, IList<ILandingAnimator> landingAnimators,
-      bool isUseAnticipation, ISoundPlayerWrapper startAnticipationSound = null) : base(engine, viewReels, spinConfig, anticipationConfig, sounds, anticipatorActivator) {
+      bool isUseAnticipation = true, ISoundPlayerWrapper startAnticipationSound = null) : base(engine, viewReels, spinConfig, anticipationConfig, sounds, anticipatorActivator) {
       _engineIndex          = engineIndex;
       _landingAnimators     = landingAnimators;
       _isUseAnticipation    = isUseAnticipation;
