@@ -3,7 +3,7 @@ namespace TelmeRia.Slot.IconsComponents
 	using System.Collections.Generic;
 	using System.Linq;
 	using TelmeRia.Core.Icons;
-	using TelmeRia.Shared.Slot.Common.SlotParams;
+	using TelmeRia.Slot.SlotCommon;
 	using Monosyne.Components;
 	using Monosyne.Ext.Utils;
 	using ReelsEngine;
