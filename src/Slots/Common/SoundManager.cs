@@ -26,19 +26,25 @@ namespace Slots.Common
         /// <summary>
         /// A button is subscribed once; subscribing it again does nothing.
         /// </summary>
-        public void Subscribe(AbstractButtonNode button)
+        public void Subscribe(params AbstractButtonNode[] buttons)
         {
-            if (button == null || _handlers.ContainsKey(button)) return;
-            Action handler = PlayClick;
-            _handlers.Add(button, handler);
-            button.Clicked += handler;
+            foreach (var button in buttons)
+            {
+                if (button == null || _handlers.ContainsKey(button)) continue;
+                Action handler = PlayClick;
+                _handlers.Add(button, handler);
+                button.Clicked += handler;
+            }
         }
 
-        public void Unsubscribe(AbstractButtonNode button)
+        public void Unsubscribe(params AbstractButtonNode[] buttons)
         {
-            if (button == null || !_handlers.TryGetValue(button, out var handler)) return;
-            button.Clicked -= handler;
-            _handlers.Remove(button);
+            foreach (var button in buttons)
+            {
+                if (button == null || !_handlers.TryGetValue(button, out var handler)) continue;
+                button.Clicked -= handler;
+                _handlers.Remove(button);
+            }
         }
 
         private void PlayClick()

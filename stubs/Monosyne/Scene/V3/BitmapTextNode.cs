@@ -5,7 +5,7 @@ using Monosyne.Renderers;
 
 namespace Monosyne.Scene.V3
 {
-    public class BitmapTextNode : AbstractTextRendererNode
+    public class BitmapTextNode : TextRendererNode
     {
         public BitmapTextNode(Game game) : base(game)
         {
@@ -20,8 +20,6 @@ namespace Monosyne.Scene.V3
         public IContentManager ContentManager { get; }
 
         public string FontName { get; set; }
-
-        public ITextLineRenderer TextLineRenderer => TextRenderer.TextLineRenderer;
 
         /// <summary>Scales the text down to fit its box; text is not measured here, so its scale stays as it is.</summary>
         public void FixTextScale()

@@ -94,7 +94,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Path.Tutorial
             _behaviorAggregator = new ScrollControlsBehaviorAggregator(rewindBehavior);
             _behaviorAggregator.CurrentPageIndexChanged += PageChanged;
             
-            CreateTable<AlbumPathTutorialPageItem>(_behaviorAggregator, new Monosyne.Size(_pageHolder.BoundingRect.Size().Width, _pageHolder.BoundingRect.Size().Height), _pageHolder, PagesCount);
+            CreateTable<object, AlbumPathTutorialPageItem>(_behaviorAggregator, new Monosyne.Size(_pageHolder.BoundingRect.Size().Width, _pageHolder.BoundingRect.Size().Height), _pageHolder, PagesCount);
             SetSwipeDuration(SwipeDuration);
         }
 
