@@ -1,0 +1,4 @@
+// Parts import Slots.Common.StagesBase.Template and no part declares it; this declares the namespace so the imports resolve.
+namespace Slots.Common.StagesBase.Template
+{
+}
