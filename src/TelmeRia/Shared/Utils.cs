@@ -12,7 +12,6 @@ using Monosyne.Models;
 using Monosyne.Ext;
 using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Helpers;
@@ -134,7 +133,7 @@ namespace TelmeRia.Shared
         /// </summary>
         public static bool IsLayoutBased(AbstractNode scene)
         {
-            return scene is AbstractLayoutGroupNode || scene.Children.Any(c => c is AbstractLayoutGroupNode);
+            return scene.IsLayoutBased() || scene.Children.Any(c => c.IsLayoutBased());
         }
 
         /// <summary>
