@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using TelmeRia.Slot.Common.Infra;
+
 namespace TelmeRia.Core.BaseGame.Config
 {
     public interface IGameConfig
@@ -7,6 +10,8 @@ namespace TelmeRia.Core.BaseGame.Config
         ISpinConfig RegularSpinConfig { get; }
         ISpinConfig FreeSpinConfig { get; }
         ISpinConfig ReSpinConfig { get; }
+        IReadOnlyDictionary<SlotState, string> Mapper { get; }
+        IReadOnlyDictionary<string, ISpinConfig> SpinConfigs { get; }
     }
 
     /// <summary>

@@ -9,14 +9,14 @@ using System;
 
 namespace TelmeRia.Slot.MultiEngine
 {
-    public static class MultiEngineUtils
+    public static partial class MultiEngineUtils
     {
         /// <summary>
         /// Series variant: yields an AbstractIntervalAction built from the partial pan-zoom
         /// followed by one action per engine, with indices 0 to engine count minus 1.
         /// </summary>
         public static AbstractIntervalAction CreateAnticipationAllEnginesSeriesAction(
-            IReadOnlyList<ReelEngine> reelEnginesOrigins,
+            this IReadOnlyList<ReelEngine> reelEnginesOrigins,
             IReadOnlyList<IGameConfig> gameConfigs,
             Func<int, AbstractIntervalAction> createAction)
         {
@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.MultiEngine
         /// Same sequence as the series variant, returned as a FlexibleParallelIntervalAction.
         /// </summary>
         public static FlexibleParallelIntervalAction CreateActicipationAllEnginesParallelAction
-            (IReadOnlyList<ReelEngine> reelEnginesOrigins,
+            (this IReadOnlyList<ReelEngine> reelEnginesOrigins,
                 IReadOnlyCollection<IGameConfig> gameConfigs,
                 Func<int, AbstractIntervalAction> createAction)
         {
