@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -6,6 +7,8 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
+using Slots.Common.Machines;
+using TelmeRia.Core.Lines;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.SlotCommon;
 
@@ -31,6 +34,11 @@ namespace TelmeRia.Slot.MultiEngine
         /// Filled by CreateReelConfig, one per engine.
         /// </summary>
         public ReadOnlyCollection<IReelsConfig> MultiReelConfigs { get; protected set; }
+
+        /// <summary>
+        /// Filled by CreateLineModel, one per engine.
+        /// </summary>
+        public ReadOnlyCollection<ILineModel> MultiLineModels { get; protected set; }
 
         /// <summary>
         /// Size of the whole field of the spin response that the engines share.
@@ -75,6 +83,24 @@ namespace TelmeRia.Slot.MultiEngine
         protected virtual IIconEnumerator CreateIconEnumerator(int engineIndex, int slotColumns, int slotRows)
         {
             return new DefaultIconEnumerator(slotColumns, slotRows);
+        }
+
+        /// <summary>
+        /// Creates the line model of every engine, each from its own params, into MultiLineModels; the single
+        /// result is null.
+        /// </summary>
+        public override ILineModel CreateLineModel(GameComponent scene, IResourceFactory resourceFactory)
+        {
+            MultiLineModels = Params.Select(p => p.CreateLineModel(scene, resourceFactory)).ToList().AsReadOnly();
+            return null;
+        }
+
+        /// <summary>
+        /// The indexes of the given icons of every engine (an engine without such icons has none).
+        /// </summary>
+        internal List<List<int>> GetIconIndexes(Func<IGraphicsSlotParams, IEnumerable<IconDescr>> icons)
+        {
+            return Params.Select(p => icons(p)?.Select(icon => icon.IconIndex).ToList() ?? new List<int>()).ToList();
         }
 
         /// <summary>
