@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status) and logs each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -28,6 +28,8 @@ namespace GameServer
         public string Address => $"http://127.0.0.1:{Port}/";
 
         public UserAccounts Users { get; } = new UserAccounts();
+
+        public LobbyGames Games { get; } = new LobbyGames();
 
         /// <summary>While set and ahead of now, the servers are in maintenance until then.</summary>
         public DateTime? MaintenanceUntil { get; set; }
@@ -110,6 +112,10 @@ namespace GameServer
                     return Users.Me(sessionToken);
                 case "POST /login-tracking-service/public/v2/track/android":
                     return Users.TrackLogin(body);
+                case "GET /lobby-service/games-info":
+                    return Users.HasSession(sessionToken)
+                        ? Games.GamesInfo(UserAccounts.NewUserLevel)
+                        : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
                 case "GET /maintenance/status":
                     return MaintenanceStatus();
             }

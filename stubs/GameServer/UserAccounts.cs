@@ -12,8 +12,11 @@ namespace GameServer
         public const int SessionTtlSeconds = 3600;
         public const int RefreshTtlSeconds = 30 * 24 * 3600;
 
+        /// <summary>The level every user has: the stand-in keeps no progress.</summary>
+        public const int NewUserLevel = 1;
+
         // Error codes the client's user-service API maps to its exceptions.
-        private const int InvalidToken = 10104;
+        public const int InvalidToken = 10104;
         private const int CouldNotGenerateDeviceId = -186005;
         private const int InvalidRequest = -1;
 
@@ -99,6 +102,12 @@ namespace GameServer
                     ["activeCredentialTypes"] = new JsonArray(session.User.CredentialType),
                 });
             }
+        }
+
+        public bool HasSession(string sessionToken)
+        {
+            lock (_lock)
+                return sessionToken != null && _sessions.TryGetValue(sessionToken, out var session) && session.Expires >= DateTime.UtcNow;
         }
 
         /// <summary>A login report is taken when it names its client type.</summary>

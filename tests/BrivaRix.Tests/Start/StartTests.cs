@@ -13,10 +13,9 @@ namespace BrivaRix.Tests.Start
     public class StartTests
     {
         [Fact]
-        public void TheAppBootsThroughItsBootstrappersAndLogsInAgainstTheServers()
+        public void TheAppBootsThroughItsBootstrappersLogsInAndComesToTheLobby()
         {
-            // No part holds a lobby screen yet: the host closes the app when the lobby has not shown in time.
-            var output = RunHost(out var exitCode, "--timeout", "5");
+            var output = RunHost(out var exitCode, "--timeout", "60");
 
             AssertInOrder(output,
                 "creating the application BrivaRix.Android.MainApplication",
@@ -28,17 +27,21 @@ namespace BrivaRix.Tests.Start
                 "running the frame loop",
                 "EventStream: login_tracking_android ",
                 "LoginStage: Logged in: user ",
-                "the lobby did not show",
+                "StageManager: Stage LoginStage -> LobbyStage",
+                "LobbyStage: Lobby shown in room Lobby; games by room: Lobby 4, HighLimit 1",
+                "the lobby is shown",
+                "pausing the activity",
                 "destroying the activity",
                 "Kill application");
             foreach (var request in new[]
                      {
                          "POST /mobile-user-registration-service/registration/android -> 200", "POST /login-service/v2/login -> 200",
                          "POST /login-tracking-service/public/v2/track/android -> 200", "GET /login-service/me -> 200",
+                         "GET /lobby-service/games-info -> 200",
                      })
                 Assert.Contains("GameServer: " + request, output);
             Assert.DoesNotContain("the app crashed", output);
-            Assert.Equal(1, exitCode);
+            Assert.Equal(0, exitCode);
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace ZALVETIA.Common.Bootstrapper
 {
     /// <summary>
     /// The app's game: when the engine initializes it, the bootstrapper builds the container,
-    /// Initialized is raised, then the stage manager takes the game through its stages: login first.
+    /// Initialized is raised, then the stage manager takes the game through its stages: login, then the lobby.
     /// </summary>
     public class BrivaRixGame : SlotsGame
     {
@@ -42,6 +42,7 @@ namespace ZALVETIA.Common.Bootstrapper
             var container = _bootstrapper.Container;
             var stageManager = container.Resolve<IStageManager>();
             await stageManager.GoToAsync(container.Resolve<LoginStage>());
+            await stageManager.GoToAsync(container.Resolve<LobbyStage>());
         }
     }
 }

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Scene.V3;
+using Slots.Common;
+using Slots.Common.API.Model.Contests;
+using Slots.Common.API.Model.Rooms;
+using Slots.Common.Images;
+using Slots.Common.Screen;
+using Slots.Common.StagesBase;
+using ZALVETIA.Common.Model.Events;
+using ZALVETIA.Common.UI.Model.Rooms;
+using ZALVETIA.Common.UI.Model.Slot;
+using ZALVETIA.Common.UI.UserInterface.Jackpot;
+using ZALVETIA.Common.UI.UserInterface.Lobby.Items;
+using ZALVETIA.Common.UserInterface.GameIconFactory;
+using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
+
+namespace ZALVETIA.Common.UI.UserInterface.Lobby
+{
+    /// <summary>
+    /// The lobby: the holders of its three views (lobby, high limit room, golden room) with their rooms, one
+    /// room shown at a time through the rooms manager, and the holders of the jackpot winners, the MCA and the
+    /// advertising. Entering a room tells the game the room changed.
+    /// </summary>
+    public class LobbyScreen : ContainerNode, ILobbyScreen, ILobbyRooms
+    {
+        private readonly ISlotsManager _slotsManager;
+        private readonly IViewContext _screen;
+        private readonly IEventAggregator _eventAggregator;
+        private readonly IUiControlFactory _uiControlFactory;
+        private readonly IconImageProvider _iconImageProvider;
+        private readonly Func<LoadImageHelper> _loadImageHelper;
+        private readonly DynamicIconManager _dynamicIconManager;
+        private readonly List<ContainerNode> _viewHolders = new List<ContainerNode>();
+        private List<ContestUserListResponse> _contests = new List<ContestUserListResponse>();
+        private SoundNode _music;
+        private bool _musicPlaying;
+
+        public LobbyScreen(Game game, IRoomsManager roomsManager, ISlotsManager slotsManager, IViewContext screen,
+            IEventAggregator eventAggregator, IUiControlFactory uiControlFactory, IconImageProvider iconImageProvider,
+            Func<LoadImageHelper> loadImageHelper, DynamicIconManager dynamicIconManager)
+            : base(game)
+        {
+            Id = nameof(LobbyScreen);
+            LobbyScreenRoomsManager = roomsManager;
+            _slotsManager = slotsManager;
+            _screen = screen;
+            _eventAggregator = eventAggregator;
+            _uiControlFactory = uiControlFactory;
+            _iconImageProvider = iconImageProvider;
+            _loadImageHelper = loadImageHelper;
+            _dynamicIconManager = dynamicIconManager;
+
+            LobbyBackgroundHolder = ViewHolder(nameof(LobbyBackgroundHolder));
+            LobbyContentHolder = ViewHolder(nameof(LobbyContentHolder));
+            HighlimitRoomBackgroundHolder = ViewHolder(nameof(HighlimitRoomBackgroundHolder));
+            HighlimitRoomContentHolder = ViewHolder(nameof(HighlimitRoomContentHolder));
+            GoldenRoomBackgroundHolder = ViewHolder(nameof(GoldenRoomBackgroundHolder));
+            GoldenRoomContentHolder = ViewHolder(nameof(GoldenRoomContentHolder));
+            JackpotWinnersBgHolder = Holder(nameof(JackpotWinnersBgHolder));
+            McaHolder = Holder(nameof(McaHolder));
+            AdvertisingHolder = Holder(nameof(AdvertisingHolder));
+        }
+
+        public event Action<int, GameIconLocation> GameClicked;
+        public event Action<int, GameIconLocation> GameLongTap;
+        public event Action<LobbyGoldenRoomButtonUiControl> GoldenRoomClicked;
+        public event Action<RoomName> XmasRoomClicked;
+        public event Action<RoomName> OpenNewXmasRoomClicked;
+        public event Action<RoomName> OpenOldXmasRoomClicked;
+        public event Action OpenXmasChallengeCenterClicked;
+        public event Action CurrentRoomChanged;
+        public event Action OpenContestItem;
+        public event Action OpenInfinityChallengeMap;
+        public event Func<bool> OnBackRequested;
+
+        public IRoomsManager LobbyScreenRoomsManager { get; }
+
+        public RoomName CurrentRoom { get; private set; }
+
+        public bool FeaturedMachineSupported => _slotsManager.GetFeaturedMachine() != null;
+
+        public bool TallIconSupported => _slotsManager.GetMachineWithTallIcon() != null;
+
+        public bool EliteMachineSupported => _slotsManager.GetEliteMachine() != null;
+
+        public ContainerNode LobbyContentHolder { get; }
+        public ContainerNode LobbyBackgroundHolder { get; }
+        public ContainerNode HighlimitRoomContentHolder { get; }
+        public ContainerNode HighlimitRoomBackgroundHolder { get; }
+        public ContainerNode GoldenRoomContentHolder { get; }
+        public ContainerNode GoldenRoomBackgroundHolder { get; }
+        public ContainerNode JackpotWinnersBgHolder { get; }
+        public ContainerNode McaHolder { get; }
+        public ContainerNode AdvertisingHolder { get; }
+
+        /// <summary>Nothing of this lobby stays put while its rooms scroll.</summary>
+        public float NotScrollableArea => 0f;
+
+        /// <summary>How far the current room is scrolled down.</summary>
+        public float ScrollOffset
+        {
+            get => CurrentScroll?.ContentOffset.Y ?? 0f;
+            set
+            {
+                if (CurrentScroll != null) CurrentScroll.ContentOffset = new Vector2D(CurrentScroll.ContentOffset.X, value);
+            }
+        }
+
+        private Monosyne.Scene.V3.Widgets.ScrollAreaNode CurrentScroll => LobbyScreenRoomsManager.GetRoomBuilder(CurrentRoom)?.RoomScroll;
+
+        /// <summary>
+        /// The rooms get the games of the last games info, the golden room only when the games info sets its
+        /// level; then the lobby opens in the lobby room.
+        /// </summary>
+        public Task Init(IJackpotStickerIconsController jackpotIconsStickerController = null, IList<AbstractNode> specialBanners = null)
+        {
+            LobbyScreenRoomsManager.Init(_slotsManager.Games, null, _slotsManager.GetGoldenRoomLevel() > 0, this,
+                jackpotIconsStickerController, specialBanners, _uiControlFactory, _iconImageProvider, _loadImageHelper, _dynamicIconManager);
+            EnterToRoom(RoomName.Lobby, false);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>A room the lobby does not have leaves the current one open.</summary>
+        public async void EnterToRoom(RoomName roomName, bool usingTransitions = true)
+        {
+            if (!await LobbyScreenRoomsManager.OpenRoom(roomName, _screen)) return;
+            CurrentRoom = roomName;
+            CurrentRoomChanged?.Invoke();
+            _eventAggregator.SendMessage(new RoomChangedEvent(roomName));
+        }
+
+        public void ExitFromRoom(bool usingTransitions = true)
+        {
+            if (CurrentRoom != RoomName.Lobby) EnterToRoom(RoomName.Lobby, usingTransitions);
+        }
+
+        public void SetLobbyView() => ShowView(LobbyContentHolder, LobbyBackgroundHolder);
+
+        public void SetHighlimitView() => ShowView(HighlimitRoomContentHolder, HighlimitRoomBackgroundHolder);
+
+        public void SetGoldenRoomView() => ShowView(GoldenRoomContentHolder, GoldenRoomBackgroundHolder);
+
+        /// <summary>The contests lead the lobby: scrolling to them scrolls the room to its top.</summary>
+        public void ScrollToContests(bool withAnimation)
+        {
+            if (_contests.Count == 0 || CurrentScroll == null) return;
+            if (withAnimation) CurrentScroll.ScrollTo(new Vector2D(CurrentScroll.ContentOffset.X, 0f));
+            else ScrollOffset = 0f;
+        }
+
+        public void UpdateContests(List<ContestUserListResponse> contests, bool isStandalone)
+        {
+            _contests = contests ?? new List<ContestUserListResponse>();
+        }
+
+        /// <summary>Opens the game's room and scrolls it to the game's icon.</summary>
+        public void ScrollToGame(int gameSubTypeId)
+        {
+            EnterToRoom(LobbyScreenRoomsManager.GetRoomNameByRoomId(_slotsManager.GetRoomIdForGame(gameSubTypeId)), false);
+            var icon = CurrentScroll?.FindById($"Game{gameSubTypeId}");
+            if (icon != null) ScrollOffset = icon.Position.Y;
+        }
+
+        /// <summary>The lobby's nodes follow the frame loop on their own; nothing here waits on the time.</summary>
+        public void Update(GameTime time)
+        {
+        }
+
+        public void ChangeMusic(SoundNode music)
+        {
+            _music?.Stop();
+            _music = music;
+            if (_musicPlaying) _music?.Play();
+        }
+
+        public void PlayMusic()
+        {
+            _musicPlaying = true;
+            _music?.Play();
+        }
+
+        public void StopMusic()
+        {
+            _musicPlaying = false;
+            _music?.Stop();
+        }
+
+        private ContainerNode Holder(string id)
+        {
+            var holder = new ContainerNode(Game) { Id = id };
+            Add(holder);
+            return holder;
+        }
+
+        private ContainerNode ViewHolder(string id)
+        {
+            var holder = Holder(id);
+            _viewHolders.Add(holder);
+            return holder;
+        }
+
+        private void ShowView(ContainerNode content, ContainerNode background)
+        {
+            foreach (var holder in _viewHolders) holder.Visible = holder == content || holder == background;
+        }
+    }
+}

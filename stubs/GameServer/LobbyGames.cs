@@ -1,0 +1,45 @@
+// Stand-in for the game's lobby service: answers the games info from the games in games.json, as a user of the
+// given level sees them (a game whose unlock level is above the user's is locked).
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public class LobbyGames
+    {
+        private readonly JsonObject _data;
+
+        public LobbyGames()
+        {
+            using (var stream = typeof(LobbyGames).Assembly.GetManifestResourceStream("GameServer.games.json"))
+            using (var reader = new StreamReader(stream))
+                _data = JsonNode.Parse(reader.ReadToEnd()).AsObject();
+        }
+
+        public Reply GamesInfo(int userLevel)
+        {
+            var games = _data["games"].AsArray().Select(g => new JsonObject
+            {
+                ["gameSubTypeId"] = g["id"].GetValue<int>(),
+                ["gameSubTypeName"] = g["name"].GetValue<string>(),
+                ["roomId"] = g["room"].GetValue<int>(),
+                ["locked"] = g["unlockLevel"].GetValue<int>() > userLevel,
+                ["featureGame"] = g["featureGame"]?.GetValue<bool>() ?? false,
+                ["newGame"] = g["newGame"]?.GetValue<bool>() ?? false,
+                ["vipEnabled"] = g["vipEnabled"]?.GetValue<bool>() ?? false,
+            });
+            return Reply.Ok(new JsonObject
+            {
+                ["gameType"] = new JsonObject
+                {
+                    ["gameTypeId"] = _data["gameTypeId"].GetValue<int>(),
+                    ["gameTypeName"] = _data["gameTypeName"].GetValue<string>(),
+                    ["gameSubTypes"] = new JsonArray(games.ToArray<JsonNode>()),
+                },
+                ["goldenRoomLevel"] = _data["goldenRoomLevel"].GetValue<int>(),
+                ["lobbyBigIconsEnable"] = new JsonObject(),
+            });
+        }
+    }
+}
