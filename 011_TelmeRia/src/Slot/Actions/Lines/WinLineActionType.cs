@@ -10,5 +10,16 @@ namespace TelmeRia.Slot.Actions.Lines
         Scatter,
         ReSpin,
         AutoSpin,
+        AutoSpinWinLines,
+        AutospinNoSound,
+        FreeSpinLine,
+        Full,
+        Generic,
+        GivePrizePage,
+        MultipleLines,
+        NoWinLine,
+        PlayAllLinesSimultaneously,
+        RegularWinLines,
+        ScatterWinLines,
     }
 }
