@@ -15,6 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot190
     using Monosyne.Actions.Interval;
     using Slots.Common.API.Model.Machine;
     using Slots.Common.StagesBase;
+    using Slots.Common;
 
     /// <summary>
     /// Locking-symbol respin feature. Single symbols lock on their own, stacked groups come from

@@ -7,6 +7,7 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.SlotUi.Footer;
 using Monosyne.Events;
+using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot94
 {

@@ -35,7 +35,6 @@ using TelmeRia.Slot.Slot.Slot178.ReSpin;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common;
-using IListener = Slots.Common.IListener;
 using SkipTriggered = TelmeRia.Slot.Events.SkipEvents.Triggered;
 using SkipEnabled = TelmeRia.Slot.Events.SkipEvents.Enabled;
 using SkipDisabled = TelmeRia.Slot.Events.SkipEvents.Disabled;

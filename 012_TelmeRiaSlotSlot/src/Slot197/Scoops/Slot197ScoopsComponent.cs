@@ -13,6 +13,7 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot197.WheelFeature;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
+using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot197.Scoops
 {

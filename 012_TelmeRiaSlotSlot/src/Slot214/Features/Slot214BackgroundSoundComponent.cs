@@ -4,6 +4,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Slots.Common;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot214.Features

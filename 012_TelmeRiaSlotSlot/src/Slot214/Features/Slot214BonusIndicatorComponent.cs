@@ -6,6 +6,7 @@ using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon.Slot153;
 using Slots.Common.API.Model.Machine;
+using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot214.Features
 {

@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers
 {
-using Footer;
+using TelmeRia.Slot.Footer;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

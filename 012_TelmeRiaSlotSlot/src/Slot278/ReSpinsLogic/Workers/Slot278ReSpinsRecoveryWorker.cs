@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers
     using Shared.Slot.WorkersInfra.Workers;
     using Events.RespinEvents;
     using MultiEngine.SlotSwitch;
-    using Footer;
+    using TelmeRia.Slot.Footer;
 
     /// <summary>
     /// Restores the re-spin round after a restart, without the intro animations.

@@ -11,7 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers
     using Slots.Common;
     using Shared.Slot.WorkersInfra.Workers;
     using MultiEngine.SlotSwitch;
-    using Footer;
+    using TelmeRia.Slot.Footer;
 
     /// <summary>
     /// Enters the re-spin round and runs the icon move, reel show and companion reaction at the

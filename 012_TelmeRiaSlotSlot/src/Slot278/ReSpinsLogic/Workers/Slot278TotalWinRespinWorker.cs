@@ -4,7 +4,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers
 {
-    using Footer;
+    using TelmeRia.Slot.Footer;
     using Core.ReelNetAPI;
     
     /// <summary>

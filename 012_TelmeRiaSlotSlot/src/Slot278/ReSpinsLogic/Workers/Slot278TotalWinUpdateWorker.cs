@@ -2,7 +2,7 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers
 {
     using System.Threading;
     using System.Threading.Tasks;
-    using Footer;
+    using TelmeRia.Slot.Footer;
     using Shared.Slot.WorkersInfra.Workers;
     using TelmeRia.Core.ReelNetAPI;
 
