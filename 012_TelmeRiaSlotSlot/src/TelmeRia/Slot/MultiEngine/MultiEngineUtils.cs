@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.MultiEngine
         /// Maps the current slot state to a spin config name, then looks that name up; both
         /// dictionary lookups throw if a key is absent.
         /// </summary>
-        public static ISpinConfig GetSpinConfig(this ISlotStateProvider state, IGameConfig gameConfig)
+        public static ISpinConfig GetSpinConfig(ISlotStateProvider state, IGameConfig gameConfig)
         {
             var spinConfigName = gameConfig.Mapper[state.State];
             return gameConfig.SpinConfigs[spinConfigName];

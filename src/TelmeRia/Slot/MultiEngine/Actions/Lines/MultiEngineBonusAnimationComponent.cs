@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected ReadOnlyCollection<ReelEngine> _reelEngines;
         protected ReadOnlyCollection<IGameConfig> _gameConfigs;
         protected MultiEngineResponseHolder _responseHolder;
-        protected ISlotStateProvider _slotState;
+        protected SlotStateProvider _slotState;
         protected MultiEngineSlotParams _slotParams;
         protected ReadOnlyCollection<IReelsLinesObject> _linesRenderObjects;
         protected List<List<int>> _multiWildsIndexes;
