@@ -99,14 +99,15 @@ namespace TelmeRia.Slot.MultiEngine
         }
 
         /// <summary>
-        /// A random icon for a reel of the engine: one of the icons of the engine's regular reel strip.
+        /// A random icon for a reel of the engine: one of the icons of that reel in the engine's regular spin
+        /// reels (which are kept line by line).
         /// </summary>
         protected virtual Func<int, int> GetIconsRandomFunc(int index)
         {
             return reel =>
             {
-                var strip = _multiRegularSpinReels[index][reel];
-                return strip[Random.Next(strip.Count)];
+                var lines = _multiRegularSpinReels[index];
+                return lines[Random.Next(lines.Count)][reel];
             };
         }
     }
