@@ -2,6 +2,7 @@ namespace TelmeRia.Slot.IconsComponents
 {
 	using System.Collections.Generic;
 	using ReelsEngine.ReelsSceneObjects;
+	using TelmeRia.Slot.SlotCommon;
 
 	/// <summary>
 	/// Sorts sticky icons after all others, with CompareTo deciding between two sticky icons.

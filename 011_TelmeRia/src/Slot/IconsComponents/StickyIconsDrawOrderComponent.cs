@@ -3,6 +3,7 @@ namespace TelmeRia.Slot.IconsComponents
 	using System.Collections.Generic;
 	using System.Linq;
 	using TelmeRia.Slot.ReplaceWithCommonClasses;
+	using TelmeRia.Slot.SlotCommon;
 
 	internal class StickyIconsDrawOrderComponent : DefaultIconsDrawOrderComponent
 	{
