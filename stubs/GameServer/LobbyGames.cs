@@ -26,19 +26,12 @@ namespace GameServer
                 ["roomId"] = g["room"].GetValue<int>(),
                 ["locked"] = g["unlockLevel"].GetValue<int>() > userLevel,
                 ["featureGame"] = g["featureGame"]?.GetValue<bool>() ?? false,
-                ["newGame"] = g["newGame"]?.GetValue<bool>() ?? false,
                 ["vipEnabled"] = g["vipEnabled"]?.GetValue<bool>() ?? false,
             });
             return Reply.Ok(new JsonObject
             {
-                ["gameType"] = new JsonObject
-                {
-                    ["gameTypeId"] = _data["gameTypeId"].GetValue<int>(),
-                    ["gameTypeName"] = _data["gameTypeName"].GetValue<string>(),
-                    ["gameSubTypes"] = new JsonArray(games.ToArray<JsonNode>()),
-                },
+                ["gameType"] = new JsonObject { ["gameSubTypes"] = new JsonArray(games.ToArray<JsonNode>()) },
                 ["goldenRoomLevel"] = _data["goldenRoomLevel"].GetValue<int>(),
-                ["lobbyBigIconsEnable"] = new JsonObject(),
             });
         }
     }

@@ -114,7 +114,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         /// <summary>
         /// The rooms get the games of the last games info, the golden room only when the games info sets its
-        /// level; then the lobby opens in the lobby room.
+        /// level (the games info sets no big icons); then the lobby opens in the lobby room.
         /// </summary>
         public Task Init(IJackpotStickerIconsController jackpotIconsStickerController = null, IList<AbstractNode> specialBanners = null)
         {

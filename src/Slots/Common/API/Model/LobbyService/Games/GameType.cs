@@ -7,8 +7,6 @@ namespace Slots.Common.API.Model.LobbyService.Games
     /// </summary>
     public class GameType
     {
-        public int gameTypeId { get; set; }
-        public string gameTypeName { get; set; }
         public List<GameSubType> gameSubTypes { get; set; }
     }
 }
