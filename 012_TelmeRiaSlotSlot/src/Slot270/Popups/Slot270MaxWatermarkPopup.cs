@@ -1,7 +1,7 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Monosyne.Scene.V3;
-using Slots.Common.Scene.Resources;
+using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot270.Popups
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.Start.V3;
-using Slots.Common.Scene.Resources;
+using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot270.Popups
 {

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Slot.ReelNetAPI.Providers
+{
+    /// <summary>
+    /// Turns the server's start-game reply into the game's one: the last spin, and the reels shown
+    /// when the machine opens, kept line by line as the server sends them ([line][reel]).
+    /// </summary>
+    public class StartGameResponseProvider : IStartGameProvider<Slots.Common.API.Model.Machine.StartGameResponse>
+    {
+        public virtual StartGameResponse ConvertObject(Slots.Common.API.Model.Machine.StartGameResponse gameResponse)
+        {
+            var response = new StartGameResponse();
+            Map(gameResponse, response);
+            return response;
+        }
+
+        public virtual void Map(Slots.Common.API.Model.Machine.StartGameResponse source, StartGameResponse target)
+        {
+            var lastSpin = source.lastSpinResult;
+            target.SpinResponse = SpinResponseProvider.ToInternalSpinResponse(lastSpin);
+            target.InitialReels = lastSpin.viewReels.Select(line => line.ToList()).ToList();
+            target.ViewReels = target.SpinResponse.ViewReels;
+            target.CurrentFreeSpins = lastSpin.freeSpins;
+            target.HasBonus = lastSpin.bonus && !source.bonusGameCompleted;
+            target.ProceedEvaluation = lastSpin.proceedEvaluation;
+            target.LinesCount = lastSpin.linesCount;
+            target.Paytable = (source.payTable ?? new List<Slots.Common.API.Model.Machine.PaytableItem>())
+                .ToDictionary(item => item.id, item => new PayTableItem(item.id, null, item.prizes.Select(prize => (int)prize).ToList()));
+        }
+    }
+}
