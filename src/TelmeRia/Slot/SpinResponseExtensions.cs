@@ -1,15 +1,51 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
+using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot
 {
     /// <summary>
     /// Finds icons on the visible reels of a spin response, which are kept reel by reel
-    /// ([reel][line]); the found icons come reel by reel, top line first.
+    /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
+    /// states the server sent with the spin, each known by its id.
     /// </summary>
     public static class SpinResponseExtensions
     {
+        public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)
+        {
+            return (List<ProgressiveState>) response.ProgressiveStates;
+        }
+
+        /// <summary>
+        /// Throws when the response has no state of that id; TryGetProgressiveState is for a state
+        /// that may be missing.
+        /// </summary>
+        public static ProgressiveState GetProgressiveState(this SpinResponse response, int id)
+        {
+            return response.GetProgressiveStates().First(state => state.id == id);
+        }
+
+        public static bool TryGetProgressiveState(this SpinResponse response, int id, out ProgressiveState state)
+        {
+            state = response.GetProgressiveStates()?.FirstOrDefault(s => s.id == id);
+            return state != null;
+        }
+
+        public static int GetProgressValue(this SpinResponse response, int id)
+        {
+            return response.GetProgressiveState(id).currentProgress;
+        }
+
+        /// <summary>
+        /// The progress of the state of that id, or the default value when the response has none.
+        /// </summary>
+        public static int TryGetProgressValue(this SpinResponse response, int id, int defaultValue = 0)
+        {
+            return response.TryGetProgressiveState(id, out var state) ? state.currentProgress : defaultValue;
+        }
+
         public static List<IconIndex> FindIcons(this SpinResponse response, System.Func<int, bool> predicate)
         {
             var result = new List<IconIndex>();

@@ -8,7 +8,6 @@ using Slots.Common;
 using Slots.Common.Machines;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
-using TelmeRia.Slot.SlotCommon.Slot49;
 
 namespace TelmeRia.Slot.EnvironmentComponents
 {

@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Features
         {
             // The latest mode message decides; the flag starts false, so nothing is swapped before
             // the first message.
-            _needModify = message.SlotMode != Slot214.BaseGameSlotMode.Regular;
+            _needModify = message.SlotMode != SlotMode.RegularSpins;
         }
     }
 }

@@ -11,7 +11,7 @@ using JetBrains.Annotations;
 using ReelsEngine.Components;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
-using static TelmeRia.Slot.Slot.Slot285.Sticky.ViewReelsExtensions;
+using static TelmeRia.Slot.ViewReelsExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot285.Sticky
 {
