@@ -9,10 +9,37 @@ namespace TelmeRia.Slot
     /// <summary>
     /// Finds icons on the visible reels of a spin response, which are kept reel by reel
     /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
-    /// states the server sent with the spin, each known by its id.
+    /// states the server sent with the spin, each known by its id, and its dynamic icons (the
+    /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position).
     /// </summary>
     public static class SpinResponseExtensions
     {
+        public const string DynamicIconTriggerType = "DYNAMIC_ICON";
+
+        public static IList<DynamicIcon> GetDynamicIcons(this SpinResponse response)
+        {
+            return response.GetFeatureValues<DynamicIcon>(DynamicIconTriggerType);
+        }
+
+        /// <summary>
+        /// The first dynamic icon, or null when the spin has none.
+        /// </summary>
+        public static DynamicIcon GetDynamicIcon(this SpinResponse response)
+        {
+            return response.GetDynamicIcons().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Each dynamic icon at its cell: with 5 reels, position 7 is reel 2, line 1; the index
+        /// carries the dynamic icon's id.
+        /// </summary>
+        public static List<IconIndex> GetDynamicIconIndexes(this SpinResponse response)
+        {
+            return response.GetDynamicIcons()
+                .Select(icon => ViewReelsExtensions.GetIndex(icon.position, response.ViewReels.Count, icon.id))
+                .ToList();
+        }
+
         public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)
         {
             return (List<ProgressiveState>) response.ProgressiveStates;
