@@ -146,7 +146,7 @@ namespace ZALVETIA.Common.UI.UserInterface.OctopusTreasure.BoardUI
             if (endTime > DateTime.UtcNow)
             {
                 TimerHolyWater_ShowTimer();
-                PromoCountdownWrapper = new CountdownWrapper(Game.FramePulse);
+                PromoCountdownWrapper = new CountdownWrapper(Game);
                 // When the countdown finishes, it returns the timer to its default state, the same
                 // state an already expired end time produces.
                 PromoCountdownWrapper.Initialize(UpdatePromotionTimer, endTime, TimerHolyWater_Default);
