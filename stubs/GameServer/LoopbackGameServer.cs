@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status, the lobby's games info) and logs each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info and game icons) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -88,10 +88,10 @@ namespace GameServer
             }
 
             Log($"GameServer: {request.HttpMethod} {request.Url.PathAndQuery} -> {reply.Status}");
-            var bytes = Encoding.UTF8.GetBytes(reply.BodyText);
+            var bytes = reply.Image ?? Encoding.UTF8.GetBytes(reply.BodyText);
             var response = http.Response;
             response.StatusCode = reply.Status;
-            response.ContentType = "application/json; charset=utf-8";
+            response.ContentType = reply.Image != null ? "image/png" : "application/json; charset=utf-8";
             foreach (var header in reply.Headers) response.Headers[header.Key] = header.Value;
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -100,6 +100,8 @@ namespace GameServer
 
         private Reply Route(string method, string path, string sessionToken, JsonObject body)
         {
+            if (method == "GET" && path.StartsWith(LobbyGames.IconsPath))
+                return Games.Icon(path.Substring(LobbyGames.IconsPath.Length));
             switch (method + " " + path.TrimEnd('/'))
             {
                 case "POST /mobile-user-registration-service/registration/android":

@@ -1,4 +1,5 @@
-// Stand-in for the game's servers: one answer of the stand-in server, a status with a JSON body and headers.
+// Stand-in for the game's servers: one answer of the stand-in server, a status with a JSON body and headers, or an
+// image.
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -19,7 +20,12 @@ namespace GameServer
 
         public IDictionary<string, string> Headers { get; } = new Dictionary<string, string>();
 
+        /// <summary>The bytes of an image answer; null for a JSON answer.</summary>
+        public byte[] Image { get; private set; }
+
         public static Reply Ok(JsonNode body = null) => new Reply(200, body);
+
+        public static Reply Png(byte[] image) => new Reply(200) { Image = image };
 
         /// <summary>The user service's error body: code, message and an incident id.</summary>
         public static Reply Error(int status, int code, string message) =>

@@ -1,13 +1,25 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Http;
 using Monosyne;
+using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
+using Slots.Common.FeatureChecker;
+using Slots.Common.Images;
+using Slots.Common.RemoteResource.Assets;
+using Slots.Common.Screen;
 using Xunit;
 using ZALVETIA.Common.Model.Events;
 using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Slot;
+using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface.GameIconFactory;
+using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 
 namespace BrivaRix.Tests.Start
 {
@@ -15,6 +27,47 @@ namespace BrivaRix.Tests.Start
     {
         private static GetGamesInfoResponse GamesInfo(int goldenRoomLevel, params GameSubType[] games) =>
             new GetGamesInfoResponse { gameType = new GameType { gameSubTypes = new List<GameSubType>(games) }, goldenRoomLevel = goldenRoomLevel };
+
+        /// <summary>The lobby with the parts' own rooms and icon chain; the icons' images are not to be had here.</summary>
+        private static LobbyScreen Lobby(Game game, SlotsManager slots, EventAggregator events)
+        {
+            var uiFactory = new UiControlFactory(game);
+            var images = new HttpClientFactory(new HttpClientHandlerFactory(), new IDelegatingHandlerFactory[0]);
+            var icons = new DynamicIconManager(new IconImageProvider(
+                new GameIconRemoteController(game, () => new LoadImageHelper(game, images), new ImagePathProvider())));
+            return new LobbyScreen(game, new RoomsManager(game, slots), slots, null, events, uiFactory, null, null, icons,
+                new LobbyIconModelFactory(uiFactory, new RemoteAssetsCommander(), null, null), new FeaturesChecker());
+        }
+
+        [Fact]
+        public async Task TheLobbyRoomHoldsAnIconPerGameOfItAndAClickOnOneRaisesGameClickedWithItsId()
+        {
+            var slots = new SlotsManager();
+            slots.SetGamesInfo(GamesInfo(0, new GameSubType { gameSubTypeId = 1, roomId = 1 }, new GameSubType { gameSubTypeId = 3, roomId = 1 },
+                new GameSubType { gameSubTypeId = 4, roomId = 1 }, new GameSubType { gameSubTypeId = 22, roomId = 2 }));
+            var lobby = Lobby(new Game(), slots, new EventAggregator());
+            var clicked = new List<(int, GameIconLocation)>();
+            lobby.GameClicked += (id, location) => clicked.Add((id, location));
+
+            await lobby.Init();
+            var icons = lobby.LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll.FindByType<LobbyIconDownloadingUiControl>();
+            icons[1].SceneObject.FindById<ButtonNode>("IconButton").DoClick();
+
+            Assert.Equal(new[] { 1, 3, 4 }, icons.Select(i => i.SlotId));
+            Assert.Equal(new[] { (3, GameIconLocation.Page) }, clicked);
+        }
+
+        [Fact]
+        public async Task AnAlbumBadgeIsTheSceneOfTheIconSettingsAlbumInTheAskedSize()
+        {
+            var badges = new AlbumSpecialItemBadgeFactory(new UiControlFactory(new Game()), new CollectiblesIconSettings());
+
+            var big = await badges.GetSpecialItemAsync(SpecialItemBadgeSize.Big);
+            var regular = await badges.GetSpecialItemAsync();
+
+            Assert.Equal("BenefitIcons/SpecialItems/itemLantavexJourneyBig.object", big.SceneObject.Id);
+            Assert.Equal("BenefitIcons/SpecialItems/itemLantavexJourney.object", regular.SceneObject.Id);
+        }
 
         [Fact]
         public void GamesInfoWithoutAGameListIsRefusedAndAGameItDoesNotNameIsLockedAndUnsupported()
@@ -39,7 +92,7 @@ namespace BrivaRix.Tests.Start
             var events = new EventAggregator();
             var rooms = new RoomChanges();
             events.AddListener(rooms, true);
-            var lobby = new LobbyScreen(game, new RoomsManager(game, slots), slots, null, events, null, null, null, null);
+            var lobby = Lobby(game, slots, events);
 
             lobby.Init();
             lobby.EnterToRoom(RoomName.HighLimit);

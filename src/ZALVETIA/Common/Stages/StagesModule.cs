@@ -1,17 +1,24 @@
 using System;
 using Autofac;
+using ContentSystem;
+using Monosyne;
 using Slots.Common;
 using Slots.Common.Config;
+using Slots.Common.FeatureChecker;
 using Slots.Common.Images;
 using Slots.Common.Network.Lobby;
 using Slots.Common.Navigation;
+using Slots.Common.RemoteResource.Assets;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
 using Telrania.Serialization;
 using UserService.Authorization;
 using ZALVETIA.Common.UI.Model.Rooms;
+using ZALVETIA.Common.UI.Model.Rooms.OverlayControllers;
 using ZALVETIA.Common.UI.Model.Slot;
+using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon;
+using ZALVETIA.Common.UI.UserInterface.Crafting.SpecialItems;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
@@ -20,7 +27,8 @@ namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
-    /// games, rooms and screen, its requests on the API server with the user's session, its images from there.
+    /// games, rooms and screen, its requests on the API server with the user's session, its images from there;
+    /// the icon models of its rooms with their overlay controllers, badges and the content packages.
     /// </summary>
     public class StagesModule : Module
     {
@@ -42,6 +50,15 @@ namespace ZALVETIA.Common.Stages
             builder.RegisterType<GameIconRemoteController>().SingleInstance();
             builder.RegisterType<IconImageProvider>().SingleInstance();
             builder.RegisterType<DynamicIconManager>().SingleInstance();
+            builder.RegisterType<FeaturesChecker>().As<IFeaturesChecker>().SingleInstance();
+            builder.RegisterType<RemoteAssetsCommander>().As<IRemoteAssetsCommander>().SingleInstance();
+            builder.Register(c => new ContentProvider(c.Resolve<Game>(), string.Empty)).As<IContentProvider>().SingleInstance();
+            builder.RegisterType<CraftingSpecialItemBadgeFactory>().As<ICraftingSpecialItemBadgeFactory>().SingleInstance();
+            builder.RegisterType<CollectiblesIconSettings>().As<ICollectiblesIconSettings>().SingleInstance();
+            builder.RegisterType<AlbumSpecialItemBadgeFactory>().As<IAlbumSpecialItemBadgeFactory>().SingleInstance();
+            builder.RegisterType<BigIconOverlayController>();
+            builder.RegisterType<Xmas4OverlayController>();
+            builder.RegisterType<LobbyIconModelFactory>().SingleInstance();
             builder.RegisterType<LobbyScreen>().SingleInstance();
             builder.RegisterType<LobbyStage>();
         }

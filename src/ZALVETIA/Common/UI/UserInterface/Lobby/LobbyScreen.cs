@@ -7,6 +7,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Contests;
 using Slots.Common.API.Model.Rooms;
+using Slots.Common.FeatureChecker;
 using Slots.Common.Images;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
@@ -34,6 +35,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         private readonly IconImageProvider _iconImageProvider;
         private readonly Func<LoadImageHelper> _loadImageHelper;
         private readonly DynamicIconManager _dynamicIconManager;
+        private readonly LobbyIconModelFactoryDecorator _iconModelFactory;
         private readonly List<ContainerNode> _viewHolders = new List<ContainerNode>();
         private List<ContestUserListResponse> _contests = new List<ContestUserListResponse>();
         private SoundNode _music;
@@ -41,7 +43,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         public LobbyScreen(Game game, IRoomsManager roomsManager, ISlotsManager slotsManager, IViewContext screen,
             IEventAggregator eventAggregator, IUiControlFactory uiControlFactory, IconImageProvider iconImageProvider,
-            Func<LoadImageHelper> loadImageHelper, DynamicIconManager dynamicIconManager)
+            Func<LoadImageHelper> loadImageHelper, DynamicIconManager dynamicIconManager,
+            LobbyIconModelFactory iconModelFactory, IFeaturesChecker featuresChecker)
             : base(game)
         {
             Id = nameof(LobbyScreen);
@@ -53,6 +56,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             _iconImageProvider = iconImageProvider;
             _loadImageHelper = loadImageHelper;
             _dynamicIconManager = dynamicIconManager;
+            _iconModelFactory = new LobbyIconModelFactoryDecorator(iconModelFactory,
+                (icon, gameId, location) => GameClicked?.Invoke(gameId, location),
+                (gameId, location) => GameLongTap?.Invoke(gameId, location),
+                button => GoldenRoomClicked?.Invoke(button), featuresChecker);
 
             LobbyBackgroundHolder = ViewHolder(nameof(LobbyBackgroundHolder));
             LobbyContentHolder = ViewHolder(nameof(LobbyContentHolder));
@@ -114,14 +121,15 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         /// <summary>
         /// The rooms get the games of the last games info, the golden room only when the games info sets its
-        /// level (the games info sets no big icons); then the lobby opens in the lobby room.
+        /// level (the games info sets no big icons), and their icons, a click on one raising GameClicked; then the
+        /// lobby opens in the lobby room.
         /// </summary>
-        public Task Init(IJackpotStickerIconsController jackpotIconsStickerController = null, IList<AbstractNode> specialBanners = null)
+        public async Task Init(IJackpotStickerIconsController jackpotIconsStickerController = null, IList<AbstractNode> specialBanners = null)
         {
             LobbyScreenRoomsManager.Init(_slotsManager.Games, null, _slotsManager.GetGoldenRoomLevel() > 0, this,
                 jackpotIconsStickerController, specialBanners, _uiControlFactory, _iconImageProvider, _loadImageHelper, _dynamicIconManager);
+            await LobbyScreenRoomsManager.BuildRooms(_iconModelFactory);
             EnterToRoom(RoomName.Lobby, false);
-            return Task.CompletedTask;
         }
 
         /// <summary>A room the lobby does not have leaves the current one open.</summary>
