@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot
+{
+    /// <summary>
+    /// Finds icons on the visible reels of a spin response, which are kept reel by reel
+    /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
+    /// states the server sent with the spin, each known by its id, and its dynamic icons (the
+    /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position).
+    /// </summary>
+    public static class SpinResponseExtensions
+    {
+        public const string DynamicIconTriggerType = "DYNAMIC_ICON";
+
+        public static IList<DynamicIcon> GetDynamicIcons(this SpinResponse response)
+        {
+            return response.GetFeatureValues<DynamicIcon>(DynamicIconTriggerType);
+        }
+
+        /// <summary>
+        /// The first dynamic icon, or null when the spin has none.
+        /// </summary>
+        public static DynamicIcon GetDynamicIcon(this SpinResponse response)
+        {
+            return response.GetDynamicIcons().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Each dynamic icon at its cell: with 5 reels, position 7 is reel 2, line 1; the index
+        /// carries the dynamic icon's id.
+        /// </summary>
+        public static List<IconIndex> GetDynamicIconIndexes(this SpinResponse response)
+        {
+            return response.GetDynamicIcons()
+                .Select(icon => ViewReelsExtensions.GetIndex(icon.position, response.ViewReels.Count, icon.id))
+                .ToList();
+        }
+
+        public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)
+        {
+            return (List<ProgressiveState>) response.ProgressiveStates;
+        }
+
+        /// <summary>
+        /// Throws when the response has no state of that id; TryGetProgressiveState is for a state
+        /// that may be missing.
+        /// </summary>
+        public static ProgressiveState GetProgressiveState(this SpinResponse response, int id)
+        {
+            return response.GetProgressiveStates().First(state => state.id == id);
+        }
+
+        public static bool TryGetProgressiveState(this SpinResponse response, int id, out ProgressiveState state)
+        {
+            state = response.GetProgressiveStates()?.FirstOrDefault(s => s.id == id);
+            return state != null;
+        }
+
+        public static int GetProgressValue(this SpinResponse response, int id)
+        {
+            return response.GetProgressiveState(id).currentProgress;
+        }
+
+        /// <summary>
+        /// The progress of the state of that id, or the default value when the response has none.
+        /// </summary>
+        public static int TryGetProgressValue(this SpinResponse response, int id, int defaultValue = 0)
+        {
+            return response.TryGetProgressiveState(id, out var state) ? state.currentProgress : defaultValue;
+        }
+
+        public static List<IconIndex> FindIcons(this SpinResponse response, System.Func<int, bool> predicate)
+        {
+            var result = new List<IconIndex>();
+
+            var reels = response.ViewReels;
+            for (var reel = 0; reel < reels.Count; reel++)
+            {
+                for (var line = 0; line < reels[reel].Count; line++)
+                {
+                    var currentId = reels[reel][line];
+                    if (predicate(currentId))
+                    {
+                        result.Add(new IconIndex(reel, line, currentId, true));
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        public static List<IconIndex> FindIcons(this SpinResponse response, IList<int> icons)
+        {
+            return response.FindIcons(icons.Contains);
+        }
+
+        public static List<IconIndex> FindIcons(this SpinResponse response, int icon)
+        {
+            return response.FindIcons(x => x == icon);
+        }
+    }
+}
