@@ -60,8 +60,8 @@ namespace TelmeRia.Slot.Components.StartSlot
             }
             finally
             {
-                MachineEnvironment.EventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
                 FreeAnimation();
+                MachineEnvironment.EventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
             }
         }
 
