@@ -1,5 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
+using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 
 namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
 {

@@ -4,6 +4,7 @@ using ReelsEngine.V2ToV3Migration;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
+using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 
 namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
 {
