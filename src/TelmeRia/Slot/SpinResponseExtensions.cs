@@ -10,11 +10,26 @@ namespace TelmeRia.Slot
     /// Finds icons on the visible reels of a spin response, which are kept reel by reel
     /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
     /// states the server sent with the spin, each known by its id, and its dynamic icons (the
-    /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position).
+    /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position), and its counts
+    /// (the values of its "COUNT_FEATURE" features).
     /// </summary>
     public static class SpinResponseExtensions
     {
         public const string DynamicIconTriggerType = "DYNAMIC_ICON";
+        public const string CountTriggerType = "COUNT_FEATURE";
+
+        public static IList<CountItem> GetCountFeatures(this SpinResponse response)
+        {
+            return response.GetFeatureValues<CountItem>(CountTriggerType);
+        }
+
+        /// <summary>
+        /// The first count, or null when the spin has none (callers ask IsFeatureExists first).
+        /// </summary>
+        public static CountItem GetCountFeature(this SpinResponse response)
+        {
+            return response.GetCountFeatures().FirstOrDefault();
+        }
 
         public static IList<DynamicIcon> GetDynamicIcons(this SpinResponse response)
         {
