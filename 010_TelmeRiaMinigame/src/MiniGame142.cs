@@ -47,7 +47,7 @@ namespace TelmeRia.Minigame
 
         protected override INextRoundMessage CreateRestoreMessages(BonusLevelResponse bonusMessage)
         {
-            var initMessage = new RoundMessage(RoundLifeTime) { Result = MessageResult.StartBonus2 };
+            var initMessage = new RoundMessage(MessageResult.Any) { Result = MessageResult.StartBonus2 };
             
             Converter = Garden;
             _lives = bonusMessage.bonusMaxLevel;
@@ -97,7 +97,7 @@ namespace TelmeRia.Minigame
             initMessage.SelectionArgs = new SelectionEventArgs(selections, -1);
             RestoreMessages.Add(initMessage);
 
-            var msg = new RoundMessage(RoundLifeTime) { Result = MessageResult.StartBonus3 };
+            var msg = new RoundMessage(MessageResult.Any) { Result = MessageResult.StartBonus3 };
 
             // PlayStartAnimation is false because a restored round resumes in the middle of the
             // field.
@@ -119,7 +119,7 @@ namespace TelmeRia.Minigame
             //  заполняем данные по получившемуся значению
             _lives = response.values[response.userSelection];
 
-            var next = new RoundMessage(RoundLifeTime) { Result = MessageResult.ResultIcon1 };
+            var next = new RoundMessage(MessageResult.Any) { Result = MessageResult.ResultIcon1 };
 
             next.AllValues = response.values.Cast<object>();
             next.SelectionArgs = GetSelectionArgs(response.userSelection);
@@ -135,7 +135,7 @@ namespace TelmeRia.Minigame
 
         private IEnumerable<IMessageCore> Garden(BonusLevelResponse response)
         {
-            var msg = new RoundMessage(RoundLifeTime);
+            var msg = new RoundMessage(MessageResult.Any);
 
             //	заполняем данные по получившемуся значению
             _selectedItems.Add(response.userSelection);
@@ -174,7 +174,7 @@ namespace TelmeRia.Minigame
 
         private IRoundMessage GetStartGardenMessage(BonusLevelResponse response)
         {
-            var msg = new RoundMessage(RoundLifeTime);
+            var msg = new RoundMessage(MessageResult.Any);
 
             msg.Result = MessageResult.StartBonus1;
             msg.Picks = _lives;
@@ -199,7 +199,7 @@ namespace TelmeRia.Minigame
                 if (!_selectedItems.Contains(i)) dimStates.Add(response.values[i]);
             }
 
-            var msg = new RoundMessage(RoundLifeTime);
+            var msg = new RoundMessage(MessageResult.Any);
 
             msg.Result = MessageResult.ResultIcon3;
             msg.SetValue("dimStates", dimStates);

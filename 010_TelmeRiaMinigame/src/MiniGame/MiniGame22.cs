@@ -62,7 +62,7 @@ namespace TelmeRia.Minigame.Minigame
 
         protected override INextRoundMessage CreateRestoreMessages(BonusLevelResponse bonusMessage)
         {
-            var startMessage = new RoundMessage(MessageOperator.TransitionScene) { Result = MessageResult.ToMinigameStart };
+            var startMessage = new RoundMessage(MessageResult.Any) { Result = MessageResult.ToMinigameStart };
             _converter = Garden;
             // Picks left equal the maximum level minus the levels already played. For example, a
             // maximum of 10 with 4 played restores 6 picks.
@@ -110,7 +110,7 @@ namespace TelmeRia.Minigame.Minigame
 
             RestoreMessages.Add(startMessage);
 
-            var garden = new RoundMessage(MessageOperator.TransitionScene) { Result = MessageResult.OpenBonus };
+            var garden = new RoundMessage(MessageResult.Any) { Result = MessageResult.OpenBonus };
             // The room comes from NUMBER_OF_ROOM, defaulting to 0. The start animation is skipped
             // because the room is being re-entered.
             return new NextRoundMessage((int)GetRoomNumber(numberOfRoom), garden) { PlayStartAnimation = false }; //room
@@ -141,7 +141,7 @@ namespace TelmeRia.Minigame.Minigame
         {
             // In the intro response the chosen icon's value is the starting pick count.
             _lives = (int)response.icons[(int)response.userSelection];
-            var roundMessage = new RoundMessage(MessageOperator.TransitionScene)
+            var roundMessage = new RoundMessage(MessageResult.Any)
             {
                 Result = MessageResult.IntroEnd,
                 AllValues = response.icons.Cast<object>(),
@@ -205,7 +205,7 @@ namespace TelmeRia.Minigame.Minigame
 
         private IEnumerable<IMessageCore> Garden(BonusLevelResponse response)
         {
-            var startMessage = new RoundMessage(MessageOperator.TransitionScene);
+            var startMessage = new RoundMessage(MessageResult.Any);
             _selectedItems.Add((int)response.userSelection);
             _notSelectedItems.Remove((int)response.userSelection);
 
@@ -252,7 +252,7 @@ namespace TelmeRia.Minigame.Minigame
                 yield return GetFinalMessage(response);
 
                 var finalMessage = GetFinishMessage(response, GetFormula(response));
-                yield return new NextRoundMessage((int)MiniGame22Rounds.OutGarden, finalMessage);
+                yield return new NextRoundMessage((int)MiniGame22Rounds.End, finalMessage);
                 // The progressive-completion event goes out only after the outgoing room message
                 // has been yielded.
                 EventAggregator.SendMessageAsync(new ProgressiveBonusCompleted());
@@ -261,7 +261,7 @@ namespace TelmeRia.Minigame.Minigame
 
         private IRoundMessage GetStartGardenMessage()
         {
-            var startMessage = new RoundMessage(MessageOperator.TransitionScene);
+            var startMessage = new RoundMessage(MessageResult.Any);
             startMessage.Result = MessageResult.PreRoundStart;
             startMessage.Picks = _lives;
             startMessage.SetValue("picksLeft", _lives);
@@ -294,7 +294,7 @@ namespace TelmeRia.Minigame.Minigame
                 }
             }
 
-            var roundMessage = new RoundMessage(MessageOperator.TransitionScene);
+            var roundMessage = new RoundMessage(MessageResult.Any);
             roundMessage.Result = MessageResult.RoundEnd;
             roundMessage.SetValue("dimStates", dimStates);
             roundMessage.SetValue("dimItems", dimItems);

@@ -51,8 +51,8 @@ namespace TelmeRia.Minigame.MiniGame125
             var prizes = response.bonusGamePrizes;
             var prizeValues = response.values;
 
-            var totalValues = new long[prizes.Length];
-            for (int i = 0; i < prizes.Length; i++)
+            var totalValues = new long[prizes.Count];
+            for (int i = 0; i < prizes.Count; i++)
             {
                 // Each tier total is the per-bet multiplier scaled by the current bet plus a fixed
                 // prize, truncated to long. For example, a value of 2.5 at a bet of 40 with a
@@ -66,7 +66,7 @@ namespace TelmeRia.Minigame.MiniGame125
             var jackpotLockStates = new List<string>();
 
             var excludes = GetExcludes(response);
-            for (int i = 0; i < prizes.Length; i++)
+            for (int i = 0; i < prizes.Count; i++)
             {
                 jackpotIndexes.Add(i);
                 // Exclude keys are one-based tier numbers held as strings, so tier index i is

@@ -8,6 +8,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Events;
+using Monosyne.Graphics.Effects;
 using Monosyne.Models;
 using Monosyne.Ext;
 using Monosyne.Scene.V2;
@@ -235,6 +236,14 @@ namespace TelmeRia.Shared
         /// </summary>
         public static void AddIpadScale(TransformModel transformModel)
         {
+        }
+
+        /// <summary>
+        /// Draws the scene with the game's colour-modulate effect, so that the colour set on its nodes tints them.
+        /// </summary>
+        public static void AddColorModulateEffect(GameComponent scene, Game game)
+        {
+            scene.GetRenderStates().Effect = game.RenderSupport.EffectFactory.CreateEffect(ColorModulate.IntType);
         }
     }
 }

@@ -173,7 +173,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame184
 			// finish rounds are sent right after this pick.
 			if (BonusGameState == BonusState.NonAwaited)
 			{
-				StopMessagesQueue();
+				StopMessagesQueue(true);
 				ClearMessagesQuery();
 				yield return GetFinalMessage(bonusMessage);
 				var finishMessage = GetFinishMessage(bonusMessage);

@@ -151,7 +151,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			item.IsSelected = true;
 			_items.ForEach(delegate(TItem i)
 			{
-				i.Button.SetIsTouchable(value: false);
+				i.Button.SetIsTouchable(false);
 			});
 			SendSelectionRequestAsync(item.ChoiceIndex);
 			_itemClickSound?.Play();
@@ -172,7 +172,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			// null list never indexes out of range.
 			int num = response.userChoices?.Count ?? 0;
 			int num2 = response.icons?.Count ?? 0;
-			int num3 = response.bonusGamePrizes?.Length ?? 0;
+			int num3 = response.bonusGamePrizes?.Count ?? 0;
 			int i = 0;
 			for (int num4 = Math.Min(Math.Min(num, num2), num3); i < num4; i++)
 			{
@@ -255,7 +255,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			{
 				UnselectedItems.ForEach(delegate(TItem i)
 				{
-					i.Button.SetIsTouchable(value: true);
+					i.Button.SetIsTouchable(true);
 				});
 			}
 			return roundMessage;

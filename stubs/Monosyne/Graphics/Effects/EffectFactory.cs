@@ -23,6 +23,9 @@ namespace Monosyne.Graphics.Effects
                 case VertexColor.IntType:
                     effect = new VertexColor(_renderSupport);
                     break;
+                case ColorModulate.IntType:
+                    effect = new ColorModulate(_renderSupport);
+                    break;
                 default:
                     throw new ArgumentException($"Unknown effect type {type}", nameof(type));
             }

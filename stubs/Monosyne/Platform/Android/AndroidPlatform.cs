@@ -38,6 +38,12 @@ namespace Monosyne.Platform.Android
 
         public IFileSystem FileSystem { get; }
 
+        /// <summary>The packages are files of the assets.</summary>
+        public PackageEntryStream GetPackageStorageStream(string packageFileName, string entryName)
+        {
+            return new PackageEntryStream(FileSystem.AssetStorage.OpenRead(packageFileName), entryName);
+        }
+
         public IThreadEnvironment GameThreadEnvironment { get; }
 
         public IThreadEnvironment MainThreadEnvironment => GameThreadEnvironment;

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne.Components;
+using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using TelmeRia.Core;
@@ -104,15 +105,16 @@ namespace TelmeRia.Shared.Slot.Events
         }
 
         /// <summary>
-        /// The big/mega/super win kind the bonus round ended with.
+        /// The big/mega/super win kind the bonus round ended with, read from the server's win type string (None
+        /// when it names no kind).
         /// </summary>
         public class BonusExtraWin
         {
             public ExtraWinType WinType { get; }
 
-            public BonusExtraWin(ExtraWinType winType)
+            public BonusExtraWin(string winType)
             {
-                WinType = winType;
+                WinType = winType.ParseValuedEnum(ExtraWinType.None);
             }
         }
 
