@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status) and logs each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info and game icons) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -28,6 +28,8 @@ namespace GameServer
         public string Address => $"http://127.0.0.1:{Port}/";
 
         public UserAccounts Users { get; } = new UserAccounts();
+
+        public LobbyGames Games { get; } = new LobbyGames();
 
         /// <summary>While set and ahead of now, the servers are in maintenance until then.</summary>
         public DateTime? MaintenanceUntil { get; set; }
@@ -86,10 +88,10 @@ namespace GameServer
             }
 
             Log($"GameServer: {request.HttpMethod} {request.Url.PathAndQuery} -> {reply.Status}");
-            var bytes = Encoding.UTF8.GetBytes(reply.BodyText);
+            var bytes = reply.Image ?? Encoding.UTF8.GetBytes(reply.BodyText);
             var response = http.Response;
             response.StatusCode = reply.Status;
-            response.ContentType = "application/json; charset=utf-8";
+            response.ContentType = reply.Image != null ? "image/png" : "application/json; charset=utf-8";
             foreach (var header in reply.Headers) response.Headers[header.Key] = header.Value;
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -98,6 +100,8 @@ namespace GameServer
 
         private Reply Route(string method, string path, string sessionToken, JsonObject body)
         {
+            if (method == "GET" && path.StartsWith(LobbyGames.IconsPath))
+                return Games.Icon(path.Substring(LobbyGames.IconsPath.Length));
             switch (method + " " + path.TrimEnd('/'))
             {
                 case "POST /mobile-user-registration-service/registration/android":
@@ -110,6 +114,10 @@ namespace GameServer
                     return Users.Me(sessionToken);
                 case "POST /login-tracking-service/public/v2/track/android":
                     return Users.TrackLogin(body);
+                case "GET /lobby-service/games-info":
+                    return Users.HasSession(sessionToken)
+                        ? Games.GamesInfo(UserAccounts.NewUserLevel)
+                        : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
                 case "GET /maintenance/status":
                     return MaintenanceStatus();
             }
