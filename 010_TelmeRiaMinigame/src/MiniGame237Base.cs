@@ -12,6 +12,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
+using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
@@ -422,7 +423,7 @@ namespace TelmeRia.Minigame
         protected override IRoundMessage GetFinishMessage(MiniGame237BonusLevelResponse response, string formula = null)
         {
             var message = base.GetFinishMessage(response, formula);
-            message[JackpotName] = GetWinningJackpotName();
+            message.SetValue(JackpotName, GetWinningJackpotName());
             return message;
         }
 

@@ -5,7 +5,7 @@ using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Minigame.MiniGamePluginV3.Controls;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Events.BonusEndEvents;
-using TelmeRia.Slot.Events.MinigameEvents;
+using TelmeRia.Slot.Events.MiniGameEvents;
 using TelmeRia.Slot.Events.TopPanelEvents;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Environment;
