@@ -35,7 +35,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
             _laterBtn.Clicked += () => Close(MachineUnlockedPopupResult.Later);
             // This button means "play" or "ok", depending on the readiness flag when it is
             // clicked.
-            _playNewGameBtn.Clicked += () => Close(_isReadyToPlay ? MachineUnlockedPopupResult.Play : MachineUnlockedPopupResult.Ok);
+            _playNewGameBtn.Clicked += () => Close(_isReadyToPlay ? MachineUnlockedPopupResult.PlayNow : MachineUnlockedPopupResult.Closed);
         }
 
         /// <summary>

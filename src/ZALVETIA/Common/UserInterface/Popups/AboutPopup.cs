@@ -1,0 +1,17 @@
+using Monosyne;
+using Monosyne.Scene.V3;
+using ZALVETIA.Common.UI.UserInterface.Popups;
+
+namespace ZALVETIA.Common.UserInterface.Popups
+{
+    /// <summary>
+    /// The about popup. The parts name it only as what the screen factory makes, so it is the plain popup: it shows its
+    /// scene and closes with no result.
+    /// </summary>
+    public class AboutPopup : PopupV3Layout<Unit>
+    {
+        public AboutPopup(ContainerNode node) : base(node)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Monosyne.Scene.V3;
+using ZALVETIA.Common.UI.UserInterface.Popups;
+
+namespace ZALVETIA.Common.UserInterface.Popups
+{
+    /// <summary>
+    /// Asks the player to confirm logging out. The parts name it only as what the screen factory makes, so it is the plain popup: it shows its
+    /// scene and closes with a LogoutPopupResult.
+    /// </summary>
+    public class LogoutPopup : PopupV3Layout<LogoutPopupResult>
+    {
+        public LogoutPopup(ContainerNode node) : base(node)
+        {
+        }
+    }
+}

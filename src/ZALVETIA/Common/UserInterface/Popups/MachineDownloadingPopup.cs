@@ -1,0 +1,17 @@
+using Monosyne;
+using Monosyne.Scene.V3;
+using ZALVETIA.Common.UI.UserInterface.Popups;
+
+namespace ZALVETIA.Common.UserInterface.Popups
+{
+    /// <summary>
+    /// Shown while a machine downloads. The parts name it only as what the screen factory makes, so it is the plain popup: it shows its
+    /// scene and closes with no result.
+    /// </summary>
+    public class MachineDownloadingPopup : PopupV3Layout<Unit>
+    {
+        public MachineDownloadingPopup(ContainerNode node) : base(node)
+        {
+        }
+    }
+}
