@@ -50,7 +50,7 @@ namespace TelmeRia.Shared
         /// A popup or node that came back null was cancelled on the way: the caller stops as on a
         /// cancellation.
         /// </summary>
-        public static void ThrowCanceledIfNull(object value)
+        public static void ThrowCanceledIfNull(this object value)
         {
             if (value == null)
                 throw new OperationCanceledException();
