@@ -20,7 +20,9 @@ namespace BrivaRix.Tests.Minigame
     {
         private const string Config =
             "<MiniGame name='garden'><Rounds>" +
-            "<Round name='intro' type='Scene' scene='bonus/intro.object'><Execute/></Round>" +
+            "<Round name='intro' type='Scene' scene='bonus/intro.object'><Execute>" +
+            "<Element name='EventHappen'><Group><data type='EmptyAction' duration='1000'/></Group></Element>" +
+            "</Execute></Round>" +
             "<Round name='garden' type='Scene' scene='bonus/garden.object'><Execute/></Round>" +
             "<Round name='end' type='Scene' scene='bonus/end.object'><Execute/></Round>" +
             "</Rounds></MiniGame>";
@@ -51,8 +53,13 @@ namespace BrivaRix.Tests.Minigame
             public Task<T> SafeCall<T>(Func<Task<T>> request, CancellationToken cancellationToken) => request();
         }
 
-        [Fact]
-        public async Task ABonusGameAsksForItsStartRoundAndReadsItsConfigFromTheMachinesCommonPackage()
+        private class IdleGame : MiniGame142
+        {
+            public IdleGame(IGameService gameService, MinigameStartParams startParams, SlotsGame game) : base(gameService, startParams, game) { }
+            public bool EngineBusy => MiniGameEngine.IsBusy;
+        }
+
+        private static async Task<(IdleGame, SlotsGame, GameService)> CreateAsync()
         {
             var assets = Directory.CreateTempSubdirectory().FullName;
             using (var zip = ZipFile.Open(Path.Combine(assets, "game142_common.zip"), ZipArchiveMode.Create))
@@ -60,8 +67,7 @@ namespace BrivaRix.Tests.Minigame
                 writer.Write(Config);
             var game = new SlotsGame(new AndroidPlatform(null, new AndroidPlatformOptions { AssetsDirectory = assets }));
             var service = new GameService();
-            var miniGame = new MiniGame142(service, new MinigameStartParams { StartRound = 7 }, game);
-
+            var miniGame = new IdleGame(service, new MinigameStartParams { StartRound = 7 }, game);
             miniGame.CreateLoadingScreen();
             var create = miniGame.CreateAsync(null, default, null, CancellationToken.None, new RequestFacade(), null, new EventAggregator());
             for (var i = 0; i < 300 && !create.IsCompleted; i++)
@@ -71,9 +77,37 @@ namespace BrivaRix.Tests.Minigame
             }
             await create;
             miniGame.Load(CancellationToken.None);
+            return (miniGame, game, service);
+        }
+
+        [Fact]
+        public async Task ABonusGameAsksForItsStartRoundAndReadsItsConfigFromTheMachinesCommonPackage()
+        {
+            var (miniGame, _, service) = await CreateAsync();
 
             Assert.Equal((7, 142, BonusAction.None), Assert.Single(service.Calls));
             Assert.NotEmpty(miniGame.Scene.Children);
+        }
+
+        [Fact]
+        public async Task AnItemLeftToPickPlaysAnIdleAnimationOnlyAfterTheIdleTime()
+        {
+            var (miniGame, game, _) = await CreateAsync();
+            miniGame.Start();
+
+            for (var i = 0; i < 48; i++)
+            {
+                game.Tick(TimeSpan.FromMilliseconds(100));
+                Assert.False(miniGame.EngineBusy);
+            }
+            var played = false;
+            for (var i = 0; i < 24; i++)
+            {
+                game.Tick(TimeSpan.FromMilliseconds(100));
+                played |= miniGame.EngineBusy;
+            }
+
+            Assert.True(played);
         }
     }
 }
