@@ -50,11 +50,14 @@ namespace TelmeRia.Shared
         /// A popup or node that came back null was cancelled on the way: the caller stops as on a
         /// cancellation.
         /// </summary>
-        public static void ThrowCanceledIfNull(this object value)
+        public static void ThrowCanceledIfNull(object value)
         {
             if (value == null)
                 throw new OperationCanceledException();
         }
+
+        /// <summary>The same, called on the value itself.</summary>
+        public static void ThrowCanceledIfNull<T>(this T value) where T : class => ThrowCanceledIfNull((object)value);
 
         /// <summary>
         /// value to the power exponent, in whole numbers; for example the 243 combinations of 3
