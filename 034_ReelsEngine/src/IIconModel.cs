@@ -13,7 +13,7 @@ namespace ReelsEngine
     /// <summary>
     /// Returns the static or animated component.
     /// </summary>
-    GameComponent Icon(int iconIndex, bool animated, int reelIndex = 0);
+    GameComponent Icon(int iconIndex, bool animated = true, int reelIndex = 0);
 
     ISoundPlayerWrapper GetIconSound(int iconIndex);
   }

@@ -1,7 +1,7 @@
 using Slots.Common;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Core;
+using TelmeRia.Core;
 using TelmeRia.Slot.Events.BonusEndEvents;
 
 namespace TelmeRia.Slot.SlotCommon

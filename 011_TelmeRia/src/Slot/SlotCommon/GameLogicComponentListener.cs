@@ -2,7 +2,7 @@ using Slots.Common;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Icons;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Core;
+using TelmeRia.Core;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Events.PaytableEvents;

@@ -44,7 +44,7 @@ namespace TelmeRia.Shared.Slot.Components.FallenIcons
 				this.Source.X,
 				this.Source.Y,
 				this.IconId,
-				isDrawable: true);
+				isAnimated: true);
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace TelmeRia.Shared.Slot.Components.FallenIcons
 					i,
 					topLineIndex,
 					removedIcons[i],
-					isDrawable: true));
+					isAnimated: true));
 			}
 		}
 
