@@ -2,6 +2,7 @@ using System;
 using Monosyne.Actions.Interval;
 using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;
+using ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.Wheel;
 
 namespace TelmeRia.Slot.Wheel.WheelStates {
     /// <summary>
