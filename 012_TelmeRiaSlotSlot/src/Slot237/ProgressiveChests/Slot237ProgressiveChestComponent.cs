@@ -122,7 +122,7 @@ namespace TelmeRia.Slot.Slot.Slot237.ProgressiveChests {
 		}
 		
 		protected virtual void ResetChestsOnBonusCompleted(StartGameResponse startGame) {
-			var response = startGame.lastSpinResult.ToInternalSpinResponse();
+			var response = startGame.lastSpinResult.ToSpinResponse();
 			ResetChests(response);
 		}
 		

@@ -52,6 +52,13 @@ namespace Slots.Common.SlotUi.Footer
 
         ControlNode MaxBetTooltip { get; }
 
+        ControlNode SkipTooltip { get; }
+
+        /// <summary>
+        /// The free spins count text of the free spins indicator.
+        /// </summary>
+        AbstractNode FreeSpinsText { get; }
+
         ButtonNode SpinsVal0Button { get; }
 
         ButtonNode SpinsVal1Button { get; }
@@ -99,6 +106,12 @@ namespace Slots.Common.SlotUi.Footer
         void UpgradeBtnTooltip_Default();
 
         void UpgradeBtnTooltip_Show();
+
+        void MaxBetTooltip_Default();
+
+        void SkipTooltip_SkipShow();
+
+        void SkipTooltip_SkipHide();
 
         void HideMaxBetTooltip();
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Slots.Common.API.Model.Machine
 {
@@ -15,5 +16,15 @@ namespace Slots.Common.API.Model.Machine
         public int progressiveSize { get; set; }
         public string progressiveType { get; set; }
         public bool stopped { get; set; }
+
+        /// <summary>
+        /// Finds the first checkpoint of the given win type; false when there are no checkpoints or
+        /// none of that type.
+        /// </summary>
+        public bool TryGetCheckpoint(string winType, out ProgressiveCheckpoint checkpoint)
+        {
+            checkpoint = checkpoints?.FirstOrDefault(i => i.winType == winType);
+            return checkpoint != null;
+        }
     }
 }

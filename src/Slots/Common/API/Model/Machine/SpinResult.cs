@@ -8,13 +8,16 @@ namespace Slots.Common.API.Model.Machine
         public SpinBet bet { get; set; }
         public int bonusChoosenRoom { get; set; }
         public bool bonus { get; set; }
+        public BonusLobbyInfo bonusLobbyInfo { get; set; }
         public List<int> brokenTilesPosition { get; set; }
         public long collapsingWinAmount { get; set; }
         public List<SpinFeature> features { get; set; }
         public int freeSpins { get; set; }
         public double freeSpinsAmount { get; set; }
         public int freeSpinModeId { get; set; }
+        public double freeSpinsMultiplier { get; set; }
         public int gameStage { get; set; }
+        public int increasingFreeSpinMultiplier { get; set; }
         public int linesCount { get; set; }
         public int minigameId { get; set; }
         public double minigamePoolSize { get; set; }
@@ -24,6 +27,7 @@ namespace Slots.Common.API.Model.Machine
         public int reSpinCount { get; set; }
         public List<int> restoredIconsIndexes { get; set; }
         public bool scatter { get; set; }
+        public string scatterType { get; set; }
         public List<SuperStack> superStacks { get; set; }
         public int surpriseType { get; set; }
         public int totalFreeSpins { get; set; }

@@ -5,6 +5,7 @@ namespace Slots.Common.API.Model.Machine
 {
     public class StartGameResponse
     {
+        public int bonusLevel { get; set; }
         public bool bonusGameCompleted { get; set; }
         public SpinResult lastSpinResult { get; set; }
         public List<PaytableItem> payTable { get; set; }

@@ -61,6 +61,10 @@ namespace Slots.Common.SlotUi.Footer.Landscape
 
         public ControlNode MaxBetTooltip { get; private set; }
 
+        public ControlNode SkipTooltip { get; private set; }
+
+        public AbstractNode FreeSpinsText { get; private set; }
+
         public ButtonNode SpinsVal0Button { get; private set; }
 
         public ButtonNode SpinsVal1Button { get; private set; }
@@ -106,6 +110,8 @@ namespace Slots.Common.SlotUi.Footer.Landscape
             CustomIndicatorHolder = _indicator.FindById<ContainerNode>("customIndicatorHolder");
             BorderIndicator = _indicator.FindById<ContainerNode>("borderIndicator");
             MaxBetTooltip = _sceneObject.FindById<ControlNode>("maxBetTooltip");
+            SkipTooltip = _sceneObject.FindById<ControlNode>("skipTooltip");
+            FreeSpinsText = _indicator.FindById<AbstractNode>("freeSpinsText");
             SpinsVal0Button = _spinsPanel.FindById<ButtonNode>("spinsVal0Button");
             SpinsVal1Button = _spinsPanel.FindById<ButtonNode>("spinsVal1Button");
             SpinsVal2Button = _spinsPanel.FindById<ButtonNode>("spinsVal2Button");
@@ -146,6 +152,13 @@ namespace Slots.Common.SlotUi.Footer.Landscape
         public void UpgradeBtnTooltip_Default() => _upgradeBtnTooltip.PostStateMachineEvent("default");
 
         public void UpgradeBtnTooltip_Show() => _upgradeBtnTooltip.PostStateMachineEvent("show");
+
+        public void MaxBetTooltip_Default() => MaxBetTooltip.PostStateMachineEvent("default");
+
+        // The skip tooltip's states are "skip_show" and "skip_hide" (FreeFallFooter reads the active one).
+        public void SkipTooltip_SkipShow() => SkipTooltip.PostStateMachineEvent("skip_show");
+
+        public void SkipTooltip_SkipHide() => SkipTooltip.PostStateMachineEvent("skip_hide");
 
         public void HideMaxBetTooltip()
         {

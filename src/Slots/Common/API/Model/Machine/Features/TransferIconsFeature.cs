@@ -5,5 +5,6 @@ namespace Slots.Common.API.Model.Machine.Features
     public class TransferIconsFeature
     {
         public List<TransferIconsMessage> TransferIconsMessages { get; set; }
+        public List<List<int>> ViewReels { get; set; }
     }
 }

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Machine
+{
+    public class BonusLobbyInfo
+    {
+        public List<BonusGameInfo> bonusGameInfo { get; set; }
+    }
+}
