@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 
 namespace Slots.Common.Utils
 {
@@ -26,6 +27,9 @@ namespace Slots.Common.Utils
 
         /// <summary>An array of the one item.</summary>
         public static T[] ConvertToArray<T>(this T item) => new[] { item };
+
+        /// <summary>A copy of the items as an array.</summary>
+        public static T[] ConvertToArray<T>(this T[] items) => items.ToArray();
 
         /// <summary>Whether two amounts are the same but for floating-point error.</summary>
         public static bool IsDoubleEquals(this double value, double other) => Math.Abs(value - other) < 1e-6;
