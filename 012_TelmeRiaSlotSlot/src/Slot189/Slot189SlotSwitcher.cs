@@ -18,7 +18,7 @@ using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 using AbstractIntervalAction = Monosyne.Actions.Interval.AbstractIntervalAction;
 using FuncIntervalAction = Monosyne.Actions.FuncIntervalAction;
-using DelayAction = TelmeRia.Slot.Actions.DelayAction;
+using DelayAction = Monosyne.Actions.Interval.DelayAction;
 
 namespace TelmeRia.Slot.Slot.Slot189
 {

@@ -234,7 +234,7 @@ namespace TelmeRia.Shared
         /// On an iPad the scene takes the tablet's scale; the Android build never runs on an iPad
         /// (IsIPad), so the transform is kept as it is.
         /// </summary>
-        public static void AddIpadScale(TransformModel transformModel)
+        public static void AddIpadScale(this TransformModel transformModel)
         {
         }
 

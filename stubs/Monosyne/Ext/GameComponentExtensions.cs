@@ -50,6 +50,12 @@ namespace Monosyne.Ext
             return component.FindAllByPattern<AbstractNode>(pattern, firstIndex);
         }
 
+        /// <summary>Wraps a node (AbstractNode.Wrap); a component that is no node is returned as it is.</summary>
+        public static GameComponent Wrap(this GameComponent component)
+        {
+            return (component as AbstractNode)?.Wrap() ?? component;
+        }
+
         public static GameComponent GetParent(this GameComponent component)
         {
             return (component as AbstractNode)?.Parent;

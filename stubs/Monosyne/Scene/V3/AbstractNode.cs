@@ -85,6 +85,15 @@ namespace Monosyne.Scene.V3
             AttachChild(child);
         }
 
+        /// <summary>Wraps the node: a new container takes it from its parent as its only child and is returned, so that
+        /// the node is drawn only where its wrapper is placed; its state machine is reached as the wrapper's first child.</summary>
+        public AbstractNode Wrap()
+        {
+            var wrapper = new ContainerNode(Game) {Id = Id};
+            wrapper.AttachChild(this);
+            return wrapper;
+        }
+
         /// <summary>Takes the child out; with Dispose it is disposed too. False when it was not a child.</summary>
         public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {

@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Components.ReferenceAnimation
         private readonly AbstractNode _sceneObject;
         private readonly int _duration = 0;
         
-        private TelmeRia.Slot.Actions.DelayAction _waitAction;
+        private Monosyne.Actions.Interval.DelayAction _waitAction;
         private readonly IReferenceSceneObject _successor;
 
         private bool CanHandle
@@ -94,7 +94,7 @@ namespace TelmeRia.Slot.Components.ReferenceAnimation
                 return _successor != null && _successor.TryDrawSelf(game, renderContext, render);
             if (_waitAction == null)
             {
-                _waitAction = new TelmeRia.Slot.Actions.DelayAction(_duration);
+                _waitAction = new Monosyne.Actions.Interval.DelayAction(_duration);
                 _waitAction.Begin();
             }
             _waitAction.Step((float) game.GameTime.ElapsedTime.TotalMilliseconds);
