@@ -1,5 +1,6 @@
 using System.Threading;
 using Monosyne;
+using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Xunit;
@@ -19,6 +20,20 @@ namespace BrivaRix.Tests.SlotsCommon
             Assert.Equal("Popups/sceneWhySlider.object", control.SceneObject.Id);
             Assert.Same(control, control.SceneObject.Parent);
             Assert.Equal("WhySlider", control.RootSlider.Id);
+        }
+
+        [SceneResource("Base.object")]
+        public class BaseControl : UiControl { public BaseControl(ControlNode root) : base(root) { } }
+
+        [DynamicSceneResource("Own.object")]
+        public class OwnControl : BaseControl { public OwnControl(ControlNode root) : base(root) { } }
+
+        [Fact]
+        public void SubclassWithItsOwnAttributeIsMadeFromItsOwnScene()
+        {
+            var control = new UiControlFactory(new Game()).Create<OwnControl>();
+
+            Assert.Equal("Own.object", control.SceneObject.Id);
         }
 
         [Fact]

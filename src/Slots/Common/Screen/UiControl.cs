@@ -51,6 +51,11 @@ namespace Slots.Common.Screen
         }
 
         /// <summary>
+        /// Loads the scene's nodes into the control's fields: Initialize.
+        /// </summary>
+        protected void Load() => Initialize();
+
+        /// <summary>
         /// Looks up the scene's nodes into the control's fields.
         /// </summary>
         protected virtual void InitializeComponents()

@@ -46,8 +46,11 @@ namespace Slots.Common.Screen
         /// </summary>
         public T Create<T>(params object[] attributeValues) where T : UiControl
         {
-            var resource = typeof(T).GetCustomAttribute<SceneResourceAttribute>(true)
-                ?? throw new InvalidOperationException($"{typeof(T).Name} names no scene resource");
+            SceneResourceAttribute resource = null;
+            for (var type = typeof(T); resource == null && type != null; type = type.BaseType)
+                resource = type.GetCustomAttribute<SceneResourceAttribute>(false);
+            if (resource == null)
+                throw new InvalidOperationException($"{typeof(T).Name} names no scene resource");
             var constructor = typeof(T).GetConstructors()
                 .First(c => c.GetParameters().Length == 1
                             && typeof(AbstractNode).IsAssignableFrom(c.GetParameters()[0].ParameterType));
