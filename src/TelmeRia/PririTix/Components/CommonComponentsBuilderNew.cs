@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
@@ -70,7 +71,8 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<BigWinComponent>()
                 .AddComponent<RateUsComponent>()
                 .AddComponent<LevelUpComponent>()
-                .AddComponent<FreeDoubleXpComponent>();
+                .AddComponent<FreeDoubleXpComponent>()
+                .AddComponent<ShowPopupV3Component>();
         }
 
         public override ISlotComponent[] GetComponents()

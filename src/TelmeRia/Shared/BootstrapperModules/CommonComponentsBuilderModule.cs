@@ -6,6 +6,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
@@ -51,6 +52,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<RateUsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LevelUpComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FreeDoubleXpComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ShowPopupV3Component>().InstancePerLifetimeScope();
         }
     }
 }
