@@ -52,7 +52,7 @@ namespace BrivaRix.Tests.StartBonus
             public readonly List<string> Loaded = new List<string>();
             public ControlNode Scene;
 
-            public T Load<T>(string path) where T : GameComponent
+            public T Load<T>(string path) where T : class
             {
                 Loaded.Add(path);
                 return Scene as T;
