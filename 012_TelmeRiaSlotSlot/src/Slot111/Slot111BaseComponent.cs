@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Actions;
