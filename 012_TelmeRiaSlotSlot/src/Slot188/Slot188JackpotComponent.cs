@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.NRE.ModuleManager.Modules.MetaGame;
 using TelmeRia.Core.NRE.ModuleManager.Modules.MetaGame.Mystery;
-using TelmeRia.Shared.Slot.Components.LuckyNumbers.Models;
 using TelmeRia.Slot.Slot.Slot125.Jackpot;
 using TelmeRia.Slot.Slot.Slot171;
 using TelmeRia.Slot.Slot.Slot177;

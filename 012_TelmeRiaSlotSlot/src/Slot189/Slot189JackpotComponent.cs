@@ -8,7 +8,6 @@ using TelmeRia.Slot.Slot.Slot163;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Slots.Common;
 using Slots.Common.Utils;
-using TelmeRia.Slot.Shared.Utils;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot189

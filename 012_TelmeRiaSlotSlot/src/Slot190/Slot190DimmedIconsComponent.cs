@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Slot.Components;
-using TelmeRia.Shared.Slot.Infra;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Components;
 using Monosyne.Ext;

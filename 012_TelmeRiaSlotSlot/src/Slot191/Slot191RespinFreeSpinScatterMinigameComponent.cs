@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Minigames2.Extensions;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Slot.ScatterGameSelector;
 using Slots.Common.StagesBase;

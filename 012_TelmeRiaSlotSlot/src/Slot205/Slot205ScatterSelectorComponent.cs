@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Extensions.API;
-using TelmeRia.Slot.Scatters;
 
 namespace TelmeRia.Slot.Slot.Slot205
 {

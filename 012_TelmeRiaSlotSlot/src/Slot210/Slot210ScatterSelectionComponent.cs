@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotSpecificEvents;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.ScatterGameSelector;

@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.EventArgs;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Slot.Common.PerSessionConfig;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot218.Progressive;

@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.Events.Jackpot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot221.Jackpot;
 using TelmeRia.Slot.Slot.Slot221.ScatterPay;
-using TelmeRia.Slot.Tools;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

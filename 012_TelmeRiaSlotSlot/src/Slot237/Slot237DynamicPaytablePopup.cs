@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Paytable;
 using ZALVETIA.Common.UI.UserInterface.Popups.Paytable.V3;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;

@@ -5,7 +5,6 @@ using TelmeRia.Slot.Slot.Slot137.Jackpot;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using static TelmeRia.Slot.Components.JackpotProgress.SlotJackpotComponent;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot160.Jackpot

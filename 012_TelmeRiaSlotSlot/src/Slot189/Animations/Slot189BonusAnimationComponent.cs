@@ -4,8 +4,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Config.Anticipation;
-using TelmeRia.Slot.Actions.Separated.AnimationOneEngine.Animations;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.Actions.InaccurateStop;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common;
-using TelmeRia.Slot.Events.BsService;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

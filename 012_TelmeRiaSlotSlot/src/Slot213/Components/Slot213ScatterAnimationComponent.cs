@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Actions.Scope;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Common;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Events.BsService;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using ContentSystem.BingoSlotMachine.Data.Framework.ReelEngine;

@@ -1,6 +1,4 @@
-using TelmeRia.Shared.Slot.MachineComponentsFlow;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Slot153;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
 using TelmeRia.Slot.Slot.Slot214.Progress;
 using TelmeRia.Slot.SlotCommon.Slot153;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MachineComponentsFlow;
-using TelmeRia.Shared.Slot.SlotCommon.Slot153;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon.Slot153;
 using Monosyne.Components;

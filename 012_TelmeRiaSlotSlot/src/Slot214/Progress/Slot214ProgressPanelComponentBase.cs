@@ -1,8 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MachineComponentsFlow;
-using TelmeRia.Shared.Slot.SlotCommon.Slot153;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon.Slot153;
 using Slots.Common;

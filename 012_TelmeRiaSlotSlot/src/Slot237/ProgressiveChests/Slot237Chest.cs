@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TelmeRia.Shared.Extensions;
 using TelmeRia.Slot.Slot.Slot125;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

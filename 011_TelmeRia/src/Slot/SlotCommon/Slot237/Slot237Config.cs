@@ -1,6 +1,4 @@
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Slot.Rules.WildWildLink;
-using TelmeRia.Slot.ScatterGame.Rules;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Newtonsoft.Json.Linq;
 
