@@ -134,14 +134,29 @@ namespace TelmeRia.Slot.MultiEngine
         }
 
         /// <summary>
-        /// The engine's grid starts at its icons holder and spans its reels and lines in cells of symbolSize.
+        /// The engine's grid starts at its icons holder and spans its reels and lines in cells of symbolSize;
+        /// it is shifted up by the rows that the tallest of the engine's super symbols hangs below its cell.
         /// </summary>
         protected virtual DefaultReelsConfig CreateReelsConfig(int engineIndex, GameComponent iconHolder, Vector2D symbolSize, IGraphicsSlotParams currentParams)
         {
-            return new DefaultReelsConfig(
+            var config = new DefaultReelsConfig(
                 new Vector2D(iconHolder.GetTransformModel().Position),
                 new Vector2D(symbolSize.X * currentParams.ReelCount, symbolSize.Y * currentParams.LineCount),
                 symbolSize, currentParams.ReelCount, currentParams.LineCount);
+
+            var superSymbols = GetSuperSymbols(engineIndex, currentParams);
+            var rowsBelow = superSymbols == null || superSymbols.Count == 0 ? 0 : superSymbols.Max(s => s.Height) - 1;
+            if (rowsBelow > 0)
+                config.Offset = new Vector2D(0, -symbolSize.Y * rowsBelow);
+            return config;
+        }
+
+        /// <summary>
+        /// The super symbols of engine index: by default those its own params declare.
+        /// </summary>
+        protected virtual IList<Symbol> GetSuperSymbols(int index, IGraphicsSlotParams currentParams)
+        {
+            return currentParams.SuperSymbols;
         }
     }
 }
