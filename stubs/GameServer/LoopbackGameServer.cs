@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status, the lobby's games info and game icons) and logs each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info and game icons, contests) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -102,6 +102,8 @@ namespace GameServer
         {
             if (method == "GET" && path.StartsWith(LobbyGames.IconsPath))
                 return Games.Icon(path.Substring(LobbyGames.IconsPath.Length));
+            if (method == "GET" && path.StartsWith(ContestsPath))
+                return Contests(path.Substring(ContestsPath.Length).Trim('/'), sessionToken);
             switch (method + " " + path.TrimEnd('/'))
             {
                 case "POST /mobile-user-registration-service/registration/android":
@@ -122,6 +124,20 @@ namespace GameServer
                     return MaintenanceStatus();
             }
             return Reply.Error(404, 404, $"No route {method} {path}");
+        }
+
+        private const string ContestsPath = "/contest-service/contests";
+
+        /// <summary>
+        /// The contest service of a server that runs no contests: no contests to join, no winnings, no contest to show.
+        /// </summary>
+        private Reply Contests(string rest, string sessionToken)
+        {
+            if (!Users.HasSession(sessionToken))
+                return Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
+            if (rest == "" || rest == "winnings")
+                return Reply.Ok(new JsonArray());
+            return Reply.Error(404, 404, $"No contest {rest}");
         }
 
         private Reply MaintenanceStatus()

@@ -22,6 +22,11 @@ namespace Slots.Common
 
         event Action<int> LevelChanged;
 
+        /// <summary>
+        /// The cheat a developer picked for the next spin (as the custom cheat's reel layout).
+        /// </summary>
+        string CheatValue { set; }
+
         void AddToCoins(long coins);
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Slots.Common.Models
     /// to its type (a cell with no data, as a page of a swipe table, takes the first binding), the factory
     /// registered for that view type makes the view, and the view is filled through its IDataView.
     /// </summary>
-    public class DataViewByIndexBinding : IDataViewBinding
+    public class DataViewByIndexBinding : IDataViewBinding, IDisposable
     {
         private readonly List<(Type Data, Type View, Action<object, object> Fill)> _bindings =
             new List<(Type, Type, Action<object, object>)>();
@@ -61,6 +61,13 @@ namespace Slots.Common.Models
 
         public void Deinitialize()
         {
+        }
+
+        /// <summary>Drops the bindings and the view factories, and with them the views the factories hold.</summary>
+        public void Dispose()
+        {
+            _bindings.Clear();
+            _factories.Clear();
         }
 
         private (Type Data, Type View, Action<object, object> Fill)? Find(object data)

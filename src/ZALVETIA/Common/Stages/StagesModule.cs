@@ -6,6 +6,7 @@ using Slots.Common;
 using Slots.Common.Config;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Images;
+using Slots.Common.Lobby;
 using Slots.Common.Network.Lobby;
 using Slots.Common.Navigation;
 using Slots.Common.RemoteResource.Assets;
@@ -42,6 +43,8 @@ namespace ZALVETIA.Common.Stages
 
             builder.Register(c => new GamesInfoRequest(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server"))));
+            builder.Register(c => new ContestService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
+                new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).SingleInstance();
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();

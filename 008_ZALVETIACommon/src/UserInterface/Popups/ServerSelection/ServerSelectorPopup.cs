@@ -229,7 +229,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.ServerSelection
 
 			// The table gets a new model over the new list, so _scroll must already exist; SetData
 			// has to run before any typing.
-			_scroll.DataModel = new WrappedLandscapeListModel<T>(_filteredList, PAGE);
+			_scroll.DataModel = new WrapSimpleListModel<T>(_filteredList, PAGE);
 		}
 
 		private void CloseWithResult()

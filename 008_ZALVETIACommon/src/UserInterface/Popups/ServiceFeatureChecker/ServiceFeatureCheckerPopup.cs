@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.Model.Test.ServiceFeatureChecker;
 using ZALVETIA.Common.Model.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups.ServiceFeatureChecker;
 using Monosyne.Events;
@@ -138,7 +137,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.ServiceFeatureChecker
                                                                          .Contains(searchedText)).ToList();
             }
             // A new model replaces the old one so the table shows the filtered rows.
-            _featureCheckerTable.DataModel = new WrappedLandscapeListModel<ServiceFeatureModel>(_filteredFeatureModels, 1);
+            _featureCheckerTable.DataModel = new WrapSimpleListModel<ServiceFeatureModel>(_filteredFeatureModels, 1);
         }
 
         private void OnResetButtonClicked()

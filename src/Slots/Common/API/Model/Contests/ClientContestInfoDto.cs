@@ -10,5 +10,10 @@ namespace Slots.Common.API.Model.Contests
         /// Prize of each place, by zero-based rank.
         /// </summary>
         public List<double> prizes { get; set; }
+
+        /// <summary>
+        /// Milliseconds to the contest's end; below zero once it has ended.
+        /// </summary>
+        public long ttf { get; set; }
     }
 }

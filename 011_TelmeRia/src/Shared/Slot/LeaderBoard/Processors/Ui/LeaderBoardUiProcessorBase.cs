@@ -57,7 +57,7 @@ namespace TelmeRia.Shared.Slot.LeaderBoard.Processors.Ui
             UserInfo = GetUserInfo(info.UserInfoDto);
         }
 
-        private LeaderBoardUserInfo GetUserInfo(UserInfo info)
+        private LeaderBoardUserInfo GetUserInfo(ContestUserInfoDto info)
         {
             var infoRank = info.Rank;
             var infoValue = info.Value;
