@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot138
                 return;
             }
 
-            _footer.SetWin(message.Count, message.FreeSpinsAmount);
+            _footer.SetWin(message.Count, (long)message.FreeSpinsAmount);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot146
         {
             if (IsRandomMultiplierActive)
             {
-                _footer.SetWin(message.Count / MultiplierValue, message.FreeSpinsAmount);
+                _footer.SetWin(message.Count / MultiplierValue, (long)message.FreeSpinsAmount);
             }
             else
             {

@@ -83,7 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot78
         {
             // Calls the base version directly because this class overrides StartWinAnimstion as
             // empty.
-            base.StartWinAnimstion(current.WinAmount, current.FreeSpinsAmount);
+            base.StartWinAnimstion(current.WinAmount, (long)current.FreeSpinsAmount);
         }
 
         private void OnFreeSpinParamedExited(SpinResponse current, SpinResponse previous)

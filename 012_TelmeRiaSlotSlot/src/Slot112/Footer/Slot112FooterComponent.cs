@@ -113,7 +113,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Footer
             if (_suspendWinAmountUpdate && prevResponse != null && prevResponse.miniGameId == 12 && currentResponse.miniGameId == 13)
                 return;
 
-            _footer.SetWin(message.Count, message.FreeSpinsAmount);
+            _footer.SetWin(message.Count, (long)message.FreeSpinsAmount);
         }
 
         public override void Handle(Stop message)
