@@ -136,7 +136,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         /// Plays pot and wild animations for the current free spin. The awaiter is held until the
         /// whole action finishes, so the next step waits for it.
         /// </summary>
-        public override void Run(Awaiter awaiter = null)
+        public override void Run(Awaiter<bool> awaiter = null)
         {
             if (!IsFreeSpins)
             {

@@ -1,6 +1,5 @@
 using TelmeRia.Slot.Slot.Slot134.Scatter;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
-using TelmeRia.Shared.Slot.Slot;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
