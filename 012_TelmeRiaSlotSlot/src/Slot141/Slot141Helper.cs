@@ -8,7 +8,7 @@ public static class Slot141Helper
 {
     public static bool IsWalkingWildMinigame(int miniGameId)
     {
-        return miniGameId == Slot141ScattersTable.AutoSpinScatterIndex;
+        return miniGameId == Slot141Constants.AutoSpinScatterIndex;
     }
 
     /// <summary>
