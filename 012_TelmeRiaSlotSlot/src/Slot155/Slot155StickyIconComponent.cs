@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Common;
-using TelmeRia.Shared.Slot.PurchaseSlot.StateMachine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.MultiEngine;

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Slot.SlotCommon.Slot159;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {

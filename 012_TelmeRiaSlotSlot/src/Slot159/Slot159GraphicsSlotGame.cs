@@ -3,15 +3,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Slot.Paytable.InfoReelsParams;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using Slots.Common;
-using TelmeRia.Shared.Paytable;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {
-    using TelmeRia.Slot.SlotCommon.BasicPayTable.Model;
     using Slots.Common.Network.ApiRequests;
 
     public class Slot159GraphicsSlotGame : GraphicsSlotGame

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Components;

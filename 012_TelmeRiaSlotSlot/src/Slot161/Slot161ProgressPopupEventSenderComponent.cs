@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Components.ProgressPopup;
 using TelmeRia.Slot.Slot.Slot152;
 
 namespace TelmeRia.Slot.Slot.Slot161

@@ -1,7 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot166
 {
 	using TelmeRia.Core.BaseGame;
-	using TelmeRia.Shared.Slot.Slot;
 	using ReelsEngine;
 	using Slot144;
 

@@ -7,7 +7,6 @@ namespace TelmeRia.Slot.Slot.Slot170
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot.EnvironmentComponents;
     using TelmeRia.Shared.Slot.ReelEngineInfra;
-    using TelmeRia.Shared.Slot.ReelEngineInfra.Entity;
     using TelmeRia.Slot.Components;
     using TelmeRia.Slot.MultiEngine;
     using Monosyne.Entities;

@@ -3,8 +3,6 @@ using System.Linq;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.Actions.Stopping;
-using TelmeRia.Slot.Actions.Lines.Animations.Model;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot177.Animations;
 using Monosyne.Actions.Interval;

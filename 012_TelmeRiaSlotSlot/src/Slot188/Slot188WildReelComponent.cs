@@ -1,5 +1,4 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Shared.Slot.Components.ReelsEffects;
 
 using Slots.Common;
 

@@ -8,7 +8,6 @@ using TelmeRia.Slot.Components.LockItLink.Rect;
 using TelmeRia.Slot.Components.ReelsEffects;
 using TelmeRia.Slot.Slot.Slot190.Events;
 using TelmeRia.Slot.Slot.Slot190.InGameBonus;
-using TelmeRia.Slot.Slot.Slot190.Machine;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Actions;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.Components.LockItLink.Events;
-using TelmeRia.Shared.Slot.MultiEngine.Interface;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Requests;
-using TelmeRia.Shared.Slot.Networking;
 using TelmeRia.Slot.Slot.Slot199.Models;
 using TelmeRia.Slot.SlotMarket;
 using Monosyne.Exceptions;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
-using TelmeRia.Slot.MultiEngine.Lines;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot189.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot199.Components;

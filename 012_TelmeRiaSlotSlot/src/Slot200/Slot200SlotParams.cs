@@ -4,7 +4,6 @@ using ContentSystem.Scenes;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.CommonConfigs;
 using Monosyne;
 using ReelsEngine;
 

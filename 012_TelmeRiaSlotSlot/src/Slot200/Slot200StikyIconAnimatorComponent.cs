@@ -19,11 +19,7 @@ using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Core.BaseGame.MachineResponse;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MultiEngine.MachineEnvironment;
 using TelmeRia.Shared.Slot.MultiEngine.StateMachine;
-using TelmeRia.Shared.Slot.SpinGame.GameResults;
-using TelmeRia.Slot.Building;
-using TelmeRia.Slot.Game.Games.SpinGame;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot200 {

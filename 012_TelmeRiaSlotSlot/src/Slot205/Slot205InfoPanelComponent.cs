@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot197;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Messages;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;

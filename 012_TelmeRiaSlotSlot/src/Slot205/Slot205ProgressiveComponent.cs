@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
-using TelmeRia.Slot.Extensions.API;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;

@@ -27,7 +27,6 @@ using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Threading;
-using static TelmeRia.Slot.Slot.Slot218.Slot218Events;
 
 namespace TelmeRia.Slot.Slot.Slot218
 {

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Slot.Components.InGameBonus;
-using TelmeRia.Slot.IntegrationAPI;
-using TelmeRia.Slot.IntegrationAPI.Client;
-using TelmeRia.Slot.Listener;
 using TelmeRia.Slot.Slot.Slot221.Bonus;
 using TelmeRia.Slot.Tools;
 using TelmeRia.Slot.Wheel;
 using TelmeRia.Slot.Wheel.SectorContent;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Require;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Events.Jackpot;
 using Monosyne.Scene.V3;
@@ -23,19 +19,15 @@ using Slots.Common.Slot;
 using Slots.Common.Slot.Model;
 using Slots.Common;
 using static TelmeRia.BonusLevelResponseExtensions;
-using TelmeRia.Slot.Tools.CodeBehind;
 using LinqExtensions = TelmeRia.Slot.Tools.LinqExtensions;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Shared.Machines;
 using TelmeRia.Slot.Slot.Slot221.Wheel;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using TelmeRia.Slot.Stats;
 using Monosyne.Ext;
 using Monosyne;
-using TelmeRia.Slot.Variations;
 
 namespace TelmeRia.Slot.Slot.Slot221
 {

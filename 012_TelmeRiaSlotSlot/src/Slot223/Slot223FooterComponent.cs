@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Slot.Slot205.APIService;
 
 namespace TelmeRia.Slot.Slot.Slot223
 {

@@ -2,10 +2,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Slot.Actions.Icons;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Slot.Components.Footer;
-using TelmeRia.Slot.ReelEngine;
 using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot214;
 using TelmeRia.Slot.Slot.Slot231.DataProvider;
@@ -22,11 +19,9 @@ using ReelNetApiFreeSpinMode = TelmeRia.Core.ReelNetAPI.FreeSpinMode;
 using TelmeRia.Slot.Slot.Slot231;
 using Events = TelmeRia.Slot.Events;
 using TelmeRia.Slot.Interfaces;
-using TelmeRia.Shared.Slot.SlotCommon.Slot214;
 using TelmeRia.Core.EventArgs.Machine;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.Slot231;
-using TelmeRia.Slot.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot231
 {

@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
-using TelmeRia.Slot.Slot.Slot156.Commons;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;

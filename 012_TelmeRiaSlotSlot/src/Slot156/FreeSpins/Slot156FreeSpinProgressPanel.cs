@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Entities;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;

@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot125.Animations.Actions;
 using TelmeRia.Slot.Slot.Slot142.Animations;
 using Monosyne.Actions.Interval;
 

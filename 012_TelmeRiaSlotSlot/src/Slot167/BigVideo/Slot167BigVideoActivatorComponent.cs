@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.BigVideoActions;
 using TelmeRia.Slot.Common.SuperStack;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ReelsEffects;
-using TelmeRia.Slot.Components.UIControls;
 using TelmeRia.Slot.Interfaces;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

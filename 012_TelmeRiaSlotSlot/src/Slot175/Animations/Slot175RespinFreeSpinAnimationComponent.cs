@@ -7,7 +7,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Reels;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.Machine;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;

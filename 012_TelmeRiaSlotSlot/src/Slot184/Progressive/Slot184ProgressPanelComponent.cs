@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.UI;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Events;
 using Monosyne;

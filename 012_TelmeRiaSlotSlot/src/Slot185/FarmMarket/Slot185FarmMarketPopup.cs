@@ -7,7 +7,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Animator;
 using TelmeRia.Slot.Slot.Slot125;
 using TelmeRia.Slot.Slot.Slot185.FarmMarket.Events;
 using TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm;

@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.Stats.Spins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.Animations.Scatter;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;

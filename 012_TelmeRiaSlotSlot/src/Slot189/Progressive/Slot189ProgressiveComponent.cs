@@ -12,7 +12,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
-using TelmeRia.Slot.MultiEngine.Components;
 using TelmeRia.Slot.Slot.Slot125;
 using TelmeRia.Slot.Slot.Slot199.Components;
 using TelmeRia.Slot.SlotCommon.Slot189;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Entities;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Components.ProgressPanel;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
-using TelmeRia.Slot.Common.View.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot190.SlotSwitch;
 using Monosyne.Scene.V3;

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Controls;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot197.WheelFeature;
 using Monosyne.Ext;

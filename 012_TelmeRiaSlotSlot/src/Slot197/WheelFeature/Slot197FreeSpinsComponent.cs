@@ -10,7 +10,6 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using Core;
     using Core.Extensions;
 
-    using Events.FeatureEvents;
 
     using Minigame;
     using Slots.Common;

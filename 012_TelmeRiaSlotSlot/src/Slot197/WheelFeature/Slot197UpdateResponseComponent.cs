@@ -19,7 +19,6 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using REngine;
 
     using Components;
-    using Components.SlotEventHandlers;
 
     /// <summary>
     /// After a free spins prize it fetches fresh features from the server and broadcasts the

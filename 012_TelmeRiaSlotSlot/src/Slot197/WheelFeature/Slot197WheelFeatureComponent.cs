@@ -13,7 +13,6 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using FreeSpins = Core.EventArgs.FreeSpins;
     using Core.RE;
     using Core.ReelNetAPI;
-    using Events.FeatureEvents;
     using ReelNetAPI;
     using Shared.Slot.ReelNetAPI;
     using REngine;
@@ -24,8 +23,6 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using Components.RandomFeature;
     using Components.RandomFeature.Panel;
     using RandomfeatureType = Slots.Common.API.Model.Machine.RandomFeatureType;
-    using Slot141.Enum;
-    using Slot141.Theme;
     using Monosyne.Ext;
     using Events.SoundEvents;
 

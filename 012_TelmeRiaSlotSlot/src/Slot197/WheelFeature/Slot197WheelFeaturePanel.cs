@@ -7,7 +7,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.RandomFeature;
 using TelmeRia.Slot.Components.RandomFeature.Holder;
 using TelmeRia.Slot.Components.RandomFeature.Panel;
-using TelmeRia.Slot.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot199.Api.Models;
 using TelmeRia.Slot.Slot.Slot199.Models;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.API;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
-using TelmeRia.Shared.Slot.EnvironmentComponents.MarketEmitters;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot199.AnimationProviders;

@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot199.Models;
-using TelmeRia.Slot.Slot125.API;
 using Slots.Common;
 using Slots.Common.API;
 using Slots.Common.API.Model.Machine;

@@ -6,7 +6,6 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.RespinsSlot;
-using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;

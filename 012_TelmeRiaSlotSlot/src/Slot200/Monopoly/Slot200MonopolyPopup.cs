@@ -3,7 +3,6 @@ using ContentSystem;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.BridgeWrappers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using Monosyne;
 using Monosyne.Animations;

@@ -12,7 +12,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.RandomFeature;
 using TelmeRia.Slot.Components.RandomFeature.Holder;
-using TelmeRia.Slot.Data.ApolloData.Model.Theme.SymbolsSet;
 using TelmeRia.Slot.Slot.Slot205.Bugs;
 using TelmeRia.Slot.Slot.Slot205.Bugs.Animations;
 using TelmeRia.Slot.Slot.Slot205.Nudging;

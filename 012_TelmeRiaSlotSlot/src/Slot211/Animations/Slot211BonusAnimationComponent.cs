@@ -11,7 +11,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot142.Animations;
-using TelmeRia.Slot.Slot.Slot169.Animations;
 using TelmeRia.Slot.Slot.Slot211.Animations.Actions;
 
 namespace TelmeRia.Slot.Slot.Slot211.Animations

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Extentions;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Animations;
-using TelmeRia.Slot.Listeners.ReelServices.Animations;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot141.Animation;

@@ -6,7 +6,6 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot199.Features;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;

@@ -4,9 +4,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Sounds.Base;
 using TelmeRia.Shared.Slot.Components;
-using TelmeRia.Shared.Slot.Components.BlowPositions;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ScatterBase;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 

@@ -4,7 +4,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Sounds.Base;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ScatterBase;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 

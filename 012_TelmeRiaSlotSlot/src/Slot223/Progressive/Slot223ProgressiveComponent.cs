@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
-using TelmeRia.Shared.Slot.ArgsAndEvents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MultiEngine;

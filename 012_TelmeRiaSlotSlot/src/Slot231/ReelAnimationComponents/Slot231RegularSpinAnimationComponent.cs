@@ -5,8 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.Slot.ActivatingExtensions;
-using TelmeRia.Slot.Slot.ClusterSlot;
 using TelmeRia.Slot.Slot.Slot142.Animations.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

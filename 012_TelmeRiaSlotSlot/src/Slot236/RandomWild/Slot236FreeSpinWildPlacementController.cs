@@ -7,7 +7,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Components.ReelEngine;
 using TelmeRia.Shared.Slot.Counters;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot236.FlyingWild;

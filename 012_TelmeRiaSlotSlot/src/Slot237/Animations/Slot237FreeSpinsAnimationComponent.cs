@@ -8,7 +8,6 @@ using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
-using TelmeRia.Slot.SlotCommon.Slot223.Config;
 
 namespace TelmeRia.Slot.Slot.Slot237.Animations
 {

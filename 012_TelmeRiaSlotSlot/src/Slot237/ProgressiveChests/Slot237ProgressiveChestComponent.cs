@@ -13,7 +13,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.Slot.Slot125;
 using TelmeRia.Slot.Slot.Slot142.RandomWild;
-using TelmeRia.Slot.Slot.Slot62.CommonEntity;
 using TelmeRia.Slot.SlotCommon.Slot237;
 using Monosyne.Entities;
 using Index = Monosyne.Entities.Index;

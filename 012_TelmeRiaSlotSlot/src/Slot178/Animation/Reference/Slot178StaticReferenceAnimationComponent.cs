@@ -1,5 +1,4 @@
 using System.Linq;
-using TelmeRia.Shared.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MoveToMonosyneOrHelpers;
 using TelmeRia.Slot.SlotCommon;

@@ -7,7 +7,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Extensions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon.Slot223;
-using TelmeRia.Slot.Workflow;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -18,7 +18,6 @@ using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot119;
-using TelmeRia.Slot.Slot.Slot152;
 using TelmeRia.Slot.Slot.Slot154.Animation;
 using TelmeRia.Slot.Slot.Slot164;
 using TelmeRia.Slot.Slot.Slot164.Animations;

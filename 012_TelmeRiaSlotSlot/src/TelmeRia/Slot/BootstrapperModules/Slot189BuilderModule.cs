@@ -10,7 +10,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Minigame;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot119;
 using TelmeRia.Slot.Slot.Slot137;
