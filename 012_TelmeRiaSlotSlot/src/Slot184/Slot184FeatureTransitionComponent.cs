@@ -11,6 +11,7 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Unit = Monosyne.Unit;
 using Monosyne.Ext.Utils;
+using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Slot.Slot184
 {

@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.Slot.Slot197.Minigame;
 using TelmeRia.Slot.Slot.Slot197.Scoops;
 using Newtonsoft.Json.Linq;
+using TelmeRia.Shared.Slot.Config;
 
 namespace TelmeRia.Slot.Slot.Slot197
 {

@@ -21,6 +21,7 @@ using TelmeRia.Core.BaseGame.MachineResponse;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine.StateMachine;
 using Monosyne.Ext;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot200 {
 

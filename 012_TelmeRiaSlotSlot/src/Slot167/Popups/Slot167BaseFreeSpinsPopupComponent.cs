@@ -3,6 +3,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
+using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Slot.Slot167.Popups
 {

@@ -2,6 +2,7 @@ using TelmeRia.Slot.Slot.Slot154.BreakingTiles;
 using Monosyne.Ext;
 using Monosyne.Components;
 using ReelsEngine.V2ToV3Migration;
+using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot171.BreakingTiles
 {

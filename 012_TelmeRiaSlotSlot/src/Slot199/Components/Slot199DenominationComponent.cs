@@ -11,6 +11,7 @@ using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
+using TelmeRia.Slot.Components;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {

@@ -23,6 +23,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using XLog;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {

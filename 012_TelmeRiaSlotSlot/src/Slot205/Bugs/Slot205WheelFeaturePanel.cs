@@ -13,6 +13,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
+using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs
 {

@@ -29,6 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot219.Animations
     using ReelsEngine.V2ToV3Migration;
     using Slots.Common.Utils.Machines;
     using MultiEngineFreeSpinAnimationComponent = TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineFreeSpinAnimationComponent;
+    using TelmeRia.Core.BaseGame.Config;
 
     internal class Slot219FreeSpinsAnimationComponent : Slot178FreeSpinsAnimationComponent
     {

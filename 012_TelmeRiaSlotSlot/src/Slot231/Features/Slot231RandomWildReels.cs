@@ -8,6 +8,7 @@ using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;
 using ReelsEngine.V2ToV3Migration;
+using TelmeRia.Core.ReelsSceneObjects;
 
 namespace TelmeRia.Slot.Slot.Slot231.Features
 {

@@ -24,6 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 	using AnimationLinesDataItem = TelmeRia.Core.BaseGame.AnimationLinesDataItem;
 	using ISoundPlayerWrapper = ReelsEngine.V2ToV3Migration.ISoundPlayerWrapper;
 	using Random = System.Random;
+	using Monosyne.Components;
 
 	#region DragonReelsController
 	/// <summary>

@@ -13,6 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
+    using TelmeRia.Core;
 
     /// <summary>
     /// Анимация обновления состояния сундуков

@@ -6,6 +6,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Graphics;
 using Monosyne.Models;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {

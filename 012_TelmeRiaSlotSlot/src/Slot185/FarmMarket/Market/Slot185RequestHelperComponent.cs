@@ -17,6 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Market
 
     using XLog;
     using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
+    using TelmeRia.Shared;
 
     /// <summary>
     /// Tracks the farm card prices from the first book page and updates them from each collect

@@ -14,6 +14,7 @@ using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;
+using TelmeRia.Slot.IconsComponents;
 #endif
 
 

@@ -18,6 +18,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -4,6 +4,7 @@ using TelmeRia.Slot.BootstrapperModules;
 using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
 using Footer = TelmeRia.Slot.Footer;
 using SlotCommon = TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.EnvironmentComponents;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -25,6 +25,7 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
 using System.Collections.Generic;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -9,6 +9,7 @@ using TelmeRia.Slot.Slot.Slot190;
 using TelmeRia.Slot.Slot.Slot191;
 using TelmeRia.Slot.Slot.Slot191.StateMachine;
 using Slots.Common.StagesBase;
+using TelmeRia.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

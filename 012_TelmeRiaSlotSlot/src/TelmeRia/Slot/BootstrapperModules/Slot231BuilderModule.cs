@@ -67,6 +67,8 @@ using TelmeRia.Slot.Slot.Slot231.DataProvider;
 using TelmeRia.Slot.Slot.Slot231.Features;
 using TelmeRia.Slot.Slot.Slot231.Features.Respin;
 using TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents;
+using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

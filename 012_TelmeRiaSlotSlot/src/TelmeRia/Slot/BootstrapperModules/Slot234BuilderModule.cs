@@ -36,6 +36,7 @@ using TelmeRia.Slot.Slot.Slot234;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot3;
+using TelmeRia.Slot.Actions.Lines.Animations;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

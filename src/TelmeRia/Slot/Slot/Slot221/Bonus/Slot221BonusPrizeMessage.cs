@@ -1,0 +1,15 @@
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.Slot.Slot221.Bonus
+{
+    /// <summary>
+    /// A wheel sector's prize as the server sends it: its id, its kind and, for a jackpot, the
+    /// jackpot's id.
+    /// </summary>
+    public class Slot221BonusPrizeMessage : IBonusPrizeMessage
+    {
+        public int id { get; set; }
+        public BonusPrizeType type { get; set; }
+        public int jackpotId { get; set; }
+    }
+}
