@@ -7,7 +7,7 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot213.Components;
 using Monosyne.Actions.Interval;
-using SpinResponseExtensions = TelmeRia.Slot.Slot.Slot223.SpinResponseExtensions;
+using SpinResponseExtensions = TelmeRia.Slot.SpinResponseExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot238
 {

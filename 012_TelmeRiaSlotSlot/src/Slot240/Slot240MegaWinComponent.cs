@@ -5,9 +5,7 @@ using TelmeRia.Core.BaseGame.FooterEvents;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Common.Infra;
-using TelmeRia.Slot.ExtraWinComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
-using TelmeRia.Slot.WinTable;
 
 namespace TelmeRia.Slot.Slot.Slot240;
 

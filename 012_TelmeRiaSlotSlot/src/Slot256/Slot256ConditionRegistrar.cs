@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Extensions;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Components.FeatureBet;

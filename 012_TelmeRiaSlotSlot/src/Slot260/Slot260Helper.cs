@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.Features;
 using Monosyne.Components;
 using ReelsEngine.V2ToV3Migration;
 

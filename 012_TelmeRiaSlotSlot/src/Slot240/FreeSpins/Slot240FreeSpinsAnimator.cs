@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.FreeSpins;
 using TelmeRia.Slot.Slot.Slot223;
 using Monosyne;
 using Monosyne.Actions.Interval;

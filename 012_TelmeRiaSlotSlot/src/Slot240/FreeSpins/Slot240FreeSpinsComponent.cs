@@ -8,11 +8,10 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot240;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.FreeSpins;
 using Monosyne;
 using ReelsEngine.Components;
 using Slots.Common;
-using SpinResponseExtensions = TelmeRia.Slot.Slot.Slot223.SpinResponseExtensions;
+using SpinResponseExtensions = TelmeRia.Slot.SpinResponseExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
 {

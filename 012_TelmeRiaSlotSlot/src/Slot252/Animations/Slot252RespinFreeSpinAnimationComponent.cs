@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Common;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Slot252;
-using TelmeRia.Slot.Actions.With.Responses;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot218;
-using TelmeRia.Slot.Slot.Slot252.Messages.Filters;
 using Monosyne.Actions.Interval;
 using Monosyne.Actions.Interval.Composites;
 using Monosyne.Actions.Nodes;

@@ -1,6 +1,5 @@
 using System;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot204.Provider;
 
 namespace TelmeRia.Slot.Slot.Slot252.Extensions
 {

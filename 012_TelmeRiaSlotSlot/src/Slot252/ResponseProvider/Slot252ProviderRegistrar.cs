@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot252.DataProviders.UserData;
 using TelmeRia.Slot.Slot.Slot252.ResponseProvider.InitialReelsModifiers.Provider;
-using TelmeRia.Slot.Slot.Slot253.ReelNetAPI.Providers;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using TelmeRia.Shared.Slot.ReponseModifiers;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
-using TelmeRia.Shared.Slot.ScatterGameSelector.V2;
 using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.ScatterGameSelector;
 using Monosyne;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
-using TelmeRia.Slot.Components.StickyIconsController;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
@@ -12,7 +11,6 @@ using JetBrains.Annotations;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common;
-using StoryV3.Modules;
 
 namespace TelmeRia.Slot.Slot.Slot264.ReSpins
 {

@@ -17,7 +17,6 @@ namespace TelmeRia.Slot.Slot.Slot270.SwapIconsFeature
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using UI;
 
     /// <summary>
     /// Builds the free-spin sequence that turns the first key icon of ElephantSwapMap into the

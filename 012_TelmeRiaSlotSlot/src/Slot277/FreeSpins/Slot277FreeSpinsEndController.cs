@@ -7,7 +7,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Controllers;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Data;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Controllers;
-using TelmeRia.Shared.Slot.Interfaces;
 using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.FreeSpins;

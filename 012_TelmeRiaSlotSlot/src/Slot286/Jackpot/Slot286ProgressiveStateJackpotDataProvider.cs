@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
-using TelmeRia.Shared.Slot.GameBet;
 using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

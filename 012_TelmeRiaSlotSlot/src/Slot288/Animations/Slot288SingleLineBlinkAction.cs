@@ -9,7 +9,6 @@ using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Slot.Components.SlotGraphicsPreloader;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using Monosyne.Actions.Interval;

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Components.Dto;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
@@ -8,7 +7,6 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Configuration;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Data;
-using TelmeRia.Shared.Slot.Popups.StartFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.Music;
 using TelmeRia.Slot.Slot.Slot280.Popups.StartFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
@@ -19,13 +17,10 @@ using Slots.Common;
 using Slots.Common.BlockingAction;
 using Slots.Common.Helpers;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Slot.Actions.WinValueCounter;
 using static TelmeRia.Core.EventArgs.FreeSpins.Base;
 using System;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Slot.Slot.Slot280.Config.RecoveryInfo;
-using TelmeRia.Slot.Slot.Slot280.Config.RecoveryInfo.CustomProcessors;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes.ModeHolders;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
@@ -33,8 +28,6 @@ using TelmeRia.Slot.Slot.Slot280.Config.Regular;
 using TelmeRia.Slot.Slot.Slot280.StateMachine;
 using TelmeRia.Slot.Slot.Slot280.Popups.RetriggerFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.Popups.EndFreeSpins;
-using TelmeRia.Slot.Slot.Slot280.FreeSpinsStart;
-using TelmeRia.Slot.Slot.Slot280.FreeSpinsEnd;
 using TelmeRia.Slot.Common.Infra;
 
 namespace TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.FreeSpins

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Components.Dto;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
@@ -8,8 +7,6 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Configuration;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Data;
-using TelmeRia.Shared.Slot.Popups.StartFreeSpins;
-using TelmeRia.Slot.Actions.WinValueCounter;
 using TelmeRia.Slot.Slot.Slot280.Config.Regular;
 using TelmeRia.Slot.Slot.Slot280.Music;
 using TelmeRia.Slot.Slot.Slot280.Popups.RetriggerFreeSpins;
