@@ -7,7 +7,6 @@ using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Slot.Utils.Monosyne.Components.SceneGraph;
 using Slots.Common.SlotUi.Footer;
 using Monosyne.Components;
 using JetBrains.Annotations;

@@ -6,7 +6,6 @@ using TelmeRia.Core.Icons;
 using TelmeRia.Core.Reels;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Utils;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot200

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Slot.Common;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot4;
-using TelmeRia.Slot.Utils;
 using Monosyne.Scene.V3;
 using Slots.Common;
 

@@ -38,7 +38,6 @@ using TelmeRia.Slot.SlotCommon.Localization;
 using TelmeRia.Slot.SlotComponents.SlotIcons;
 using TelmeRia.Slot.SlotIcons;
 using TelmeRia.Slot.SlotIcons.SpriteFrames;
-using TelmeRia.Slot.Utils;
 using MinigameEngine.Infrastructure.Translations;
 using MinigameEngine.Infrastructure;
 using Monosyne.Actions;

@@ -13,7 +13,6 @@ using TelmeRia.PririTix;
 using TelmeRia.Slot.Slot.Slot48;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot49;
-using TelmeRia.Slot.Utils;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

@@ -40,7 +40,6 @@ using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using TelmeRia.Slot.Slot.Slot189.Progressive;
 using TelmeRia.Slot.SlotCommon.Slot189;
 using TelmeRia.Slot.SlotCommon.Slot189.Data;
-using TelmeRia.Slot.Utils;
 using Slots.Common;
 using Slots.Common.Entities;
 using Slots.Common.Utils;

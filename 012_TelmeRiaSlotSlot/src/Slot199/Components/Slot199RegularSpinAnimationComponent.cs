@@ -8,7 +8,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
-using TelmeRia.Slot.Utils;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

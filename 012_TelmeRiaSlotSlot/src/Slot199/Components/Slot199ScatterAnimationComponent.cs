@@ -4,7 +4,6 @@ using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.Utils;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using ReelsEngine;

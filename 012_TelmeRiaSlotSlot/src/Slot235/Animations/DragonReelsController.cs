@@ -9,7 +9,6 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 	using TelmeRia.Slot.Services.Additional;
 	using TelmeRia.Slot.SlotCommon.Game;
 	using TelmeRia.Slot.SlotCommon.Sounds;
-	using TelmeRia.Slot.Utils;
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Ext;

@@ -7,7 +7,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Slot.Slot276.Characters.Cleo;
-using TelmeRia.Slot.Utils;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
