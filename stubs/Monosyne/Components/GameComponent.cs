@@ -88,6 +88,9 @@ namespace Monosyne.Components
         /// <summary>The component's public properties by name.</summary>
         public PropertyMap GetPropertyMap() => PropertyMap.Of(GetType());
 
+        /// <summary>The component's size; a plain component has none, a node has its bounding rectangle's.</summary>
+        public virtual Size GetSize() => Size.Empty;
+
         public override string ToString() => $"{GetType().Name} '{Id}'";
     }
 }

@@ -37,6 +37,8 @@ namespace Monosyne.Scene.V3
         /// <summary>The size of the node; a field, so that its width and height can be set one by one.</summary>
         public Rectangle BoundingRect;
 
+        public override Size GetSize() => BoundingRect.Size();
+
         public bool BlockEvents { get; set; }
 
         /// <summary>The models handed down when there are none: an array with no model set.</summary>
