@@ -1,4 +1,5 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using Monosyne.Events;
 using Monosyne.Fsm;
 
