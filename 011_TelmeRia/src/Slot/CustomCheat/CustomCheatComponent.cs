@@ -141,7 +141,7 @@ namespace TelmeRia.Slot.CustomCheat
             }
 
             // создание начальной сетки иконок
-            var reelLine = _cheatConfigs.ActiveViewReels.ToReelLine(_columnsCount);
+            var reelLine = ReelsProbe.ToReelLine(_cheatConfigs.ActiveViewReels, _columnsCount);
             for (var rowIndex = 0; rowIndex < _rowsCount; rowIndex++)
             {
                 for (var reelIndex = 0; reelIndex < _columnsCount; reelIndex++)

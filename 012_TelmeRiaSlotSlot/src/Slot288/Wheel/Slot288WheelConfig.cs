@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Wheel;
+using ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.Wheel;
 
 namespace TelmeRia.Slot.Slot.Slot288.Wheel
 {

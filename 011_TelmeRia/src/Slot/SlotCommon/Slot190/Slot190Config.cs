@@ -6,6 +6,7 @@ using TelmeRia.Shared.Slot.Wheel;
 using TelmeRia.Slot.Components.LockItLink.Config;
 using TelmeRia.Slot.Components.LockItLink.Rect;
 using TelmeRia.Slot.Wheel;
+using ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.Wheel;
 using TelmeRia.Slot.Wheel.CustomConfig;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne;
