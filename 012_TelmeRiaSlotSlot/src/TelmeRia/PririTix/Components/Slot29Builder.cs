@@ -1,5 +1,3 @@
-using TelmeRia.Shared.ExtraWins;
-using TelmeRia.Shared.ExtraWins.Components;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;

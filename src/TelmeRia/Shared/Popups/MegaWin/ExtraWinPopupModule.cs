@@ -15,6 +15,7 @@ namespace TelmeRia.Shared.Popups.MegaWin
             builder.RegisterGeneric(typeof(ShowExtraWinPopupController<>));
             builder.RegisterType<ExtraWinController>().As<IExtraWinController>().InstancePerLifetimeScope();
             builder.RegisterType<ExtraWinComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ExtraWinAfterBonusComponent>().InstancePerLifetimeScope();
             builder.RegisterType<NewRateUsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ShowFreeDoubleXpComponent>().InstancePerLifetimeScope();
         }

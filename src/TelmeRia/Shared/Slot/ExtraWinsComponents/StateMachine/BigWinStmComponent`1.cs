@@ -18,6 +18,8 @@ namespace TelmeRia.Shared.Slot.ExtraWinsComponents.StateMachine
 
         protected override bool IsEnabled => MachineEnvironment.PluginFeatures.IsBigWinEnabled;
 
+        protected override bool IsWinType(ExtraWinType winType) => winType.IsBigWin();
+
         protected override void SendMessage(Awaiter awaiter)
         {
             MachineEnvironment.EventAggregator.SendMessage(new BigWin(awaiter));

@@ -27,6 +27,11 @@ namespace TelmeRia.Shared.Slot.ExtraWinsComponents.StateMachine
         protected abstract bool IsEnabled { get; }
 
         /// <summary>
+        /// Whether winType is the win this component celebrates.
+        /// </summary>
+        protected abstract bool IsWinType(ExtraWinType winType);
+
+        /// <summary>
         /// Sends the win's message, which holds the awaiter until its handler is done.
         /// </summary>
         protected abstract void SendMessage(Awaiter awaiter);
@@ -37,7 +42,10 @@ namespace TelmeRia.Shared.Slot.ExtraWinsComponents.StateMachine
             _stm.GetState<BaseState>(StateName).EnterAction = new LazyAction(() => new LazyTaskAction(SendWinAsync));
         }
 
-        private Task SendWinAsync()
+        /// <summary>
+        /// Completes once the win's message is released, at once when the win is not enabled.
+        /// </summary>
+        protected Task SendWinAsync()
         {
             if (!IsEnabled)
                 return Task.CompletedTask;

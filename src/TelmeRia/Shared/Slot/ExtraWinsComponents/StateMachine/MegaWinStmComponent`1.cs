@@ -18,6 +18,8 @@ namespace TelmeRia.Shared.Slot.ExtraWinsComponents.StateMachine
 
         protected override bool IsEnabled => MachineEnvironment.PluginFeatures.IsMegaWinEnabled;
 
+        protected override bool IsWinType(ExtraWinType winType) => winType.IsMegaWin();
+
         protected override void SendMessage(Awaiter awaiter)
         {
             MachineEnvironment.EventAggregator.SendMessage(new MegaWin(awaiter));
