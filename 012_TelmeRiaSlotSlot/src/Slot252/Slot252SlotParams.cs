@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ContentSystem.Scenes;
 using TelmeRia.Core.DI;
-using TelmeRia.Core.ReelEngine.SpritesLoaders;
 using TelmeRia.Slot.Components.Effects;
 using TelmeRia.Slot.Components.ReelsOverlayComponent;
 using TelmeRia.Slot.Components.ViewReel;

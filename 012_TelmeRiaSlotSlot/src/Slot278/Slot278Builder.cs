@@ -15,7 +15,6 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Shared.SlotUiControlFactory.SlotCached;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
