@@ -25,6 +25,7 @@ namespace BrivaRix.Tests.Slot
             public void AddToCoins(long coins) => CurrentCoins += coins;
             public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
             public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
+            public string CheatValue { set { } }
         }
 
         private class SlotId : ICurrentSlotIdStorage
