@@ -72,7 +72,7 @@ namespace BrivaRix.Tests.Minigame
             var create = miniGame.CreateAsync(null, default, null, CancellationToken.None, new RequestFacade(), null, new EventAggregator());
             for (var i = 0; i < 300 && !create.IsCompleted; i++)
             {
-                game.Tick(TimeSpan.FromMilliseconds(16));
+                game.Tick(TimeSpan.Zero);
                 Thread.Sleep(10);
             }
             await create;
