@@ -23,7 +23,6 @@ using TelmeRia.Shared.Slot.Scene.Background;
 using TelmeRia.Shared.Slot.Scene.Base;
 using TelmeRia.Shared.Slot.Scene.Prefabs;
 using static TelmeRia.Shared.Utils;
-using ContentApi;
 using ContentSystem.Bets;
 using Monosyne;
 using Monosyne.Components;

@@ -115,7 +115,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Scatter
         public async Task<int> StartRotateAsync()
         {
             await RotateAsync();
-            _wheelController.Start(WheelAcceleration);
+            _wheelController.Start(WheelAcceleration, 1);
 
             await GameTimer.Wait(WheelRotateAdditionalDuration, FramePulse, _cancelationToken);
             return 0;

@@ -1,5 +1,4 @@
 using System;
-using Cysharp.Threading.Tasks;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using Monosyne;
 using TelmeRia.Slot.ScatterGameSelector;

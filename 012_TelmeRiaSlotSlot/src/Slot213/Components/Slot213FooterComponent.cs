@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
 
         public void Handle(Slot213WinEvent message)
         {
-            _footer.SetWin(message.WinAmount, message.FreeSpinsAmount);
+            _footer.SetWin(message.WinAmount, (long)message.FreeSpinsAmount);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Animations
         {
             base.Initialize();
 
-            _actionLauncher = new ActionLauncher(GameEnvironment.Game.FramePulse);
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse);
         }
 
         protected override AbstractIntervalAction StopToRespinsAnimation(SpinResponse current)
