@@ -72,36 +72,36 @@ namespace TelmeRia.Slot.Slot.Slot245
             ReSpinsActivityEngineDetector respindDetector = new ReSpinsActivityEngineDetector();
             ReelMappings.Add(
                 new MultiEngineReelMapping(
-                    sceneRectangle: new Rectangle(0, 0, ReelCount, LineCount),
-                    screenSize: ViewReelsSize,
-                    winLinesGlobalMapping: new WinLinesMapping(1, 0x28),
-                    activityEngineProvider: new ReSpinsInactivityEngineDetector()
+                    engineBounds: new Rectangle(0, 0, ReelCount, LineCount),
+                    fieldSize: ViewReelsSize,
+                    winLinesMapping: new WinLinesMapping(1, 0x28),
+                    activityEngineDetector: new ReSpinsInactivityEngineDetector()
                 ));
 
             Size size = new Size(ReelCount, 1);
 
             ReelMappings.Add(
                 new MultiEngineReelMapping(
-                    sceneRectangle: new Rectangle(0, 0, ReelCount, 1),
-                    screenSize: size,
-                    winLinesGlobalMapping: WinLinesMapping.Wrong,
-                    activityEngineProvider: respindDetector
+                    engineBounds: new Rectangle(0, 0, ReelCount, 1),
+                    fieldSize: size,
+                    winLinesMapping: WinLinesMapping.Wrong,
+                    activityEngineDetector: respindDetector
                 ));
 
             ReelMappings.Add(
                 new MultiEngineReelMapping(
-                    sceneRectangle: new Rectangle(0, 1, ReelCount, 1),
-                    screenSize: size,
-                    winLinesGlobalMapping: WinLinesMapping.Wrong,
-                    activityEngineProvider: respindDetector
+                    engineBounds: new Rectangle(0, 1, ReelCount, 1),
+                    fieldSize: size,
+                    winLinesMapping: WinLinesMapping.Wrong,
+                    activityEngineDetector: respindDetector
                 ));
 
             ReelMappings.Add(
                 new MultiEngineReelMapping(
-                    sceneRectangle: new Rectangle(0, 2, ReelCount, 1),
-                    screenSize: size,
-                    winLinesGlobalMapping: WinLinesMapping.Wrong,
-                    activityEngineProvider: respindDetector
+                    engineBounds: new Rectangle(0, 2, ReelCount, 1),
+                    fieldSize: size,
+                    winLinesMapping: WinLinesMapping.Wrong,
+                    activityEngineDetector: respindDetector
                 ));
         }
 

@@ -164,118 +164,118 @@ namespace TelmeRia.Slot.Slot.Slot252
             // The base game uses the top-left 5x3 and the only real win line mapping, from line 1
             // to line 50. It shows whenever respins are inactive.
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 0, 5, 3),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 0, 5, 3),
+                fieldSize: bigSize,
                 winLinesMapping: new WinLinesMapping(1, 50),
-                detector: respinInactivity
+                activityEngineDetector: respinInactivity
                 ));
             // Twelve single-row respin engines. Rows 0 to 2 are in the left half (x 0) and then in
             // the right half (x 5), and rows 3 to 5 follow the same pattern. The win lines are
             // WinLinesMapping.Wrong for these rows.
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 0, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 0, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 1, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 1, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 2, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 2, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 0, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 0, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 1, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 1, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 2, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 2, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 3, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 3, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 4, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 4, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(0, 5, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(0, 5, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 3, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 3, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 4, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 4, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(5, 5, 5, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(5, 5, 5, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: respinActivity
+                activityEngineDetector: respinActivity
             ));
             // The first giant reel shares cell (1,0) with the next mapping. Their detectors
             // differ: this one is for free spins without respins, and the next is for free spins
             // or respins.
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(1, 0, 1, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(1, 0, 1, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: freeSpinActivityWithInactiveRespin
+                activityEngineDetector: freeSpinActivityWithInactiveRespin
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(1, 0, 1, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(1, 0, 1, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: freeAndRespinActivity
+                activityEngineDetector: freeAndRespinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(6, 0, 1, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(6, 0, 1, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: freeAndRespinActivity
+                activityEngineDetector: freeAndRespinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(1, 3, 1, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(1, 3, 1, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: freeAndRespinActivity
+                activityEngineDetector: freeAndRespinActivity
             ));
             ReelMappings.Add(new MultiEngineReelMapping(
-                sourceRect: new Rectangle(6, 3, 1, 1),
-                sourceSize: bigSize,
+                engineBounds: new Rectangle(6, 3, 1, 1),
+                fieldSize: bigSize,
                 winLinesMapping: WinLinesMapping.Wrong,
-                detector: freeAndRespinActivity
+                activityEngineDetector: freeAndRespinActivity
             ));
         }
     }

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot253.Jackpot;
 using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot253;
 
@@ -87,5 +88,14 @@ public class Slot253Config : ICustomGameConfig, ILandingIconsConfig, ICashIconCo
 	/// by default.
 	/// </summary>
 	public Slot253SwitcherConfig SwitcherConfig { get; set; } = new Slot253SwitcherConfig();
+
+	/// <summary>
+	/// Sets what the JSON holds over the defaults above; a list given replaces the default list.
+	/// </summary>
+	public void Load(JObject json)
+	{
+		using (var reader = json.CreateReader())
+			new JsonSerializer { ObjectCreationHandling = ObjectCreationHandling.Replace }.Populate(reader, this);
+	}
 
 }

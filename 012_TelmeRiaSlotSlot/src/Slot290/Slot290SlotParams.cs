@@ -1,13 +1,6 @@
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Shared.Slot.Configurator.Components.Actions;
-using TelmeRia.Shared.Slot.Configurator.Components.Sounds;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
-using TelmeRia.Slot.MultiEngine.FreeSpinsEngine.Actions;
-using TelmeRia.Slot.MultiEngine.FreeSpinsEngine.ActivityDetectors;
-using TelmeRia.Slot.MultiEngine.FreeSpinsEngine.Validation;
-using TelmeRia.Slot.Slot.Slot290.Config.Bonus;
-using TelmeRia.Slot.Slot.Slot290.Config.FreeSpins;
 using TelmeRia.Slot.Slot.Slot290.Config.Regular;
 using TelmeRia.Slot.SlotCommon;
 using ContentSystem.Scenes;

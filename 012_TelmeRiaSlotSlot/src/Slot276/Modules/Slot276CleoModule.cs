@@ -1,6 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot276.Modules
 {
    using Autofac;
+   using Autofac.Core;
 
    using Monosyne;
 

@@ -3,6 +3,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
+using SlotState = TelmeRia.Core.BaseGame.GameStateMachineStates;
 
 
 namespace TelmeRia.Slot.Slot.Slot276.StateMachine

@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
 using System.Collections.Generic;
+using SlotState = TelmeRia.Core.BaseGame.GameStateMachineStates;
 
 namespace TelmeRia.Slot.Slot.Slot276.StateMachine
 {

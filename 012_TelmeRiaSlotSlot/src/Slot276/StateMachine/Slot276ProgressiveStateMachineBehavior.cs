@@ -8,6 +8,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
 using System.Collections.Generic;
+using SlotState = TelmeRia.Core.BaseGame.GameStateMachineStates;
 
 namespace TelmeRia.Slot.Slot.Slot276.StateMachine
 {

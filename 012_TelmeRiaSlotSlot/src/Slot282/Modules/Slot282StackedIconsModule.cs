@@ -1,11 +1,8 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Core;
-using TelmeRia.Shared.ComponentsInfra.Behavior;
-using TelmeRia.Shared.ComponentsInfra.Behavior.Filling.StackedIcons.View;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
-using TelmeRia.Shared.Slot.WorkersInfra.State;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Common.SuperStack;

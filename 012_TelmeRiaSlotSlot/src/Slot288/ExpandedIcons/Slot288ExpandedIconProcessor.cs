@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot280.Frame;
+using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using TelmeRia.Slot.Scene;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

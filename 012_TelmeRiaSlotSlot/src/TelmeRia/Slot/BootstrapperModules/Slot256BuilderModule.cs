@@ -103,7 +103,6 @@ using TelmeRia.Slot.SlotCommon.GameStateMachine.SpinStates;
 using TelmeRia.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.SlotRestoration;
 using TelmeRia.Slot.SlotRestoration.BootstrapperModules;
-using TelmeRia.Slot.Slots.Slot256.WinLines;
 using TelmeRia.Slot.Slots.Slot256.WinLines.Calculators;
 using MinigameEngine.Bootstrapping;
 using Newtonsoft.Json;

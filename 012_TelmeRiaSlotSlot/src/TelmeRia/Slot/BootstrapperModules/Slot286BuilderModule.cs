@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Autofac;
+using Autofac.Core;
 using ZALVETIA.Common.UI.Popups;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.AboutPopup.Configuration;
