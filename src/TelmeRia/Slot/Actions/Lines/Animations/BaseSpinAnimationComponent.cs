@@ -9,12 +9,20 @@ using TelmeRia.Slot.Components;
 namespace TelmeRia.Slot.Actions.Lines.Animations
 {
     /// <summary>
-    /// What the spin animation components share: the regular spin's config and sounds, and the
-    /// reel stop built for a response (SlotStopAction with the machine's first anticipator).
+    /// What the spin animation components share: the regular spin's config and sounds, the responses
+    /// of the stop, and the reel stop built for a response (SlotStopAction with the machine's first
+    /// anticipator).
     /// </summary>
     public abstract class BaseSpinAnimationComponent : SlotComponent
     {
         protected const string LineAnimationName = "repeated";
+
+        /// <summary>
+        /// The response the reels stop on, and the one before it.
+        /// </summary>
+        protected SpinResponse CurrentResponse => GameStateMachine.Stop.CurrentResponse;
+
+        protected SpinResponse PreviousResponse => GameStateMachine.Stop.PreviousResponse;
 
         protected virtual ISpinConfig GetRegularSpinConfig()
         {
