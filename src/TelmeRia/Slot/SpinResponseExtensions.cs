@@ -11,7 +11,7 @@ namespace TelmeRia.Slot
     /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
     /// states the server sent with the spin, each known by its id, and its dynamic icons (the
     /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position), and its counts
-    /// (the values of its "COUNT_FEATURE" features).
+    /// (the values of its "COUNT_FEATURE" features), and the icons it keeps sticky.
     /// </summary>
     public static class SpinResponseExtensions
     {
@@ -53,6 +53,22 @@ namespace TelmeRia.Slot
             return response.GetDynamicIcons()
                 .Select(icon => ViewReelsExtensions.GetIndex(icon.position, response.ViewReels.Count, icon.id))
                 .ToList();
+        }
+
+        /// <summary>
+        /// The icons the server keeps sticky (its StickyIndexes, line-major over the reels: with 5 reels,
+        /// position 7 is reel 2, line 1), each with the icon the response shows there; none when it names none.
+        /// </summary>
+        public static List<IconIndex> FromStickyIndexes(this SpinResponse response, int reelCount)
+        {
+            return (response.StickyIndexes ?? new List<int>())
+                .Select(position => response.ViewReels.GetIndex(reelCount, position))
+                .ToList();
+        }
+
+        public static List<IconIndex> FromStickyIndexes(this SpinResponse response)
+        {
+            return response.FromStickyIndexes(response.ViewReels.Count);
         }
 
         public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)

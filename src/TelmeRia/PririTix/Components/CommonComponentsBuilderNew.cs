@@ -9,6 +9,7 @@ using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;

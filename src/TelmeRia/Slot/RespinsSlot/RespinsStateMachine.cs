@@ -111,10 +111,18 @@ namespace TelmeRia.Slot.RespinsSlot
             base.CreateTransitions();
         }
 
-        public IResponseState<TResponse> BeginRespins => _beginRespins;
-        public IResponseState<TResponse> Respins => _respins;
-        public IResponseState<TResponse> EndOfRespins => _endOfRespins;
-        public IResponseState<TResponse> RespinsRecovery => _respinsRecovery;
+        /// <summary>
+        /// The re-spin states are given as states, so subclasses can lead their own transitions to them.
+        /// </summary>
+        public ResponseState<TResponse> BeginRespins => _beginRespins;
+        public ResponseState<TResponse> Respins => _respins;
+        public ResponseState<TResponse> EndOfRespins => _endOfRespins;
+        public ResponseState<TResponse> RespinsRecovery => _respinsRecovery;
+
+        IResponseState<TResponse> IRespinsStateMachine<TResponse>.BeginRespins => _beginRespins;
+        IResponseState<TResponse> IRespinsStateMachine<TResponse>.Respins => _respins;
+        IResponseState<TResponse> IRespinsStateMachine<TResponse>.EndOfRespins => _endOfRespins;
+        IResponseState<TResponse> IRespinsStateMachine<TResponse>.RespinsRecovery => _respinsRecovery;
 
         public IResponseTransition<TResponse> MakeRequestToStopBeginRespins => _makeRequestToStopBeginRespins;
         public IResponseTransition<TResponse> StopToBeginRespins => _stopToBeginRespins;
