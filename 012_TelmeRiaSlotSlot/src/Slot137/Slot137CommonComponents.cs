@@ -5,7 +5,6 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Math;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Config;

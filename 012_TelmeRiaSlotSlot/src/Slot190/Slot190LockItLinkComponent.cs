@@ -5,7 +5,6 @@ namespace TelmeRia.Slot.Slot.Slot190
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using TelmeRia.Core.ReSpins.GameStateMachine;
     using TelmeRia.Shared.Slot;
     using TelmeRia.Shared.Slot.Components.LockItLink;
     using TelmeRia.Shared.Slot.Components.LockItLink.Events;

@@ -85,7 +85,6 @@ using Monosyne.Systems.Rendering;
 using Monosyne.Graphics;
 using TelmeRia.Core.Browsers;
 using Monosyne.Systems.Rendering.ColorAction;
-using TelmeRia.Core.Math;
 using MonsterSlots.Engine.FS.BF;
 using TelmeRia.Core.BaseGame.GameLogic.Propositions;
 using TelmeRia.Core.BaseGame.GameLogic.Propositions.Common;

@@ -1,0 +1,4 @@
+// Parts import TelmeRia.Shared.Slot.WinBlockState.ActionBlocks and use no type of it; this declares the namespace so the imports resolve.
+namespace TelmeRia.Shared.Slot.WinBlockState.ActionBlocks
+{
+}
