@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.UI.Game.Models;
 using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Shared.Extensions;
 using MinigameEngine.Core.Messaging;

@@ -8,6 +8,7 @@ using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
+using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Ext;
+using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Minigame.MiniGame211

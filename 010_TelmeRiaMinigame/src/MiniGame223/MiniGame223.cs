@@ -5,8 +5,10 @@ using TelmeRia.Slot.SlotCommon.Slot223;
 
 using Monosyne.Ext;
 
+using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
 
+using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 using Slots.Common.Utils;

@@ -248,5 +248,19 @@ namespace TelmeRia.Shared
         {
             scene.GetRenderStates().Effect = game.RenderSupport.EffectFactory.CreateEffect(ColorModulate.IntType);
         }
+
+        /// <summary>
+        /// The slot screen a node (a bonus game's scene) is shown in: its nearest SlotScreen ancestor; null
+        /// when it is not in one.
+        /// </summary>
+        public static AbstractNode FindSlotScreen(AbstractNode node)
+        {
+            for (var current = node; current != null; current = current.Parent)
+            {
+                if (current is ZALVETIA.Common.UserInterface.Slot.SlotScreen)
+                    return current;
+            }
+            return null;
+        }
     }
 }
