@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3.Widgets.Graph;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
-using Color = Microsoft.Xna.Framework.Color;
+using Color = Monosyne.Color;
 using Slots.Common.Lobby.Model.Payments;
 using ZALVETIA.Common.UserInterface.BuyCurrency;
 

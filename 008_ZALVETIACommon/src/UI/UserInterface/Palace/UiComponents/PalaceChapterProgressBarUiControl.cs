@@ -12,7 +12,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Palace;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
-using Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.UiComponents
 {

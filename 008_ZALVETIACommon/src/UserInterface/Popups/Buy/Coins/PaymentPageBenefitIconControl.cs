@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Widgets.Graph;
 using Slots.Common.Navigation;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
-using Color = Microsoft.Xna.Framework.Color;
+using Color = Monosyne.Color;
 using Monosyne.Events;
 using Slots.Common.Model.Player;
 using Monosyne.Components.Animation;
