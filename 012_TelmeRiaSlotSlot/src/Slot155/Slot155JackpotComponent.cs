@@ -62,8 +62,8 @@ namespace TelmeRia.Slot.Slot.Slot155
         {
             _slotPopupController = new SlotPopupController(MachineEnvironment.EventAggregator);
             _animationHelper = new Slot155JackpotAnimationHelper(MachineEnvironment, _iconCashComponent);
-            _actionActivator = new ActionActivator(Game.FramePulse, null);
-            _actionLauncher = new ActionLauncher(Game.FramePulse, null);
+            _actionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse, null);
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse, null);
             _jackpotHolder = MachineEnvironment.SlotScene.FindById("jackpot");
 
             for (var i = 0; i < Slot155Helper.JackpotStickyIconsIds.Length; i++)
@@ -356,9 +356,9 @@ namespace TelmeRia.Slot.Slot.Slot155
                 _animationHelper.SetRosesPositons(GetIconsOnReel(reels, line), line);
                 await _actionLauncher.StartActionAsync(_animationHelper.GetRosesWinAction(line));
                 await ShowPopup(winItem.WinAmount);
-                await GameTimer.Wait(AnimShowDelay, Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
+                await GameTimer.Wait(AnimShowDelay, MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
                 await _actionLauncher.StartActionAsync(_animationHelper.GetRosesTransformAction(jackpotIconId, reel, line));
-                await GameTimer.Wait(AnimShowDelay, Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
+                await GameTimer.Wait(AnimShowDelay, MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
             }
             catch (OperationCanceledException)
             {

@@ -1,5 +1,6 @@
 using Monosyne.Scene.V3;
 using static Monosyne.Ext.NodeExtensions;
+using TelmeRia.PririTix;
 
 namespace TelmeRia.Slot.Slot.Slot159.Towers
 {
@@ -82,7 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot159.Towers
             var levelScene = towerScene.FindById<ControlNode>($"level_{LevelIndex}");
             
             // Needs at least one non-empty checkpoint, otherwise Multipliers[0] throws.
-            _level = Factory.PostConstructionFactory.Create(() =>
+            _level = PostConstructionFactory.Create(() =>
                 new Slot159JackpotLevelItem(levelScene, data.Multipliers[LevelIndex]), bet);
         }
         

@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot159.Towers
             for (var i = 0; i < data.Multipliers.Count; ++i)
             {
                 var levelScene = towerScene.FindById<ControlNode>($"level_{i}");
-                var level = Factory.PostConstructionFactory.Create(()
+                var level = PostConstructionFactory.Create(()
                     => new Slot159LevelItem(levelScene, data.Multipliers[i]), bet);
                 
                 _levels.Add(level);

@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot223.Progressive
             _questsBg = MachineEnvironment.SlotScene.FindById<AbstractNode>("challenge_bg");
             var questLeftScene = MachineEnvironment.SlotScene.FindById<AbstractNode>("challenge_feature_left");
             var questRightScene = MachineEnvironment.SlotScene.FindById<AbstractNode>("challenge_feature_right");
-            _questManager = new GameQuestManager(_slotConfig, MachineEnvironment.EventAggregator, Game.FramePulse, MachineEnvironment.SlotScene, questLeftScene, questRightScene);
+            _questManager = new GameQuestManager(_slotConfig, MachineEnvironment.EventAggregator, MachineEnvironment.Game.FramePulse, MachineEnvironment.SlotScene, questLeftScene, questRightScene);
             _questManager.InitQuestInfo(StartGameResponse);
             // Quests start in the free-spin layout when the game resumes inside a scatter or with
             // free spins left.

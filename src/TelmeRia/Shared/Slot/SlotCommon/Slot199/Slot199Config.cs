@@ -1,5 +1,6 @@
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
+using System.Collections.Generic;
 using Monosyne;
 using Newtonsoft.Json.Linq;
 
@@ -8,9 +9,10 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
     /// <summary>
     /// Settings of slot 199: the sections "regular" and "reSpins" of its custom config, its regular
     /// engine, the size of an overlay icon, and the delays (in milliseconds) after the overlay
-    /// animations and of a particle's flight. A missing section keeps its empty settings.
+    /// animations and of a particle's flight; the market's features by name and by card id. A
+    /// missing section keeps its empty settings.
     /// </summary>
-    public class Slot199Config : ICustomGameConfig
+    public class Slot199Config : ICustomGameConfig, IMarketFeaturesConfig
     {
         public Slot199RegularConfig Regular { get; private set; } = new Slot199RegularConfig();
 
@@ -24,6 +26,10 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
 
         public int ParticleFlyDuration { get; private set; }
 
+        public IReadOnlyDictionary<string, int> FeaturesMapping { get; private set; } = new Dictionary<string, int>();
+
+        public IReadOnlyDictionary<int, string> FeaturesCardMapping { get; private set; } = new Dictionary<int, string>();
+
         public void Load(JObject json)
         {
             Regular = json.ReadObject("regular", () => new Slot199RegularConfig());
@@ -32,6 +38,8 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
             SymbolSize = json.ReadObject("symbolSize", () => SymbolSize);
             AfterAnimationDelay = json.ReadInt("afterAnimationDelay", AfterAnimationDelay);
             ParticleFlyDuration = json.ReadInt("particleFlyDuration", ParticleFlyDuration);
+            FeaturesMapping = json.ReadObject("featuresMapping", () => new Dictionary<string, int>());
+            FeaturesCardMapping = json.ReadObject("featuresCardMapping", () => new Dictionary<int, string>());
         }
     }
 }
