@@ -31,7 +31,6 @@ using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using TelmeRia.Slot.Slot.Slot189.Progressive;
 using TelmeRia.Slot.SlotCommon.Slot189;
-using TelmeRia.Slot.Utils;
 using Slots.Common;
 using Slots.Common.Entities;
 using Slots.Common.Utils;

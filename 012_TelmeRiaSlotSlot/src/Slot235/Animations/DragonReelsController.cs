@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 	using TelmeRia.Slot.Actions.Stop;
 	using TelmeRia.Slot.Components;
 	using TelmeRia.Slot.Events.ReelsEvents;
-	using TelmeRia.Slot.Utils;
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Ext;
