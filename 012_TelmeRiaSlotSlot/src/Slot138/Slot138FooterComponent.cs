@@ -7,7 +7,6 @@ using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Slot.Utils.Monosyne.Components.SceneGraph;
 using Slots.Common.SlotUi.Footer;
 using Monosyne.Components;
 using JetBrains.Annotations;
@@ -68,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot138
                 return;
             }
 
-            _footer.SetWin(message.Count, message.FreeSpinsAmount);
+            _footer.SetWin(message.Count, (long)message.FreeSpinsAmount);
         }
     }
 }
