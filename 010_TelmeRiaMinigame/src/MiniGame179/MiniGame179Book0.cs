@@ -2,6 +2,7 @@ using TelmeRia.Minigame.MiniGame158;
 using TelmeRia.Slot.Events.TopPanelEvents;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
+using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
@@ -15,7 +16,7 @@ namespace TelmeRia.Minigame.MiniGame179
     /// Book pick bonus built on the MiniGame158 pick flow with bonus id 179; subclasses change only
     /// the config file and how picks are judged and shown.
     /// </summary>
-    public class MiniGame179Book0 : MiniGame158
+    public class MiniGame179Book0 : MiniGame158.MiniGame158
     {
         public MiniGame179Book0(IGameService gameService, MinigameStartParams startParams, SlotsGame game) : base(gameService, startParams, game, 179) { }
 

@@ -1,3 +1,4 @@
+using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 

@@ -1,5 +1,6 @@
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
+using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
