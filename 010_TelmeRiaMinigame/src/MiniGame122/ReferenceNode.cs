@@ -1,5 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
 namespace TelmeRia.Minigame.MiniGame122
 {
