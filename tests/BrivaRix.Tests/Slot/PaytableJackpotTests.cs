@@ -22,6 +22,7 @@ namespace BrivaRix.Tests.Slot
             public ServerBalance ServerBalance => null;
             public int CurrentLevel { get; set; } = 1;
             public event Action<int> LevelChanged { add { } remove { } }
+            public string CheatValue { set { } }
             public void AddToCoins(long coins) => CurrentCoins += coins;
             public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
             public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
