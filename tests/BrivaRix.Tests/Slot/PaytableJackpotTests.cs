@@ -26,7 +26,6 @@ namespace BrivaRix.Tests.Slot
             public void AddToCoins(long coins) => CurrentCoins += coins;
             public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
             public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-            public string CheatValue { set { } }
         }
 
         private class SlotId : ICurrentSlotIdStorage
