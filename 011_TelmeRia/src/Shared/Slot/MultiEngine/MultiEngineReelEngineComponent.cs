@@ -77,8 +77,8 @@ namespace TelmeRia.Shared.Slot.MultiEngine
         /// </summary>
         protected virtual void ActiveChanged(int index)
         {
-            SetVisibility(_animRenderObjects[index], ReelEngines[index].Active);
-            SetVisibility(_iconsRenderObjects[index], ReelEngines[index].Active);
+            Utils.SetVisibility(_animRenderObjects[index], ReelEngines[index].Active);
+            Utils.SetVisibility(_iconsRenderObjects[index], ReelEngines[index].Active);
         }
 
         protected virtual ReelEngine CreateReelEngine(int index, MultiEngineMachineEnvironment environment)
