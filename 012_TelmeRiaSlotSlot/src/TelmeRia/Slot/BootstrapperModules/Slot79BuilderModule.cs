@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new NWaysGraphicsSlotParams
             {
                 LineCount = 4,
-                FooterType = FooterType.FOOTER_WITHOUT_LINES,
+                FooterType = FooterType.WithoutLines,
                 WildIcons = new List<IconDescr>
                 {
                     new IconDescr(2, 1),
