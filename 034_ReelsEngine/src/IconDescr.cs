@@ -5,6 +5,10 @@ namespace ReelsEngine
   /// </summary>
   public class IconDescr
   {
+    public IconDescr() : this(0)
+    {
+    }
+
     public IconDescr(int iconIndex, int length = 1)
     {
       IconIndex = iconIndex;
