@@ -22,6 +22,11 @@ namespace Monosyne.Utils
             return (int)(from + (to - from) * amount);
         }
 
+        public static long LinearInterpolation(long from, long to, float amount)
+        {
+            return (long)(from + (to - from) * amount);
+        }
+
         public static float ToDegrees(float radians)
         {
             return radians * 180f / (float)System.Math.PI;
