@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot221.Wheel
     using System.Collections.Generic;
     using TelmeRia.Slot.Wheel;
     using TelmeRia.Shared.Slot.Wheel;
-    using TelmeRia.Shared.Slot.Wheel.Components;
     using TelmeRia.Slot.Wheel.CustomConfig;
     using JetBrains.Annotations;
     using Monosyne.Scene.V3;
