@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.ScatterGameSelector;
+using TelmeRia.Slot.Events.FeatureBlastEvents;
 using TelmeRia.Slot.Slot.Slot151.Config;
 using Slots.Common;
 using Slots.Common.StagesBase;

@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
     /// the response as a bonus.
     /// </summary>
     internal class Slot154BreakingTilesComponent : ListenerSlotComponent, IRunnerComponent,
-        IListener<FeatureBlastEvents.StateChanged>,
+        IListener<Events.FeatureBlastEvents.StateChanged>,
         IListener<SlotEvents.OnBonus>,
         IListener<SlotEvents.BonusCanceled>,
         IListener<SlotEvents.BonusFinished>,
@@ -167,7 +167,7 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
             awaiter.Release();
         }
 
-        public void Handle(FeatureBlastEvents.StateChanged message)
+        public void Handle(Events.FeatureBlastEvents.StateChanged message)
         {
             // The flag is stored even when unlocking is skipped, so ShowFeature and HideFeature
             // later follow the toggle.

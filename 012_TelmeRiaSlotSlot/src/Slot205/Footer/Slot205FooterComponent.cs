@@ -103,7 +103,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Footer
         {
             // For example, an average of 50 with 20 lines gives 1,000; outside free spins the
             // value is 0, which makes UpdateFooter use the current feature bet.
-            var averageBet = IsFreeSpins ? SpinResponseFeatureExtenstions.GetAverageBet(response) * response.LinesCount : 0;
+            var averageBet = IsFreeSpins ? SpinResponseFeatureExtensions.GetAverageBet(response) * response.LinesCount : 0;
             UpdateFooter(averageBet);
         }
 

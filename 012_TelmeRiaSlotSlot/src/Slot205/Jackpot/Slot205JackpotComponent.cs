@@ -193,7 +193,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Jackpot
         private IList<int> GetJackpotPrizes()
         {
             // Reels that received a free nudge this spin.
-            var nudgeReels = SpinResponseFeatureExtenstions.GetReelAnticipationFeature(CurrentResponse)
+            var nudgeReels = SpinResponseFeatureExtensions.GetReelAnticipationFeature(CurrentResponse)
                 .Where(x => x.Type == AnticipationMode.FreeNudge)
                 .Select(x => x.ReelId)
                 .ToList();
@@ -212,8 +212,8 @@ namespace TelmeRia.Slot.Slot.Slot205.Jackpot
             // During free spins with a positive average bet, the bet base is average bet times
             // lines; otherwise it is the current feature bet. For example, 50 times 20 lines gives
             // 1,000.
-            return CurrentResponse != null && SpinResponseFeatureExtenstions.GetAverageBet(CurrentResponse) > 0 && IsFreeSpins
-                ? SpinResponseFeatureExtenstions.GetAverageBet(CurrentResponse) * CurrentResponse.LinesCount
+            return CurrentResponse != null && SpinResponseFeatureExtensions.GetAverageBet(CurrentResponse) > 0 && IsFreeSpins
+                ? SpinResponseFeatureExtensions.GetAverageBet(CurrentResponse) * CurrentResponse.LinesCount
                 : MachineEnvironment.BetManager.TotalFeatureValue;
         }
     }

@@ -214,7 +214,7 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
                 actions.Add(new SequenceInterval(showTopIconAnimationAction,tornadoLightningAction, rockLightningAction, deleteAllAction));
             }
 
-            var multipliers = SpinResponseFeatureExtenstions.GetMultiplierFeature(CurrentResponse).ToList();
+            var multipliers = SpinResponseFeatureExtensions.GetMultiplierFeature(CurrentResponse).ToList();
             // A value of 0, when no multiplier is marked as won, queues an empty step and skips
             // the reveal.
             var value = multipliers.FirstOrDefault(i=> i.Won)?.MultiplierValue ?? 0;

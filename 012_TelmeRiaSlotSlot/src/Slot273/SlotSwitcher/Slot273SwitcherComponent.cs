@@ -117,7 +117,7 @@ namespace TelmeRia.Slot.Slot.Slot273.SlotSwitcher
         {
             // The zone to return to comes from the response's next-zone feature, not from the zone
             // that was active.
-            var currentGameZone = SpinResponseFeatureExtenstions.GetNextGameZoneFeature(_responseProvider.Current, RegularEngineIndex);
+            var currentGameZone = SpinResponseFeatureExtensions.GetNextGameZoneFeature(_responseProvider.Current, RegularEngineIndex);
             _freeSpinsCounterSwitchController.DisablePanel();
             _slotSwitcher.Switch(currentGameZone);
         }

@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Conditions
 				// GameStage is one-based against the zero-based zone win index; GameStage 2
 				// matches index 1. GameStage 0, or no zone-win feature (null index), never
 				// matches.
-				return c.GameStage > 0 && SpinResponseFeatureExtenstions.GetGameZoneWinIndexFeature(c)?.Index == (c.GameStage - 1);
+				return c.GameStage > 0 && SpinResponseFeatureExtensions.GetGameZoneWinIndexFeature(c)?.Index == (c.GameStage - 1);
 			});
 
 			// Tutorial flag from the current response, limited to regular spins.

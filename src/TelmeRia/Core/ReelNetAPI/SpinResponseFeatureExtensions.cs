@@ -2,15 +2,84 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Core.ReelNetAPI
 {
     /// <summary>
     /// Reads the features a spin response carries by their trigger type, such as "WIN_MULTIPLIER"
-    /// or "AVERAGE_BET".
+    /// or "AVERAGE_BET", and the common ones by name: GetXFeature reads the "X_FEATURE" values.
     /// </summary>
     public static class SpinResponseFeatureExtensions
     {
+        public const string AverageBetTriggerType = "AVERAGE_BET";
+        public const string MultiplierTriggerType = "WIN_MULTIPLIER";
+        public const string BookTriggerType = "BOOK_FEATURE";
+        public const string DenominationTriggerType = "DENOMINATION_FEATURE";
+        public const string CurrencyBalanceTriggerType = "CURRENCY_BALANCE_FEATURE";
+        public const string ProgressTriggerType = "PROGRESS_FEATURE";
+        public const string WheelTriggerType = "WHEEL_FEATURE";
+
+        /// <summary>
+        /// The average bet a line of the spin played at (free spins played at the average of the
+        /// bets that won them): the first "AVERAGE_BET" value, or 0 when the spin has none.
+        /// </summary>
+        public static double GetAverageBet(this SpinResponse response)
+        {
+            var averageBet = response.GetFeatureValues<AverageBetItem>(AverageBetTriggerType).FirstOrDefault();
+            return averageBet?.AverageBet ?? 0;
+        }
+
+        /// <summary>
+        /// The multipliers the spin offered, the one it gave marked Won.
+        /// </summary>
+        public static IList<MultiplierMessageItem> GetMultiplierFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<MultiplierMessageItem>(MultiplierTriggerType);
+        }
+
+        public static MultiplierMessageItem GetWonMultiplierFeature(this SpinResponse response)
+        {
+            return response.GetMultiplierFeature().First(x => x.Won);
+        }
+
+        /// <summary>
+        /// The book of the machine, or null when the spin has none.
+        /// </summary>
+        public static BookItem GetBookFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<BookItem>(BookTriggerType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The bet ids of the denominations, lowest first.
+        /// </summary>
+        public static IList<int> GetDenominationFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<int>(DenominationTriggerType);
+        }
+
+        public static IList<Currency> GetCurrencyBalanceFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<Currency>(CurrencyBalanceTriggerType);
+        }
+
+        /// <summary>
+        /// The progress of each bet id (and feature bet) the machine keeps.
+        /// </summary>
+        public static IList<ProgressItem> GetProgressFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<ProgressItem>(ProgressTriggerType);
+        }
+
+        /// <summary>
+        /// The wheel's prizes in wheel order, the ones the spin gave marked Won.
+        /// </summary>
+        public static IList<WheelPrize> GetWheelFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<WheelPrize>(WheelTriggerType);
+        }
+
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
         {
             return response.Features != null && response.Features.Any(f => f.TriggerType == triggerType);

@@ -10,10 +10,12 @@ namespace TelmeRia.Slot.SlotCommon
     /// The free spins music of AlternativeFreeSpinsBgSoundComponent with auto spins music of their
     /// own (the sounds scene's node autoSpinSoundName). Both stop while a bonus runs, whether the
     /// game state machine goes into its Bonus state or a bonus game is opened, and the one that
-    /// was playing starts again when the bonus is over.
+    /// was playing starts again when the bonus is over, or when a machine asks for the auto spins
+    /// music back (AutoSpinEvents.PlaySound).
     /// </summary>
     public class AlternativeAutoSpinsSoundComponent : AlternativeFreeSpinsBgSoundComponent,
-        IListener<SlotEvents.OnBonus>, IListener<SlotEvents.BonusFinished>
+        IListener<SlotEvents.OnBonus>, IListener<SlotEvents.BonusFinished>,
+        IListener<Events.AutoSpinEvents.PlaySound>
     {
         private readonly string _autoSpinSoundName;
         private AbstractNode _autoSpinSound;
@@ -64,6 +66,11 @@ namespace TelmeRia.Slot.SlotCommon
         }
 
         public virtual void Handle(SlotEvents.BonusFinished message)
+        {
+            ResumeMusic();
+        }
+
+        public virtual void Handle(Events.AutoSpinEvents.PlaySound message)
         {
             ResumeMusic();
         }

@@ -222,7 +222,7 @@ namespace TelmeRia.Slot.Actions.Stop
             return new SeriesAction(actions);
         }
 
-        protected bool ContainsOnReel(List<int> reel, int iconId)
+        protected virtual bool ContainsOnReel(List<int> reel, int iconId)
         {
             return reel.Contains(iconId);
         }

@@ -5,5 +5,6 @@ namespace Slots.Common.API.Model.Machine
         public int id { get; set; }
         public int progressId { get; set; }
         public int value { get; set; }
+        public int featureBet { get; set; }
     }
 }

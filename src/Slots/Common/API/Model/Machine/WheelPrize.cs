@@ -5,5 +5,6 @@ namespace Slots.Common.API.Model.Machine
         public bool Mystery { get; set; }
         public PrizeType Type { get; set; }
         public double Value { get; set; }
+        public bool Won { get; set; }
     }
 }

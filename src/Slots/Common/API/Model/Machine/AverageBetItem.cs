@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine
+{
+    public class AverageBetItem
+    {
+        public double AverageBet { get; set; }
+    }
+}
