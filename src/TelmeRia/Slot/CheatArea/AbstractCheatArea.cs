@@ -1,6 +1,6 @@
 using System;
 using Monosyne;
-using Monosyne.Components;
+using Monosyne.Scene.V2;
 using Slots.Common.Network.ApiRequests;
 
 namespace TelmeRia.Slot.CheatArea
@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.CheatArea
     /// The touch area over the reels: a swipe asks for a spin, a long touch opens the custom
     /// cheats, and LastCheat is the outcome the next spin request sends.
     /// </summary>
-    public abstract class AbstractCheatArea : GameComponent
+    public abstract class AbstractCheatArea : SceneObject
     {
         public event Action Swipe;
         public event Action LongTouch;
