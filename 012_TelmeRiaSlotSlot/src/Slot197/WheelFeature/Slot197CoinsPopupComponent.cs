@@ -11,6 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
 
     using Core;
     using Core.Extensions;
+    using Core.ReelNetAPI;
 
     using Events.BonusEndEvents;
     using Events.SoundEvents;

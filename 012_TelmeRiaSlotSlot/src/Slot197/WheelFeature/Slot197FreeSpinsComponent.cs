@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
 
     using Core;
     using Core.Extensions;
+    using Core.ReelNetAPI;
 
 
     using Minigame;

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.RandomFeature;
 using Slots.Common.API.Model.Machine;

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotMarket;
 using Slots.Common.API.Model.Machine;
 

@@ -13,6 +13,7 @@ namespace TelmeRia.Core.ReelNetAPI
     public static class SpinResponseFeatureExtensions
     {
         public const string AverageBetTriggerType = "AVERAGE_BET";
+        public const string AdditionalItemsTriggerType = "ADDITIONAL_ITEMS";
         public const string MultiplierTriggerType = "WIN_MULTIPLIER";
         public const string BookTriggerType = "BOOK_FEATURE";
         public const string DenominationTriggerType = "DENOMINATION_FEATURE";
@@ -26,8 +27,22 @@ namespace TelmeRia.Core.ReelNetAPI
         /// </summary>
         public static double GetAverageBet(this SpinResponse response)
         {
-            var averageBet = response.GetFeatureValues<AverageBetItem>(AverageBetTriggerType).FirstOrDefault();
+            var averageBet = response.GetAverageBetFeature().FirstOrDefault();
             return averageBet?.AverageBet ?? 0;
+        }
+
+        public static IList<AverageBetItem> GetAverageBetFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<AverageBetItem>(AverageBetTriggerType);
+        }
+
+        /// <summary>
+        /// The "ADDITIONAL_ITEMS" value at that index (the gems the player holds come first), 0 when
+        /// the spin has none there.
+        /// </summary>
+        public static int GetAdditionalItemsFeature(this SpinResponse response, int index = 0)
+        {
+            return response.GetFeatureValues<int>(AdditionalItemsTriggerType).ElementAtOrDefault(index);
         }
 
         /// <summary>
