@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.UserInfo;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
@@ -16,18 +15,6 @@ namespace BrivaRix.Tests.Slot
 {
     public class PaytableJackpotTests
     {
-        private class Session : IGameSession
-        {
-            public long CurrentCoins { get; set; }
-            public ServerBalance ServerBalance => null;
-            public int CurrentLevel { get; set; } = 1;
-            public event Action<int> LevelChanged { add { } remove { } }
-            public string CheatValue { set { } }
-            public void AddToCoins(long coins) => CurrentCoins += coins;
-            public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
-            public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-        }
-
         private class SlotId : ICurrentSlotIdStorage
         {
             public int CurrentSlotId { get; set; } = 7002;
@@ -50,7 +37,7 @@ namespace BrivaRix.Tests.Slot
         [Fact]
         public void TheJackpotPaysItsFirstPaytablePrizeTimesTheBetAndFollowsTheBetThatGetBetGives()
         {
-            var bet = new StaticLinesBetManager(new SlotId(), new Session(), new EventAggregator());
+            var bet = new StaticLinesBetManager(new SlotId(), new TestGameSession { CurrentLevel = 1 }, new EventAggregator());
             bet.PostConstruction(new StartGameResponse
             {
                 LinesCount = 20,

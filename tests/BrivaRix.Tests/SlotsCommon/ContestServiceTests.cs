@@ -6,7 +6,6 @@ using BrivaRix.Tests.ClientLibraries;
 using GartaVan;
 using Slots.Common;
 using Slots.Common.API.Model.Contests;
-using Slots.Common.API.Model.UserInfo;
 using Slots.Common.Lobby;
 using TelmeRia.Shared.Slot.LeaderBoard.Config;
 using TelmeRia.Shared.Slot.LeaderBoard.Processors;
@@ -17,18 +16,6 @@ namespace BrivaRix.Tests.SlotsCommon
 {
     public class ContestServiceTests
     {
-        private class Session : IGameSession
-        {
-            public long CurrentCoins => 0;
-            public ServerBalance ServerBalance => null;
-            public int CurrentLevel => 12;
-            public event Action<int> LevelChanged { add { } remove { } }
-            public string CheatValue { set { } }
-            public void AddToCoins(long coins) { }
-            public void AddToCoinsFromSlot(long coins) { }
-            public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-        }
-
         private class Config : ILeaderBoardContestConfig, ILeaderBoardConfig
         {
             public int ContestGameSubtypeId => 272;
@@ -52,8 +39,8 @@ namespace BrivaRix.Tests.SlotsCommon
                 : "{\"ClientContestInfoDto\":{\"ttf\":60000},\"UserInfoDto\":{\"Rank\":3,\"Value\":1500,\"FirstName\":\"Ann\"}}"));
             var service = Service(server);
             var config = new Config();
-            var processor = new LeaderBoardProcessor(config, service, new Session());
-            var aggregator = new LeaderBoardProcessorAggregator(config, service, new Session(), new[] { processor });
+            var processor = new LeaderBoardProcessor(config, service, new TestGameSession { CurrentLevel = 12 });
+            var aggregator = new LeaderBoardProcessorAggregator(config, service, new TestGameSession { CurrentLevel = 12 }, new[] { processor });
             ContestInfoResponse shown = null;
             processor.ContestInfoUpdated += info => shown = info;
 
@@ -72,7 +59,7 @@ namespace BrivaRix.Tests.SlotsCommon
             var service = Service(server);
 
             await Assert.ThrowsAsync<Core.AppException>(() => service.GetWinningsAsync());
-            Assert.False(await new LeaderBoardProcessorAggregator(new Config(), service, new Session(), new ILeaderBoardProcessor[0])
+            Assert.False(await new LeaderBoardProcessorAggregator(new Config(), service, new TestGameSession { CurrentLevel = 12 }, new ILeaderBoardProcessor[0])
                 .UpdateContestsListAsync(CancellationToken.None));
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Slots.Common;
-using Slots.Common.API.Model.UserInfo;
 using Slots.Common.Machines;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
@@ -24,18 +23,6 @@ namespace BrivaRix.Tests.StartBonus
 {
     public class StartBonusComponentTests
     {
-        private class Session : IGameSession
-        {
-            public long CurrentCoins { get; set; }
-            public ServerBalance ServerBalance => null;
-            public int CurrentLevel { get; set; } = 1;
-            public event Action<int> LevelChanged { add { } remove { } }
-            public string CheatValue { set { } }
-            public void AddToCoins(long coins) => CurrentCoins += coins;
-            public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
-            public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-        }
-
         private class SlotId : ICurrentSlotIdStorage
         {
             public int CurrentSlotId { get; set; } = 4242;
@@ -73,7 +60,7 @@ namespace BrivaRix.Tests.StartBonus
             var context = new LoadContext(null, null, new BaseReelsGame(null), new DefaultGraphicsSlotParams(), wrapper, game,
                 null, null, null, null, null, null, new GameInfo(77), null, null, null, null, new CancellationTokenSource(), events, null);
             var environment = new MachineEnvironment(context, null, null, null, null, null, null, null);
-            var bets = new StaticLinesBetManager(new SlotId(), new Session(), events);
+            var bets = new StaticLinesBetManager(new SlotId(), new TestGameSession { CurrentLevel = 1 }, events);
             bets.PostConstruction(new StartGameResponse
             {
                 LinesCount = 20,

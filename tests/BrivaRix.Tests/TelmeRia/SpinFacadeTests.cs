@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.UserInfo;
 using Slots.Common.Machines;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.Slot;
@@ -22,18 +21,6 @@ namespace BrivaRix.Tests.TelmeRia
 {
     public class SpinFacadeTests
     {
-        private class Session : IGameSession
-        {
-            public long CurrentCoins { get; set; } = 1_000_000;
-            public ServerBalance ServerBalance => null;
-            public int CurrentLevel { get; set; } = 1;
-            public event Action<int> LevelChanged { add { } remove { } }
-            public string CheatValue { set { } }
-            public void AddToCoins(long coins) => CurrentCoins += coins;
-            public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
-            public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-        }
-
         private class SlotId : ICurrentSlotIdStorage
         {
             public int CurrentSlotId { get; set; } = 77;
@@ -73,7 +60,7 @@ namespace BrivaRix.Tests.TelmeRia
         [Fact]
         public async Task SpinSendsBetLinesAndTheAreasCheatThenConvertsAndRecordsTheAnswer()
         {
-            var bets = new StaticLinesBetManager(new SlotId(), new Session(), new EventAggregator());
+            var bets = new StaticLinesBetManager(new SlotId(), new TestGameSession { CurrentCoins = 1_000_000, CurrentLevel = 1 }, new EventAggregator());
             bets.PostConstruction(new StartGameResponse
             {
                 LinesCount = 20,

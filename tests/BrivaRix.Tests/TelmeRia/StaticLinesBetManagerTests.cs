@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Slots.Common;
-using Slots.Common.API.Model.UserInfo;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
@@ -11,18 +10,6 @@ namespace BrivaRix.Tests.TelmeRia
 {
     public class StaticLinesBetManagerTests
     {
-        private class Session : IGameSession
-        {
-            public long CurrentCoins { get; set; }
-            public ServerBalance ServerBalance => null;
-            public int CurrentLevel { get; set; }
-            public event Action<int> LevelChanged { add { } remove { } }
-            public string CheatValue { set { } }
-            public void AddToCoins(long coins) => CurrentCoins += coins;
-            public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
-            public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }
-        }
-
         private class SlotId : ICurrentSlotIdStorage
         {
             public int CurrentSlotId { get; set; }
@@ -41,7 +28,7 @@ namespace BrivaRix.Tests.TelmeRia
             }
         };
 
-        private static StaticLinesBetManager Manager(Session session, int slotId)
+        private static StaticLinesBetManager Manager(TestGameSession session, int slotId)
         {
             var manager = new StaticLinesBetManager(new SlotId { CurrentSlotId = slotId }, session, new EventAggregator());
             manager.PostConstruction(Start());
@@ -51,7 +38,7 @@ namespace BrivaRix.Tests.TelmeRia
         [Fact]
         public void BetLevelsOpenWithThePlayersLevelAndLinesStayAtTheMachinesCount()
         {
-            var session = new Session { CurrentLevel = 5, CurrentCoins = 1_000_000 };
+            var session = new TestGameSession { CurrentLevel = 5, CurrentCoins = 1_000_000 };
             var manager = Manager(session, 9001);
 
             Assert.Equal(1, manager.BetId);
@@ -75,7 +62,7 @@ namespace BrivaRix.Tests.TelmeRia
         [Fact]
         public void FixFeatureLowersTheBetUntilTheCoinsCoverIt()
         {
-            var session = new Session { CurrentLevel = 10, CurrentCoins = 1_000_000 };
+            var session = new TestGameSession { CurrentLevel = 10, CurrentCoins = 1_000_000 };
             var manager = Manager(session, 9002);
             manager.SetMaxFeature();
 
@@ -93,7 +80,7 @@ namespace BrivaRix.Tests.TelmeRia
         [Fact]
         public void TheLastBetOfAMachineComesBackClampedToThePlayersLevel()
         {
-            var session = new Session { CurrentLevel = 10, CurrentCoins = 1_000_000 };
+            var session = new TestGameSession { CurrentLevel = 10, CurrentCoins = 1_000_000 };
             Manager(session, 9003).SetMaxFeature();
 
             Assert.Equal(3, Manager(session, 9003).BetId);
