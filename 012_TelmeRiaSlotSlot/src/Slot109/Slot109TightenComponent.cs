@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Common;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Components;
 using TelmeRia;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;

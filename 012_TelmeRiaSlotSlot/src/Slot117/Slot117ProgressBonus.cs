@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Scatter;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Widgets;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot117;

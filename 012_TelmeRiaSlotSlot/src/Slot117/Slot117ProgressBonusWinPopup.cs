@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.Components.ProgressPanel.Popup.Win.V3;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 

@@ -20,7 +20,6 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.Machines;
 using Slots.Common.Utils;
-using StateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot118
 {

@@ -1,4 +1,3 @@
-using All.Configs;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.InnerTickableJackpot;
 using TelmeRia.Slot.Footer;

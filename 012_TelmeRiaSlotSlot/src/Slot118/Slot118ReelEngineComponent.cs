@@ -1,4 +1,3 @@
-using Algorithm.RNG;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.MultiEngine;

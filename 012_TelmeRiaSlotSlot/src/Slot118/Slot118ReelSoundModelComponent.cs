@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.EnvironmentComponents.Sound;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext.Utils;

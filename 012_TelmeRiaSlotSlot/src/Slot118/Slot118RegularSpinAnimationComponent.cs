@@ -1,7 +1,5 @@
-using All.Configs;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Slot.Actions.LandingAnimator;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -4,7 +4,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Helpers;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.MultiEngine;

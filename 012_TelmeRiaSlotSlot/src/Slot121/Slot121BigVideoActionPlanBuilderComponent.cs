@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common.SuperStack;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.BigVideo;
 using Monosyne;
 using Monosyne.Scene.V3;
 using ReelsEngine;

@@ -10,7 +10,6 @@ using TelmeRia.Core.Sound;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Factories.MultiStopsFactory;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;

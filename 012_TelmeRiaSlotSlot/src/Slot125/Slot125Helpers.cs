@@ -7,10 +7,8 @@ using ReelsEngine.Common;
 using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Shared.Slot.Engine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Common.Denomination;
-using TelmeRia.Slot.Common.Hardware;
 
 namespace TelmeRia.Slot.Slot.Slot125
 {

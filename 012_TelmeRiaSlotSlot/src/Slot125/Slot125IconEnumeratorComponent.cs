@@ -1,5 +1,4 @@
 using System;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Factories.MultiStopsFactory;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot125.Config;
 

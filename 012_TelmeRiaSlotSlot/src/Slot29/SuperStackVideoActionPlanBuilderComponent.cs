@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common.SuperStack;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Substitutes;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
 

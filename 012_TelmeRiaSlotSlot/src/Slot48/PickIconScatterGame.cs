@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Events.BonusGameEvents;
 using TelmeRia.Slot.Slot.Slot65;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure;
@@ -10,7 +9,6 @@ using Monosyne.Components;
 using Slots.Common.Machines;
 using Slots.Common.Network.ApiRequests;
 using TelmeRia.Core.Environment;
-using TelmeRia.Slot.Events.WinFormEvents;
 using System.Collections.Generic;
 using System;
 

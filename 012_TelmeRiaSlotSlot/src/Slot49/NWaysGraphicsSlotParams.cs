@@ -1,9 +1,7 @@
 using TelmeRia.Core.ResourceConventions;
 using TelmeRia.Core.Resolutions;
-using TelmeRia.Slot.Appearance;
 using TelmeRia.Slot.Slot.Slot49.CreditLine;
 using TelmeRia.Core.BaseGame.GameLogic;
-using TelmeRia.Slot.SlotBet;
 using TelmeRia.Core.Lines;
 using Monosyne.Components;
 using Slots.Common.Machines;

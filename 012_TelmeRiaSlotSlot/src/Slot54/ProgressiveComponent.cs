@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.ReelsGames;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Actions;

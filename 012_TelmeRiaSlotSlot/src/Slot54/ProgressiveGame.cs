@@ -2,7 +2,6 @@ using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Messages;
 using TelmeRia.Shared.Slot.ScatterGame;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;

@@ -5,10 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ScatterGame;
-using TelmeRia.Shared.Slot.Sounds;
-using TelmeRia.Slot.EnvironmentComponents.SceneComponents;
 using TelmeRia.Slot.Slot.Slot14;
-using TelmeRia.Slot.Sounds;
 using Monosyne;
 using Monosyne.Ext;
 using MinigameEngine.Core.Messaging;
@@ -25,7 +22,6 @@ using Monosyne.Scene.V3.Animations;
 using TelmeRia.Slot.Slot.Slot15;
 using Monosyne.Scene.V3.Widgets.Label;
 using Monosyne.Tools.Localization;
-using TelmeRia.Shared.Slot.Popup;
 
 namespace TelmeRia.Slot.Slot.Slot65
 {

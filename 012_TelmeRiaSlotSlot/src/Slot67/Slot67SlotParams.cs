@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.Icons;
-using TelmeRia.Slot.MatrixParams;
 using TelmeRia.Slot.SlotCommon;
 using ContentSystem.Scenes;
 using ReelsEngine;

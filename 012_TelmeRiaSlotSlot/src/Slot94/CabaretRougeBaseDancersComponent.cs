@@ -19,7 +19,6 @@ using Monosyne.Actions.Interval.Timer;
 using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Tools;
-using MonsoterEngine.Core;
 using ReelsEngine;
 using ReelsEngine.Components;
 using Monosyne.Ext;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Slot.ReelsGames;
 using JetBrains.Annotations;
 using Monosyne.Reels;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Common.UI.New.UI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Actions;

@@ -5,8 +5,6 @@ using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot112.ProgressPanel;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameStateMachine.Phase;
-using TelmeRia.Slot.SlotUi;
 using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 

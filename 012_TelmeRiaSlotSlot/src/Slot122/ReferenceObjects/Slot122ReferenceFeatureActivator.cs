@@ -3,7 +3,6 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.Common.ReferenceObjects;
-using TelmeRia.Shared.Slot.ReferenceAnticipators;
 using TelmeRia.Slot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MoveToMonosyneOrHelpers;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Infra;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using Monosyne.Actions.Interval;

@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.API.Metadata;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.SoundEvents;

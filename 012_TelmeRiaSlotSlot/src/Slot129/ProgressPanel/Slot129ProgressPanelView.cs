@@ -14,7 +14,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.Services;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot129.ProgressPanel

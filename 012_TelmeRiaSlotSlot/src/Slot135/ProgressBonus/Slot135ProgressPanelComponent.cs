@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using Slots.Common.API.Model.Machine;

@@ -5,7 +5,6 @@ using Monosyne.Actions.Interval;
 using TelmeRia.Slot.Slot.Slot135.ReferenceAnimation;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Shared;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using ReelsEngine;
@@ -18,7 +17,6 @@ using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using Slots.Common;
 using Slots.Common.Utils.AnimatePropertyActions;
-using TelmeRia.Slot.Overview.Views;
 using Monosyne.Content;
 
 namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus

@@ -1,9 +1,7 @@
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.Machines;
-using TelmeRia.Shared.Slot.ExecutionFlow.ResponseWrappers;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Controller.NetAPI;
 using TelmeRia.Slot.Slot.Slot135.ProgressBonus;
 
 namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot135.WildAnimations;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine.V2ToV3Migration;
-using ScriptConstants;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;

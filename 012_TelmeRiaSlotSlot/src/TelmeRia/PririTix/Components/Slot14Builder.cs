@@ -4,7 +4,6 @@ using BuilderModules = TelmeRia.Slot.BootstrapperModules;
 
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Popups.MegaWin.NotEnoughCoins;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;
 using TelmeRia.Slot.ExtraWinsComponents;

@@ -1,11 +1,11 @@
 using TelmeRia.Shared.Slot.FreeSpinsLogic;
-using TelmeRia.Shared.Slot.ReelEngines.EngineModels.ReelModel.Sounds;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot48;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.PririTix.Components 
 {

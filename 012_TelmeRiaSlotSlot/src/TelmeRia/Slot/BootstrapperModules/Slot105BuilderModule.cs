@@ -7,6 +7,7 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot105;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -5,20 +5,17 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.MiniGames;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SlotParams;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
-using TelmeRia.Slot.ReferenceMinigame.Components.NonActionBonusComp;
-using TelmeRia.Slot.ReelsEngineAdapter;
-using TelmeRia.Slot.Scatter3WithFreespins.Components;
 using TelmeRia.Slot.Slot.Slot113;
 using TelmeRia.Slot.Slot.Slot113.IconsAnimationActionBuilder;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

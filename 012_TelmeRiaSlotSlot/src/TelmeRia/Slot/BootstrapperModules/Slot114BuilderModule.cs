@@ -5,18 +5,14 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.MiniGames;
-using TelmeRia.Shared.Slot.SlotParams;
 using TelmeRia.Slot.Components.InnerTickableJackpot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
-using TelmeRia.Slot.ReferenceMinigame.Components.NonActionBonusComp;
-using TelmeRia.Slot.Scatter3WithFreespins.Components;
 using TelmeRia.Slot.Slot.Slot114;
-using TelmeRia.Slot.Slot.Slot194.Components;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

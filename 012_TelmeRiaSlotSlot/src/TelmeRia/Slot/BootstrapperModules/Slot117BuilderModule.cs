@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Slot.BlazingSevens;
 using TelmeRia.Slot.Slot.Slot117;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot117;

@@ -1,5 +1,4 @@
 using Autofac;
-using TelmeRia.Constants;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

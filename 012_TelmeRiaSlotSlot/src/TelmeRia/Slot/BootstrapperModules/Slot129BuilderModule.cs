@@ -1,34 +1,27 @@
 using Autofac;
-using TelmeRia.Constants;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.Config.Progress.ScriptableObjects;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Service.SlotParams;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Service.Symbol;
 using TelmeRia.Slot.Slot.Slot122;
 using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot129.NonAnticipator;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Game;
-using TelmeRia.Shared.Game.Components;
-using TelmeRia.Slot.Game;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Slot.Highlight;
 using MinigameEngine.Common;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Availability;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.Service.RNG;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -24,6 +24,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Core.Icons;
 using ReelsEngine;
 using System.Collections.Generic;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -85,7 +86,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<FreeSpinsEndPopupController>().ExternallyOwned();
             // Registered both as GameFeatureManager and as itself. Inside one scope, resolving
             // either type returns the same BetManager instance.
-            builder.RegisterType<BetManager>().As<GameFeatureManager>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().As<GameFeatureManager>().AsSelf().InstancePerLifetimeScope();
         }
     }
 }

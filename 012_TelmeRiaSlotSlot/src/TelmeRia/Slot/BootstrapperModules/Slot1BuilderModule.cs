@@ -4,28 +4,20 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Popups.Bonus.Configuration.Wof;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Configuration;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Controllers;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Factory;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Shadow;
-using TelmeRia.Shared.Slot.SlotCommon.Slot155;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
-using TelmeRia.Slot.AreaProviders;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.Footer.Buttons;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Context;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
-using TelmeRia.Slot.MultiEngine.WOF;
 using TelmeRia.Slot.RespinsSlot;
 using TelmeRia.Slot.Slot.Slot1;
 using TelmeRia.Slot.Slot.Slot137.Footer;
@@ -34,18 +26,10 @@ using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.Slot.Slot199.AnimationProviders;
 using TelmeRia.Slot.Slot.Slot199.Components;
 using TelmeRia.Slot.Slot.Slot199.Controllers;
-using TelmeRia.Slot.Slot.Slot199.Factory;
-using TelmeRia.Slot.Slot.Slot199.WheelOfFortune;
 using TelmeRia.Slot.Slot.Slot4;
-using TelmeRia.Slot.Slot.Slot4.Bonus.Components;
-using TelmeRia.Slot.Slot.Slot4.Configs;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Env;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Slot.SlotMarket;
-using TelmeRia.Slot.State;
-using TelmeRia.Slot.Symbols;
-using TelmeRia.Slot.Symbols.Slot155;
 using Slots.Common;
 using Slots.Common.Events.Configuration.Data.OutOfCredits;
 
@@ -93,7 +77,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .ExternallyOwned();
             // One scoped instance serves both as BetManager and as GameFeatureManager, so both
             // views share the same bet state.
-            builder.RegisterType<BetManager>()
+            builder.RegisterType<StaticLinesBetManager>()
                 .AsSelf()
                 .As<GameFeatureManager>()
                 .InstancePerLifetimeScope();

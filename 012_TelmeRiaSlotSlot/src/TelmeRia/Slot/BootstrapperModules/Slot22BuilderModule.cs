@@ -3,12 +3,9 @@ using ZALVETIA.Common.UI.Notifications;
 using TelmeRia.Core.Factory;
 using TelmeRia.Core.Icons;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Actions.Logic;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Cascading;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.API;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ScatterGame;
 using ContentSystem;
@@ -18,23 +15,17 @@ using MinigameEngine.MultiEngine.Builders;
 using ReelsEngine;
 using Slots.Common.Resolution;
 using System.Collections.Generic;
-using TelmeRia.Shared.Features;
-using TelmeRia.Shared.Resolution;
 using TelmeRia.Slot.Actions.ExpandableWilds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Resolution;
 using TelmeRia.Slot.Slot.Slot22;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot3;
 using TelmeRia.Slot.Slot.Slot4;
-using TelmeRia.Slot.Actions.Logic.Dealer;
-using TelmeRia.Shared.Slot.Actions.Dealers;
-using TelmeRia.Shared.Slot.Actions.Lines.Animations;
-using TelmeRia.Shared.Slot.Actions.Paytables;
 using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -98,7 +89,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             
             // One BetManager instance serves both as itself and as GameFeatureManager within the
             // scope, so both consumers share the same state.
-            builder.RegisterType<BetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
 }

@@ -1,42 +1,28 @@
 using Autofac;
 using ContentSystem.Scenes;
-using ZALVETIA.Common.UI.Widget;
 using TelmeRia.Core.GameStateMachine;
 using TelmeRia.Core.GameStateMachine.Elements.Root;
 using TelmeRia.Minigame.PopupSystem;
-using TelmeRia.Minigame.Slot.Manager;
-using TelmeRia.Minigame.Slot.PopupSystem.Paytable;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Containers;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.Paytable;
-using TelmeRia.Shared.Slot.FpsLogic;
 using TelmeRia.Shared.Slot.FreeSpinsLogic;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Models;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Models.FreeSpins;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Configuration;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Containers;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Controllers;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Settings;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.Controllers;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.FileTypeCache;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.View;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Views.View.Factories;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.BootstrapperModules;
-using TelmeRia.Slot.Slot.Stages;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Factories;
 using TelmeRia.Slot.SoundsComponents;
 using ReelsEngine.Core.ReelsSpinLogic;
 using Slots.Common.SlotReelsSpinLogic;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -76,7 +62,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // One BetManager instance per lifetime scope serves both as itself and as
             // GameFeatureManager, so consumers of either type share the same bet state within a
             // scope.
-            builder.RegisterType<BetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
 
         }
 

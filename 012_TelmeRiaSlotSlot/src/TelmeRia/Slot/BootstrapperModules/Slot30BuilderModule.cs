@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot30;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -57,7 +58,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             // One BetManager instance serves both as itself and as GameFeatureManager within a
             // scope; 10 binds to its single int constructor parameter.
-            builder.RegisterType<BetManager>().WithParameter(TypedParameter.From(10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().WithParameter(TypedParameter.From(10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
 }

@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
 
             // AsSelf plus As<GameFeatureManager> on one registration means both services hand out
             // the same BetManager within a scope.
-            builder.RegisterType<BetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
 }

@@ -12,6 +12,7 @@ using TelmeRia.Slot.Slot.Slot48;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
 using Slots.Common;
+using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules {
     /// <summary>
@@ -53,7 +54,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
 
             // TypedParameter.From(10) fills the BetManager constructor parameter of type int; any
             // other int parameter would receive the same 10.
-            builder.RegisterType<BetManager>().WithParameter(TypedParameter.From(10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().WithParameter(TypedParameter.From(10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
 }

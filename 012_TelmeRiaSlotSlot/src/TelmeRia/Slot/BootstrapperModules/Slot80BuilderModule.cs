@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<BaseActionPlanBuilderComponent<Slot80ActionPlanBuilder>>().InstancePerLifetimeScope();
             // TypedParameter supplies 10 to the first int constructor parameter; AsSelf and As
             // share one scoped instance under both BetManager and GameFeatureManager.
-            builder.RegisterType<BetManager>().AsSelf().WithParameter(TypedParameter.From(10)).As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().AsSelf().WithParameter(TypedParameter.From(10)).As<GameFeatureManager>().InstancePerLifetimeScope();
             builder.RegisterType<Slot80SlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             builder.RegisterType<ReelEngineComponent<Slot80ReelsEngine>>().As<ReelEngineComponentBase>()
                 .InstancePerLifetimeScope();
