@@ -157,7 +157,7 @@ namespace TelmeRia.Slot.Slot.Slot277
 		private bool IsRandomSoundNeedToPlay(SpinResponse response) 
 		{
 			return response.WinAmount > _betManagerProvider.BetManager.TotalFeatureValue 
-				&& response.WinType != ExtraWinType.ReSpins 
+				&& response.WinType != ExtraWinType.NewRespins 
 				&& response.WinType != ExtraWinType.FreeSpins
 				&& !response.IsBonus;
 		}

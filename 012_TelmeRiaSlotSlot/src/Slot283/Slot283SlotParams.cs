@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.Regular;
-using TelmeRia.Shared.Slot.ViewConfig;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot141.Engine;

@@ -17,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot273.FreeSpins;
 using TelmeRia.Slot.Slot.Slot273.SlotSwitcher;
 using TelmeRia.Slot.Slot.Slot283.Animations;
 using TelmeRia.Slot.Slot.Slot283.MultiplierIndicator;
-using TelmeRia.Slot.Slot.Slot283.ReelSetter;
 using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Slots.Common;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot287.Config;
-using TelmeRia.Slot.Slot.Slot287.Models;
 using Monosyne.Ext.Utils;
 using ReelsEngine;
 using System;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Actions.Features;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;

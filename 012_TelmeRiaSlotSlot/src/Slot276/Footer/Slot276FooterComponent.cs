@@ -1,11 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.ReelViews;
-using TelmeRia.Slot.Services.UiServices;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot276.ReelView;
-using TelmeRia.Slot.UiInfra;
 using Slots.Common.SlotUi;
 using Slots.Common.SlotUi.Footer;
 
@@ -24,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Footer
         {
             // Sets the shared footer type on every footer creation, so the global slot parameters
             // report a total-win footer for this game.
-            TelmeRia.Slot.Slot.MachineEnvironment.SlotParams.FooterType = FooterType.TotalWin;
+            MachineEnvironment.SlotParams.FooterType = FooterType.TotalWin;
 
             // The footer gets the auto-spin flag from the load response, and the factory binds it
             // to the footer scene after construction.

@@ -7,12 +7,8 @@ using TelmeRia.Minigame.Reels.SlotCommon;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
-using TelmeRia.Slot.Controllers.Progressive;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Controllers.Game;
 using TelmeRia.Slot.Slot.Slot276.Progressive.ViewControllers;
-using TelmeRia.Slot.Slot.Slot276.Progressive.ViewModels;
-using TelmeRia.Slot.Slot.Slot276.Scene;
 using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot276.Progressive

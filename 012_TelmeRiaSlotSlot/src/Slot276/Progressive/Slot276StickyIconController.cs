@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
-using TelmeRia.Shared.Slot.WorkersInfra.Scene;
 using Core.Utils;
 using Monosyne;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Themes.Slot277;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using System.Collections.Generic;

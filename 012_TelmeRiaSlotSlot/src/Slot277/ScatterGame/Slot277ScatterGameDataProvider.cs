@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot277.ScatterGame
 
             var gameSelected = new GameSelected(response.ScatterInfos, selection)
             {
-                Type = FeaturedType.FreeSpin
+                Type = FeaturedType.FreeSpins
             };
             // TotalWin holds the number of free spins, not a coin amount.
             gameSelected.TotalWin = gameSelected.SelectedInfo.FreeSpinCount;

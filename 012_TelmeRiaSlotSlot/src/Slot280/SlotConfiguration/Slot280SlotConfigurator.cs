@@ -10,8 +10,8 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
     using Monosyne.Ext;
-    using ReelsEngine;
-    using Slots.Common.Utils;
+    using global::ReelsEngine;
+    using global::Slots.Common.Utils;
 
     /// <summary>
     /// Groups the reel engines by game mode. Each configuration owns a contiguous run of engine

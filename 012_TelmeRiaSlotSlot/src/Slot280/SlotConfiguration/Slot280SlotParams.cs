@@ -12,8 +12,8 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using ContentSystem.Scenes;
     using JetBrains.Annotations;
     using Monosyne;
-    using Slots.Common.Utils;
-    using ReelsEngine;
+    using global::Slots.Common.Utils;
+    using global::ReelsEngine;
     using Symbol = ReelsEngine.Symbol;
 
     /// <summary>

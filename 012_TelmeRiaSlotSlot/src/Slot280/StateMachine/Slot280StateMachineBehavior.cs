@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot252.Transitions;
-using TelmeRia.Slot.Slot.Slot254.StateMachine;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using Monosyne.Fsm;
 

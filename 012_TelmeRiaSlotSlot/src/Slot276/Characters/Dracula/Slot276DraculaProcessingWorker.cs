@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Threading;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
-using TelmeRia.Shared.Slot.SlotCommon.Slot276.Features;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;

@@ -7,6 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Scene;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot276.Characters.Frank
 {

@@ -6,7 +6,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Slot.Configuration;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.WildMultiplier

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
-using TelmeRia.Slot.Interaction.Main;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot278.Progress.Data;

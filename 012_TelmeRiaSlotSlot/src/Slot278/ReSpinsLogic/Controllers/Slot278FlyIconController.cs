@@ -9,7 +9,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using ReelsEngine.V2ToV3Migration;
 using Shared;
-using Slot197.Controllers;
 using Slot197.Scoops;
 using System;
 using System.Threading.Tasks;

@@ -2,7 +2,7 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers
 {
     using System.Threading;
     using System.Threading.Tasks;
-    using Common.UI.UserInterface.Popups.ReSpin.Start.V3;
+    using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.Start.V3;
     using Components.PopupsComponents;
     using Configuration;
     using Shared.Slot.WorkersInfra.Workers;

@@ -9,14 +9,12 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
     using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
     using TelmeRia.Slot.MultiEngine;
     using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-    using TelmeRia.Slot.Slot.Slot280.IconModel.Config;
     using TelmeRia.Slot.Slot.Slot280.ReelCopier;
-    using TelmeRia.Slot.Slot.Slot280.ReelCopier.ReSpinToFree;
     using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Base class for one game mode's engine group. Subclasses yield one entry per engine, and

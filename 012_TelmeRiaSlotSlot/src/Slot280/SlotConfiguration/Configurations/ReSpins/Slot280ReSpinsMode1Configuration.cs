@@ -5,13 +5,11 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.ReSpins
     using TelmeRia.Slot.MultiEngine;
     using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot1;
     using TelmeRia.Slot.Slot.Slot280.ReelCopier;
-    using TelmeRia.Slot.Slot.Slot280.ReelCopier.ReSpinToBase;
-    using TelmeRia.Slot.Slot.Slot280.ReelCopier.ReSpinToFree;
     using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
     using Monosyne;
-    using Slots.Common.Utils;
+    using global::Slots.Common.Utils;
 
     /// <summary>
     /// Re-spin mode made of three one-row strips. Together they fill a 5×3 view, one row per

@@ -12,7 +12,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot276
 
         public int HunterScatterIcon { get; set; }
 
-        public IList<int> KeyIcons { get; set; } = new List<int>();
+        public List<int> KeyIcons { get; set; } = new List<int>();
 
         public IList<int> LandingIcons { get; set; } = new List<int>();
 

@@ -14,6 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot287.Config
         public int[] FreeSpinsEngineIndexes { get; set; } = new int[0];
         public int AnimEngineIndex { get; set; }
         public int ReelCount { get; set; }
+        public int LineCount { get; set; }
         public Rectangle GiantReelBounds { get; set; }
         public Vector2D StickyPosition { get; set; }
         public int GlobalProgressId { get; set; }

@@ -28,7 +28,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot277.FreeSpins
         /// <summary>
         /// The box icons, which carry cash.
         /// </summary>
-        public IList<int> BoxesIndexes { get; set; } = new List<int>();
+        public int[] BoxesIndexes { get; set; } = new int[0];
 
         public int DefaultFreeSpinCounterValue { get; set; }
         public int DefaultWildsCounterValue { get; set; }
