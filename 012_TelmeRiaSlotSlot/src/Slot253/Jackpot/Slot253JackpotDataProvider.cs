@@ -7,6 +7,7 @@ using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.Slot.Slot253;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.API.Model.Machine.Jackpot;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using Slots.Common;
 using Slots.Common.API.Model.Machine.Jackpot;
 using Slots.Common.StagesBase;

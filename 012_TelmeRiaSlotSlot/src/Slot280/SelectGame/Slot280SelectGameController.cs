@@ -10,7 +10,6 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.NoWinLineTooltips;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot280.Events;
 using TelmeRia.Slot.Slot.Slot280.SelectGame.Popup;
