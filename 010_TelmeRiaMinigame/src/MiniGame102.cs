@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.BaseGame.Events.LevelEvents;
 using TelmeRia.Minigame.Common;
 using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Events.DisplayHolders;
 using TelmeRia.Slot.Events.TopPanelEvents;
 using MinigameEngine.Core;
 using MinigameEngine.Core.Messaging;
@@ -191,7 +189,7 @@ namespace TelmeRia.Minigame
                 yield return new RoundMessage(MessageResult.EndBonus);
                 // The queue is stopped and cleared before the finish message so pending round
                 // messages do not play after the end.
-                StopMessagesQueue();
+                StopMessagesQueue(true);
                 ClearMessagesQuery();
                 var finishMessage = GetFinishMessage(response);
                 finishMessage.SetValue(WinTypeKey, GetWinState((int) response.levelAmount));

@@ -270,7 +270,7 @@ namespace TelmeRia.Minigame
                 // the awarded result whatever the spin looked like.
                 message.DynamicActions.Add(StartWheelKey, StartWheelAnimation());
                 message.DynamicActions.Add(StopWheelKey, StopWheelAnimation(response.userSelection));
-                message.SetValue("TotalWinResult", Math.Truncate(response.totalWin));
+                message.SetValue("TotalWinResult", Math.Truncate((double)response.totalWin));
 
                 // Final pick: the voice is silenced and not rescheduled.
                 IdleSoundReturn(true);
@@ -278,7 +278,7 @@ namespace TelmeRia.Minigame
 
                 var finishMessage = GetFinishMessage(response);
                 finishMessage.SetValue("resultState", "win");
-                finishMessage.SetValue("TotalWinResult", Math.Truncate(response.totalWin));
+                finishMessage.SetValue("TotalWinResult", Math.Truncate((double)response.totalWin));
                 yield return new NextRoundMessage(MiniGameEngine.LastRoundIndex, finishMessage);
                 // Runs only after the caller asks for the next item past the finish message.
                 SendProgressiveCompletedEvent();

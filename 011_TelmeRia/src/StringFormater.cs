@@ -5,14 +5,14 @@ namespace TelmeRia
     /// <summary>
     /// Both overloads delegate to the Monosyne.Ext ToCommaSeparatedString extension.
     /// </summary>
-    public class StringFormater
+    public static class StringFormater
     {
-        public static string StringSeparatedByCommaFromNumber(int v)
+        public static string StringSeparatedByCommaFromNumber(this int v)
         {
             return v.ToCommaSeparatedString();
         }
 
-        public static string StringSeparatedByCommaFromNumber(double v)
+        public static string StringSeparatedByCommaFromNumber(this double v)
         {
             return v.ToCommaSeparatedString();
         }

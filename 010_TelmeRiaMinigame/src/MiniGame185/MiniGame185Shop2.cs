@@ -203,7 +203,7 @@ namespace TelmeRia.Minigame.MiniGame185
             };
 
             // The coin win is truncated toward zero before display, so 1234.9 is shown as 1234.
-            var totalWin = System.Math.Truncate(response.totalWin);
+            var totalWin = System.Math.Truncate((double)response.totalWin);
             // Here winningSet is matched against prize id, unlike in Shop1, where it is used as an
             // index. First throws if no prize matches.
             var resultMessage = response.bonusPrizeMessages.First(b => b.id == response.winningSet);
@@ -260,7 +260,7 @@ namespace TelmeRia.Minigame.MiniGame185
                 Result = MessageResult.Win
             };
 
-            winMessage.SetValue("TotalWinResult", System.Math.Truncate(response.totalWin));
+            winMessage.SetValue("TotalWinResult", System.Math.Truncate((double)response.totalWin));
 
             MiniGameEngine.ProceedMessage(winMessage);
         }

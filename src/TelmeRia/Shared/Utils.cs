@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using ContentSystem;
 using Monosyne;
 using Monosyne.Actions;
@@ -15,6 +16,8 @@ using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
+using Slots.Common;
+using Slots.Common.Events;
 using Slots.Common.Helpers;
 using Slots.Common.Machines;
 
@@ -247,6 +250,18 @@ namespace TelmeRia.Shared
         public static void AddColorModulateEffect(GameComponent scene, Game game)
         {
             scene.GetRenderStates().Effect = game.RenderSupport.EffectFactory.CreateEffect(ColorModulate.IntType);
+        }
+
+        /// <summary>
+        /// Shows the global overlay through the aggregator for delay milliseconds, so that nothing is
+        /// touched while a bonus is being brought up; the task ends when the overlay is taken away.
+        /// </summary>
+        public static async Task ShowGlobalOverlay(this IEventAggregator eventAggregator, int delay)
+        {
+            var message = new ShowGlobalOverlayEvent();
+            eventAggregator.SendMessage(message);
+            await Task.Delay(delay);
+            message.Overlay?.Dispose();
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using Monosyne.Utils;
 using Facebook.XA;
 using Slots.Common;
 using Slots.Common.Controllers;
+using Slots.Common.Events;
 using Slots.Common.Navigation;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
@@ -20,13 +21,14 @@ namespace ZALVETIA.Common.UserInterface.Overlay
     /// and decrements when the disposable reference returned by `ShowGlobalOverlay` is disposed. The
     /// overlay should not be visible if counter = 0, which allows multiple overlays to be shown at once.
     /// </summary>
-    public class LoadingOverlayController : ILoadingOverlayController, IDisposable, INavigationBackSupport
+    public class LoadingOverlayController : ILoadingOverlayController, IDisposable, INavigationBackSupport, IListener<ShowGlobalOverlayEvent>
     {
         private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(LoadingOverlayController));
 
         private readonly SlotsGame _game;
         private readonly INavigationStackService _navigationStackService;
         private readonly IUiControlFactory _uiControlFactory;
+        private readonly IEventAggregator _eventAggregator;
 
         /// <summary>
         /// Number of live spinner requests; the spinner is on screen only while it is above zero.
@@ -50,13 +52,17 @@ namespace ZALVETIA.Common.UserInterface.Overlay
         /// <param name="game">Instance of Game</param>
         /// <param name="navigationStackService">Navigation stack service</param>
         /// <param name="uiControlFactory">UI control factory</param>
+        /// <param name="eventAggregator">Event aggregator whose overlay requests it shows</param>
         public LoadingOverlayController(SlotsGame game,
                                         INavigationStackService navigationStackService,
-                                        IUiControlFactory uiControlFactory)
+                                        IUiControlFactory uiControlFactory,
+                                        IEventAggregator eventAggregator)
         {
             _game = game;
             _navigationStackService = navigationStackService;
             _uiControlFactory = uiControlFactory;
+            _eventAggregator = eventAggregator;
+            _eventAggregator.AddListener(this);
             CurrentOverlayContext = string.Empty;
 
             // Registered as app-modal so back presses reach this controller before other views.
@@ -204,7 +210,13 @@ namespace ZALVETIA.Common.UserInterface.Overlay
         {
             _overlayUiControl.Dispose();
             _navigationStackService.UnregisterView(this);
+            _eventAggregator.RemoveListener(this);
         }
+
+        /// <summary>
+        /// An overlay asked for through the event aggregator (a slot bringing up a bonus).
+        /// </summary>
+        public void Handle(ShowGlobalOverlayEvent message) => message.Overlay = ShowGlobalOverlay();
 
         /// <inheritdoc />
         public bool OnNavigateBack()

@@ -81,7 +81,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
             {
                 // Total win is rounded half away from zero before the cast, so 12.5 shares as 13
                 // instead of being truncated to 12.
-                double value = Math.Round(response.totalWin, MidpointRounding.AwayFromZero);
+                double value = Math.Round((double)response.totalWin, MidpointRounding.AwayFromZero);
                 ShareTotalWin = (long) value;
             }
         }
