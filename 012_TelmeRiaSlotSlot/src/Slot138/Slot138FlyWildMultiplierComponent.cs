@@ -118,7 +118,7 @@ namespace TelmeRia.Slot.Slot.Slot138
             }
             else
             {
-                ControlNode footerWinHolder = MachineEnvironment.Footer.SlotFooter.WinHolder;
+                ContainerNode footerWinHolder = MachineEnvironment.Footer.SlotFooter.WinHolder;
 
                 // The parent and draw order are captured now and restored after the flight to the
                 // footer.

@@ -2,7 +2,6 @@ using ContentSystem.Scenes;
 using TelmeRia.Core.Defaults;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Events.Handlers;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;

@@ -7,7 +7,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using ReelsEngine.V2ToV3Migration;
 using System;
 using System.Collections.Generic;
-using static TelmeRia.Slot.Components.Sound_v7.SoundServiceInterface;
 
 namespace TelmeRia.Slot.Slot.Slot144
 {

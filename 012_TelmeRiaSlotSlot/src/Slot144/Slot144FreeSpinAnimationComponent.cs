@@ -10,7 +10,6 @@ using Monosyne.Actions.Interval;
 using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.AnimationActivators;
-using static TelmeRia.Slot.Components.Sound_v7.SoundServiceInterface;
 
 namespace TelmeRia.Slot.Slot.Slot144
 {

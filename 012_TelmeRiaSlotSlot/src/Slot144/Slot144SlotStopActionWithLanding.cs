@@ -17,6 +17,11 @@ namespace TelmeRia.Slot.Slot.Slot144
         {
             return reel.Count(item => item == icon);
         }
+
+        public static int CountIcons(this IEnumerable<int> reel, int[] icons)
+        {
+            return reel.Count(icons.Contains);
+        }
     }
 
     class Slot144SlotStopActionWithLanding : SlotStopAction

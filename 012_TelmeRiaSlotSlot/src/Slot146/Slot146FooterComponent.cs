@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Footer.Winlabels;
 
 namespace TelmeRia.Slot.Slot.Slot146
 {

@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Components;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;

@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot138.Progressive
 		public void Handle (End message)
 		{
 			_progressPanel.SetLock (true);
-			_progressPanel.Reset();
+			_progressPanel.Reset(ProgressiveState.progressiveSize);
 		}
 
 		public void Handle (UpdateCount message)

@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
 		{
 			var coloringLines = GetColoringLines();
 			// With no winning lines, only the wild expansion and its stop are played.
-			var winLineAnimation = WinLines.Any() ? new SequenceInterval(
+			var winLineAnimation = WinLines.Any() ? (AbstractIntervalAction)new SequenceInterval(
 				new PlaySoundAction(WinSound),
 				AllLineBlinkAction(coloringLines),
 				new StopSoundAction(WinSound)) : new EmptyIntervalAction(0);

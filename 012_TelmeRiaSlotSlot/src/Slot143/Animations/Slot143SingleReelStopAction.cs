@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
                 var velocity = new Vector2D(0, _spinConfig.SpinSpeed);
                 var stopSoundAction = new StopSoundAction(_sounds.GetReelAccelerationSound());
                 actions.Add(stopSoundAction);
-                AbstractIntervalAction changeVelocityFromReelAction = GetChangeVelocityFromReelAction(_engine, _reelId, velocity);
+                AbstractIntervalAction changeVelocityFromReelAction = GetChangeVelocityFromReelAction(_engine, _reelId, velocity, 0);
                 actions.Add(changeVelocityFromReelAction);
             }
 

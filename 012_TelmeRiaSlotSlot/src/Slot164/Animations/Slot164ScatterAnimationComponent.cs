@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot164.Animations
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines, _gameConfigs,
                 i => new SequentialAnticipatedSlotStopActionWithLandingAnimation(i, _reelEngines[i], _responseHolder.SubViewReels[i],
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig, GetRegularSoundModel(),
-                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, playLandingSoundOnStop: true, _anticipationSound.ToSoundWrapper()));
+                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, isUseAnticipation: true, _anticipationSound.ToSoundWrapper()));
         }
     }
 

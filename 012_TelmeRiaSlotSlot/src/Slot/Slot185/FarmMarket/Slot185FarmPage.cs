@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TelmeRia.Shared.Slot.SlotMarket;
-using TelmeRia.Slot.Slot.Slot184.FarmMarket;
+using TelmeRia.Slot.Slot.Slot185.FarmMarket;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -1,7 +1,7 @@
 using System;
 using TelmeRia.Shared.Slot.SlotMarket;
 using TelmeRia.Slot.Slot.Slot163.MonsterBook;
-using TelmeRia.Slot.Slot.Slot184.FarmMarket;
+using TelmeRia.Slot.Slot.Slot185.FarmMarket;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Renderers;

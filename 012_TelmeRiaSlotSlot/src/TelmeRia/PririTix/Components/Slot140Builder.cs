@@ -34,11 +34,11 @@ namespace TelmeRia.PririTix.Components
 	    	// Each insert anchors on the component inserted just before it, so the chain keeps a
 	    	// fixed order starting after ScaleComponent. Reordering the calls would break an
 	    	// anchor that is not yet in the list.
-	    	Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+	    	Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, EnvironmentComponents.ScaleComponent>()
 				.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()
-				.InsertAfter<SlotCommon.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
-				.InsertAfter<Slot.Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
+				.InsertAfter<Slot.IconsComponents.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
+				.InsertAfter<Slot.Slot.Slot129.Slot129StickyWildComponent, Slot.IconsComponents.StickyIconsDrawOrderComponent>()
 				.InsertAfter<Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot.Slot129.Slot129StickyWildComponent>()
 				.InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
 				.InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()

@@ -27,7 +27,7 @@ namespace TelmeRia.PririTix.Components
 
     		  Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>();
 
-			    Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>();
+			    Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, EnvironmentComponents.ScaleComponent>();
 			
 		      Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>();
 			

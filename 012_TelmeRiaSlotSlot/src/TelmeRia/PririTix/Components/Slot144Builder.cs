@@ -30,7 +30,7 @@ namespace TelmeRia.PririTix.Components
             // Landing animators follow ScaleComponent, and the upper draw order follows the popup
             // sender. The rest is one ordered chain after the reels touch area, each step anchored
             // on the one before it, so moving or dropping a link breaks the ones after it.
-            Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+            Bootstrapper.InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, EnvironmentComponents.ScaleComponent>()
                 .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, Slot.Components.LandingAnimator.LandedIconComponent>()
                 .InsertAfter<Shared.Slot.Components.DrawOrder.UpperOrderedIconsDrawOrderComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
                 .InsertAfter<SlotCommon.TotalWinAnimationComponent, EnvironmentComponents.ReelsTouchAreaComponent>()

@@ -29,8 +29,8 @@ namespace TelmeRia.PririTix.Components
         	// LandedIconComponent, inserted second, ends up ahead of the composite animator.
         	Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>()
         	    .InsertBefore<Slot.Slot.Slot146.Slot146RandomMultiplierComponent, Footer.FooterComponent>()
-                .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, ScaleComponent>()
-		        .InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, ScaleComponent>()
+                .InsertAfter<Slot.Components.LandingAnimator.CompositeLandingAnimatorComponent, EnvironmentComponents.ScaleComponent>()
+		        .InsertAfter<Slot.Components.LandingAnimator.LandedIconComponent, EnvironmentComponents.ScaleComponent>()
                 .AddComponent<Slot.Slot.Slot146.ExpandableReel.ExpandableReelScaleBgComponent>()
                 .AddComponent<Slot.Slot.Slot135.ReferenceAnimation.ReferenceFlyingAnimationComponent>()
                 .AddComponent<SlotCommon.TotalWinAnimationComponent>()

@@ -27,7 +27,7 @@ namespace TelmeRia.PririTix.Components
 			
 		    // The random wild goes right after ScaleComponent. The default draw order is added
 		    // before the sticky one so the sticky order comes later in the list.
-		    Bootstrapper.InsertAfter<Slot.Slot.Slot148.RandomWild.Slot148RandomWildComponent, ScaleComponent>()
+		    Bootstrapper.InsertAfter<Slot.Slot.Slot148.RandomWild.Slot148RandomWildComponent, EnvironmentComponents.ScaleComponent>()
 				.InsertAfter<SlotCommon.TotalWinAnimationComponent, Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
 				.AddComponent<Slot.Slot.Slot148.RandomWild.Slot148RandomWildIconComponent>()
 				.AddComponent<Slot.Slot.Slot148.Scatter.Slot148WheelOfFortuneComponent>()
@@ -35,7 +35,7 @@ namespace TelmeRia.PririTix.Components
 				.AddComponent<SlotCommon.MultiFreeSpinsBgSoundComponent>()
 				.AddComponent<SlotCommon.RandomSlotSoundsComponent>()
 				.AddComponent<SlotCommon.DefaultIconsDrawOrderComponent>()
-				.AddComponent<SlotCommon.StickyIconsDrawOrderComponent>()
+				.AddComponent<Slot.IconsComponents.StickyIconsDrawOrderComponent>()
 				.AddComponent<Slot.Slot.Slot148.Sticky.Slot148StickyWildComponent>()
 				.AddComponent<Slot.Slot.Slot148.Scatter.Slot148DisplayWheelOfFortuneComponent>()
 				.AddComponent<SlotCommon.WelcomeSoundComponent>()

@@ -11,10 +11,10 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot129;
 using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.IconsComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;
-using TelmeRia.Slot.IconsComponents;
 #endif
 
 

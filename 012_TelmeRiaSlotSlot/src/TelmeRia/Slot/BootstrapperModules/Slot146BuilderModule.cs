@@ -1,4 +1,3 @@
-extern alias MinigameComponents;
 using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Slot.Components;

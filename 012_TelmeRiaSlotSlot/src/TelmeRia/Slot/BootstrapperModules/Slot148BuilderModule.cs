@@ -3,7 +3,6 @@ using ContentSystem.Scenes;
 using TelmeRia.Core.Icons;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Components;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.Paytable;

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot153
 
         public int[] BonusGameCashIcons { get; private set; } = new int[0];
         public int BonusGameCashIconsMinimumToWin { get; private set; }
-        public int BonusGameCashIconsOnReelsCount { get; private set; }
+        public int[] BonusGameCashIconsOnReelsCount { get; private set; } = new int[0];
         public int BonusGameWinCountingTime { get; private set; }
 
         public int Wheel1SectorsCount { get; private set; }
@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot153
 
             BonusGameCashIcons = json.ReadArray("bonusGameCashIcons", BonusGameCashIcons);
             BonusGameCashIconsMinimumToWin = json.ReadInt("bonusGameCashIconsMinimumToWin", BonusGameCashIconsMinimumToWin);
-            BonusGameCashIconsOnReelsCount = json.ReadInt("bonusGameCashIconsOnReelsCount", BonusGameCashIconsOnReelsCount);
+            BonusGameCashIconsOnReelsCount = json.ReadArray("bonusGameCashIconsOnReelsCount", BonusGameCashIconsOnReelsCount);
             BonusGameWinCountingTime = json.ReadInt("bonusGameWinCountingTime", BonusGameWinCountingTime);
 
             Wheel1SectorsCount = json.ReadInt("wheel1SectorsCount", Wheel1SectorsCount);
