@@ -7,7 +7,6 @@ using TelmeRia.Shared.Extensions;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.Events;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.SlotCommon.Slot144;
+using static TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

@@ -7,7 +7,6 @@ using TelmeRia.Procedural.SymbolView;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.ReelGame;

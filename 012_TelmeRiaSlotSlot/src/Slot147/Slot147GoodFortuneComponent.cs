@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
-using TelmeRia.Slot.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Actions;

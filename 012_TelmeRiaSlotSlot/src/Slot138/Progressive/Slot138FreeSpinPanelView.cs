@@ -8,7 +8,6 @@ using TelmeRia.Shared.Extensions;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
-using TelmeRia.Shared.Slot.Slot;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Monosyne;
 using Monosyne.Actions;

@@ -14,7 +14,6 @@ using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
-using Slot.Shared.Utils;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.ShiftedCounter;

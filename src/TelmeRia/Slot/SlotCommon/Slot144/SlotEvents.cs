@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.SlotCommon.Slot144
 {
     /// <summary>
-    /// Messages of slot 144's collapsing icons.
+    /// Messages of slot 144: its collapsing icons and the rapid fire of its bonus.
     /// </summary>
     public static class SlotEvents
     {
@@ -17,6 +17,20 @@ namespace TelmeRia.Slot.SlotCommon.Slot144
             {
                 Duration = duration;
                 Hide = hide;
+            }
+        }
+
+        /// <summary>
+        /// The bonus fired its rapid fire: a negative ItemsCount moves the jackpot lamps one step,
+        /// any other value restores them to that many extra lamps.
+        /// </summary>
+        public class BonusRapidFireTriggeredEvent
+        {
+            public int ItemsCount { get; }
+
+            public BonusRapidFireTriggeredEvent(int itemsCount)
+            {
+                ItemsCount = itemsCount;
             }
         }
     }
