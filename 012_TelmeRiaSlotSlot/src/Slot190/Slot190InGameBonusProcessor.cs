@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.Slot.Slot190
                 await _actionLauncher.StartActionAsync(recoveryWinAction);
                 drawOrder.ReturnToBack();
                 
-                return new Slot190BonusResult(winAmount, 0L, ExtraWinType.Win);
+                return new Slot190BonusResult(winAmount, 0L, ExtraWinType.Normal);
             }
             
             await reelHolder.PostStateMachineEventAsync("start_bonus", CancelSource.Token);
@@ -168,7 +168,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             // Assumes the play response is a SpinGameResponse; its win type falls back to Win when
             // it cannot be parsed.
             return new Slot190BonusResult(winAmount, (long)CurrentResponse.totalWin,
-                ((SpinGameResponse)CurrentResponse).winType.ParseValuedEnum(ExtraWinType.Win));
+                ((SpinGameResponse)CurrentResponse).winType.ParseValuedEnum(ExtraWinType.Normal));
         }
 
         protected virtual long GetWinAmount(SelectionResult selectionResult)

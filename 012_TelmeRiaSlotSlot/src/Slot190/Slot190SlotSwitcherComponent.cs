@@ -12,7 +12,6 @@ using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot190.SlotSwitch;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Core;
-using StateMachineMachine.Interfaces;
 using Monosyne;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;

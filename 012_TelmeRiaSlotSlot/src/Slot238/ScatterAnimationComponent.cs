@@ -16,7 +16,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
-using TelmeRia.Slot.Slot.Slot238.Events;
 
 namespace TelmeRia.Slot.Slot.Slot238
 {

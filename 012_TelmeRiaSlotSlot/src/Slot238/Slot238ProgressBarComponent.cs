@@ -9,7 +9,6 @@ using TelmeRia.Shared;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Slot.Slot238.Events;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

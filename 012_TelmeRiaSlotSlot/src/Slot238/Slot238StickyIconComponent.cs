@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot238
             // Row stride for GetIconPosition; read from the main reel engine while positions come
             // from engine 0.
             _reelCount = MachineEnvironment.ReelsGame.ReelEngine.ReelConfig.ReelCount;
-            _actionLauncher = new ActionLauncher(Game.FramePulse, MachineEnvironment.CancellationTokenSource);
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource);
             _drawableIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ComponentNames.DrawableIndex);
             _reelEngine.ReelStoped += OnReelStopped;
         }

@@ -4,7 +4,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot203;
-using TelmeRia.Slot.Slot.Slot304;
 using Core.Utils;
 using Monosyne;
 using Monosyne.Components;
@@ -25,7 +24,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using static TelmeRia.Slot.Slot.Slot248.Train.Slot248Constants;
+using static TelmeRia.Slot.Slot.Slot248.Slot248Constants;
 
 namespace TelmeRia.Slot.Slot.Slot248.Train
 {

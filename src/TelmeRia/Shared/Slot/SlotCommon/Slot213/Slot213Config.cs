@@ -9,7 +9,8 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot213
 {
     /// <summary>
     /// Settings of slot 213: the section "regular" of its custom config, its reel count, its scatter
-    /// icons, the icon transformations of its overlay icons and the jackpot counting. A missing key
+    /// icons, the icon transformations of its overlay icons, the jackpot counting, the engine of the
+    /// regular game and the shift of the rocks' start position. A missing key
     /// keeps its empty setting.
     /// </summary>
     public class Slot213Config : ICustomGameConfig, ITransformationConfig, IJackpotConfig
@@ -18,7 +19,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot213
 
         public int ReelsCount { get; private set; }
 
-        public IList<int> ScatterIconIds { get; private set; } = new List<int>();
+        public int[] ScatterIconIds { get; private set; } = new int[0];
 
         public IReadOnlyDictionary<int, int> TransformationIconsMapping { get; private set; } = new Dictionary<int, int>();
 
@@ -30,6 +31,10 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot213
 
         public int JackpotCountingDelta { get; private set; }
 
+        public int RegularEngineIndex { get; private set; }
+
+        public int CorrectRockAppearPosition { get; private set; }
+
         public void Load(JObject json)
         {
             Regular = json.ReadObject("regular", () => new Slot213RegularConfig());
@@ -40,6 +45,8 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot213
             StaticIconHeight = json.ReadInt("staticIconHeight", StaticIconHeight);
             JackpotShiftDuration = json.ReadInt("jackpotShiftDuration", JackpotShiftDuration);
             JackpotCountingDelta = json.ReadInt("jackpotCountingDelta", JackpotCountingDelta);
+            RegularEngineIndex = json.ReadInt("regularEngineIndex", RegularEngineIndex);
+            CorrectRockAppearPosition = json.ReadInt("correctRockAppearPosition", CorrectRockAppearPosition);
         }
     }
 }
