@@ -7,7 +7,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.MinigameManager;
 using TelmeRia.Shared;
 
 namespace TelmeRia.Slot.Slot.Slot251
@@ -64,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot251
             // opens.
             _footer.SetWin(
                 StartGameResponse.WinAmount,
-                StartGameResponse.FreeSpinsAmount);
+                (long)StartGameResponse.FreeSpinsAmount);
         }
 
         public override void Handle(Start message)

@@ -85,8 +85,8 @@ internal class Slot253SlotParams : MultiEngineWithAnimEngineSlotParams
 		// Super symbol definitions used by the main reel set.
 		return new List<Symbol>
 		{
-			new Symbol(2, 3),
-			new Symbol(3, 2)
+			new Symbol(2, 3, 1),
+			new Symbol(3, 2, 1)
 		};
 	}
 

@@ -1,3 +1,4 @@
+using StateId = TelmeRia.Core.BaseGame.GameStateMachineStates;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

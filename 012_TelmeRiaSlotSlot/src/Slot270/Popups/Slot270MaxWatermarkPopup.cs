@@ -14,5 +14,10 @@ namespace TelmeRia.Slot.Slot.Slot270.Popups
         public Slot270MaxWatermarkPopup(ContainerNode node) : base(node)
         {
         }
+
+        public void Init(string state)
+        {
+            _sceneObject.PostStateMachineEvent(state);
+        }
     }
 }

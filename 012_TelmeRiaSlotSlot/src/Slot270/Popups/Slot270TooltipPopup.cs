@@ -19,5 +19,14 @@ namespace TelmeRia.Slot.Slot.Slot270.Popups
             base.InitializeComponents();
             _pagesObjectList = _sceneObject.FindById<AbstractNode>("pages");
         }
+
+        /// <summary>
+        /// The pages show the layout of the given mode; the popup plays the given state.
+        /// </summary>
+        public void Init(string state, string mode)
+        {
+            _pagesObjectList.PostStateMachineEvent(mode);
+            _sceneObject.PostStateMachineEvent(state);
+        }
     }
 }

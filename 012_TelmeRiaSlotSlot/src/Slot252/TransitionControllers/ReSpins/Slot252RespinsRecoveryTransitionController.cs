@@ -58,6 +58,29 @@ namespace TelmeRia.Slot.Slot.Slot252.TransitionControllers.ReSpins
             _respinAnimationController = respinAnimationController;
         }
 
+        /// <summary>
+        /// Restores the round the way it began: the reels switch to the (giant) respins with the
+        /// first unlocked zone shown, the footer is busy, the counter shows the spins left, and the
+        /// recovery and the respin win are announced.
+        /// </summary>
+        internal override AbstractIntervalAction BuildTransitionAction()
+        {
+            var switchAction = IsGiantRespins
+                ? new FuncIntervalAction(_switcher.SwitchToGiantReSpins, true)
+                : new FuncIntervalAction(_switcher.SwitchToReSpins, true);
+            return new SeriesAction(
+                new ParallelInterval(
+                    switchAction,
+                    _respinAnimationController.GetShowZoneAnimation(_config.Respins.RespinFirstUnLockedZoneId)),
+                new FuncIntervalAction(() =>
+                {
+                    SetFooterToBusySpin();
+                    UpdateCounterPanel();
+                    _eventSender.ProcessRecovery();
+                    SendUpdateRespinWin();
+                }, true));
+        }
+
         protected override TransitionIndex GetTransitionIndex()
         {
             return TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<SpinResponse>>("InitGame", "RespinsRecovery");

@@ -28,5 +28,15 @@ namespace TelmeRia.Slot.Slot.Slot270.Book.Popups
             _pagesObjectList = _sceneObject.FindById<AbstractNode>("pages");
             _startButton = _sceneObject.FindById<AbstractButtonNode>("start_button");
         }
+
+        /// <summary>
+        /// The pages show the completed page; the start button closes the popup.
+        /// </summary>
+        public void Init(string state, string pageId)
+        {
+            _startButton.Clicked += () => Close(Unit.Nothing);
+            _pagesObjectList.PostStateMachineEvent(pageId);
+            _sceneObject.PostStateMachineEvent(state);
+        }
     }
 }

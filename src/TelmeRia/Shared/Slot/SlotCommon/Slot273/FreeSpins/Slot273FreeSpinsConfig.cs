@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.FakeReel;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins
 {
     /// <summary>
     /// The free spins of slot 273 (and of the games built on it): the engines of the free-spin
-    /// sizes (5x3 to 5x6) and the engine index of each active game zone, the landing icons, the
+    /// sizes (5x3 to 5x6), their view sizes and the engine index of each active game zone, the landing icons, the
     /// fake reels of each feature bet, and the free-spin counter node with its texts and its
     /// state name format.
     /// </summary>
@@ -15,6 +16,11 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins
         public int FreeSpins5x4Index { get; set; }
         public int FreeSpins5x5Index { get; set; }
         public int FreeSpins5x6Index { get; set; }
+
+        public SizeDto ViewReelsSize5x3 { get; set; } = new SizeDto { Width = 5, Height = 3 };
+        public SizeDto ViewReelsSize5x4 { get; set; } = new SizeDto { Width = 5, Height = 4 };
+        public SizeDto ViewReelsSize5x5 { get; set; } = new SizeDto { Width = 5, Height = 5 };
+        public SizeDto ViewReelsSize5x6 { get; set; } = new SizeDto { Width = 5, Height = 6 };
 
         /// <summary>
         /// The free-spin engine index of each active game zone of the regular engine.
