@@ -2,6 +2,7 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.SlotCommon.Slot277.FreeSpins;
+using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
 
 namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
