@@ -3,6 +3,7 @@ using Slots.Common;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 
 namespace TelmeRia.Slot.Slot.Slot280.Jackpot

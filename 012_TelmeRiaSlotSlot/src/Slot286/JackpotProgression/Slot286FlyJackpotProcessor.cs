@@ -15,6 +15,7 @@ using Monosyne.Components;
 using Monosyne.Entities;
 using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
+using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using Slots.Common.Utils.AnimatePropertyActions;
 

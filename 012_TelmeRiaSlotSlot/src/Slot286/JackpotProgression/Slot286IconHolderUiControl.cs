@@ -1,5 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources.Slot;
