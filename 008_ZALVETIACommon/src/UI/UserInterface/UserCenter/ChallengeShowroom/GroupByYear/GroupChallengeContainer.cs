@@ -15,7 +15,7 @@ using XLog;
 namespace ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom.GroupByYear
 {
     public abstract class GroupChallengeContainer :
-        RewardChallengeContainer, IGroupChallengeContainer
+        RewardChallengeContainer, IGroupChallengeContainer, IRewindOneNavigationControl
     {
         protected readonly Logger Log;
         private IReadOnlyList<IDataView<object>> _years;
