@@ -141,7 +141,7 @@ namespace TelmeRia.Minigame
                                               ((GameComponent)video.Parent).RemoveChild(video, ComponentRemoveMode.ByReparent);
                                           }
                                       }
-                                  }, singleTime:true);
+                                  }, useEndOfFrame:true);
         }
 
         private void RunIdleAnimation()

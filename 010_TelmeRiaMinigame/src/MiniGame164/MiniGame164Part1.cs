@@ -103,7 +103,7 @@ namespace TelmeRia.Minigame.MiniGame164
             // and the tens digit to OtherValues, so 37 yields "7" and "3".
             for (var i = 0; i < bonusMessage.savedDataByLevels.Count; i++)
             {
-                var icon = bonusMessage.savedDataByLevels[i].First();
+                var icon = System.Convert.ToInt32(bonusMessage.savedDataByLevels[i].First());
                 uselessIcons.Add((icon % 10).ToString());
                 rubbishIcons.Add((icon / 10).ToString());
             }

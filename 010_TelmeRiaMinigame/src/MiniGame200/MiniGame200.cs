@@ -348,7 +348,7 @@ namespace TelmeRia.Minigame.MiniGame200
         private string FormatWinValue(double win)
         {
             return ((long)win).ToShortenedString(
-                threshold: 3, minimumDecimalValue: 1, decimalFormat: "#.#", roundingMode: Slots.Common.Utils.TypeExtensions.RoundingMode.BankersRounding);
+                precision: 3, decimals: 1, format: "#.#", rounding: Slots.Common.Utils.TypeExtensions.RoundingMode.BankersRounding);
         }
 
         /// <summary>
