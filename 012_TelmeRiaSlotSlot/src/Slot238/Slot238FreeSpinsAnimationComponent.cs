@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot238
         /// </summary>
         protected override AbstractIntervalAction BuildFreeSpinLineAction(SpinResponse response, ISpinConfig spinConfig)
         {
-            var respinIcons = response.FindIcons(_customConfig.LandingIcons[LandingIconType.Respin]);
+            var respinIcons = response.FindIcons(_customConfig.LandingIcons[LandingIconType.ReSpinTrigger]);
 
             return new Slot238FreeSpinLineAction(
                 MachineEnvironment.ReelEngine, response.WinLines, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject,

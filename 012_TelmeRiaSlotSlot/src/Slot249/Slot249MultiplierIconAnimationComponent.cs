@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot249
 
             // The first configured multiplier landing icon is the base id; substituted ids are
             // offset from it.
-            _multiplierIconId = _landingIconsConfig.LandingIcons[LandingIconType.Multiplier].First();
+            _multiplierIconId = _landingIconsConfig.LandingIcons[LandingIconType.MultiplierIcons].First();
             _winMultiplierSound = MachineEnvironment.SlotScene.FindById<Monosyne.Components.GameComponent>($"icon_landing_{_multiplierIconId}_sound").GetSound().ToSoundWrapper();
             _drawableIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ComponentNames.DrawableIndex);
         }

@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot270
             _responseProvider = responseProvider;
             // Resolved lazily because the engines may not exist yet when this is constructed.
             _reelEngine = new Lazy<ReelEngine>(() => multiReelEngine.ReelEngines.First());
-            _multiplierIconIds = landingIcons.LandingIcons[LandingIconType.MultiplierIcon];
+            _multiplierIconIds = landingIcons.LandingIcons[LandingIconType.MultiplierIcons];
             _substituteIconIds = landingIcons.LandingIcons[LandingIconType.MultiplierSubstituteIcon];
             // Wait per icon is twice the transition length of the first multiplier icon, e.g. 400
             // ms gives 800 ms.

@@ -4,6 +4,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Icons;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;

@@ -8,6 +8,12 @@ namespace TelmeRia.Slot.Actions
         Standalone = 0,
         Sequential = 1,
         Parallel = 2,
-        Series = 3
+        Series = 3,
+        Async = 4,
+        Multi = 5,
+        Mute = 6,
+        RegularReelSpinning = 7,
+        Serial = 8,
+        Shared = 9
     }
 }

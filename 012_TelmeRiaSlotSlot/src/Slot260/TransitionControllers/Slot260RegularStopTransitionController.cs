@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot260.TransitionControllers
             // action is built, since the action reads their state.
             BaseLandingAnimator.ProcessResponse<SpinResponse>(
                 _responseProvider.Current, _responseProvider.Previous, _landingAnimators);
-            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.SEQUENCE)
+            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Sequential)
                 .AddReelStopSound()
                 .AddCustom(new SequenceInterval(
                         new LazyTaskAction(_stickyIconsController.SynchronizationProcessAsync, _holder.CurrentStage.StageCancellationToken),
@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot260.TransitionControllers
                     .AddStartAnticipation(_anticipationProvider, _holder.CurrentStage.StageCancellationToken)
                     .AddReelStop(_responseProvider.Current.ViewReels[index])
                     .AddWaitReelStop()
-                    .AddStopAllAnticipations(), BuildType.SEQUENCE)
+                    .AddStopAllAnticipations(), BuildType.Sequential)
                 .AddWaitSlotStop()
                 .Build();
         }

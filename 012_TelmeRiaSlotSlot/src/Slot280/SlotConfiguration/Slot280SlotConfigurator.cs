@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
     using Monosyne.Ext;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using Slots.Common.Utils;
 
     /// <summary>

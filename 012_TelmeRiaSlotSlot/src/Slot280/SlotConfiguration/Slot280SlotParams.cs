@@ -13,8 +13,8 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using JetBrains.Annotations;
     using Monosyne;
     using Slots.Common.Utils;
-    using ReelsEngine;
-    using Symbol = ReelsEngine.Symbol;
+    using global::ReelsEngine;
+    using Symbol = global::ReelsEngine.Symbol;
 
     /// <summary>
     /// Feeds the multi-engine base class from the configurator. The params, mappings and icon

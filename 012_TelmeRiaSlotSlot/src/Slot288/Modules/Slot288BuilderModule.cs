@@ -419,7 +419,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
             builder.Register(c => new BaseLandingAnimationComponent<ConditionalLandingAnimator>(
                     c.Resolve<Slot245Config>().RegularEngineIndex.GetArray(),
                     false,
-                    c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Respin].ToArray()))
+                    c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.ReSpinTrigger].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             
@@ -554,10 +554,10 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
                 .As<RegularSpinAnimationComponent>()
                 .InstancePerLifetimeScope();
             
-            // Keyed to SpinType.BaseSpin so that the stop worker can pick it by key. The int
+            // Keyed to SpinType.Regular so that the stop worker can pick it by key. The int
             // parameter goes to the first constructor argument of type int that Autofac matches.
             builder.RegisterType<Slot288SlotStopActionProvider>()
-                .Keyed<ISlotActionProvider>(SpinType.BaseSpin)
+                .Keyed<ISlotActionProvider>(SpinType.Regular)
                 .InstancePerLifetimeScope()
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"))
                 .WithParameter(TypedParameter.From(3000));
@@ -598,11 +598,11 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
             
             // This worker is registered by name, not by type, so that only the transition
             // controllers that ask for the SlotStop name receive it. It takes the action provider
-            // keyed to SpinType.BaseSpin.
+            // keyed to SpinType.Regular.
             builder.RegisterType<Slot288SlotStopWorker>()
                 .Named<IWorker>(SlotStop)
                 .InstancePerLifetimeScope()
-                .WithParameter(ResolvedParameter.ForKeyed<ISlotActionProvider>(SpinType.BaseSpin));
+                .WithParameter(ResolvedParameter.ForKeyed<ISlotActionProvider>(SpinType.Regular));
             
             // The three WorkerTransitionController registrations all take the same named worker.
             // That worker is per lifetime scope, so the regular, scatter and free-spin MakeRequest

@@ -36,13 +36,13 @@ namespace TelmeRia.Slot.Slot.Slot260.TransitionControllers.FreeSpins
 
         internal override AbstractIntervalAction BuildTransitionAction()
         {
-            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.SEQUENCE)
+            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Sequential)
                 .AddReelStopSound()
                 .AddCustom(new LazyTaskAction(_stickyIconsController.SynchronizationProcessAsync, _holder.CurrentStage.StageCancellationToken))
                 .AddReelStopAction((rb, index) => rb
                     .AddReelStop(_responseProvider.Current.ViewReels[index])
                     .AddWaitReelStop()
-                    .AddStopAllAnticipations(), BuildType.SEQUENCE)
+                    .AddStopAllAnticipations(), BuildType.Sequential)
                 .AddWaitSlotStop()
                 .Build();
         }

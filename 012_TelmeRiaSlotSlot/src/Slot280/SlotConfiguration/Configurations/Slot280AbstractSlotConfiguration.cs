@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Base class for one game mode's engine group. Subclasses yield one entry per engine, and

@@ -6,7 +6,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
     using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
     using TelmeRia.Slot.SlotCommon;
     using JetBrains.Annotations;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Wraps a mode configuration and adds the engine indexes assigned by the configurator. Every

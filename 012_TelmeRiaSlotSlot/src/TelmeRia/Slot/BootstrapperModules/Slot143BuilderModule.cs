@@ -17,8 +17,6 @@ using TelmeRia.Slot.ButtonsBar.States.NavigationStack;
 using TelmeRia.Slot.Common;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Core;
-using TelmeRia.Slot.Core.Components;
 using TelmeRia.Slot.DebugScreen.Components;
 using TelmeRia.Slot.DebugScreen.UI;
 using TelmeRia.Slot.EnvironmentComponents;

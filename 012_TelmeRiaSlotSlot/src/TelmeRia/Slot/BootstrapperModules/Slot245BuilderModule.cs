@@ -301,11 +301,11 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<RegularSpinAnimationComponent>()
                 .Keyed<ISlotActionProvider>(SpinType.Regular)
                 .InstancePerLifetimeScope();
-            // This is keyed as SpinType.Respin for the respin process transition. Both keys must
+            // This is keyed as SpinType.ReSpin for the respin process transition. Both keys must
             // stay registered, or ResolveKeyed throws when the transition controllers are built.
             builder.RegisterType<Slot218MultiEngineRespinFreeSpinAnimationComponent>()
                 .As<FreeSpinAnimationComponent>()
-                .Keyed<ISlotActionProvider>(SpinType.Respin)
+                .Keyed<ISlotActionProvider>(SpinType.ReSpin)
                 .InstancePerLifetimeScope();
 
             builder.Register(c => new Slot245FallenIconsController(
@@ -411,7 +411,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new Slot245RespinProcessTransitionController(
                 c.Resolve<Slot245FallenIconsController>(),
                 c.Resolve<IStageHolder>(),
-                c.ResolveKeyed<ISlotActionProvider>(SpinType.Respin)))
+                c.ResolveKeyed<ISlotActionProvider>(SpinType.ReSpin)))
                 .As<ITransitionController>()
                 .InstancePerLifetimeScope();
 

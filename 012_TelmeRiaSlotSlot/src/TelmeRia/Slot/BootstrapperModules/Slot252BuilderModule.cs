@@ -138,7 +138,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RespinExperienceComponent>().As<ExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
 
-            builder.RegisterType<Slot218RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.RegularSpin).InstancePerLifetimeScope();
+            builder.RegisterType<Slot218RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.Regular).InstancePerLifetimeScope();
             // One registration exposing three services shares one instance per lifetime scope. The
             // respin pre-process controller (via ISlot252SlotActionProvider) and the respin
             // process controller (via the ReSpin key) therefore drive the same animation
@@ -299,7 +299,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 c.Resolve<ISlot252SlotSwitcherController>(),
                 c.Resolve<IReSpinsPopupController>(),
                 c.Resolve<ISpinStopFooter>(),
-                c.ResolveKeyed<ISlotActionProvider>(SpinType.RegularSpin),
+                c.ResolveKeyed<ISlotActionProvider>(SpinType.Regular),
                 c.Resolve<Slot245WinLinesActionProvider>(),
                 c.Resolve<ISlot137RespinCounterPanel>(),
                 c.Resolve<IResponseProvider<SpinResponse>>(),

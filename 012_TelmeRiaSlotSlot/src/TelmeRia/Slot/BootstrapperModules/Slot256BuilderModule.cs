@@ -71,7 +71,6 @@ using TelmeRia.Slot.Components.CashIcon;
 using TelmeRia.Slot.Components.CenteringComponent;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Core;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
@@ -367,7 +366,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // start them.
             builder.Register(c =>
                     new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(playLandingAfterStopPressed: false,
-                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Multiplier].ToArray()))
+                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.MultiplierIcons].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
             

@@ -186,11 +186,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot264RespinsForceFinishAnimationController>().As<IRespinsForceFinishAnimationController>().InstancePerLifetimeScope();
             // The REGULAR key is how the begin-respins transition controller finds this provider
             // through ResolveKeyed.
-            builder.RegisterType<Slot264RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.REGULAR).InstancePerLifetimeScope();
+            builder.RegisterType<Slot264RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.Regular).InstancePerLifetimeScope();
             // This single instance is exposed as FreeSpinAnimationComponent, as
             // ISlotActionProvider keyed FREE_SPINS and as ISlot252SlotActionProvider. The respin
             // process controller resolves it by the FREE_SPINS key.
-            builder.RegisterType<Slot264RespinsFreeSpinsAnimationComponent>().As<FreeSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.FREE_SPINS).As<ISlot252SlotActionProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot264RespinsFreeSpinsAnimationComponent>().As<FreeSpinAnimationComponent>().Keyed<ISlotActionProvider>(SpinType.FreeSpin).As<ISlot252SlotActionProvider>().InstancePerLifetimeScope();
             builder.RegisterType<Slot264ScatterAnimationComponent>().As<ScatterAnimationComponent>().InstancePerLifetimeScope();
 
             // The Switcher section is exposed here as ISlotSwitchEngineConfig. Other registrations
@@ -319,7 +319,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new Slot264BeginReSpinsTransitionController(
                 c.Resolve<ISlotSwitcherController>(),
                 c.Resolve<IReSpinsPopupController>(),
-                c.ResolveKeyed<ISlotActionProvider>(SpinType.REGULAR),
+                c.ResolveKeyed<ISlotActionProvider>(SpinType.Regular),
                 c.Resolve<Slot264WinLinesActionProvider>(),
                 c.Resolve<ISlot137RespinCounterPanel>(),
                 c.Resolve<IResponseProvider<SpinResponse>>(),
@@ -334,7 +334,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // Takes the provider keyed FREE_SPINS, which is the respins free-spins animation
             // component registered above.
             builder.Register(c => new Slot264RespinProcessTransitionController(
-                    c.ResolveKeyed<ISlotActionProvider>(SpinType.FREE_SPINS),
+                    c.ResolveKeyed<ISlotActionProvider>(SpinType.FreeSpin),
                     c.Resolve<ISlot264StickyController>(),
                     c.Resolve<IStageHolder>())
                 ).As<ITransitionController>().InstancePerLifetimeScope();

@@ -199,7 +199,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             // The reel sound model is injected by name, so this provider plays the "RegularSounds"
             // set. The free-spin win-line provider below uses "FreeSpinsSounds" instead.
-            builder.RegisterType<Slot290SlotStopActionProvider>().Keyed<ISlotActionProvider>(SpinType.Default)
+            builder.RegisterType<Slot290SlotStopActionProvider>().Keyed<ISlotActionProvider>(SpinType.Regular)
                 .WithParameter(new ResolvedParameter((p, c) => p.ParameterType == typeof(Core.Sounds.IReelSoundModel), (p, c) => c.ResolveNamed<Core.Sounds.IReelSoundModel>("RegularSounds")))
                 .InstancePerLifetimeScope();
 
@@ -208,13 +208,13 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot278FreeSpinsWinLinesWorker>().Named<IWorker>(Workers.FreeSpinWinLine).InstancePerLifetimeScope();
             // The stop worker is resolved by the ActionProviders key, not a Workers key. Its
             // ISlotActionProvider constructor argument is filled with the provider keyed under
-            // SpinType.Default, so it always gets Slot290SlotStopActionProvider and not some other
+            // SpinType.Regular, so it always gets Slot290SlotStopActionProvider and not some other
             // registered provider.
             builder.RegisterType<Slot288SlotStopWorker>()
                .Named<IWorker>(ActionProviders.StopSlot)
                .WithParameter(new ResolvedParameter(
                    (p, c) => p.ParameterType == typeof(ISlotActionProvider),
-                   (p, c) => c.ResolveKeyed<ISlotActionProvider>(SpinType.Default)))
+                   (p, c) => c.ResolveKeyed<ISlotActionProvider>(SpinType.Regular)))
                .InstancePerLifetimeScope();
 
             //State machine controller

@@ -17,6 +17,24 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot
 
         Mega = 4,
 
-        Super = 5
+        Super = 5,
+
+        Maxi = 6,
+
+        MiniProggressive = 7,
+
+        MinorProggressive = 8,
+
+        MajorProggressive = 9,
+
+        Bronze = 10,
+
+        Silver = 11,
+
+        Gold = 12,
+
+        Fortune = 13,
+
+        Flash = 14
     }
 }

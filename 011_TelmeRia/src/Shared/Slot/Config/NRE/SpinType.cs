@@ -7,6 +7,7 @@ namespace TelmeRia.Shared.Slot.Config.NRE
     {
         Regular = 0,
         FreeSpin = 1,
-        ReSpin = 2
+        ReSpin = 2,
+        Bonus = 3
     }
 }

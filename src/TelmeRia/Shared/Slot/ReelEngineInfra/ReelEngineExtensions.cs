@@ -1,0 +1,131 @@
+using System.Linq;
+using Monosyne;
+using Monosyne.Entities;
+using Monosyne.Utils;
+using ReelsEngine;
+using ReelsEngine.Components;
+using TelmeRia.Core;
+using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
+
+namespace TelmeRia.Shared.Slot.ReelEngineInfra
+{
+    /// <summary>
+    /// Icons the slots lay over a reel cell as entities of the reel engine's entity engine: sticky icons carry
+    /// the "WildAnim" marker (StickyWildSystem keeps them still while the reels spin under them), substitutes
+    /// the "SubstituteAnim" marker (the slots clear them with RemoveEntitiesByFilter once the stopped entity
+    /// has taken the new icon). Each entity stands at its cell: reel times the symbol width, line times the
+    /// symbol height.
+    /// </summary>
+    public static class ReelEngineExtensions
+    {
+        public static Entity CreateStickyWildIconEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex)
+        {
+            return reelEngine.CreateStickyWildIconEntity(reelIndex, lineIndex, drawableIndex, CellPosition(reelEngine, reelIndex, lineIndex));
+        }
+
+        public static Entity CreateStickyWildIconEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex, Vector2D position)
+        {
+            return CreateMarkedEntity(reelEngine.EntitiesEngine, StickyWildSystem.StickyWildMarker, reelIndex, lineIndex, drawableIndex, position);
+        }
+
+        /// <summary>
+        /// A sticky icon that plays its default animation at once; callers time their action by the icon
+        /// model's animation of the same icon.
+        /// </summary>
+        public static Entity CreateStickyWildEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex, IIconModel iconModel)
+        {
+            var entity = reelEngine.CreateStickyWildIconEntity(reelIndex, lineIndex, drawableIndex);
+            if (iconModel.Icon(drawableIndex, true, reelIndex) != null)
+            {
+                reelEngine.StartAnimation(entity, string.Empty);
+            }
+
+            return entity;
+        }
+
+        /// <summary>
+        /// The sticky icon standing at the cell, or null.
+        /// </summary>
+        public static Entity GetStickyIconEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex)
+        {
+            return FindSticky(reelEngine.EntitiesEngine, reelIndex, lineIndex, null);
+        }
+
+        /// <summary>
+        /// The sticky icon with this drawable standing at the cell, or null.
+        /// </summary>
+        public static Entity GetStickyIconEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex)
+        {
+            return FindSticky(reelEngine.EntitiesEngine, reelIndex, lineIndex, drawableIndex);
+        }
+
+        public static IArrayHolder<Entity> GetStickyEntities(this Engine engine)
+        {
+            return engine.GetEntities(engine.GetFilterByName(StickyWildSystem.StickyWildMarker));
+        }
+
+        public static void RemoveAllStickyIconEntities(this Engine engine)
+        {
+            engine.RemoveEntitiesByFilter(StickyWildSystem.StickyWildMarker);
+        }
+
+        /// <summary>
+        /// Removes the sticky icons with this drawable at the cell; the line comes first here.
+        /// </summary>
+        public static void RemoveStickyWildEntity(this Engine engine, int lineIndex, int reelIndex, int drawableIndex)
+        {
+            Entity entity;
+            while ((entity = FindSticky(engine, reelIndex, lineIndex, drawableIndex)) != null)
+            {
+                entity.Unregister();
+            }
+        }
+
+        /// <summary>
+        /// Lays the substitute icon over the cell that shows drawableIndex, and plays the named animation on it
+        /// when asked. The stopped entity keeps its drawable: callers set it themselves, then clear the
+        /// substitutes.
+        /// </summary>
+        public static Entity SubstituteEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex,
+            int substituteIndex, bool startAnimation = false, string animation = "")
+        {
+            var entity = CreateMarkedEntity(reelEngine.EntitiesEngine, SubstituteSystem.SubstituteMarker, reelIndex, lineIndex,
+                substituteIndex, CellPosition(reelEngine, reelIndex, lineIndex));
+            if (startAnimation)
+            {
+                reelEngine.StartAnimation(entity, animation);
+            }
+
+            return entity;
+        }
+
+        private static Vector2D CellPosition(IReelEngine reelEngine, int reelIndex, int lineIndex)
+        {
+            var symbolSize = reelEngine.ReelConfig.SymbolSize;
+            return new Vector2D(symbolSize.X * reelIndex, symbolSize.Y * lineIndex);
+        }
+
+        private static Entity CreateMarkedEntity(Engine engine, string marker, int reelIndex, int lineIndex, int drawableIndex, Vector2D position)
+        {
+            var entity = new Entity(engine);
+            entity.AddComponent(ComponentNames.Position, position);
+            entity.AddComponent(ComponentNames.DrawableIndex, drawableIndex);
+            entity.AddComponent(ComponentNames.ReelIndex, reelIndex);
+            entity.AddComponent(ComponentNames.LineIndex, lineIndex);
+            entity.AddComponent(ComponentNames.Visible, true);
+            entity.AddComponent(marker, true);
+            entity.Register();
+            return entity;
+        }
+
+        private static Entity FindSticky(Engine engine, int reelIndex, int lineIndex, int? drawableIndex)
+        {
+            var reel = engine.GetComponentIndex(ComponentNames.ReelIndex);
+            var line = engine.GetComponentIndex(ComponentNames.LineIndex);
+            var drawable = engine.GetComponentIndex(ComponentNames.DrawableIndex);
+            var placed = engine.GetEntities(engine.GetFilterByIndex(engine.GetComponentIndex(StickyWildSystem.StickyWildMarker), reel, line, drawable));
+            return placed.Array.FirstOrDefault(e => e.Get<int>(reel) == reelIndex && e.Get<int>(line) == lineIndex
+                && (drawableIndex == null || e.Get<int>(drawable) == drawableIndex));
+        }
+    }
+}
