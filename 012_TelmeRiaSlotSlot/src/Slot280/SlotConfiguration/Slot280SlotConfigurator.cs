@@ -11,7 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using JetBrains.Annotations;
     using Monosyne.Ext;
     using global::ReelsEngine;
-    using Slots.Common.Utils;
+    using global::Slots.Common.Utils;
 
     /// <summary>
     /// Groups the reel engines by game mode. Each configuration owns a contiguous run of engine

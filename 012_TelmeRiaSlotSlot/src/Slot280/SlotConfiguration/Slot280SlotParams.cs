@@ -12,9 +12,9 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using ContentSystem.Scenes;
     using JetBrains.Annotations;
     using Monosyne;
-    using Slots.Common.Utils;
+    using global::Slots.Common.Utils;
     using global::ReelsEngine;
-    using Symbol = global::ReelsEngine.Symbol;
+    using Symbol = ReelsEngine.Symbol;
 
     /// <summary>
     /// Feeds the multi-engine base class from the configurator. The params, mappings and icon
