@@ -23,13 +23,14 @@ using ZALVETIA.Common.UI.UserInterface.Crafting.SpecialItems;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
+using ZALVETIA.Common.UserInterface.Overlay;
 
 namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
     /// games, rooms and screen, its requests on the API server with the user's session, its images from there;
-    /// the icon models of its rooms with their overlay controllers, badges and the content packages.
+    /// the icon models of its rooms with their overlay controllers, badges and the content packages; the loading overlay.
     /// </summary>
     public class StagesModule : Module
     {
@@ -48,6 +49,7 @@ namespace ZALVETIA.Common.Stages
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
+            builder.RegisterType<LoadingOverlayController>().As<ILoadingOverlayController>().SingleInstance();
             builder.Register(c => new ImagePathProvider { ContentUrl = c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server") });
             builder.RegisterType<LoadImageHelper>();
             builder.RegisterType<GameIconRemoteController>().SingleInstance();
