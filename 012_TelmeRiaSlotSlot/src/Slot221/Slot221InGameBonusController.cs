@@ -19,7 +19,6 @@ using Slots.Common.Slot;
 using Slots.Common.Slot.Model;
 using Slots.Common;
 using static TelmeRia.BonusLevelResponseExtensions;
-using LinqExtensions = TelmeRia.Slot.Tools.LinqExtensions;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Shared.Slot.Config.NRE;

@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
             var iconBuilder = new IconsBuilder(MachineEnvironment.ResourceFactory);
             var featuresProvider = new Slot199CardFeaturesProvider(iconBuilder, reelConfig, _baseConfig.Regular);
 
-            _actionLauncher = new ActionLauncher(Game.FramePulse, MachineEnvironment.CancellationTokenSource);
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource);
 
             _cardIconsController = new Slot199CardIconsController(featuresProvider);
 

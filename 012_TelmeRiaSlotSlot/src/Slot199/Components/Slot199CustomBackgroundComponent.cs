@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
             // The background is driven through the state machine of the "respin_slot" node, so
             // every posted event id has to exist there.
             _backgroundGameComponent = MachineEnvironment.SlotScene.FindById<ControlNode>("respin_slot");
-            _actionLauncher = new ActionLauncher(Game.FramePulse, MachineEnvironment.CancellationTokenSource);
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource);
         }
 
         public override void Deinitialize()

@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot249.FeatureBet
             // The "show" event is not awaited, so the buttons are built while the state change is
             // still running.
             _sceneObject.PostStateMachineEventAsync("show");
-            _buttons = new List<FeatureBetButton>();
+            _buttons = new List<Slot221.FeatureBetButton>();
             for (int i = 0; i < betValues.Count; i++)
             {
                 // The scene needs nodes "item0" up to "item{n-1}", each with a "multiplier" child,

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.Components.FallenIcons;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.SlotMain.ReelNetAPIModel.TypesWrappers.StateMachine;
 using Monosyne;
 using Slots.Common.Helpers;
 using Slots.Common.StagesBase;
