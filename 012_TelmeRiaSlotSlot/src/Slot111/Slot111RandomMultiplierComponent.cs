@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.Extensions;
-using ZALVETIA.GameMath;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ReelEngineInfra;

@@ -21,6 +21,7 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using Slots.Common.Utils;
+using Slots.Common.ShiftedCounter;
 
 namespace TelmeRia.Slot.Slot.Slot125.Jackpot
 {
