@@ -25,8 +25,6 @@ using ReelsEngine.V2ToV3Migration.SlotTransitions;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Slot.Slot252.IconEnumerator;
 using TelmeRia.Slot.SlotCommon.Slot252;
-using TelmeRia.Slot.Slot.Slot252.MultiEngine;
-using TelmeRia.Slot.Slot.Slot252.TransitionHandlers.CustomReelStartSpinHandler;
 using JetBrains.Annotations;
 
 namespace TelmeRia.Slot.Slot.Slot252

@@ -12,7 +12,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Events.RespinEvents;
-using TelmeRia.Slot.Slot.Slot252.DataProviders.IconSymbols;
 using TelmeRia.Slot.Slot.Slot252.DataProviders.Mappings;
 using TelmeRia.Slot.Slot.Slot252.Extensions;
 using TelmeRia.Slot.Slot.Slot252.Popups;

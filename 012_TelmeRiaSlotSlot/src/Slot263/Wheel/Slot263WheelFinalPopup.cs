@@ -25,5 +25,15 @@ namespace TelmeRia.Slot.Slot.Slot263.Wheel
             // Every node with this id is collected, so one value can fill several text nodes.
             _totalWinTexts = _sceneObject.FindAllById<AbstractTextRendererNode>("totalwin_text");
         }
+
+        /// <summary>
+        /// Shows the wheel's win in every total-win text; the back button closes the popup.
+        /// </summary>
+        public void SetWinAmount(long winAmount)
+        {
+            _backButton.Clicked += () => Close(Unit.Nothing);
+            foreach (var text in _totalWinTexts)
+                text.TextRenderer.Text = winAmount.ToCommaSeparatedString();
+        }
     }
 }

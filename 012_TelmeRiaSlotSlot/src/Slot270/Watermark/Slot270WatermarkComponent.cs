@@ -9,7 +9,6 @@ using TelmeRia.Slot.Common.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Slot.Slot137.Watermarks;
-using TelmeRia.Slot.Slot.Slot270.ReelsOnTop;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Icons.Specials.Win;
 using TelmeRia.Slot.SlotCommon.Interruptions;

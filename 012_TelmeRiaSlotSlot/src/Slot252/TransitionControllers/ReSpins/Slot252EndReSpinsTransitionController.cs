@@ -11,7 +11,6 @@ using TelmeRia.Slot.Slot.Slot252.RespinAnimation;
 using TelmeRia.Slot.Slot.Slot252.StickyIcons;
 using TelmeRia.Slot.Slot.Slot252.DataProviders.UserData;
 using TelmeRia.Slot.SlotCommon.Slot252;
-using TelmeRia.Slot.SlotCommon.Slot252.Cascades;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common;

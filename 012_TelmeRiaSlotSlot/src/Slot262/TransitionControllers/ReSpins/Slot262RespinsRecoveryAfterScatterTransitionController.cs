@@ -7,6 +7,8 @@ using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot178.Scatter.Transition;
 using TelmeRia.Slot.Slot.Slot262.StickyIcons;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
 {
@@ -39,6 +41,20 @@ namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
             _spinStopFooter = spinStopFooter;
             _stickyController = stickyController;
         }
+
+        /// <summary>
+        /// Back from the scatter game: the reels switch to the re-spins with their icons stuck; the
+        /// footer is busy, the counter shows the re-spins left and the recovery is announced.
+        /// </summary>
+        internal override AbstractIntervalAction BuildTransitionAction() => new SeriesAction(
+            new FuncIntervalAction(_switcher.SwitchToReSpins, true),
+            new FuncIntervalAction(_stickyController.StickAllIcons, true),
+            new FuncIntervalAction(() =>
+            {
+                _spinStopFooter.ToBusySpin();
+                _counterPanel.ManualUpdate(_responseProvider.Current.ReSpinCount);
+                _eventSender.ProcessRecovery();
+            }, true));
 
         protected override TransitionIndex GetTransitionIndex() =>
             TransitionIndex.FromType<Slot178ScatterToRespinsRecovery<SpinResponse>>("Scatter", "RespinsRecovery");

@@ -6,6 +6,8 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot262.StickyIcons;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
 {
@@ -32,6 +34,20 @@ namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
             _counterPanel = counterPanel;
             _stickyController = stickyController;
         }
+
+        /// <summary>
+        /// Restarted with the scatter game due inside the re-spins: the reels switch to the re-spins
+        /// with their icons stuck, the counter is hidden for the scatter game and the recovery is
+        /// announced.
+        /// </summary>
+        internal override AbstractIntervalAction BuildTransitionAction() => new SeriesAction(
+            new FuncIntervalAction(_switcher.SwitchToReSpins, true),
+            new FuncIntervalAction(_stickyController.StickAllIcons, true),
+            new FuncIntervalAction(() =>
+            {
+                HideCounterPanel();
+                _eventSender.ProcessRecovery();
+            }, true));
 
         protected override TransitionIndex GetTransitionIndex() => TransitionIndex.FromType<InitToScatter<SpinResponse>>("InitGame", "Scatter");
 

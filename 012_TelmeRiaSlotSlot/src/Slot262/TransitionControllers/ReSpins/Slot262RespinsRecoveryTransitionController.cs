@@ -7,12 +7,13 @@ using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot252.Transitions;
 using TelmeRia.Slot.Slot.Slot262.StickyIcons;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
 {
     /// <summary>
-    /// Handles the init to re-spins recovery transition after a restart. No transition action is
-    /// defined here.
+    /// Handles the init to re-spins recovery transition after a restart.
     /// </summary>
     internal class Slot262RespinsRecoveryTransitionController : TransitionControllerBase
     {
@@ -39,6 +40,20 @@ namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
             _spinStopFooter = spinStopFooter;
             _stickyController = stickyController;
         }
+
+        /// <summary>
+        /// The reels switch to the re-spins with their icons stuck; the footer is busy, the counter
+        /// shows the re-spins left and the recovery is announced.
+        /// </summary>
+        internal override AbstractIntervalAction BuildTransitionAction() => new SeriesAction(
+            new FuncIntervalAction(_switcher.SwitchToReSpins, true),
+            new FuncIntervalAction(_stickyController.StickAllIcons, true),
+            new FuncIntervalAction(() =>
+            {
+                _spinStopFooter.ToBusySpin();
+                UpdateCounterPanel();
+                _eventSender.ProcessRecovery();
+            }, true));
 
         protected override TransitionIndex GetTransitionIndex() => TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<SpinResponse>>("InitGame", "RespinsRecovery");
 

@@ -67,7 +67,6 @@ using TelmeRia.Slot.Slot.Slot252.SlotSwitcher;
 using TelmeRia.Slot.Slot.Slot252.StickyIcons;
 using TelmeRia.Slot.Slot.Slot252.TransitionControllers.FreeSpins;
 using TelmeRia.Slot.Slot.Slot252.TransitionControllers.ReSpins;
-using TelmeRia.Slot.Slot.Slot252.TransitionControllers.Wait;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using Monosyne.Content;

@@ -47,7 +47,6 @@ using TelmeRia.Slot.Slot.Slot261.Animations;
 using TelmeRia.Slot.Slot.Slot261.Anticipation;
 using TelmeRia.Slot.Slot.Slot261.Conditions;
 using TelmeRia.Slot.Slot.Slot261.Controllers;
-using TelmeRia.Slot.Slot.Slot261.ExtraWinsComponents;
 using TelmeRia.Slot.Slot.Slot261.Progress;
 using TelmeRia.Slot.Slot.Slot261.ScatterGame;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
