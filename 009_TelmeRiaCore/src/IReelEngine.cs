@@ -58,9 +58,9 @@ namespace TelmeRia.Core
         void StartEntity(int reel, int line, Vector2D velocity, float time);
         void StopEntity(int reel, int line, int winIndex);
         void SetVisible(Entity entity, bool isVisible);
-        void StartAnimation(Entity entity, string animation, Action onAnimEnded = null);
+        void StartAnimation(Entity entity, string animation = "", Action onAnimEnded = null);
         Task StartAnimationAsync(Entity entity, string animation, CancellationToken token);
-        void StopAnimation(Entity entity, string animation);
+        void StopAnimation(Entity entity, string animation = "");
         void StopAllAnimations();
         Entity GetStopedEntity(int reelIndex, int lineIndex);
         Entity GetForceStopedEntity(int reelIndex, int lineIndex);

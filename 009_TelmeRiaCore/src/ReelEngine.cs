@@ -193,7 +193,7 @@ namespace TelmeRia.Core
             CommandSystem.SetVisible(entity, isVisible);
         }
         
-        public virtual void StartAnimation(Entity entity, string animation, Action onAnimEnded = null)
+        public virtual void StartAnimation(Entity entity, string animation = "", Action onAnimEnded = null)
         {
             if (entity != null)
             {
@@ -230,7 +230,7 @@ namespace TelmeRia.Core
             }
         }
 
-        public virtual void StopAnimation(Entity entity, string animation)
+        public virtual void StopAnimation(Entity entity, string animation = "")
         {
             if (entity != null)
             {
