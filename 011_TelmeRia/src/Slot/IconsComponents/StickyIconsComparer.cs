@@ -1,8 +1,7 @@
-namespace TelmeRia.Slot.IconsComponents
+namespace TelmeRia.Slot.SlotCommon
 {
 	using System.Collections.Generic;
 	using ReelsEngine.ReelsSceneObjects;
-	using TelmeRia.Slot.SlotCommon;
 
 	/// <summary>
 	/// Sorts sticky icons after all others, with CompareTo deciding between two sticky icons.

@@ -1,9 +1,8 @@
-namespace TelmeRia.Slot.IconsComponents
+namespace TelmeRia.Slot.SlotCommon
 {
 	using System.Collections.Generic;
 	using System.Linq;
 	using TelmeRia.Slot.ReplaceWithCommonClasses;
-	using TelmeRia.Slot.SlotCommon;
 
 	internal class StickyIconsDrawOrderComponent : DefaultIconsDrawOrderComponent
 	{

@@ -1,4 +1,4 @@
-namespace TelmeRia.Slot.IconsComponents
+namespace TelmeRia.Slot.SlotCommon
 {
 	using TelmeRia.Core;
 	using TelmeRia.Core.Icons;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Slot.IconsComponents;
+using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.MultiEngine
 {

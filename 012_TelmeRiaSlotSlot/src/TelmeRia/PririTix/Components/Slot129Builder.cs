@@ -6,7 +6,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot134.Scatter;
 using TelmeRia.Slot.Slot.Slot134.StickyWild;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.PririTix.Components
 {

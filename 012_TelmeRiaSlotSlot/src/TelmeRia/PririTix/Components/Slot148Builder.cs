@@ -35,7 +35,7 @@ namespace TelmeRia.PririTix.Components
 				.AddComponent<SlotCommon.MultiFreeSpinsBgSoundComponent>()
 				.AddComponent<SlotCommon.RandomSlotSoundsComponent>()
 				.AddComponent<SlotCommon.DefaultIconsDrawOrderComponent>()
-				.AddComponent<Slot.IconsComponents.StickyIconsDrawOrderComponent>()
+				.AddComponent<SlotCommon.StickyIconsDrawOrderComponent>()
 				.AddComponent<Slot.Slot.Slot148.Sticky.Slot148StickyWildComponent>()
 				.AddComponent<Slot.Slot.Slot148.Scatter.Slot148DisplayWheelOfFortuneComponent>()
 				.AddComponent<SlotCommon.WelcomeSoundComponent>()

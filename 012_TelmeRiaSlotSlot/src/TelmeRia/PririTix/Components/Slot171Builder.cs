@@ -11,7 +11,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot129;
 using EnvironmentComponents = TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.IconsComponents;
 #if DEVELOPMENT_BUILD
 using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using XLog;

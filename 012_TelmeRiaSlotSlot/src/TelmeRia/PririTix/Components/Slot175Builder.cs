@@ -13,7 +13,6 @@ using ContentSystem.API.ContentEditor.CsInspector.Attributes;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using XLog;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.PririTix.Components
 {

@@ -5,7 +5,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot48;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.PririTix.Components 
 {

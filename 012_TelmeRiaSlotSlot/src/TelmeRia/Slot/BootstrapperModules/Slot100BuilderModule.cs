@@ -16,7 +16,6 @@ namespace TelmeRia.Slot.BootstrapperModules
 {
     using Shared.Slot.StickyIcons;
     using TelmeRia.Slot.Slot.Slot100;
-using TelmeRia.Slot.IconsComponents;
 
     /// <summary>
     /// Registrations for slot 100, a respin game. Every component is scoped per lifetime scope, so

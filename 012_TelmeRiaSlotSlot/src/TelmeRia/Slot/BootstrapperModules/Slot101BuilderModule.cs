@@ -25,7 +25,6 @@ using TelmeRia.Slot.Slot.Slot101.Jackpot;
 using TelmeRia.Slot.Slot.Slot101.MysteryWilds;
 using TelmeRia.Slot.Slot.Slot101.Wilds;
 using TelmeRia.Slot.SoundsComponents;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -7,7 +7,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot105;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -16,7 +16,6 @@ using TelmeRia.Slot.Slot.Slot106;
 using TelmeRia.Slot.Slot.Slot106.ReSpin;
 using TelmeRia.Slot.Slot.Slot106.Scatter;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -10,7 +10,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using System.Collections.Generic;
 using Monosyne;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot113;
 using TelmeRia.Slot.Slot.Slot113.IconsAnimationActionBuilder;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -12,7 +12,6 @@ using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.Slot.Slot114;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot68.Slot11019;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using TelmeRia.Slot.Slot.Slot66;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -21,7 +21,6 @@ using MinigameEngine.Common;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.Service.RNG;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

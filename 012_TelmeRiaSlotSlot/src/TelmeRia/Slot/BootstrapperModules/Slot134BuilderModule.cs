@@ -26,7 +26,6 @@ using TelmeRia.Slot.Slot.Slot134.Scatter;
 using TelmeRia.Slot.Slot.Slot134.StickyWild;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
 using TelmeRia.Slot.Slot.Slot134.Animation;
-using TelmeRia.Slot.IconsComponents;
 
 
 namespace TelmeRia.Slot.BootstrapperModules

@@ -8,7 +8,6 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 using TelmeRia.Slot.Slot.Slot138;
 using TelmeRia.Slot.Slot.Slot138.Animations;
 using TelmeRia.Slot.Slot.Slot138.Progressive;

@@ -29,7 +29,6 @@ using TelmeRia.Slot.Slot.Slot144.SlotSwitching.Counters;
 using TelmeRia.Slot.Slot.Slot144.SlotSwitching.States;
 using TelmeRia.Slot.Slot.Slot144.Symbols;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 using Autofac;
 using Autofac.Core;
 using Monosyne;

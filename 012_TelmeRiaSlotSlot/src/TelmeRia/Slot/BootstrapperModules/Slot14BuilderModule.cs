@@ -24,7 +24,6 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Core.Icons;
 using ReelsEngine;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

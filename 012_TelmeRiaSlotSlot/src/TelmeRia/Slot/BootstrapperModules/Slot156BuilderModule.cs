@@ -20,7 +20,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
     using Monosyne;
     using Slots.Common;
-    using TelmeRia.Slot.IconsComponents;
 
     public class Slot156BuilderModule : DynamicGameStateMachineBuilderModule
     {

@@ -23,7 +23,6 @@ using TelmeRia.Slot.Slot.Slot159.Towers;
 using Monosyne;
 using Slots.Common.Utils;
 using TypeExtensions = Slots.Common.Utils.TypeExtensions;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -25,7 +25,6 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

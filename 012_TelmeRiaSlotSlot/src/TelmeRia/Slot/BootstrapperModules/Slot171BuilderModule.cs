@@ -19,7 +19,6 @@ using TelmeRia.Slot.SlotCommon.Slot171;
 using Monosyne;
 using Slots.Common.Utils;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

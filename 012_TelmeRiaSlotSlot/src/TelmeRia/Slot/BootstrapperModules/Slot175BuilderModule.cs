@@ -17,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot175.Jackpot;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

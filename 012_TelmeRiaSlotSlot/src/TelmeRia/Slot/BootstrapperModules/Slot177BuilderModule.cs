@@ -21,7 +21,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.SlotCommon;
     using TelmeRia.Slot.Actions.Lines.Animations;
     using TelmeRia.Slot.Footer;
-    using TelmeRia.Slot.IconsComponents;
 
     /// <summary>
     /// Registers the services specific to machine 177 on top of the shared dynamic state machine

@@ -28,7 +28,6 @@ using TelmeRia.Slot.RespinsSlot;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using ReelsEngine;
-using TelmeRia.Slot.IconsComponents;
     
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -28,7 +28,6 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.StagesBase;
 using System.Collections.Generic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -28,7 +28,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Slot.Slot205.Nudging;
     using TelmeRia.Slot.Slot.Slot205.Nudging.Animation;
     using TelmeRia.Slot.SlotCommon;
-    using TelmeRia.Slot.IconsComponents;
 
     /// <summary>
     /// Autofac module that registers every per-game service for sub-game 205. Each registration is

@@ -20,7 +20,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation;
     using TelmeRia.Slot.Slot.Slot210.ReelAnticipator;
     using TelmeRia.Slot.SlotCommon;
-    using TelmeRia.Slot.IconsComponents;
 
     /// <summary>
     /// Autofac module that registers per-game services for machine 210, with each service scoped to

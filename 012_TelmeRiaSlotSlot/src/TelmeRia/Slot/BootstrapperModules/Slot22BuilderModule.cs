@@ -25,7 +25,6 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot3;
 using TelmeRia.Slot.Slot.Slot4;
 using TelmeRia.Slot.Actions.Lines.Animations;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

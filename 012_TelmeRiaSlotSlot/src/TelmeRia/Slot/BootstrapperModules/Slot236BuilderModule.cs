@@ -31,7 +31,6 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Slot.Slot26;
 using TelmeRia.Slot.Slot.Slot48;
 using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Shared.Slot.ScatterGame;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -22,7 +22,6 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
 using ReelsEngine.Core.ReelsSpinLogic;
 using Slots.Common.SlotReelsSpinLogic;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -17,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot4;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
 using Monosyne;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

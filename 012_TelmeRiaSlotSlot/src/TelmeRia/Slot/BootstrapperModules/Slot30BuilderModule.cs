@@ -14,7 +14,6 @@ using TelmeRia.Slot.Slot.Slot30;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -10,7 +10,6 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.PririTix;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

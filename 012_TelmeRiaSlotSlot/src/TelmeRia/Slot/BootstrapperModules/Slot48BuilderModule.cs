@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot48;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
 using Slots.Common;
-using TelmeRia.Slot.IconsComponents;
 
 namespace TelmeRia.Slot.BootstrapperModules {
     /// <summary>
