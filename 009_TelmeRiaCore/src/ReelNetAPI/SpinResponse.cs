@@ -76,7 +76,7 @@ namespace TelmeRia.Core.ReelNetAPI
 		public int freeSpinModeId;
 		public int miniGameId;
 		public int regularSpinsMultiplier;
-		public IList ProgressiveStates;
+		public List<Slots.Common.API.Model.Machine.ProgressiveState> ProgressiveStates;
 		public IList PreviousCollapsedIcons;
 		public object RateStatusEnum;
 		public object LevelRewards;

@@ -99,7 +99,7 @@ namespace TelmeRia.Shared
         /// <summary>
         /// A missing sound plays nothing.
         /// </summary>
-        public static void PlaySound(ISoundPlayerWrapper sound)
+        public static void PlaySound(this ISoundPlayerWrapper sound)
         {
             sound?.Play();
         }
@@ -112,7 +112,7 @@ namespace TelmeRia.Shared
         /// <summary>
         /// An action that starts the sound when it runs and ends at once.
         /// </summary>
-        public static AbstractIntervalAction GetPlaySoundAnimation(ISoundPlayerWrapper sound)
+        public static AbstractIntervalAction GetPlaySoundAnimation(this ISoundPlayerWrapper sound)
         {
             return new FuncIntervalAction(() => PlaySound(sound));
         }

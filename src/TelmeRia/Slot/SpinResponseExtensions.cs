@@ -133,5 +133,10 @@ namespace TelmeRia.Slot
         {
             return response.FindIcons(x => x == icon);
         }
+
+        public static List<IconIndex> FindIcons(this SpinResponse response, params int[] icons)
+        {
+            return response.FindIcons((IList<int>)icons);
+        }
     }
 }

@@ -28,7 +28,7 @@ namespace Monosyne.Components
 
         public virtual bool Visible { get; set; } = true;
 
-        public bool Hidden
+        public virtual bool Hidden
         {
             get { return !Visible; }
             set { Visible = !value; }

@@ -17,5 +17,11 @@ namespace Monosyne.Ext
         {
             return dictionary.TryGetValue(key, out var value) ? value : default;
         }
+
+        /// <summary>The items at the indexes, in the order of the indexes.</summary>
+        public static IList<T> GetItemsByIndex<T>(this IList<T> items, IEnumerable<int> indexes)
+        {
+            return indexes.Select(index => items[index]).ToList();
+        }
     }
 }

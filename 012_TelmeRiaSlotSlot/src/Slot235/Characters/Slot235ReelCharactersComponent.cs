@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using ZALVETIA.Common.UserInterface;
 using TelmeRia.Core;

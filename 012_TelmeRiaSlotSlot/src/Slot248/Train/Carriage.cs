@@ -5,6 +5,7 @@ using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot203;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Presenters.SlotInteractionArea;
 using TelmeRia.Slot.Scene;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot276.Progressive

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne.Ext;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 

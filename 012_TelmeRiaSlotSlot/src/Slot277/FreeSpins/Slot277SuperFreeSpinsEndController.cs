@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Controllers;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Data;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Controllers;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Slots.Common;
 using Slots.Common.Controllers;
 

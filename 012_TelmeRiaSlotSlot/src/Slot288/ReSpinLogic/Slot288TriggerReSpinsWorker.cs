@@ -14,6 +14,7 @@ using Slots.Common.Utils;
 using System.Linq;
 using Monosyne.Ext;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot288.ReSpinLogic
 {

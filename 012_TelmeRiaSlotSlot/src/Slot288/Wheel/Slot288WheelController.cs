@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Slot.Slot245.LockItLink;
@@ -73,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Wheel
                 // Not awaited: the popup stays up while the spin runs and is closed below.
                 stage.Screen.ShowModalPopupV3Async(Wheel, stage.StageCancellationToken);
 
-                await _wheelControllerFacade.WaitStopAsync().WithCancellation();
+                await _wheelControllerFacade.WaitStopAsync().WithCancellation(stage.StageCancellationToken);
                 Wheel.EnableCursorAsync(true, _stageHolder.CurrentStage.StageCancellationToken);
                 // Holds the cursor animation on the stopped wheel for WheelStopToWinDelay (3000 ms
                 // by default) before it closes.

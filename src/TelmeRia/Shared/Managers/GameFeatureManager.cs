@@ -37,6 +37,9 @@ namespace TelmeRia.Shared.Managers
 
         public int BetId => Feature.Id;
 
+        /// <summary>The id sent as the bet multiplier of a spin: the chosen bet's, whose value goes with it.</summary>
+        public int BetMultiplierId => BetId;
+
         public long FeatureValue => Feature.Value;
 
         public int LinesCount { get; protected set; }

@@ -31,6 +31,13 @@ namespace Monosyne.Actions.Interval
             return this;
         }
 
+        /// <summary>The same with a handler that is given every value.</summary>
+        public InterpolateIntervalAction<T> WithParameters(float durationInMilliseconds, T startValue, T endValue,
+            Func<T, T, float, T> interpolateFunction, Action<T> onValueChange)
+        {
+            return WithParameters(durationInMilliseconds, startValue, endValue, interpolateFunction).WithAction(onValueChange);
+        }
+
         public InterpolateIntervalAction<T> WithValues(T startValue, T endValue)
         {
             StartValue = startValue;

@@ -8,6 +8,6 @@ namespace TelmeRia.Slot.MultiEngine.ActivityDetectors
    /// </summary>
    public interface IActivityEngineDetector
    {
-      bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous);
+      bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous = null);
    }
 }

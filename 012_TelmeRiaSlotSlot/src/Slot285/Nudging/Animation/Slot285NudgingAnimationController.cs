@@ -10,6 +10,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot285.Nudging.Animation
 {

@@ -31,6 +31,6 @@ namespace Slots.Common.API.Model.Machine
         public int userSelection { get; set; }
         public List<int> values { get; set; }
         public short winningSet { get; set; }
-        public List<ZIconItem> zIcons { get; set; }
+        public List<Icon> zIcons { get; set; }
     }
 }

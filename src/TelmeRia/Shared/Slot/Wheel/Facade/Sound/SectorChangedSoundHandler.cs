@@ -1,5 +1,5 @@
 using Monosyne.Ext;
-using Monosyne.Scene.V3;
+using Monosyne.Components;
 using TelmeRia.Slot.Wheel;
 
 namespace TelmeRia.Shared.Slot.Wheel.Facade.Sound
@@ -11,11 +11,11 @@ namespace TelmeRia.Shared.Slot.Wheel.Facade.Sound
     /// </summary>
     public class SectorChangedSoundHandler : IWheelSectorChangedSoundHandler
     {
-        private readonly AbstractNode _soundNode;
+        private readonly GameComponent _soundNode;
         private readonly string _playEvent;
         private readonly string _restEvent;
 
-        public SectorChangedSoundHandler(AbstractNode soundNode, string playEvent, string restEvent)
+        public SectorChangedSoundHandler(GameComponent soundNode, string playEvent, string restEvent)
         {
             _soundNode = soundNode;
             _playEvent = playEvent;

@@ -1,6 +1,6 @@
 namespace Slots.Common.API.Model.Machine
 {
-    public class ZIconItem
+    public class Icon
     {
         public int position { get; set; }
         public int value { get; set; }
