@@ -1,6 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;

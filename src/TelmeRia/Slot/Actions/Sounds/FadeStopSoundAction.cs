@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Actions.Sounds
     /// Ends a (looping) sound such as the spin music when the reels have stopped; a null sound is
     /// skipped.
     /// </summary>
-    public class FadeStopSoundAction : FuncIntervalAction
+    public class FadeStopSoundAction : BaseSoundAction
     {
         public FadeStopSoundAction(ISoundPlayerWrapper sound)
             : base(() => sound?.Stop())
