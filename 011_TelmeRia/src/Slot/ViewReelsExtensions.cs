@@ -115,7 +115,7 @@ namespace TelmeRia.Slot
         /// <summary>
         /// Builds the index without reading any grid, so the icon id is the one given.
         /// </summary>
-        public static IconIndex GetIndex(int position, int reelCount, int iconId)
+        public static IconIndex GetIndex(this int position, int reelCount, int iconId = 0)
         {
             var reel = position % reelCount;
             var line = position / reelCount;

@@ -44,6 +44,11 @@ namespace TelmeRia.Shared
             return node.FindAllByPattern<T>(pattern, firstIndex);
         }
 
+        public static List<AbstractNode> FindAllByPattern(AbstractNode node, string pattern, int firstIndex = 0)
+        {
+            return node.FindAllByPattern(pattern, firstIndex);
+        }
+
         public static void SetVisibility(this GameComponent component, bool visible)
         {
             component.Visible = visible;

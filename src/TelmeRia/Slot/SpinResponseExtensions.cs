@@ -11,7 +11,8 @@ namespace TelmeRia.Slot
     /// ([reel][line]); the found icons come reel by reel, top line first. Reads the progressive
     /// states the server sent with the spin, each known by its id, and its dynamic icons (the
     /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position), and its counts
-    /// (the values of its "COUNT_FEATURE" features), and the icons it keeps sticky.
+    /// (the values of its "COUNT_FEATURE" features), and the icons it keeps sticky, its total bet
+    /// and its active game zone.
     /// </summary>
     public static class SpinResponseExtensions
     {
@@ -69,6 +70,41 @@ namespace TelmeRia.Slot
         public static List<IconIndex> FromStickyIndexes(this SpinResponse response)
         {
             return response.FromStickyIndexes(response.ViewReels.Count);
+        }
+
+        /// <summary>
+        /// The bet of a line times the lines played: a bet of 2 on 25 lines is 50.
+        /// </summary>
+        public static double GetTotalBet(this SpinResponse response)
+        {
+            return (double) response.Bet.Value * response.LinesCount;
+        }
+
+        /// <summary>
+        /// The bet id of the highest denomination (the last of its denomination feature), or 0 when the spin has none.
+        /// </summary>
+        public static int GetLastDenomination(this SpinResponse response)
+        {
+            return response.GetDenominationFeature().LastOrDefault();
+        }
+
+        /// <summary>
+        /// The icon id at a line-major position: with 5 reels, position 7 is reel 2, line 1.
+        /// </summary>
+        public static int GetIconByPosition(this SpinResponse response, int position)
+        {
+            return response.ViewReels.GetIndex(position).DrawableIndex;
+        }
+
+        /// <summary>
+        /// The zone the spin plays in (only the first active zone counts), or the given zone when
+        /// the response names none.
+        /// </summary>
+        public static int GetActiveGameZone(this SpinResponse response, int defaultZone = 0)
+        {
+            return response.ActiveGameZones != null && response.ActiveGameZones.Count > 0
+                ? response.ActiveGameZones[0]
+                : defaultZone;
         }
 
         public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)

@@ -17,5 +17,22 @@ namespace Monosyne.Ext
         {
             return dictionary.TryGetValue(key, out var value) ? value : default;
         }
+        /// <summary>The items at the given indexes, in the order of the indexes.</summary>
+        public static IEnumerable<T> GetItemsByIndex<T>(this IList<T> items, IEnumerable<int> indexes)
+        {
+            return indexes.Select(index => items[index]);
+        }
+
+        /// <summary>The index of the last item that matches, or -1 when none does.</summary>
+        public static int LastIndexOf<T>(this IList<T> items, System.Func<T, bool> predicate)
+        {
+            for (var i = items.Count - 1; i >= 0; i--)
+            {
+                if (predicate(items[i]))
+                    return i;
+            }
+
+            return -1;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using TelmeRia.Slot.Components;
 using Monosyne.Actions.Interval;

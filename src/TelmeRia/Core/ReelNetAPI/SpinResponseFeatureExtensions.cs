@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Slots.Common.API.Model.Machine;
+using Slots.Common.API.Model.Machine.Features;
 
 namespace TelmeRia.Core.ReelNetAPI
 {
@@ -20,6 +21,10 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string CurrencyBalanceTriggerType = "CURRENCY_BALANCE_FEATURE";
         public const string ProgressTriggerType = "PROGRESS_FEATURE";
         public const string WheelTriggerType = "WHEEL_FEATURE";
+        public const string NextGameZoneTriggerType = "NEXT_GAME_ZONE_FEATURE";
+        public const string LockItLinkTriggerType = "LOCK_IT_LINK";
+        public const string SpreadIconsTriggerType = "SPREAD_ICONS_FEATURE";
+        public const string RandomFeatureTriggerType = "RANDOM_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -72,6 +77,35 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<int> GetDenominationFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<int>(DenominationTriggerType);
+        }
+
+        /// <summary>
+        /// The zone the machine goes to after this spin, or the given zone when the spin names none.
+        /// </summary>
+        public static int GetNextGameZoneFeature(this SpinResponse response, int defaultZone = 0)
+        {
+            return response.GetFeatureValues<int>(NextGameZoneTriggerType).DefaultIfEmpty(defaultZone).First();
+        }
+
+        /// <summary>
+        /// The linked stacks on the reels, each with its positions and reward.
+        /// </summary>
+        public static IList<LockItLinkStackItem> GetLockItLink(this SpinResponse response)
+        {
+            return response.GetFeatureValues<LockItLinkStackItem>(LockItLinkTriggerType);
+        }
+
+        public static IList<SpreadIconsItem> GetSpreadIconsFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<SpreadIconsItem>(SpreadIconsTriggerType);
+        }
+
+        /// <summary>
+        /// The random features the spin gave, in the order they play.
+        /// </summary>
+        public static IList<RandomFeatureType> GetRandomFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<RandomFeatureType>(RandomFeatureTriggerType);
         }
 
         public static IList<Currency> GetCurrencyBalanceFeature(this SpinResponse response)
