@@ -23,5 +23,17 @@ namespace Monosyne.Ext
         {
             return indexes.Select(index => items[index]).ToList();
         }
+
+        /// <summary>The index of the last item that matches, or -1 when none does.</summary>
+        public static int LastIndexOf<T>(this IList<T> items, System.Func<T, bool> predicate)
+        {
+            for (var i = items.Count - 1; i >= 0; i--)
+            {
+                if (predicate(items[i]))
+                    return i;
+            }
+
+            return -1;
+        }
     }
 }
