@@ -34,6 +34,7 @@ namespace TelmeRia.Core.ReelNetAPI
         [Value("SUPER_WIN")] SuperWin = 5,
         [Value("FREE_XP_BIG_WIN")] FreeXpBigWin = 6,
         [Value("EPIC_WIN")] EpicWin = 7,
-        [Value("RESPINS")] NewRespins = 8
+        [Value("RESPINS")] NewRespins = 8,
+        [Value("NO_WIN")] NoWin = 9
     }
 }

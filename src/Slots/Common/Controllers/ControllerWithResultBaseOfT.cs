@@ -52,7 +52,7 @@ namespace Slots.Common.Controllers
 
         protected virtual Task OnInitializeAsync() => Task.CompletedTask;
 
-        protected abstract void OnStart();
+        protected virtual void OnStart() { }
 
         protected abstract void OnStop();
 

@@ -1,5 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
+using Slots.Common.Scene.Components;
 
 namespace Slots.Common.StagesBase
 {
@@ -9,9 +10,10 @@ namespace Slots.Common.StagesBase
     public interface IViewContext
     {
         /// <summary>
-        /// Shows the popup over the others; input below it is blocked until it closes.
+        /// Shows the popup over the others; input below it is blocked until it closes. The builder, when
+        /// given, makes its showing animations in place of the default ones.
         /// </summary>
-        Task<T> ShowModalPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken);
+        Task<T> ShowModalPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken, INodeShowingProcessorsBuilder builder = null);
 
         Task<T> ShowPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken);
     }

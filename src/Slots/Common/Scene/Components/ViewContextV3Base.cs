@@ -26,9 +26,9 @@ namespace Slots.Common.Scene.Components
         /// <summary>How long a popup takes to fade in.</summary>
         protected virtual float Fade => NodeShowingProcessorsBuilder.DefaultDuration;
 
-        public Task<T> ShowModalPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken)
+        public Task<T> ShowModalPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken, INodeShowingProcessorsBuilder builder = null)
         {
-            return ShowWithCancellation(popup, Mode.None, cancellationToken, DefaultProcessors());
+            return ShowWithCancellation(popup, Mode.None, cancellationToken, builder?.Get() ?? DefaultProcessors());
         }
 
         public Task<T> ShowPopupV3Async<T>(IContentViewWithResult<T> popup, CancellationToken cancellationToken)

@@ -3,6 +3,7 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Events.SkipEvents;
 using TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders
@@ -89,6 +90,14 @@ namespace TelmeRia.Shared.Slot.SlotEventSenders
         protected void SendStopMessage()
         {
             MachineEnvironment.EventAggregator.SendMessage(new Stop());
+        }
+
+        /// <summary>
+        /// The footer leaves skip mode: nothing it shows can be skipped any more.
+        /// </summary>
+        protected void SendDisableFooterMessage()
+        {
+            MachineEnvironment.EventAggregator.SendMessage(new Disabled());
         }
 
         protected virtual void SendWinMessage(SpinResponse current, SpinResponse previous)
