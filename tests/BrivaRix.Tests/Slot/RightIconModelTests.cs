@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Components;
+using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using TelmeRia.Slot.SlotCommon;
@@ -41,7 +42,7 @@ namespace BrivaRix.Tests.Slot
             var model = new RecordingIconModel(icons, new ContainerNode(game), new DefaultIconNameConvention("icon_", "anim_"));
 
             Assert.Equal(2, model.IconCount(0));
-            Assert.Same(original, model.Icon(0, false).GetChildren()[0]);
+            Assert.Same(model.Icon(0, false), original.GetParent());
             Assert.NotNull(model.Icon(0, true));
             Assert.Null(model.Icon(2, true));
             Assert.Null(model.Icon(1, false));
