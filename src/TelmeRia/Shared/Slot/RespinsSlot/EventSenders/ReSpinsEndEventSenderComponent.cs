@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Slot.Components;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Shared.Slot.RespinsSlot.EventSenders
@@ -11,36 +10,14 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.EventSenders
     /// Tells the slot that respins end (RespinEvents.End with their win) when the slot's generic game state
     /// machine enters EndOfRespins.
     /// </summary>
-    public class ReSpinsEndEventSenderComponent : SlotComponent
+    public class ReSpinsEndEventSenderComponent : ReSpinsEventSenderComponent<RespinEvents.End>
     {
-        private readonly IGameStateMachine<SpinResponse> _stateMachine;
-        private ResponseState<SpinResponse> _state;
-
-        public ReSpinsEndEventSenderComponent(IGameStateMachine<SpinResponse> stateMachine)
+        public ReSpinsEndEventSenderComponent(IGameStateMachine<SpinResponse> stateMachine) : base(stateMachine)
         {
-            _stateMachine = stateMachine;
         }
 
-        public override void Subscribe()
-        {
-            base.Subscribe();
-            _state = _stateMachine.GetEndOfReSpins();
-            _state.ParamedEntered += Send;
-        }
+        protected override ResponseState<SpinResponse> GetState() => StateMachine.GetEndOfReSpins();
 
-        public override void Unsubscribe()
-        {
-            if (_state != null)
-            {
-                _state.ParamedEntered -= Send;
-            }
-
-            base.Unsubscribe();
-        }
-
-        private void Send(SpinResponse current, SpinResponse previous)
-        {
-            MachineEnvironment.EventAggregator.SendMessage(new RespinEvents.End { WinAmount = current.WinAmount });
-        }
+        protected override RespinEvents.End CreateMessage(SpinResponse current) => new RespinEvents.End { WinAmount = current.WinAmount };
     }
 }

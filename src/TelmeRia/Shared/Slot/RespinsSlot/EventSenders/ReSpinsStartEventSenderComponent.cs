@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Slot.Components;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Shared.Slot.RespinsSlot.EventSenders
@@ -11,36 +10,14 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.EventSenders
     /// Tells the slot that respins begin (RespinEvents.Start with the win carried into them) when the
     /// slot's generic game state machine enters BeginRespins.
     /// </summary>
-    public class ReSpinsStartEventSenderComponent : SlotComponent
+    public class ReSpinsStartEventSenderComponent : ReSpinsEventSenderComponent<RespinEvents.Start>
     {
-        private readonly IGameStateMachine<SpinResponse> _stateMachine;
-        private ResponseState<SpinResponse> _state;
-
-        public ReSpinsStartEventSenderComponent(IGameStateMachine<SpinResponse> stateMachine)
+        public ReSpinsStartEventSenderComponent(IGameStateMachine<SpinResponse> stateMachine) : base(stateMachine)
         {
-            _stateMachine = stateMachine;
         }
 
-        public override void Subscribe()
-        {
-            base.Subscribe();
-            _state = _stateMachine.GetBeginReSpins();
-            _state.ParamedEntered += Send;
-        }
+        protected override ResponseState<SpinResponse> GetState() => StateMachine.GetBeginReSpins();
 
-        public override void Unsubscribe()
-        {
-            if (_state != null)
-            {
-                _state.ParamedEntered -= Send;
-            }
-
-            base.Unsubscribe();
-        }
-
-        private void Send(SpinResponse current, SpinResponse previous)
-        {
-            MachineEnvironment.EventAggregator.SendMessage(new RespinEvents.Start { WinAmount = current.WinAmount });
-        }
+        protected override RespinEvents.Start CreateMessage(SpinResponse current) => new RespinEvents.Start { WinAmount = current.WinAmount };
     }
 }
