@@ -12,7 +12,7 @@ namespace TelmeRia.Slot
     /// states the server sent with the spin, each known by its id, and its dynamic icons (the
     /// values of its "DYNAMIC_ICON" features: an icon id at a line-major position), and its counts
     /// (the values of its "COUNT_FEATURE" features), and the icons it keeps sticky, its total bet
-    /// and its active game zone.
+    /// and its active game zone; starts free spins in a response.
     /// </summary>
     public static class SpinResponseExtensions
     {
@@ -70,6 +70,18 @@ namespace TelmeRia.Slot
         public static List<IconIndex> FromStickyIndexes(this SpinResponse response)
         {
             return response.FromStickyIndexes(response.ViewReels.Count);
+        }
+
+        /// <summary>
+        /// Makes the response begin free spins: count spins of the given free-spin mode.
+        /// </summary>
+        public static void BeginFreeSpins(this SpinResponse response, int freeSpinModeId, int count)
+        {
+            response.freeSpinModeId = freeSpinModeId;
+            response.CurrentFreeSpins = count;
+            response.TotalFreeSpins = count;
+            response.FreeSpins.Count = count;
+            response.FreeSpins.IsBegin = true;
         }
 
         /// <summary>

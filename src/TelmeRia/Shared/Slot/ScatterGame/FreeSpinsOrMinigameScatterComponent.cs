@@ -1,5 +1,6 @@
 using System;
 using TelmeRia.Shared.Slot.Events;
+using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.SlotCommon;
@@ -74,11 +75,7 @@ namespace TelmeRia.Shared.Slot.ScatterGame
             var info = result.ScatterInfo;
             if (info.FreeSpinCount > 0)
             {
-                response.freeSpinModeId = info.Id;
-                response.CurrentFreeSpins = info.FreeSpinCount;
-                response.TotalFreeSpins = info.FreeSpinCount;
-                response.FreeSpins.Count = info.FreeSpinCount;
-                response.FreeSpins.IsBegin = true;
+                response.BeginFreeSpins(info.Id, info.FreeSpinCount);
             }
             else
             {

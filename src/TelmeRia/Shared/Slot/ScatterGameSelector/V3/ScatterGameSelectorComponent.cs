@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Slots.Common.StagesBase;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
+using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.ScatterGameSelector;
 
@@ -154,12 +155,7 @@ namespace TelmeRia.Shared.Slot.ScatterGameSelector.V3
 
         protected virtual void StartFreeSpins(GameSelected gameSelected, SpinResponse response)
         {
-            var freeSpinCount = (int) gameSelected.TotalWin;
-            response.freeSpinModeId = gameSelected.SelectedInfo.Id;
-            response.CurrentFreeSpins = freeSpinCount;
-            response.TotalFreeSpins = freeSpinCount;
-            response.FreeSpins.Count = freeSpinCount;
-            response.FreeSpins.IsBegin = true;
+            response.BeginFreeSpins(gameSelected.SelectedInfo.Id, (int) gameSelected.TotalWin);
             GameStateMachine.Resume();
         }
 
