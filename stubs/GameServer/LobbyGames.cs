@@ -24,6 +24,9 @@ namespace GameServer
                 _data = JsonNode.Parse(reader.ReadToEnd()).AsObject();
         }
 
+        /// <summary>games.json as read.</summary>
+        public JsonObject Data => _data;
+
         public Reply GamesInfo(int userLevel)
         {
             var games = _data["games"].AsArray().Select(g => new JsonObject

@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status, the lobby's games info and game icons, contests) and logs each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info and game icons, contests, the machines) and logs
+// each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -20,6 +21,7 @@ namespace GameServer
         {
             Port = port != 0 ? port : FreePort();
             _listener.Prefixes.Add($"http://127.0.0.1:{Port}/");
+            Machines = new MachineGames(Games.Data);
         }
 
         public int Port { get; }
@@ -30,6 +32,8 @@ namespace GameServer
         public UserAccounts Users { get; } = new UserAccounts();
 
         public LobbyGames Games { get; } = new LobbyGames();
+
+        public MachineGames Machines { get; }
 
         /// <summary>While set and ahead of now, the servers are in maintenance until then.</summary>
         public DateTime? MaintenanceUntil { get; set; }
@@ -102,6 +106,10 @@ namespace GameServer
         {
             if (method == "GET" && path.StartsWith(LobbyGames.IconsPath))
                 return Games.Icon(path.Substring(LobbyGames.IconsPath.Length));
+            if (path.StartsWith(MachineGames.Path))
+                return Users.UserOf(sessionToken) is string user
+                    ? Machines.Answer(method, path.Substring(MachineGames.Path.Length), user, body)
+                    : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
             if (method == "GET" && path.StartsWith(ContestsPath))
                 return Contests(path.Substring(ContestsPath.Length).Trim('/'), sessionToken);
             switch (method + " " + path.TrimEnd('/'))

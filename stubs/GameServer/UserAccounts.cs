@@ -104,10 +104,15 @@ namespace GameServer
             }
         }
 
-        public bool HasSession(string sessionToken)
+        public bool HasSession(string sessionToken) => UserOf(sessionToken) != null;
+
+        /// <summary>The id of the user whose session it is; null for an unknown or expired session.</summary>
+        public string UserOf(string sessionToken)
         {
             lock (_lock)
-                return sessionToken != null && _sessions.TryGetValue(sessionToken, out var session) && session.Expires >= DateTime.UtcNow;
+                return sessionToken != null && _sessions.TryGetValue(sessionToken, out var session) && session.Expires >= DateTime.UtcNow
+                    ? session.User.Id
+                    : null;
         }
 
         /// <summary>A login report is taken when it names its client type.</summary>

@@ -12,6 +12,7 @@ using Slots.Common.Navigation;
 using Slots.Common.RemoteResource.Assets;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
+using Slots.Common.Slot;
 using Slots.Common.StagesBase;
 using Telrania.Serialization;
 using UserService.Authorization;
@@ -29,8 +30,8 @@ namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
-    /// games, rooms and screen, its requests on the API server with the user's session, its images from there;
-    /// the icon models of its rooms with their overlay controllers, badges and the content packages; the loading overlay.
+    /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session, its
+    /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the loading overlay.
     /// </summary>
     public class StagesModule : Module
     {
@@ -46,6 +47,8 @@ namespace ZALVETIA.Common.Stages
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server"))));
             builder.Register(c => new ContestService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).SingleInstance();
+            builder.Register(c => new GameService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
+                new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).As<IGameService>().SingleInstance();
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
