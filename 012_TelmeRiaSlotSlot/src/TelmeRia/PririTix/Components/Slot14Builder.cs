@@ -6,6 +6,7 @@ using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.MegaWin;
 using TelmeRia.Shared.Popups.MegaWin.FreeDoubleXp;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
 using SlotCommon = TelmeRia.Slot.SlotCommon;

@@ -30,7 +30,7 @@ namespace TelmeRia.PririTix.Components
             // CustomExtraWinComponent anchors on CommonWildActivatorComponent, so the wild
             // activator must still be present at this point.
             this.Bootstrapper
-                .InsertAfter<Slot74StickyWildComponent, ScaleComponent>()
+                .InsertAfter<Slot74StickyWildComponent, EnvironmentComponents.ScaleComponent>()
                 .InsertAfter<ExtraWinsComponents.CustomExtraWinComponent, EnvironmentComponents.CommonWildActivatorComponent>()
                 .InsertAfter<Slot74PrincessComponent, Shared.Slot.ExtraWinsComponents.FreeDoubleXpComponent>()
                 .InsertAfter<Slot74LineAnimationComponent, Slot74PrincessComponent>()
