@@ -50,5 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot210
         /// </summary>
         public const int DefaultFreeSpinsCount = 10;
         public const int FreeSpinsPaytableId = 29;
+        /// <summary>
+        /// Idle tall-icon animations sit under the sticky, substitute and flying icon layers (draw order 2).
+        /// </summary>
+        public const int ReelIconAnimationOrder = 1;
     }
 }

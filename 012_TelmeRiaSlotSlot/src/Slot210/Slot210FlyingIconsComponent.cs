@@ -201,7 +201,7 @@ namespace TelmeRia.Slot.Slot.Slot210
         {
             // Needs at least two positions; this holds because the array always has
             // ShuffleIconsCount entries.
-            List<(int index, float distance)> sorted = positions.Select((p, i) => (i, Vector2D.Distance(currentPosition, p))).OrderBy(x => x.distance).ToList();
+            List<(int index, float distance)> sorted = positions.Select((p, i) => (index: i, distance: Vector2D.Distance(currentPosition, p))).OrderBy(x => x.distance).ToList();
             (int index, float distance) first = sorted[0];
             (int index, float distance) second = sorted[1];
             if (first.distance > 0)

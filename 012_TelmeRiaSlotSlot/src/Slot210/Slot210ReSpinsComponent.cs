@@ -253,7 +253,7 @@ namespace TelmeRia.Slot.Slot.Slot210
                 bool isBigWin = CurrentResponse.ViewReels[3].Skip(1).All(x => x == 6);
 
                 var popup = await MachineEnvironment.SlotUiControlFactory.CreateAndInitializeAsync<Slot210RespinsWinPopup>();
-                popup.SetWin(message.WinAmount);
+                popup.SetWin((long)message.WinAmount);
                 popup.SetState(isBigWin);
                 _animator.ClearRosesAnim();
 

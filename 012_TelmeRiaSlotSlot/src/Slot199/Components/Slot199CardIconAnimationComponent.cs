@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
         {
             base.Initialize();
 
-            var reelConfig = MachineEnvironment.MultiReelEngines.ReelEngines[_regularEngineIndex].ReelConfig;
+            var reelConfig = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiReelEngines.ReelEngines[_regularEngineIndex].ReelConfig;
             var iconBuilder = new IconsBuilder(MachineEnvironment.ResourceFactory);
             var featuresProvider = new Slot199CardFeaturesProvider(iconBuilder, reelConfig, _baseConfig.Regular);
 
