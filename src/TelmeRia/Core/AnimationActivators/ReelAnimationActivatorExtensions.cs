@@ -1,0 +1,14 @@
+namespace TelmeRia.Core.AnimationActivators
+{
+    public static class ReelAnimationActivatorExtensions
+    {
+        /// <summary>
+        /// Stops every animation of the activator on a reel: an icon index of -1 matches any icon
+        /// (as the action plans pass it to stop a reel's anticipations).
+        /// </summary>
+        public static void Stop(this IReelAnimationActivator activator, int reelNumber)
+        {
+            activator.Stop(reelNumber, -1, -1, -1);
+        }
+    }
+}
