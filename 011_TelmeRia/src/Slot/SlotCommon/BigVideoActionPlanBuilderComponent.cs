@@ -7,9 +7,8 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Component;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using ReelsEngine;
-using ReelsEngine.V2ToV3Migration.Extensions;
+using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.GameMechanics.Logic;
 
 namespace TelmeRia.Slot.SlotCommon
 {
