@@ -4,9 +4,9 @@ using Monosyne.Scene.V3;
 namespace Slots.Common.SlotUi.FeatureBlast
 {
     /// <summary>
-    /// The feature blast panel of a machine: its container and button, driven through their state machines.
+    /// The feature blast panel of a machine: its container, button and tooltip, driven through their state machines.
     /// </summary>
-    public interface IFeatureBlastItem
+    public interface IFeatureBlastItem : IFeatureBlastTooltipItem
     {
         event Action ButtonClicked;
 
