@@ -23,7 +23,7 @@ namespace BrivaRix.Tests.SlotsCommon
         }
 
         [Fact]
-        public async Task ASpinGoesWithTheUsersSessionAndItsReelsAreTheMachinesStateAfterwards()
+        public async Task ASpinGoesWithTheUsersSessionAndItsReelsAndBetsAreTheMachinesStateAfterwards()
         {
             using var server = new LoopbackGameServer { Log = _ => { } };
             server.Start();
@@ -42,6 +42,8 @@ namespace BrivaRix.Tests.SlotsCommon
             Assert.Equal(0, spin.spinResult.winAmount);
             Assert.Equal(500, spin.spinResult.bet.value);
             Assert.Equal(spin.spinResult.viewReels.SelectMany(l => l), state.lastSpinResult.viewReels.SelectMany(l => l));
+            var bet = new StartGameResponseProvider().ConvertObject(state).GameFeatures[1];
+            Assert.Equal((2, 500L, global::TelmeRia.Core.ReelNetAPI.GameFeatureType.Bet), (bet.Id, bet.Value, bet.Type));
             session.Token = "expired";
             await Assert.ThrowsAsync<Core.AppException>(() => service.StateAsync(3));
         }

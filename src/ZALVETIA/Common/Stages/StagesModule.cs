@@ -7,6 +7,7 @@ using Slots.Common.Config;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Images;
 using Slots.Common.Lobby;
+using Slots.Common.Machines;
 using Slots.Common.Network.Lobby;
 using Slots.Common.Navigation;
 using Slots.Common.RemoteResource.Assets;
@@ -30,7 +31,7 @@ namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
-    /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session, its
+    /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session and their request facade, its
     /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the loading overlay.
     /// </summary>
     public class StagesModule : Module
@@ -49,6 +50,7 @@ namespace ZALVETIA.Common.Stages
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).SingleInstance();
             builder.Register(c => new GameService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).As<IGameService>().SingleInstance();
+            builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().SingleInstance();
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();

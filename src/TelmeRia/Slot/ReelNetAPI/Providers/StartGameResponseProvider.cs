@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
@@ -6,7 +7,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
 {
     /// <summary>
     /// Turns the server's start-game reply into the game's one: the last spin, and the reels shown
-    /// when the machine opens, kept line by line as the server sends them ([line][reel]).
+    /// when the machine opens, kept line by line as the server sends them ([line][reel]), and the bet levels offered.
     /// </summary>
     public class StartGameResponseProvider : IStartGameProvider<Slots.Common.API.Model.Machine.StartGameResponse>
     {
@@ -29,6 +30,10 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             target.LinesCount = lastSpin.linesCount;
             target.Paytable = (source.payTable ?? new List<Slots.Common.API.Model.Machine.PaytableItem>())
                 .ToDictionary(item => item.id, item => new PayTableItem(item.id, null, item.prizes.Select(prize => (int)prize).ToList()));
+            target.GameFeatures = source.gameFeatures.Select(feature => new GameFeatureModel
+            {
+                Id = feature.id, LevelId = feature.levelId, Value = feature.value, Type = Enum.Parse<GameFeatureType>(feature.type),
+            }).ToList();
         }
     }
 }

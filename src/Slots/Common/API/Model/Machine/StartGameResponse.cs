@@ -9,6 +9,7 @@ namespace Slots.Common.API.Model.Machine
         public bool bonusGameCompleted { get; set; }
         public SpinResult lastSpinResult { get; set; }
         public List<PaytableItem> payTable { get; set; }
+        public List<GameFeature> gameFeatures { get; set; }
         public UserLevel userLevel { get; set; }
         public UserStatus userStatus { get; set; }
     }
