@@ -1,0 +1,4 @@
+// Slot256BuilderModule imports TelmeRia.Shared.Objects.TelmeRia.Shared.Objects and uses no type of it; no file declares it, so this declares the namespace for the import.
+namespace TelmeRia.Shared.Objects.TelmeRia.Shared.Objects
+{
+}
