@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.DrawOrder;
 using TelmeRia.Slot.Slot.Slot137.Jackpot;
 using TelmeRia.Slot.Slot.Slot137.Respins;
+using TelmeRia.Slot;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.PririTix.Components

@@ -1,5 +1,6 @@
 namespace TelmeRia.PririTix.Components
 {
+    using TelmeRia.Slot;
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.Components;
     using TelmeRia.Slot.Slot.Slot90;
