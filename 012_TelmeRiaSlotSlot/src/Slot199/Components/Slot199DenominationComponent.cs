@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
+using TelmeRia.Core.ReelNetAPI;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
 using TelmeRia.Slot.Components;
 
