@@ -8,6 +8,7 @@ using TelmeRia.Slot.MultiEngine;
 using Monosyne.Ext;
 using ReelsEngine.Components;
 using Slots.Common;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

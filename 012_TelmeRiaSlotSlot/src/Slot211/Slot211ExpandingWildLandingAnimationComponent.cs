@@ -19,6 +19,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
+using TelmeRia.Core.ReelNetAPI;
 using SpreadIconsItem = Slots.Common.API.Model.Machine.Features.SpreadIconsItem;
 using SpreadIcon = Slots.Common.API.Model.Machine.Features.SpreadIcon;
 

@@ -20,6 +20,7 @@ using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Slot.SlotCommon.Slot163.Slot163Events;
 
 namespace TelmeRia.Slot.Slot.Slot163.ProgressiveChest;

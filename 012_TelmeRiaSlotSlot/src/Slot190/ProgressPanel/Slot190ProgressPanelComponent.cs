@@ -5,6 +5,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot190.ProgressPanel
 {

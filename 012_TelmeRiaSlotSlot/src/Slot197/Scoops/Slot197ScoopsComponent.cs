@@ -13,6 +13,7 @@ using TelmeRia.Slot.Slot.Slot197.WheelFeature;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 using Slots.Common;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot197.Scoops
 {

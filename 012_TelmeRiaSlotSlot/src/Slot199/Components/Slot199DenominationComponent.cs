@@ -12,6 +12,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
 using TelmeRia.Slot.Components;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {

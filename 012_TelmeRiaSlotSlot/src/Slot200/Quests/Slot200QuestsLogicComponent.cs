@@ -6,6 +6,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot200.Quests
 {

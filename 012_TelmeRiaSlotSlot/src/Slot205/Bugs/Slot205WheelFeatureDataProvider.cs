@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.API.Model.Machine;
+using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs
 {

@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
+using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {

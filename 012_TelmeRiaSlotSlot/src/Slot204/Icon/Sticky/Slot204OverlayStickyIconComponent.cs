@@ -12,6 +12,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Utils;
 using Monosyne.Scene.V3;
+using ReelsEngine.V2ToV3Migration;
 
 namespace TelmeRia.Slot.Slot.Slot204.Icon.Sticky
 {
