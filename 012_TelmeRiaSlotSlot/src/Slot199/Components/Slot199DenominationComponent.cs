@@ -13,6 +13,7 @@ using Slots.Common;
 using TelmeRia.Core.ReelNetAPI;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
 using TelmeRia.Slot.Components;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {
