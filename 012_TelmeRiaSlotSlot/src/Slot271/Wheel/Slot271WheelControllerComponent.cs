@@ -2,16 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.CommonSlot.EngineComponents.ControllersInit;
 using TelmeRia.Core;
-using TelmeRia.Shared.Framework;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot248.Train;
-using TelmeRia.Slot.Slot.Slot248.Train.ParamedModeMachine;
 using TelmeRia.Slot.Slot.Slot270;
 using TelmeRia.Shared.Slot.SlotCommon.Slot248;
 using ContentSystem.Scenes;
-using TelmeRia.CommonSlot.EngineComponents.Controllers;
 using Monosyne;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
@@ -44,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot271.Wheel
             var offscreenPosition = GetPositionY("offscreen_position");
             var initialPosition = GetPositionY("initial_position");
 
-            return new Slot271WheelController(_sceneProvider.GameScene.GetFramePulse(), _trainPrizes.AllPrizes, new CarriageHead(train), _cars.ToList(),
+            return new Slot271WheelController(_sceneProvider.GameScene.GetFramePulse(), _trainPrizes.AllPrizes, new CarriageHead(train), _cars.ToList<ICarriage>(),
                 initialPosition, stopPosition, offscreenPosition, _trainSound);
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Actions.Win;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;

@@ -14,7 +14,6 @@ namespace TelmeRia.Slot.Slot.Slot273.SlotSwitcher
     using TelmeRia.Slot.Slot.Slot273.FreeSpins;
     using Monosyne.Events;
     using Monosyne.Fsm;
-    using ReelTween.Events;
     using Slots.Common;
 
     /// <summary>

@@ -25,6 +25,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string LockItLinkTriggerType = "LOCK_IT_LINK";
         public const string SpreadIconsTriggerType = "SPREAD_ICONS_FEATURE";
         public const string RandomFeatureTriggerType = "RANDOM_FEATURE";
+        public const string FeatureBetTriggerType = "FEATURE_BET_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -127,6 +128,15 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<WheelPrize> GetWheelFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<WheelPrize>(WheelTriggerType);
+        }
+
+        /// <summary>
+        /// The feature bets the machine offers (bet id, multiplier value, reels it opens), the chosen one marked
+        /// Active.
+        /// </summary>
+        public static IList<FeatureBetMultiplierItem> GetFeatureBetFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<FeatureBetMultiplierItem>(FeatureBetTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)

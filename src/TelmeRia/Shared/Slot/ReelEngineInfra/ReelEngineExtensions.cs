@@ -5,6 +5,7 @@ using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
 using TelmeRia.Core;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 
 namespace TelmeRia.Shared.Slot.ReelEngineInfra
@@ -97,6 +98,27 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             }
 
             return entity;
+        }
+
+        /// <summary>
+        /// Where the icon's cell stands on the reels (its top-left corner in the reels' own space).
+        /// </summary>
+        public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, int reelIndex, int lineIndex)
+        {
+            return CellPosition(reelEngine, reelIndex, lineIndex);
+        }
+
+        public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, IconIndex icon)
+        {
+            return CellPosition(reelEngine, icon.Reel, icon.Line);
+        }
+
+        /// <summary>
+        /// The cell of a point given as (reel, line).
+        /// </summary>
+        public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, Point cell)
+        {
+            return CellPosition(reelEngine, cell.X, cell.Y);
         }
 
         private static Vector2D CellPosition(IReelEngine reelEngine, int reelIndex, int lineIndex)
