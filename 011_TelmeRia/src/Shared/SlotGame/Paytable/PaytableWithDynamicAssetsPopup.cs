@@ -9,7 +9,6 @@ using Monosyne.Ext;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3.TransformLoading.Loaders.Processors;
-using Components.Ex;
 using Monosyne.Scene.V2;
 using Slots.Common.ResourceBundles;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
@@ -63,6 +62,16 @@ namespace TelmeRia.Shared.SlotGame.Paytable
 
 		public PaytableWithDynamicAssetsPopup(ContainerNode node, ScreenManager screenManager, DynamicPaytablePageFactory pageFactory) : base(node, screenManager, pageFactory)
 		{
+		}
+
+		public void InitializePaytableData(int dynamicPagesCount, System.Collections.Generic.List<SpriteNode> backgroundImages)
+		{
+			PageFactory.SetBackgroundImages(backgroundImages);
+			_nextBtn.Clicked += ClickNextButton;
+			_nexPrev.Clicked += ClickPreviousButton;
+			_behaviorAggregator = new ScrollControlsBehaviorAggregator(new RewindOneNavigationBehavior(this, dynamicPagesCount));
+			CreateTable<object, DynamicPaytablePageItem>(_behaviorAggregator, _pagesPlaceholder.BoundingRect.Size(), _pagesPlaceholder, dynamicPagesCount);
+			SetSwipeDuration(SwipeDuration);
 		}
 
 		protected override void EnableNextButton()
