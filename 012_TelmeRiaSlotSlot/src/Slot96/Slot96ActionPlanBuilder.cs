@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 			list.Add(new FuncIntervalAction(delegate
 			{
 				Engine.ReelDirectionChange += OnChangeDirection;
-			}, waitForAnimation: true));
+			}, useEndOfFrame: true));
 			bool settedSound = false;
 			for (int i = 0; i < viewReels.Count; i++)
 			{
@@ -94,7 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 					// Copy of the matching reels, taken because list2 is cleared below. The copy
 					// is what the deferred stop closure iterates over.
 					List<int> antReels = new List<int>(list2);
-					list.Add(Actions.Delay(config.ContinueDurationAnticipating));
+					list.Add(ActionPlans.Delay(config.ContinueDurationAnticipating));
 					list.Add(new FuncIntervalAction(delegate
 					{
 						_enumerator.ResetSpecificReels();
@@ -105,8 +105,8 @@ namespace TelmeRia.Slot.Slot.Slot96
 							// guarantees the group's columns are identical.
 							Engine.Stop(reel, viewReels[closureReel]);
 						}
-					}, waitForAnimation: true));
-					list.Add(Actions.Delay(spinConfig.SpinStopDelay));
+					}, useEndOfFrame: true));
+					list.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
 					foreach (int item2 in list2)
 					{
 						// The whole group is counted as anticipation reels here, whether or not
@@ -118,7 +118,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 							ReelAnticipatorStart(config, anticipatorActivators, sounds, list, item2);
 						}
 					}
-					list.Add(new FuncIntervalAction(_borders.Stop, waitForAnimation: false));
+					list.Add(new FuncIntervalAction(_borders.Stop, useEndOfFrame: false));
 					// Clearing prevents a second entry into this branch. The index jump below
 					// skips the rest of the group. For example, group {1,2,3} reached at i=1 sets
 					// i to 3, and the loop increment moves on to reel 4.
@@ -146,7 +146,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 								}
 								StopAnticipatorSound(sounds, k, config.AnticipationIcons[0]);
 							}
-						}, waitForAnimation: true));
+						}, useEndOfFrame: true));
 					}
 					// Starts the acceleration sound once, and only when reels remain and at most
 					// one more icon is needed.
@@ -158,11 +158,11 @@ namespace TelmeRia.Slot.Slot.Slot96
 				}
 				else
 				{
-					list.Add(Actions.Delay(spinConfig.SpinStopDelay));
+					list.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
 					list.Add(new FuncIntervalAction(delegate
 					{
 						Engine.Stop(closureReel, viewReels[closureReel]);
-					}, waitForAnimation: true));
+					}, useEndOfFrame: true));
 					if (settedSound && i + 1 < viewReels.Count)
 					{
 						ISoundPlayerWrapper reelAccelerationSound = sounds.GetReelAccelerationSound();
@@ -179,7 +179,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 						{
 							// Replaces the plain SpinStopDelay added for this reel with the longer
 							// anticipation delay once a win is one icon away.
-							list[count] = Actions.Delay(config.ContinueDurationAnticipating);
+							list[count] = ActionPlans.Delay(config.ContinueDurationAnticipating);
 						}
 						if (viewReels[i].Contains(config.AnticipationIcons[0]))
 						{
@@ -202,7 +202,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 									{
 										Engine.ChangeVelocity(m, velocity, config.AcceleratedDuration);
 									}
-								}, waitForAnimation: true));
+								}, useEndOfFrame: true));
 								list.Insert(count2, new SequenceInterval(list3));
 							}
 							else
@@ -229,7 +229,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 										}
 										StopAnticipatorSound(sounds, j, config.AnticipationIcons[0]);
 									}
-								}, waitForAnimation: true));
+								}, useEndOfFrame: true));
 							}
 							flag = true;
 						}
@@ -248,12 +248,12 @@ namespace TelmeRia.Slot.Slot.Slot96
 						StopAnticipatorSound(sounds, config.AnticipationReels[k][l], config.AnticipationIcons[0]);
 					}
 				}
-			}, waitForAnimation: true));
+			}, useEndOfFrame: true));
 			list.Add(Sounds.Stop(sounds.GetReelAccelerationSound()));
 			list.Add(new FuncIntervalAction(delegate
 			{
 				Engine.ReelDirectionChange -= OnChangeDirection;
-			}, waitForAnimation: true));
+			}, useEndOfFrame: true));
 			return new SequenceInterval(list);
 		}
 
@@ -291,7 +291,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 						num = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, iconIndex.DrawableIndex, WildActivator.CycleAnimation);
 					}
 				}
-				list.Add(Actions.Delay(num));
+				list.Add(ActionPlans.Delay(num));
 			}
 			for (int i = 1; i < animationData.Count; i++)
 			{
@@ -339,7 +339,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 				}
 				ISoundPlayerWrapper iconSound = engine.IconModel.GetIconSound(num3);
 				list.Add(Sounds.Play(iconSound));
-				list.Add(Actions.Delay(num2));
+				list.Add(ActionPlans.Delay(num2));
 				list.Add(Sounds.Stop(iconSound));
 			}
 			if (list.Count > 0)
@@ -361,7 +361,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 				int num = config.AnticipationIcons[0];
 				anticipatorActivators[0].Start(antReel, -1, num, num);
 				StopAnticipatorSound(sounds, antReel, num);
-			}, waitForAnimation: true));
+			}, useEndOfFrame: true));
 		}
 
 		private List<int> FindTheSameReels(List<List<int>> viewReels)
