@@ -10,8 +10,10 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
+using TelmeRia.Core.ReelNetAPI;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
 using TelmeRia.Slot.Components;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {
