@@ -121,6 +121,20 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             return CellPosition(reelEngine, cell.X, cell.Y);
         }
 
+        /// <summary>
+        /// Shows iconId in the stopped cell: the stopped entity there takes it as its drawable.
+        /// </summary>
+        public static void SetIconId(this IReelEngine reelEngine, int reelIndex, int lineIndex, int iconId)
+        {
+            var entity = reelEngine.GetStopedEntity(reelIndex, lineIndex);
+            entity?.Set(reelEngine.EntitiesEngine.GetComponentIndex(ComponentNames.DrawableIndex), iconId);
+        }
+
+        public static void SetIconId(this IReelEngine reelEngine, IconIndex icon)
+        {
+            reelEngine.SetIconId(icon.Reel, icon.Line, icon.DrawableIndex);
+        }
+
         private static Vector2D CellPosition(IReelEngine reelEngine, int reelIndex, int lineIndex)
         {
             var symbolSize = reelEngine.ReelConfig.SymbolSize;
