@@ -17,6 +17,7 @@ using Slots.Common.Slot;
 using Slots.Common.StagesBase;
 using Telrania.Serialization;
 using UserService.Authorization;
+using ZALVETIA.Common.Factory;
 using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Rooms.OverlayControllers;
 using ZALVETIA.Common.UI.Model.Slot;
@@ -32,7 +33,7 @@ namespace ZALVETIA.Common.Stages
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
     /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session and their request facade, its
-    /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the loading overlay.
+    /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the screen factory and the loading overlay.
     /// </summary>
     public class StagesModule : Module
     {
@@ -54,6 +55,7 @@ namespace ZALVETIA.Common.Stages
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
+            builder.RegisterType<ScreenFactory>().SingleInstance();
             builder.RegisterType<LoadingOverlayController>().As<ILoadingOverlayController>().SingleInstance();
             builder.Register(c => new ImagePathProvider { ContentUrl = c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server") });
             builder.RegisterType<LoadImageHelper>();
