@@ -26,7 +26,21 @@ namespace Monosyne.Fsm
 
         public string Id { get; set; }
 
-        public BaseState SourceState { get; set; }
+        private BaseState _sourceState;
+
+        public BaseState SourceState
+        {
+            get => _sourceState;
+            set
+            {
+                if (_sourceState != null && _sourceState != value)
+                {
+                    _sourceState.Transitions.Remove(this);
+                }
+
+                _sourceState = value;
+            }
+        }
 
         public AbstractState TargetState { get; }
 
