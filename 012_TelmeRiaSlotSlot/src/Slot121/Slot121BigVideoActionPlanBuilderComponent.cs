@@ -15,6 +15,7 @@ using Slots.Common.API.Model.Machine;
 using System.Linq;
 using static TelmeRia.Slot.Slot.Slot121.Slot121Constants;
 using BigVideoActivator = TelmeRia.Slot.SlotCommon.BigVideo.BigVideoActivator;
+using BigVideoActivatorView = TelmeRia.Slot.SlotCommon.BigVideo.BigVideoActivatorView;
 
 namespace TelmeRia.Slot.Slot.Slot121
 {

@@ -73,7 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot106.ReSpin
             return new SequenceInterval(
                 current.WinLines.Count > 0 ? base.StopToBeginRespinsAnimation(current) : new EmptyIntervalAction(), 
                 new FuncIntervalAction(() => { _video.Show(_parameters.Character); } ),
-                ActionPlan.Sounds.Stop(_context.GameEnvironment.RegularSpinSoundModel.GetStartSpinSound()));
+                ActionPlans.Sounds.Stop(_context.GameEnvironment.RegularSpinSoundModel.GetStartSpinSound()));
         }
 
         public override AbstractIntervalAction StopToRespinsAnimation(Core.ReelNetAPI.SpinResponse current)
