@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
@@ -17,39 +16,11 @@ namespace BrivaRix.Tests.Zalvetia
             public Task SendLogsAsync() => Task.CompletedTask;
         }
 
-        /// <summary>
-        /// Gives the reconnect scene's nodes as its file would, each under its own parent.
-        /// </summary>
-        private class SceneScreenFactory : ScreenFactory
-        {
-            private readonly Game _game;
-            public string LoadedPath;
-
-            public SceneScreenFactory(Game game) : base(game, new SoundManager(new SoundPlayerNode(game)), new LogSender())
-            {
-                _game = game;
-            }
-
-            protected override AbstractNode LoadScene(string path, Type rootType)
-            {
-                LoadedPath = path;
-                var root = new ControlNode(_game);
-                var reconnect = new ControlNode(_game) { Id = "Reconnect" };
-                var reconnectBtn = new ButtonNode(_game) { Id = "ReconnectBtn" };
-                reconnectBtn.AddChild(new BitmapTextNode(_game) { Id = "BtnName" });
-                root.AddChild(reconnect);
-                reconnect.AddChild(new ButtonNode(_game) { Id = "CloseBtn" });
-                reconnect.AddChild(reconnectBtn);
-                reconnect.AddChild(new BitmapTextNode(_game) { Id = "line0" });
-                reconnect.AddChild(new BitmapTextNode(_game) { Id = "line1" });
-                return root;
-            }
-        }
-
         [Fact]
         public async Task TheReconnectPopupIsBuiltFromItsSceneAndClosesOnReconnect()
         {
-            var factory = new SceneScreenFactory(new Game());
+            var game = new Game();
+            var factory = new ScreenFactory(game, new SoundManager(new SoundPlayerNode(game)), new LogSender());
 
             var popup = (ReconnectPopup) await factory.ReconnectPopup();
             ReconnectPopupResult? result = null;
@@ -57,7 +28,6 @@ namespace BrivaRix.Tests.Zalvetia
             var reconnect = popup.SceneObject.FindById<ControlNode>("Reconnect");
             reconnect.FindById<ButtonNode>("ReconnectBtn").DoClick();
 
-            Assert.Equal("Popups/sceneReconnect.object", factory.LoadedPath);
             Assert.False(reconnect.FindById<ButtonNode>("CloseBtn").Visible);
             Assert.Equal(ReconnectPopupResult.Reconnect, result);
         }

@@ -131,13 +131,7 @@ namespace Monosyne.Scene.V3
         /// <summary>The first node of the subtree (depth first, this node excluded) with the id and type.</summary>
         public T FindById<T>(string id) where T : GameComponent
         {
-            foreach (var child in _children)
-            {
-                if (child.Id == id && child is T found) return found;
-                var deeper = child.FindById<T>(id);
-                if (deeper != null) return deeper;
-            }
-            return Blank ? CreateBlankChild<T>(id) : null;
+            return Descendants().Where(n => n.Id == id).OfType<T>().FirstOrDefault() ?? (Blank ? CreateBlankChild<T>(id) : null);
         }
 
         public AbstractNode FindById(string id) => FindById<AbstractNode>(id);
