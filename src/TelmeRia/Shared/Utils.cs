@@ -131,7 +131,7 @@ namespace TelmeRia.Shared
         /// Puts the scene in the middle of the game's design area: the space left beside and above
         /// its size is shared on both sides.
         /// </summary>
-        public static void CenterScene(GameComponent scene, Game game)
+        public static void CenterScene(this GameComponent scene, Game game = null)
         {
             var node = (AbstractNode)scene;
             var projection = Game.DefaultProjection;
@@ -221,7 +221,7 @@ namespace TelmeRia.Shared
         /// Puts what the scene shows in the middle of the design area: its bounds with their own
         /// offset, so content drawn away from the scene's origin is centered too.
         /// </summary>
-        public static void CenterSceneFullPosition(GameComponent scene, Game game = null)
+        public static void CenterSceneFullPosition(this GameComponent scene, Game game = null)
         {
             var node = (AbstractNode)scene;
             var projection = Game.DefaultProjection;
@@ -231,10 +231,19 @@ namespace TelmeRia.Shared
         }
 
         /// <summary>
+        /// The move of an object to where the target is, in the scene system of the slot's version (the
+        /// object's own system: a V2 scene object or a V3 node).
+        /// </summary>
+        public static InterpolateIntervalAction<Vector2D> CreateMoveToObject(this GameComponent obj, GameComponent target, ContentSystem.Scenes.SceneVersion sceneVersion)
+        {
+            return obj.MoveToObject(target);
+        }
+
+        /// <summary>
         /// Places the scene in height in the slot's design area, its bounds centered from top to
         /// bottom; its place across is kept.
         /// </summary>
-        public static void FixSlotCoordinateSystemPosition(GameComponent scene)
+        public static void FixSlotCoordinateSystemPosition(this GameComponent scene)
         {
             var node = (AbstractNode)scene;
             node.TransformModel.Position = new Vector2D(node.TransformModel.Position.X,

@@ -10,5 +10,11 @@ namespace Monosyne.Ext
             action.DurationInMilliseconds = durationInMilliseconds;
             return action;
         }
+
+        public static T WithDurationInMilliseconds<T>(this T action, int durationInMilliseconds) where T : AbstractIntervalAction
+        {
+            action.DurationInMilliseconds = durationInMilliseconds;
+            return action;
+        }
     }
 }

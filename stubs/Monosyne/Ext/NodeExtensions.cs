@@ -99,11 +99,6 @@ namespace Monosyne.Ext
             return node.TransformModel;
         }
 
-        public static AbstractNode GetParent(this AbstractNode node)
-        {
-            return node.Parent;
-        }
-
         /// <summary>Takes every child out of the node (disposing them in Dispose mode), then adds the child at the position.</summary>
         public static void SetSingleChild(this ContainerNode node, AbstractNode child, ComponentRemoveMode removeMode = ComponentRemoveMode.Dispose, Vector2D pos = default(Vector2D))
         {

@@ -1,5 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot237.Progress {
     using Monosyne;
+    using Monosyne.Ext;
     using Slot237.Progress.Accumulator;
     using Slot237.Progress.Data;
     using Shared.Slot.Components.ProgressAccumulator;

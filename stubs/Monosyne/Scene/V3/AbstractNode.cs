@@ -32,6 +32,8 @@ namespace Monosyne.Scene.V3
 
         public AbstractNode Root => Parent == null ? this : Parent.Root;
 
+        public AbstractNode GetParent() => Parent;
+
         public TransformModel TransformModel { get; } = new TransformModel();
 
         /// <summary>The size of the node; a field, so that its width and height can be set one by one.</summary>
