@@ -35,6 +35,7 @@ namespace TelmeRia.Core.ReelNetAPI
         [Value("FREE_XP_BIG_WIN")] FreeXpBigWin = 6,
         [Value("EPIC_WIN")] EpicWin = 7,
         [Value("RESPINS")] NewRespins = 8,
-        [Value("NO_WIN")] NoWin = 9
+        [Value("NO_WIN")] NoWin = 9,
+        [Value("BONUS")] Bonus = 10
     }
 }

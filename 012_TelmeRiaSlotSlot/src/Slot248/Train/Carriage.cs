@@ -1,3 +1,4 @@
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.Slot248;
 using TelmeRia.Slot.Components;

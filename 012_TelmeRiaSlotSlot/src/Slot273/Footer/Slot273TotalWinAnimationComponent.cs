@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Footer
                 if (_spinResponse.Current.IsScatterTypeMinigame() || _spinResponse.Current.IsScatterTypeFreeSpins())
                 {
                     // The animation counts from the free-spins amount reported by the response.
-                    StartDigitAnimation(_spinResponse.Current.FreeSpinsAmount);
+                    StartDigitAnimation((long)_spinResponse.Current.FreeSpinsAmount);
                 }
             }
         }
