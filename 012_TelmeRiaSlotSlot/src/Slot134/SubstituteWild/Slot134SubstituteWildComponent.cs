@@ -13,6 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot134.SubstituteWild
 
     using Monosyne;
     using Monosyne.Actions;
+    using Monosyne.Components;
     using Monosyne.Actions.Interval;
     using Monosyne.Entities;
     using Index = Monosyne.Entities.Index;

@@ -83,16 +83,16 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         }
 
         /// <summary>
-        /// Lays the substitute icon over the cell that shows drawableIndex, and plays the named animation on it
-        /// when asked. The stopped entity keeps its drawable: callers set it themselves, then clear the
-        /// substitutes.
+        /// Lays the substitute icon newId over the cell that shows matchId, and plays the named animation on it
+        /// when asked (transformDraw). The stopped entity keeps its drawable: callers set it themselves, then clear
+        /// the substitutes.
         /// </summary>
-        public static Entity SubstituteEntity(this IReelEngine reelEngine, int reelIndex, int lineIndex, int drawableIndex,
-            int substituteIndex, bool startAnimation = false, string animation = "")
+        public static Entity SubstituteEntity(this IReelEngine reelEngine, int reel, int line, int matchId,
+            int newId, bool transformDraw = false, string animation = "")
         {
-            var entity = CreateMarkedEntity(reelEngine.EntitiesEngine, SubstituteSystem.SubstituteMarker, reelIndex, lineIndex,
-                substituteIndex, CellPosition(reelEngine, reelIndex, lineIndex));
-            if (startAnimation)
+            var entity = CreateMarkedEntity(reelEngine.EntitiesEngine, SubstituteSystem.SubstituteMarker, reel, line,
+                newId, CellPosition(reelEngine, reel, line));
+            if (transformDraw)
             {
                 reelEngine.StartAnimation(entity, animation);
             }
