@@ -50,7 +50,7 @@ namespace TelmeRia.Shared.Managers
 
         protected virtual int Multiplier => LinesCount;
 
-        protected long MinFeature => _features[0].Value;
+        public long MinFeature => _features[0].Value;
 
         protected long MaxFeature => _features[MaxFeatureIndex].Value;
 
