@@ -19,7 +19,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Animations;
 using Monosyne.Scene.V3.Animations;
-using TelmeRia.Slot.Slot.Slot15;
 using Monosyne.Scene.V3.Widgets.Label;
 using Monosyne.Tools.Localization;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Actions.Interval;
-using Monosyne.Graphics;
+using Monosyne;
 using ReelsEngine;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
