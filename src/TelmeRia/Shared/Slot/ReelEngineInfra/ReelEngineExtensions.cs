@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using Monosyne.Entities;
 using Monosyne.Utils;
 using ReelsEngine;
@@ -119,6 +122,43 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, Point cell)
         {
             return CellPosition(reelEngine, cell.X, cell.Y);
+        }
+
+        /// <summary>
+        /// From a cell's top-left to its middle: half the symbol size.
+        /// </summary>
+        public static Vector2D GetIconMiddlePositionOffset(this IReelEngine reelEngine)
+        {
+            return reelEngine.ReelConfig.SymbolSize / 2f;
+        }
+
+        /// <summary>
+        /// The middle of the cell the icon entity stands at (its reel and line).
+        /// </summary>
+        public static Vector2D GetIconMiddlePosition(this IReelEngine reelEngine, Entity entity)
+        {
+            var engine = reelEngine.EntitiesEngine;
+            return CellPosition(reelEngine, entity.Get<int>(engine.GetComponentIndex(ComponentNames.ReelIndex)),
+                entity.Get<int>(engine.GetComponentIndex(ComponentNames.LineIndex))) + reelEngine.GetIconMiddlePositionOffset();
+        }
+
+        public static Vector2D GetIconMiddlePosition(this IReelEngine reelEngine, IconIndex icon)
+        {
+            return CellPosition(reelEngine, icon.Reel, icon.Line) + reelEngine.GetIconMiddlePositionOffset();
+        }
+
+        /// <summary>
+        /// Plays the named animation on the stopped entities of the icons at once; lasts until every one has ended.
+        /// The entities are looked up when the action starts.
+        /// </summary>
+        public static AbstractIntervalAction GetIconAnimation(this IReelEngine reelEngine, IList<IconIndex> icons, string animation = "")
+        {
+            return new ParallelInterval(icons.Select(icon =>
+            {
+                var wait = new WaitAction();
+                return new SeriesAction(new FuncIntervalAction(() => reelEngine.StartAnimation(
+                    reelEngine.GetForceStopedEntity(icon.Reel, icon.Line), animation, () => wait.Skip = true), true), wait);
+            }));
         }
 
         /// <summary>
