@@ -1,6 +1,5 @@
 using TelmeRia.Core.ResourceConventions;
 using TelmeRia.Core.Resolutions;
-using TelmeRia.Slot.Slot.Slot49.CreditLine;
 using TelmeRia.Core.BaseGame.GameLogic;
 using TelmeRia.Core.Lines;
 using Monosyne.Components;

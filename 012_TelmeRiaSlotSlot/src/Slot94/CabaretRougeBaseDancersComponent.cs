@@ -351,13 +351,13 @@ namespace TelmeRia.Slot.Slot.Slot94
             _eventAggregator.SendMessageAsync<CabaretRougeRespins.Start>();
             // The feature event is sent asynchronously, the core respin event synchronously with a
             // new awaiter; End mirrors this.
-            _eventAggregator.SendMessage(new Start(new TelmeRia.Core.Awaiter()));
+            _eventAggregator.SendMessage(new Start(new TelmeRia.Core.Awaiter(), 0, 0));
         }
 
         private void EndReSpins()
         {
             _eventAggregator.SendMessageAsync<CabaretRougeRespins.End>();
-            _eventAggregator.SendMessage(new End(new TelmeRia.Core.Awaiter()));
+            _eventAggregator.SendMessage(new End(new TelmeRia.Core.Awaiter(), 0, 0, 0));
         }
     }
 }

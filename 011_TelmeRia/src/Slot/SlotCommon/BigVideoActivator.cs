@@ -4,7 +4,8 @@ using TelmeRia.Core.Renders;
 using TelmeRia.Core;
 using Monosyne;
 using ReelsEngine;
-using ReelsEngine.V2ToV3Migration.Extensions;
+using ReelsEngine.V2ToV3Migration;
+using Monosyne.Ext;
 using Monosyne.Components;
 using Monosyne.Events;
 
