@@ -10,5 +10,14 @@ namespace TelmeRia.Core.AnimationActivators
         {
             activator.Stop(reelNumber, -1, -1, -1);
         }
+
+        /// <summary>
+        /// Stops the activator's animation that belongs to no reel (a feature played over the whole reels):
+        /// reel, position and icon index -1.
+        /// </summary>
+        public static void Stop(this IReelAnimationActivator activator)
+        {
+            activator.Stop(-1, -1, -1, -1);
+        }
     }
 }
