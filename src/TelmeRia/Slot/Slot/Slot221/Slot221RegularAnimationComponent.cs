@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Actions.Interval;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Actions.Stop;
+using TelmeRia.Slot.Components.LandingAnimator;
+
+namespace TelmeRia.Slot.Slot.Slot221
+{
+    /// <summary>
+    /// Regular spin of slot 221: the reels stop one after another with the landing animations of
+    /// the machine's landing animators (primed with the response first), anticipating from two
+    /// anticipation reels on.
+    /// </summary>
+    public class Slot221RegularAnimationComponent : RegularSpinAnimationComponent
+    {
+        protected readonly IList<ILandingAnimator> _landingAnimators;
+
+        public Slot221RegularAnimationComponent(IList<ILandingAnimator> landingAnimators)
+        {
+            _landingAnimators = landingAnimators;
+        }
+
+        protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response, ISpinConfig spinConfig, IReelSoundModel soundModel)
+        {
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
+            return new SequentialAnticipatedSlotStopActionWithLandingAnimation(0, MachineEnvironment.ReelEngine, response.ViewReels, spinConfig,
+                MachineEnvironment.GameConfig.AnticipationConfig, soundModel, MachineEnvironment.AnticipatorActivator?.FirstOrDefault(), _landingAnimators);
+        }
+    }
+}
