@@ -3,14 +3,13 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Common.GameStateMachine.Commands.StopEnd;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using ContentSystem.Scenes;
 using JetBrains.Annotations;
 using Monosyne.Actions.Interval;
-using Slot214 = TelmeRia.Slot.Slot.Slot214.Animations.Slot214RespinFreeSpinAnimationComponent;
+using Slot214Base = TelmeRia.Slot.Slot.Slot214.Animations.Slot214RespinFreeSpinAnimationComponent;
 
 namespace TelmeRia.Slot.Slot.Slot253.Animations
 {
@@ -18,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Animations
     /// Slot 214 respin/free-spin animation, with the reel stop replaced by one that plays landing
     /// animations.
     /// </summary>
-    internal class Slot253RespinFreeSpinAnimationComponent : Slot214
+    internal class Slot253RespinFreeSpinAnimationComponent : Slot214Base
     {
         private readonly IList<ILandingAnimator> _landingAnimators;
 

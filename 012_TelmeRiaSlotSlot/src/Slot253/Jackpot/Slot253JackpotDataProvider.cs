@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
         {
             foreach (var jackpot in _jackpots)
             {
-                var item = CreateItem(jackpot.Id);
+                var item = CreateItem(jackpot.Id, NamedJackpot.None);
                 yield return CreateItemDataProvider(item);
             }
         }

@@ -34,5 +34,13 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
         {
             _totalWinText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
         }
+
+        /// <summary>
+        /// The won jackpot picks the popup's jackpot_N state.
+        /// </summary>
+        public void SetJackpot(int jackpotId)
+        {
+            _sceneObject.PostStateMachineEvent("jackpot_" + jackpotId);
+        }
     }
 }

@@ -32,4 +32,19 @@ internal class Slot253EndReSpinsPopup : PopupV3Layout<Unit>
 		// Every node with this id is collected, so the total win can appear in more than one text.
 		_totalWinTexts = _sceneObject.FindAllById<AbstractTextRendererNode>(TotalWinTextId);
 	}
+
+	/// <summary>
+	/// Shows the respins' total win; when free spins remain after the respins the popup goes to its
+	/// free_spins state.
+	/// </summary>
+	public void Init(double winAmount, bool isFreeOnSpins)
+	{
+		foreach (var text in _totalWinTexts)
+		{
+			text.TextRenderer.Text = winAmount.ToCommaSeparatedString();
+		}
+
+		_sceneObject.PostStateMachineEvent(isFreeOnSpins ? "free_spins" : "default");
+		_backButton.Clicked += () => Close(Unit.Nothing);
+	}
 }

@@ -72,7 +72,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
             {
                 if (!dynamicIcons.Any(x => x.position == position))
                 {
-                    var id = response.GetIconIndex(position).DrawableIndex;
+                    var id = response.ViewReels.GetIndex(position).DrawableIndex;
                     var value = _valuesProvider.GetValue(id);
                     var isDouble = _config.DoubleIconIds.Contains(id);
                     _stickyControl.SetStickyIcon(position, value, false, isDouble);
@@ -92,7 +92,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
             var difference = current.StickyIndexes.Except(previous.StickyIndexes).Except(dynamicIndexes).ToList();
             foreach (var position in difference)
             {
-                var id = current.GetIconIndex(position).DrawableIndex;
+                var id = current.ViewReels.GetIndex(position).DrawableIndex;
                 var value = _valuesProvider.GetValue(id);
                 _stickyControl.SetStickyIcon(position, value, true, false);
             }

@@ -9,11 +9,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Minigame.Components;
     using TelmeRia.Shared;
     using TelmeRia.Shared.BootstrapperModules;
-    using TelmeRia.Shared.Extensions.Common;
-    using TelmeRia.Shared.Extensions.Core;
-    using TelmeRia.Shared.Extensions.Shared;
-    using TelmeRia.Shared.Extensions.Slot;
-    using TelmeRia.Shared.IO.Common;
     using TelmeRia.Shared.Managers;
     using TelmeRia.Shared.Popups.MegaWin;
     using TelmeRia.Shared.Slot;
@@ -25,7 +20,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Shared.Slot.MultiEngine;
     using TelmeRia.Shared.Slot.MultiEngine.Actions;
     using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
-    using TelmeRia.Shared.Slot.MultiEngine.Icons;
     using TelmeRia.Shared.Slot.RespinsSlot;
     using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
