@@ -83,7 +83,7 @@ public class Slot292StickyIconsLoader : ISlot292StickyIconsLoader
         // Turns a flat draw index into a reel and line using ReelCount, always in view reel 0.
         var iconIndex = iconDrawIndex.GetIndex(
             _slotParams.ReelCount,
-            viewReelIndex: 0);
+            iconId: 0);
         var point = new Point(iconIndex.Reel, iconIndex.Line);
         var position = _iconsPositionProvider.GetPosition(
             _reelEngine,
