@@ -16,7 +16,6 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Utils;
-using Slots.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot256.Anticipation;
 

@@ -175,6 +175,14 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             reelEngine.SetIconId(icon.Reel, icon.Line, icon.DrawableIndex);
         }
 
+        /// <summary>
+        /// Brings the spinning reel to the spin speed (down the reel) over the duration in milliseconds.
+        /// </summary>
+        public static void ChangeReelVelocity(this IReelEngine reelEngine, int reelIndex, int spinSpeed, int duration)
+        {
+            reelEngine.ChangeVelocity(reelIndex, new Vector2D(0, spinSpeed), duration);
+        }
+
         private static Vector2D CellPosition(IReelEngine reelEngine, int reelIndex, int lineIndex)
         {
             var symbolSize = reelEngine.ReelConfig.SymbolSize;
