@@ -1,7 +1,9 @@
 using System;
 using Autofac;
 using ContentSystem;
+using Core.Http;
 using Monosyne;
+using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Config;
 using Slots.Common.FeatureChecker;
@@ -17,13 +19,17 @@ using Slots.Common.Slot;
 using Slots.Common.StagesBase;
 using Telrania.Serialization;
 using UserService.Authorization;
+using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.Factory;
+using ZALVETIA.Common.Model.CustomerSupport;
 using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Rooms.OverlayControllers;
 using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon;
 using ZALVETIA.Common.UI.UserInterface.Crafting.SpecialItems;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface;
+using ZALVETIA.Common.UserInterface.Factory;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
 using ZALVETIA.Common.UserInterface.Overlay;
@@ -33,7 +39,7 @@ namespace ZALVETIA.Common.Stages
     /// <summary>
     /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
     /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session and their request facade, its
-    /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the screen factory and the loading overlay.
+    /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the screen factory (the app's IScreenFactory) with its click sounds, log sender and customer support, and the loading overlay.
     /// </summary>
     public class StagesModule : Module
     {
@@ -55,7 +61,12 @@ namespace ZALVETIA.Common.Stages
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
-            builder.RegisterType<ScreenFactory>().SingleInstance();
+            builder.RegisterType<ScreenFactory>().AsSelf().As<IScreenFactory>().SingleInstance();
+            builder.Register(c => new SoundManager(new SoundPlayerNode(c.Resolve<Game>()))).SingleInstance();
+            builder.Register(c => new LogSenderWithPopup(c.Resolve<Lazy<IScreenFactory>>(), c.Resolve<IStageHolder>(), c.Resolve<HttpClientFactory>(),
+                    c.Resolve<DynamicConfig>(), c.Resolve<BootstrapperBase>().EarlyBootstrapper.GetLogDir()))
+                .As<UserInterface.ILogSenderWithPopup>().As<Slots.Common.ILogSenderWithPopup>().SingleInstance();
+            builder.RegisterType<CustomerSupportManager>().As<ICustomerSupportManager>().SingleInstance();
             builder.RegisterType<LoadingOverlayController>().As<ILoadingOverlayController>().SingleInstance();
             builder.Register(c => new ImagePathProvider { ContentUrl = c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server") });
             builder.RegisterType<LoadImageHelper>();
