@@ -149,7 +149,7 @@ namespace TelmeRia.Slot.Slot.Slot100
         public AbstractIntervalAction RestoreBgSound(GameEnvironment gameEnvironment, bool isRegular)
         {
             if (isRegular)
-                return gameEnvironment.RegularSpinSoundModel.GetStartSpinSound().PlayLooping();
+                return ActionPlans.Sounds.PlayLooping(gameEnvironment.RegularSpinSoundModel.GetStartSpinSound());
             
             return new FuncIntervalAction(() => _fsBg.PostStateMachineEvent("show"));
         }
