@@ -19,9 +19,9 @@ namespace TelmeRia.Slot.Slot.Slot101
             LineCount = 4;
             SuperSymbols = new List<Symbol>
             {
-                new Symbol(3, 4),
-                new Symbol(4, 2),
-                new Symbol(16, 4),
+                new Symbol(3, 4, 1),
+                new Symbol(4, 2, 1),
+                new Symbol(16, 4, 1),
             };
             WildIcons = new List<IconDescr>
             {

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 
