@@ -33,7 +33,6 @@ using TelmeRia.Slot.Slot.Slot221.Nudging;
 using TelmeRia.Slot.Slot.Slot221.ScatterPay;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V2.Common;
-using Slot221.Slot.Slot221.FreeSpins;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
