@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot252.ResponseProvider
             var startGameResponse = base.ConvertObject(gameResponse);
 
             // The modifiers work on flipped reels, so they are flipped before modification.
-            var flippedReels = startGameResponse.InitialReels.FlipReels();
+            var flippedReels = startGameResponse.InitialReels.Transpose();
 
             _reelModifierProvider
                 .GetModifier(startGameResponse.SpinResponse)
@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot252.ResponseProvider
 
             //For this game we should flip array back after modify. 
             //After that we will flip it AGAIN, 'cause another provider will think that this array is not flipped
-            startGameResponse.InitialReels = flippedReels.FlipReels();
+            startGameResponse.InitialReels = flippedReels.Transpose();
 
             return startGameResponse;
         }

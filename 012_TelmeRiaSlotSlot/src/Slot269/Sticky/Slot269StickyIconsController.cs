@@ -264,7 +264,7 @@ internal class Slot269StickyIconsController : IStickyIconsController, ISlot269Fi
 
         var updatedChips = GetUpdatedChips();
 
-        _winController.ResetWin(_responseProvider.Previous.FreeSpinsAmount);
+        _winController.ResetWin((long)_responseProvider.Previous.FreeSpinsAmount);
 
         long amount = 0;
         var jackpotIds = _chipsConfig.GreenJackpotsIds.Union(_chipsConfig.RedJackpotsIds).ToList();

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.WinLines;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot137;

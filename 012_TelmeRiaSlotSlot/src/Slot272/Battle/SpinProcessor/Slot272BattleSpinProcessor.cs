@@ -18,6 +18,7 @@ using TelmeRia.Slot.Slot.Slot272.Config.Battle;
 using TelmeRia.Slot.Slot.Slot272.ReelsEngine;
 using Monosyne;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 
