@@ -1,9 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.SlotCommon.Slot264;
-using TelmeRia.Slot.Common.API.Extensions;
 using TelmeRia.Slot.Common.Denomination;
-using TelmeRia.Slot.Manager.DataStoresImpl;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot204.Jackpot;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;

@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot264.FreeSpins
             return new SeriesAction(
                 _winLinesActionProvider.GetAction(),
                 new FuncIntervalAction(_switcher.SwitchToRegular, true),
-                new FuncIntervalAction(() => { _spinStopFooter.SetWin(_responseProvider.Current.FreeSpinsAmount, 0); }, true),
+                new FuncIntervalAction(() => { _spinStopFooter.SetWin((long)_responseProvider.Current.FreeSpinsAmount, 0); }, true),
                 new FuncIntervalAction(() => { _userDataProvider.UpdateUserBalance(); }, true));
 
         }

@@ -2,7 +2,6 @@ using TelmeRia.Core.Actions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Components.StickyIconsController;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot252.Transitions;

@@ -24,13 +24,13 @@ namespace TelmeRia.Slot.Slot.Slot264.ResponseProvider
             // The initial reels are flipped before filling and flipped back after, so the grid
             // keeps its original layout. Every cell becomes the empty icon, whichever orientation
             // is used.
-            var initialReels = IconConverter.FlipReels(startGameResponse.InitialReels);
+            var initialReels = startGameResponse.InitialReels.Transpose();
 
             for (var reelIndex = 0; reelIndex < initialReels.Count; reelIndex++)
             for (var lineIndex = 0; lineIndex < initialReels[reelIndex].Count; lineIndex++)
                 initialReels[reelIndex][lineIndex] = _emptyIconId;
 
-            startGameResponse.InitialReels = IconConverter.FlipReels(initialReels);
+            startGameResponse.InitialReels = initialReels.Transpose();
             return startGameResponse;
         }
     }

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Controller = Slots.Common.Controllers.ControllerWithResultBase;
+using LeaderBoardPopupControllerBase = Slots.Common.Controllers.ControllerWithResultBase;
 
 namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups
 {
@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups
     /// Base for leaderboard popups that page through the three contest categories and reuse pooled
     /// row controls between pages.
     /// </summary>
-    internal abstract class Slot272LeaderBoardCategoryPopupControllerBase<TPopup, TItem, TData> : Controller
+    internal abstract class Slot272LeaderBoardCategoryPopupControllerBase<TPopup, TItem, TData> : LeaderBoardPopupControllerBase
         where TPopup : UiControl, ISlot272LeaderBoardCategoryPopup
         where TItem : LayoutElementUiControl
     {
