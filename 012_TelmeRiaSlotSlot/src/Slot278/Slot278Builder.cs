@@ -1,13 +1,11 @@
 using TelmeRia.Core;
 using TelmeRia.Shared;
-using TelmeRia.Shared.DenominationLogic.Stm;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.AverageBet;
 using TelmeRia.Shared.Slot.Components;
-using TelmeRia.Shared.Slot.Components.Built;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.PririTix.Components;
@@ -20,19 +18,13 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.PririTix.Components;
-using TelmeRia.Slot.Message;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot137;
-using TelmeRia.Slot.Slot.Slot236.Progression;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
-using TelmeRia.Slot.Slot.Slot278.Bonus.Start;
-using TelmeRia.Slot.Slot.Slot278.DenominationLogic.Stm;
-using TelmeRia.Slot.Slot.Slot278.FreeSpinsLogicSingleFs;
 using TelmeRia.Slot.Slot.Slot278.Jackpot;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.ServerMessages.WinResults.Categories;
 
 namespace TelmeRia.Slot.Slot.Slot278;
 

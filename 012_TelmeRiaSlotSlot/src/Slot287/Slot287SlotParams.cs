@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot287
     {
         private readonly Slot287Config _config;
 
-        protected override Size ViewReelsSize => new() { x = 5, y = 3 };
+        protected override Size ViewReelsSize => new() { Width = 5, Height = 3 };
 
         public override SceneVersion SceneVersion { get; set; } = SceneVersion.V2;
 

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             _responseRpovider = responseRpovider;
         }
 
-        public override StateMachineBehavior BehaviorType { get; } = (StateMachineBehavior)Zalmelin.Slot277.StateMachineBehavior.FreeSpin;
+        public override StateMachineBehavior BehaviorType { get; } = StateMachineBehavior.FreeSpin;
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {

@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
         protected override void UpdateIcons() {
             var value = BetManager.FeatureValue;
             if (IsBeforeSuperReSpins) {
-                value = _spinResponse.Current.GetAverageBet();
+                value = (long)_spinResponse.Current.GetAverageBet();
             }
             CashIconsController.UpdateBet(value);
         }

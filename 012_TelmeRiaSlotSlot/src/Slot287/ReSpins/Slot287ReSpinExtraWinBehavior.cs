@@ -43,8 +43,10 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
             // idle or scatter step.
             builder.From("EndOfRespins")
                 .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>(
-                    "BigWin", t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, freeSpinCondition),
-                    "MegaWin", t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, freeSpinCondition),
+                    "BigWin", t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, freeSpinCondition))
+                .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>(
+                    "MegaWin", t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, freeSpinCondition))
+                .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>(
                     "SuperWin", t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin, freeSpinCondition));
             
             // Each win state leaves by free spin, idle or scatter; the three win states share
@@ -68,8 +70,10 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
             // begin.
             builder.From("Stop")
                 .MakeTransitionTo<StopToBeginReSpinsExtraWin<TResponse>>(
-                    "BigWin", t => new StopToBeginReSpinsExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, respinStartCondition),
-                    "MegaWin", t => new StopToBeginReSpinsExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, respinStartCondition),
+                    "BigWin", t => new StopToBeginReSpinsExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, respinStartCondition))
+                .MakeTransitionTo<StopToBeginReSpinsExtraWin<TResponse>>(
+                    "MegaWin", t => new StopToBeginReSpinsExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, respinStartCondition))
+                .MakeTransitionTo<StopToBeginReSpinsExtraWin<TResponse>>(
                     "SuperWin", t => new StopToBeginReSpinsExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin, respinStartCondition));
             
             // Moving to re-spins from a win state reuses the Stop action, so the re-spin start
