@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             if (_payTable.Exists(x => x.id == iconId))
             {
                 // Takes only the first prize entry of the paytable item.
-                price = _payTable.Find(x => x.id == iconId).prizes.First();
+                price = (int)_payTable.Find(x => x.id == iconId).prizes.First();
             }
 
             _icons[iconId] = new IconElement();
@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot155
 
             if (_payTable.Exists(x => x.id == iconId - Slot155Helper.IconsOffest))
             {
-                price = _payTable.Find(x => x.id == iconId - Slot155Helper.IconsOffest).prizes.First();
+                price = (int)_payTable.Find(x => x.id == iconId - Slot155Helper.IconsOffest).prizes.First();
             }
 
             _icons[iconId] = new IconElement();

@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                                    new IconDescr(2, 1)
                                },
                            ResourceConvention = new MultiEngineResourceNameConvention(),
-                           SuperSymbols = new List<Symbol> { new Symbol(2, 3) }
+                           SuperSymbols = new List<Symbol> { new Symbol(2, 3, 1) }
                        };
         }
 

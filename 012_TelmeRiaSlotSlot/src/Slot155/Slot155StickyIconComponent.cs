@@ -143,7 +143,7 @@ namespace TelmeRia.Slot.Slot.Slot155
       {
         return;
       }
-      var icons = SpinResult.FindRestoredIcons(null);
+      var icons = SpinResult.FindRestoredIcons();
       var lockedGoldIcons = _lineBorderComponent
         .FindLockedIcons(SpinResult)
         .SelectMany(item => item)
@@ -368,7 +368,7 @@ namespace TelmeRia.Slot.Slot.Slot155
 
       // On the spin that starts respins, roses turn gold with no red-to-gold animation.
       var skipTransform = current.ReSpinCount > 0 && previous.ReSpinCount == 0;
-      var icons = SpinResult.FindRestoredIcons(null);
+      var icons = SpinResult.FindRestoredIcons();
       // A retrigger is a count that did not drop while respins were already running, or a fully
       // filled grid. For example, on a 5x3 grid a retrigger is 15 restored icons.
       _isRetrigger = (current.ReSpinCount >= previous.ReSpinCount && previous.ReSpinCount > 0) || (icons.Count == MachineEnvironment.ReelConfig.ReelCount * MachineEnvironment.ReelConfig.LineCount);
