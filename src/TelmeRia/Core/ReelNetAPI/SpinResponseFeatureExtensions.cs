@@ -26,6 +26,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string SpreadIconsTriggerType = "SPREAD_ICONS_FEATURE";
         public const string RandomFeatureTriggerType = "RANDOM_FEATURE";
         public const string FeatureBetTriggerType = "FEATURE_BET_FEATURE";
+        public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
+        public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -137,6 +139,22 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<FeatureBetMultiplierItem> GetFeatureBetFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<FeatureBetMultiplierItem>(FeatureBetTriggerType);
+        }
+
+        /// <summary>
+        /// The total bet the feature's win is counted on, with the multiplier the spin reached.
+        /// </summary>
+        public static IList<TotalBetMultiplierItem> GetTotalBetMultiplierFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<TotalBetMultiplierItem>(TotalBetMultiplierTriggerType);
+        }
+
+        /// <summary>
+        /// How many watermarks the player has collected so far (the first value).
+        /// </summary>
+        public static IList<int> GetCollectedWatermarksAmount(this SpinResponse response)
+        {
+            return response.GetFeatureValues<int>(CollectedWatermarksAmountTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
