@@ -12,6 +12,7 @@ using Slots.Common.Authentication.Flow;
 using Slots.Common.Config;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
+using TelmeRia.Shared;
 using Telrania.Serialization;
 using XLog;
 using ZALVETIA.Common.Stages;
@@ -93,6 +94,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
             builder.RegisterModule(new StagesModule());
+            builder.Register(c => game.ScreenManager).ExternallyOwned();
+            builder.RegisterType<SlotUiControlFactory>().SingleInstance();
         }
 
         /// <summary>
@@ -108,7 +111,9 @@ namespace ZALVETIA.Common.Bootstrapper
         /// </summary>
         protected virtual void RegisterPlatformModules(ContainerBuilder builder, BrivaRixGame game)
         {
-            // SlotsBaseModule and SlotBuildersModule are registered here once the slot machines compile.
+            // SlotsBaseModule and SlotBuildersModule are registered here once the slot machines compile (SlotsBaseModule
+            // waits on ReelsGameFactory, MultiEngineSlotGame, FreeDoubleXpEventSenderController and the Slot111, Slot83
+            // and Slot159 game types).
         }
 
         /// <summary>
@@ -116,6 +121,7 @@ namespace ZALVETIA.Common.Bootstrapper
         /// </summary>
         protected virtual void CreateGlobalServices(IContainer container, BrivaRixGame game)
         {
+            UserInterface.Static.SoundManager = container.Resolve<SoundManager>();
         }
 
         protected virtual void TrackInstall()

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using AndroidHost;
+using Autofac;
+using GameServer;
+using Slots.Common.Machines;
+using Slots.Common.Screen;
+using TelmeRia.Shared;
+using Xunit;
+using ZALVETIA.Common.Bootstrapper;
+using ZALVETIA.Common.Factory;
+using ZALVETIA.Common.UserInterface.Factory;
+
+namespace BrivaRix.Tests.Zalvetia
+{
+    [CollectionDefinition(nameof(AppContainerTests), DisableParallelization = true)]
+    public class AppInThisProcess
+    {
+    }
+
+    /// <summary>
+    /// The app launched in this process, its home a folder of its own, the way the host launches it, never closed
+    /// (closing it ends its process).
+    /// </summary>
+    [Collection(nameof(AppContainerTests))]
+    public class AppContainerTests
+    {
+        [Fact]
+        public void TheAppsContainerGivesTheSlotRequestFacadeAndTheSlotsScreenServices()
+        {
+            var home = Directory.CreateTempSubdirectory().FullName;
+            var oldHome = Environment.GetEnvironmentVariable("HOME");
+            var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            var oldContext = SynchronizationContext.Current;
+            using var server = new LoopbackGameServer { Log = _ => { } };
+            server.Start();
+            try
+            {
+                Environment.SetEnvironmentVariable("HOME", home);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+                new AndroidSystem(_ => { }).Install(home, server.Address);
+                var device = new AndroidDevice(typeof(BrivaRixGame).Assembly, _ => { });
+                device.Launch(0);
+                var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
+                    .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
+                device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
+
+                var container = bootstrapper.Container;
+                Assert.IsType<SlotRequestFacade>(container.Resolve<ISlotRequestFacade>());
+                Assert.Same(container.Resolve<ScreenFactory>(), container.Resolve<IScreenFactory>());
+                Assert.NotNull(container.Resolve<SlotUiControlFactory>());
+                Assert.NotNull(container.Resolve<ScreenManager>());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HOME", oldHome);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                SynchronizationContext.SetSynchronizationContext(oldContext);
+            }
+        }
+    }
+}
