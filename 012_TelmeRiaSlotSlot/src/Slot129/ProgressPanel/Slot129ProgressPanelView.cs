@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot129.ProgressPanel
         protected override void InitializeProgressBalls(GameComponent gameScene)
         {
             // Every entity with this id becomes a progress ball.
-            ProgressBalls = gameScene.FindAllById(ProgressBallsName).ToArray();
+            ProgressBalls = gameScene.FindAllById<GameComponent>(ProgressBallsName).ToArray();
         }
 
         protected virtual void OnWinEnterActionDone()
