@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot129
         /// <summary>
         /// The bonus and the scatter icon, as in Slot124 (0 and 1).
         /// </summary>
-        public static readonly IList<int> ScatterIconIds = new List<int> { 0, 1 };
+        public static readonly List<int> ScatterIconIds = new List<int> { 0, 1 };
 
         /// <summary>
         /// Rows of each reel of the 4-line rhombus layout; the same heights as Slot210's 4-line
