@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.Components;
 using ReelsEngine.V2ToV3Migration;
