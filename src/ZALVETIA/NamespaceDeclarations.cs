@@ -109,7 +109,6 @@ namespace ZALVETIA.Common.UI.Utilities { }
 namespace ZALVETIA.Common.UI.Utils { }
 namespace ZALVETIA.Common.UI.WindowsManager { }
 namespace ZALVETIA.Common.UiPack.Scene.Schema.LateBinding { }
-namespace ZALVETIA.Common.UserInterface.BoostMode.Tutorial { }
 namespace ZALVETIA.Common.UserInterface.Buttons.Extension { }
 namespace ZALVETIA.Common.UserInterface.BuyCurrency { }
 namespace ZALVETIA.Common.UserInterface.Contests.Panels { }
