@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Slot.Slot197
     using MultiEngine;
     using MultiEngine.ActivityDetectors;
     using ReelsEngine;
-    using RespinEngine;
     using SlotCommon;
     using Slot141.Engine;
 

@@ -14,9 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using Events.SoundEvents;
     using MultiEngine.Actions.Lines;
 
-    using ReelView;
 
-    using REngine;
 
     using Components;
 

@@ -15,8 +15,6 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
     using Core.ReelNetAPI;
     using ReelNetAPI;
     using Shared.Slot.ReelNetAPI;
-    using REngine;
-    using ReelView;
     using Slots.Common;
     using Slots.Common.StagesBase;
     using PrizeType = Slots.Common.API.Model.Machine.PrizeType;
