@@ -49,6 +49,9 @@ namespace Monosyne
         /// <summary>The angle, in radians, of the segment from a to b against the X axis.</summary>
         public static float Angle(ref Vector2D a, ref Vector2D b) => (float) System.Math.Atan2(b.Y - a.Y, b.X - a.X);
 
+        /// <summary>The length of the segment from a to b.</summary>
+        public static void Distance(ref Vector2D a, ref Vector2D b, out float result) => result = (float) System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+
         /// <summary>The vector turned by the angle in radians.</summary>
         public static void Rotate(ref Vector2D vector, float angle, out Vector2D result)
         {

@@ -8,7 +8,7 @@ namespace Slots.Common.API.Model.Machine
         public bool active { get; set; }
         public double betValue { get; set; }
         public List<ProgressiveCheckpoint> checkpoints { get; set; }
-        public int coinsPrizePool { get; set; }
+        public double coinsPrizePool { get; set; }
         public int currentProgress { get; set; }
         public int id { get; set; }
         public bool isActive { get; set; }

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
             stateMachine.StopToBeginFreeSpin.SetLazyAnimation<SpinResponse>(response => CreateScatterAnimation(response));
             stateMachine.BeginFreeSpins.StateEnterAction = new LazyAction(GetBeginFreeSpinsEnterAction);
             stateMachine.FreeSpinToMakeRequest.SetLazyAnimation(() => CreateStartSpinAnimation(MachineEnvironment.GameConfig.FreeSpinConfig));
-            stateMachine.MakeRequestToStopFreeSpin.SetLazyAnimation<SpinResponse>(response => CreateSlotStopAction(response));
+            stateMachine.MakeRequestToStopFreeSpin.SetLazyAnimation<SpinResponse>(MakeRequestToStopFreeSpinsAnimation);
             stateMachine.StopToFreeSpin.SetLazyAnimation<SpinResponse>(response => CreateFreeSpinAnimation(response));
             stateMachine.StopToEndFreeSpin.SetLazyAnimation<SpinResponse>(response => CreateFreeSpinAnimation(response));
         }
@@ -52,6 +52,11 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
         {
             return CreateSlotStopAction(response, MachineEnvironment.GameConfig.FreeSpinConfig, MachineEnvironment.FreeSpinSoundModel);
+        }
+
+        protected virtual AbstractIntervalAction MakeRequestToStopFreeSpinsAnimation(SpinResponse current, SpinResponse previous)
+        {
+            return CreateSlotStopAction(current);
         }
 
         protected virtual AbstractIntervalAction CreateFreeSpinAnimation(SpinResponse response)
