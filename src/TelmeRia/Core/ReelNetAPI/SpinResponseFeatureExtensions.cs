@@ -28,6 +28,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string FeatureBetTriggerType = "FEATURE_BET_FEATURE";
         public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
+        public const string JackpotWinTriggerType = "JACKPOT_WIN";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -155,6 +156,15 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<int> GetCollectedWatermarksAmount(this SpinResponse response)
         {
             return response.GetFeatureValues<int>(CollectedWatermarksAmountTriggerType);
+        }
+
+        /// <summary>
+        /// The jackpots the spin won ("JACKPOT_WIN"), each with the multiplier it was won with; empty
+        /// when the spin won none.
+        /// </summary>
+        public static IList<JackpotWinItemMessage> GetJackpotWinFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<JackpotWinItemMessage>(JackpotWinTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
