@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
@@ -14,6 +15,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Entities;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using ReelsEngine.ReelsSceneObjects;
 using ReelsEngine.V2ToV3Migration;
 
 namespace TelmeRia.Slot.Slot.Slot148.RandomWild
