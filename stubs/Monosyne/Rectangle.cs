@@ -24,6 +24,10 @@ namespace Monosyne
         {
         }
 
+        public Rectangle(Point location, Size size) : this(location.X, location.Y, size.Width, size.Height)
+        {
+        }
+
         /// <summary>A rectangle of the size at the position, its coordinates cut to whole units.</summary>
         public Rectangle(Vector2D position, Size size) : this((int) position.X, (int) position.Y, size.Width, size.Height)
         {

@@ -36,6 +36,7 @@ namespace TelmeRia.Core.ReelNetAPI
         [Value("EPIC_WIN")] EpicWin = 7,
         [Value("RESPINS")] NewRespins = 8,
         [Value("NO_WIN")] NoWin = 9,
-        [Value("BONUS")] Bonus = 10
+        [Value("BONUS")] Bonus = 10,
+        [Value("FREE_SPINS")] FreeSpins = 11
     }
 }

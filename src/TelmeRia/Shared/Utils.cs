@@ -12,6 +12,7 @@ using Monosyne.Events;
 using Monosyne.Graphics.Effects;
 using Monosyne.Models;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Scene.V2;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -38,7 +39,7 @@ namespace TelmeRia.Shared
         /// The nodes named by the pattern with firstIndex, firstIndex + 1, and so on, up to the
         /// first number with no node.
         /// </summary>
-        public static IList<T> FindAllByPattern<T>(AbstractNode node, string pattern, int firstIndex = 0)
+        public static List<T> FindAllByPattern<T>(AbstractNode node, string pattern, int firstIndex = 0)
             where T : AbstractNode
         {
             return node.FindAllByPattern<T>(pattern, firstIndex);
@@ -47,6 +48,36 @@ namespace TelmeRia.Shared
         public static List<AbstractNode> FindAllByPattern(AbstractNode node, string pattern, int firstIndex = 0)
         {
             return node.FindAllByPattern(pattern, firstIndex);
+        }
+
+        /// <summary>
+        /// Count of the items, each taken at most once, in a random order.
+        /// </summary>
+        public static List<T> Shuffle<T>(IList<T> items, int count)
+        {
+            return items.Randomize().Take(count).ToList();
+        }
+
+        /// <summary>
+        /// The cells of a grid of reelCount by lineCount, numbered line by line from startIndex (the cell at reel r,
+        /// line l is startIndex + l * reelCount + r), grouped by diagonal from the top-left corner: group k holds
+        /// the cells whose reel and line add up to k, by reel.
+        /// </summary>
+        public static List<List<int>> GenerateMatrixDiagonalStrip(int reelCount, int lineCount, int startIndex)
+        {
+            var strip = new List<List<int>>();
+            for (var diagonal = 0; diagonal < reelCount + lineCount - 1; diagonal++)
+            {
+                var cells = new List<int>();
+                for (var reel = Math.Max(0, diagonal - lineCount + 1); reel <= Math.Min(diagonal, reelCount - 1); reel++)
+                {
+                    cells.Add(startIndex + (diagonal - reel) * reelCount + reel);
+                }
+
+                strip.Add(cells);
+            }
+
+            return strip;
         }
 
         public static void SetVisibility(this GameComponent component, bool visible)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -48,6 +49,17 @@ namespace Slots.Common.Utils
 
             _index = (_index - 1 + _items.Count) % _items.Count;
             return true;
+        }
+
+        /// <summary>
+        /// Every item once, in list order; the position is left as it is.
+        /// </summary>
+        public void ForEach(Action<T> action)
+        {
+            foreach (var item in _items)
+            {
+                action(item);
+            }
         }
 
         public void Reset()

@@ -19,12 +19,19 @@ namespace TelmeRia.Slot.MultiEngine
         public Rectangle Bounds { get; }
         public Size FieldSize { get; }
 
+        /// <summary>
+        /// The engine's icon positions in the field (keys) to its own positions (values), in the engine's order.
+        /// </summary>
+        public IReadOnlyDictionary<int, int> IndexesMapping { get; }
+
         public MultiEngineReelMapping(Rectangle engineBounds, Size fieldSize, WinLinesMapping winLinesMapping, IActivityEngineDetector activityEngineDetector)
         {
             Bounds = engineBounds;
             FieldSize = fieldSize;
             _winLinesMapping = winLinesMapping;
             _activityEngineDetector = activityEngineDetector;
+            IndexesMapping = Enumerable.Range(0, Bounds.Width * Bounds.Height).ToDictionary(
+                i => (Bounds.Y + i / Bounds.Width) * FieldSize.Width + Bounds.X + i % Bounds.Width);
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Wheel
     /// <summary>
     /// Spins a wheel through its states and stops it on the given sector.
     /// </summary>
-    public interface IWheelController
+    public interface IWheelController : IDisposable
     {
         event Action<IWheelSector> WheelStopped;
 

@@ -35,5 +35,24 @@ namespace Monosyne.Ext.Utils
         {
             return items[Next(0, items.Count)];
         }
+
+        /// <summary>A random index into the list.</summary>
+        public static int RandomIndex<T>(this IList<T> items)
+        {
+            return Next(0, items.Count);
+        }
+
+        /// <summary>The items once each, in a random order (a shuffled copy; the source is left as it is).</summary>
+        public static IEnumerable<T> Randomize<T>(this IEnumerable<T> items)
+        {
+            var list = new List<T>(items);
+            for (var i = list.Count - 1; i > 0; i--)
+            {
+                var j = Next(0, i + 1);
+                (list[i], list[j]) = (list[j], list[i]);
+            }
+
+            return list;
+        }
     }
 }

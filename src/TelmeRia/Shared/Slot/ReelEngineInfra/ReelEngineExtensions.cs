@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
@@ -111,6 +113,14 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             return CellPosition(reelEngine, reelIndex, lineIndex);
         }
 
+        /// <summary>
+        /// Where the reel stands on the reels: its top cell.
+        /// </summary>
+        public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, int reelIndex)
+        {
+            return CellPosition(reelEngine, reelIndex, 0);
+        }
+
         public static Vector2D GetIconPositionOnReels(this IReelEngine reelEngine, IconIndex icon)
         {
             return CellPosition(reelEngine, icon.Reel, icon.Line);
@@ -159,6 +169,14 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
                 return new SeriesAction(new FuncIntervalAction(() => reelEngine.StartAnimation(
                     reelEngine.GetForceStopedEntity(icon.Reel, icon.Line), animation, () => wait.Skip = true), true), wait);
             }));
+        }
+
+        /// <summary>
+        /// Plays the named animation on the stopped entity of the icon's cell; ends with the animation.
+        /// </summary>
+        public static Task StartAnimationAsync(this IReelEngine reelEngine, IconIndex icon, string animation)
+        {
+            return reelEngine.StartAnimationAsync(reelEngine.GetStopedEntity(icon.Reel, icon.Line), animation, CancellationToken.None);
         }
 
         /// <summary>

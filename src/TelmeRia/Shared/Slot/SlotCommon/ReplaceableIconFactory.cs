@@ -1,3 +1,5 @@
+using TelmeRia.Core.BaseGame;
+
 namespace TelmeRia.Shared.Slot.SlotCommon
 {
     /// <summary>
@@ -21,6 +23,14 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         public ReplaceableIcon Create(int position, int iconId)
         {
             return new ReplaceableIcon(position % _reelCount, position / _reelCount, iconId, _reelCount);
+        }
+
+        /// <summary>
+        /// The icon's cell, with another icon id.
+        /// </summary>
+        public ReplaceableIcon Create(IconIndex icon, int iconId)
+        {
+            return new ReplaceableIcon(icon.Reel, icon.Line, iconId, _reelCount);
         }
     }
 }
