@@ -26,6 +26,15 @@ namespace BrivaRix.Tests.TelmeRia
         }
 
         [Fact]
+        public void TheIndexesMappingTakesTheEnginesFieldPositionsToItsOwnInItsOrder()
+        {
+            var mapping = Mapping().IndexesMapping;
+
+            Assert.Equal(new[] { 5, 6, 9, 10 }, mapping.Keys);
+            Assert.Equal(new[] { 0, 1, 2, 3 }, mapping.Values);
+        }
+
+        [Fact]
         public void OnlyTheEnginesWinLinesAreKeptRenumberedWithTheirIconsInsideTheEngine()
         {
             var lines = new List<Line>
