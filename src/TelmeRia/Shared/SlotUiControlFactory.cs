@@ -1,8 +1,4 @@
-using System;
-using System.Reflection;
 using Monosyne;
-using Monosyne.Scene.V3;
-using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 
 namespace TelmeRia.Shared
@@ -15,18 +11,6 @@ namespace TelmeRia.Shared
     {
         public SlotUiControlFactory(Game game) : base(game)
         {
-        }
-
-        /// <summary>
-        /// Makes and initializes a control whose constructor takes more than its scene (the page factory of a
-        /// paged popup): the scene its resource attribute names is loaded and handed to <paramref name="create"/>.
-        /// </summary>
-        public T CreateAndInitialize<T>(Func<ContainerNode, T> create) where T : UiControl
-        {
-            var path = typeof(T).GetCustomAttribute<SceneResourceAttribute>().GetPath();
-            var control = create((ContainerNode) LoadScene(path, typeof(ContainerNode)));
-            control.Initialize();
-            return control;
         }
     }
 }

@@ -59,6 +59,18 @@ namespace Slots.Common.Screen
         }
 
         /// <summary>
+        /// Makes and initializes a control whose constructor takes more than its scene (the page factory of a
+        /// paged popup): the scene its resource attribute names is loaded and handed to <paramref name="create"/>.
+        /// </summary>
+        public T CreateAndInitialize<T>(Func<ContainerNode, T> create) where T : UiControl
+        {
+            var path = typeof(T).GetCustomAttribute<SceneResourceAttribute>().GetPath();
+            var control = create((ContainerNode) LoadScene(path, typeof(ContainerNode)));
+            control.Initialize();
+            return control;
+        }
+
+        /// <summary>
         /// The scene's root node; a node of an abstract type is loaded as a control node.
         /// </summary>
         protected virtual AbstractNode LoadScene(string path, Type rootType)

@@ -79,7 +79,7 @@ namespace ZALVETIA.Common.Factory
         public Task<AppForceUpdatePopup> AppForceUpdatePopup() => Made(CreateAndInitialize<AppForceUpdatePopup>());
 
         public Task<AppSoftUpdatePopup> AppSoftUpdatePopup() =>
-            Made(Initialized(new AppSoftUpdatePopup(LoadScene<AppSoftUpdatePopup>(), _soundManager)));
+            Made(CreateAndInitialize(n => new AppSoftUpdatePopup(n, _soundManager)));
 
         public Task<BeSocialPopup> BeSocialPopup() => Made(CreateAndInitialize<BeSocialPopup>());
 
@@ -107,14 +107,14 @@ namespace ZALVETIA.Common.Factory
 
         public Task<IEmailRecordInAppPopup> EmailRecordInAppPopupAsync(string backgroundImageUrl)
         {
-            var popup = Initialized(new EmailRecordInAppPopup(LoadScene<EmailRecordInAppPopup>(), _loadImageHelperFactory()));
+            var popup = CreateAndInitialize(n => new EmailRecordInAppPopup(n, _loadImageHelperFactory()));
             popup.PostInitialize(backgroundImageUrl);
             return Made<IEmailRecordInAppPopup>(popup);
         }
 
         public Task<ICouponCollectionPopup> CreateCouponCollectionPopup(long coinsAmount)
         {
-            var popup = Initialized(new CouponCollectionPopup(LoadScene<CouponCollectionPopup>(), _soundManager));
+            var popup = CreateAndInitialize(n => new CouponCollectionPopup(n, _soundManager));
             popup.PostInitialize(coinsAmount);
             return Made<ICouponCollectionPopup>(popup);
         }
@@ -143,15 +143,15 @@ namespace ZALVETIA.Common.Factory
         public Task<MachineDownloadingPopup> MachineDownloadingPopup() => Made(CreateAndInitialize<MachineDownloadingPopup>());
 
         public Task<MachineDownloadPopup> MachineDownloadPopup() =>
-            Made(Initialized(new MachineDownloadPopup(LoadScene<MachineDownloadPopup>(), _soundManager)));
+            Made(CreateAndInitialize(n => new MachineDownloadPopup(n, _soundManager)));
 
         public Task<MachineManagementInfoPopup> MachineManagementInfoPopup() => Made(CreateAndInitialize<MachineManagementInfoPopup>());
 
         public Task<MachineRemovePopup> MachineRemovePopup() =>
-            Made(Initialized(new MachineRemovePopup(LoadScene<MachineRemovePopup>(), _soundManager)));
+            Made(CreateAndInitialize(n => new MachineRemovePopup(n, _soundManager)));
 
         public Task<MaintenanceModePopup> MaintenanceModePopup(MaintenanceChecker maintenanceChecker) =>
-            Made(Initialized(new MaintenanceModePopup(LoadScene<MaintenanceModePopup>(), maintenanceChecker, _soundManager)));
+            Made(CreateAndInitialize(n => new MaintenanceModePopup(n, maintenanceChecker, _soundManager)));
 
         public Task<IGenericPopup> MergeLimitReachedPopup() =>
             Generic("MERGE LIMIT REACHED", new[] {"This account can't be merged any more."}, Ok);
@@ -164,7 +164,7 @@ namespace ZALVETIA.Common.Factory
         public Task<AwmScreen> AlwaysWinMachineScreen() => Made(CreateAndInitialize<AwmScreen>());
 
         public Task<NewMachineUnlockedPopup> NewGameUnlockedPopup() =>
-            Made(Initialized(new NewMachineUnlockedPopup(LoadScene<NewMachineUnlockedPopup>(), _soundManager, _gameIconRemoteController)));
+            Made(CreateAndInitialize(n => new NewMachineUnlockedPopup(n, _soundManager, _gameIconRemoteController)));
 
         public Task<ILevelUpPopup> LevelUpPopup() => Made<ILevelUpPopup>(CreateAndInitialize<LevelUpPopup>());
 
@@ -253,10 +253,10 @@ namespace ZALVETIA.Common.Factory
             (await Generic("RESTART", new[] {"Please restart the game."}, "RESTART")).WithoutCloseButton();
 
         public Task<UnauthorizedPopup> UnauthorizedPopup() =>
-            Made(Initialized(new UnauthorizedPopup(LoadScene<UnauthorizedPopup>(), _logSender)));
+            Made(CreateAndInitialize(n => new UnauthorizedPopup(n, _logSender)));
 
         public Task<IReconnectPopup> ReconnectPopup() =>
-            Made<IReconnectPopup>(Initialized(new ReconnectPopup(LoadScene<ReconnectPopup>(), _soundManager, _logSender)));
+            Made<IReconnectPopup>(CreateAndInitialize(n => new ReconnectPopup(n, _soundManager, _logSender)));
 
         public async Task<IGenericPopup> SomethingWentWrongPopup() =>
             (await Generic("SOMETHING WENT WRONG", new[] {"Please try again later."}, Ok)).WithSpecialSupport();
@@ -271,7 +271,7 @@ namespace ZALVETIA.Common.Factory
             Made<ITrsWelcomePopup>(CreateAndInitialize<TrsWelcomePopup>());
 
         public Task<TotalRewardPopup> TotalRewardPopup() =>
-            Made(Initialized(new TotalRewardPopup(LoadScene<TotalRewardPopup>(), _soundManager)));
+            Made(CreateAndInitialize(n => new TotalRewardPopup(n, _soundManager)));
 
         public Task<IGenericPopup> UpdateGooglePlayStorePopup() =>
             Generic("UPDATE GOOGLE PLAY STORE", new[] {"Please update the Google Play Store app."}, Update);
@@ -289,7 +289,7 @@ namespace ZALVETIA.Common.Factory
 
         public Task<WelcomePopup> WelcomePopup() => Made(CreateAndInitialize<WelcomePopup>());
 
-        public Task<WhyPopup> WhyPopup() => Made(Initialized(new WhyPopup(LoadScene<WhyPopup>(), _soundManager)));
+        public Task<WhyPopup> WhyPopup() => Made(CreateAndInitialize(n => new WhyPopup(n, _soundManager)));
 
         public Task<IGenericPopup> GetPurchaseRecoveredPopup(string text) => Generic("PURCHASE RECOVERED", new[] {text}, Ok);
 
@@ -314,7 +314,7 @@ namespace ZALVETIA.Common.Factory
         /// Its OK button opens customer support.
         /// </summary>
         public Task<IGenericPopup> CustomerSupportPopup() =>
-            Made<IGenericPopup>(Initialized(new CustomerSupportPopup(LoadScene<GenericPopup>(), _soundManager, _customerSupportManager, _logSender))
+            Made<IGenericPopup>(CreateAndInitialize(n => new CustomerSupportPopup(n, _soundManager, _customerSupportManager, _logSender))
                 .WithTitle("CUSTOMER SUPPORT").WithText("Need help? Contact our support team.").WithButtons("CONTACT US"));
 
         public Task<AgeGatePopup> GetAgeGatePopupAsync() => Made(CreateAndInitialize<AgeGatePopup>());
@@ -328,7 +328,7 @@ namespace ZALVETIA.Common.Factory
 
         private GenericPopup NewGenericPopup()
         {
-            return Initialized(new GenericPopup(LoadScene<GenericPopup>(), _soundManager, _logSender));
+            return CreateAndInitialize(n => new GenericPopup(n, _soundManager, _logSender));
         }
 
         private ITopPanel TopPanel(string path)
@@ -351,15 +351,6 @@ namespace ZALVETIA.Common.Factory
         private static Task<T> Made<T>(T view)
         {
             return Task.FromResult(view);
-        }
-
-        /// <summary>
-        /// The root node of the scene that the popup's SceneResource attribute names.
-        /// </summary>
-        private ContainerNode LoadScene<T>()
-        {
-            var path = typeof(T).GetCustomAttribute<SceneResourceAttribute>().GetPath();
-            return (ContainerNode) LoadScene(path, typeof(ContainerNode));
         }
     }
 }
