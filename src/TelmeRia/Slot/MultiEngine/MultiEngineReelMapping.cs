@@ -69,11 +69,7 @@ namespace TelmeRia.Slot.MultiEngine
         /// </summary>
         private List<int> ToEnginePositions(List<int> positions)
         {
-            return positions
-                .Select(p => new { Reel = p % FieldSize.Width - Bounds.X, Line = p / FieldSize.Width - Bounds.Y })
-                .Where(i => i.Reel >= 0 && i.Reel < Bounds.Width && i.Line >= 0 && i.Line < Bounds.Height)
-                .Select(i => i.Line * Bounds.Width + i.Reel)
-                .ToList();
+            return positions.Where(IndexesMapping.ContainsKey).Select(p => IndexesMapping[p]).ToList();
         }
 
         public bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous)

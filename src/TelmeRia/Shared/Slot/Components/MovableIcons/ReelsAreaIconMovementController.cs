@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.EntityTools;
 using Slots.Common.Utils.AnimatePropertyActions;
 using TelmeRia.Core;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 
 namespace TelmeRia.Shared.Slot.Components.MovableIcons
@@ -99,8 +100,7 @@ namespace TelmeRia.Shared.Slot.Components.MovableIcons
 
         protected Vector2D GetIconPosition(Point position)
         {
-            var symbolSize = _reelEngine.ReelConfig.SymbolSize;
-            return new Vector2D(symbolSize.X * position.X, symbolSize.Y * position.Y);
+            return _reelEngine.GetIconPositionOnReels(position);
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace TelmeRia.Shared.Slot.Components.MovableIcons
 
         protected virtual AbstractIntervalAction GetSetIconAction(Point position, int iconId)
         {
-            return new FuncIntervalAction(() => _reelEngine.GetStopedEntity(position.X, position.Y)?.Set(_reelEngine.EntityComponents.DrawableIndex, iconId), true);
+            return new FuncIntervalAction(() => _reelEngine.SetIconId(position.X, position.Y, iconId), true);
         }
     }
 }
