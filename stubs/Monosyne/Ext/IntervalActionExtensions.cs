@@ -13,8 +13,7 @@ namespace Monosyne.Ext
 
         public static T WithDurationInMilliseconds<T>(this T action, int durationInMilliseconds) where T : AbstractIntervalAction
         {
-            action.DurationInMilliseconds = durationInMilliseconds;
-            return action;
+            return action.WithDuration(durationInMilliseconds);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot221
             LastResponse.CurrentFreeSpins = result.FreeSpinsCount;
             LastResponse.TotalFreeSpins = result.FreeSpinsCount;
 
-            if (_conditionProvider.GetCondition<ICondition>("IsFreeSpins").IsSatisfied())
+            if (_conditionProvider.GetCondition<ICondition>(ConditionConstants.IsFreeSpins).IsSatisfied())
             {
                 _freeSpinsTotalWinController.CurrentTotalWin += result.WinAmount;
                 _footer.SetTotalWin(_freeSpinsTotalWinController.CurrentTotalWin);

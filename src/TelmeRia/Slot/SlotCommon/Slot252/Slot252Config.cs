@@ -28,8 +28,8 @@ namespace TelmeRia.Slot.SlotCommon.Slot252
             Regular = json.ReadObject("regular", () => new Slot252RegularConfig());
             Respins = json.ReadObject("respins", () => new Slot252RespinsConfig());
             Switcher = json.ReadObject("switcher", () => new Slot252SlotSwitcherConfig());
-            JackpotShiftDuration = JsonUtils.ReadInt(json, "jackpotShiftDuration", 250);
-            JackpotCountingDelta = JsonUtils.ReadInt(json, "jackpotCountingDelta", 100);
+            JackpotShiftDuration = JsonUtils.ReadInt(json, "jackpotShiftDuration", JackpotShiftDuration);
+            JackpotCountingDelta = JsonUtils.ReadInt(json, "jackpotCountingDelta", JackpotCountingDelta);
         }
     }
 }

@@ -1,5 +1,0 @@
-// The parts import TelmeRia.Slot.Slot.Slot236.Progression and use no type of it; this declares the
-// namespace so the import resolves.
-namespace TelmeRia.Slot.Slot.Slot236.Progression
-{
-}
