@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot80
             var currentAnimation = transition.TransitionAction;
 
             transition.SetLazyAnimation(
-                delegate
+                delegate(SpinResponse response)
                     {
                         // Only banana-peel free spins get the popup event, the video and the wilds
                         // ahead of the usual stop animation.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Shared.Slot.ScatterGame
