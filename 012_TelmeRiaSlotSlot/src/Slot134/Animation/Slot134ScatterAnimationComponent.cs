@@ -11,7 +11,6 @@ using Monosyne.Actions.Sequence;
 using Monosyne.Ext;
 using System.Linq;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
-using TelmeRia.Slot.Slot.Slot129.Anticipations.Config;
 
 namespace TelmeRia.Slot.Slot.Slot134.Animation
 {

@@ -104,7 +104,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Collectible
                 return;
             }
 
-            InitCollectibleItems(collectablePaytableItem.prizes);
+            InitCollectibleItems(collectablePaytableItem.prizes.Select(prize => (int)prize));
         }
 
         private void FreeSpinParamedEntering(SpinResponse current, SpinResponse previous)

@@ -7,6 +7,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Scatter
     using System.Threading.Tasks;
 
     using TelmeRia.Core.BaseGame;
+    using TelmeRia.Core.BaseGame.GameStateMachine;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot.EnvironmentComponents;
     using TelmeRia.Shared.Slot.Events;
