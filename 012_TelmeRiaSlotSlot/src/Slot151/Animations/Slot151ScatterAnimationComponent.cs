@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot151.Animations
             return new Slot151SlotStopActionWithManyScatters(
                 MachineEnvironment.ReelEngine,
                 response.ViewReels,
-                MultiEngineUtils.GetSpinConfig(_slotState, MachineEnvironment.GameConfig),
+                MultiEngineUtils.GetSpinConfig(MachineEnvironment.SlotState, MachineEnvironment.GameConfig),
                 MachineEnvironment.GameConfig.AnticipationConfig,
                 GetRegularSoundModel(),
                 MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
