@@ -56,7 +56,7 @@ namespace Monosyne.Scene.V3
         /// children are updated with this node's transform, then its world transform is worked out anew.</summary>
         public virtual void Update(GameTime time, TransformModel transformModel, AbstractModel[] customModels)
         {
-            foreach (var child in GetArray())
+            foreach (var child in ChildrenCopy())
             {
                 if (child.Active) child.Update(time, TransformModel, customModels);
             }
@@ -64,7 +64,7 @@ namespace Monosyne.Scene.V3
         }
 
         /// <summary>The children as an array, a copy that stays put while the tree changes.</summary>
-        public AbstractNode[] GetArray() => _children.ToArray();
+        internal AbstractNode[] ChildrenCopy() => _children.ToArray();
 
         /// <summary>The transform from this node's space to the world's, through every parent.</summary>
         public TransformModel CalculateTransformModel()

@@ -39,7 +39,7 @@ namespace Monosyne.Scene.V3
 
         public void RemoveAllChildren(ComponentRemoveMode mode = ComponentRemoveMode.ByReparent)
         {
-            foreach (var child in GetArray()) RemoveChild(child, mode);
+            foreach (var child in ChildrenCopy()) RemoveChild(child, mode);
         }
 
         /// <summary>Delivers an event to the node: its filters, then OnEvent.</summary>
