@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Jackpot
     using TelmeRia.Core;
     using TelmeRia.Core.ReelNetAPI;
     using SlotCommon;
-    using Factory;
+    using TelmeRia.PririTix;
     using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
     using Events.BonusEndEvents;
     using static TelmeRia.Shared.Slot.Events.SlotEvents;

@@ -8,7 +8,6 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
-using TelmeRia.Slot.Slot.Slot167.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot177;
 using TelmeRia.Slot.Slot.Slot177.Animations;
