@@ -35,9 +35,9 @@ namespace TelmeRia.Slot.Slot.Slot231
             _reels = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("reel_bg_0");
             var freeSpinSigns = new Dictionary<FreeSpinsFeature, AbstractNode>
             {
-                {FreeSpinsFeature.MultiWilds, _featuresPanel.FindById<AbstractNode>("fs_multi")},
-                {FreeSpinsFeature.TallWilds, _featuresPanel.FindById<AbstractNode>("fs_tall")},
-                {FreeSpinsFeature.RandomWilds, _featuresPanel.FindById<AbstractNode>("fs_random")}
+                {FreeSpinsFeature.Multiplier, _featuresPanel.FindById<AbstractNode>("fs_multi")},
+                {FreeSpinsFeature.WildReel, _featuresPanel.FindById<AbstractNode>("fs_tall")},
+                {FreeSpinsFeature.Wilds, _featuresPanel.FindById<AbstractNode>("fs_random")}
             };
             _freeSpinSigns = freeSpinSigns;
         }

@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot235
             // initialized before the environment exposes it.
             _gameStateMachine = new Slot197GameStateMachine<SpinResponse>(_framePulse, this);
             _gameStateMachine.Initialize();
-            _gameEnvironment.AbstractGameStateMachine = _gameStateMachine;
+            _gameEnvironment.AbstractGameStateMachine = (AbstractGameStateMachine)_gameStateMachine;
         }
     }
 }

@@ -53,15 +53,14 @@ namespace TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents
             // gives a false comparison and no animation.
             var show = _responseProvider.Previous?.RespinsCount > 0 ? _animator.PunchAnim(GetFreeSpinsId()) : new EmptyIntervalAction(0);
             var stopAction = new SequentialAnticipatedSlotStopActionWithLandingAnimation(
-                reelEngineIndex: 0,
-                reelEngine: _reelEngines[0],
-                viewReel: _responseHolder.SubViewReels[0],
+                engineIndex: 0,
+                engine: _reelEngines[0],
+                viewReels: _responseHolder.SubViewReels[0],
                 spinConfig: _gameConfigs[0].FreeSpinConfig,
                 anticipationConfig: _gameConfigs[0].AnticipationConfig,
-                soundModel: GetRegularSoundModel(),
+                sounds: GetRegularSoundModel(),
                 anticipatorActivator: MachineEnvironment.AnticipatorActivator[0],
-                landingAnimators: _landingAnimators,
-                ignoreForceStop: true);
+                landingAnimators: _landingAnimators);
             // Order matters here: meter first, then the feature overlay, then the reels stop, so
             // overlays are on screen as the reels land.
             return new SeriesAction(show, GetFeatureAction(), stopAction);

@@ -187,7 +187,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 				MachineEnvironment.LineModel,
 				MachineEnvironment.LineRenderObject,
 				GetRegularSpinConfig(),
-				nameof(AnimationLinesDataItem.repeated),
+				DefaultSlotStates.Repeated,
 				_wildsIconsIndexes,
 				_bonusIconsIndexes,
 				_scatterIconsIndexes,
@@ -540,11 +540,11 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 				// The target reel is set before the flight and cleared after, so only that
 				// flight's fire event shows its indicator.
 				actions.Add(new FuncIntervalAction(() => _actualReel = reel, 
-					isTimeScalingEnable:true));
+					useEndOfFrame:true));
 				parallelActions.Add(_controller.GetDragonFlyAction(symbol));
 				actions.Add(new ParallelInterval(parallelActions));
 				actions.Add(new FuncIntervalAction(() => _actualReel = -1,
-					isTimeScalingEnable:true));
+					useEndOfFrame:true));
 				_isNeedToHide[reel] = true;
 
 				// Flips the direction so successive flights alternate left and right, starting

@@ -48,6 +48,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.StateMachine;
 using TelmeRia.Slot.Slot.Slot100;
 using TelmeRia.Slot.Slot.Slot140;
