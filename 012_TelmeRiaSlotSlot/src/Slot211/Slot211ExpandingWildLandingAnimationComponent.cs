@@ -253,7 +253,7 @@ namespace TelmeRia.Slot.Slot.Slot211
                 var spreadIconsDelay = iconIds.Max(x => _reelEngine.IconModel.Icon(x).GetActions()[string.Empty].DurationInMilliseconds);
 
                 var animationAction = new ParallelInterval(
-                    new[]
+                    new AbstractIntervalAction[]
                     {
                         new ParallelInterval(arrowAnimations),
                         new SequenceInterval(
