@@ -26,7 +26,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
-using TelmeRia.Shared.Slot.SlotCommon.Config;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;

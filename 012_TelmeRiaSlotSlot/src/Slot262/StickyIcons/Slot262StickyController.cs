@@ -15,7 +15,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
-using TelmeRia.Shared.Slot.States;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;

@@ -1,5 +1,0 @@
-// The parts import ReelsEngine.Monitors in 1 file and use no type of it; this declares the
-// namespace so the import resolves.
-namespace ReelsEngine.Monitors
-{
-}
