@@ -9,7 +9,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.Repeaters;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;

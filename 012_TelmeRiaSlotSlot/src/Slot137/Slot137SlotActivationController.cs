@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot137
     /// Switches a group of slot objects and their reel engines between the active and inactive
     /// animation states.
     /// </summary>
-    public class Slot137SlotActivationController : SlotActivationController
+    public class Slot137SlotActivationController : SlotActivationController, IActionSlotActivationController
     {
         public Slot137SlotActivationController(int mode, IReadOnlyList<ControlNode> slotObjects, IReadOnlyList<ReelEngine> reelEngines, string activeState, string inactiveState) : base(mode, slotObjects, reelEngines, activeState, inactiveState)
         {

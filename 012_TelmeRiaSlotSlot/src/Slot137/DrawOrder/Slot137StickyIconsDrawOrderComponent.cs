@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot137.DrawOrder
             : base(upperDrawOrderIcons, stickyIndexes)
         {
         }
-        public override int Compare(ReelsEngine.ReelsSceneObjects.IconsInfo a, ReelsEngine.ReelsSceneObjects.IconsInfo b)
+        public override int Compare(IconsInfo a, IconsInfo b)
         {
             bool aIsDollarSign = a.Id == DollarSignIcon;
             bool bIsDollarSign = b.Id == DollarSignIcon;

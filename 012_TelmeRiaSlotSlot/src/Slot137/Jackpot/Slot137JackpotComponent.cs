@@ -14,7 +14,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.SoundEvents;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
-using TelmeRia.Slots.Base;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ReelsEngine.ReelsSceneObjects;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.MultiEngine
@@ -19,7 +20,15 @@ namespace TelmeRia.Slot.MultiEngine
 
         protected override void CreateStaticIconsComparer()
         {
-            SetComparer(MultiEnvironment.MultiIconRenderObjects, new StickyIconsComparer(_upperStaticIcons, _stickyIndexes));
+            SetComparer(MultiEnvironment.MultiIconRenderObjects, CreateStickyIconsComparer(_upperStaticIcons, _stickyIndexes));
+        }
+
+        /// <summary>
+        /// The comparer that puts the sticky icons on top; a machine gives its own to change the order.
+        /// </summary>
+        protected virtual IComparer<IconsInfo> CreateStickyIconsComparer(IList<int> upperDrawOrderIcons, IList<int> stickyIndexes)
+        {
+            return new StickyIconsComparer(upperDrawOrderIcons, stickyIndexes);
         }
     }
 }
