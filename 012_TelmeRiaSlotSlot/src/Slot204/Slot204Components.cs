@@ -230,7 +230,7 @@ namespace TelmeRia.Slot.Slot.Slot204
 				return;
 
 			var allRespinIcons = current.FindIcons(respinIcon.DrawableIndex)
-				.Where(i => Rectangle.Contains(ref reelBounds, i.Reel, i.Line))
+				.Where(i => reelBounds.Contains(i.Reel, i.Line))
 				.ToList();
 			// Only a bounds area filled entirely with the same icon counts; e.g. bounds of 3 reels
 			// by 2 lines must yield exactly 6 matches, otherwise the response is left untouched.

@@ -122,7 +122,7 @@ namespace TelmeRia.Slot.Slot.Slot204.Icon.Sticky
         private string GetIconValue(int iconId)
         {
             return
-                (_payTable.GetIconPrice(iconId) * _betManager.FeatureValue).ToShortenedString();
+                (DenominationHelper.GetIconPrice(_payTable, iconId) * _betManager.FeatureValue).ToShortenedString();
         }
 
         protected virtual int GetIconState(int iconId)

@@ -42,12 +42,12 @@ namespace TelmeRia.Slot.Slot.Slot204.Icon.Sticky.Control
         {
             // The state name is the Show id plus the given state number, e.g. state 3 posts
             // "<Show>_3"; each state needs a matching entry in the node's state machine.
-            SetState($"{StateMachineStateId.Show}_{iconId}");
+            SetState($"{DefaultSlotStates.Show}_{iconId}");
         }
 
         public void Hide()
         {
-            SetState(StateMachineStateId.Default);
+            SetState(DefaultSlotStates.Default);
         }
         protected void SetState(string stateId)
         {
@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot204.Icon.Sticky.Control
         {
             // Returns an action that completes when the win state finishes, so the caller can wait
             // on the animation.
-            return SetStateAndWait($"{StateMachineStateId.Win}_{iconId}");
+            return SetStateAndWait($"{DefaultSlotStates.Win}_{iconId}");
         }
     }
 }
