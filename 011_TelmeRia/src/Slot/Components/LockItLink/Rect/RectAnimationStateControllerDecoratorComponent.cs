@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Actions.Sounds;
-using TelmeRia.Slot.Actions.ViewUpdates;
 using TelmeRia.Slot.Components.CommonInterfaces;
 using TelmeRia.Slot.Components.LockItLink.Config;
 using TelmeRia.Slot.Components.ReelsEffects;
