@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Autofac;
 using Autofac.Core;
+using Autofac.Features.ResolveAnything;
 using TelmeRia.Shared.PririTix.Components.Bootstrapper;
 using TelmeRia.Slot.Components;
 
@@ -10,7 +11,9 @@ namespace TelmeRia.PririTix.Components
     /// <summary>
     /// The ordered list of components a slot is built from, kept by the game's builders, and the
     /// lifetime scope of the slot the components are resolved from. Lookups match the first
-    /// unnamed registration of a type and throw when there is none.
+    /// unnamed registration of a type; a component type the builders list and no module registers
+    /// is made in the machine's scope as it is (the builders add many such), anything else not
+    /// registered throws.
     /// </summary>
     public class SlotBootstrapper : IDisposable
     {
@@ -38,7 +41,11 @@ namespace TelmeRia.PririTix.Components
         /// </summary>
         public void LoadModule(IModule module)
         {
-            _machineScope = _scope.BeginLifetimeScope(builder => builder.RegisterModule(module));
+            _machineScope = _scope.BeginLifetimeScope(builder =>
+            {
+                builder.RegisterModule(module);
+                builder.RegisterSource(new AnyConcreteTypeNotAlreadyRegisteredSource(t => typeof(ISlotComponent).IsAssignableFrom(t)));
+            });
             _scope = _machineScope;
         }
 

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.SlotCommon
         protected readonly ResponseConverter _respConverter;
         protected readonly GameInfo _gameInfo;
         protected readonly IGameSession _gameSession;
-        protected readonly ResponseWrapper ResponseWrapper;
+        public readonly ResponseWrapper ResponseWrapper;
         protected SpinFacade _spinFacade;
         protected MachineEnvironment _gameEnviroment;
 
@@ -56,6 +56,14 @@ namespace TelmeRia.Slot.SlotCommon
             _gameInfo = slotGameParams.GameInfo;
             _gameSession = slotGameParams.GameSession;
             ResponseWrapper = GetResponseWrapper(slotGameParams.IsAutoSpinEnabled);
+        }
+
+        /// <summary>
+        /// The facade the game's spins go through, for the machine's environment.
+        /// </summary>
+        public SpinFacade GetSpinFacade()
+        {
+            return SpinFacade;
         }
 
         public void SetGameEnvironment(MachineEnvironment environment)

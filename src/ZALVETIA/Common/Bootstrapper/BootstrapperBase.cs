@@ -10,6 +10,7 @@ using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Loading;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Config;
+using Slots.Common.Controllers;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
 using TelmeRia.Shared;
@@ -72,7 +73,7 @@ namespace ZALVETIA.Common.Bootstrapper
 
         private void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
         {
-            builder.RegisterInstance(game).As<Game>().As<SlotsGame>().AsSelf().ExternallyOwned();
+            builder.RegisterInstance(game).As<Game>().As<SlotsGame>().As<IFramePulse>().AsSelf().ExternallyOwned();
             builder.RegisterInstance(this).As<BootstrapperBase>().ExternallyOwned();
             builder.RegisterInstance(game.ApplicationExit).As<IApplicationExit>().ExternallyOwned();
             builder.RegisterInstance(DynamicConfig).AsSelf().ExternallyOwned();
@@ -96,6 +97,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterModule(new StagesModule());
             builder.Register(c => game.ScreenManager).ExternallyOwned();
             builder.RegisterType<SlotUiControlFactory>().SingleInstance();
+            // Per scope, so that a machine's controllers come from the machine's scope.
+            builder.RegisterType<ControllerFactory>().As<IControllerFactory>().InstancePerLifetimeScope();
         }
 
         /// <summary>
