@@ -12,6 +12,8 @@ using TelmeRia.PririTix.Components;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
@@ -23,32 +25,41 @@ namespace BrivaRix.Tests.Host
     [Collection(nameof(AppContainerTests))]
     public class ReelsGameFactoryTests
     {
+        private const string EngineConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]}}";
+
         /// <summary>
-        /// SlotsBaseModule's registrations the machine needs, until the module itself is in the app's container.
+        /// SlotsBaseModule's registrations the machines need, and the machine's builder, until the modules
+        /// themselves are in the app's container.
         /// </summary>
-        private static void RegisterSlotsBase(ContainerBuilder builder)
+        private static Action<ContainerBuilder> SlotsBase<TBuilder>() => builder =>
         {
             builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
+            builder.RegisterType<MultiEngineSlotGame>().ExternallyOwned();
             builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
             builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
+            builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
             builder.RegisterType<MachineOpenPopupManager>().As<IMachineOpenPopupManager>().InstancePerLifetimeScope();
-            builder.RegisterType<Slot22Builder>().ExternallyOwned();
+            builder.RegisterType<TBuilder>().ExternallyOwned();
             builder.RegisterInstance(new TestGameSession()).As<IGameSession>();
-        }
+        };
 
-        [Fact]
-        public void AWholeMachineIsMadeFromItsBuilderInTheAppsContainerWithItsScenesAndIsTheCurrentSlotUntilDisposed()
+        /// <summary>
+        /// The app launched in this process with its home a folder of its own, and the machine's game config in its
+        /// common package.
+        /// </summary>
+        private static void InTheApp(int machineId, string gameConfig, Action<IContainer> test)
         {
             var home = Directory.CreateTempSubdirectory().FullName;
             var oldHome = Environment.GetEnvironmentVariable("HOME");
             var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             var oldContext = SynchronizationContext.Current;
+            var package = $"game{machineId}_common";
             using var server = new LoopbackGameServer { Log = _ => { } };
             server.Start();
-            Directory.CreateDirectory("game22_common/slot");
-            File.WriteAllText("game22_common/slot/gameConfig.json", "{\"anticipationConfig\":{\"anticipationIcons\":[1]}}");
+            Directory.CreateDirectory(Path.Combine(package, "slot"));
+            File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), gameConfig);
             try
             {
                 Environment.SetEnvironmentVariable("HOME", home);
@@ -59,7 +70,23 @@ namespace BrivaRix.Tests.Host
                 var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
                     .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
                 device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
-                using var scope = bootstrapper.Container.BeginLifetimeScope(RegisterSlotsBase);
+                test(bootstrapper.Container);
+            }
+            finally
+            {
+                Directory.Delete(package, true);
+                Environment.SetEnvironmentVariable("HOME", oldHome);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                SynchronizationContext.SetSynchronizationContext(oldContext);
+            }
+        }
+
+        [Fact]
+        public void AWholeMachineIsMadeFromItsBuilderInTheAppsContainerWithItsScenesAndIsTheCurrentSlotUntilDisposed()
+        {
+            InTheApp(22, EngineConfig, container =>
+            {
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
                 var slotId = scope.Resolve<ICurrentSlotIdStorage>();
 
                 using (var factory = scope.Resolve<ReelsGameFactory>())
@@ -71,14 +98,19 @@ namespace BrivaRix.Tests.Host
                     Assert.Equal(22, slotId.CurrentSlotId);
                 }
                 Assert.False(slotId.IsInSlot);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void AMachineWithSeveralReelEnginesIsMadeAsAMultiEngineGameOnItsEnginesConfigs()
+        {
+            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", container =>
             {
-                Directory.Delete("game22_common", true);
-                Environment.SetEnvironmentVariable("HOME", oldHome);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
-                SynchronizationContext.SetSynchronizationContext(oldContext);
-            }
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot125Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+
+                Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(125), false, new SlotFeatures()));
+            });
         }
     }
 }
