@@ -69,12 +69,12 @@ namespace TelmeRia.Shared.Slot.ScatterGame
 
         private void OnExecuteEnded(object sender, ExecuteArgs e)
         {
-            var ended = _current;
-            var next = _queue.Proceed();
-            if (ended.Item2)
+            if (_current.Item2)
             {
                 OnMessageEnded?.Invoke(this, EventArgs.Empty);
             }
+            // Taken after the event, so a messager destroyed by its handler plays nothing more.
+            var next = _queue.Proceed();
             if (next != null)
             {
                 Execute(next);
