@@ -4,7 +4,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
-using TelmeRia.Shared.Slot.SubstituteIcons;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
 using Monosyne.Actions;
