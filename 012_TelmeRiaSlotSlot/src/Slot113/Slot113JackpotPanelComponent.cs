@@ -41,8 +41,8 @@ namespace TelmeRia.Slot.Slot.Slot113
 		public override void OnGameSceneLoaded(GameComponent scene)
 		{
 			base.OnGameSceneLoaded(scene);
-			this._jackpotHolder = scene.FindById<AbstractNode>("jackpot", null);
-			this._jackpotDarkness = scene.FindById<ControlNode>("jackpot_darkness", null);
+			this._jackpotHolder = scene.FindById<AbstractNode>("jackpot");
+			this._jackpotDarkness = scene.FindById<ControlNode>("jackpot_darkness");
 			this._jackpotPanelItems.ForEach(delegate(JackpotPanelItem x)
 			{
 				x.WinAnimations = new List<GameComponent>();
@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 				// Slot i is bound to node any_jackpot_(4 − i), so the panel order is the reverse
 				// of the scene order. This must match the id order used in ParseProgressiveStates.
 				string nodeName = "any_jackpot_" + (5 - i - 1);
-				this._jackpotPanelItems[i].TextComponent = this._jackpotHolder.FindById<AbstractNode>(nodeName, null).FindById<BitmapTextNode>("digital_txt", null);
+				this._jackpotPanelItems[i].TextComponent = this._jackpotHolder.FindById<AbstractNode>(nodeName).FindById<BitmapTextNode>("digital_txt");
 				this.AddWinAnimation(this._jackpotHolder, this._jackpotPanelItems[i].WinAnimations, nodeName + "_win");
 				this.AddWinAnimation(this._jackpotHolder, this._jackpotPanelItems[i].WinAnimations, nodeName + "_win_darkness");
 			}
@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 		/// </summary>
 		private void AddWinAnimation(AbstractNode holder, List<GameComponent> animations, string name)
 		{
-			AbstractNode animation = holder.FindById<AbstractNode>(name, null);
+			AbstractNode animation = holder.FindById<AbstractNode>(name);
 			bool isFound = animation != null;
 			if (isFound)
 			{
@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 			int reelCount = base.MachineEnvironment.SlotParams.ReelCount;
 			for (int i = 0; i < reelCount; i++)
 			{
-				this._anticipationSounds[i] = base.MachineEnvironment.SoundsScene.FindById<AbstractNode>(string.Format("anticipationSound_{0}_{1}", 13, i), null).GetSound();
+				this._anticipationSounds[i] = base.MachineEnvironment.SoundsScene.FindById<AbstractNode>(string.Format("anticipationSound_{0}_{1}", 13, i)).GetSound();
 			}
 			base.MachineEnvironment.EventAggregator.AddListener(this, default(bool?));
 		}

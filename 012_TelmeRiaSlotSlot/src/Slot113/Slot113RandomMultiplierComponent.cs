@@ -79,7 +79,7 @@ namespace TelmeRia.Slot.Slot.Slot113 {
 		private void FixFlyObjectPosition() {
 			// An all-zero stored position means the fly object has not been moved yet; afterwards
 			// only its position is reset to the saved world point.
-			if (!Vector2D.Equals(ref _flyObjectInitialPosition, ref Vector2D.Zero)) {
+			if (_flyObjectInitialPosition != Vector2D.Zero) {
 				_multiplierFlyObject.TransformModel.Position = _flyObjectInitialPosition;
 				return;
 			}

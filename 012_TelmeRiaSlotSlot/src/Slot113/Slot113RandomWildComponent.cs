@@ -1,4 +1,5 @@
 using TelmeRia.Core;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon;
@@ -31,6 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot113 {
 		/// Rubies are created ahead of time; more are added when a spin has more wilds than that.
 		/// </summary>
 		private const int PreCreatedRubiesCount = 4;
+		private const int WildId = Slot113Helper.RandomWildStickyIconId;
 
 		private readonly List<ControlNode> _rubyObjects = new List<ControlNode>();
 		private ControlNode _pantherObject;

@@ -12,7 +12,6 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.Slot.Slot113;
-using TelmeRia.Slot.Slot.Slot113.IconsAnimationActionBuilder;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
 
