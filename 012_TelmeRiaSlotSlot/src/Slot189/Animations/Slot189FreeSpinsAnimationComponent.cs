@@ -126,7 +126,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Animations
         {
             // Landing animators must receive the response before the stop actions are built,
             // because those actions use them.
-            GameStateMachine.Stop.ProcessResponse(_landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
             Func<int, AbstractIntervalAction> action = (i) => new SequentialAnticipatedSlotStopActionWithLandingAnimation(i, _reelEngines[i], _responseHolder.SubViewReels[i],
                     _gameConfigs[i].FreeSpinConfig,
                     _gameConfigs[i].AnticipationConfig, soundModel,

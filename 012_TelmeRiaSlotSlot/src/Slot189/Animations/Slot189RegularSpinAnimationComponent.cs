@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Animations
         {
             // Landing animators must receive the response before the per-engine stop actions that
             // use them are created.
-            GameStateMachine.Stop.ProcessResponse(_landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
             Func<int, AbstractIntervalAction> action = (i) =>
             {
                 var spinConfig = MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]);
