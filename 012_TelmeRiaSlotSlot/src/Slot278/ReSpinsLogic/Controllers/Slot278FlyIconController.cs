@@ -26,7 +26,7 @@ using UI;
 		private readonly SlotUiControlFactory _factory;
 		private readonly Slot278RespinPanelUpdater _panel;
 
-		private ControlNode Holder => _footer?.SlotFooter?.WinHolder;
+		private ContainerNode Holder => _footer?.SlotFooter?.WinHolder;
 		private Slot278FlyUiControl _fly;
 
 		public Slot278FlyIconController(ISpinStopFooter footer, SlotUiControlFactory factory, IFramePulse pulse, Slot278RespinPanelUpdater panel)

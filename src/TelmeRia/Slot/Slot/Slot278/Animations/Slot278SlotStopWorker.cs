@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Animations
         private readonly IFramePulse _framePulse;
         private readonly IReelEngine _reelEngine;
         private readonly IReelSoundModel _soundModel;
-        private readonly IGameConfig _gameConfig;
+        protected readonly IGameConfig GameConfig;
         private readonly IAnticipationConfig _anticipationConfig;
         private readonly IResponseProvider<SpinResponse> _responseProvider;
         private readonly IAnticipationProvider _anticipationProvider;
@@ -34,11 +34,16 @@ namespace TelmeRia.Slot.Slot.Slot278.Animations
             _framePulse = framePulse;
             _reelEngine = reelEngine;
             _soundModel = soundModel;
-            _gameConfig = gameConfig;
+            GameConfig = gameConfig;
             _anticipationConfig = anticipationConfig;
             _responseProvider = responseProvider;
             _anticipationProvider = anticipationProvider;
         }
+
+        /// <summary>
+        /// The spin whose reel stop delay the reels keep.
+        /// </summary>
+        protected virtual ISpinConfig SpinConfig => GameConfig.RegularSpinConfig;
 
         public Task DoWorkAsync(CancellationToken token)
         {
@@ -49,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Animations
                     rb
                         .AddStartAnticipation(_anticipationProvider, token)
                         .AddDelayIf(_anticipationConfig.Duration, () => _anticipationProvider.HasAnticipation(index))
-                        .AddDelay(_gameConfig.RegularSpinConfig.SpinStopDelay * index)
+                        .AddDelay(SpinConfig.SpinStopDelay * index)
                         .AddReelStop(_responseProvider.Current.ViewReels[index])
                         .AddStopAllAnticipations();
                 }, BuildType.Sequential)
