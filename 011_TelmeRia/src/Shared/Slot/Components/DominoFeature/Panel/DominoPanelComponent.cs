@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.DominoFeature.Timer;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.BaseGame;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using Slots.Common;
