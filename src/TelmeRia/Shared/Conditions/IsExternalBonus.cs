@@ -1,0 +1,16 @@
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Shared.Conditions
+{
+    /// <summary>
+    /// Condition: the spin opens an external bonus game, its response carrying the
+    /// "EXTERNAL_BONUS_GAME" feature that names the game.
+    /// </summary>
+    public class IsExternalBonus<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public const string TriggerType = "EXTERNAL_BONUS_GAME";
+
+        public bool IsSatisfied(TResponse current, TResponse previous) => current.IsFeatureExists(TriggerType);
+    }
+}
