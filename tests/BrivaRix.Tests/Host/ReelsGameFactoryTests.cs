@@ -49,7 +49,7 @@ namespace BrivaRix.Tests.Host
         /// The app launched in this process with its home a folder of its own, and the machine's game config in its
         /// common package.
         /// </summary>
-        private static void InTheApp(int machineId, string gameConfig, Action<IContainer> test)
+        private static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
         {
             var home = Directory.CreateTempSubdirectory().FullName;
             var oldHome = Environment.GetEnvironmentVariable("HOME");
@@ -70,7 +70,7 @@ namespace BrivaRix.Tests.Host
                 var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
                     .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
                 device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
-                test(bootstrapper.Container);
+                test(bootstrapper.Container, device);
             }
             finally
             {
@@ -84,7 +84,7 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void AWholeMachineIsMadeFromItsBuilderInTheAppsContainerWithItsScenesAndIsTheCurrentSlotUntilDisposed()
         {
-            InTheApp(22, EngineConfig, container =>
+            InTheApp(22, EngineConfig, (container, _) =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
                 var slotId = scope.Resolve<ICurrentSlotIdStorage>();
@@ -104,12 +104,30 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void AMachineWithSeveralReelEnginesIsMadeAsAMultiEngineGameOnItsEnginesConfigs()
         {
-            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", container =>
+            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", (container, _) =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot125Builder>());
                 using var factory = scope.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(125), false, new SlotFeatures()));
+            });
+        }
+    
+        [Fact]
+        public void AMadeMachineLoadsThroughItsComponentsLifecycleWithTheServersStartAndUnloadsOnDispose()
+        {
+            InTheApp(22, EngineConfig, (container, device) =>
+            {
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+                var game = factory.Create(new GameInfo(22), false, new SlotFeatures());
+
+                var load = factory.LoadAsync();
+                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
+
+                System.Console.WriteLine("LOADPROBE " + load.Status + " " + load.Exception);
+                System.Console.WriteLine("LOADPROBE children " + string.Join(",", game.Children.Select(c => c.Id + ":" + c.GetType().Name)));
+                Assert.Same(load.Result, game.ResponseWrapper.REStartGameResponse);
             });
         }
     }

@@ -7,6 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using Monosyne.Components;
 using Monosyne.Ext;
@@ -22,7 +23,8 @@ namespace TelmeRia.Slot.SlotCommon
     /// <summary>
     /// The scene of a slot game: it asks the server for the machine's state and sends its spins
     /// through the spin facade, with the bet of the bet manager and the cheat area's last cheat.
-    /// The environment and the components are handed to it once they are made.
+    /// The environment and the components are handed to it once they are made; it loads them through their
+    /// lifecycle and, unloaded, takes them back through the matching teardown.
     /// </summary>
     public class GraphicsSlotGame : ContainerNode
     {
@@ -34,6 +36,8 @@ namespace TelmeRia.Slot.SlotCommon
         public readonly ResponseWrapper ResponseWrapper;
         protected SpinFacade _spinFacade;
         protected MachineEnvironment _gameEnviroment;
+        private List<ISlotComponent> _components;
+        private LoadContext _loadContext;
 
         public SlotStateListener SlotStateListener { get; private set; }
 
@@ -76,7 +80,48 @@ namespace TelmeRia.Slot.SlotCommon
         /// </summary>
         public void SetComponents(IEnumerable<ISlotComponent> components)
         {
+            _components = components.ToList();
             SlotStateListener = components.OfType<SlotStateListener>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Runs the components through their lifecycle (ISlotComponent), each step over all of them in their order:
+        /// the slot scene and the load while the machine's state is asked for; with the start response kept, the
+        /// environment components' parts, the state machines (the game state machine is made in its component's
+        /// Load), the bet manager built from the response, initialize and subscribe; then the slot starts.
+        /// </summary>
+        public async Task<StartGameResponse> LoadAsync(LoadContext context, Func<StartGameResponse, GameFeatureManager> buildFeatureManager)
+        {
+            _loadContext = context;
+            var endLoad = new TaskCompletionSource<bool>();
+            var startGame = DoStartGameRequestAsync(endLoad.Task, CancellationTokenSource.Token);
+            _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
+            _components.ForEach(c => c.Load(context));
+            endLoad.SetResult(true);
+            var response = await startGame;
+
+            var environmentComponents = _components.OfType<EnvironmentComponent>().ToList();
+            environmentComponents.ForEach(c => c.ProcessEnvironment());
+            _components.ForEach(c => c.InitializeStateMachine());
+            _gameEnviroment.BetManager = buildFeatureManager(response);
+            _components.ForEach(c => c.Initialize());
+            _components.ForEach(c => c.Subscribe());
+            environmentComponents.ForEach(c => c.OnSlotStarted());
+            return response;
+        }
+
+        /// <summary>
+        /// The teardown of a load, in the reverse order of its steps: unsubscribe, deinitialize, unload with the
+        /// load's context.
+        /// </summary>
+        public void Unload()
+        {
+            if (_loadContext == null)
+                return;
+            _components.ForEach(c => c.Unsubscribe());
+            _components.ForEach(c => c.Deinitialize());
+            _components.ForEach(c => c.Unload(_loadContext));
+            _loadContext = null;
         }
 
         public GameComponent GetFreeSpinsBackground()

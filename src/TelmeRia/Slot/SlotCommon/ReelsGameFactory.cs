@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Autofac;
 using ContentSystem;
 using Monosyne;
@@ -37,7 +38,8 @@ namespace TelmeRia.Slot.SlotCommon
     /// machine's config, loads the slot and sounds scenes from the machine's package into the game, and hands the
     /// environment to the game and to every component, and the components to the game. Responses are converted by the
     /// machine's provider factory and the builder's provider registrar's providers. Whoever resolves the
-    /// factory owns the machine it made: disposing the factory cancels and ends it.
+    /// factory owns the machine it made: LoadAsync loads it, with the bet manager the builder makes from the start
+    /// response, and disposing the factory cancels it, unloads it and ends it.
     /// </summary>
     public class ReelsGameFactory : IDisposable
     {
@@ -49,6 +51,8 @@ namespace TelmeRia.Slot.SlotCommon
         private PackageResourceFactory _resourceFactory;
         private CancellationTokenSource _cancellationTokenSource;
         private FramePulseDispatcher _dispatcher;
+        private GraphicsSlotGame _slotGame;
+        private LoadContext _context;
 
         public ReelsGameFactory(ILifetimeScope scope)
         {
@@ -83,7 +87,7 @@ namespace TelmeRia.Slot.SlotCommon
                 ? new IGameConfig[] { _slotScope.Resolve<ISlotConfigManager>().GetConfig(game, subGameId) }
                 : _slotScope.Resolve<IMultiEngineConfigManager>().GetMultiConfigs(game, subGameId).ToArray<IGameConfig>();
             var reelsGame = new NewReelsGame(gameConfigs[0]);
-            var context = CreateLoadContext(gameParams, slotGame, reelsGame, slotParams, pluginFeatures);
+            var context = _context = CreateLoadContext(gameParams, slotGame, reelsGame, slotParams, pluginFeatures);
 
             var eventAggregator = _slotScope.Resolve<IEventAggregator>();
             var contentProvider = _slotScope.Resolve<IContentProvider>();
@@ -104,7 +108,15 @@ namespace TelmeRia.Slot.SlotCommon
                 component.SetGameEnvironment(environment);
             slotGame.SetGameEnvironment(environment);
             slotGame.SetComponents(components);
-            return slotGame;
+            return _slotGame = slotGame;
+        }
+
+        /// <summary>
+        /// Loads the machine made last through its components' lifecycle.
+        /// </summary>
+        public Task<StartGameResponse> LoadAsync()
+        {
+            return _slotGame.LoadAsync(_context, _builder.BuildFeatureManager);
         }
 
         /// <summary>
@@ -152,6 +164,7 @@ namespace TelmeRia.Slot.SlotCommon
         public void Dispose()
         {
             _cancellationTokenSource?.Cancel();
+            _slotGame?.Unload();
             _builder?.Dispose();
             _resourceFactory?.Dispose();
             _dispatcher?.Dispose();
