@@ -96,9 +96,11 @@ namespace TelmeRia.Slot.SlotCommon
             var endLoad = new TaskCompletionSource<bool>();
             var startGame = DoStartGameRequestAsync(endLoad.Task, CancellationTokenSource.Token);
             _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
+            SetSlotParamsParts(context);
             _components.ForEach(c => c.Load(context));
             endLoad.SetResult(true);
             var response = await startGame;
+            context.SlotParams.ValidateStartGameResponse(response, context.ReelsGame.GameConfig);
 
             var environmentComponents = _components.OfType<EnvironmentComponent>().ToList();
             environmentComponents.ForEach(c => c.ProcessEnvironment());
@@ -108,6 +110,19 @@ namespace TelmeRia.Slot.SlotCommon
             _components.ForEach(c => c.Subscribe());
             environmentComponents.ForEach(c => c.OnSlotStarted());
             return response;
+        }
+
+        /// <summary>
+        /// The environment's parts that the slot params make: the reels config and the lines from the slot scene,
+        /// the icon enumerator and the behaviours.
+        /// </summary>
+        protected virtual void SetSlotParamsParts(LoadContext context)
+        {
+            var slotParams = context.SlotParams;
+            _gameEnviroment.ReelConfig = slotParams.CreateReelConfig(context.Scene);
+            _gameEnviroment.IconEnumerator = slotParams.CreateIconEnumerator();
+            _gameEnviroment.LineModel = slotParams.CreateLineModel(context.Scene, context.ResourceFactory);
+            _gameEnviroment.BehaviorDescriptionProvider = slotParams.BehaviorDescriptionProvider;
         }
 
         /// <summary>
