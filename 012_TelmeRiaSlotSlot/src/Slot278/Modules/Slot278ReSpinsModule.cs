@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Core;
-using TelmeRia.Slot.RespinsSlot.Respin;
 using TelmeRia.Slot.Slot.Slot253.Respin;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers;
