@@ -48,6 +48,7 @@ namespace BrivaRix.Tests.PuzzleFeature
             var manager = new PuzzleFeatureActivationFactory().Create(bets, Start(2, 3, 4));
 
             // Bet 100 is below the min level's 200.
+            bets.SetFeatureId(1);
             Assert.Equal(PuzzleProgressFeatureStatus.Deactivated, manager.GetStatus());
             Assert.Equal(200, manager.GetMinFeatureActivationBet());
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Shared.ComponentsInfra;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
-using TelmeRia.Shared.Slot.Regular.NewGame.PreProcessor.Result;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Puzzle;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Slot.Slot282.Puzzle;

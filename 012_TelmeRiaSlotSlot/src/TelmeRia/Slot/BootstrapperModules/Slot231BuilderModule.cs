@@ -54,7 +54,6 @@ using TelmeRia.Slot.Slot.Slot100;
 using TelmeRia.Slot.Slot.Slot140;
 using TelmeRia.Slot.Slot.Slot200;
 using TelmeRia.Slot.Slot.Slot218;
-using TelmeRia.Slot.Slot.Slot61;
 using TelmeRia.Slot.Slot.Slot79;
 using TelmeRia.Slot.SlotCommon.Slot231;
 using TelmeRia.Slot.SlotCommon.Slot231.StateMachines;
