@@ -112,29 +112,5 @@ namespace BrivaRix.Tests.Host
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(125), false, new SlotFeatures()));
             });
         }
-    
-        /// <summary>
-        /// The stand-ins cannot carry Slot22 through its load yet: the slot params' line model reads the machine's
-        /// polyline sheets (slot/polylineSheet.json, ...) from the platform's assets, which hold none, and the footer
-        /// looks its spin button up untyped on the footer control, which is not a blank scene node.
-        /// </summary>
-        [Fact(Skip = "The engine stand-in has no polyline sheets for a machine, and its footer control gives no spin button")]
-        public void AMadeMachineLoadsThroughItsComponentsLifecycleWithTheServersStartAndUnloadsOnDispose()
-        {
-            InTheApp(22, EngineConfig, (container, device) =>
-            {
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
-                var game = factory.Create(new GameInfo(22), false, new SlotFeatures());
-                var login = container.Resolve<global::UserService.Authorization.IAuthorizationContextProvider>();
-                Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
-
-                var load = factory.LoadAsync();
-                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
-
-                Assert.Same(load.Result, game.ResponseWrapper.REStartGameResponse);
-                Assert.Contains(game.Children, c => c is Slots.Common.SlotUi.Footer.Landscape.FooterUiControl);
-            });
-        }
     }
 }

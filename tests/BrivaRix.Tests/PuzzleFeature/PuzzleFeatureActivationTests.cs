@@ -44,7 +44,7 @@ namespace BrivaRix.Tests.PuzzleFeature
         [Fact]
         public void TheBetPicksTheCollectibleLevelAndTheBetToPlayForTheNextOne()
         {
-            var bets = Bets(9101);
+            var bets = Bets(9301);
             var manager = new PuzzleFeatureActivationFactory().Create(bets, Start(2, 3, 4));
 
             // Bet 100 is below the min level's 200.
@@ -64,7 +64,7 @@ namespace BrivaRix.Tests.PuzzleFeature
         [Fact]
         public void AMachineWithoutDenominationsDoesNotAllowTheFeature()
         {
-            var manager = new PuzzleFeatureActivationManager(Bets(9102), new SpinResponse { Features = new List<FeatureMessage>() });
+            var manager = new PuzzleFeatureActivationManager(Bets(9302), new SpinResponse { Features = new List<FeatureMessage>() });
 
             Assert.Equal(PuzzleProgressFeatureStatus.NotAllowed, manager.GetStatus());
         }
