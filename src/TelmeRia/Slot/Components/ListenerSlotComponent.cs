@@ -17,5 +17,11 @@ namespace TelmeRia.Slot.Components
             MachineEnvironment.EventAggregator.RemoveListener(this);
             base.Unsubscribe();
         }
+
+        /// <summary>Names the messages a subclass hears; the aggregator holds the component once, so after Subscribe this adds nothing.</summary>
+        protected void AddListeners<T1, T2, T3>() => MachineEnvironment.EventAggregator.AddListener(this);
+
+        /// <summary>Stops the messages; the component hears none of its IListener messages until it is added again.</summary>
+        protected void RemoveListeners<T1, T2, T3>() => MachineEnvironment.EventAggregator.RemoveListener(this);
     }
 }
