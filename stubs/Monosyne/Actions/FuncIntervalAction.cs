@@ -1,5 +1,6 @@
 // Stand-in for the engine's Monosyne.Actions.FuncIntervalAction: calls a delegate when it begins. With
-// useEndOfFrame it ends at once, so a sequence goes on in the same frame; otherwise it ends on the next frame.
+// useEndOfFrame it ends at once, so a sequence goes on in the same frame; otherwise it ends on the next frame. The
+// stand-in's frame loop does not scale time, so isTimeScalingEnable changes nothing.
 using System;
 using Monosyne.Actions.Interval;
 
@@ -10,7 +11,7 @@ namespace Monosyne.Actions
         private readonly Action _action;
         private readonly bool _instant;
 
-        public FuncIntervalAction(Action action, bool useEndOfFrame = true)
+        public FuncIntervalAction(Action action, bool useEndOfFrame = true, bool isTimeScalingEnable = false)
         {
             _action = action;
             _instant = useEndOfFrame;

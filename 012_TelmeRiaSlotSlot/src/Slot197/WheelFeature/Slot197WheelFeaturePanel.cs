@@ -97,7 +97,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
 				base.GetElementCompressAction(move),
 				new FuncIntervalAction(() =>
 					{
-						var holder = (ISlot197WheelFeatureHolder)FeatureQueue.Items[move.Source];
+						var holder = (ISlot197WheelFeatureHolder)FeatureQueue.Items[move.Target];
 						holder.SetIndex(move.Target);
 					}
 				)

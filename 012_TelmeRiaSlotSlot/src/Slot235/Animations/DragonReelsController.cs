@@ -540,11 +540,11 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 				// The target reel is set before the flight and cleared after, so only that
 				// flight's fire event shows its indicator.
 				actions.Add(new FuncIntervalAction(() => _actualReel = reel, 
-					useEndOfFrame:true));
+					isTimeScalingEnable:true));
 				parallelActions.Add(_controller.GetDragonFlyAction(symbol));
 				actions.Add(new ParallelInterval(parallelActions));
 				actions.Add(new FuncIntervalAction(() => _actualReel = -1,
-					useEndOfFrame:true));
+					isTimeScalingEnable:true));
 				_isNeedToHide[reel] = true;
 
 				// Flips the direction so successive flights alternate left and right, starting

@@ -4,8 +4,8 @@ using TelmeRia.Core.ReelNetAPI;
 namespace TelmeRia.Shared.Conditions
 {
     /// <summary>
-    /// Condition: the spin opens an external bonus game, its response carrying the
-    /// "EXTERNAL_BONUS_GAME" feature that names the game.
+    /// Condition: the spin opens an external bonus game, its response carrying the external bonus
+    /// game feature. No file gives that trigger type's string: "EXTERNAL_BONUS_GAME" is this build's.
     /// </summary>
     public class IsExternalBonus<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
     {

@@ -24,7 +24,12 @@ namespace TelmeRia.Slot.SlotCommon
         public override void OnSlotStarted()
         {
             base.OnSlotStarted();
-            Utils.PlaySound(Utils.GetSoundWrapper(MachineEnvironment.SoundsScene.BfSearch<GameComponent>(WelcomeSoundId)));
+            Utils.PlaySound(Utils.GetSoundWrapper(GetWelcomeSound()));
+        }
+
+        protected virtual GameComponent GetWelcomeSound()
+        {
+            return MachineEnvironment.SoundsScene.BfSearch<GameComponent>(WelcomeSoundId);
         }
     }
 }

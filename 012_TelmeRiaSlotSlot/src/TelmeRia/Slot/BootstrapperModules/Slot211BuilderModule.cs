@@ -79,7 +79,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			// A lambda registration means Autofac does not choose a constructor; the literal true
 			// is always the argument.
 			builder.Register(c => new MultiEngineReelEngineComponent(true)).As<ReelEngineComponentBase>().InstancePerLifetimeScope();
-			builder.Register(c => new ConditionalWelcomeSoundComponent(c.Resolve<IConditionProvider>())).InstancePerLifetimeScope();
+			builder.Register(c => new ConditionalWelcomeSoundComponent(c.Resolve<IConditionProvider>(), c.Resolve<ISlotSceneProvider>(), "welcom_sound")).InstancePerLifetimeScope();
 			builder.RegisterType<Slot211StartBonusComponent>().As<StartBonusComponent>().InstancePerLifetimeScope();
 
 			// Ties the state machine behavior to SpinResponse, the same response type as the two

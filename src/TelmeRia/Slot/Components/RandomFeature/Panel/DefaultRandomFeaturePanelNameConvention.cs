@@ -1,8 +1,8 @@
 namespace TelmeRia.Slot.Components.RandomFeature.Panel
 {
     /// <summary>
-    /// The panel names of a machine that gives none of its own: the start, end, trigger sound and
-    /// particle names every machine's panel shares, and the prize panel's cells and items.
+    /// The panel names of a machine that gives none of its own: Slot197's (Slot197FeaturePanelNameConvention),
+    /// taken as the default; Slot205 names its own.
     /// </summary>
     internal class DefaultRandomFeaturePanelNameConvention : IRandomFeaturePanelNameConvention
     {
