@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ZALVETIA.Common.UI.Extensions;
-using TelmeRia.BonusPlugin.Model.UIManagerParams.Payment;
-using TelmeRia.Common;
 using TelmeRia.Minigame.MiniGamePluginV3;
 
 using MinigameEngine.Core.Messaging;
@@ -15,7 +13,6 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 
-using UIComponents;
 
 namespace TelmeRia.Minigame
 {

@@ -207,10 +207,10 @@ namespace TelmeRia.Minigame.Minigame
             this.RestoreMessages.Add(picksMessage);
 
             // Restore resumes in the saved room without replaying its start animation.
-            return new NextRoundMessage((int)this.getRoomNumber(lastNumberOfRoom), new RoundMessage(MessageResult.PlayAction)
+            return new NextRoundMessage((int)this.getRoomNumber(lastNumberOfRoom), new RoundMessage(MessageResult.PlayAction))
             {
                 PlayStartAnimation = false,
-            });
+            };
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace TelmeRia.Minigame.MiniGame100
 				// comes right after this response's messages.
 				StopMessagesQueue(true);
 				ClearMessagesQuery();
-				IRoundMessage finalMessage = ((MiniGamePluginV3.MiniGamePluginV3<BonusLevelResponse>)this).GetFinishMessage(response);
+				IRoundMessage finalMessage = GetFinishMessage(response);
 				_currentMiniGame.PrepareFinalMessage(finalMessage);
 				yield return new NextRoundMessage(base.MiniGameEngine.LastRoundIndex, finalMessage)
 				{

@@ -1,7 +1,5 @@
-using TelmeRia.Shared.Core.ExceptionHandler;
 using ZALVETIA.SlotUIEssentials.UI.Applicance;
 using Monosyne.Scene.Common;
-using SkillGamesLib.Lang;
 using Slots.Common.Machines;
 
 namespace TelmeRia.Minigame.MiniGame166

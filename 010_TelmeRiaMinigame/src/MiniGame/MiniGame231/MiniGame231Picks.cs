@@ -66,7 +66,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame231
         private int _currentFs;
 
         public MiniGame231Picks(double bet, IMiniGame miniGameEngine, List<IMessageCore> restoreMessages, MinigameResourceManager resourceManager, IReadOnlyList<Slot231BonusPrizeMessage> prizes)
-            : base(bet, null, miniGameEngine, restoreMessages, resourceManager)
+            : base(bet, null, miniGameEngine, restoreMessages, resourceManager, null, null, null)
         {
             _selectedItems = new List<int>();
             _notSelectedItems = new List<int>(Enumerable.Range(0, MaxPicks));

@@ -38,7 +38,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame231
 
         public MiniGame231Wheel(double bet, Slot231Config config, IMiniGame miniGameEngine, List<IMessageCore> restoreMessages,
             MinigameResourceManager resourceManager, IReadOnlyList<Slot231BonusPrizeMessage> prizes) 
-            : base(bet, null, miniGameEngine, restoreMessages, resourceManager)
+            : base(bet, null, miniGameEngine, restoreMessages, resourceManager, null, null, null)
         {
             _config = config;
             _wheelHelper = new WheelHelper<BonusLevelResponse>();
@@ -182,9 +182,9 @@ namespace TelmeRia.Minigame.Minigame.MiniGame231
         private void SetPrizesStates(RoundMessage message, int prizeId)
         {
             var fsMode = GetPrizeById(prizeId).freeSpinModeId;
-            message.SetValue("fs_multi", GetPrizeState(fsMode, FreeSpinsFeature.AdditionalMultiplier));
-            message.SetValue("fs_tall", GetPrizeState(fsMode, FreeSpinsFeature.TallWild));
-            message.SetValue("fs_random", GetPrizeState(fsMode, FreeSpinsFeature.RandomSticky));
+            message.SetValue("fs_multi", GetPrizeState(fsMode, FreeSpinsFeature.Multiplier));
+            message.SetValue("fs_tall", GetPrizeState(fsMode, FreeSpinsFeature.WildReel));
+            message.SetValue("fs_random", GetPrizeState(fsMode, FreeSpinsFeature.Wilds));
         }
 
         private string GetPrizeState(int fsMode, FreeSpinsFeature feature)
