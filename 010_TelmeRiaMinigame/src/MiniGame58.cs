@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ZALVETIA.Common.UI.Extensions;
-using TelmeRia.BonusPlugin.Model.UIManagerParams.Payment;
-using TelmeRia.Common;
-using TelmeRia.Machine.Controller.BasePluging;
 using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Slot.Events.TopPanelEvents;
 
@@ -19,7 +16,6 @@ using Slots.Common.Events;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 
-using UIComponents;
 
 namespace TelmeRia.Minigame
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZALVETIA.Common.UI.Movies;
 using TelmeRia.Minigame.Minigame.MiniGame100.SubMinigames;
-using TelmeRia.Slot.Providers.PrizeStateProvider;
 using ZALVETIA.SlotUIEssentials.UI;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Interface;
