@@ -1,11 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
-using AndroidHost;
 using Autofac;
-using GameServer;
 using Slots.Common;
 using Slots.Common.Slot;
 using TelmeRia.PririTix.Components;
@@ -17,7 +13,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
-using ZALVETIA.Common.Bootstrapper;
 using BrivaRix.Tests.Zalvetia;
 
 namespace BrivaRix.Tests.Host
@@ -46,45 +41,28 @@ namespace BrivaRix.Tests.Host
         };
 
         /// <summary>
-        /// The app launched in this process with its home a folder of its own, and the machine's game config in its
+        /// The app launched in this process (AppContainerTests.InTheApp), with the machine's game config in its
         /// common package.
         /// </summary>
-        private static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
+        private static void InTheApp(int machineId, string gameConfig, Action<IContainer> test)
         {
-            var home = Directory.CreateTempSubdirectory().FullName;
-            var oldHome = Environment.GetEnvironmentVariable("HOME");
-            var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            var oldContext = SynchronizationContext.Current;
             var package = $"game{machineId}_common";
-            using var server = new LoopbackGameServer { Log = _ => { } };
-            server.Start();
             Directory.CreateDirectory(Path.Combine(package, "slot"));
             File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), gameConfig);
             try
             {
-                Environment.SetEnvironmentVariable("HOME", home);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
-                new AndroidSystem(_ => { }).Install(home, server.Address);
-                var device = new AndroidDevice(typeof(BrivaRixGame).Assembly, _ => { });
-                device.Launch(0);
-                var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
-                    .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
-                device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
-                test(bootstrapper.Container, device);
+                AppContainerTests.InTheApp(test);
             }
             finally
             {
                 Directory.Delete(package, true);
-                Environment.SetEnvironmentVariable("HOME", oldHome);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
-                SynchronizationContext.SetSynchronizationContext(oldContext);
             }
         }
 
         [Fact]
         public void AWholeMachineIsMadeFromItsBuilderInTheAppsContainerWithItsScenesAndIsTheCurrentSlotUntilDisposed()
         {
-            InTheApp(22, EngineConfig, (container, _) =>
+            InTheApp(22, EngineConfig, container =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
                 var slotId = scope.Resolve<ICurrentSlotIdStorage>();
@@ -104,7 +82,7 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void AMachineWithSeveralReelEnginesIsMadeAsAMultiEngineGameOnItsEnginesConfigs()
         {
-            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", (container, _) =>
+            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", container =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot125Builder>());
                 using var factory = scope.Resolve<ReelsGameFactory>();

@@ -27,8 +27,10 @@ namespace BrivaRix.Tests.Zalvetia
     [Collection(nameof(AppContainerTests))]
     public class AppContainerTests
     {
-        [Fact]
-        public void TheAppsContainerGivesTheSlotRequestFacadeAndTheSlotsScreenServices()
+        /// <summary>
+        /// Launches the app with a loopback game server and hands its container to the test.
+        /// </summary>
+        internal static void InTheApp(Action<IContainer> test)
         {
             var home = Directory.CreateTempSubdirectory().FullName;
             var oldHome = Environment.GetEnvironmentVariable("HOME");
@@ -46,12 +48,7 @@ namespace BrivaRix.Tests.Zalvetia
                 var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
                     .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
                 device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
-
-                var container = bootstrapper.Container;
-                Assert.IsType<SlotRequestFacade>(container.Resolve<ISlotRequestFacade>());
-                Assert.Same(container.Resolve<ScreenFactory>(), container.Resolve<IScreenFactory>());
-                Assert.NotNull(container.Resolve<SlotUiControlFactory>());
-                Assert.NotNull(container.Resolve<ScreenManager>());
+                test(bootstrapper.Container);
             }
             finally
             {
@@ -59,6 +56,18 @@ namespace BrivaRix.Tests.Zalvetia
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
                 SynchronizationContext.SetSynchronizationContext(oldContext);
             }
+        }
+
+        [Fact]
+        public void TheAppsContainerGivesTheSlotRequestFacadeAndTheSlotsScreenServices()
+        {
+            InTheApp(container =>
+            {
+                Assert.IsType<SlotRequestFacade>(container.Resolve<ISlotRequestFacade>());
+                Assert.Same(container.Resolve<ScreenFactory>(), container.Resolve<IScreenFactory>());
+                Assert.NotNull(container.Resolve<SlotUiControlFactory>());
+                Assert.NotNull(container.Resolve<ScreenManager>());
+            });
         }
     }
 }
