@@ -125,7 +125,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 			/// </summary>
 			static public AbstractIntervalAction AnticipationSpinStop(ReelEngine engine, 
 				List<List<int>> viewReels, IAnticipationConfig config, ISpinConfig spinConfig,
-				IList<AnimationActivators.IReelAnimationActivator> anticipatorActivators, 
+				IList<Core.AnimationActivators.IReelAnimationActivator> anticipatorActivators, 
 				IReelSoundModel sounds, 
 				int bonusIconId)
 			{

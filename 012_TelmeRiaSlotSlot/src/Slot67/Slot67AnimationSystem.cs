@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 		public event System.Action<Entity> OnAnimationStarted;
 		public event System.Action<Entity> OnAnimationStopped;
 
-        public Slot67AnimationSystem(Engine engine, IIconModel iconModel, EntityTools.EntityComponentCollection components) : base(engine, iconModel, components)
+        public Slot67AnimationSystem(Engine engine, IIconModel iconModel, EntityComponentCollection components) : base(engine, iconModel, components)
         {
             _iconModel = (Slot67IconModel)iconModel;
         }
@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot67
         /// </summary>
         protected ControlNode GetSceneIcon(int reelIndex, int drawIndex)
         {
-            var result = (_iconModel.GetComplexRenderTargetIcon(drawIndex) ?? _iconModel.Icon(reelIndex, drawIndex)) as ControlNode;
+            var result = (_iconModel.GetComplexRenderTargetIcon(drawIndex) ?? _iconModel.Icon(reelIndex, drawIndex, true)) as ControlNode;
             return result;
 		}
 

@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 		private Slot67ReelsGame _slot67ReelsGame;
 		private ActionActivator _flyingObjActivator;
 		private AbstractNode _flyingObject;
-		private ControlNode _winHolderBridge;
+		private ContainerNode _winHolderBridge;
 		private Awaiter<bool> _animAwaiter;
 		private int _freeSpinsMultiplier;
 		private long _winAmount;

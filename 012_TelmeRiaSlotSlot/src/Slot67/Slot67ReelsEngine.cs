@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 			// order stays the same.
 			int animationSystemUpdateOrder = this.AnimationSystem.UpdateOrder;
 			this.AnimationSystem.Unregister();
-			AnimationSystem animationSystem = new Slot67AnimationSystem(this.EntitiesEngine, this.IconModel,
+			Slot67AnimationSystem animationSystem = new Slot67AnimationSystem(this.EntitiesEngine, this.IconModel,
 				this.EntityComponents);
 			animationSystem.UpdateOrder = animationSystemUpdateOrder;
 			animationSystem.OnAnimationStarted += this.OnAnimationStarted;
