@@ -6,5 +6,7 @@ namespace TelmeRia.Slot.Common.Denomination
     public class BaseDenominationItem
     {
         public long Bet { get; set; }
+
+        public bool IsActive { get; set; }
     }
 }

@@ -9,8 +9,6 @@ namespace TelmeRia.Slot.Common.Denomination
     /// </summary>
     public class DenominationItem : BaseDenominationItem
     {
-        public bool IsActive { get; set; }
-
         public AnimElement Icon { get; set; }
 
         public AnimElement Effect { get; set; }
