@@ -29,6 +29,13 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected MultiEngineSlotParams _slotParams;
         protected ReadOnlyCollection<IReelsLinesObject> _linesRenderObjects;
         protected List<List<int>> _multiWildsIndexes;
+
+        /// <summary>
+        /// The wild activator of each engine, in engine order, as the machine's wild activator
+        /// component left them in the environment.
+        /// </summary>
+        protected ReadOnlyCollection<TelmeRia.Core.AnimationActivators.IReelAnimationActivator> _wildAnimationActivators =>
+            ((MultiEngineMachineEnvironment)MachineEnvironment).MultiEngineWildActivators;
         protected List<List<int>> _multiBonusIndexes;
         protected List<List<int>> _multiScattersIndexes;
 
