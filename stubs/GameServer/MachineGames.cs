@@ -1,6 +1,6 @@
 // Stand-in for the game's machine service ("game-service/machines/{id}/...", the client's own paths): a user's state on a
 // machine (balance, bets, last spin), a spin (a random reel view of the machine's icon ids, the bet taken from the
-// balance, never a win) and the bonus steps (a plain answer that ends the bonus). No machine's game is here: no wins,
+// balance, never a win) and the bonus steps (a plain answer that ends the bonus) and the market collects (an item that wins nothing). No machine's game is here: no wins,
 // free spins or bonuses. Reels, rows, lines, icon ids, bets and the starting balance are games.json's "machine" (a game
 // may give its own); no part gives them.
 using System;
@@ -49,6 +49,15 @@ namespace GameServer
                             ["totalWin"] = 0,
                             ["spinResult"] = LastSpin(userId, game).DeepClone(),
                             ["winType"] = "Undefined",
+                        }));
+                    case "POST collect":
+                        return Reply.Ok(WithUser(userId, new JsonObject
+                        {
+                            ["itemId"] = body?["choice"]?.GetValue<int>() ?? 0,
+                            ["collectWin"] = 0,
+                            ["bonusWin"] = false,
+                            ["freeSpinsWin"] = false,
+                            ["gemsCount"] = 0,
                         }));
                 }
             }

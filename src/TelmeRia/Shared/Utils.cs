@@ -36,6 +36,17 @@ namespace TelmeRia.Shared
         }
 
         /// <summary>
+        /// Loads the scene and gives it to the owner, which disposes it with itself. The resource factory serves
+        /// the machine's own generation of scene files, so the version only names the one the caller expects.
+        /// </summary>
+        public static GameComponent Load(IResourceFactory resourceFactory, string path, IDisposableOwner owner,
+            ContentSystem.Scenes.SceneVersion sceneVersion)
+        {
+            var scene = resourceFactory.Load<GameComponent>(path);
+            return scene == null ? null : owner.AddOwnership(scene);
+        }
+
+        /// <summary>
         /// The nodes named by the pattern with firstIndex, firstIndex + 1, and so on, up to the
         /// first number with no node.
         /// </summary>

@@ -1,6 +1,6 @@
 // Stand-in for the engine's Monosyne.Ext.TypeExtensions: amounts written for the player with comma thousands
 // separators ("1,234,567"), whatever the device's culture; times ("01:02:03"), ordinals ("2nd"), byte sizes
-// ("1.5 MB") and names cut to a length.
+// ("1.5 MB"), names cut to a length and a rectangle's centre.
 using System;
 using System.Globalization;
 
@@ -64,5 +64,8 @@ namespace Monosyne.Ext
         /// and "...".</summary>
         public static string GetShortName(this string name, int maxLength) =>
             name.Length <= maxLength ? name : name.Substring(0, maxLength) + "...";
+
+        /// <summary>The centre of the rectangle, as its own GetMidpoint.</summary>
+        public static Vector2D GetMidpoint(this Rectangle rectangle) => rectangle.GetMidpoint();
     }
 }

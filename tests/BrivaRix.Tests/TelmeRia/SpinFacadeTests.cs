@@ -44,6 +44,7 @@ namespace BrivaRix.Tests.TelmeRia
             public Task<Slots.Common.API.Model.Machine.StartGameResponse> StateAsync(int subGameId) => Task.FromResult<Slots.Common.API.Model.Machine.StartGameResponse>(null);
             public Task<T> BonusAsync<T>(int bonusId, int subGameId, BonusAction action, ApiRequest.Cheat cheat = ApiRequest.Cheat.None) => Task.FromResult(default(T));
             public Task<Slots.Common.API.Model.Machine.StartGameResponse> CancelBonusRestore(int subGameId) => Task.FromResult<Slots.Common.API.Model.Machine.StartGameResponse>(null);
+            public Task<T> CollectAsync<T>(int choice, int? pageId, int subGameId) => throw new NotSupportedException();
         }
 
         private class Converter : IProvider<SpinGameResponse, SpinResponse>

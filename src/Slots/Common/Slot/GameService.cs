@@ -53,6 +53,11 @@ namespace Slots.Common.Slot
             return SendAsync<StartGameResponse>(HttpMethod.Post, subGameId, "bonus/cancel-restore", null);
         }
 
+        public Task<T> CollectAsync<T>(int choice, int? pageId, int subGameId)
+        {
+            return SendAsync<T>(HttpMethod.Post, subGameId, "collect", new { choice, pageId });
+        }
+
         private async Task<T> SendAsync<T>(HttpMethod method, int subGameId, string action, object body)
         {
             var path = $"{MachinesPath}/{subGameId}/{action}";

@@ -26,5 +26,11 @@ namespace Slots.Common.Slot
         /// Drops the bonus game the machine was left in; the answer says whether it was completed.
         /// </summary>
         Task<StartGameResponse> CancelBonusRestore(int subGameId);
+
+        /// <summary>
+        /// Collects (buys with the machine's gems) the chosen item of the machine's market, on the page when one is
+        /// given.
+        /// </summary>
+        Task<T> CollectAsync<T>(int choice, int? pageId, int subGameId);
     }
 }

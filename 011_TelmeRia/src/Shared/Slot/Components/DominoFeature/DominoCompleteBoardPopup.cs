@@ -1,6 +1,6 @@
 namespace TelmeRia.Shared.Slot.Components.DominoFeature
 {
-	using Common.UI.UserInterface.Popups;
+	using ZALVETIA.Common.UI.UserInterface.Popups;
 
 	using Monosyne.Scene.V3;
 

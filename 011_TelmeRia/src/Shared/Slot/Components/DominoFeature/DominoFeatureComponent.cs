@@ -24,6 +24,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using ReelsEngine.V2ToV3Migration;
+using TypeExtensions = Monosyne.Ext.TypeExtensions;
 
 namespace TelmeRia.Shared.Slot.Components.DominoFeature
 {
@@ -192,7 +193,7 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature
                 {
                     // A value that does not parse leaves the multiplier at 0, which yields a zero
                     // prize.
-                    int.TryParse(checkpoint.value, out var multiplier);
+                    int.TryParse(checkpoint.value.ToString(System.Globalization.CultureInfo.InvariantCulture), out var multiplier);
 
                     _progressiveMultipliers.Add(checkpoint.coordinate, multiplier);
                 }

@@ -12,6 +12,13 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
         MoreCollectible,
         MaxCollectible,
         LockedActive,
-        LockedInactive
+        LockedInactive,
+        None,
+        Small,
+        Medium,
+        Big,
+        Giant,
+        Disconnection,
+        Disabled
     }
 }

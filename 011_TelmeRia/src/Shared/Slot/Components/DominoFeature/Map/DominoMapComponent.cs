@@ -2,7 +2,6 @@ using System.Linq;
 using TelmeRia.Shared.Slot.Components.DominoFeature.Map;
 using TelmeRia.Shared.Slot.Components.DominoFeature.Timer;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.BaseGame;
 using TelmeRia.Slot.Components.PopupsComponents;
 using Monosyne;
 using Monosyne.Actions;
