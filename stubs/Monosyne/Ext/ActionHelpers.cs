@@ -28,9 +28,10 @@ namespace Monosyne.Ext
             return component.Game.FramePulse.StartActionAsync(action, cancellationToken);
         }
 
-        /// <summary>Counts the number shown on the text component up (or down) to the value over the duration; null when
-        /// the component shows no text.</summary>
-        public static AbstractIntervalAction GetAnimateTextLabelDigitAction(this GameComponent text, long value, float durationInMilliseconds)
+        /// <summary>Counts the number shown on the text component up (or down) to the value over the duration, with comma
+        /// separators unless told otherwise; null when the component shows no text.</summary>
+        public static AbstractIntervalAction GetAnimateTextLabelDigitAction(this GameComponent text, long value, float durationInMilliseconds,
+            bool commaSeparated = true)
         {
             var renderer = GetTextRenderer(text);
             if (renderer == null)
@@ -40,7 +41,7 @@ namespace Monosyne.Ext
 
             var action = new InterpolateIntervalAction<long>();
             action.WithParameters(durationInMilliseconds, 0, value, (from, to, t) => from + (long) System.Math.Round((to - from) * (double) t))
-                .WithAction(shown => renderer.Text = shown.ToCommaSeparatedString());
+                .WithAction(shown => renderer.Text = commaSeparated ? shown.ToCommaSeparatedString() : shown.ToString(CultureInfo.InvariantCulture));
             action.Beginning += () => action.StartValue = ShownNumber(renderer);
             return action;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the engine's Monosyne.Ext.GameComponentExtensions: the node helpers for code that holds a node as a
 // GameComponent; on anything that is not a V3 node they do nothing.
 using System.Collections.Generic;
+using System.Linq;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Models;
@@ -28,6 +29,22 @@ namespace Monosyne.Ext
         public static AbstractIntervalAction CollectParallelAction(this GameComponent component, string stateId)
         {
             return component is AbstractNode node ? node.CollectParallelAction(stateId) : new ParallelInterval();
+        }
+
+        /// <summary>The enter actions of the active state of the node and of every node beneath (the animation it
+        /// plays now), run side by side; an empty parallel on anything that is not a V3 node.</summary>
+        public static AbstractIntervalAction CollectParallelAction(this GameComponent component)
+        {
+            if (!(component is AbstractNode node))
+            {
+                return new ParallelInterval();
+            }
+
+            var actions = new[] {node}.Concat(node.Descendants())
+                .Select(n => n.GetStateMachine()?.GetActiveStates().FirstOrDefault()?.EnterAction)
+                .Where(a => a != null)
+                .ToList();
+            return new ParallelInterval(actions);
         }
 
         public static SoundPlayerNode GetSound(this GameComponent component)

@@ -22,6 +22,7 @@ namespace Slots.Common.API.Model.Machine
         freeSpins,
         FreeSpinsAward,
         GameMultiplier,
+        GrandJackpot,
         Jackpot,
         JACKPOT,
         jackpot,

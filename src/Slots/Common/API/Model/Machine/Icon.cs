@@ -4,5 +4,6 @@ namespace Slots.Common.API.Model.Machine
     {
         public int position { get; set; }
         public int value { get; set; }
+        public int type { get; set; }
     }
 }

@@ -14,10 +14,16 @@ namespace TelmeRia.Slot.SlotCommon.Slot125.Config
 
         public int JackpotCountingDelta { get; private set; } = 300;
 
+        public int VisibleCharactersLeft { get; private set; }
+
+        public int VisibleCharactersRight { get; private set; }
+
         public virtual void Load(JObject json)
         {
             JackpotShiftDuration = JsonUtils.ReadInt(json, "jackpotShiftDuration", JackpotShiftDuration);
             JackpotCountingDelta = JsonUtils.ReadInt(json, "jackpotCountingDelta", JackpotCountingDelta);
+            VisibleCharactersLeft = JsonUtils.ReadInt(json, "visibleCharactersLeft", VisibleCharactersLeft);
+            VisibleCharactersRight = JsonUtils.ReadInt(json, "visibleCharactersRight", VisibleCharactersRight);
         }
     }
 }
