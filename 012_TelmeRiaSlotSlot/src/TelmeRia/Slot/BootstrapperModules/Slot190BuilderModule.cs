@@ -224,7 +224,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			// (progress panel view, lock-it-link decorator, in-game processor factory) then drives
 			// both effects through this one instance.
 			builder.RegisterType<EffectCompositor>()
-				.WithParameter(TypedParameter.From(EffectCompositor.CompositionType.All))
+				.WithParameter(TypedParameter.From(EffectCompositor.CompositionType.Parallel))
 				.OnActivating(args =>
 				{
 					args.Instance.Add(args.Context.Resolve<DustEffectComponent>());
