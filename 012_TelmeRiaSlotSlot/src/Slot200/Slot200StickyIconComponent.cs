@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot200 {
 
 		public override void Deinitialize() {
 			_stickIndexes.Clear();
-			Game.ReelEngine.EntitiesEngine.RemoveAllStickyIconEntities();
+			MachineEnvironment.ReelEngine.EntitiesEngine.RemoveAllStickyIconEntities();
 			base.Deinitialize();
 		}
 

@@ -8,6 +8,7 @@ using Monosyne.Ext.Actions;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.ShiftedCounter;
+using ShiftedCounter = Slots.Common.ShiftedCounter;
 using Slots.Common.Utils;
 using Rectangle = Monosyne.Rectangle;
 

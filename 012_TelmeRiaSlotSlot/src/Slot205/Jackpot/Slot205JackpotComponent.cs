@@ -14,6 +14,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.RandomFeature;
 using TelmeRia.Slot.Slot.Slot205.Bugs;
 using Monosyne.Components;
+using GameTimer = Monosyne.GameTimer;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;

@@ -8,7 +8,7 @@ namespace TelmeRia.Slot.Slot.Slot242.IconEnumerator
     /// The reels' fake icons never show: as in slot 237, a fake wild becomes a randomly chosen chest wild, and a fake
     /// bank pig becomes a randomly chosen bank pig.
     /// </summary>
-    internal class Slot242IconEnumerator : DefaultIconEnumerator
+    public class Slot242IconEnumerator : DefaultIconEnumerator
     {
         private readonly Slot242Config _slotConfig;
 

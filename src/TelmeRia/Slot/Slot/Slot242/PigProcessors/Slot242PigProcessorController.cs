@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot242.PigProcessors
     /// Knows slot 242's pig icons (the bank, copper and red pigs and their +spin kinds of the respins config) and
     /// hands each group of pigs that sticks to the processor of its kind.
     /// </summary>
-    internal class Slot242PigProcessorController
+    public class Slot242PigProcessorController
     {
         private readonly Slot242RespinsConfig _respinsConfig;
         private readonly ISlot242PigProcessor _bankPigProcessor;
