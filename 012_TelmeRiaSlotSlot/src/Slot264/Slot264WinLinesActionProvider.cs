@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot243.Lines;
-using TelmeRia.Slot3.Slot.Slot123.Actions.Lines;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common;

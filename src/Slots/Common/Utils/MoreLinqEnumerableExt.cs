@@ -38,6 +38,23 @@ namespace Slots.Common.Utils
         }
 
         /// <summary>The position of the first item that matches, or -1.</summary>
+        /// <summary>The first item that matches, or the default when there is none or the sequence is null.</summary>
+        public static T SafeGetFirstOrDefault<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            if (source == null)
+            {
+                return default(T);
+            }
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                {
+                    return item;
+                }
+            }
+            return default(T);
+        }
+
         public static int FirstIndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
         {
             var index = 0;

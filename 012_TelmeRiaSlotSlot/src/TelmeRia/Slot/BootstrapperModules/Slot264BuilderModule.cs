@@ -8,7 +8,6 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Popups.Jackpot;
-using TelmeRia.Shared.Slot.ActionsBase;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.InnerJackpot;
 using TelmeRia.Shared.Slot.Config.NRE;

@@ -6,7 +6,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.BootstrapperModules.GameStateMachine;
 using TelmeRia.Shared.Popups.MegaWin.StateMachine;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ReTrigger.Conditions;
-using TelmeRia.Shared.Slot.SlotCommon.Extensions;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot205.Nudging.Animation;

@@ -70,5 +70,29 @@ namespace TelmeRia.Slot.Actions.Lines
             }
             return item;
         }
+
+        /// <summary>
+        /// The scatter win: the win with LineIndex 0 whose first position shows a scatter icon.
+        /// Positions count row by row, so position p is reel p % reelCount, row p / reelCount.
+        /// </summary>
+        protected Line GetScatterLine(int reelCount)
+        {
+            return WinLines.FirstOrDefault(line =>
+            {
+                var first = line.IconsIndexes.First();
+                return line.LineIndex == 0 && ScatterIcons.Contains(ViewReels[first % reelCount][first / reelCount]);
+            });
+        }
+
+        /// <summary>
+        /// The icon at a position counted row by row, e.g. with 5 reels position 7 is reel 2, row 1.
+        /// </summary>
+        protected IconIndex GetIconInfo(int icon)
+        {
+            var reelCount = Engine.ReelConfig.ReelCount;
+            var reel = icon % reelCount;
+            var row = icon / reelCount;
+            return new IconIndex(reel, row, ViewReels[reel][row], true);
+        }
     }
 }
