@@ -76,6 +76,16 @@ namespace TelmeRia.Core.ReelNetAPI
         }
 
         /// <summary>
+        /// The page of the book the machine shows now (its currentPage), or null when the spin has no book or
+        /// the book no such page.
+        /// </summary>
+        public static BookPage GetBookFeatureCurrentPage(this SpinResponse response)
+        {
+            var book = response.GetBookFeature();
+            return book?.pages?.ElementAtOrDefault(book.currentPage);
+        }
+
+        /// <summary>
         /// The bet ids of the denominations, lowest first.
         /// </summary>
         public static IList<int> GetDenominationFeature(this SpinResponse response)
@@ -170,6 +180,15 @@ namespace TelmeRia.Core.ReelNetAPI
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
         {
             return response.Features != null && response.Features.Any(f => f.TriggerType == triggerType);
+        }
+
+        /// <summary>
+        /// The spin's first feature of that trigger type; false (and null) when it has none.
+        /// </summary>
+        public static bool TryGetFeature(this SpinResponse response, string triggerType, out FeatureMessage feature)
+        {
+            feature = response.Features?.FirstOrDefault(f => f.TriggerType == triggerType);
+            return feature != null;
         }
 
         /// <summary>
