@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using AndroidHost;
 using Slots.Common;
 using Slots.Common.Slot;
 using TelmeRia.PririTix.Components;
@@ -12,6 +13,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
+using UserService.Authorization;
 using Xunit;
 using BrivaRix.Tests.Zalvetia;
 
@@ -21,6 +23,12 @@ namespace BrivaRix.Tests.Host
     public class ReelsGameFactoryTests
     {
         private const string EngineConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]}}";
+
+        /// <summary>
+        /// A five-reel machine's config with its reel strips.
+        /// </summary>
+        private const string ReelsConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
+            "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]}}";
 
         /// <summary>
         /// SlotsBaseModule's registrations the machines need, and the machine's builder, until the modules
@@ -37,14 +45,13 @@ namespace BrivaRix.Tests.Host
             builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
             builder.RegisterType<MachineOpenPopupManager>().As<IMachineOpenPopupManager>().InstancePerLifetimeScope();
             builder.RegisterType<TBuilder>().ExternallyOwned();
-            builder.RegisterInstance(new TestGameSession()).As<IGameSession>();
         };
 
         /// <summary>
         /// The app launched in this process (AppContainerTests.InTheApp), with the machine's game config in its
         /// common package.
         /// </summary>
-        private static void InTheApp(int machineId, string gameConfig, Action<IContainer> test)
+        private static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
         {
             var package = $"game{machineId}_common";
             Directory.CreateDirectory(Path.Combine(package, "slot"));
@@ -62,7 +69,7 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void AWholeMachineIsMadeFromItsBuilderInTheAppsContainerWithItsScenesAndIsTheCurrentSlotUntilDisposed()
         {
-            InTheApp(22, EngineConfig, container =>
+            InTheApp(22, EngineConfig, (container, device) =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
                 var slotId = scope.Resolve<ICurrentSlotIdStorage>();
@@ -82,12 +89,31 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void AMachineWithSeveralReelEnginesIsMadeAsAMultiEngineGameOnItsEnginesConfigs()
         {
-            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", container =>
+            InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", (container, device) =>
             {
                 using var scope = container.BeginLifetimeScope(SlotsBase<Slot125Builder>());
                 using var factory = scope.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(125), false, new SlotFeatures()));
+            });
+        }
+
+        [Fact]
+        public void AMachineLoadsWithTheServersStartResponseAndShowsTheServersBalance()
+        {
+            InTheApp(4, ReelsConfig, (container, device) =>
+            {
+                var login = container.Resolve<IAuthorizationContextProvider>();
+                Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot4Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+                factory.Create(new GameInfo(4), false, new SlotFeatures());
+
+                var load = factory.LoadAsync();
+                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
+
+                Assert.NotNull(load.GetAwaiter().GetResult());
+                Assert.Equal(1000000, scope.Resolve<IGameSession>().CurrentCoins);
             });
         }
     }

@@ -32,6 +32,14 @@ namespace BrivaRix.Tests.Zalvetia
         /// </summary>
         internal static void InTheApp(Action<IContainer> test)
         {
+            InTheApp((container, device) => test(container));
+        }
+
+        /// <summary>
+        /// The same, with the device that runs the app's frames.
+        /// </summary>
+        internal static void InTheApp(Action<IContainer, AndroidDevice> test)
+        {
             var home = Directory.CreateTempSubdirectory().FullName;
             var oldHome = Environment.GetEnvironmentVariable("HOME");
             var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
@@ -48,7 +56,7 @@ namespace BrivaRix.Tests.Zalvetia
                 var bootstrapper = (BootstrapperBase) typeof(global::BrivaRix.Android.MainActivity)
                     .GetProperty("Bootstrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device.Activity);
                 device.RunFrames(() => bootstrapper.Container != null, TimeSpan.FromSeconds(30));
-                test(bootstrapper.Container);
+                test(bootstrapper.Container, device);
             }
             finally
             {

@@ -46,7 +46,8 @@ namespace TelmeRia.PririTix.Components
         }
 
         /// <summary>
-        /// The common list. The footer comes after its sound component, and the win, rate-us,
+        /// The common list. The icon enumerator gets its initial reels before the reel engine makes its
+        /// entities from them; the footer comes after its sound component, and the win, rate-us,
         /// level-up and double-XP components close the list in that order.
         /// </summary>
         protected virtual void AddComponentsInternal()
@@ -54,9 +55,9 @@ namespace TelmeRia.PririTix.Components
             Bootstrapper
                 .AddComponent<SlotCenteringComponent>()
                 .AddComponent<ScaleComponent>()
+                .AddComponent<IconEnumeratorComponent>()
                 .AddComponent<ReelEngineComponentBase>()
                 .AddComponent<DefaultIconModelComponent>()
-                .AddComponent<IconEnumeratorComponent>()
                 .AddComponent<LineRendererComponent>()
                 .AddComponent<BaseActionPlanBuilderComponent>()
                 .AddComponent<BaseGameLogicComponent>()

@@ -1,4 +1,4 @@
-using Monosyne.Components;
+using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.ReferenceAnticipators
 {
@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
     {
         public static IReferenceAnticipatorsRender GetReferenceAnticipatorsRender(Monosyne.Game game)
         {
-            return new ReferenceAnticipatorsRender(new GameComponent(game));
+            return new ReferenceAnticipatorsRender(new ContainerNode(game));
         }
     }
 }

@@ -34,16 +34,18 @@ namespace TelmeRia.Slot.SlotCommon
     /// <summary>
     /// Makes a machine. In a scope of its own it resolves the machine's builder (Slot{id}Builder, as
     /// SlotBuildersModule registers it), which builds the components through the slot bootstrapper; it makes the
-    /// game (a MultiEngineSlotGame when the builder's slot params are multi-engine ones) and its reels game on the
-    /// machine's config, loads the slot and sounds scenes from the machine's package into the game, and hands the
-    /// environment to the game and to every component, and the components to the game. Responses are converted by the
-    /// machine's provider factory and the builder's provider registrar's providers. Whoever resolves the
-    /// factory owns the machine it made: LoadAsync loads it, with the bet manager the builder makes from the start
-    /// response, and disposing the factory cancels it, unloads it and ends it.
+    /// game (the machine's own registered game type, else a MultiEngineSlotGame when the builder's slot params are
+    /// multi-engine ones) and its reels game (the machine's own registered one, else a NewReelsGame) on the machine's
+    /// config, loads the slot and sounds scenes from the machine's package into the game, and hands the environment
+    /// to the game and to every component, and the components to the game. Responses are converted by the machine's
+    /// provider factory and the builder's provider registrar's providers. Whoever resolves the factory owns the
+    /// machine it made: LoadAsync loads it, with the bet manager the builder makes from the start response, and
+    /// disposing the factory cancels it, unloads it and ends it.
     /// </summary>
     public class ReelsGameFactory : IDisposable
     {
         private const string BuilderNamePattern = "Slot{0}Builder";
+        private const string MachineNamespacePattern = "Slot{0}";
 
         private readonly ILifetimeScope _scope;
         private ILifetimeScope _slotScope;
@@ -78,15 +80,18 @@ namespace TelmeRia.Slot.SlotCommon
             var multiEngineParams = slotParams as MultiEngineSlotParams;
             var gameParams = new GraphicsSlotGameParams(game, gameInfo, _slotScope.Resolve<IGameSession>(),
                 _slotScope.Resolve<ISlotRequestFacade>(), _slotScope.Resolve<IGameService>(), responseConverter, isAutoSpinEnabled);
-            var slotGame = multiEngineParams == null
-                ? _slotScope.Resolve<GraphicsSlotGame>(TypedParameter.From(gameParams))
-                : _slotScope.Resolve<MultiEngineSlotGame>(TypedParameter.From(gameParams));
+            var slotGameType = GetMachineType<GraphicsSlotGame>(subGameId)
+                ?? (multiEngineParams == null ? typeof(GraphicsSlotGame) : typeof(MultiEngineSlotGame));
+            var slotGame = (GraphicsSlotGame)_slotScope.Resolve(slotGameType, TypedParameter.From(gameParams));
 
             // A multi-engine machine's reels game plays on its first engine's config.
             var gameConfigs = multiEngineParams == null
                 ? new IGameConfig[] { _slotScope.Resolve<ISlotConfigManager>().GetConfig(game, subGameId) }
                 : _slotScope.Resolve<IMultiEngineConfigManager>().GetMultiConfigs(game, subGameId).ToArray<IGameConfig>();
-            var reelsGame = new NewReelsGame(gameConfigs[0]);
+            var reelsGameType = GetMachineType<BaseReelsGame>(subGameId);
+            var reelsGame = reelsGameType == null
+                ? new NewReelsGame(gameConfigs[0])
+                : (BaseReelsGame)_slotScope.Resolve(reelsGameType, TypedParameter.From(gameConfigs[0]));
             var context = _context = CreateLoadContext(gameParams, slotGame, reelsGame, slotParams, pluginFeatures);
 
             var eventAggregator = _slotScope.Resolve<IEventAggregator>();
@@ -159,6 +164,19 @@ namespace TelmeRia.Slot.SlotCommon
             return _scope.ComponentRegistry.Registrations
                 .Select(r => r.Activator.LimitType)
                 .First(t => t.Name == name && typeof(ICommonComponentsBuilder).IsAssignableFrom(t));
+        }
+
+        /// <summary>
+        /// The machine's own game or reels game type, where one is registered (SlotsBaseModule's Slot111SlotGame,
+        /// Slot159GraphicsSlotGame, ...): the registered subtype in the machine's namespace (...Slot{id}).
+        /// </summary>
+        private Type GetMachineType<TBase>(int subGameId)
+        {
+            var machineNamespace = "." + string.Format(MachineNamespacePattern, subGameId);
+            return _scope.ComponentRegistry.Registrations
+                .Select(r => r.Activator.LimitType)
+                .FirstOrDefault(t => t != typeof(TBase) && typeof(TBase).IsAssignableFrom(t) && t.Namespace != null
+                    && t.Namespace.EndsWith(machineNamespace, StringComparison.Ordinal));
         }
 
         public void Dispose()

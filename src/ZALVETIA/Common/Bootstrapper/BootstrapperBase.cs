@@ -94,6 +94,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventStream>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
+            builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();
             builder.RegisterModule(new StagesModule());
             builder.Register(c => game.ScreenManager).ExternallyOwned();
             builder.RegisterType<SlotUiControlFactory>().SingleInstance();

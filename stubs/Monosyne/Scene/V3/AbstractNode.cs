@@ -130,10 +130,12 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        /// <summary>The first node of the subtree (depth first, this node excluded) with the id and type.</summary>
+        /// <summary>The first node of the subtree (depth first, this node excluded) with the id and type. A node that
+        /// holds a loaded scene (a control made on one) has the scene make a missing node.</summary>
         public T FindById<T>(string id) where T : GameComponent
         {
-            return Descendants().Where(n => n.Id == id).OfType<T>().FirstOrDefault() ?? (Blank ? CreateBlankChild<T>(id) : null);
+            return Descendants().Where(n => n.Id == id).OfType<T>().FirstOrDefault() ??
+                   (Blank ? CreateBlankChild<T>(id) : _children.FirstOrDefault(c => c.Blank)?.FindById<T>(id));
         }
 
         public AbstractNode FindById(string id) => FindById<AbstractNode>(id);
@@ -224,17 +226,28 @@ namespace Monosyne.Scene.V3
         private T CreateBlankChild<T>(string id) where T : GameComponent
         {
             var type = typeof(T);
-            if (type.IsAbstract || !typeof(AbstractNode).IsAssignableFrom(type))
+            // A node asked for by a type that is no node (GameComponent) is made as a scene file has it: a button by its
+            // name (the footer's spin_button), else a holder that takes V2 children too (icons_holder and anticipators,
+            // where the reels put their V2 objects).
+            if (!typeof(AbstractNode).IsAssignableFrom(type) && id.EndsWith("button", StringComparison.OrdinalIgnoreCase))
+                type = typeof(Widgets.ButtonNode);
+            else if (!typeof(AbstractNode).IsAssignableFrom(type) && type.IsAssignableFrom(typeof(V2ToV3Migration.Node2SceneObject)))
+                return AttachBlank(new V2ToV3Migration.Node2SceneObject(Game, new V2.SceneObject(Game) {Blank = true}), id) as T;
+            else if (type.IsAbstract || !typeof(AbstractNode).IsAssignableFrom(type))
                 type = typeof(ControlNode).IsAssignableFrom(type) || type.IsAssignableFrom(typeof(ControlNode))
                     ? typeof(ControlNode)
                     : null;
             var ctor = type?.GetConstructor(new[] {typeof(Game)});
             if (ctor == null) return null;
-            var node = (AbstractNode) ctor.Invoke(new object[] {Game});
+            return AttachBlank((AbstractNode) ctor.Invoke(new object[] {Game}), id) as T;
+        }
+
+        private AbstractNode AttachBlank(AbstractNode node, string id)
+        {
             node.Id = id;
             node.Blank = true;
             AttachChild(node);
-            return node as T;
+            return node;
         }
     }
 }
