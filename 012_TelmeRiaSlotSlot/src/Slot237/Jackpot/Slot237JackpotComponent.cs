@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot237.Jackpot
     /// <summary>
     /// Jackpot counters follow the average bet of the active bet level rather than the raw bet.
     /// </summary>
-    internal class Slot237JackpotComponent : Slot211JackpotComponent
+    internal partial class Slot237JackpotComponent : Slot211JackpotComponent
     {
         private double _denominationBet;
         private IReadOnlyList<double> _averageBets;
