@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ReelNetAPI.Extensions;
 using TelmeRia.Slot.Actions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot256.FeatureBet
             var popup = await _controlFactory.CreateAndInitializeAsync<Slot256FeatureBetPopup>(token);
             // Checked again after the await so no popup is shown once cancelled.
             token.ThrowIfCancellationRequested();
-            popup.SetFeatureBetValues(_betManager.FeatureBetValues.Select(i => i.BetValue).ToList());
+            popup.SetFeatureBetValues(_betManager.FeatureBetValues.Select(i => (double) i.BetValue).ToList());
             // Not awaited; the result comes from the Selected event.
             _popupController.ShowAsyncV3(popup);
             var picked = await TaskHelpers.FromEvent<bool>(
