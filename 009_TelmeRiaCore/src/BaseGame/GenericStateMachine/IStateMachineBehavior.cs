@@ -61,6 +61,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         Progress,
         Progressive,
         ReelMultiplier,
+        ReelSpin,
         RegularSpin,
         ReleaseExtraWin,
         ReSpinExtraWin,

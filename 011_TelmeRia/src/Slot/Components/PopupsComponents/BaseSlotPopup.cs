@@ -105,6 +105,11 @@ namespace TelmeRia.Slot.Components.PopupsComponents
             _winText = _sceneNode.FindById<AbstractTextRendererNode>("totalwin");
         }
 
+        public virtual void Show()
+        {
+            _sceneNode.PostStateMachineEvent(GetShowState());
+        }
+
         protected virtual void SetWinAmountText(long winAmount)
         {
             _winText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
