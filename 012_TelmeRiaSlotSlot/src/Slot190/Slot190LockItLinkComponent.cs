@@ -5,6 +5,7 @@ namespace TelmeRia.Slot.Slot.Slot190
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
+    using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot;
     using TelmeRia.Shared.Slot.Components.LockItLink;
     using TelmeRia.Shared.Slot.Components.LockItLink.Events;
