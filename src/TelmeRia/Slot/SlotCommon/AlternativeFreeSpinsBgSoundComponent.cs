@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.SlotCommon
             }
         }
 
-        protected void StartFreeSpinsSound()
+        public void StartFreeSpinsSound()
         {
             StartFreeSpinsSound(0);
         }
