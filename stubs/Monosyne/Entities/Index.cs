@@ -3,6 +3,10 @@ namespace Monosyne.Entities
 {
     public class Index
     {
+        public Index()
+        {
+        }
+
         public Index(string componentName, int value)
         {
             ComponentName = componentName;
