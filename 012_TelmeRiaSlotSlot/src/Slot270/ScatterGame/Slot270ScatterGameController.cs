@@ -9,7 +9,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.ServiceFacade;
-using TelmeRia.Slot.Actions.Common;
 using TelmeRia.Slot.Actions.Spin;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
