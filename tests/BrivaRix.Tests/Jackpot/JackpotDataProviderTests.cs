@@ -44,7 +44,7 @@ namespace BrivaRix.Tests.Jackpot
                 new ProgressiveState
                 {
                     id = 1, coinsPrizePool = pool, currentProgress = progress, progressiveSize = 10,
-                    checkpoints = new List<ProgressiveCheckpoint> {new ProgressiveCheckpoint {winType = "COLLECT_TOTAL_BET_MULTIPLIER_PRIZE", value = 2}}
+                    checkpoints = new List<ProgressiveCheckpoint> {new ProgressiveCheckpoint {winType = "COLLECT_TOTAL_BET_MULTIPLIER_PRIZE", value = "2"}}
                 }
             }
         };

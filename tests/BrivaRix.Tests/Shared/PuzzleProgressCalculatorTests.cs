@@ -24,9 +24,9 @@ namespace BrivaRix.Tests.Shared
             progressiveSize = 350,
             checkpoints = new List<ProgressiveCheckpoint>
             {
-                new ProgressiveCheckpoint { coordinate = 150, value = 3, winType = PuzzleProgressCalculator.CollectPrizeWinType },
-                new ProgressiveCheckpoint { coordinate = 100, value = 2, winType = PuzzleProgressCalculator.CollectPrizeWinType },
-                new ProgressiveCheckpoint { coordinate = 350, value = 5, winType = "START_MINI_GAME" },
+                new ProgressiveCheckpoint { coordinate = 150, value = "3", winType = PuzzleProgressCalculator.CollectPrizeWinType },
+                new ProgressiveCheckpoint { coordinate = 100, value = "2", winType = PuzzleProgressCalculator.CollectPrizeWinType },
+                new ProgressiveCheckpoint { coordinate = 350, value = "5", winType = "START_MINI_GAME" },
             },
         };
 

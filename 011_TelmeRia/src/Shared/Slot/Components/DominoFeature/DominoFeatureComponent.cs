@@ -193,7 +193,7 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature
                 {
                     // A value that does not parse leaves the multiplier at 0, which yields a zero
                     // prize.
-                    int.TryParse(checkpoint.value.ToString(System.Globalization.CultureInfo.InvariantCulture), out var multiplier);
+                    int.TryParse(checkpoint.value, out var multiplier);
 
                     _progressiveMultipliers.Add(checkpoint.coordinate, multiplier);
                 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot;
 
 namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
 {
@@ -71,7 +72,7 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
         public double GetPuzzleOpeningPrizeValue(int progress, ProgressiveState progressiveState)
         {
             var checkpoint = _checkpoints.FirstOrDefault(c => c.coordinate == progress && c.winType == CollectPrizeWinType);
-            return checkpoint == null ? 0 : checkpoint.value * progressiveState.betValue;
+            return checkpoint == null ? 0 : checkpoint.ValueAsDouble() * progressiveState.betValue;
         }
 
         private int PieceSize(int endIndex)

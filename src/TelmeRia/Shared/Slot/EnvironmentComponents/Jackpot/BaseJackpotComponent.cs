@@ -21,6 +21,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot;
 
 namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot
 {
@@ -221,9 +222,9 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot
                 foreach (var checkpoint in state.checkpoints)
                 {
                     if (checkpoint.winType == MultiplierCheckpoint)
-                        item.Multiplier = checkpoint.value;
+                        item.Multiplier = checkpoint.ValueAsDouble();
                     if (checkpoint.winType == PrizePoolCheckpoint)
-                        prizePool = checkpoint.value;
+                        prizePool = checkpoint.ValueAsDouble();
                 }
 
                 if (isInit || (IsFreeSpins && !IsJackpotActive(response.freeSpinModeId)))
