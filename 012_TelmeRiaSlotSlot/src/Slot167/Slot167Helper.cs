@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot159;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot167
