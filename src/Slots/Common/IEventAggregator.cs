@@ -3,14 +3,8 @@ using System.Threading.Tasks;
 
 namespace Slots.Common
 {
-    public interface IEventAggregator
+    public interface IEventAggregator : IEventSubscriptionManager
     {
-        /// <summary>Adds an object whose IListener&lt;T&gt; interfaces receive messages; unless holdStrongReference is
-        /// true it is held weakly, so a dropped listener stops receiving.</summary>
-        void AddListener(object listener, bool? holdStrongReference = null);
-
-        void RemoveListener(object listener);
-
         /// <summary>Hands the message to every listener of its type before returning.</summary>
         void SendMessage<T>(T message);
 
