@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot119
 		protected override void PrepareEnumerator()
 		{
 			MultiEngineMachineEnvironment environment = (MultiEngineMachineEnvironment) MachineEnvironment;
-			List<List<int>> initialViewReels = GetInitialReels.ToLineReel();
+			List<List<int>> initialViewReels = ReelsProbe.ToLineReel(GetInitialReels);
 			SpinResponse originalRegularSpinResponse = MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse;
       int wildReelsCount = Slot119Helper.GetWildReelsCount(originalRegularSpinResponse);
       for (int index = 0; index < environment.EnginesCount; index++)
@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot119
 				_responseHolder.IsActiveEngines[index] = reelMapping.IsActive(initialViewReels, originalRegularSpinResponse, null);
 				if (_responseHolder.IsActiveEngines[index] && index == 0)
 				{
-					iconEnumerator.SetInitialReels(reelMapping.ExtractSubViewReels(initialViewReels).ToLineReel());
+					iconEnumerator.SetInitialReels(ReelsProbe.ToLineReel(reelMapping.ExtractSubViewReels(initialViewReels)));
 				}
 				else
 				{
