@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using Monosyne.Scene.V3;
 using AndroidHost;
 using Slots.Common;
 using Slots.Common.Slot;
+using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.PririTix.Components;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Popups;
@@ -114,6 +116,29 @@ namespace BrivaRix.Tests.Host
 
                 Assert.NotNull(load.GetAwaiter().GetResult());
                 Assert.Equal(1000000, scope.Resolve<IGameSession>().CurrentCoins);
+            });
+        }
+
+        /// <summary>
+        /// Slot22 keeps the common wild activator, which places its wilds from the icon render object.
+        /// </summary>
+        [Fact]
+        public void AMachineWithAWildActivatorLoadsWithItsIconRenderObjectsUnderTheirHolders()
+        {
+            InTheApp(22, ReelsConfig, (container, device) =>
+            {
+                var login = container.Resolve<IAuthorizationContextProvider>();
+                Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+                var scene = factory.Create(new GameInfo(22), false, new SlotFeatures()).Children.First();
+
+                var load = factory.LoadAsync();
+                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
+
+                Assert.NotNull(load.GetAwaiter().GetResult());
+                Assert.Single(scene.BfSearch<AbstractNode>("icons_holder").Children.OfType<IconsNode>());
+                Assert.Single(scene.BfSearch<AbstractNode>("anim_icons_holder").Children.OfType<IconsNode>());
             });
         }
     }

@@ -46,9 +46,10 @@ namespace TelmeRia.PririTix.Components
         }
 
         /// <summary>
-        /// The common list. The icon enumerator gets its initial reels before the reel engine makes its
-        /// entities from them; the footer comes after its sound component, and the win, rate-us,
-        /// level-up and double-XP components close the list in that order.
+        /// The common list. The icon enumerator gets its initial reels and the icon render objects are
+        /// published before the reel engine makes its entities from them and draws into them; the footer
+        /// comes after its sound component, and the win, rate-us, level-up and double-XP components close
+        /// the list in that order.
         /// </summary>
         protected virtual void AddComponentsInternal()
         {
@@ -56,6 +57,8 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<SlotCenteringComponent>()
                 .AddComponent<ScaleComponent>()
                 .AddComponent<IconEnumeratorComponent>()
+                .AddComponent<IconRenderObjectComponent>()
+                .AddComponent<AnimRenderObjectComponent>()
                 .AddComponent<ReelEngineComponentBase>()
                 .AddComponent<DefaultIconModelComponent>()
                 .AddComponent<LineRendererComponent>()

@@ -36,6 +36,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.Register(c => new ReelEngineComponent()).As<ReelEngineComponentBase>().InstancePerLifetimeScope();
             builder.RegisterType<DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<IconEnumeratorComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<IconRenderObjectComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<AnimRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<BaseActionPlanBuilderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
