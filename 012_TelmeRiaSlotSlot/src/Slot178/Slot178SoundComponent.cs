@@ -27,16 +27,16 @@ namespace TelmeRia.Slot.Slot.Slot178
         /// </summary>
         void InitializeSounds(GameComponent soundSceneObject)
         {
-            _sounds.Add(Slot178SoundType.IconTransition, GetSoundWrapper(soundSceneObject.FindById("icon_transition_33_sound")));
-            _sounds.Add(Slot178SoundType.IconTrigger, GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_trigger")));
-            _sounds.Add(Slot178SoundType.Win, GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_win")));
-            _sounds.Add(Slot178SoundType.CoinsMini, GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_mini")));
-            _sounds.Add(Slot178SoundType.CoinsMinor, GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_minor")));
-            _sounds.Add(Slot178SoundType.CoinsMajor, GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_major")));
-            _sounds.Add(Slot178SoundType.CoinsSuper, GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_super")));
-            _sounds.Add(Slot178SoundType.CoinsGrand, GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_grand")));
-            _sounds.Add(Slot178SoundType.CoinsFly, GetSoundWrapper(soundSceneObject.FindById("respin_coins_fly")));
-            _sounds.Add(Slot178SoundType.IconLanding, GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_landing")));
+            _sounds.Add(Slot178SoundType.BurstWildTransiton, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_transition_33_sound")));
+            _sounds.Add(Slot178SoundType.MightyCashTrigger, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_trigger")));
+            _sounds.Add(Slot178SoundType.MightyCashWin, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_win")));
+            _sounds.Add(Slot178SoundType.RespinJpMini, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_mini")));
+            _sounds.Add(Slot178SoundType.RespinJpMinor, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_minor")));
+            _sounds.Add(Slot178SoundType.RespinJpMajor, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_major")));
+            _sounds.Add(Slot178SoundType.RespinJpSuper, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_super")));
+            _sounds.Add(Slot178SoundType.RespinJpGrand, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_jp_coins_grand")));
+            _sounds.Add(Slot178SoundType.RespinCoinsFly, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("respin_coins_fly")));
+            _sounds.Add(Slot178SoundType.MightyCashLanding, TelmeRia.Shared.Utils.GetSoundWrapper(soundSceneObject.FindById("icon_mighty_cash_landing")));
         }
         
         /// <summary>

@@ -23,7 +23,6 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils.Machines;
-using CameraController = TelmeRia.Slot.Slot.Slot142.Camera.CameraController;
 
 namespace TelmeRia.Slot.Slot.Slot179.RandomWild
 {

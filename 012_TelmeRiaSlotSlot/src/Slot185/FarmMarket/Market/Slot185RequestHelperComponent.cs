@@ -13,7 +13,6 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Market
     using Newtonsoft.Json;
 
     using Slots.Common.API.Model.Machine;
-    using Utils;
 
     using XLog;
     using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
