@@ -3,7 +3,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
-using ZALVETIA.Slots.Common.API;
+using Slots.Common.API;
 using System.Threading.Tasks;
 
 namespace TelmeRia.Slot.Slot.Slot118
@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot118
             // The machine is initialized before it is published to the environment, so listeners
             // never get one without states.
             _gameStateMachine.Initialize();
-            _gameEnvironment.AbstractGameStateMachine = _gameStateMachine;
+            _gameEnvironment.AbstractGameStateMachine = (AbstractGameStateMachine)_gameStateMachine;
         }
 
         public override async Task<SpinResponse> DoRequest()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ReelsEngine.V2ToV3Migration;
 using TelmeRia.Core.Sounds;
 
@@ -11,7 +12,7 @@ namespace TelmeRia.Shared.Slot.Components.Sounds
     /// </summary>
     public class CustomAnticipatorsReelSoundModel : IReelSoundModel
     {
-        private readonly IReelSoundModel _defaultModel;
+        protected readonly IReelSoundModel _defaultModel;
         private readonly Dictionary<int, Dictionary<int, ISoundPlayerWrapper>> _anticipators;
 
         public CustomAnticipatorsReelSoundModel(IReelSoundModel defaultModel,
@@ -21,12 +22,21 @@ namespace TelmeRia.Shared.Slot.Components.Sounds
             _anticipators = anticipators;
         }
 
+        /// <summary>
+        /// The anticipators' sounds by position in the list, as slot 118 collects them.
+        /// </summary>
+        public CustomAnticipatorsReelSoundModel(IReelSoundModel defaultModel,
+            List<Dictionary<int, ISoundPlayerWrapper>> anticipators)
+            : this(defaultModel, anticipators.Select((sounds, anticipator) => (sounds, anticipator)).ToDictionary(p => p.anticipator, p => p.sounds))
+        {
+        }
+
         public ISoundPlayerWrapper GetStopReelSound()
         {
             return _defaultModel.GetStopReelSound();
         }
 
-        public ISoundPlayerWrapper GetStartSpinSound()
+        public virtual ISoundPlayerWrapper GetStartSpinSound()
         {
             return _defaultModel.GetStartSpinSound();
         }
