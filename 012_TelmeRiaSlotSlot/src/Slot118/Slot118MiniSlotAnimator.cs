@@ -135,7 +135,7 @@ namespace TelmeRia.Slot.Slot.Slot118
             
             // A jackpot takes the longer sequence of blink, firework and popup instead of the
             // plain win logo.
-            if (winType == MiniSlotWinType.Jp)
+            if (winType == MiniSlotWinType.Jackpot)
             {
                 return GetJackpotAnimation(miniSlotIndex, winAmount);
             }
@@ -321,7 +321,7 @@ namespace TelmeRia.Slot.Slot.Slot118
         public virtual void Initialize(GameComponent slotScene)
         {
             // The resource path is built from the 1-based index, for example "slot/slot2.object".
-            MiniSlotScene = _resourceFactory.Load($"slot/slot{_miniSlotIndex}.object");
+            MiniSlotScene = _resourceFactory.Load<GameComponent>($"slot/slot{_miniSlotIndex}.object");
             
             if (MiniSlotScene == null)
             {
