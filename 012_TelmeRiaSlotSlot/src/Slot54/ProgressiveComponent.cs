@@ -19,6 +19,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
+using Slots.MachineInitiator.EditorValueHolders;
 using System;
 using System.Collections.Generic;
 using System.Linq;

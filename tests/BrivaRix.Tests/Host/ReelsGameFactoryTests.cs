@@ -100,30 +100,11 @@ namespace BrivaRix.Tests.Host
             });
         }
 
-        [Fact]
-        public void AMachineLoadsWithTheServersStartResponseAndShowsTheServersBalance()
-        {
-            InTheApp(4, ReelsConfig, (container, device) =>
-            {
-                var login = container.Resolve<IAuthorizationContextProvider>();
-                Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot4Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
-                factory.Create(new GameInfo(4), false, new SlotFeatures());
-
-                var load = factory.LoadAsync();
-                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
-
-                Assert.NotNull(load.GetAwaiter().GetResult());
-                Assert.Equal(1000000, scope.Resolve<IGameSession>().CurrentCoins);
-            });
-        }
-
         /// <summary>
         /// Slot22 keeps the common wild activator, which places its wilds from the icon render object.
         /// </summary>
         [Fact]
-        public void AMachineWithAWildActivatorLoadsWithItsIconRenderObjectsUnderTheirHolders()
+        public void AMachineLoadsWithTheServersStartResponseAndItsIconRenderObjects()
         {
             InTheApp(22, ReelsConfig, (container, device) =>
             {
@@ -137,6 +118,7 @@ namespace BrivaRix.Tests.Host
                 Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
 
                 Assert.NotNull(load.GetAwaiter().GetResult());
+                Assert.Equal(1000000, scope.Resolve<IGameSession>().CurrentCoins);
                 Assert.Single(scene.BfSearch<AbstractNode>("icons_holder").Children.OfType<IconsNode>());
                 Assert.Single(scene.BfSearch<AbstractNode>("anim_icons_holder").Children.OfType<IconsNode>());
             });

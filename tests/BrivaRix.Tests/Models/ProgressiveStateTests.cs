@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot;
 using Xunit;
 
 namespace BrivaRix.Tests.Models
@@ -14,7 +15,7 @@ namespace BrivaRix.Tests.Models
                 + "{\"winType\":\"COLLECT_TOTAL_BET_MULTIPLIER_PRIZE\",\"value\":2.5}]}");
 
             Assert.True(state.TryGetCheckpoint("COLLECT_TOTAL_BET_MULTIPLIER_PRIZE", out var checkpoint));
-            Assert.Equal("2.5", checkpoint.value);
+            Assert.Equal(2.5, checkpoint.ValueAsDouble());
             Assert.False(state.TryGetCheckpoint("COLLECT_JACKPOT_PRIZE_TO_WIN_AMOUNT", out checkpoint));
             Assert.Null(checkpoint);
         }

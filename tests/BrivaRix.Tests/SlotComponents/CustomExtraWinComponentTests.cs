@@ -79,7 +79,6 @@ namespace BrivaRix.Tests.SlotComponents
             for (var frame = 0; frame < 50 && !awaiter.Task.IsCompleted; frame++)
             {
                 game.Tick(System.TimeSpan.FromMilliseconds(20));
-                Thread.Sleep(5);
             }
 
             Assert.True(awaiter.Task.IsCompleted);

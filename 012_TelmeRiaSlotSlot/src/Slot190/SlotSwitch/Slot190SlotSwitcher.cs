@@ -54,11 +54,11 @@ namespace TelmeRia.Slot.Slot.Slot190.SlotSwitch
             // The regular slot uses the engine at RegularSlotIndex, so scene index and engine
             // index must match.
             ActivationControllers.Add(new SlotActivationController(RegularSlotMode,
-                regularSlotNode.GetArray(), new [] { ReelEngines[RegularSlotIndex] }, "show", "default"));
+                regularSlotNode.GetArray(), new [] { ReelEngines[RegularSlotIndex] }));
 
             // The respin slot node is shared by every engine in RespinEngineIndexes.
             ActivationControllers.Add(new SlotActivationController(RespinSlotMode,
-                respinSlotNode.GetArray(), RespinEngineIndexes.Select(i => ReelEngines[i]).ToList(), "show", "default"));
+                respinSlotNode.GetArray(), RespinEngineIndexes.Select(i => ReelEngines[i]).ToList()));
         }
     }
 }

@@ -37,7 +37,6 @@ namespace Slots.Common.Utils
             return result;
         }
 
-        /// <summary>The position of the first item that matches, or -1.</summary>
         /// <summary>The first item that matches, or the default when there is none or the sequence is null.</summary>
         public static T SafeGetFirstOrDefault<T>(this IEnumerable<T> source, Func<T, bool> predicate)
         {
@@ -55,6 +54,7 @@ namespace Slots.Common.Utils
             return default(T);
         }
 
+        /// <summary>The position of the first item that matches, or -1.</summary>
         public static int FirstIndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
         {
             var index = 0;

@@ -7,7 +7,7 @@ namespace TelmeRia.Core.BaseGame
     /// (SetPauseAutospins(true), when the progressive game starts on a spin) the next auto spin waits, and it is
     /// made once they are resumed (when the progressive game has ended).
     /// </summary>
-    public class ProgressiveReelsGame : BaseReelsGame
+    public class ProgressiveReelsGame : NewReelsGame
     {
         private bool _autospinsPaused;
         private bool _autoSpinWaiting;

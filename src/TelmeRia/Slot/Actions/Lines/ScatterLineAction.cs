@@ -79,8 +79,8 @@ namespace TelmeRia.Slot.Actions.Lines
         {
             return WinLines.FirstOrDefault(line =>
             {
-                var first = line.IconsIndexes.First();
-                return line.LineIndex == 0 && ScatterIcons.Contains(ViewReels[first % reelCount][first / reelCount]);
+                return line.LineIndex == 0 && line.IconsIndexes?.Count > 0
+                    && ScatterIcons.Contains(ViewReels[line.IconsIndexes[0] % reelCount][line.IconsIndexes[0] / reelCount]);
             });
         }
 

@@ -25,6 +25,14 @@ namespace TelmeRia.Slot.MultiEngine.SlotSwitch
         /// </summary>
         public virtual bool IsActive => ReelEngines.Any(i => i.Active);
 
+        /// <summary>
+        /// The slot objects show in "show" and hide in "default", the states Slot286's switcher names.
+        /// </summary>
+        public SlotActivationController(int mode, IReadOnlyList<AbstractNode> slotObjects, IReadOnlyList<ReelEngine> reelEngines)
+            : this(mode, slotObjects, reelEngines, "show", "default")
+        {
+        }
+
         public SlotActivationController(int mode, IReadOnlyList<AbstractNode> slotObjects, IReadOnlyList<ReelEngine> reelEngines, string activeState, string inactiveState)
         {
             Mode = mode;

@@ -1,4 +1,3 @@
-using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot159
@@ -12,7 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot159
         /// </summary>
         public static bool IsJackpotActivated(ProgressiveState state)
         {
-            return !state.checkpoints.IsNullOrEmpty();
+            return state.checkpoints != null;
         }
     }
 }

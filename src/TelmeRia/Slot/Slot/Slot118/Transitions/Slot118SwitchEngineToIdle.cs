@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot118.Transitions
 
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
         {
-            return re.Response.FreeSpins.Count == 0 && _gameZoneManager.NextGameZone == 0;
+            return re.Response.FreeSpins.Count == 0 && (PreviousResponse == null || PreviousResponse.FreeSpins.Count == 0) && _gameZoneManager.NextGameZone == 0;
         }
     }
 }
