@@ -9,6 +9,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
+using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.SlotCommon.Slot163;
 using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
@@ -102,6 +103,15 @@ namespace TelmeRia.Slot.SlotMarket
             {
                 UpdateBookButton();
             }
+        }
+
+        /// <summary>
+        /// Sets the bet to the given bet id and tells the machine, as the chest components of 163 and 179 do.
+        /// </summary>
+        protected virtual void SetBet(int betId)
+        {
+            MachineEnvironment.BetManager.SetFeatureId(betId);
+            MachineEnvironment.EventAggregator.SendMessage(new BetChanged(MachineEnvironment.BetManager.FeatureValue, MachineEnvironment.BetManager.TotalFeatureValue, false));
         }
 
         protected virtual void UpdateGemsCount()

@@ -63,6 +63,12 @@ namespace Monosyne.Scene.V3
             TransformModel.CalculateWorldParams();
         }
 
+        /// <summary>A frame of the node under its parent with no models handed down.</summary>
+        public void Update(GameTime time, TransformModel transformModel)
+        {
+            Update(time, transformModel, EmptyModelCollection);
+        }
+
         /// <summary>The children as an array, a copy that stays put while the tree changes.</summary>
         internal AbstractNode[] ChildrenCopy() => _children.ToArray();
 

@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 
             var reference = new Slot178ReferenceFlyingObject
             {
-                SceneObject = _referencedObject,
+                SceneObject = (Monosyne.Scene.V3.AbstractNode)_referencedObject,
                 StartPosition = start,
                 EndPosition = end,
                 Duration = duration,
