@@ -24,10 +24,20 @@ namespace TelmeRia.Slot.Slot.Slot184.Progressive
             _config = config;
         }
 
+        /// <summary>
+        /// The component has no single progressive state (it hands none): only the view is set up here.
+        /// </summary>
+        public override void Initialize(ProgressiveState progressiveState, MachineEnvironment machineEnvironment)
+        {
+            _view.Initialize(new ProgressPanelViewParameters(machineEnvironment));
+        }
+
+        /// <summary>
+        /// Called after Initialize(ProgressiveState, MachineEnvironment): the counters of the spin's stage.
+        /// </summary>
         public void Initialize(List<ProgressiveState> progressiveStates, MachineEnvironment machineEnvironment, SpinResult spinResult)
         {
             _gameStage = spinResult.gameStage;
-            _view.Initialize(new ProgressPanelViewParameters(machineEnvironment));
             _view.InitProgresses(GetValues(progressiveStates), _gameStage, onInitialize: true);
         }
 
