@@ -9,6 +9,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot115
 {

@@ -8,6 +8,7 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot66;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Slot.Slot115;
+using TelmeRia.Slot.Slot.Slot115.Components;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene;
 

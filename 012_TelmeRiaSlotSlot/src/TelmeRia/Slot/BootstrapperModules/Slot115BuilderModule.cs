@@ -8,6 +8,8 @@ using TelmeRia.Slot.Components.StartSlot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot115;
+using TelmeRia.Slot.Slot.Slot115.Components;
+using TelmeRia.Slot.Slot.Slot115.Footer;
 using TelmeRia.Slot.Slot.Slot68.Slot11019;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
