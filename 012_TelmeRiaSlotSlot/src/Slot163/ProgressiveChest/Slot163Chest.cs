@@ -5,6 +5,7 @@ using TelmeRia.Slot.Common.Denomination;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
+using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;

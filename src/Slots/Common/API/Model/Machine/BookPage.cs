@@ -5,6 +5,7 @@ namespace Slots.Common.API.Model.Machine
     public class BookPage
     {
         public List<int> cardPrices { get; set; }
+        public List<int> maxBonusPrizes { get; set; }
         public List<FarmCardMessage> farmCardMessages { get; set; }
         public List<FarmCardMessage> farmMarketCardMessages { get; set; }
         public List<int> selectedCardIds { get; set; }
