@@ -21,6 +21,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Controllers;
+using Slots.Common.Helpers;
 using Slots.Common.Machines;
 using Slots.Common.StagesBase;
 
@@ -309,7 +310,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
             // Opens free spins with the server's count, then starts a spin once the start sequence
             // completes.
             MachineEnvironment.EventAggregator.SendMessage(new Start(awaiter, 0, freeSpinsQuantity, freeSpinsQuantity, -1));
-            await awaiter.Task.WithFastCancellation(StageToken);
+            await awaiter.Task.WithCancellation(StageToken);
 
             MachineEnvironment.EventAggregator.SendMessage(new UpdateCount(freeSpinsQuantity, freeSpinsQuantity, 0));
             GameStateMachine.DoSpin();

@@ -97,6 +97,11 @@ namespace Slots.Common.Utils
         public static string ToShortNotation(this double value, string format = "0.##") =>
             ToShortNotation((long) Math.Round(value), format);
 
+        /// <summary>
+        /// Short notation whose number keeps its thousands commas (1,250T past the last suffix).
+        /// </summary>
+        public static string ToShortNotationWithComma(this long value) => ToShortNotation(value, "#,0.##");
+
         private static int Digits(long value) => Math.Abs(value).ToString(CultureInfo.InvariantCulture).Length;
 
         private static decimal Round(decimal value, int decimals, RoundingMode rounding)

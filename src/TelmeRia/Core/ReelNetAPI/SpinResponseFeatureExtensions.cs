@@ -29,6 +29,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
+        public const string MonopolyTriggerType = "MONOPOLY_FEATURE";
+        public const string QuestTriggerType = "QUEST_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -175,6 +177,19 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<JackpotWinItemMessage> GetJackpotWinFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<JackpotWinItemMessage>(JackpotWinTriggerType);
+        }
+
+        /// <summary>
+        /// The board state of the machine, or null when the spin has none.
+        /// </summary>
+        public static MonopolyItem GetMonopolyFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<MonopolyItem>(MonopolyTriggerType).FirstOrDefault();
+        }
+
+        public static IList<QuestInfoResponse> GetQuestFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<QuestInfoResponse>(QuestTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
