@@ -31,6 +31,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
         public const string MonopolyTriggerType = "MONOPOLY_FEATURE";
         public const string QuestTriggerType = "QUEST_FEATURE";
+        public const string MultiWheelTriggerType = "MULTI_WHEEL_FEATURE";
+        public const string ReelAnticipationTriggerType = "REEL_ANTICIPATION_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -190,6 +192,19 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<QuestInfoResponse> GetQuestFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<QuestInfoResponse>(QuestTriggerType);
+        }
+
+        /// <summary>
+        /// Per reel, the prize sets of its wheel (one for each bet and mode).
+        /// </summary>
+        public static IList<IList<WheelPrizes>> GetMultiWheelFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<IList<WheelPrizes>>(MultiWheelTriggerType);
+        }
+
+        public static IList<ReelAnticipationInfo> GetReelAnticipationFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<ReelAnticipationInfo>(ReelAnticipationTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)

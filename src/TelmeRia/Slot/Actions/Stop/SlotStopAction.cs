@@ -31,6 +31,9 @@ namespace TelmeRia.Slot.Actions.Stop
         /// <summary>Per anticipation icon: the anticipation reels stopped so far.</summary>
         protected int[] AllAttempts;
 
+        /// <summary>The reel stopped last asked the next one to speed up.</summary>
+        protected bool UseAnticipationDelay;
+
         public SlotStopAction(ReelEngine engine, List<List<int>> viewReels, ISpinConfig spinConfig, IAnticipationConfig anticipationConfig,
                               IReelSoundModel sounds, IReelAnimationActivator anticipatorActivator)
         {
@@ -88,6 +91,7 @@ namespace TelmeRia.Slot.Actions.Stop
                 bool isLocked = CollectAnticipationParams(reel, i, successAttempts, ref accelerate, ref showAnticipator);
                 CheckToAddStopAnticipatiors(i, isLocked, successAttempts, disableActions);
             }
+            UseAnticipationDelay = accelerate;
             return new ReelStopParams(delay, showAnticipator, accelerate, GetReelStopResultActions(reel, disableActions));
         }
 
