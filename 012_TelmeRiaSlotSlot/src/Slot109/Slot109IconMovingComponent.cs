@@ -130,7 +130,7 @@ namespace TelmeRia.Slot.Slot.Slot109
                 item.IsAnimStopped = true;
                 // The nudging animation is stopped on the entity the engine force-stopped on this
                 // reel.
-                var entity = _machineEnvironment.ReelEngine.GetForceStopedEntity(item.Reel);
+                var entity = item.Entity;
                 _machineEnvironment.ReelEngine.StopAnimation(entity, "nudging");
 
                 StopLighting?.Invoke(item);

@@ -350,7 +350,7 @@ namespace TelmeRia.Slot.Slot.Slot109
 		{
 			// Sticky wilds are created only in free spins, or in the base game while the big video
 			// is in its free spins state, and never twice for the same data.
-			if (MachineEnvironment.SlotState.State == SlotState.BaseGame)
+			if (MachineEnvironment.SlotState.State == SlotState.Regular)
 			{
 				if (!_bigVideoComponent.IsFreeSpinsState || data.IsSticky)
 				{
