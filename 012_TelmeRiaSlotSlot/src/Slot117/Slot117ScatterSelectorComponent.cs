@@ -2,7 +2,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ScatterGame;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.SlotCommon.Slot115;
 using TelmeRia.Slot.SlotCommon.Slot117;
 using Monosyne;
 using Monosyne.Entities;

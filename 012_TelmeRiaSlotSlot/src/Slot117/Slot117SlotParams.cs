@@ -1,7 +1,6 @@
 using TelmeRia.Core.Icons;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot106;
-using TelmeRia.Slot.SlotCommon.Slot115;
 using TelmeRia.Slot.SlotCommon.Slot117;
 using TelmeRia.Slot.SlotCommon.Slot17;
 using TelmeRia.Slot.SlotCommon.Slot20;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;

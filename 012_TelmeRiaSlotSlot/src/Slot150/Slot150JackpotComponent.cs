@@ -2,6 +2,8 @@ using System;
 using TelmeRia.Core;
 using System.Collections.Generic;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Components;
 using TelmeRia.Slot.Components;
 using Monosyne;
 using Slots.Common;

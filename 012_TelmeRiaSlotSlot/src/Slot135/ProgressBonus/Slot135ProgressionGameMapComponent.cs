@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
 
             return new GameSelected(response.ScatterInfos, ChoiceIndex)
             {
-                Type = response.ScatterInfos[ChoiceIndex].Bonus ? FeaturedType.FreeSpins : FeaturedType.Win,
+                Type = response.ScatterInfos[ChoiceIndex].Bonus ? FeaturedType.FreeSpins : FeaturedType.Coins,
                 TotalWin = (long)response.TotalWin
             };
         }
@@ -150,7 +150,7 @@ namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
                     response.BonusNumber = gameSelected.ScatterInfos[ChoiceIndex].Id;
                     _stateMachine.DoStart(response);
                     break;
-                case FeaturedType.Win:
+                case FeaturedType.Coins:
                     response.WinAmount = gameSelected.TotalWin;
                     break;
             }

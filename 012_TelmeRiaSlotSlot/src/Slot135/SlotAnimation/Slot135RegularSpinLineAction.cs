@@ -1,5 +1,4 @@
 using Autofac;
-using ZALVETIA.Common.UI.UserInterface.Services.AudioService;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame.Config;

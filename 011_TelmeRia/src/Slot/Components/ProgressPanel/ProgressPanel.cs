@@ -91,6 +91,15 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             return result;
         }
 
+        /// <summary>
+        /// Shows the bar as the bonus left it (Slot135 empties a full one first).
+        /// </summary>
+        public void BonusFinished(SpinResult spinResult, ProgressiveState progressiveState)
+        {
+            Current = progressiveState.currentProgress;
+            _view.InitProgress(Current, progressiveState.progressiveSize, progressiveState.coinsPrizePool);
+        }
+
         protected virtual List<IconIndex> GetIconsToAnimate(List<IconIndex> icons, int nextProgressValue)
         {
             return icons.Take(nextProgressValue).ToList();
