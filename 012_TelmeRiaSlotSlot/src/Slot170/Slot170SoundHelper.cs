@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot170
         public Slot170SoundHelper(GameComponent soundSceneObject)
         {
             // A missing sound node stores null, and PlaySound for that type would then throw.
-            _sounds.Add(ReSpinSoundType.Start, soundSceneObject.FindById("respin_start_sound")?.GetChildren().FirstOrDefault().ToSoundWrapper());
+            _sounds.Add(ReSpinSoundType.ReSpinStarting, soundSceneObject.FindById("respin_start_sound")?.GetChildren().FirstOrDefault().ToSoundWrapper());
             _sounds.Add(ReSpinSoundType.FastCashLanding, soundSceneObject.FindById("icon_landing_21_sound")?.GetChildren().FirstOrDefault().ToSoundWrapper());
             _sounds.Add(ReSpinSoundType.QuickHitLanding, soundSceneObject.FindById("icon_special_moon")?.GetChildren().FirstOrDefault().ToSoundWrapper());
         }
