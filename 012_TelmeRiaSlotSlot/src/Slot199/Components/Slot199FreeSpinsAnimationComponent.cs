@@ -19,6 +19,9 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
     /// </summary>
     internal class Slot199FreeSpinsAnimationComponent : MultiEngineRespinFreeSpinAnimationComponent
     {
+        private const int SlotIndex = 0;
+        private const int EngineIndex = 1;
+
         /// <summary>
         /// The same landing animators are given the Stop state before each stop action, so they
         /// react to the response that is landing.

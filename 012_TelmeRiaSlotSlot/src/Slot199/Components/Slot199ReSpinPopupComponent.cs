@@ -21,14 +21,14 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
             var completeAwaiter = new Awaiter();
             // Each popup awaiter takes one reference before it is sent; nothing here waits on it.
             completeAwaiter.AddRef();
-            MachineEnvironment.EventAggregator.SendMessage(new Last(completeAwaiter));
+            MachineEnvironment.EventAggregator.SendMessage(new Last(completeAwaiter, 0, 0));
         }
 
         private void ShowReSpinStartPopup()
         {
             var completeAwaiter = new Awaiter();
             completeAwaiter.AddRef();
-            MachineEnvironment.EventAggregator.SendMessage(new Start(completeAwaiter));
+            MachineEnvironment.EventAggregator.SendMessage(new Start(completeAwaiter, 0, 0));
         }
 
         public void Handle(IconsTransformationFinishedEvent message)

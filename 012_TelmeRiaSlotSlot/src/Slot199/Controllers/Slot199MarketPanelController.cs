@@ -173,7 +173,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Controllers
 			var destination = featureModel?.Root ?? _panelViewModel.Root;
 
 			var startPosition = particle.TransformModel.Position;
-			var moveToPanel = _particleAnimationProvider.GetParticleFlyAnimation(particle, particle, destination);
+			var moveToPanel = _particleAnimationProvider.GetParticleFlyAnimation(particle, particle, destination, "show", "empty");
 			
 			AbstractIntervalAction updateAnimation;
 			if (isCurrencyPanel)
