@@ -6,6 +6,7 @@ namespace TelmeRia.Slot.Slot.Slot245
   using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
   using Slots.Common;
   using Slots.Common.API.Model.Machine.Jackpot;
+  using TelmeRia.Core.ReelNetAPI;
 
   public class Slot245JackpotDataProvider : JackpotDataProviderComponent, ISlot245JackpotMultiplierDataProvider
   {

@@ -39,11 +39,11 @@ namespace TelmeRia.Slot.Slot.Slot245.Transitions
             // Fallen icons are processed before the end popup is shown. The icons are then
             // released while the reels switch back to the regular mode, so the respin icons do not
             // carry over.
-            return new SequenceInterval(new[]
+            return new SequenceInterval(new AbstractIntervalAction[]
             {
                 new LazyTaskAction(_iconsController.ProcessAsync, token),
                 new LazyTaskAction(_reSpins.ShowEndPopupAsync, token),
-                new ParallelInterval(new[]
+                new ParallelInterval(new AbstractIntervalAction[]
                 {
                     new FuncIntervalAction(_iconsController.Release, true),
                     new FuncIntervalAction(_switcher.SwitchToRegular, true)

@@ -1,3 +1,5 @@
+using System.Threading;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
@@ -11,8 +13,8 @@ using Slots.Common.StagesBase;
 namespace TelmeRia.Slot.Slot.Slot245.Transitions
 {
     /// <summary>
-    /// Names the InitGame to RespinsRecovery transition. The injected dependencies are stored, but
-    /// this class builds no transition action of its own.
+    /// Restores a respin round resumed at game start (InitGame to RespinsRecovery): the reels switch
+    /// to respins, the sticky icons are rebuilt, then the recovery is reported.
     /// </summary>
     public class Slot245RespinsRecoveryTransitionController : TransitionControllerBase
     {
@@ -29,6 +31,18 @@ namespace TelmeRia.Slot.Slot.Slot245.Transitions
             _switcher = switcher;
             _controller = controller;
             _stageHolder = stageHolder;
+        }
+
+        internal override AbstractIntervalAction BuildTransitionAction()
+        {
+            CancellationToken token = _stageHolder.CurrentStage.StageCancellationToken;
+
+            return new SeriesAction(new AbstractIntervalAction[]
+            {
+                new FuncIntervalAction(_switcher.SwitchToReSpins, true),
+                new LazyTaskAction(_controller.ProcessRecoveryAsync, token),
+                new FuncIntervalAction(_eventSender.ProcessRecovery, true)
+            });
         }
 
         protected override TransitionIndex GetTransitionIndex()

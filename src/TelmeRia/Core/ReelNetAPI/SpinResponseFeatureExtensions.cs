@@ -4,6 +4,8 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
+using Slots.Common.API.Model.Machine.Jackpot;
+using TelmeRia.Shared.Slot.Components.FallenIcons;
 
 namespace TelmeRia.Core.ReelNetAPI
 {
@@ -33,6 +35,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string QuestTriggerType = "QUEST_FEATURE";
         public const string MultiWheelTriggerType = "MULTI_WHEEL_FEATURE";
         public const string ReelAnticipationTriggerType = "REEL_ANTICIPATION_FEATURE";
+        public const string JackpotTriggerType = "JACKPOT_FEATURE";
+        public const string FallenIconsTriggerType = "FALLEN_ICONS_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -205,6 +209,32 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<ReelAnticipationInfo> GetReelAnticipationFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<ReelAnticipationInfo>(ReelAnticipationTriggerType);
+        }
+
+        /// <summary>
+        /// The machine's jackpots and jackpot multipliers, or null when the spin has none.
+        /// </summary>
+        public static JackpotFeatureMessage GetJackpotFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<JackpotFeatureMessage>(JackpotTriggerType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The spin's falls in order, each with its removed and moved icons.
+        /// </summary>
+        public static IList<FallenIconsItemModel> GetFallenIconsFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<FallenIconsItemMessage>(FallenIconsTriggerType)
+                .Select(message =>
+                {
+                    var model = new FallenIconsItemModel(message.ViewReels, message.RemovedIcons);
+                    foreach (var movement in message.MovedIcons)
+                    {
+                        model.AddMovement(movement.Key, movement.Value);
+                    }
+                    return model;
+                })
+                .ToList();
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)

@@ -8,6 +8,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot
     /// </summary>
     public class JackpotItem : IJackpotItem
     {
+        /// <summary>No jackpot (id -1), for a prize that holds none.</summary>
+        public static readonly JackpotItem Empty = new JackpotItem(-1, default(NamedJackpot));
+
         private long _winAmount;
 
         public event Action<long> WinAmountChanged;
