@@ -1,6 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.SlotCommon.EnvironmentComponents.SlotEvents;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 

@@ -10,6 +10,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils.AnimatePropertyActions;

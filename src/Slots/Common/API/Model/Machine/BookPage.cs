@@ -12,6 +12,6 @@ namespace Slots.Common.API.Model.Machine
         public List<BoardGameMessage> boardGameMessage { get; set; }
         public bool locked { get; set; }
         public int pageId { get; set; }
-        public List<long> prizeDetails { get; set; }
+        public List<BookPrizeDetails> prizeDetails { get; set; }
     }
 }
