@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.Icons;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Slot.Settings;
 using TelmeRia.Slot.Slot.Slot280.SlotConfiguration;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 using TelmeRia.Slot.SlotCommon;

@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot280.Events;

@@ -12,6 +12,7 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Icon;
 using Monosyne.Actions.Interval;
+using ReelsEngine.V2ToV3Migration;
 
 namespace TelmeRia.Slot.Slot.Slot288.Animations
 {
@@ -28,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Animations
             AnimationLinesDataItem animationData, 
             IEnumerable<int> wildIcons,
             Slot288ExpandedIconHolder expandedIconHolder,
-            AbstractIntervalAction noSoundAction = null,
+            ISoundPlayerWrapper noSoundAction = null,
             ILineModel lineModel = null, 
             IReelsLinesObject lineRenderer = null, 
             ISpinConfig config = null, 

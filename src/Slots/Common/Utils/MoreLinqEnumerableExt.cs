@@ -70,5 +70,23 @@ namespace Slots.Common.Utils
 
             return -1;
         }
+
+        /// <summary>The positions of all the items that match, in order.</summary>
+        public static List<int> FindAllIndexesOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            var indexes = new List<int>();
+            var index = 0;
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                {
+                    indexes.Add(index);
+                }
+
+                index++;
+            }
+
+            return indexes;
+        }
     }
 }

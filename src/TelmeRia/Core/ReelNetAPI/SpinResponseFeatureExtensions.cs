@@ -29,6 +29,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
+        public const string GameZoneWinIndexTriggerType = "GAME_ZONE_WIN_INDEX_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -175,6 +176,14 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<JackpotWinItemMessage> GetJackpotWinFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<JackpotWinItemMessage>(JackpotWinTriggerType);
+        }
+
+        /// <summary>
+        /// The game zone (Slot280's slot) that won the spin's feature, or null when the spin names none.
+        /// </summary>
+        public static GameZoneWinIndexItem GetGameZoneWinIndexFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<GameZoneWinIndexItem>(GameZoneWinIndexTriggerType).FirstOrDefault();
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)

@@ -193,6 +193,12 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             reelEngine.SetIconId(icon.Reel, icon.Line, icon.DrawableIndex);
         }
 
+        public static void SetIconsId(this IReelEngine reelEngine, IEnumerable<IconIndex> icons)
+        {
+            foreach (var icon in icons)
+                reelEngine.SetIconId(icon);
+        }
+
         /// <summary>
         /// Brings the spinning reel to the spin speed (down the reel) over the duration in milliseconds.
         /// </summary>

@@ -154,7 +154,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.ReSpins
                 // The footer is restored from response totals because no free spins flow ran in
                 // this session. The values passed are the free spins amount, the count played and
                 // the total.
-                _footer.SetWin(response.FreeSpinsAmount, 0);
+                _footer.SetWin((long)response.FreeSpinsAmount, 0);
                 _footer.SetFreeSpinMode(true);
                 _footer.SetFreeSpinsCounter(response.FreeSpins.Count, response.TotalFreeSpins, 1);
                 _reelCopier.CopyReels(fsMode, rsMode);
@@ -262,7 +262,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.ReSpins
                 await _switcher.ActivateBaseGameAsync(bgMode, token);
                 _selectGameController.SetSelectGameButtonVisible(true);
 
-                _eventAggregator.SendMessage(new Shared.Slot.Events.SlotEvents.Win(winAmount, 0));
+                _eventAggregator.SendMessage(new Shared.Slot.Events.SlotEvents.Win((long)winAmount, 0));
 
                 // Base game music only restarts here during autospins.
                 if (_slotStateProvider.IsAutospins)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using TelmeRia.Core;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
