@@ -10,6 +10,7 @@ using TelmeRia.Slot.Slot.Slot287.Config;
 using TelmeRia.Slot.Slot.Slot287.Jackpot;
 using TelmeRia.Slot.Slot.Slot287.ReSpins;
 using Monosyne;
+using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Helpers;
