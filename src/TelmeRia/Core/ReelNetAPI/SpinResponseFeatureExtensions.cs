@@ -30,6 +30,10 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
         public const string GameZoneWinIndexTriggerType = "GAME_ZONE_WIN_INDEX_FEATURE";
+        public const string MonopolyTriggerType = "MONOPOLY_FEATURE";
+        public const string QuestTriggerType = "QUEST_FEATURE";
+        public const string MultiWheelTriggerType = "MULTI_WHEEL_FEATURE";
+        public const string ReelAnticipationTriggerType = "REEL_ANTICIPATION_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -184,6 +188,32 @@ namespace TelmeRia.Core.ReelNetAPI
         public static GameZoneWinIndexItem GetGameZoneWinIndexFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<GameZoneWinIndexItem>(GameZoneWinIndexTriggerType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The board state of the machine, or null when the spin has none.
+        /// </summary>
+        public static MonopolyItem GetMonopolyFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<MonopolyItem>(MonopolyTriggerType).FirstOrDefault();
+        }
+
+        public static IList<QuestInfoResponse> GetQuestFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<QuestInfoResponse>(QuestTriggerType);
+        }
+
+        /// <summary>
+        /// Per reel, the prize sets of its wheel (one for each bet and mode).
+        /// </summary>
+        public static IList<IList<WheelPrizes>> GetMultiWheelFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<IList<WheelPrizes>>(MultiWheelTriggerType);
+        }
+
+        public static IList<ReelAnticipationInfo> GetReelAnticipationFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<ReelAnticipationInfo>(ReelAnticipationTriggerType);
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
