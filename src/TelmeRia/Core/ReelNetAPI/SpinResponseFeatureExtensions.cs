@@ -31,6 +31,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
+        public const string GameZoneWinIndexTriggerType = "GAME_ZONE_WIN_INDEX_FEATURE";
         public const string MonopolyTriggerType = "MONOPOLY_FEATURE";
         public const string QuestTriggerType = "QUEST_FEATURE";
         public const string MultiWheelTriggerType = "MULTI_WHEEL_FEATURE";
@@ -183,6 +184,14 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<JackpotWinItemMessage> GetJackpotWinFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<JackpotWinItemMessage>(JackpotWinTriggerType);
+        }
+
+        /// <summary>
+        /// The game zone (Slot280's slot) that won the spin's feature, or null when the spin names none.
+        /// </summary>
+        public static GameZoneWinIndexItem GetGameZoneWinIndexFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<GameZoneWinIndexItem>(GameZoneWinIndexTriggerType).FirstOrDefault();
         }
 
         /// <summary>
