@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot109
     /// A built video holds the awaiter it was built with until it has played; a played one stays in its free
     /// spins state until it is reset.
     /// </summary>
-    internal class Slot109BigVideoComponent
+    public class Slot109BigVideoComponent
     {
         private const string BigZeusId = "big_zeus";
         private const string PlayState = "play";
