@@ -4,6 +4,8 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
+using Slots.Common.API.Model.Machine.Jackpot;
+using TelmeRia.Shared.Slot.Components.FallenIcons;
 
 namespace TelmeRia.Core.ReelNetAPI
 {
@@ -29,6 +31,13 @@ namespace TelmeRia.Core.ReelNetAPI
         public const string TotalBetMultiplierTriggerType = "TOTAL_BET_MULTIPLIER_FEATURE";
         public const string CollectedWatermarksAmountTriggerType = "COLLECTED_WATERMARKS_AMOUNT";
         public const string JackpotWinTriggerType = "JACKPOT_WIN";
+        public const string GameZoneWinIndexTriggerType = "GAME_ZONE_WIN_INDEX_FEATURE";
+        public const string MonopolyTriggerType = "MONOPOLY_FEATURE";
+        public const string QuestTriggerType = "QUEST_FEATURE";
+        public const string MultiWheelTriggerType = "MULTI_WHEEL_FEATURE";
+        public const string ReelAnticipationTriggerType = "REEL_ANTICIPATION_FEATURE";
+        public const string JackpotTriggerType = "JACKPOT_FEATURE";
+        public const string FallenIconsTriggerType = "FALLEN_ICONS_FEATURE";
 
         /// <summary>
         /// The average bet a line of the spin played at (free spins played at the average of the
@@ -175,6 +184,66 @@ namespace TelmeRia.Core.ReelNetAPI
         public static IList<JackpotWinItemMessage> GetJackpotWinFeature(this SpinResponse response)
         {
             return response.GetFeatureValues<JackpotWinItemMessage>(JackpotWinTriggerType);
+        }
+
+        /// <summary>
+        /// The game zone (Slot280's slot) that won the spin's feature, or null when the spin names none.
+        /// </summary>
+        public static GameZoneWinIndexItem GetGameZoneWinIndexFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<GameZoneWinIndexItem>(GameZoneWinIndexTriggerType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The board state of the machine, or null when the spin has none.
+        /// </summary>
+        public static MonopolyItem GetMonopolyFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<MonopolyItem>(MonopolyTriggerType).FirstOrDefault();
+        }
+
+        public static IList<QuestInfoResponse> GetQuestFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<QuestInfoResponse>(QuestTriggerType);
+        }
+
+        /// <summary>
+        /// Per reel, the prize sets of its wheel (one for each bet and mode).
+        /// </summary>
+        public static IList<IList<WheelPrizes>> GetMultiWheelFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<IList<WheelPrizes>>(MultiWheelTriggerType);
+        }
+
+        public static IList<ReelAnticipationInfo> GetReelAnticipationFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<ReelAnticipationInfo>(ReelAnticipationTriggerType);
+        }
+
+        /// <summary>
+        /// The machine's jackpots and jackpot multipliers, or null when the spin has none.
+        /// </summary>
+        public static JackpotFeatureMessage GetJackpotFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<JackpotFeatureMessage>(JackpotTriggerType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The spin's falls in order, each with its removed and moved icons.
+        /// </summary>
+        public static IList<FallenIconsItemModel> GetFallenIconsFeature(this SpinResponse response)
+        {
+            return response.GetFeatureValues<FallenIconsItemMessage>(FallenIconsTriggerType)
+                .Select(message =>
+                {
+                    var model = new FallenIconsItemModel(message.ViewReels, message.RemovedIcons);
+                    foreach (var movement in message.MovedIcons)
+                    {
+                        model.AddMovement(movement.Key, movement.Value);
+                    }
+                    return model;
+                })
+                .ToList();
         }
 
         public static bool IsFeatureExists(this SpinResponse response, string triggerType)
