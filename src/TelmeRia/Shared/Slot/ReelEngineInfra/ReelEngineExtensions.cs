@@ -174,7 +174,7 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         /// <summary>
         /// Plays the named animation on the stopped entity of the icon's cell; ends with the animation.
         /// </summary>
-        public static Task StartAnimationAsync(this IReelEngine reelEngine, IconIndex icon, string animation)
+        public static Task StartAnimationAsync(this IReelEngine reelEngine, IconIndex icon, string animation = "")
         {
             return reelEngine.StartAnimationAsync(reelEngine.GetStopedEntity(icon.Reel, icon.Line), animation, CancellationToken.None);
         }
