@@ -133,6 +133,14 @@ namespace TelmeRia.Slot
             return response.GetProgressiveStates().First(state => state.id == id);
         }
 
+        /// <summary>
+        /// The first progressive state, for a machine that keeps one.
+        /// </summary>
+        public static ProgressiveState GetProgressiveState(this SpinResponse response)
+        {
+            return response.GetProgressiveStates().First();
+        }
+
         public static bool TryGetProgressiveState(this SpinResponse response, int id, out ProgressiveState state)
         {
             state = response.GetProgressiveStates()?.FirstOrDefault(s => s.id == id);

@@ -8,6 +8,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Counters;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot236.FlyingWild;
 using Monosyne;
