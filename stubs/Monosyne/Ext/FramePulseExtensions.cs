@@ -9,12 +9,12 @@ namespace Monosyne.Ext
 {
     public static class FramePulseExtensions
     {
-        /// <summary>Finishes when the action has ended; cancelled with the token.</summary>
-        public static Task StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken = default)
+        /// <summary>Finishes (true) when the action has ended; cancelled with the token.</summary>
+        public static Task<bool> StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken = default)
         {
             if (cancellationToken.IsCancellationRequested)
             {
-                return Task.FromCanceled(cancellationToken);
+                return Task.FromCanceled<bool>(cancellationToken);
             }
 
             var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);

@@ -9,6 +9,8 @@ using Slots.Common.API.Model.Machine.Features.ExplosiveIconsFeature;
 
 namespace TelmeRia.Slot.Slot.Slot260.ExplosiveIcons
 {
+    using ExplosiveIcons = Slots.Common.API.Model.Machine.Features.ExplosiveIconsFeature.ExplosiveIcons;
+
     /// <summary>
     /// Builds explosive icon models from a spin response, picking the free spin or regular spin
     /// timers of one bet and filtering them by timer state.
