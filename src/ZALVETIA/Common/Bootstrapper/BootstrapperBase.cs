@@ -97,7 +97,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();
             builder.RegisterModule(new StagesModule());
             builder.Register(c => game.ScreenManager).ExternallyOwned();
-            builder.RegisterType<SlotUiControlFactory>().SingleInstance();
+            builder.RegisterType<SlotUiControlFactory>().AsSelf().As<SlotUiControlFactory.IRegularUiControlFactory>().SingleInstance();
             // Per scope, so that a machine's controllers come from the machine's scope.
             builder.RegisterType<ControllerFactory>().As<IControllerFactory>().InstancePerLifetimeScope();
         }

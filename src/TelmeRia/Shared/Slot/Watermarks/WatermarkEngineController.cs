@@ -1,24 +1,23 @@
-using System.Linq;
-using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using Monosyne;
 
 namespace TelmeRia.Shared.Slot.Watermarks
 {
     /// <summary>
     /// Owns the watermark engine of a machine (Slot270, Slot275). Initialize(true) puts a new
-    /// watermark (IWatermarkDataProvider.CreateInfo) on every watermark icon of the current reels.
+    /// watermark (IWatermarkDataProvider.CreateInfo) on every watermark icon of the start game's reels.
     /// </summary>
     public class WatermarkEngineController<T> : IWatermarkEngineController where T : class
     {
         private readonly IWatermarkDataProvider<T> _dataProvider;
-        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly IStartGameResponseProvider _startGameResponseProvider;
 
         public WatermarkEngine<T> Engine { get; } = new WatermarkEngine<T>();
 
-        public WatermarkEngineController(IWatermarkDataProvider<T> dataProvider, IResponseProvider<SpinResponse> responseProvider)
+        public WatermarkEngineController(IWatermarkDataProvider<T> dataProvider, IStartGameResponseProvider startGameResponseProvider)
         {
             _dataProvider = dataProvider;
-            _responseProvider = responseProvider;
+            _startGameResponseProvider = startGameResponseProvider;
         }
 
         public void Initialize(bool setInitialWatermarks)
@@ -28,7 +27,7 @@ namespace TelmeRia.Shared.Slot.Watermarks
                 return;
             }
 
-            var reels = _responseProvider.Current.ViewReels;
+            var reels = _startGameResponseProvider.Response.SpinResponse.ViewReels;
             for (var reel = 0; reel < reels.Count; reel++)
             {
                 for (var line = 0; line < reels[reel].Count; line++)
