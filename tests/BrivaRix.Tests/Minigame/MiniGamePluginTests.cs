@@ -43,7 +43,7 @@ namespace BrivaRix.Tests.Minigame
             }
 
             public Task<StartGameResponse> StateAsync(int subGameId) => throw new NotSupportedException();
-            public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier, ApiRequest.Cheat cheat = ApiRequest.Cheat.None) => throw new NotSupportedException();
+            public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier, ApiRequest.Cheat cheat = ApiRequest.Cheat.None, IExtendedSpinData extendedData = null) => throw new NotSupportedException();
             public Task<StartGameResponse> CancelBonusRestore(int subGameId) => throw new NotSupportedException();
             public Task<T> CollectAsync<T>(int choice, int? pageId, int subGameId) => throw new NotSupportedException();
         }

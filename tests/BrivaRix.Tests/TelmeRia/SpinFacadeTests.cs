@@ -36,7 +36,7 @@ namespace BrivaRix.Tests.TelmeRia
         private class Server : IGameService
         {
             public string Sent;
-            public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier, ApiRequest.Cheat cheat = ApiRequest.Cheat.None)
+            public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier, ApiRequest.Cheat cheat = ApiRequest.Cheat.None, IExtendedSpinData extendedData = null)
             {
                 Sent = $"{linesCount}/{betId}/{subGameId}/{cheat}";
                 return Task.FromResult((T)(object)new SpinGameResponse { spinResult = new SpinResult { freeSpins = 3 } });

@@ -36,10 +36,11 @@ namespace Slots.Common.Slot
         }
 
         public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier,
-            ApiRequest.Cheat cheat = ApiRequest.Cheat.None)
+            ApiRequest.Cheat cheat = ApiRequest.Cheat.None, IExtendedSpinData extendedData = null)
         {
-            return SendAsync<T>(HttpMethod.Post, subGameId, "spin",
-                new { linesCount, betId, multiplier, cheat = cheat.ToString() });
+            return SendAsync<T>(HttpMethod.Post, subGameId, "spin", extendedData == null
+                ? (object)new { linesCount, betId, multiplier, cheat = cheat.ToString() }
+                : new { linesCount, betId, multiplier, cheat = cheat.ToString(), extendedData });
         }
 
         public Task<T> BonusAsync<T>(int bonusId, int subGameId, BonusAction action, ApiRequest.Cheat cheat = ApiRequest.Cheat.None)

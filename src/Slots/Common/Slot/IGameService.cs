@@ -14,8 +14,11 @@ namespace Slots.Common.Slot
         /// </summary>
         Task<StartGameResponse> StateAsync(int subGameId);
 
+        /// <summary>
+        /// A machine's own spin data (as Slot280's slot mode) goes with the spin when given.
+        /// </summary>
         Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier,
-            ApiRequest.Cheat cheat = ApiRequest.Cheat.None);
+            ApiRequest.Cheat cheat = ApiRequest.Cheat.None, IExtendedSpinData extendedData = null);
 
         /// <summary>
         /// Plays (or, with BonusAction.None, starts) a step of the bonus game.

@@ -36,16 +36,25 @@ namespace TelmeRia.Slot.SlotCommon
         }
 
         /// <summary>
+        /// A spin that sends the machine's own data along (Slot280's spin requestor sends its slot mode).
+        /// </summary>
+        public Task<SpinResponse> ExtendedSpinAsync(GameFeatureManager betManager, int machineId, AbstractCheatArea cheatArea,
+            MultiplierData multiplierData, IExtendedSpinData extendedData, CancellationToken token)
+        {
+            return SpinAsync(betManager, machineId, cheatArea, multiplierData, token, null, extendedData);
+        }
+
+        /// <summary>
         /// The cheat area's last cheat goes with the request (none without an area); clearing it
         /// afterwards is the caller's part. onResponse sees the server's answer before it is
         /// converted, so it may change it. A cancelled request gives null.
         /// </summary>
         public virtual async Task<SpinResponse> SpinAsync(GameFeatureManager betManager, int machineId, AbstractCheatArea cheatArea,
-            MultiplierData multiplierData, CancellationToken token, Action<SpinGameResponse> onResponse = null)
+            MultiplierData multiplierData, CancellationToken token, Action<SpinGameResponse> onResponse = null, IExtendedSpinData extendedData = null)
         {
             var cheat = cheatArea?.LastCheat ?? ApiRequest.Cheat.None;
             var response = await _requestFacade.CallAndRepeatWhileFails(
-                () => _gameService.SpinAsync<SpinGameResponse>(betManager.LinesCount, betManager.BetId, machineId, multiplierData, cheat),
+                () => _gameService.SpinAsync<SpinGameResponse>(betManager.LinesCount, betManager.BetId, machineId, multiplierData, cheat, extendedData),
                 token);
             if (response == null)
             {
