@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
     using Monosyne;
     using global::Slots.Common.Utils;
     using global::ReelsEngine;
-    using Symbol = ReelsEngine.Symbol;
+    using Symbol = global::ReelsEngine.Symbol;
 
     /// <summary>
     /// Feeds the multi-engine base class from the configurator. The params, mappings and icon

@@ -10,6 +10,7 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Machines;
 using TelmeRia.Core.Lines;
 using TelmeRia.PririTix;
+using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.MultiEngine
@@ -86,12 +87,22 @@ namespace TelmeRia.Slot.MultiEngine
         }
 
         /// <summary>
-        /// Creates the line model of every engine, each from its own params, into MultiLineModels; the single
-        /// result is null.
+        /// Creates the line model of every engine into MultiLineModels, through the machine's multi line provider
+        /// or else each from its own params; the single result is null.
         /// </summary>
         public override ILineModel CreateLineModel(GameComponent scene, IResourceFactory resourceFactory)
         {
-            MultiLineModels = Params.Select(p => p.CreateLineModel(scene, resourceFactory)).ToList().AsReadOnly();
+            MultiLineModels = (CreateMultiLineProvider()?.CreateLineModels(scene, resourceFactory, ResourceConvention)
+                               ?? Params.Select(p => p.CreateLineModel(scene, resourceFactory)).ToList()).AsReadOnly();
+            return null;
+        }
+
+        /// <summary>
+        /// The provider of a machine whose engines' line models come from the line allocator; by default
+        /// none, and each engine's params make its own.
+        /// </summary>
+        protected virtual MultiLineProvider CreateMultiLineProvider()
+        {
             return null;
         }
 
