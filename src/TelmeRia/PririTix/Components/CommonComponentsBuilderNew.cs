@@ -47,7 +47,9 @@ namespace TelmeRia.PririTix.Components
 
         /// <summary>
         /// The common list. The icon enumerator gets its initial reels and the icon render objects are
-        /// published before the reel engine makes its entities from them and draws into them; the footer
+        /// published before the reel engine makes its entities from them and draws into them; the scale
+        /// component follows the reel engine and the icon model, as the machines insert what takes the reel
+        /// engine (Slot101's, Slot143's and Slot190's wild activators) after it; the footer
         /// comes after its sound component, and the win, rate-us, level-up and double-XP components close
         /// the list in that order.
         /// </summary>
@@ -55,12 +57,12 @@ namespace TelmeRia.PririTix.Components
         {
             Bootstrapper
                 .AddComponent<SlotCenteringComponent>()
-                .AddComponent<ScaleComponent>()
                 .AddComponent<IconEnumeratorComponent>()
                 .AddComponent<IconRenderObjectComponent>()
                 .AddComponent<AnimRenderObjectComponent>()
                 .AddComponent<ReelEngineComponentBase>()
                 .AddComponent<DefaultIconModelComponent>()
+                .AddComponent<ScaleComponent>()
                 .AddComponent<LineRendererComponent>()
                 .AddComponent<BaseActionPlanBuilderComponent>()
                 .AddComponent<BaseGameLogicComponent>()

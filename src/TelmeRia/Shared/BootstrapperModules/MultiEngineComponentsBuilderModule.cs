@@ -1,11 +1,14 @@
 using Autofac;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.MultiEngine;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
-    /// A machine of several reel engines: the reel engine component drives them all.
+    /// A machine of several reel engines: each engine gets its own icon and animated icon render objects and
+    /// lines renderer, and the reel engine component drives them all.
     /// </summary>
     public class MultiEngineComponentsBuilderModule : DynamicGameStateMachineBuilderModule
     {
@@ -13,6 +16,9 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             base.Load(builder);
 
+            builder.RegisterType<MultiEngineIconRenderObjectComponent>().As<IconRenderObjectComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<AnimRenderObjectComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineLineRendererComponent>().As<LineRendererComponent>().InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineReelEngineComponent()).As<ReelEngineComponentBase>().InstancePerLifetimeScope();
         }
     }

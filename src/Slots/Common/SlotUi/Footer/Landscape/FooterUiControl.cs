@@ -100,7 +100,7 @@ namespace Slots.Common.SlotUi.Footer.Landscape
             BetDecreaseButton = _sceneObject.FindById<ButtonNode>("betDecreaseButton");
             MaxLinesButton = _sceneObject.FindById<ButtonNode>("maxLinesButton");
             WinText = _sceneObject.FindById<BitmapTextNode>("winText");
-            TitleWinText = _sceneObject.FindById<AbstractNode>("titleWinText");
+            TitleWinText = _sceneObject.FindById<BitmapTextNode>("titleWinText");
             TotalBetText = _sceneObject.FindById<BitmapTextNode>("totalBetText");
             BetText = _sceneObject.FindById<BitmapTextNode>("betText");
             LinesText = _sceneObject.FindById<BitmapTextNode>("linesText");
