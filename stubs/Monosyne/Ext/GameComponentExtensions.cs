@@ -62,6 +62,12 @@ namespace Monosyne.Ext
             return (component as AbstractNode)?.FindAllByPattern<T>(pattern, firstIndex) ?? new List<T>();
         }
 
+        /// <summary>The node named by the pattern with the index ("button_{0}", 0: button_0), as BfSearch finds it.</summary>
+        public static T GetChildByPattern<T>(this GameComponent component, string pattern, int index) where T : GameComponent
+        {
+            return (component as AbstractNode)?.BfSearch<T>(string.Format(pattern, index));
+        }
+
         public static List<AbstractNode> FindAllByPattern(this GameComponent component, string pattern, int firstIndex = 0)
         {
             return component.FindAllByPattern<AbstractNode>(pattern, firstIndex);

@@ -60,6 +60,7 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents
         public TelmeRia.Slot.CheatArea.AbstractCheatArea CheatArea;
         public Shared.Managers.GameFeatureManager BetManager;
         public IContentProvider FeaturesContentProvider;
+        public ScatterPayTableModifier ScatterPayTableModifier;
 
         public MachineEnvironment(LoadContext context, ResponseConverter respConverter, IDispatcher dispatcher,
             IUiControlFactory uiFactory, SpinFacade spinFacade, IMachineServiceFacade serviceFacade, SlotUiControlFactory slotUiControlFactory, IContentProvider featuresContentProvider)
@@ -102,6 +103,7 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents
             ServiceFacade = serviceFacade;
             SlotUiControlFactory = slotUiControlFactory;
             FeaturesContentProvider = featuresContentProvider;
+            ScatterPayTableModifier = new ScatterPayTableModifier(this);
         }
     }
 }

@@ -73,6 +73,10 @@ namespace TelmeRia.Shared.Slot.ScatterGame
 
         protected abstract AbstractScatterGame CreateScatterGame(ScatterType scatterType);
 
+        protected ApiRequestHelper ApiRequestHelper => new ApiRequestHelper(MachineEnvironment);
+
+        protected Slots.Common.IEventAggregator Sender => MachineEnvironment.EventAggregator;
+
         protected Task<ScatterResponse> DoScatterGameRequestAsync(int selection)
         {
             return _doScatterRequestAsync(selection);
