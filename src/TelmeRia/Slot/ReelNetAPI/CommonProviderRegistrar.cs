@@ -5,7 +5,7 @@ using Slots.Common.API.Model.Machine;
 namespace TelmeRia.Slot.ReelNetAPI
 {
     /// <summary>
-    /// Registers the common spin and start-game providers; a machine overrides either step to put
+    /// Registers the common spin, start-game and scatter providers; a machine overrides either step to put
     /// its own provider in its place.
     /// </summary>
     public class CommonProviderRegistrar : IProviderRegistrar
@@ -14,6 +14,7 @@ namespace TelmeRia.Slot.ReelNetAPI
         {
             RegisterSpinProvider(providerFactory);
             RegisterStartGameProvider(providerFactory);
+            providerFactory.Register<ScatterMiniGameMessage, ScatterResponse>(new ScatterGameResponseProvider());
         }
 
         protected virtual void RegisterSpinProvider(IProviderFactory factory)

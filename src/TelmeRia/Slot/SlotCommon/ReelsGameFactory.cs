@@ -92,13 +92,16 @@ namespace TelmeRia.Slot.SlotCommon
             var reelsGame = reelsGameType == null
                 ? new NewReelsGame(gameConfigs[0])
                 : (BaseReelsGame)_slotScope.Resolve(reelsGameType, TypedParameter.From(gameConfigs[0]));
-            var context = _context = CreateLoadContext(gameParams, slotGame, reelsGame, slotParams, pluginFeatures);
-
             var eventAggregator = _slotScope.Resolve<IEventAggregator>();
             var contentProvider = _slotScope.Resolve<IContentProvider>();
             var requestProviderFactory = new MachineRequestProviderFactory(gameParams.GameService);
             requestProviderFactory.SetRequestFacade(gameParams.RequestFacade);
             var serviceFacade = new MachineServiceFacade(eventAggregator, requestProviderFactory, providerFactory);
+            // The scatter pick goes to the server as the machine's scatter (bonus) request.
+            var context = _context = CreateLoadContext(gameParams, slotGame, reelsGame, slotParams, pluginFeatures,
+                selection => serviceFacade.GetScatterAsync<Slots.Common.API.Model.Machine.ScatterMiniGameMessage, ScatterResponse>(
+                    ScatterRequestParams.FromSelection(selection, subGameId), _cancellationTokenSource.Token));
+
             _dispatcher = new FramePulseDispatcher(game.FramePulse);
             var uiFactory = _slotScope.Resolve<IUiControlFactory>();
             var slotUiFactory = _slotScope.Resolve<SlotUiControlFactory>();
@@ -142,7 +145,7 @@ namespace TelmeRia.Slot.SlotCommon
         /// The game is the context's game scene; the slot and sounds scenes come from the machine's package, under it.
         /// </summary>
         private LoadContext CreateLoadContext(GraphicsSlotGameParams gameParams, GraphicsSlotGame slotGame, BaseReelsGame reelsGame,
-            IGraphicsSlotParams slotParams, SlotFeatures pluginFeatures)
+            IGraphicsSlotParams slotParams, SlotFeatures pluginFeatures, LoadContext.ScatterGameRequestAsync doScatterRequestAsync)
         {
             var game = gameParams.Game;
             _resourceFactory = new PackageResourceFactory(game, slotParams.ResourceConvention, gameParams.GameInfo.gameSubTypeId);
@@ -150,7 +153,7 @@ namespace TelmeRia.Slot.SlotCommon
             var soundsScene = (ContainerNode)_resourceFactory.Load(slotParams.ResourceConvention.SoundSceneName, slotGame);
             _cancellationTokenSource = new CancellationTokenSource();
             return new LoadContext(slotGame, gameParams.GameSession, reelsGame, slotParams, slotGame.ResponseWrapper, game,
-                _resourceFactory, scene, new TickableObject(game), null, gameParams.RequestFacade, gameParams.GameService,
+                _resourceFactory, scene, new TickableObject(game), doScatterRequestAsync, gameParams.RequestFacade, gameParams.GameService,
                 gameParams.GameInfo, pluginFeatures, soundsScene, new SlotStateProvider(), _slotScope.Resolve<IKeyValueStorage>(),
                 _cancellationTokenSource, _slotScope.Resolve<IEventAggregator>(), _slotScope.Resolve<IContentProvider>());
         }
