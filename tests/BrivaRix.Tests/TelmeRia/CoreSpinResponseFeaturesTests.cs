@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
+using Slots.Common.API.Model.Machine;
 using TelmeRia.Core.ReelNetAPI;
 using Xunit;
 
@@ -31,6 +32,32 @@ namespace BrivaRix.Tests.TelmeRia
             Assert.False(response.TryGetFeatureValue("WIN_MULTIPLIER", r => 3, out var multiplier));
             Assert.Equal(0, multiplier);
             Assert.True(response.TryGetFeatureValue("AVERAGE_BET", r => 3, out multiplier));
+        }
+
+        [Fact]
+        public void FallsAndReelAnticipationsAreReadFromTheirServerShapes()
+        {
+            var response = new SpinResponse
+            {
+                Features = new List<FeatureMessage>
+                {
+                    new FeatureMessage {TriggerType = "FALLEN_ICONS_FEATURE", Values = new List<object>
+                    {
+                        JObject.Parse("{'ViewReels': [[1, 2], [3, 4], [5, 6]], 'RemovedIcons': [7, 8], 'MovedIcons': {'1': 4}}")
+                    }},
+                    new FeatureMessage {TriggerType = "REEL_ANTICIPATION_FEATURE", Values = new List<object>
+                    {
+                        JObject.Parse("{'ReelId': 2, 'Type': 'FreeNudge', 'Flutter': true}")
+                    }},
+                }
+            };
+
+            var fall = Assert.Single(response.GetFallenIconsFeature());
+            Assert.Equal((1, 1, 8), (fall.RemovedIcons[1].Reel, fall.RemovedIcons[1].Line, fall.RemovedIcons[1].DrawableIndex));
+            var move = Assert.Single(fall.MovedIcons);
+            Assert.Equal((3, 1, 0, 1, 1), (move.IconId, move.Source.X, move.Source.Y, move.Target.X, move.Target.Y));
+            var anticipation = Assert.Single(response.GetReelAnticipationFeature());
+            Assert.Equal((2, AnticipationMode.FreeNudge, true), (anticipation.ReelId, anticipation.Type, anticipation.Flutter));
         }
     }
 }
