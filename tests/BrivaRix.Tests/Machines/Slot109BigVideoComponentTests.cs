@@ -32,7 +32,6 @@ namespace BrivaRix.Tests.Machines
             var spin = new Awaiter<bool>(false);
             spin.AddRef();
             bigVideo.BuildAnimation(spin);
-            spin.Release();
             Assert.True(bigVideo.IsLoaded);
             Assert.False(spin.Task.IsCompleted);
 

@@ -9,8 +9,9 @@ namespace TelmeRia.Slot.Slot.Slot109
     /// <summary>
     /// Slot 109's big zeus: the video over the reels once three zeus stacks stand, as Slot109TightenComponent
     /// drives it (built for the spin, run when the reels settle, reset and destroyed when the free spins end).
-    /// A built video holds the awaiter it was built with until it has played; a played one stays in its free
-    /// spins state until it is reset.
+    /// A built video takes over the run's hold on the awaiter it was built with and releases it once it has
+    /// played (the tighten component leaves that release to it); a played one stays in its free spins state
+    /// until it is reset.
     /// </summary>
     public class Slot109BigVideoComponent
     {
@@ -35,7 +36,6 @@ namespace TelmeRia.Slot.Slot.Slot109
         {
             _video = _environment.GameScene.FindById<AbstractNode>(BigZeusId);
             _awaiter = awaiter;
-            _awaiter?.AddRef();
         }
 
         /// <summary>
@@ -70,7 +70,6 @@ namespace TelmeRia.Slot.Slot.Slot109
 
         public void Deinitialize()
         {
-            _awaiter?.Release();
             _awaiter = null;
             _video = null;
             _environment = null;
