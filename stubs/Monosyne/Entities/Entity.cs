@@ -19,7 +19,7 @@ namespace Monosyne.Entities
 
         public bool Has(Index index) => _components.ContainsKey(index.Value);
 
-        public T Get<T>(Index index) => (T) _components[index.Value];
+        public T Get<T>(Index index) => _components.TryGetValue(index.Value, out var value) ? (T) value : default;
 
         public void Set<T>(Index index, T value)
         {
