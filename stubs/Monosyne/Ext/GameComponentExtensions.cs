@@ -26,9 +26,10 @@ namespace Monosyne.Ext
             return (component as AbstractNode)?.FindStateDuration(stateId) ?? 0f;
         }
 
+        /// <summary>An empty action on anything that is not a V3 node (it has no such animation).</summary>
         public static AbstractIntervalAction CollectParallelAction(this GameComponent component, string stateId)
         {
-            return component is AbstractNode node ? node.CollectParallelAction(stateId) : new ParallelInterval();
+            return component is AbstractNode node ? node.CollectParallelAction(stateId) : new EmptyIntervalAction();
         }
 
         /// <summary>The enter actions of the active state of the node and of every node beneath (the animation it

@@ -138,7 +138,8 @@ namespace Monosyne.Ext
             new ActionActivator(node.Game.FramePulse, action).Start();
         }
 
-        /// <summary>The enter actions of the state of that id in the node and every node beneath, run side by side.</summary>
+        /// <summary>The enter actions of the state of that id in the node and every node beneath, run side by side; an
+        /// empty action where no node has that state (the callers leave an icon without that animation as it is).</summary>
         public static AbstractIntervalAction CollectParallelAction(this AbstractNode node, string stateId)
         {
             var actions = new[] {node}.Concat(node.Descendants())
@@ -147,7 +148,7 @@ namespace Monosyne.Ext
                 .Select(m => m.FindStateById(stateId).EnterAction)
                 .Where(a => a != null)
                 .ToList();
-            return new ParallelInterval(actions);
+            return actions.Count == 0 ? new EmptyIntervalAction() : new ParallelInterval(actions);
         }
     }
 }
