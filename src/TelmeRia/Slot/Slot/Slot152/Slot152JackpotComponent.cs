@@ -1,14 +1,12 @@
-using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Slot.Slot.Slot119.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot152
 {
     /// <summary>
-    /// Slot119's three jackpot meters on the puzzle machine, which replaces Slot119's doubloon jackpot
-    /// popup with the common jackpot popup (the one hook Slot119JackpotComponent leaves open).
+    /// Slot119's three jackpot meters on the puzzle machine; only its registration names it, and no file says
+    /// what it changes, so it adds nothing.
     /// </summary>
     internal class Slot152JackpotComponent : Slot119JackpotComponent
     {
-        protected override string PopupPath => JackpotConstants.PopupPath;
     }
 }
