@@ -10,19 +10,19 @@ namespace Monosyne.Ext
     public static class FramePulseExtensions
     {
         /// <summary>Finishes (true) when the action has ended; cancelled with the token.</summary>
-        public static Task<bool> StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken cancellationToken = default)
+        public static Task<bool> StartActionAsync(this IFramePulse framePulse, AbstractAction action, CancellationToken token = default)
         {
-            if (cancellationToken.IsCancellationRequested)
+            if (token.IsCancellationRequested)
             {
-                return Task.FromCanceled<bool>(cancellationToken);
+                return Task.FromCanceled<bool>(token);
             }
 
             var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             var activator = new ActionActivator(framePulse, action);
-            var registration = cancellationToken.Register(() =>
+            var registration = token.Register(() =>
             {
                 activator.Stop();
-                completion.TrySetCanceled(cancellationToken);
+                completion.TrySetCanceled(token);
             });
             activator.Ended += () =>
             {

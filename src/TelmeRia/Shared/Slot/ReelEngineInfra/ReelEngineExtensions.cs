@@ -180,6 +180,21 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         }
 
         /// <summary>
+        /// Plays the named animation on the force-stopped entity of the icon's cell; ends with the animation, and
+        /// quietly when the animation is cancelled (Slot279's random wilds).
+        /// </summary>
+        public static async Task StartForceStoppedAnimationSafeAsync(this IReelEngine reelEngine, IconIndex icon, string animation)
+        {
+            try
+            {
+                await reelEngine.StartAnimationAsync(reelEngine.GetForceStopedEntity(icon.Reel, icon.Line), animation, CancellationToken.None);
+            }
+            catch (System.OperationCanceledException)
+            {
+            }
+        }
+
+        /// <summary>
         /// Shows iconId in the stopped cell: the stopped entity there takes it as its drawable.
         /// </summary>
         public static void SetIconId(this IReelEngine reelEngine, int reelIndex, int lineIndex, int iconId)

@@ -22,6 +22,16 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>The id, among the node's actions, of the action that fills the bar.</summary>
         public string ActionId { get; set; }
 
+        private const int SmoothUpdateDurationInMilliseconds = 500;
+
+        /// <summary>An action that eases the bar from one value to another within the min..max range.</summary>
+        public AbstractIntervalAction SmoothUpdate(float min, float max, float from, float to)
+        {
+            return new InterpolateIntervalAction<float>()
+                .WithParameters(SmoothUpdateDurationInMilliseconds, from, to, MathHelper.LinearFloatInterpolationDelegate)
+                .WithAction(value => Numeric.SetValues(min, value, max));
+        }
+
         /// <summary>An action that moves the bar's value from one value to another, evenly over the duration (ms).</summary>
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, int durationInMilliseconds)
         {
