@@ -9,10 +9,11 @@ namespace TelmeRia.Shared
     public static class AlgorithmUtils
     {
         /// <summary>
-        /// The depth of each point from the nearest center: the centers are at 0, the cells around
-        /// them (diagonals too) at 1, and so on across the reelCount x lineCount field, as an
-        /// explosion spreads in waves (Slot260's chain finder). Points the wave never reaches are
-        /// left out.
+        /// The depth of each point in rings out from the nearest center: the cells around the
+        /// centers (diagonals too) are at 0, the ring beyond at 1, and so on across the reelCount x
+        /// lineCount field, as an explosion spreads in waves (Slot260's chain finder, which puts the
+        /// centers themselves at 0 only when no other icon lies there). Points the wave never
+        /// reaches are left out.
         /// </summary>
         public static Dictionary<Point, int> GetDepthByPoint(IList<Point> centers, IList<Point> points, int reelCount, int lineCount)
         {
@@ -22,7 +23,7 @@ namespace TelmeRia.Shared
             {
                 if (!depths.ContainsKey(center))
                 {
-                    depths[center] = 0;
+                    depths[center] = -1;
                     queue.Enqueue(center);
                 }
             }
