@@ -10,7 +10,8 @@ namespace ZALVETIA.Common.Core.Localization { }
 namespace ZALVETIA.Common.ExtendedPushNotifications { }
 namespace ZALVETIA.Common.Extensions { }
 namespace ZALVETIA.Common.Model.BoostMode.Utils { }
-namespace ZALVETIA.Common.Model.Pachinko { }
+namespace ZALVETIA.Common.Model.Player { }
+namespace ZALVETIA.Common.Model.Resources { }
 namespace ZALVETIA.Common.Model.Rooms { }
 namespace ZALVETIA.Common.Model.SceneBehaviors { }
 namespace ZALVETIA.Common.Model.SuperBonus { }
@@ -53,9 +54,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Buttons { }
 namespace ZALVETIA.Common.UI.UserInterface.CasinoStyleAnimations { }
 namespace ZALVETIA.Common.UI.UserInterface.Challenges.Custom { }
 namespace ZALVETIA.Common.UI.UserInterface.CoinAnims { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.BigView { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.PowerItem { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SetGroupCompletePopup { }
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SetPicker { }
 namespace ZALVETIA.Common.UI.UserInterface.Components { }
 namespace ZALVETIA.Common.UI.UserInterface.Controls { }
@@ -100,7 +98,6 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus.Streams.Core.BonusWheels.S
 namespace ZALVETIA.Common.UI.UserInterface.SuperBonus.Streams.Core.BonusWheels.SbV { }
 namespace ZALVETIA.Common.UI.UserInterface.Themed { }
 namespace ZALVETIA.Common.UI.UserInterface.Themed.UiComponents.Base { }
-namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.ButtonScene { }
 namespace ZALVETIA.Common.UI.UserInterface.UIControls { }
 namespace ZALVETIA.Common.UI.UserInterface.UpgradeButton.Odyssey { }
 namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.ExternalBonusGame { }

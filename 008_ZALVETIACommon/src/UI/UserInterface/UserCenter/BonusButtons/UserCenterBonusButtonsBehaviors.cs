@@ -139,7 +139,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.BonusButtons
     #endregion
     #region Button SceneObject
 
-    public class UserCenterBonusButtonItemLayout : ScrollItemUiControl, ILayoutElementHolder
+    public class UserCenterBonusButtonItemLayout : ScrollItemUiControl, ILayoutElementHolder, Slots.Common.Models.IDataView<object>
     {
         private BoundsLayoutElementNode _rootNode;
 
@@ -187,14 +187,6 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.BonusButtons
                     return new RotationBehavior();
             }
         }
-    }
-
-    public interface IUserCenterBonusButtonsBehavior : IDisposable
-    {
-        event Action Elapsed;
-        int GetDefaultButtonIndex(IList<UserCenterBonusButtonItemLayout> buttons);
-        void InitButtonSwitcher(IFramePulse framePulse);
-        void ResetButtonSwitcher();
     }
 
     /// <summary>

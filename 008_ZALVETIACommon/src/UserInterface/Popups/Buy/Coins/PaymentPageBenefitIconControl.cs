@@ -8,6 +8,7 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 using Color = Monosyne.Color;
 using Monosyne.Events;
+using Monosyne.Ext;
 using Slots.Common.Model.Player;
 using Monosyne.Components.Animation;
 using Monosyne.Utils;
@@ -34,7 +35,6 @@ using ZALVETIA.Common.Model.Resources;
 using Slots.Common.UI.Resources.Widgets.Popup;
 using Slots.Common.Extensions;
 using Slots.Common.Screen;
-using QuestMissionTypes = ZALVETIA.Common.UserInterface.QuestScene.Model.QuestMissionTypes;
 
 namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins
 {
