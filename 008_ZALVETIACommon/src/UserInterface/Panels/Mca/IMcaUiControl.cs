@@ -16,7 +16,7 @@ namespace ZALVETIA.Common.UserInterface.Panels.Mca
     /// Lobby banner contract. Any getter may return null on implementations that lack the part, so
     /// callers have to check.
     /// </summary>
-    public interface IMcaUiControl
+    public interface IMcaUiControl : IDisposable
     {
         event Action<SwipeDirection> OnSwiped;
         event Action OnClicked;
@@ -25,6 +25,10 @@ namespace ZALVETIA.Common.UserInterface.Panels.Mca
         BitmapTextNode Coins { get; }
         BitmapTextNode Price { get; }
         MultilineBitmapTextNode TrsPoints { get; }
+        /// <summary>
+        /// The right and left states pair with RightPlaceItem and LeftPlaceItem for the neighbours
+        /// of the centred item.
+        /// </summary>
         AbstractState RightState { get; }
         AbstractState LeftState { get; }
         ContainerNode RightPlaceItem { get; }
