@@ -49,7 +49,6 @@ namespace ZALVETIA.Common.UI.UIControls.LevelUp { }
 namespace ZALVETIA.Common.UI.UIControls.Sale { }
 namespace ZALVETIA.Common.UI.UIControls.ScreenServices { }
 namespace ZALVETIA.Common.UI.UIStates { }
-namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons.Icons { }
 namespace ZALVETIA.Common.UI.UserInterface.Buttons { }
 namespace ZALVETIA.Common.UI.UserInterface.CasinoStyleAnimations { }
 namespace ZALVETIA.Common.UI.UserInterface.Challenges.Custom { }
