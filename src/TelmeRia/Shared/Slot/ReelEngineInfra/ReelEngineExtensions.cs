@@ -174,9 +174,24 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         /// <summary>
         /// Plays the named animation on the stopped entity of the icon's cell; ends with the animation.
         /// </summary>
-        public static Task StartAnimationAsync(this IReelEngine reelEngine, IconIndex icon, string animation)
+        public static Task StartAnimationAsync(this IReelEngine reelEngine, IconIndex icon, string animation = "")
         {
             return reelEngine.StartAnimationAsync(reelEngine.GetStopedEntity(icon.Reel, icon.Line), animation, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Plays the named animation on the force-stopped entity of the icon's cell; ends with the animation, and
+        /// quietly when the animation is cancelled (Slot279's random wilds).
+        /// </summary>
+        public static async Task StartForceStoppedAnimationSafeAsync(this IReelEngine reelEngine, IconIndex icon, string animation)
+        {
+            try
+            {
+                await reelEngine.StartAnimationAsync(reelEngine.GetForceStopedEntity(icon.Reel, icon.Line), animation, CancellationToken.None);
+            }
+            catch (System.OperationCanceledException)
+            {
+            }
         }
 
         /// <summary>
