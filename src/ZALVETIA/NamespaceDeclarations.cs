@@ -14,7 +14,6 @@ namespace ZALVETIA.Common.Model.Player { }
 namespace ZALVETIA.Common.Model.Resources { }
 namespace ZALVETIA.Common.Model.Rooms { }
 namespace ZALVETIA.Common.Model.SceneBehaviors { }
-namespace ZALVETIA.Common.Model.SuperBonus { }
 namespace ZALVETIA.Common.Platform { }
 namespace ZALVETIA.Common.Platform.Audio { }
 namespace ZALVETIA.Common.PlayerManagement { }
