@@ -62,7 +62,6 @@ namespace ZALVETIA.Common.UI.UserInterface.GameScene { }
 namespace ZALVETIA.Common.UI.UserInterface.General { }
 namespace ZALVETIA.Common.UI.UserInterface.Hints { }
 namespace ZALVETIA.Common.UI.UserInterface.Improvements { }
-namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.BoardTransitionPopup { }
 namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.ChestResults { }
 namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.ShareJurney { }
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.FeatureButtonItems { }
