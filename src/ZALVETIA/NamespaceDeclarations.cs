@@ -10,10 +10,10 @@ namespace ZALVETIA.Common.Core.Localization { }
 namespace ZALVETIA.Common.ExtendedPushNotifications { }
 namespace ZALVETIA.Common.Extensions { }
 namespace ZALVETIA.Common.Model.BoostMode.Utils { }
-namespace ZALVETIA.Common.Model.Pachinko { }
+namespace ZALVETIA.Common.Model.Player { }
+namespace ZALVETIA.Common.Model.Resources { }
 namespace ZALVETIA.Common.Model.Rooms { }
 namespace ZALVETIA.Common.Model.SceneBehaviors { }
-namespace ZALVETIA.Common.Model.SuperBonus { }
 namespace ZALVETIA.Common.Platform { }
 namespace ZALVETIA.Common.Platform.Audio { }
 namespace ZALVETIA.Common.PlayerManagement { }
@@ -48,14 +48,10 @@ namespace ZALVETIA.Common.UI.UIControls.LevelUp { }
 namespace ZALVETIA.Common.UI.UIControls.Sale { }
 namespace ZALVETIA.Common.UI.UIControls.ScreenServices { }
 namespace ZALVETIA.Common.UI.UIStates { }
-namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons.Icons { }
 namespace ZALVETIA.Common.UI.UserInterface.Buttons { }
 namespace ZALVETIA.Common.UI.UserInterface.CasinoStyleAnimations { }
 namespace ZALVETIA.Common.UI.UserInterface.Challenges.Custom { }
 namespace ZALVETIA.Common.UI.UserInterface.CoinAnims { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.BigView { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.PowerItem { }
-namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SetGroupCompletePopup { }
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SetPicker { }
 namespace ZALVETIA.Common.UI.UserInterface.Components { }
 namespace ZALVETIA.Common.UI.UserInterface.Controls { }
@@ -66,9 +62,7 @@ namespace ZALVETIA.Common.UI.UserInterface.GameScene { }
 namespace ZALVETIA.Common.UI.UserInterface.General { }
 namespace ZALVETIA.Common.UI.UserInterface.Hints { }
 namespace ZALVETIA.Common.UI.UserInterface.Improvements { }
-namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.BoardTransitionPopup { }
 namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.BoardUI.ChestResults { }
-namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.DynamicAssets { }
 namespace ZALVETIA.Common.UI.UserInterface.InfinityChallenge.Base.ShareJurney { }
 namespace ZALVETIA.Common.UI.UserInterface.Lobby.FeatureButtonItems { }
 namespace ZALVETIA.Common.UI.UserInterface.MultiplyingText { }
@@ -100,7 +94,6 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus.Streams.Core.BonusWheels.S
 namespace ZALVETIA.Common.UI.UserInterface.SuperBonus.Streams.Core.BonusWheels.SbV { }
 namespace ZALVETIA.Common.UI.UserInterface.Themed { }
 namespace ZALVETIA.Common.UI.UserInterface.Themed.UiComponents.Base { }
-namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.ButtonScene { }
 namespace ZALVETIA.Common.UI.UserInterface.UIControls { }
 namespace ZALVETIA.Common.UI.UserInterface.UpgradeButton.Odyssey { }
 namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.ExternalBonusGame { }
