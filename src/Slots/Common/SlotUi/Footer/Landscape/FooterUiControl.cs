@@ -100,7 +100,7 @@ namespace Slots.Common.SlotUi.Footer.Landscape
             BetDecreaseButton = _sceneObject.FindById<ButtonNode>("betDecreaseButton");
             MaxLinesButton = _sceneObject.FindById<ButtonNode>("maxLinesButton");
             WinText = _sceneObject.FindById<BitmapTextNode>("winText");
-            TitleWinText = _sceneObject.FindById<AbstractNode>("titleWinText");
+            TitleWinText = _sceneObject.FindById<AbstractTextRendererNode>("titleWinText");
             TotalBetText = _sceneObject.FindById<BitmapTextNode>("totalBetText");
             BetText = _sceneObject.FindById<BitmapTextNode>("betText");
             LinesText = _sceneObject.FindById<BitmapTextNode>("linesText");
@@ -111,7 +111,7 @@ namespace Slots.Common.SlotUi.Footer.Landscape
             BorderIndicator = _indicator.FindById<ContainerNode>("borderIndicator");
             MaxBetTooltip = _sceneObject.FindById<ControlNode>("maxBetTooltip");
             SkipTooltip = _sceneObject.FindById<ControlNode>("skipTooltip");
-            FreeSpinsText = _indicator.FindById<AbstractNode>("freeSpinsText");
+            FreeSpinsText = _indicator.FindById<TextRendererNode>("freeSpinsText");
             SpinsVal0Button = _spinsPanel.FindById<ButtonNode>("spinsVal0Button");
             SpinsVal1Button = _spinsPanel.FindById<ButtonNode>("spinsVal1Button");
             SpinsVal2Button = _spinsPanel.FindById<ButtonNode>("spinsVal2Button");
