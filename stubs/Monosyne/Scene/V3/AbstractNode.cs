@@ -233,11 +233,11 @@ namespace Monosyne.Scene.V3
         {
             var type = typeof(T);
             // A node asked for by a type that is no node (GameComponent) is made as a scene file has it: a button or a
-            // sound player by its name (the footer's spin_button, an icon's icon_3_sound), else a holder that takes V2
-            // children too (icons_holder and anticipators, where the reels put their V2 objects).
+            // sound player by its name (the footer's spin_button, an icon's icon_3_sound or icon_3_sound_1x2), else a
+            // holder that takes V2 children too (icons_holder and anticipators, where the reels put their V2 objects).
             if (!typeof(AbstractNode).IsAssignableFrom(type) && id.EndsWith("button", StringComparison.OrdinalIgnoreCase))
                 type = typeof(Widgets.ButtonNode);
-            else if (!typeof(AbstractNode).IsAssignableFrom(type) && id.EndsWith("sound", StringComparison.OrdinalIgnoreCase))
+            else if (!typeof(AbstractNode).IsAssignableFrom(type) && id.Contains("_sound", StringComparison.OrdinalIgnoreCase))
                 type = typeof(SoundPlayerNode);
             else if (!typeof(AbstractNode).IsAssignableFrom(type) && type.IsAssignableFrom(typeof(V2ToV3Migration.Node2SceneObject)))
                 return AttachBlank(new V2ToV3Migration.Node2SceneObject(Game, new V2.SceneObject(Game) {Blank = true}), id) as T;
