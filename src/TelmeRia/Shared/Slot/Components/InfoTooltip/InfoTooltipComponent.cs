@@ -10,7 +10,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
 {
     /// <summary>
     /// An info button of the slot scene and the tooltip it opens. The button is found by ButtonId
-    /// (the id given to the constructor unless overridden) and the tooltip by TooltipId ("tooltip"
+    /// (the id given to the constructor, "info_button" as the modules give it, unless overridden) and the tooltip by TooltipId ("tooltip"
     /// unless overridden); the tooltip starts hidden and opens at start when ShowOnStartCondition
     /// holds. While disabled, a press of the button does nothing.
     /// </summary>
@@ -29,7 +29,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
 
         protected virtual bool ShowOnStartCondition => false;
 
-        public InfoTooltipComponent(string buttonId)
+        public InfoTooltipComponent(string buttonId = "info_button")
         {
             _buttonId = buttonId;
         }
