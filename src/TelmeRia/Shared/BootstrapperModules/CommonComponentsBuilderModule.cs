@@ -1,9 +1,11 @@
 using Autofac;
 using Monosyne;
+using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
@@ -29,6 +31,9 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<NetAPIProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
             builder.RegisterType<CommonProviderRegistrar>().As<IProviderRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<StaticLinesBetManager>().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
+            // No multiplier unless the machine registers its own provider (the feature-bet one).
+            builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
 
             builder.RegisterType<SlotCenteringComponent>().InstancePerLifetimeScope();
             // No offset and no scale of its own: only the 4:3 layout moves the scene.
