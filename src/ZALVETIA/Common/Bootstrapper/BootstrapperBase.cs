@@ -11,6 +11,7 @@ using Slots.Common.Analytics.EventStreaming.Loading;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Config;
 using Slots.Common.Controllers;
+using Slots.Common.Slot.DynamicAssets;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
 using TelmeRia.Shared;
@@ -97,6 +98,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();
             builder.RegisterModule(new StagesModule());
             builder.Register(c => game.ScreenManager).ExternallyOwned();
+            builder.RegisterType<SlotDynamicAssetsProvider>().As<ISlotDynamicAssetsPreloadingStatusProvider>().As<ISlotSupportedDynamicAssetTypesProvider>().SingleInstance();
             builder.RegisterType<SlotUiControlFactory>().AsSelf().As<SlotUiControlFactory.IRegularUiControlFactory>().SingleInstance();
             // Per scope, so that a machine's controllers come from the machine's scope.
             builder.RegisterType<ControllerFactory>().As<IControllerFactory>().InstancePerLifetimeScope();
