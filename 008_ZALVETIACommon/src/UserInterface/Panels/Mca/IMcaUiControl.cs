@@ -14,7 +14,8 @@ namespace ZALVETIA.Common.UserInterface.Panels.Mca
 {
     /// <summary>
     /// Lobby banner contract. Any getter may return null on implementations that lack the part, so
-    /// callers have to check.
+    /// callers have to check. The offers carousel control. PostInitialize must run with the items before any
+    /// swipe is applied.
     /// </summary>
     public interface IMcaUiControl : IDisposable
     {
@@ -37,6 +38,7 @@ namespace ZALVETIA.Common.UserInterface.Panels.Mca
         void HideTitle();
         /// <summary>
         /// The index is zero-based and matches the order of the list passed to PostInitialize.
+        /// Takes the index of the item to bring to the centre, and completes when the swipe does.
         /// </summary>
         Task SwipeControlElementsToCurrent(int currentItemIndex);
         void PlaceItemCenterState();

@@ -1,5 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Scene.V3;
@@ -37,7 +38,7 @@ namespace TelmeRia.Shared.Slot.Watermarks
         public void Initialize(bool setInitialWatermarks)
         {
             var holder = _slotSceneProvider.SlotScene.FindById<ContainerNode>(_holderName);
-            Engine = new WatermarkEngine<T>(_renderNodeFactory.CreateRenderNode(holder), GetPosition);
+            Engine = new WatermarkEngine<T>(_renderNodeFactory.CreateRenderNode(holder), _reelEngine.GetIconPositionOnReels);
             if (!setInitialWatermarks)
             {
                 return;
@@ -55,12 +56,6 @@ namespace TelmeRia.Shared.Slot.Watermarks
                     }
                 }
             }
-        }
-
-        private Vector2D GetPosition(Point point)
-        {
-            var symbolSize = _reelEngine.ReelConfig.SymbolSize;
-            return new Vector2D(symbolSize.X * point.X, symbolSize.Y * point.Y);
         }
     }
 }

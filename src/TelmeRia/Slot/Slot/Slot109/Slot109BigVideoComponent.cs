@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot109
     /// Slot 109's big zeus: the video over the reels once three zeus stacks stand, as Slot109TightenComponent
     /// drives it (built for the spin, run when the reels settle, reset and destroyed when the free spins end).
     /// A built video takes over the run's hold on the awaiter it was built with and releases it once it has
-    /// played (the tighten component leaves that release to it); a played one stays in its free spins state
+    /// played (on the moving path the slot stop action leaves that release to it); a played one stays in its free spins state
     /// until it is reset.
     /// </summary>
     public class Slot109BigVideoComponent

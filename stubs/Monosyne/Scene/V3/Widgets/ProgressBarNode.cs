@@ -24,12 +24,11 @@ namespace Monosyne.Scene.V3.Widgets
 
         private const int SmoothUpdateDurationInMilliseconds = 500;
 
-        /// <summary>An action that eases the bar from one value to another within the min..max range.</summary>
+        /// <summary>The bar's range set to min..max, then its value moved from one value to another over 500 ms.</summary>
         public AbstractIntervalAction SmoothUpdate(float min, float max, float from, float to)
         {
-            return new InterpolateIntervalAction<float>()
-                .WithParameters(SmoothUpdateDurationInMilliseconds, from, to, MathHelper.LinearFloatInterpolationDelegate)
-                .WithAction(value => Numeric.SetValues(min, value, max));
+            Numeric.SetValues(min, Numeric.Value, max);
+            return GetAnimateProgressBarValueAction(from, to, SmoothUpdateDurationInMilliseconds);
         }
 
         /// <summary>An action that moves the bar's value from one value to another, evenly over the duration (ms).</summary>
