@@ -38,6 +38,9 @@ namespace TelmeRia.Slot.SlotCommon
         protected MachineEnvironment _gameEnviroment;
         private List<ISlotComponent> _components;
         private LoadContext _loadContext;
+        private readonly List<ISlotComponent> _loaded = new List<ISlotComponent>();
+        private readonly List<ISlotComponent> _initialized = new List<ISlotComponent>();
+        private readonly List<ISlotComponent> _subscribed = new List<ISlotComponent>();
 
         public SlotStateListener SlotStateListener { get; private set; }
 
@@ -97,7 +100,7 @@ namespace TelmeRia.Slot.SlotCommon
             var startGame = DoStartGameRequestAsync(endLoad.Task, CancellationTokenSource.Token);
             _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
             SetSlotParamsParts(context);
-            _components.ForEach(c => c.Load(context));
+            _components.ForEach(c => { c.Load(context); _loaded.Add(c); });
             endLoad.SetResult(true);
             var response = await startGame;
             context.SlotParams.ValidateStartGameResponse(response, context.ReelsGame.GameConfig);
@@ -106,8 +109,8 @@ namespace TelmeRia.Slot.SlotCommon
             environmentComponents.ForEach(c => c.ProcessEnvironment());
             _components.ForEach(c => c.InitializeStateMachine());
             _gameEnviroment.BetManager = buildFeatureManager(response);
-            _components.ForEach(c => c.Initialize());
-            _components.ForEach(c => c.Subscribe());
+            _components.ForEach(c => { c.Initialize(); _initialized.Add(c); });
+            _components.ForEach(c => { c.Subscribe(); _subscribed.Add(c); });
             environmentComponents.ForEach(c => c.OnSlotStarted());
             return response;
         }
@@ -127,15 +130,19 @@ namespace TelmeRia.Slot.SlotCommon
 
         /// <summary>
         /// The teardown of a load, in the reverse order of its steps: unsubscribe, deinitialize, unload with the
-        /// load's context.
+        /// load's context; each only for the components whose matching step completed (a load that failed or was
+        /// cancelled midway is torn down as far as it went).
         /// </summary>
         public void Unload()
         {
             if (_loadContext == null)
                 return;
-            _components.ForEach(c => c.Unsubscribe());
-            _components.ForEach(c => c.Deinitialize());
-            _components.ForEach(c => c.Unload(_loadContext));
+            _subscribed.ForEach(c => c.Unsubscribe());
+            _initialized.ForEach(c => c.Deinitialize());
+            _loaded.ForEach(c => c.Unload(_loadContext));
+            _subscribed.Clear();
+            _initialized.Clear();
+            _loaded.Clear();
             _loadContext = null;
         }
 

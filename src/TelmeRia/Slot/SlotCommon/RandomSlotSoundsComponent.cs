@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Monosyne.Components;
+using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;
 using TelmeRia.Core;
@@ -32,14 +34,8 @@ namespace TelmeRia.Slot.SlotCommon
         {
             base.Initialize();
             _sounds.Clear();
-            for (var i = 0; ; i++)
-            {
-                var sound = Utils.GetSoundWrapper(
-                    MachineEnvironment.SoundsScene.BfSearch<GameComponent>(string.Format(DefaultSoundIds.RandomPattern, i)));
-                if (sound == null)
-                    break;
-                _sounds.Add(sound);
-            }
+            _sounds.AddRange(MachineEnvironment.SoundsScene.FindAllByPattern<AbstractNode>(DefaultSoundIds.RandomPattern)
+                .Select(Utils.GetSoundWrapper));
         }
 
         public void Run(Awaiter<bool> awaiter)
