@@ -20,8 +20,8 @@ namespace TelmeRia.Slot.Slot.Slot256
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.Common;
-            yield return StateMachineBehavior.BonusGameFeatureTrigger;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, Monosyne.Fsm.ExclusiveState stm)

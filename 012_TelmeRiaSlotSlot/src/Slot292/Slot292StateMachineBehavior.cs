@@ -8,7 +8,7 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot292;
 
 /// <summary>
-/// Adds Slot292 handling on top of the Base and FreeSpins behaviors, which must be present.
+/// Adds Slot292 handling on top of the Regular and ExtraWin behaviors, which must be present.
 /// </summary>
 public class Slot292StateMachineBehavior<TResponse> :
     StateMachineBehaviorBase<TResponse>
@@ -24,8 +24,8 @@ public class Slot292StateMachineBehavior<TResponse> :
     
     protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
     {
-        yield return StateMachineBehavior.Base;
-        yield return StateMachineBehavior.FreeSpins;
+        yield return StateMachineBehavior.Regular;
+        yield return StateMachineBehavior.ExtraWin;
     }
     
     protected override void ConfigureStates(

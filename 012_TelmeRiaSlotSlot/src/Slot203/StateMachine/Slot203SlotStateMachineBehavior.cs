@@ -33,8 +33,8 @@ namespace TelmeRia.Slot.Slot.Slot203.StateMachine
 		/// </summary>
 		protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
 		{
-			yield return StateMachineBehavior.Slot;
-			yield return StateMachineBehavior.PreSpin;
+			yield return StateMachineBehavior.Regular;
+			yield return StateMachineBehavior.ExtraWin;
 		}
 
 		protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -8,8 +8,8 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot211.StateMachine
 {
     /// <summary>
-    /// Adds the end of free spins to bonus transition; it needs the spin to free spins and big/mega
-    /// win behaviours to be present first.
+    /// Adds the end of free spins to bonus transition; it needs the regular (free spin) and extra-win (big/mega
+    /// win) behaviours to be present first.
     /// </summary>
     public class Slot211GameStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
@@ -22,8 +22,8 @@ namespace TelmeRia.Slot.Slot.Slot211.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.SpinToFreeSpins;
-            yield return StateMachineBehavior.TransitionsToBigMegaWin;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -11,7 +11,7 @@ using StateMachineBehavior = TelmeRia.Core.BaseGame.GenericStateMachine.StateMac
 namespace TelmeRia.Slot.Slot.Slot273.Behavior
 {
     /// <summary>
-    /// Adds transitions on top of the Regular and FreeSpins behaviors listed in
+    /// Adds transitions on top of the Regular and ExtraWin behaviors listed in
     /// GetRequiredBehavior, so those must also be configured.
     /// </summary>
     public class Slot273StateMachineBehavior<TResponse> :  StateMachineBehaviorBase<TResponse>
@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Behavior
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
             yield return StateMachineBehavior.Regular;
-            yield return StateMachineBehavior.FreeSpins;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot276.StateMachine
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.FreeSpin;
+            yield return StateMachineBehavior.Regular;
             yield return StateMachineBehavior.ExtraWin;
         }
 

@@ -34,8 +34,8 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            // This behavior needs the standalone bonus behavior to be present as well.
-            yield return StateMachineBehavior.StandaloneBonus;
+            // The extra-win states (BigWin, MegaWin, SuperWin) must be present as well.
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -17,7 +17,7 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             builder.RegisterType<ResponseHolder<TResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<CoreGameStateMachineBehavior<TResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
-            builder.RegisterType<GenericGameStateMachine<TResponse>>().AsSelf().As<Core.BaseGame.GenericStateMachine.IGameStateMachine<TResponse>>()
+            builder.RegisterType<GenericGameStateMachine<TResponse>>().AsSelf().As<Core.BaseGame.GenericStateMachine.IGameStateMachine<TResponse>>().As<Core.BaseGame.GenericStateMachine.IGameStateMachine>()
                 .InstancePerLifetimeScope();
         }
     }
