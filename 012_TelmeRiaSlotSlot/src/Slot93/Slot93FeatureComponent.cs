@@ -192,13 +192,13 @@ namespace TelmeRia.Slot.Slot.Slot93
     {
       var reelsCount = 1;
       var symbolCount = viewReels[0].Count;
-      if (viewReels[0][0] != (int) SymbolId.GiantIcon)
+      if (viewReels[0][0] != Slot93Constants.GiantIconId)
       {
         return string.Empty;
       }
       for (int i = 1; i < viewReels.Count; i++)
       {
-        if (viewReels[i][0] == (int)SymbolId.GiantIcon)
+        if (viewReels[i][0] == Slot93Constants.GiantIconId)
         {
           reelsCount++;
         } else
@@ -217,7 +217,7 @@ namespace TelmeRia.Slot.Slot.Slot93
       }
       // The response lists reels in the other orientation, so they are flipped before the size
       // check reads viewReels[reel][row].
-      var flippedInitialReels = IconConverter.FlipReels(initialReels);
+      var flippedInitialReels = initialReels.Transpose();
       var iconSize = GetGiantIconSize(flippedInitialReels);
       if (string.IsNullOrEmpty(iconSize))
       {
@@ -336,7 +336,7 @@ namespace TelmeRia.Slot.Slot.Slot93
     private bool CheckRandomVoiceConditions(SpinResult spinResult)
     {
       // No voice line on a spin showing the giant icon, which has its own win presentation.
-      if (spinResult.viewReels != null && spinResult.viewReels[0][0] == (int)SymbolId.GiantIcon)
+      if (spinResult.viewReels != null && spinResult.viewReels[0][0] == Slot93Constants.GiantIconId)
       {
         return false;
       }
@@ -345,7 +345,7 @@ namespace TelmeRia.Slot.Slot.Slot93
         return false;
       }
       // A single win of type Other alone does not trigger a voice line.
-      if (spinResult.winLines.Count == 1 && spinResult.winLines[0].lineId == (int)WinTypeId.Other)
+      if (spinResult.winLines.Count == 1 && spinResult.winLines[0].lineId == Slot93Constants.GiantIconLineId)
       {
         return false;
       }

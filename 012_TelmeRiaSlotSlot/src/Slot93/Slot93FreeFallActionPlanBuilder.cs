@@ -9,7 +9,6 @@ using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57;
 using TelmeRia.Slot.SlotCommon.Slot57;
-using ZALVETIA.SoundService;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
