@@ -12,6 +12,7 @@ using Monosyne.Actions.Interval;
 using ReelsEngine;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.StagesBase;
+using System.Threading.Tasks;
 
 namespace TelmeRia.Slot.Slot.Slot236.Animations
 {
@@ -30,6 +31,32 @@ namespace TelmeRia.Slot.Slot.Slot236.Animations
             _placementController = placementController;
             _footer = footer;
             _stageHolder = stageHolder;
+        }
+
+        /// <summary>
+        /// Once the reels stop, the wilds the response places fly in from the wilds counter.
+        /// </summary>
+        protected override AbstractIntervalAction MakeRequestToStopFreeSpinsAnimation(SpinResponse current, SpinResponse previous)
+        {
+            return new SequenceInterval(base.MakeRequestToStopFreeSpinsAnimation(current, previous),
+                new LazyTaskAction(() => PlaceWildsAsync(current)));
+        }
+
+        /// <summary>
+        /// The wilds placed on the last free spin are taken off as the next one starts.
+        /// </summary>
+        protected override AbstractIntervalAction CreateStartSpinAnimation(ISpinConfig spinConfig)
+        {
+            return new SequenceInterval(new FuncIntervalAction(_placementController.Clear, true),
+                base.CreateStartSpinAnimation(spinConfig));
+        }
+
+        private Task PlaceWildsAsync(SpinResponse response)
+        {
+            var wilds = response.GetDynamicIconIndexes();
+            if (wilds.Count == 0)
+                return Task.CompletedTask;
+            return _placementController.PlaceAsync(wilds, _stageHolder.CurrentStage.StageCancellationToken);
         }
     }
 }
