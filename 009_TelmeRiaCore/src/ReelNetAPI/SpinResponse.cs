@@ -77,7 +77,7 @@ namespace TelmeRia.Core.ReelNetAPI
 		public int miniGameId;
 		public int regularSpinsMultiplier;
 		public List<Slots.Common.API.Model.Machine.ProgressiveState> ProgressiveStates;
-		public IList PreviousCollapsedIcons;
+		public List<CollapsedIcon> PreviousCollapsedIcons;
 		public object RateStatusEnum;
 		public object LevelRewards;
 		public List<SuperStack> SuperStacks;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Minigame.Minigame.MiniGame184;
 using TelmeRia.Minigame.MiniGamePluginV3;
-using TelmeRia.Utils;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
 using Slots.Common;
@@ -61,7 +60,7 @@ namespace TelmeRia.Minigame.Minigame
             var winType = -1;
             var winIndex = -1;
             var formula = "0";
-            var value = new RoundMessage(MessageMethod.RestoreRound)
+            var value = new RoundMessage(MessageResult.RestoreRound)
             {
                 Result = MessageResult.Default
             };
@@ -108,7 +107,7 @@ namespace TelmeRia.Minigame.Minigame
                 value.Picks = _notSelectedItems.Count;
                 RestoreMessages.Add(value);
             }
-            var endGameMessage = new RoundMessage(MessageMethod.RestoreRound)
+            var endGameMessage = new RoundMessage(MessageResult.RestoreRound)
             {
                 Result = MessageResult.EnabledSpinButton
             };
@@ -144,7 +143,7 @@ namespace TelmeRia.Minigame.Minigame
             // A Bonus-type win grants an extra pick, so the counter animates from one below the
             // current picks left.
             var jackIsWin = winType == (int)WinType.Bonus;
-            var value = new RoundMessage(MessageMethod.RestoreRound)
+            var value = new RoundMessage(MessageResult.RestoreRound)
             {
                 Result = MessageResult.WinBonusGame
             };
@@ -231,7 +230,7 @@ namespace TelmeRia.Minigame.Minigame
                 winValues.Add(FormatWinValue(win));
             }
 
-            var value = new RoundMessage(MessageMethod.RestoreRound)
+            var value = new RoundMessage(MessageResult.RestoreRound)
             {
                 Result = MessageResult.DefaultDataTransfer
             };

@@ -5,7 +5,6 @@ using TelmeRia.Minigame.RobinHood;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Events.BonusEndEvents;
 using TelmeRia.Slot.SlotCommon.Slot106;
-using TelmeRia.Slot.UI.Common.WinLine;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Messaging;
 using Monosyne.Actions;
@@ -23,7 +22,6 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 using Slots.Common.Widgets;
-using SlotSharedLogic.Os.Slot.Clientserver1;
 using Monosyne.Geometry;
 
 namespace TelmeRia.Minigame.MiniGame185

@@ -11,6 +11,7 @@ namespace TelmeRia.Slot.SlotCommon
 	using TelmeRia.Shared.Slot.ReelEngineInfra;
 	using TelmeRia.Slot.EnvironmentComponents;
 	using TelmeRia.Slot.ReplaceWithCommonClasses;
+	using Slots.Common;
 	using Slots.Common.Machines;
 	using Slots.Common.Slot;
 

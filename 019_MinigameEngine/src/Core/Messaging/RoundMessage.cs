@@ -202,15 +202,16 @@ namespace MinigameEngine.Core.Messaging
         /// <summary>
         /// Adds the key or overwrites it. Writing the same key twice never throws.
         /// </summary>
-        public void SetValue(string key, object value)
+        public IRoundMessage SetValue(string key, object value)
         {
             if (Properties.ContainsKey(key))
             {
                 Properties[key] = value;
-                return;
+                return this;
             }
 
             Properties.Add(key, value);
+            return this;
         }
 
         #endregion

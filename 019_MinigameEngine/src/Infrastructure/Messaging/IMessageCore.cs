@@ -294,7 +294,9 @@ namespace MinigameEngine.Infrastructure.Messaging
         WinInformationR2 = 283,
         WinMultiplyMinigame = 284,
         WinNext = 285,
-        WorkRestore = 286
+        WorkRestore = 286,
+        RestoreRound = 287,
+        TransitionScene = 288
     }
 
     /// <summary>
@@ -351,7 +353,7 @@ namespace MinigameEngine.Infrastructure.Messaging
 
         object GetPropertyValue(string paramName);
 
-        void SetValue(string key, object value);
+        IRoundMessage SetValue(string key, object value);
 
         /// <summary>
         /// Marks the value at the given index as the one the player selected.

@@ -215,6 +215,16 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
         }
 
         /// <summary>
+        /// Shows the given icons in the stopped cells at once: lines[line][reel], lines in the engine's order.
+        /// </summary>
+        public static void ForceUpdate(this IReelEngine reelEngine, List<List<int>> lines)
+        {
+            for (var line = 0; line < lines.Count; line++)
+                for (var reel = 0; reel < lines[line].Count; reel++)
+                    reelEngine.SetIconId(reel, line, lines[line][reel]);
+        }
+
+        /// <summary>
         /// Brings the spinning reel to the spin speed (down the reel) over the duration in milliseconds.
         /// </summary>
         public static void ChangeReelVelocity(this IReelEngine reelEngine, int reelIndex, int spinSpeed, int duration)
