@@ -2,6 +2,7 @@ using Autofac;
 using Monosyne;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
@@ -32,6 +33,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<CommonProviderRegistrar>().As<IProviderRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<StaticLinesBetManager>().As<GameFeatureManager>().InstancePerLifetimeScope();
             builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<PreloadingCompletedConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             // No multiplier unless the machine registers its own provider (the feature-bet one).
             builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
 

@@ -66,9 +66,6 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot214LeftProgressPanelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot214RightProgressPanelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot214TooltipComponent>().InstancePerLifetimeScope();
-            // Registered as its own concrete type, so it resolves separately from the left and
-            // right panel types.
-            builder.RegisterType<Slot214InfoPanelComponentBase>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot214BackgroundSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot214CompetitiveFreeSpinsComponent>().InstancePerLifetimeScope();

@@ -150,10 +150,12 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<Slot273Config>().JackpotConfig)
+                .As<IJackpotConfig>()
                 .InstancePerLifetimeScope();
 
             builder
                 .Register(c => c.Resolve<Slot273Config>().JackpotPanelConfig)
+                .As<ISlot273JackpotPanelConfig>()
                 .InstancePerLifetimeScope();
 
             // The chest section is exposed under both the Slot237 and Slot273 chest interfaces,
