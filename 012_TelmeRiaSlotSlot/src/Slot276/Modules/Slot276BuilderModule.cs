@@ -7,6 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.BootstrapperModules.GameStateMachine;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Popups.Paytable;
@@ -344,6 +345,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                         c.Resolve<GameFeatureManager>()
                 )
             ).As<IConditionRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<PreloadingCompletedConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
         }
 
         private void RegisterWinLines(ContainerBuilder builder)

@@ -2,7 +2,6 @@ using Autofac;
 using Monosyne;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
@@ -33,7 +32,6 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<CommonProviderRegistrar>().As<IProviderRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<StaticLinesBetManager>().As<GameFeatureManager>().InstancePerLifetimeScope();
             builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
-            builder.RegisterType<PreloadingCompletedConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             // No multiplier unless the machine registers its own provider (the feature-bet one).
             builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
 
@@ -52,7 +50,9 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ReelsTouchAreaComponent>().InstancePerLifetimeScope();
             builder.RegisterType<AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<CommonWildActivatorComponent>().InstancePerLifetimeScope();
+            // On the slot params' reels and wild icons, as the machines that register their own activator pass them.
+            builder.Register(c => new CommonWildActivatorComponent(c.Resolve<IGraphicsSlotParams>().ReelCount, c.Resolve<IGraphicsSlotParams>().WildIcons))
+                .InstancePerLifetimeScope();
             builder.RegisterType<StartBonusComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();

@@ -11,8 +11,8 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
     /// <summary>
     /// An info button of the slot scene and the tooltip it opens. The button is found by ButtonId
     /// (the id given to the constructor, "info_button" as the modules give it, unless overridden) and the tooltip by TooltipId ("tooltip"
-    /// unless overridden); the tooltip starts hidden and opens at start when ShowOnStartCondition
-    /// holds. While disabled, a press of the button does nothing.
+    /// unless overridden); the tooltip starts hidden and opens when the game state machine starts (InitGame) and
+    /// ShowOnStartCondition holds. While disabled, a press of the button does nothing.
     /// </summary>
     public class InfoTooltipComponent : ListenerSlotComponent<SpinResult, IGameStateMachine<SpinResponse>>
     {
@@ -41,18 +41,18 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
             _tooltipScene = MachineEnvironment.SlotScene.BfSearch<GameComponent>(TooltipId);
             _tooltipScene.Visible = false;
             _tooltip = CreateTooltip(_button, _tooltipScene);
-            if (ShowOnStartCondition)
-                _tooltip.ShowTooltip();
         }
 
         public override void Subscribe()
         {
             base.Subscribe();
             _button.SubscribeOnClicked(OnButtonClicked);
+            GameStateMachine.InitGame.Entered += OnGameStarted;
         }
 
         public override void Unsubscribe()
         {
+            GameStateMachine.InitGame.Entered -= OnGameStarted;
             _button?.UnsubscribeOnClicked(OnButtonClicked);
             base.Unsubscribe();
         }
@@ -79,6 +79,15 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
         protected void SetButtonVisible(bool visible)
         {
             _button.Visible = visible;
+        }
+
+        /// <summary>
+        /// The conditions read the start response, which the state machine holds once it has started.
+        /// </summary>
+        private void OnGameStarted()
+        {
+            if (ShowOnStartCondition)
+                _tooltip.ShowTooltip();
         }
 
         private void OnButtonClicked()
