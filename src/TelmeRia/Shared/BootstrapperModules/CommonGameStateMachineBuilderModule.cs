@@ -1,7 +1,10 @@
 using Autofac;
+using Autofac.Builder;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.SoundsComponents;
+using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 
@@ -9,7 +12,8 @@ namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators,
-    /// each also given under the providers it implements so components can ask for those, and the
+    /// each also given under the providers it implements so components can ask for those (the reel sound
+    /// models also under their ReelSoundModelType names), and the
     /// experience and event-sender components.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
@@ -28,8 +32,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             RegisterDecorator<IconEnumeratorDecoratorComponent>(builder);
             RegisterDecorator<SpinRequestDecoratorComponent>(builder);
             RegisterDecorator<MultiReelEngineDecoratorComponent>(builder);
-            RegisterDecorator<ReelSoundModelDecoratorComponent>(builder);
-            RegisterDecorator<FreeSpinReelSoundModelDecoratorComponent>(builder);
+            RegisterDecorator<ReelSoundModelDecoratorComponent>(builder).Keyed<IReelSoundModel>(ReelSoundModelType.Regular);
+            RegisterDecorator<FreeSpinReelSoundModelDecoratorComponent>(builder).Keyed<IReelSoundModel>(ReelSoundModelType.FreeSpin);
             RegisterDecorator<SlotStateProviderDecoratorComponent>(builder);
             RegisterDecorator<GameConfigDecoratorComponent>(builder);
             RegisterDecorator<LineModelDecoratorComponent>(builder);
@@ -52,9 +56,10 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
         }
 
-        private static void RegisterDecorator<TDecorator>(ContainerBuilder builder) where TDecorator : ISlotComponent
+        private static IRegistrationBuilder<TDecorator, ConcreteReflectionActivatorData, SingleRegistrationStyle> RegisterDecorator<TDecorator>(
+            ContainerBuilder builder) where TDecorator : ISlotComponent
         {
-            builder.RegisterType<TDecorator>().AsSelf().AsImplementedInterfaces().InstancePerLifetimeScope();
+            return builder.RegisterType<TDecorator>().AsSelf().AsImplementedInterfaces().InstancePerLifetimeScope();
         }
     }
 }
