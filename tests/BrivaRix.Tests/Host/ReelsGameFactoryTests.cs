@@ -101,6 +101,26 @@ namespace BrivaRix.Tests.Host
         }
 
         /// <summary>
+        /// Their modules take what the shared modules register: the multi-engine icon enumerator, the win-line
+        /// action factory, the reel sound models by name (Slot276), Slot273's jackpot panel config and Slot276's
+        /// preloading condition.
+        /// </summary>
+        [Fact]
+        public void MultiEngineMachinesAreMadeOnWhatTheSharedModulesRegister()
+        {
+            void Made<TBuilder>(int machineId) => InTheApp(machineId, $"{{\"gameConfigs\":[{EngineConfig}]}}", (container, device) =>
+            {
+                using var scope = container.BeginLifetimeScope(SlotsBase<TBuilder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+
+                Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(machineId), false, new SlotFeatures()));
+            });
+
+            Made<Slot273Builder>(273);
+            Made<Slot276Builder>(276);
+        }
+
+        /// <summary>
         /// Slot22 keeps the common wild activator, which places its wilds from the icon render object.
         /// </summary>
         [Fact]
