@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot138.Animations
     /// Free-spin stop sequence with landing animations. It is built the same way as in the regular
     /// and scatter components, from the regular spin config and regular sound model.
     /// </summary>
-    internal class Slot138FreeSpinAnimationComponent : NoWinLinesFreeSpinAnimationWildsComponent
+    internal class Slot138FreeSpinAnimationComponent : NoWinLinesFreeSpinAnimationComponent
     {
         private readonly IList<ILandingAnimator> _landingAnimators;
 
@@ -62,7 +62,7 @@ namespace TelmeRia.Slot.Slot.Slot138.Animations
     /// Regular-spin stop sequence with landing animations; it prepares the animators from the Stop
     /// state first.
     /// </summary>
-    internal class Slot138RegularSpinAnimationComponent : NoWinLinesRegularSpinAnimationWildsComponent
+    internal class Slot138RegularSpinAnimationComponent : NoWinLinesRegularSpinAnimationComponent
     {
         private readonly IList<ILandingAnimator> _landingAnimators;
 
