@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot112
             // SpinResult may not be set yet when the transition fires.
             if (SpinResult != null)
             {
-                FreeSpinsAmount = SpinResult.freeSpinsAmount;
+                FreeSpinsAmount = (long)SpinResult.freeSpinsAmount;
             }
         }
     }
