@@ -23,6 +23,12 @@ namespace Monosyne.Actions.Interval
 
         public ReadOnlyCollection<AbstractIntervalAction> ChildActions => _actions.AsReadOnly();
 
+        protected void AddAction(AbstractIntervalAction action)
+        {
+            _actions.Add(action);
+            DurationInMilliseconds += System.Math.Max(action.DurationInMilliseconds, 0f);
+        }
+
         public override void Begin()
         {
             base.Begin();
