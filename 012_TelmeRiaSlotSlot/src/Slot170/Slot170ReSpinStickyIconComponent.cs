@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Common;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
@@ -200,7 +201,7 @@ namespace TelmeRia.Slot.Slot.Slot170
                 foreach (int position in group)
                 {
                     int reel = position % MachineEnvironment.ReelConfig.ReelCount;
-                    var icon = animEngine.GetForceStopedEntity(reel);
+                    var icon = animEngine.GetForceStopedEntity(reel, 0);
                     actions.Add(new FuncIntervalAction(() =>
                     {
                         animEngine.StartAnimation(icon, "anticipation");

@@ -4,7 +4,6 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
-using ResourcesV2.Holder.Common;
 using Slots.Common;
 using Monosyne;
 

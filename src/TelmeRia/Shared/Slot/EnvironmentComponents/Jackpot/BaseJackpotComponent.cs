@@ -170,8 +170,7 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot
 
         private void OnFreeSpinsEnd()
         {
-            IsFreeSpins = false;
-            SwitchPanelVisibility(GameStateMachine.Stop.CurrentResponse?.freeSpinModeId ?? 0);
+            EndFreeSpins(GameStateMachine.Stop.CurrentResponse?.freeSpinModeId ?? 0);
         }
 
         protected void OnFreeSpinsStart()
@@ -179,9 +178,15 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot
             StartFreeSpins(LastResponseOrStart().freeSpinModeId);
         }
 
-        protected void StartFreeSpins(int freeSpinsModeId)
+        protected virtual void StartFreeSpins(int freeSpinsModeId)
         {
             IsFreeSpins = true;
+            SwitchPanelVisibility(freeSpinsModeId);
+        }
+
+        protected virtual void EndFreeSpins(int freeSpinsModeId)
+        {
+            IsFreeSpins = false;
             SwitchPanelVisibility(freeSpinsModeId);
         }
 
