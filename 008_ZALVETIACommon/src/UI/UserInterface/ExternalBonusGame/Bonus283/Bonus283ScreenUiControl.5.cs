@@ -7,7 +7,6 @@ using Slots.Common.Scene.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus283
 {
-    [DynamicSceneResource("SlotBonuses/Bonus{283}/bonusGame.object")]
     public partial class Bonus283ScreenUiControl : PopupV3Layout<ExternalBonusGameScreenResult>, IExternalBonusGameScreen, IBackgroundSound
     {
         /// <summary>

@@ -4,16 +4,10 @@ using ZALVETIA.Common.UI.UserInterface.ExternalBonusGame;
 using ReelsEngine;
 using ReelsEngine.Common;
 using ZALVETIA.Common.UI.UserInterface;
-using ZALVETIA.Common.UI.UserInterface.Layouts;
 using ZALVETIA.Common.UI.UserInterface.Buttons;
 using ZALVETIA.Common.UI.UserInterface.Hints;
-using ZALVETIA.Common.UI.UserInterface.Localization;
-using ZALVETIA.Common.UI.UserInterface.Loading;
-using ZALVETIA.Common.UI.Debug;
 using ZALVETIA.Common.UI;
-using ZALVETIA.Common.UI.Views;
 using XLog;
-using EventStream;
 using Monosyne.Components;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
@@ -22,7 +16,6 @@ using MessageBus = Monosyne.Utils.MessageBus;
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface;
 using Monosyne.Content;
-using ZALVETIA.Common.UI.Objects;
 using Slots.Common.Scene.Fsm;
 using Monosyne.Scene.V3.Fsm;
 using Monosyne.Scene.V3.Fsm.Actions;
@@ -38,7 +31,6 @@ using Monosyne.Scene.V3.Outlets.Layout;
 using Monosyne.Scene.V3.Outlets.Debug;
 using Monosyne.Scene.V3.Outlets.Graphic;
 using Monosyne.Scene.V3.Outlets.Util;
-using SOS = ZALVETIA.Common.UI.UserInterface.StackOfScreens;
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus283
 {
 public partial class Bonus283ScreenUiControl

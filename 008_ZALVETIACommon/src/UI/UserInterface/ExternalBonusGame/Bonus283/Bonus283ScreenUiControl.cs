@@ -5,12 +5,10 @@ using System.Threading.Tasks;
 using Slots.Common.StagesBase;
 using ZALVETIA.Common.UI.UserInterface.Buttons;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.UserInterface.Texts;
 using Monosyne.Scene.Common;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using TelmeRia.Core.UserInterface.WhatsApp;
-using ZALVETIA.Common.UI.UserInterface.States;
 using XLog;
 using Monosyne.Ext;
 
