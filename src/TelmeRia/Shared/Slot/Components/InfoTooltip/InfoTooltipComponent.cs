@@ -2,6 +2,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.API.Model.Machine;
+using Slots.Common.Helpers;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
@@ -22,6 +23,10 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
         protected GameComponent _button;
         protected GameComponent _tooltipScene;
         protected InfoTooltip _tooltip;
+        /// <summary>
+        /// Disables the tooltip while anything holds it (Slot167's jackpot lock), enables it on the last release.
+        /// </summary>
+        protected readonly HoldAction _enableAction;
 
         protected virtual string ButtonId => _buttonId;
 
@@ -32,6 +37,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
         public InfoTooltipComponent(string buttonId = "info_button")
         {
             _buttonId = buttonId;
+            _enableAction = new HoldAction(DisableTooltip, EnableTooltip);
         }
 
         public override void Initialize()
