@@ -96,6 +96,11 @@ namespace TelmeRia.Shared
             component.Visible = visible;
         }
 
+        public static bool IsInState(GameComponent component, string stateId)
+        {
+            return Monosyne.Ext.GameComponentExtensions.IsInState(component, stateId);
+        }
+
         /// <summary>
         /// A popup or node that came back null was cancelled on the way: the caller stops as on a
         /// cancellation.
