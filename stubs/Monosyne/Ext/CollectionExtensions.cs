@@ -24,6 +24,12 @@ namespace Monosyne.Ext
             return indexes.Select(index => items[index]).ToList();
         }
 
+        /// <summary>The sequence itself when it is a list already, else its items in a new list.</summary>
+        public static List<T> ToListOrSelf<T>(this IEnumerable<T> items)
+        {
+            return items as List<T> ?? items.ToList();
+        }
+
         /// <summary>The index of the last item that matches, or -1 when none does.</summary>
         public static int LastIndexOf<T>(this IList<T> items, System.Func<T, bool> predicate)
         {
