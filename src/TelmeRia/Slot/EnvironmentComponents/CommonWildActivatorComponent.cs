@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
     /// Makes the machine's wild activator: on each wild reel, maxWildsPerReel copies of the wild
     /// object, placed over the reel's column in the animated icons holder, which the activator
     /// plays when a wild icon lands. With no list of wild reels every one of the slotColumns reels
-    /// has its wilds.
+    /// has its wilds; with no name convention the wild objects are named as WildNameConvention says.
     /// </summary>
     public class CommonWildActivatorComponent : EnvironmentComponent
     {
@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
             _wildIndexes = wildIndexes;
             _maxWildsPerReel = maxWildsPerReel;
             _wildReels = wildReelsIndexes ?? Enumerable.Range(0, slotColumns).ToList();
-            _nameConvention = nameConvention;
+            _nameConvention = nameConvention ?? new WildNameConvention();
         }
 
         public override void Load(LoadContext context)
