@@ -31,9 +31,9 @@ namespace TelmeRia.Slot.Slot.Slot83 {
       _cancellationTokenSource = cancellationTokenSource;
     }
 
-    public void Initialize(GameFeatureManager gameFeatureManager) {
+    public void Initialize(GameFeatureManager gameFeatureManager, ResponseWrapper responseWrapper = null) {
       _gameFeatureManager = gameFeatureManager;
-      _spinFacade = new SpinFacade(_slotRequestFacade, _gameService, _responseConverter, responseWrapper: null);
+      _spinFacade = new SpinFacade(_slotRequestFacade, _gameService, _responseConverter, responseWrapper);
     }
 
     public async Task<SpinResponse> DoRespinRequest() {

@@ -344,7 +344,7 @@ namespace TelmeRia.Slot.Slot.Slot93
       {
         return false;
       }
-      // A single win of type Other alone does not trigger a voice line.
+      // A lone win on the giant icon's line does not trigger a voice line.
       if (spinResult.winLines.Count == 1 && spinResult.winLines[0].lineId == Slot93Constants.GiantIconLineId)
       {
         return false;

@@ -21,6 +21,7 @@ namespace BrivaRix.Tests.Respins
             controller.Start();
             var popup = await stage.Shown<EndReSpinPopup>();
 
+            Assert.False(controller.IsCompleted);
             Assert.Equal("12,500", popup.SceneObject.FindById<AbstractTextRendererNode>("totalWin_text").TextRenderer.Text);
             popup.SceneObject.FindById<ButtonNode>("back_button").DoClick();
             await stage.RunUntil(() => controller.IsCompleted);

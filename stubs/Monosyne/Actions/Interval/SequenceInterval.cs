@@ -25,6 +25,8 @@ namespace Monosyne.Actions.Interval
 
         protected void AddAction(AbstractIntervalAction action)
         {
+            if (action == null)
+                return;
             _actions.Add(action);
             DurationInMilliseconds += System.Math.Max(action.DurationInMilliseconds, 0f);
         }

@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot166
         public int FlyJackpotDuration { get; private set; }
         public int WheelStopDelay { get; private set; }
 
-        public virtual void Load(JObject json)
+        public void Load(JObject json)
         {
             IconHideDuration = json.ReadInt("iconHideDuration", IconHideDuration);
             FlyCoinsDuration = json.ReadInt("flyCoinsDuration", FlyCoinsDuration);

@@ -5,7 +5,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
 {
     /// <summary>
     /// One social jackpot item of the panel (jackpot_{index}): its prize text is the item's JP_txt node,
-    /// the text node the panel's jackpot holders use (the index is the item's place on the panel).
+    /// the text node the panel's jackpot holders use.
     /// </summary>
     public class Slot166JackpotItem
     {

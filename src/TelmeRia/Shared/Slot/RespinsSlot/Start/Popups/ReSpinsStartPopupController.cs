@@ -36,8 +36,6 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.Start.Popups
                 _popup.Init(_dto.MaxReSpinAmount, _dto.CurrentReSpins);
                 if (!string.IsNullOrEmpty(_dto.StartState))
                     _popup.SetStartState(_dto.StartState);
-                if (!string.IsNullOrEmpty(_dto.ShowedState))
-                    _popup.Showed += () => _popup.SetStartState(_dto.ShowedState);
             }
             catch (OperationCanceledException) { }
         }

@@ -6,10 +6,10 @@ using Slots.Common.Scene.Resources.Slot;
 namespace ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.Info.V3
 {
     /// <summary>
-    /// The respins info popup: tells of the respins to come and closes from its start button. No part
-    /// names its scene; "slot/popups/inforespins" follows the start and end respins popups' paths.
+    /// The respins info popup: the slot's info popup scene (011's InfoPopup), closed from its start
+    /// button.
     /// </summary>
-    [SlotResource("slot/popups/inforespins/scene.object")]
+    [SlotResource("slot/popups/info/scene.object")]
     public class InfoReSpinPopup : PopupV3Layout<Unit>
     {
         private ButtonNode _startButton;
