@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Entities;
 using ReelsEngine;
@@ -46,6 +47,19 @@ namespace BrivaRix.Tests.Slot
 
             entities.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker);
             Assert.False(substitute.IsRegistered);
+        }
+
+        [Fact]
+        public void ForceUpdateShowsEachLinesIconsInThatLinesStoppedCells()
+        {
+            var enumerator = new DefaultIconEnumerator(3, 2);
+            enumerator.SetInitialReels(new List<List<int>>());
+            enumerator.SetSpinedReels(new List<List<int>>());
+            var engine = new ReelEngine(new Game(), null, null, null, new DefaultReelsConfig(Vector2D.Zero, new Vector2D(300, 160), new Vector2D(100, 80), 3, 2), enumerator).Initialize();
+
+            engine.ForceUpdate(new List<List<int>> { new List<int> { 1, 2, 3 }, new List<int> { 4, 5, 6 } });
+
+            Assert.Equal((2, 4, 6), (engine.GetStopedIconIndex(1, 0), engine.GetStopedIconIndex(0, 1), engine.GetStopedIconIndex(2, 1)));
         }
     }
 }
