@@ -17,8 +17,9 @@ namespace Monosyne.Actions.Interval
 
         public SequenceInterval(IEnumerable<AbstractIntervalAction> actions)
         {
-            _actions = actions.Where(a => a != null).ToList();
-            DurationInMilliseconds = _actions.Sum(a => System.Math.Max(a.DurationInMilliseconds, 0f));
+            _actions = new List<AbstractIntervalAction>();
+            foreach (var action in actions)
+                AddAction(action);
         }
 
         public ReadOnlyCollection<AbstractIntervalAction> ChildActions => _actions.AsReadOnly();

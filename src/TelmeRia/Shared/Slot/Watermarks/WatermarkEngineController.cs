@@ -1,6 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
+using TelmeRia.Slot;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Scene.V3;
@@ -44,17 +45,9 @@ namespace TelmeRia.Shared.Slot.Watermarks
                 return;
             }
 
-            var reels = _startGameResponseProvider.Response.SpinResponse.ViewReels;
-            for (var reel = 0; reel < reels.Count; reel++)
+            foreach (var icon in _startGameResponseProvider.Response.SpinResponse.FindIcons(_dataProvider.WatermarkIcons))
             {
-                for (var line = 0; line < reels[reel].Count; line++)
-                {
-                    var icon = reels[reel][line];
-                    if (_dataProvider.WatermarkIcons.Contains(icon))
-                    {
-                        Engine.SetWonWatermark(new Point(reel, line), _dataProvider.CreateInfo(icon));
-                    }
-                }
+                Engine.SetWonWatermark(new Point(icon.Reel, icon.Line), _dataProvider.CreateInfo(icon.DrawableIndex));
             }
         }
     }
