@@ -60,7 +60,7 @@ namespace TelmeRia.Minigame.Minigame
             var winType = -1;
             var winIndex = -1;
             var formula = "0";
-            var value = new RoundMessage(MessageResult.RestoreRound)
+            var value = new RoundMessage()
             {
                 Result = MessageResult.Default
             };
@@ -107,7 +107,7 @@ namespace TelmeRia.Minigame.Minigame
                 value.Picks = _notSelectedItems.Count;
                 RestoreMessages.Add(value);
             }
-            var endGameMessage = new RoundMessage(MessageResult.RestoreRound)
+            var endGameMessage = new RoundMessage()
             {
                 Result = MessageResult.EnabledSpinButton
             };
@@ -143,7 +143,7 @@ namespace TelmeRia.Minigame.Minigame
             // A Bonus-type win grants an extra pick, so the counter animates from one below the
             // current picks left.
             var jackIsWin = winType == (int)WinType.Bonus;
-            var value = new RoundMessage(MessageResult.RestoreRound)
+            var value = new RoundMessage()
             {
                 Result = MessageResult.WinBonusGame
             };
@@ -230,7 +230,7 @@ namespace TelmeRia.Minigame.Minigame
                 winValues.Add(FormatWinValue(win));
             }
 
-            var value = new RoundMessage(MessageResult.RestoreRound)
+            var value = new RoundMessage()
             {
                 Result = MessageResult.DefaultDataTransfer
             };

@@ -188,7 +188,7 @@ namespace TelmeRia.Minigame.Minigame
                 return;
             }
 
-            var roundMessage = new RoundMessage(MessageResult.TransitionScene);
+            var roundMessage = new RoundMessage();
             roundMessage.Result = MessageResult.IdleIn;
             roundMessage.SetValue("IdleId", GetNotPickedItemIndex());
             roundMessage.Picks = this._notSelectedItems.Count;

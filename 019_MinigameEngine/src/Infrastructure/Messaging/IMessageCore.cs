@@ -294,9 +294,7 @@ namespace MinigameEngine.Infrastructure.Messaging
         WinInformationR2 = 283,
         WinMultiplyMinigame = 284,
         WinNext = 285,
-        WorkRestore = 286,
-        RestoreRound = 287,
-        TransitionScene = 288
+        WorkRestore = 286
     }
 
     /// <summary>
