@@ -1,20 +1,12 @@
-using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.ReelNetAPI.Providers;
-using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot178
 {
     /// <summary>
-    /// The provider factory of slot 178: the common spin and start-game providers and the scatter mini game
-    /// provider its feature selector's scatter requests answer through (as the 137 family's factories).
+    /// The provider factory of slot 178: the common spin, start-game and scatter providers that the provider
+    /// registrar gives (its feature selector's scatter requests answer through the scatter one).
     /// </summary>
-    internal class Game178NetApiProviderFactory : ProviderFactory
+    internal class Game178NetApiProviderFactory : NetAPIProviderFactory
     {
-        public Game178NetApiProviderFactory()
-        {
-            Register<SpinGameResponse, SpinResponse>(new SpinResponseProvider());
-            Register<Slots.Common.API.Model.Machine.StartGameResponse, TelmeRia.Core.ReelNetAPI.StartGameResponse>(new StartGameResponseProvider());
-            Register<ScatterMiniGameMessage, ScatterResponse>(new ScatterGameResponseProvider());
-        }
     }
 }

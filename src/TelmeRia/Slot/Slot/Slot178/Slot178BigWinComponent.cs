@@ -1,20 +1,12 @@
-using TelmeRia.Core;
-using TelmeRia.Slot.ExtraWinsComponents;
+using TelmeRia.Slot.Slot.Slot177.BigMegaWin;
 
 namespace TelmeRia.Slot.Slot.Slot178
 {
     /// <summary>
-    /// The big win of slot 178: not shown on a spin with a scatter, whose Mighty Cash popup shows the win, as
-    /// Slot178MegaWinComponent.
+    /// The big win of slot 178: Slot177's, not shown on a spin with a scatter, whose Mighty Cash popup shows the
+    /// win, as Slot178MegaWinComponent.
     /// </summary>
-    internal class Slot178BigWinComponent : BigWinComponent
+    internal class Slot178BigWinComponent : Slot177BigWinComponent
     {
-        public override void Run(Awaiter<bool> awaiter)
-        {
-            if (!_responseWrapper.SpinGameResponse.spinResult.scatter)
-            {
-                base.Run(awaiter);
-            }
-        }
     }
 }
