@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Animations
         {
             base.Initialize();
             _slotPopupController = new SlotPopupController(MachineEnvironment.EventAggregator);
-            _quickHitFeatureAnimator = new Slot170QuickHitFeatureAnimator(MachineEnvironment);
+            _quickHitFeatureAnimator = new Slot170QuickHitFeatureAnimator((MultiEngineMachineEnvironment)MachineEnvironment);
         }
 
         public override void Subscribe()
@@ -249,7 +249,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Animations
         {
             // Engine 5 and icon 13 are the rapid-fire scene whose first child plays the final
             // animation.
-            var spinAnimationScene = MachineEnvironment.MultiReelEngines.ReelEngines[5].IconModel.Icon(13, true);
+            var spinAnimationScene = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiReelEngines.ReelEngines[5].IconModel.Icon(13, true);
             var spinAnimation = spinAnimationScene.GetChildren().First();
 
             var animateRespinAction = new List<AbstractIntervalAction>
