@@ -4,7 +4,7 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Slot.Slot177.Animations;
+using TelmeRia.Slot.Slot.Slot144;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.Actions.Anticipators;
 
@@ -26,15 +26,14 @@ namespace TelmeRia.Slot.Slot.Slot188
       {
          BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
          // Only the first anticipator is used; with none, null is passed.
-         return new Slot177SlotStopAction(MachineEnvironment.ReelEngine,
+         return new Slot144SlotStopActionWithLanding(MachineEnvironment.ReelEngine,
             response.ViewReels,
             GetRegularSpinConfig(),
             MachineEnvironment.GameConfig.AnticipationConfig,
             GetRegularSoundModel(),
             MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
             _landingAnimators,
-            1,
-            LandingAnimationState.Up);
+            1);
       }
 
       /// <summary>
