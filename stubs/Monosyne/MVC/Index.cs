@@ -11,6 +11,10 @@ namespace Monosyne.MVC
             Column = column;
         }
 
+        public Index(int row, int column) : this(null, row, column)
+        {
+        }
+
         public AbstractTableModel Model { get; }
 
         public int Row { get; }

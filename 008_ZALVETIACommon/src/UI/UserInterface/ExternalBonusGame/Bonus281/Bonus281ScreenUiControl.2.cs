@@ -4,9 +4,7 @@ using Monosyne.Ext.Scene.V3;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using Slots.CommonUI.Tools;
 using Slots.Common.Scene.Resources;
-using Slots.InstanceBase;
 using System.Runtime.CompilerServices;
 
 

@@ -23,15 +23,6 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 using Slots.Common.StagesBase.Events;
 using Slots.Common.UI;
-using Slots.Game.Config;
-using Slots.Game.Objects;
-using Slots.Game.Objects.Hero;
-using Slots.Game.Services;
-using Slots.MatrixUI;
-using Slots.Messages;
-using Slots.Tools;
-using Slots.Tools.Extensions;
-using Slots.Tools.Utilities;
 using System;
 using ZALVETIA.Common.UI.UserInterface;
 
