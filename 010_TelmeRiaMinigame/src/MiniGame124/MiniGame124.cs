@@ -5,7 +5,6 @@ using TelmeRia.Minigame.MiniGamePluginV3;
 using TelmeRia.Minigame.SelectionManager;
 using TelmeRia.Minigame.UI;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Events.ReelEvents;
 using TelmeRia.Slot.MiniGames.MiniGame124.Messages;
 using MinigameEngine;
 using MinigameEngine.Core.Layers;
@@ -133,13 +132,13 @@ namespace TelmeRia.Minigame.MiniGame124
             // after this pick.
             _notSelectedIndexes.Remove(localSelection);
             var message = new RoundMessage(MessageResult.MachinePay);
-            var pick = response.levelAmount;
+            var pick = (long)response.levelAmount;
             var value = Math.Abs(pick);
             message.SelectedValue = value;
             message.Result = GetMessageResult(pick);
             message.SetValue(LevelAmountWithMultiplier, value * response.multiplayer);
             message.SelectionArgs = GetSelectionArgs(response.userSelection);
-            message.TotalWin = response.amount;
+            message.TotalWin = (long)response.amount;
             // userChoices already includes this pick, so the multiplier index is zero-based. The
             // first pick targets multiplier_0.
             var currentMultiplierIndex = response.userChoices.Count - 1;
@@ -184,7 +183,7 @@ namespace TelmeRia.Minigame.MiniGame124
         {
             var message = new RoundMessage(MessageResult.MachinePay)
             {
-                Result = ResultIdleAnimation
+                Result = MessageResult.IdleAnimation
             };
             MiniGameEngine.ProceedMessage(message, false);
         }

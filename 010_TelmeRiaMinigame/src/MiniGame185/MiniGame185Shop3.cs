@@ -203,7 +203,7 @@ namespace TelmeRia.Minigame.MiniGame185
 
         private IMessageCore GetRestoreMessage(BonusLevelResponse bonusMessage, int displayPicks)
         {
-            IMessageCore msg = new RoundMessage(MessageResult.ProgressRestoreState)
+            var msg = new RoundMessage(MessageResult.ProgressRestoreState)
             {
                 TotalWin = (long) _previousAmount
             };
@@ -224,7 +224,7 @@ namespace TelmeRia.Minigame.MiniGame185
 
         private IMessageCore GetCrystalPickMessage(int userSelection, int goal)
         {
-            IMessageCore msg = new RoundMessage(MessageResult.Pick) 
+            var msg = new RoundMessage(MessageResult.Pick) 
             { 
                 SelectedValue = userSelection,
                 Picks = _picks,
@@ -298,7 +298,7 @@ namespace TelmeRia.Minigame.MiniGame185
             if(!closingMainGameScene)
             {
                 _picks = PickCount;
-                IMessageCore pickCleaningMsg = new RoundMessage(MessageResult.RestorePicks)
+                var pickCleaningMsg = new RoundMessage(MessageResult.RestorePicks)
                 {
                     Picks = _picks
                 };

@@ -294,7 +294,9 @@ namespace MinigameEngine.Infrastructure.Messaging
         WinInformationR2 = 283,
         WinMultiplyMinigame = 284,
         WinNext = 285,
-        WorkRestore = 286
+        WorkRestore = 286,
+        DistributedCollect,
+        DistributedFinish
     }
 
     /// <summary>
