@@ -1,20 +1,15 @@
 using Autofac;
-using Autofac.Builder;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SoundsComponents;
-using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
-    /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators,
-    /// each also given under the providers it implements so components can ask for those (the reel sound
-    /// models also under their ReelSoundModelType names), and the
-    /// experience and event-sender components.
+    /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators
+    /// (SlotEnvironmentModule) and the experience and event-sender components.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
     {
@@ -22,44 +17,11 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             base.Load(builder);
 
-            RegisterDecorator<ReelEngineDecoratorComponent>(builder);
-            RegisterDecorator<RhombusReelEngineDecoratorComponent>(builder);
-            RegisterDecorator<GameStateMachineDecoratorComponent>(builder);
-            RegisterDecorator<SpinStopFooterDecoratorComponent>(builder);
-            RegisterDecorator<SlotSceneProviderDecoratorComponent>(builder);
-            RegisterDecorator<BetManagerProviderDecoratorComponent>(builder);
-            RegisterDecorator<IconModelDecoratorComponent>(builder);
-            RegisterDecorator<IconEnumeratorDecoratorComponent>(builder);
-            RegisterDecorator<SpinRequestDecoratorComponent>(builder);
-            RegisterDecorator<MultiReelEngineDecoratorComponent>(builder);
-            RegisterDecorator<ReelSoundModelDecoratorComponent>(builder).Keyed<IReelSoundModel>(ReelSoundModelType.Regular);
-            RegisterDecorator<FreeSpinReelSoundModelDecoratorComponent>(builder).Keyed<IReelSoundModel>(ReelSoundModelType.FreeSpin);
-            RegisterDecorator<SlotStateProviderDecoratorComponent>(builder);
-            RegisterDecorator<GameConfigDecoratorComponent>(builder);
-            RegisterDecorator<LineModelDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineLinesRendererDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineIconRenderObjectDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineIconModelDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineReelsConfigsDecoratorComponent>(builder);
-            RegisterDecorator<LineRendererDecoratorComponent>(builder);
-            RegisterDecorator<MultiGameConfigDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineIconEnumeratorsDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineReelMappingDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineResponseHolderDecoratorComponent>(builder);
-            RegisterDecorator<MultiEngineSlotParamsDecoratorComponent>(builder);
-            RegisterDecorator<StartGameResponseProviderDecoratorComponent>(builder);
-            RegisterDecorator<SpinFacadeDecoratorComponent>(builder);
-            RegisterDecorator<CheatAreaDecoratorComponent>(builder);
+            builder.RegisterModule<SlotEnvironmentModule>();
 
             builder.RegisterType<ExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
-        }
-
-        private static IRegistrationBuilder<TDecorator, ConcreteReflectionActivatorData, SingleRegistrationStyle> RegisterDecorator<TDecorator>(
-            ContainerBuilder builder) where TDecorator : ISlotComponent
-        {
-            return builder.RegisterType<TDecorator>().AsSelf().AsImplementedInterfaces().InstancePerLifetimeScope();
         }
     }
 }
