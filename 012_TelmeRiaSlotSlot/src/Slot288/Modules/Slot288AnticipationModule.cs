@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Core;
-using TelmeRia.Slot.Slot.Slot75.Anticipaions;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.Slot.Slot288.Config;
