@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot57
     /// and a start on such a response (a restored collapse), go on to MakeRequest for the next fall
     /// instead of Idle (FreeFallTransition). Free spins request their next spin by themselves.
     /// </summary>
-    internal class FreeFallGameStateMachine : GameStateMachine<SpinResponse>
+    public class FreeFallGameStateMachine : GameStateMachine<SpinResponse>
     {
         private FreeFallTransition _initToFall;
         private FreeFallTransition _regularSpinToFall;
