@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot135.SlotAnimation
                 LineRenderer,
                 Config,
                 Animation,
-                GetAnimationItem(line),
+                CreateAnimationItem(line),
                 iconIndexes,
                 WildActivator));
         }

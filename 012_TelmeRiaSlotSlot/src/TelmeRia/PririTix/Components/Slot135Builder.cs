@@ -37,7 +37,7 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<DefaultIconsDrawOrderComponent>()
                 .AddComponent<Slot135StickyWildComponent>()
                 .AddComponent<Slot135ProgressPanelComponent>()
-                .AddComponent<Slot135RandomSlotSoundsComponent>()
+                .AddComponent<RandomSlotSoundsComponent>()
                 .AddComponent<WelcomeSoundComponent>()
                 .AddComponent<Slot135ProgressionGameMapComponent>()
                 .AddComponent<ReferenceFlyingAnimationComponent>()

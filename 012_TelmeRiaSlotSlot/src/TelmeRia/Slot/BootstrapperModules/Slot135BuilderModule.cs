@@ -21,6 +21,8 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Slot.Slot135;
+using TelmeRia.Slot.RespinsSlot;
+using TelmeRia.Slot.Slot.Slot129;
 using Slots.Common;
 
 namespace TelmeRia.Slot.BootstrapperModules
@@ -42,13 +44,13 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.RegisterType<Slot135ExpandableWildComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot135ExpandableWildOperations>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot135StickyWildComponent>().InstancePerLifetimeScope();
-			builder.RegisterType<Slot135FooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
+			builder.RegisterType<RespinFooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
 			// Each ReferenceFlyingAnimationComponent gets a newly built activator that follows
 			// AnimationNameConvention.
 			builder.RegisterType<ReferenceFlyingAnimationComponent>().WithParameter(new TypedParameter(typeof(IReferenceObjectActivator), new ReferenceObjectActivator(new AnimationNameConvention()))).InstancePerLifetimeScope();
 			builder.RegisterType<Slot135RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot135RespinFreeSpinAnimationComponent>().As<FreeSpinAnimationComponent>().InstancePerLifetimeScope();
-			builder.RegisterType<Game135NetApiProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
+			builder.RegisterType<Game129NetAPIProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot135FairyAnimationComponent>().InstancePerLifetimeScope();
 			// The reel count and wild icons are read from the IGraphicsSlotParams registered
 			// above, so wild activation follows whatever params type is registered for this game.
@@ -73,7 +75,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.Register(c => new Slot135ProgressPanelView(c.Resolve<IEventAggregator>(), 13, 17, c.Resolve<ReferenceFlyingAnimationComponent>()))
 				.As<Slot129ProgressPanelView>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot135ProgressPanelComponent>().InstancePerLifetimeScope();
-			builder.RegisterType<Slot135RandomSlotSoundsComponent>().InstancePerLifetimeScope();
+			builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<WelcomeSoundComponent>().InstancePerLifetimeScope();
 			builder.Register(c => new Slot137SoundComponent("reels_spin_0", "reels_spin_1", "reels_spin_0")).InstancePerLifetimeScope();
 			// This replaces the base game logic with a state machine typed on SpinResponse.

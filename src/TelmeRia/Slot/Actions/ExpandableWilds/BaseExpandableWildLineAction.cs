@@ -144,6 +144,21 @@ namespace TelmeRia.Slot.Actions.ExpandableWilds
             return new SingleLineSoundBlinkAction(Engine, WinLines, CreateAnimationItem(line), WildIcons, WinSound, LineModel, LineRenderer, Config, Animation);
         }
 
+        /// <summary>
+        /// lineAction shows one line while the expanded wilds of the reels it crosses cycle (the wilds
+        /// played before stop, see IExpandableWildOperations.UpdateWildAction); worked out when the
+        /// line comes up, so each line takes over the wilds of the one before.
+        /// </summary>
+        protected AbstractIntervalAction CollectLineAction(Line line, AbstractIntervalAction lineAction)
+        {
+            return new SeriesAction(new LazyAction(() =>
+            {
+                var update = WildOperations.UpdateWildAction(ReelActivatorParameters, ViewReels, line, WildIcons, WildEnumerator, WildActivator, WildReels, ReelCount);
+                ReelActivatorParameters = update.Item1;
+                return update.Item2;
+            }), lineAction);
+        }
+
         protected bool HasWild(Line line)
         {
             return line.IconsIndexes.Any(index => WildIcons.Contains(ViewReels[index % ReelCount][index / ReelCount]));
