@@ -10,7 +10,6 @@ namespace TelmeRia.Minigame.MiniGame166
     using TelmeRia.Slot.SlotCommon.Slot106;
     using static TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
     using TelmeRia.Slot.SlotCommon.Slot166;
-    using TelmeRia.V2ToV3;
     using global::ContentSystem.GameMachine;
     using global::Slots.Common;
     using global::Slots.Common.API.Model.Machine;
@@ -28,7 +27,6 @@ namespace TelmeRia.Minigame.MiniGame166
     using Monosyne.Scene.V3;
     using Monosyne.Content;
     using ReelsEngine.V2ToV3Migration;
-    using Slot166BoostsHelper = TelmeRia.Slot.SlotCommon.Slot166.Slot166BoostsHelper;
 
     /// <summary>
     /// Bonus wheel round: each spin stops on a server-chosen sector and awards coins, a jackpot
