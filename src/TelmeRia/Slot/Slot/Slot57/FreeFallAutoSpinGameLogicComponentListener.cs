@@ -28,6 +28,10 @@ namespace TelmeRia.Slot.Slot.Slot57
 
         private IGameConfig GameConfig => _reelsGame.GameConfig;
 
+        private IReelSoundModel RegularSounds => _reelsGame.GameEnvironment.RegularSpinSoundModel;
+
+        private IReelSoundModel FreeSpinSounds => _reelsGame.GameEnvironment.FreeSpinSoundModel;
+
         public override void Initialize()
         {
             base.Initialize();
@@ -39,23 +43,26 @@ namespace TelmeRia.Slot.Slot.Slot57
 
         protected override void CreateAutoSpinAnimation()
         {
-            CreateSpinAnimation(_reelsGame.GameEnvironment.FreeSpinSoundModel, (response, sounds) =>
-                _actionPlanBuilder.BuildAutoSpinsLineAnimation(response.WinLines, response.ViewReels, GameConfig.FreeSpinConfig, sounds));
+            CreateSpinAnimation(() => FreeSpinSounds, response =>
+                _actionPlanBuilder.BuildAutoSpinsLineAnimation(response.WinLines, response.ViewReels, GameConfig.FreeSpinConfig, FreeSpinSounds));
         }
 
         protected override void CreateRegularSpinAnimation()
         {
-            CreateSpinAnimation(_reelsGame.GameEnvironment.RegularSpinSoundModel, (response, sounds) =>
-                _actionPlanBuilder.BuildRegularLineAnimation(response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, sounds));
+            CreateSpinAnimation(() => RegularSounds, response =>
+                _actionPlanBuilder.BuildRegularLineAnimation(response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, RegularSounds));
         }
 
-        private void CreateSpinAnimation(IReelSoundModel sounds, Func<SpinResponse, IReelSoundModel, AbstractIntervalAction> lineAnimation)
+        /// <summary>
+        /// The sound models are read when a plan is built: the sound components set them after this one starts.
+        /// </summary>
+        private void CreateSpinAnimation(Func<IReelSoundModel> sounds, Func<SpinResponse, AbstractIntervalAction> lineAnimation)
         {
             _gameStateMachine.IdleToMakeRequest.SetLazyAnimation(() =>
-                _actionPlanBuilder.BuildStartSpinPlan(GameConfig.RegularSpinConfig, sounds, GameConfig.AnticipationConfig));
-            SetStopAnimation(_gameStateMachine.MakeRequestToStopRegularSpin, GameConfig.RegularSpinConfig, sounds, false);
-            _gameStateMachine.RegularSpinToIdle.SetLazyAnimation<SpinResponse>(response => lineAnimation(response, sounds));
-            _freeFallStateMachine.RegularSpinToFall.SetLazyAnimation<SpinResponse>(response => lineAnimation(response, sounds));
+                _actionPlanBuilder.BuildStartSpinPlan(GameConfig.RegularSpinConfig, sounds(), GameConfig.AnticipationConfig));
+            SetStopAnimation(_gameStateMachine.MakeRequestToStopRegularSpin, () => GameConfig.RegularSpinConfig, sounds, false);
+            _gameStateMachine.RegularSpinToIdle.SetLazyAnimation<SpinResponse>(lineAnimation);
+            _freeFallStateMachine.RegularSpinToFall.SetLazyAnimation<SpinResponse>(lineAnimation);
         }
 
         /// <summary>
@@ -63,32 +70,32 @@ namespace TelmeRia.Slot.Slot.Slot57
         /// </summary>
         private void CreateFeatureSpinAnimation()
         {
-            var regularSounds = _reelsGame.GameEnvironment.RegularSpinSoundModel;
-            var freeSpinSounds = _reelsGame.GameEnvironment.FreeSpinSoundModel;
-
-            SetStopAnimation(_gameStateMachine.MakeRequestToStopScatter, GameConfig.RegularSpinConfig, regularSounds, false);
-            SetStopAnimation(_gameStateMachine.MakeRequestToStopBonus, GameConfig.RegularSpinConfig, regularSounds, false);
-            SetStopAnimation(_gameStateMachine.MakeRequestToStopBeginFreeSpin, GameConfig.RegularSpinConfig, regularSounds, false);
-            SetStopAnimation(_gameStateMachine.MakeRequestToStopFreeSpin, GameConfig.FreeSpinConfig, freeSpinSounds, true);
+            SetStopAnimation(_gameStateMachine.MakeRequestToStopScatter, () => GameConfig.RegularSpinConfig, () => RegularSounds, false);
+            SetStopAnimation(_gameStateMachine.MakeRequestToStopBonus, () => GameConfig.RegularSpinConfig, () => RegularSounds, false);
+            SetStopAnimation(_gameStateMachine.MakeRequestToStopBeginFreeSpin, () => GameConfig.RegularSpinConfig, () => RegularSounds, false);
+            SetStopAnimation(_gameStateMachine.MakeRequestToStopFreeSpin, () => GameConfig.FreeSpinConfig, () => FreeSpinSounds, true);
 
             _gameStateMachine.StopToScatter.SetLazyAnimation<SpinResponse>(response => _actionPlanBuilder.BuildScatterLineAnimation(
-                response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, GameConfig.AnticipationConfig, regularSounds));
+                response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, GameConfig.AnticipationConfig, RegularSounds));
             _gameStateMachine.StopToBonus.SetLazyAnimation<SpinResponse>(response => _actionPlanBuilder.BuildBonusLineAnimation(
-                response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, GameConfig.AnticipationConfig, regularSounds));
+                response.WinLines, response.ViewReels, GameConfig.RegularSpinConfig, GameConfig.AnticipationConfig, RegularSounds));
             _gameStateMachine.StopToFreeSpin.SetLazyAnimation<SpinResponse>(response => _actionPlanBuilder.BuildFreeSpinsLineAnimation(
-                response.WinLines, response.ViewReels, GameConfig.FreeSpinConfig, freeSpinSounds));
+                response.WinLines, response.ViewReels, GameConfig.FreeSpinConfig, FreeSpinSounds));
 
             // A free spin after a winning one is its fall: the symbols stay for the explosion.
             _gameStateMachine.FreeSpinToMakeRequest.SetLazyAnimation(() =>
                 FreeFallTransition.IsFollowedByFall(_gameStateMachine.Stop.CurrentResponse)
                     ? new EmptyIntervalAction(0)
-                    : _actionPlanBuilder.BuildStartSpinPlan(GameConfig.FreeSpinConfig, freeSpinSounds, GameConfig.AnticipationConfig));
+                    : _actionPlanBuilder.BuildStartSpinPlan(GameConfig.FreeSpinConfig, FreeSpinSounds, GameConfig.AnticipationConfig));
         }
 
-        private void SetStopAnimation(IResponseTransition<SpinResponse> transition, ISpinConfig config, IReelSoundModel sounds, bool freeSpin)
+        private void SetStopAnimation(IResponseTransition<SpinResponse> transition, Func<ISpinConfig> spinConfig, Func<IReelSoundModel> soundModel,
+            bool freeSpin)
         {
             transition.SetLazyAnimation<SpinResponse>((current, previous) =>
             {
+                var config = spinConfig();
+                var sounds = soundModel();
                 if (FreeFallTransition.IsFollowedByFall(previous))
                 {
                     return _freeFallActionPlanBuilder.BuildBangAnimation(previous.WinLines, current.WinLines, previous.ViewReels,
