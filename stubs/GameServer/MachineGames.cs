@@ -69,6 +69,7 @@ namespace GameServer
             ["bonusLevel"] = 0,
             ["bonusGameCompleted"] = true,
             ["lastSpinResult"] = LastSpin(userId, game).DeepClone(),
+            ["spinedReels"] = RandomLines(game),
             ["payTable"] = new JsonArray(),
             ["gameFeatures"] = new JsonArray(Bets(game).Select((bet, i) => (JsonNode) new JsonObject
             {
@@ -100,19 +101,25 @@ namespace GameServer
         /// <summary>The visible icons line by line, as the client reads them.</summary>
         private JsonObject NewSpin(JsonNode game, long bet, int lines)
         {
-            var icons = Setting(game, "icons").AsArray().Select(i => i.GetValue<int>()).ToArray();
-            var reels = Setting(game, "reels").GetValue<int>();
-            var view = Enumerable.Range(0, Setting(game, "rows").GetValue<int>())
-                .Select(row => (JsonNode) new JsonArray(Enumerable.Range(0, reels).Select(reel => (JsonNode) icons[_random.Next(icons.Length)]).ToArray()));
             return new JsonObject
             {
-                ["viewReels"] = new JsonArray(view.ToArray()),
+                ["viewReels"] = RandomLines(game),
                 ["bet"] = new JsonObject { ["value"] = bet },
                 ["linesCount"] = lines,
                 ["winAmount"] = 0,
                 ["winLines"] = new JsonArray(),
                 ["features"] = new JsonArray(),
             };
+        }
+
+        /// <summary>A window of random icons, line by line: a spin's view, or the reels that a machine spins through.</summary>
+        private JsonArray RandomLines(JsonNode game)
+        {
+            var icons = Setting(game, "icons").AsArray().Select(i => i.GetValue<int>()).ToArray();
+            var reels = Setting(game, "reels").GetValue<int>();
+            return new JsonArray(Enumerable.Range(0, Setting(game, "rows").GetValue<int>())
+                .Select(row => (JsonNode) new JsonArray(Enumerable.Range(0, reels).Select(reel => (JsonNode) icons[_random.Next(icons.Length)]).ToArray()))
+                .ToArray());
         }
 
         private JsonObject WithUser(string userId, JsonObject reply)

@@ -11,8 +11,8 @@ using TelmeRia.Slot.Events.BetEvents;
 namespace TelmeRia.Slot.SlotCommon
 {
 	/// <summary>
-	/// Opening the paytable or changing lines ends the active reel state. Autospin start and stop
-	/// go straight to the reels game.
+	/// Opening the paytable or changing lines ends the active reel state of a reels game logic (a game
+	/// on the game state machine has none). Autospin start and stop go straight to the reels game.
 	/// </summary>
 	public class GameLogicComponentListener : ListenerSlotComponent, IListener<PaytableIsOpened>, IListener<Start>, IListener<StopAutoSpinPressed>, IListener<LinesChanged>
 	{
@@ -28,7 +28,8 @@ namespace TelmeRia.Slot.SlotCommon
 
 		public virtual void Handle(PaytableIsOpened message)
 		{
-			ReelsStates.EndActiveState(_reelsGame.GameLogic);
+			if (_reelsGame.GameLogic != null)
+				ReelsStates.EndActiveState(_reelsGame.GameLogic);
 		}
 
 		public virtual void Handle(Start message)
@@ -43,7 +44,8 @@ namespace TelmeRia.Slot.SlotCommon
 
 		public virtual void Handle(LinesChanged message)
 		{
-			ReelsStates.EndActiveState(_reelsGame.GameLogic);
+			if (_reelsGame.GameLogic != null)
+				ReelsStates.EndActiveState(_reelsGame.GameLogic);
 		}
 	}
 }

@@ -13,6 +13,7 @@ using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SoundsComponents;
 
 namespace TelmeRia.PririTix.Components
 {
@@ -49,9 +50,10 @@ namespace TelmeRia.PririTix.Components
         /// The common list. The icon enumerator gets its initial reels and the icon render objects are
         /// published before the reel engine makes its entities from them and draws into them; the scale
         /// component follows the reel engine and the icon model, as the machines insert what takes the reel
-        /// engine (Slot101's, Slot143's and Slot190's wild activators) after it; the footer
-        /// comes after its sound component, and the win, rate-us, level-up and double-XP components close
-        /// the list in that order.
+        /// engine (Slot101's, Slot143's and Slot190's wild activators) after it; the spin sound models (the
+        /// machines' modules register their own as SpinSoundModelsComponent) and the footer's sound component
+        /// come before the footer, and the win, rate-us, level-up and double-XP components close the list in
+        /// that order.
         /// </summary>
         protected virtual void AddComponentsInternal()
         {
@@ -72,6 +74,7 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<AnticipatorsActivatorComponent>()
                 .AddComponent<CommonWildActivatorComponent>()
                 .AddComponent<StartBonusComponent>()
+                .AddComponent<SpinSoundModelsComponent>()
                 .AddComponent<FooterSoundComponent>()
                 .AddComponent<FooterComponent>()
                 .AddComponent<MegaWinComponent>()

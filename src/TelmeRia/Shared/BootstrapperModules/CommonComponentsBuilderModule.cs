@@ -14,6 +14,7 @@ using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Shared.BootstrapperModules
@@ -54,6 +55,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.Register(c => new CommonWildActivatorComponent(c.Resolve<IGraphicsSlotParams>().ReelCount, c.Resolve<IGraphicsSlotParams>().WildIcons))
                 .InstancePerLifetimeScope();
             builder.RegisterType<StartBonusComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MegaWinComponent>().InstancePerLifetimeScope();

@@ -9,8 +9,10 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
+using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
+using Monosyne.Models;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Machines;
@@ -144,6 +146,15 @@ namespace TelmeRia.Slot.SlotCommon
             _initialized.Clear();
             _loaded.Clear();
             _loadContext = null;
+        }
+
+        /// <summary>
+        /// The loaded machine's reels game runs its reel engine with the scene's frames.
+        /// </summary>
+        public override void Update(GameTime time, TransformModel transformModel, AbstractModel[] customModels)
+        {
+            base.Update(time, transformModel, customModels);
+            _loadContext?.ReelsGame.Update(time);
         }
 
         public GameComponent GetFreeSpinsBackground()

@@ -7,7 +7,8 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
 {
     /// <summary>
     /// Turns the server's start-game reply into the game's one: the last spin, and the reels shown
-    /// when the machine opens, kept line by line as the server sends them ([line][reel]), and the bet levels offered.
+    /// when the machine opens and those it spins through, kept line by line as the server sends them ([line][reel]),
+    /// and the bet levels offered.
     /// </summary>
     public class StartGameResponseProvider : IStartGameProvider<Slots.Common.API.Model.Machine.StartGameResponse>
     {
@@ -24,6 +25,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             target.SpinResponse = SpinResponseProvider.ToInternalSpinResponse(lastSpin);
             target.InitialReels = lastSpin.viewReels.Select(line => line.ToList()).ToList();
             target.ViewReels = target.SpinResponse.ViewReels;
+            target.SpinedReels = source.spinedReels;
             target.CurrentFreeSpins = lastSpin.freeSpins;
             target.HasBonus = lastSpin.bonus && !source.bonusGameCompleted;
             target.ProceedEvaluation = lastSpin.proceedEvaluation;
