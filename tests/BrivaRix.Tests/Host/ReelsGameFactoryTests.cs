@@ -36,7 +36,7 @@ namespace BrivaRix.Tests.Host
         /// SlotsBaseModule's registrations the machines need, and the machine's builder, until the modules
         /// themselves are in the app's container.
         /// </summary>
-        private static Action<ContainerBuilder> SlotsBase<TBuilder>() => builder =>
+        internal static Action<ContainerBuilder> SlotsBase<TBuilder>() => builder =>
         {
             builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
@@ -53,7 +53,7 @@ namespace BrivaRix.Tests.Host
         /// The app launched in this process (AppContainerTests.InTheApp), with the machine's game config in its
         /// common package.
         /// </summary>
-        private static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
+        internal static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
         {
             var package = $"game{machineId}_common";
             Directory.CreateDirectory(Path.Combine(package, "slot"));

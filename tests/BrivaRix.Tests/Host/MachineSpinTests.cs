@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using Autofac;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Ext;
+using ReelsEngine.V2ToV3Migration;
+using Slots.Common;
+using Slots.Common.Slot;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
+using TelmeRia.PririTix.Components;
+using TelmeRia.Shared;
+using TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.SlotCommon;
+using UserService.Authorization;
+using Xunit;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using BrivaRix.Tests.Zalvetia;
+
+namespace BrivaRix.Tests.Host
+{
+    [Collection(nameof(AppContainerTests))]
+    public class MachineSpinTests
+    {
+        /// <summary>
+        /// How Slot22's reels spin, in milliseconds.
+        /// </summary>
+        private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"regularSpinConfig\":{\"spinSpeed\":4000," +
+            "\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100}}";
+
+        /// <summary>
+        /// What the footer hears: the reels starting and stopping, and the total bet.
+        /// </summary>
+        private class Footer : IListener<Accelerate>, IListener<Stop>, IListener<BetChanged>
+        {
+            public int Started, Stopped;
+            public long TotalBet;
+
+            public void Handle(Accelerate message) => Started++;
+
+            public void Handle(Stop message) => Stopped++;
+
+            public void Handle(BetChanged message) => TotalBet = message.TotalBet;
+        }
+
+        /// <summary>
+        /// A spin press charges the total bet and spins through the loopback server's spin, and the machine comes
+        /// back to Idle, where the next press spins again; auto spins spin again at Idle by themselves.
+        /// </summary>
+        [Fact]
+        public void ALoadedMachineSpinsOnTheFootersPressAndAgainAtIdleAndRunsItsAutoSpins()
+        {
+            ReelsGameFactoryTests.InTheApp(22, GameConfig, (container, device) =>
+            {
+                var login = container.Resolve<IAuthorizationContextProvider>();
+                Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
+                using var scope = container.BeginLifetimeScope(ReelsGameFactoryTests.SlotsBase<Slot22Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+                var game = factory.Create(new GameInfo(22), false, new SlotFeatures());
+                device.Activity.Game.Add(game);
+                // The scene's last reel's last icon cell: five reels of three icons, 200 apart.
+                game.Children.First().BfSearch<GameComponent>("icons_holder").BfSearch<GameComponent>("slot_end").GetTransformModel().Position =
+                    new Vector2D(800, 400);
+                var load = factory.LoadAsync();
+                Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
+                load.GetAwaiter().GetResult();
+                var session = scope.Resolve<IGameSession>();
+                var events = scope.Resolve<IEventAggregator>();
+                var footer = new Footer();
+                events.AddListener(footer, true);
+                events.SendMessageAsync<BetIncreasePressed>();
+                Assert.True(device.RunFrames(() => footer.TotalBet > 0, TimeSpan.FromSeconds(5)));
+                var balance = session.CurrentCoins;
+
+                for (var spin = 1; spin <= 2; spin++)
+                {
+                    events.SendMessageAsync<SpinPressed>();
+                    Assert.True(device.RunFrames(() => footer.Stopped == spin, TimeSpan.FromSeconds(30)));
+                    Assert.Equal(balance - spin * footer.TotalBet, session.CurrentCoins);
+                    // The no-win lines, then Idle.
+                    device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                }
+
+                events.SendMessageAsync(new AutoSpinEvents.Start(2));
+                Assert.True(device.RunFrames(() => footer.Stopped == 4, TimeSpan.FromSeconds(60)));
+                Assert.Equal(4, footer.Started);
+                Assert.Equal(balance - 4 * footer.TotalBet, session.CurrentCoins);
+            });
+        }
+    }
+}
