@@ -161,7 +161,7 @@ namespace TelmeRia.Slot.Slot.Slot117
             await GameTimer.Wait(BACK_ROTATION_TIME, token: cancellationTokenSource.Token);
             _actionActivator.Start();
             await GameTimer.Wait(BACK_ROTATION_TIME + FRONT_ROTATION_TIME, token: cancellationTokenSource.Token);
-            _wheelController.Start();
+            _wheelController.Start(0, 1);
             await GameTimer.Wait(1000, token: cancellationTokenSource.Token);
             // Always returns 0; the outcome comes from the server, not from this choice.
             return 0;
