@@ -5,6 +5,7 @@ using TelmeRia.Slot.MoveToMonosyneOrHelpers;
 using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Content;
