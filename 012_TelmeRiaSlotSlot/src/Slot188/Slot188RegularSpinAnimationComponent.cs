@@ -4,7 +4,7 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Slot.Slot144;
+using TelmeRia.Slot.Slot.Slot177.Animations;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.Actions.Anticipators;
 
@@ -26,14 +26,15 @@ namespace TelmeRia.Slot.Slot.Slot188
       {
          BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
          // Only the first anticipator is used; with none, null is passed.
-         return new Slot144SlotStopActionWithLanding(MachineEnvironment.ReelEngine,
+         return new Slot177SlotStopAction(MachineEnvironment.ReelEngine,
             response.ViewReels,
             GetRegularSpinConfig(),
             MachineEnvironment.GameConfig.AnticipationConfig,
             GetRegularSoundModel(),
             MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
             _landingAnimators,
-            1);
+            1,
+            LandingAnimationState.Up);
       }
 
       /// <summary>

@@ -1,8 +1,8 @@
 namespace TelmeRia.Shared.Slot.Events
 {
     /// <summary>
-    /// The user's coin balance as a machine sets it on screen when it credits coins outside the spin
-    /// result (a jackpot won in a feature).
+    /// The user's coin balance after a machine credits coins outside the spin result (a jackpot won in a
+    /// feature); no part listens to it.
     /// </summary>
     public class UserStatusMessage
     {

@@ -11,7 +11,7 @@ namespace TelmeRia.Slot.Slot.Slot57
     /// scatter or free spins) is followed by the fall of its winning symbols, which is requested at
     /// once. StartGameRequestorComponent turns a restored collapse into such a response.
     /// </summary>
-    public class FreeFallTransition : ResponseTransition<SpinResponse>
+    internal class FreeFallTransition : ResponseTransition<SpinResponse>
     {
         public FreeFallTransition(AbstractState targetState, ResponseHolder<SpinResponse> responseHolder)
             : base(targetState, responseHolder)

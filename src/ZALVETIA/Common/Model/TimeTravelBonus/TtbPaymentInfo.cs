@@ -1,8 +1,8 @@
 namespace ZALVETIA.Common.Model.TimeTravelBonus
 {
     /// <summary>
-    /// The time travel bonus payment page shown to the player, as the payments writer reports it; no part
-    /// reads a member of it.
+    /// The time travel bonus payment page shown to the player, as the payments writer reports it; nothing in
+    /// the build reads a member of it (TtbHistoryUiControl, left out, reads its CurrencyInfos).
     /// </summary>
     public class TtbPaymentInfo
     {
