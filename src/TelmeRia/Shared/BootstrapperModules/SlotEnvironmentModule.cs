@@ -1,5 +1,11 @@
 using Autofac;
 using Autofac.Builder;
+using Slots.Common.StagesBase;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SoundsComponents;
@@ -10,7 +16,8 @@ namespace TelmeRia.Shared.BootstrapperModules
     /// <summary>
     /// The environment decorators: each gives one part of the machine environment, also under the
     /// providers it implements so components can ask for those (the reel sound models also under their
-    /// ReelSoundModelType names).
+    /// ReelSoundModelType names), and the spin requestor through them for the machine of the scope's
+    /// GameInfo, which a machine with its own requestor registers over.
     /// </summary>
     public class SlotEnvironmentModule : Module
     {
@@ -44,6 +51,11 @@ namespace TelmeRia.Shared.BootstrapperModules
             RegisterDecorator<StartGameResponseProviderDecoratorComponent>(builder);
             RegisterDecorator<SpinFacadeDecoratorComponent>(builder);
             RegisterDecorator<CheatAreaDecoratorComponent>(builder);
+
+            builder.Register(c => new SpinRequestor(c.Resolve<ISpinFacadeProvider>(), c.Resolve<IBetManagerProvider>(),
+                    c.Resolve<IMultiplierDataProvider>(), c.Resolve<ICheatAreaProvider>(), c.Resolve<IStageHolder>(), c.Resolve<GameInfo>().gameSubTypeId))
+                .As<ISpinRequestor<SpinResponse>>()
+                .InstancePerLifetimeScope();
         }
 
         private static IRegistrationBuilder<TDecorator, ConcreteReflectionActivatorData, SingleRegistrationStyle> RegisterDecorator<TDecorator>(

@@ -18,14 +18,14 @@ namespace TelmeRia.Shared.Slot.WalkingIcons
     public class WalkingIconsStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
     {
-        private readonly ICondition _isWalkingIcons;
+        private readonly IResponseCondition<TResponse> _isWalkingIcons;
 
         public override StateMachineBehavior BehaviorType => StateMachineBehavior.WalkingIcons;
 
         public WalkingIconsStateMachineBehavior(ResponseHolder<TResponse> responseHolder, IConditionProvider conditionProvider)
             : base(responseHolder)
         {
-            _isWalkingIcons = conditionProvider.GetCondition<ICondition>("IsWalkingIcons");
+            _isWalkingIcons = conditionProvider.GetCondition<IResponseCondition<TResponse>>("IsWalkingIcons");
         }
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
@@ -41,8 +41,8 @@ namespace TelmeRia.Shared.Slot.WalkingIcons
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             builder.From("Stop")
-                .MakeTransitionTo<ConditionalTransition>(GameStateMachineStates.MoveWalkingIcons,
-                    t => new ConditionalTransition(t, _isWalkingIcons))
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>(GameStateMachineStates.MoveWalkingIcons,
+                    t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, _isWalkingIcons))
                 .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins")
                 .RefreshTransitionTo<StopToFreeSpin<TResponse>>("FreeSpin")
                 .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter");
