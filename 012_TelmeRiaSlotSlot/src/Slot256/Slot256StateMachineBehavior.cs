@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot256
         public override StateMachineBehavior BehaviorType => StateMachineBehavior.Slot256;
 
         /// <summary>
-        /// Common and BonusGameFeatureTrigger behaviors must be present alongside this one.
+        /// The Regular and ExtraWin behaviors, whose states it hooks, must be present alongside this one.
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {

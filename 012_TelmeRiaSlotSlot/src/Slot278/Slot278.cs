@@ -337,8 +337,9 @@ namespace TelmeRia.Slot.Slot.Slot278
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.CommonAction;
-            yield return StateMachineBehavior.NormalSlotMachine;
+            yield return StateMachineBehavior.ReSpins;
+            yield return StateMachineBehavior.ExtraWin;
+            yield return StateMachineBehavior.BonusGame;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot278
         {
             yield return StateMachineBehavior.Regular;
             yield return StateMachineBehavior.ReSpins;
-            yield return StateMachineBehavior.FreeSpins;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

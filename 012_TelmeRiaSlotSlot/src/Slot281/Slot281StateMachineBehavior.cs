@@ -23,8 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot281
 
 		protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
 		{
-			yield return StateMachineBehavior.BigWin;
-			yield return StateMachineBehavior.MegaWin;
+			yield return StateMachineBehavior.ExtraWin;
 		}
 
 		protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

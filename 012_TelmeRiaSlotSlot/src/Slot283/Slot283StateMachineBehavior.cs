@@ -28,8 +28,8 @@ namespace TelmeRia.Slot.Slot.Slot283
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.DefaultStateMachine;
-            yield return StateMachineBehavior.ImmediatelyStop;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
 

@@ -25,9 +25,8 @@ public class Slot287StateMachineBehavior<TResponse> : StateMachineBehaviorBase<T
     /// </summary>
     protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
     {
-        yield return StateMachineBehavior.Wins;
-        yield return StateMachineBehavior.Featurewins;
-        yield return StateMachineBehavior.Respins;
+        yield return StateMachineBehavior.ExtraWin;
+        yield return StateMachineBehavior.ReSpins;
     }
 
     protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -25,10 +25,8 @@ namespace TelmeRia.Slot.Slot.Slot252.GameStateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.ExecuteIf;
-            yield return StateMachineBehavior.StateExecutor;
-            yield return StateMachineBehavior.StopWhenRespinsStopped;
-            yield return StateMachineBehavior.FreeSpinsStateExecutor;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ReSpins;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot253.StateMachine
         where TResponse : SpinResponse
     {
         public override StateMachineBehavior BehaviorType =>
-            StateMachineBehavior.ExtraWinState;
+            StateMachineBehavior.ExtraWin;
 
         public Slot253ExtraWinStateMachineBehavior(ResponseHolder<TResponse> responseHolder) : base(responseHolder)
         {
@@ -25,9 +25,8 @@ namespace TelmeRia.Slot.Slot.Slot253.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            // The states below are attached only when the PointOfTruth behaviour is also
-            // configured.
-            yield return StateMachineBehavior.PointOfTruth;
+            // The transitions below start from the Regular behaviour's states.
+            yield return StateMachineBehavior.Regular;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

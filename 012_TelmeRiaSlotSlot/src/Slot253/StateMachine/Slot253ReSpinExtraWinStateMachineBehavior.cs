@@ -33,9 +33,8 @@ public class Slot253ReSpinExtraWinStateMachineBehavior<TResponse> : StateMachine
     /// </summary>
     protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
     {
-        yield return StateMachineBehavior.SpinFlow;
-        yield return StateMachineBehavior.FreeSpins;
-        yield return StateMachineBehavior.ExtraWins;
+        yield return StateMachineBehavior.ReSpins;
+        yield return StateMachineBehavior.ExtraWin;
     }
 
     protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)

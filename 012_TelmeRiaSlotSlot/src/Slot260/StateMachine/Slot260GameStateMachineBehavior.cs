@@ -33,12 +33,12 @@ namespace TelmeRia.Slot.Slot.Slot260.StateMachine
 
         /// <summary>
         /// These behaviours have to be present because the transitions below start from their
-        /// states ("Stop", "Idle") and lead into them ("FreeSpin", "RegularSpin", "MakeRequest").
+        /// states ("Stop", "Idle") and lead into them ("FreeSpin", "RegularSpin", "MakeRequest", "BigWin").
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.CommonBehavior;
-            yield return StateMachineBehavior.GenericResponseBehavior;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot261.Controllers
 {
     /// <summary>
     /// Adds a step between free spins and the next request where moving icons are held in place;
-    /// needs the base free-spin and scatter replacement behaviors.
+    /// needs the regular behavior's free-spin and scatter states.
     /// </summary>
     public class Slot261StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse: SpinResponse
     {
@@ -29,8 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot261.Controllers
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.FreeSpinsBaseState;
-            yield return StateMachineBehavior.ScatterReplacement;
+            yield return StateMachineBehavior.Regular;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

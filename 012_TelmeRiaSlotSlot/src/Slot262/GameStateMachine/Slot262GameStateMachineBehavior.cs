@@ -9,8 +9,8 @@ using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot262.GameStateMachine;
 
 /// <summary>
-/// Base-game behavior that builds on the Main, FreeSpins, Respins and ReelMultiplier behaviors and
-/// adds respin routes to them.
+/// Base-game behavior that builds on the Regular and ReSpins behaviors and adds respin routes to
+/// them.
 /// </summary>
 public class Slot262GameStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
 {
@@ -26,10 +26,8 @@ public class Slot262GameStateMachineBehavior<TResponse> : StateMachineBehaviorBa
     /// </summary>
     protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
     {
-        yield return StateMachineBehavior.Main;
-        yield return StateMachineBehavior.FreeSpins;
-        yield return StateMachineBehavior.Respins;
-        yield return StateMachineBehavior.ReelMultiplier;
+        yield return StateMachineBehavior.Regular;
+        yield return StateMachineBehavior.ReSpins;
     }
 
     /// <summary>

@@ -13,8 +13,8 @@ namespace TelmeRia.Slot.Slot.Slot263.StateMachine
 {
     /// <summary>
     /// Adds a "Wheel" state after "Stop", entered only while the wheel feature is active. From
-    /// there it continues to the same exits a normal stop would take. It requires the regular-spin
-    /// and line behaviors, whose states it links to.
+    /// there it continues to the same exits a normal stop would take. It requires the regular and
+    /// extra-win behaviors, whose states it links to.
     /// </summary>
     public class Slot263WheelStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
@@ -32,8 +32,8 @@ namespace TelmeRia.Slot.Slot.Slot263.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.RegularSpin;
-            yield return StateMachineBehavior.Line;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(

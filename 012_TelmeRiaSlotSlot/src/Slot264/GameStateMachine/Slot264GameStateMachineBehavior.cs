@@ -7,8 +7,7 @@ using TelmeRia.Slot.Slot.Slot252.Transitions;
 namespace TelmeRia.Slot.Slot.Slot264.GameStateMachine
 {
     /// <summary>
-    /// Adds respin retrigger transitions on top of the base, respins, progressive and jackpot
-    /// behaviors.
+    /// Adds respin retrigger transitions on top of the regular and respins behaviors.
     /// </summary>
     public class Slot264GameStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
@@ -22,10 +21,8 @@ namespace TelmeRia.Slot.Slot.Slot264.GameStateMachine
         }
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.Base;
-            yield return StateMachineBehavior.SlotRespins;
-            yield return StateMachineBehavior.Progressive;
-            yield return StateMachineBehavior.JackpotWin;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ReSpins;
         }
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, Monosyne.Fsm.ExclusiveState stm)
         {

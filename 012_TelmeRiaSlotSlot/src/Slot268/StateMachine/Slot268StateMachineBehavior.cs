@@ -21,8 +21,8 @@ namespace TelmeRia.Slot.Slot.Slot268.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            // Depends on the Mandatory behavior being configured.
-            yield return StateMachineBehavior.Mandatory;
+            // Depends on the Regular behavior, which adds the Scatter state.
+            yield return StateMachineBehavior.Regular;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, Monosyne.Fsm.ExclusiveState stm)

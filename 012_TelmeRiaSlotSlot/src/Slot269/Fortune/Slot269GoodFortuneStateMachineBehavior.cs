@@ -30,12 +30,12 @@ namespace TelmeRia.Slot.Slot.Slot269.Fortune
         }
 
         /// <summary>
-        /// Built on the free-spin behavior, because the Stop transitions below include the
-        /// free-spin ones.
+        /// Built on the respins behavior, because the Stop transitions below include the
+        /// respins one.
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.FreeSpin;
+            yield return StateMachineBehavior.ReSpins;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

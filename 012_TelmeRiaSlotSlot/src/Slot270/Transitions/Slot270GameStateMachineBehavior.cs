@@ -29,8 +29,8 @@ namespace TelmeRia.Slot.Slot.Slot270.Transitions
         {
             // These behaviors are required alongside this one, so the states and transitions they
             // supply can be relied on here.
-            yield return StateMachineBehavior.Bookkeeping;
-            yield return StateMachineBehavior.ResultApplying;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

@@ -34,8 +34,8 @@ namespace TelmeRia.Slot.Slot.Slot272.StateMachine
 		/// </summary>
 		protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
 		{
-			yield return StateMachineBehavior.BonusGame;
-			yield return StateMachineBehavior.FreeSpinGame;
+			yield return StateMachineBehavior.Regular;
+			yield return StateMachineBehavior.ExtraWin;
 		}
 
 		/// <summary>

@@ -36,11 +36,11 @@ public class Slot275WheelStateMachineBehavior<TResponse> : StateMachineBehaviorB
 
     /// <summary>
     /// The transitions below start from states such as "Stop", "Scatter" and "FreeSpin", so the
-    /// slot-game and extra-win behaviors are declared as required.
+    /// regular and extra-win behaviors are declared as required.
     /// </summary>
     protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
     {
-        yield return StateMachineBehavior.SlotGame;
+        yield return StateMachineBehavior.Regular;
         yield return StateMachineBehavior.ExtraWin;
     }
     

@@ -31,8 +31,8 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.Common;
-            yield return StateMachineBehavior.FreeSpinCommon;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         /// <summary>

@@ -34,14 +34,12 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
         public override StateMachineBehavior BehaviorType => StateMachineBehavior.ScatterTrigger;
 
         /// <summary>
-        /// The scatter transitions are only added together with the unconditional and conditional
-        /// wins behaviours, so the states they lead from and to are expected to be built alongside
-        /// this one.
+        /// The scatter transitions are only added after the regular behaviour, which builds the
+        /// states they lead from and to.
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.UnconditionalWinsTrigger;
-            yield return StateMachineBehavior.ConditionalWinsTrigger;
+            yield return StateMachineBehavior.Regular;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

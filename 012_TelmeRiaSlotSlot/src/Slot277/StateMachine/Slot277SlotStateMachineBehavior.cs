@@ -11,8 +11,8 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot277.StateMachine
 {
     /// <summary>
-    /// Adds this machine's Progression, big-win and mega-win flow on top of the auto-spin and
-    /// free-spin behaviors it declares as required.
+    /// Adds this machine's Progression, big-win and mega-win flow on top of the regular and
+    /// extra-win behaviors it declares as required.
     /// </summary>
     public class Slot277SlotStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
     {
@@ -35,8 +35,8 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.AutoSpins;
-            yield return StateMachineBehavior.FreeSpins;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         /// <summary>

@@ -12,8 +12,8 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot280.StateMachine
 {
     /// <summary>
-    /// Re-spin behaviour that also relies on the bonus, free-spin, win-line and extra-win
-    /// behaviours being configured.
+    /// Re-spin behaviour that also relies on the regular, re-spin and extra-win behaviours being
+    /// configured.
     /// </summary>
     public class Slot280StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
@@ -30,10 +30,8 @@ namespace TelmeRia.Slot.Slot.Slot280.StateMachine
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.Bonus;
-            yield return StateMachineBehavior.FreeSpins;
-            yield return StateMachineBehavior.Winlines;
-            yield return StateMachineBehavior.ExtraWins;
+            yield return StateMachineBehavior.ReSpins;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

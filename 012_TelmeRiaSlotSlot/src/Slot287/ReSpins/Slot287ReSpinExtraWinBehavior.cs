@@ -10,7 +10,7 @@ using Monosyne.Fsm;
 
 namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
     /// <summary>
-    /// Adds big, mega and super win steps around re-spins; needs the base, re-spin and extra-win
+    /// Adds big, mega and super win steps around re-spins; needs the regular, re-spin and extra-win
     /// behaviours to be present.
     /// </summary>
     public class Slot287ReSpinExtraWinBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse  {
@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
         public Slot287ReSpinExtraWinBehavior(ResponseHolder<TResponse> responseHolder) : base(responseHolder) { }
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior() {
-            yield return StateMachineBehavior.Base;
+            yield return StateMachineBehavior.Regular;
             yield return StateMachineBehavior.ReSpins;
             yield return StateMachineBehavior.ExtraWin;
         }

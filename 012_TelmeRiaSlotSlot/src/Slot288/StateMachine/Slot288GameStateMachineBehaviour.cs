@@ -13,15 +13,15 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot288.StateMachine
 {
     /// <summary>
-    /// Re-spin behaviour layered on the base game and free spins; its states and transitions extend
-    /// the ones those behaviours register.
+    /// Re-spin behaviour layered on the regular, re-spin and extra-win behaviours; its states and
+    /// transitions extend the ones those behaviours register.
     /// </summary>
     public class Slot288GameStateMachineBehaviour<TResponse> : StateMachineBehaviorBase<TResponse>
         where TResponse : SpinResponse
     {
         private readonly IConditionProvider _conditionProvider;
         
-        public override StateMachineBehavior BehaviorType => StateMachineBehavior.ReSpins;
+        public override StateMachineBehavior BehaviorType => StateMachineBehavior.Custom;
 
         public Slot288GameStateMachineBehaviour(
             ResponseHolder<TResponse> responseHolder,
@@ -32,12 +32,12 @@ namespace TelmeRia.Slot.Slot.Slot288.StateMachine
 
         /// <summary>
         /// Both behaviours must be configured first, because the states named below ("Stop",
-        /// "Scatter", "BeginFreeSpins", "EndOfFreeSpins") are used here without being added.
+        /// "Scatter", "BeginRespins", "BigWin") are used here without being added.
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.BaseGame;
-            yield return StateMachineBehavior.FreeSpin; 
+            yield return StateMachineBehavior.ReSpins;
+            yield return StateMachineBehavior.ExtraWin;
         } 
 
         /// <summary>

@@ -27,13 +27,13 @@ namespace TelmeRia.Slot.Slot.Slot290.StateMachine
         }
         
         /// <summary>
-        /// This behavior builds on the basic and free-spin behaviors, whose states such as Stop,
+        /// This behavior builds on the regular and extra-win behaviors, whose states such as Stop,
         /// BigWin, Scatter and EndOfFreeSpins are referenced below.
         /// </summary>
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
-            yield return StateMachineBehavior.BasicBehavior;
-            yield return StateMachineBehavior.FreeSpins;
+            yield return StateMachineBehavior.Regular;
+            yield return StateMachineBehavior.ExtraWin;
         }
 
         protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)

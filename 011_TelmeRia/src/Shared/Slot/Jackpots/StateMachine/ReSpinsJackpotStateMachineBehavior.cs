@@ -20,15 +20,15 @@ namespace TelmeRia.Shared.Slot.Jackpots.StateMachine
         }
 
         /// <summary>
-        /// Registered as the ReSpins behavior; the Jackpot and ReelSpin behaviors must also be
+        /// Registered as the ReSpinsJackpot behavior; the Jackpot and ReSpins behaviors must also be
         /// present.
         /// </summary>
-        public override StateMachineBehavior BehaviorType => ReSpins;
+        public override StateMachineBehavior BehaviorType => ReSpinsJackpot;
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
         {
             yield return Jackpot;
-            yield return ReelSpin;
+            yield return ReSpins;
         }
 
         /// <summary>
