@@ -7,31 +7,28 @@ using TelmeRia.Slot.SlotCommon;
 namespace TelmeRia.Slot.Components
 {
     /// <summary>
-    /// Base of the substitute wilds: holds the reels game, its icon model and entity engine, and clears the
-    /// substitutes laid over the reels (entities marked "SubstituteAnim") when the next spin is requested.
+    /// Base of the substitute wilds: holds the reels game, reads its engine's icon model and entity engine (the engine is
+    /// made after the load), and clears the substitutes laid over the reels (entities marked "SubstituteAnim") when the
+    /// next spin is requested.
     /// </summary>
     public class SubstituteWildComponent : SlotComponent
     {
         protected BaseReelsGame _reelsGame;
         protected ResponseWrapper _responseWrapper;
-        protected IIconModel _iconModel;
-        protected Engine _engine;
+        protected IIconModel _iconModel => _reelsGame.ReelEngine.IconModel;
+        protected Engine _engine => _reelsGame.ReelEngine.EntitiesEngine;
 
         public override void Load(LoadContext context)
         {
             base.Load(context);
             _reelsGame = context.ReelsGame;
             _responseWrapper = context.ResponseWrapper;
-            _iconModel = _reelsGame.ReelEngine.IconModel;
-            _engine = _reelsGame.ReelEngine.EntitiesEngine;
         }
 
         public override void Unload(LoadContext context)
         {
             _reelsGame = null;
             _responseWrapper = null;
-            _iconModel = null;
-            _engine = null;
             base.Unload(context);
         }
 
