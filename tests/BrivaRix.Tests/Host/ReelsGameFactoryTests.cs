@@ -121,6 +121,22 @@ namespace BrivaRix.Tests.Host
         }
 
         /// <summary>
+        /// Slot236's generic state machine takes the spin requestor its module registers, and its total win component
+        /// the footer with total win and the free spins total win controller that the shared module registers.
+        /// </summary>
+        [Fact]
+        public void AMachineOnTheGenericStateMachineIsMadeWithItsSpinRequestorAndTheFootersTotalWin()
+        {
+            InTheApp(236, EngineConfig, (container, device) =>
+            {
+                using var scope = container.BeginLifetimeScope(SlotsBase<Slot236Builder>());
+                using var factory = scope.Resolve<ReelsGameFactory>();
+
+                Assert.IsType<GraphicsSlotGame>(factory.Create(new GameInfo(236), false, new SlotFeatures()));
+            });
+        }
+
+        /// <summary>
         /// Slot22 keeps the common wild activator, which places its wilds from the icon render object.
         /// </summary>
         [Fact]

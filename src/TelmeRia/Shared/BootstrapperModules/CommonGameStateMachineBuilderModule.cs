@@ -1,15 +1,19 @@
 using Autofac;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators
-    /// (SlotEnvironmentModule) and the experience and event-sender components.
+    /// (SlotEnvironmentModule) and the experience and event-sender components; the footer as IFooterWithTotalWin and its
+    /// free spins total win controller, which the total win components take.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
     {
@@ -22,6 +26,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<ExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FooterWithTotalWinDecorator>().As<IFooterWithTotalWin>().InstancePerLifetimeScope();
+            builder.RegisterType<FooterFreeSpinsTotalWinController>().As<IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
         }
     }
 }
