@@ -1,3 +1,4 @@
+using System;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Ext;
@@ -12,9 +13,9 @@ namespace TelmeRia.Shared.Slot.Footer
     /// The footer's total win in free spins, counted up as TotalWinAnimationComponent counts it: the footer's total win
     /// text counts to the asked amount over a second, and when the count is done the text, the footer's win and the
     /// current total are that amount (an amount already shown is not counted again). Ending the animation ends a
-    /// count still running.
+    /// count still running; a count still running when the machine's scope ends stops where it is.
     /// </summary>
-    public class FooterFreeSpinsTotalWinController : IFooterFreeSpinsTotalWinController
+    public class FooterFreeSpinsTotalWinController : IFooterFreeSpinsTotalWinController, IDisposable
     {
         private const int DigitsAnimateDuration = 1000;
 
@@ -60,6 +61,11 @@ namespace TelmeRia.Shared.Slot.Footer
         public void ResetCurrentTotalWin()
         {
             CurrentTotalWin = 0;
+        }
+
+        public void Dispose()
+        {
+            _actionActivator.Stop();
         }
     }
 }
