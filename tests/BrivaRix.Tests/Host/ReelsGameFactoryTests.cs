@@ -121,8 +121,9 @@ namespace BrivaRix.Tests.Host
         }
 
         /// <summary>
-        /// Slot236's generic state machine takes the spin requestor its module registers, and its total win component
-        /// the footer with total win and the free spins total win controller that the shared module registers.
+        /// Slot236's generic state machine takes the default spin requestor the environment module registers, and its
+        /// total win component the footer with total win and the free spins total win controller that the shared module
+        /// registers.
         /// </summary>
         [Fact]
         public void AMachineOnTheGenericStateMachineIsMadeWithItsSpinRequestorAndTheFootersTotalWin()

@@ -49,8 +49,6 @@ namespace TelmeRia.Slot.BootstrapperModules
             // The generic state machine over SpinResponse is adapted to BaseGameLogicComponent, so
             // older components keep working with it.
             builder.RegisterModule<GenericGameStateMachineModule<SpinResponse>>();
-            builder.RegisterType<Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor.SpinRequestor>().WithParameter(TypedParameter.From(MachineId))
-                .As<Core.BaseGame.GameStateMachine.ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<GenericGameStateMachineComponent<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<NewGameStateMachineAdapterComponent>().As<BaseGameLogicComponent>()
                 .InstancePerLifetimeScope();
