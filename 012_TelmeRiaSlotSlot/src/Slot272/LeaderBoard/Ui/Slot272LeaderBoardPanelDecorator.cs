@@ -12,7 +12,8 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Ui
     /// Forwards the leaderboard panel API to a panel that exists only after
     /// InitializeLeaderBoardPanelAsync has run.
     /// </summary>
-    internal class Slot272LeaderBoardPanelDecorator : ISlot272LeaderBoardPanelDecorator
+    internal class Slot272LeaderBoardPanelDecorator : ISlot272LeaderBoardPanelDecorator, ISlot272LeaderBoardPanel, ISlot272LeaderBoardMostFreeSpinsPanel,
+        ISlot272LeaderBoardTopFreeSpinsWinPanel, ISlot272LeaderBoardMostBattlesWonPanel
     {
         private readonly Slot272LeaderBoardFactory _leaderBoardFactory;
         private readonly Lazy<AbstractNode> _leaderBoardPanelHolder;
