@@ -1,0 +1,67 @@
+using System.IO;
+using Autofac;
+using Slots.Common;
+using Slots.Common.Slot;
+using TelmeRia.PririTix.Components;
+using TelmeRia.Shared;
+using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
+using TelmeRia.Slot.SlotCommon;
+using Xunit;
+using BrivaRix.Tests.Zalvetia;
+
+namespace BrivaRix.Tests.Host
+{
+    [Collection(nameof(AppContainerTests))]
+    public class StateMachineBehaviorsTests
+    {
+        /// <summary>
+        /// Their behaviours require the behaviours that make the states they wire (Regular, ExtraWin), so the
+        /// generic game state machine that their state machine components take applies them all.
+        /// </summary>
+        [Fact]
+        public void MachinesWhoseBehavioursBuildOnTheRegularAndExtraWinOnesAreMade()
+        {
+            AppContainerTests.InTheApp(container =>
+            {
+                void Made<TBuilder>(int machineId)
+                {
+                    var package = $"game{machineId}_common";
+                    Directory.CreateDirectory(Path.Combine(package, "slot"));
+                    // One engine's config, read whole by the single-engine machines and under gameConfigs by the others.
+                    const string engine = "\"anticipationConfig\":{\"anticipationIcons\":[1]}";
+                    File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), $"{{{engine},\"gameConfigs\":[{{{engine}}}]}}");
+                    try
+                    {
+                        using var scope = container.BeginLifetimeScope(builder =>
+                        {
+                            builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
+                            builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
+                            builder.RegisterType<MultiEngineSlotGame>().ExternallyOwned();
+                            builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
+                            builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
+                            builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
+                            builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
+                            builder.RegisterType<MachineOpenPopupManager>().As<IMachineOpenPopupManager>().InstancePerLifetimeScope();
+                            builder.RegisterType<TBuilder>().ExternallyOwned();
+                        });
+                        using var factory = scope.Resolve<ReelsGameFactory>();
+
+                        Assert.NotNull(factory.Create(new GameInfo(machineId), false, new SlotFeatures()));
+                    }
+                    finally
+                    {
+                        Directory.Delete(package, true);
+                    }
+                }
+
+                Made<Slot260Builder>(260);
+                Made<Slot277Builder>(277);
+                Made<Slot281Builder>(281);
+            });
+        }
+    }
+}
