@@ -25,7 +25,7 @@ namespace TelmeRia.Shared.Slot.WalkingIcons
         public WalkingIconsStateMachineBehavior(ResponseHolder<TResponse> responseHolder, IConditionProvider conditionProvider)
             : base(responseHolder)
         {
-            _isWalkingIcons = conditionProvider.GetCondition<IResponseCondition<TResponse>>("IsWalkingIcons");
+            _isWalkingIcons = conditionProvider.GetCondition<IResponseCondition<TResponse>>(WalkingIconsConstants.IsWalkingIcons);
         }
 
         protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
