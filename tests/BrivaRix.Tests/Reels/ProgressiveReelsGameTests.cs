@@ -12,6 +12,15 @@ namespace BrivaRix.Tests.Reels
             {
             }
 
+            /// <summary>
+            /// The run's first auto spin, as StartAutoSpin makes it (without the game state machine it waits on).
+            /// </summary>
+            public void StartAutoSpins(long count)
+            {
+                _autoSpinsCount = count;
+                DoAutoSpin();
+            }
+
             public void NextAutoSpin() => DoAutoSpin();
         }
 
@@ -21,7 +30,7 @@ namespace BrivaRix.Tests.Reels
             var game = new Game();
             var spins = new List<long>();
             game.AutoSpin += spins.Add;
-            game.StartAutoSpin(3);
+            game.StartAutoSpins(3);
 
             game.SetPauseAutospins(true);
             game.NextAutoSpin();
