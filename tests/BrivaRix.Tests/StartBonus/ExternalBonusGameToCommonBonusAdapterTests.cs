@@ -59,7 +59,7 @@ namespace BrivaRix.Tests.StartBonus
             var response = new SpinResponse { IsBonus = true, BonusNumber = 7 };
             holder.PushResponse(response);
 
-            var work = new ExternalBonusGameToCommonBonusAdapter<SpinResponse>(holder, events, new GameInfo(261), bets,
+            var work = new ExternalBonusGameToCommonBonusAdapter<SpinResponse>(holder, events, new GameInfo(261), bets, null,
                 new DefaultGraphicsSlotParams(), true).DoWorkAsync(CancellationToken.None);
 
             Assert.True(work.IsCompletedSuccessfully);

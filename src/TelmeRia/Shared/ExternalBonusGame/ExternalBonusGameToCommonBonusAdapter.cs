@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
+using Slots.Common.Slot;
 using Slots.Common.Machines;
 
 namespace TelmeRia.Shared.ExternalBonusGame
@@ -17,7 +18,8 @@ namespace TelmeRia.Shared.ExternalBonusGame
     /// Plays the external bonus game of the response that took the game state machine into its bonus
     /// state as a common bonus: SlotEvents.OnBonus with the start params StartBonusComponent gives
     /// (the round is the response's bonus number), waiting until its host releases the awaiter, then
-    /// SlotEvents.BonusFinished. A restored bonus stays a bonus on the response while it did not end.
+    /// SlotEvents.BonusFinished. A bonus the host did not finish is cancelled on the server, as StartBonusComponent
+    /// does; a restored bonus stays a bonus on the response while it is not completed there.
     /// </summary>
     public class ExternalBonusGameToCommonBonusAdapter<TResponse> : IWorker where TResponse : SpinResponse
     {
@@ -25,16 +27,18 @@ namespace TelmeRia.Shared.ExternalBonusGame
         private readonly IEventAggregator _eventAggregator;
         private readonly GameInfo _gameInfo;
         private readonly GameFeatureManager _betManager;
+        private readonly IGameService _gameService;
         private readonly IGraphicsSlotParams _slotParams;
         private readonly bool _isRestored;
 
         public ExternalBonusGameToCommonBonusAdapter(ResponseHolder<TResponse> responseHolder, IEventAggregator eventAggregator,
-            GameInfo gameInfo, GameFeatureManager betManager, IGraphicsSlotParams slotParams, bool isRestored)
+            GameInfo gameInfo, GameFeatureManager betManager, IGameService gameService, IGraphicsSlotParams slotParams, bool isRestored)
         {
             _responseHolder = responseHolder;
             _eventAggregator = eventAggregator;
             _gameInfo = gameInfo;
             _betManager = betManager;
+            _gameService = gameService;
             _slotParams = slotParams;
             _isRestored = isRestored;
         }
@@ -59,9 +63,10 @@ namespace TelmeRia.Shared.ExternalBonusGame
             _eventAggregator.SendMessage(new SlotEvents.OnBonus(awaiter, startParams));
             await awaiter.Task.WaitAsync(token);
 
+            var completed = awaiter.Result || (await _gameService.CancelBonusRestore(_gameInfo.gameSubTypeId)).bonusGameCompleted;
             if (_isRestored)
             {
-                response.IsBonus = !awaiter.Result;
+                response.IsBonus = !completed;
             }
 
             _eventAggregator.SendMessage(new SlotEvents.BonusFinished { BonusId = startParams.StartRound });
