@@ -85,6 +85,8 @@ namespace BrivaRix.Tests.Host
 
                 events.SendMessageAsync(new AutoSpinEvents.Start(2));
                 Assert.True(device.RunFrames(() => footer.Stopped == 4, TimeSpan.FromSeconds(60)));
+                // The second auto spin was the last: no third starts at Idle.
+                device.RunFrames(() => false, TimeSpan.FromSeconds(2));
                 Assert.Equal(4, footer.Started);
                 Assert.Equal(balance - 4 * footer.TotalBet, session.CurrentCoins);
             });

@@ -2,13 +2,8 @@ using System.IO;
 using Autofac;
 using Slots.Common;
 using Slots.Common.Slot;
-using TelmeRia.PririTix.Components;
-using TelmeRia.Shared;
-using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
+using TelmeRia.PririTix.Components;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using BrivaRix.Tests.Zalvetia;
@@ -36,18 +31,7 @@ namespace BrivaRix.Tests.Host
                     File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), $"{{{engine},\"gameConfigs\":[{{{engine}}}]}}");
                     try
                     {
-                        using var scope = container.BeginLifetimeScope(builder =>
-                        {
-                            builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
-                            builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
-                            builder.RegisterType<MultiEngineSlotGame>().ExternallyOwned();
-                            builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
-                            builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
-                            builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
-                            builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
-                            builder.RegisterType<MachineOpenPopupManager>().As<IMachineOpenPopupManager>().InstancePerLifetimeScope();
-                            builder.RegisterType<TBuilder>().ExternallyOwned();
-                        });
+                        using var scope = container.BeginLifetimeScope(ReelsGameFactoryTests.SlotsBase<TBuilder>());
                         using var factory = scope.Resolve<ReelsGameFactory>();
 
                         Assert.NotNull(factory.Create(new GameInfo(machineId), false, new SlotFeatures()));

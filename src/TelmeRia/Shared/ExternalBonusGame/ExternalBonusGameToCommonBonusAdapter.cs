@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
@@ -63,13 +64,26 @@ namespace TelmeRia.Shared.ExternalBonusGame
             _eventAggregator.SendMessage(new SlotEvents.OnBonus(awaiter, startParams));
             await awaiter.Task.WaitAsync(token);
 
-            var completed = awaiter.Result || (await _gameService.CancelBonusRestore(_gameInfo.gameSubTypeId)).bonusGameCompleted;
+            var completed = awaiter.Result || await CancelBonusRestoreAsync();
             if (_isRestored)
             {
                 response.IsBonus = !completed;
             }
 
             _eventAggregator.SendMessage(new SlotEvents.BonusFinished { BonusId = startParams.StartRound });
+        }
+
+        private async Task<bool> CancelBonusRestoreAsync()
+        {
+            try
+            {
+                return (await _gameService.CancelBonusRestore(_gameInfo.gameSubTypeId)).bonusGameCompleted;
+            }
+            catch (Exception)
+            {
+                // As StartBonusComponent: the request can fail once the bonus game is gone; the slot goes on.
+                return true;
+            }
         }
     }
 }
