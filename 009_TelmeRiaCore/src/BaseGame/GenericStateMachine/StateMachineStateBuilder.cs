@@ -32,7 +32,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             {
                 // EnterAction is read at entry time, so an action assigned after this call is
                 // still waited on.
-                if (_state.EnterAction != null)
+                if (_state.EnterAction != null && !_state.EnterAction.IsDone)
                 {
                     // Runs the callback once, when the entry animation signals Done, and then
                     // unsubscribes.
