@@ -1,4 +1,3 @@
-using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
@@ -7,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Components;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
@@ -59,31 +59,14 @@ namespace TelmeRia.Shared.ExternalBonusGame
                 ShowFooter = _slotParams.ShowFooterInMiniGame
             };
 
-            var awaiter = new Awaiter<bool>(true);
-            awaiter.AddRef();
-            _eventAggregator.SendMessage(new SlotEvents.OnBonus(awaiter, startParams));
-            await awaiter.Task.WaitAsync(token);
-
-            var completed = awaiter.Result || await CancelBonusRestoreAsync();
+            var completed = await StartBonusComponent.PlayMinigameAsync(_eventAggregator, _gameService, _gameInfo.gameSubTypeId,
+                startParams, token);
             if (_isRestored)
             {
                 response.IsBonus = !completed;
             }
 
             _eventAggregator.SendMessage(new SlotEvents.BonusFinished { BonusId = startParams.StartRound });
-        }
-
-        private async Task<bool> CancelBonusRestoreAsync()
-        {
-            try
-            {
-                return (await _gameService.CancelBonusRestore(_gameInfo.gameSubTypeId)).bonusGameCompleted;
-            }
-            catch (Exception)
-            {
-                // As StartBonusComponent: the request can fail once the bonus game is gone; the slot goes on.
-                return true;
-            }
         }
     }
 }

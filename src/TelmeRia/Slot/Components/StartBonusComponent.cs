@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
@@ -89,12 +90,22 @@ namespace TelmeRia.Slot.Components
         /// Hands the parameters to the minigame host and waits for the minigame to end. Returns
         /// whether the bonus game is completed on the server.
         /// </summary>
-        protected async Task<bool> PlayMinigameAsync(MinigameStartParams startParams)
+        protected Task<bool> PlayMinigameAsync(MinigameStartParams startParams)
+        {
+            return PlayMinigameAsync(MachineEnvironment.EventAggregator, _gameService, _gameInfo.gameSubTypeId, startParams);
+        }
+
+        /// <summary>
+        /// The minigame host holds the awaiter of SlotEvents.OnBonus until the minigame ends; a minigame that did not
+        /// finish has its bonus cancelled on the server, whose answer says whether it is completed.
+        /// </summary>
+        public static async Task<bool> PlayMinigameAsync(IEventAggregator eventAggregator, IGameService gameService, int subGameId,
+            MinigameStartParams startParams, CancellationToken token = default)
         {
             var awaiter = new Awaiter<bool>(true);
             awaiter.AddRef();
-            MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.OnBonus(awaiter, startParams));
-            await awaiter.Task;
+            eventAggregator.SendMessage(new SlotEvents.OnBonus(awaiter, startParams));
+            await awaiter.Task.WaitAsync(token);
 
             if (awaiter.Result)
             {
@@ -103,7 +114,7 @@ namespace TelmeRia.Slot.Components
 
             try
             {
-                return (await _gameService.CancelBonusRestore(_gameInfo.gameSubTypeId)).bonusGameCompleted;
+                return (await gameService.CancelBonusRestore(subGameId)).bonusGameCompleted;
             }
             catch (Exception)
             {
