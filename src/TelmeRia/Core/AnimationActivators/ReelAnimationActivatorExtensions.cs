@@ -19,5 +19,22 @@ namespace TelmeRia.Core.AnimationActivators
         {
             activator.Stop(-1, -1, -1, -1);
         }
+
+        /// <summary>
+        /// Starts the animation of an icon on a reel with no particular animation number (-1), as the
+        /// anticipators that tell their animations by icon alone are started.
+        /// </summary>
+        public static void Start(this IReelAnimationActivator activator, int reelNumber, int iconPosition, int iconIndex)
+        {
+            activator.Start(reelNumber, iconPosition, iconIndex, -1);
+        }
+
+        /// <summary>
+        /// Stops the animation of an icon on a reel, whatever its animation number (-1).
+        /// </summary>
+        public static void Stop(this IReelAnimationActivator activator, int reelNumber, int iconPosition, int iconIndex)
+        {
+            activator.Stop(reelNumber, iconPosition, iconIndex, -1);
+        }
     }
 }
