@@ -74,7 +74,8 @@ namespace TelmeRia.Slot.Slot.Slot150 {
 
             GameStateMachine.InitGame.ParamedEntered += OnGameStart;
 
-            _quickHitFeatureAnimator = new Slot150QuickHitFeatureAnimator(MachineEnvironment.Cast<MultiEngineMachineEnvironment>());
+            _quickHitFeatureAnimator = new Slot150QuickHitFeatureAnimator((MultiEngineMachineEnvironment) MachineEnvironment,
+                _jackpotItems.Length, Slot150Helper.QuickHitFeatureIconId);
         }
 
         protected void OnGameStart(SpinResponse current, SpinResponse previous) {
