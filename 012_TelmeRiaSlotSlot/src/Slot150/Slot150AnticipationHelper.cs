@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Reel;
 using TelmeRia.Slot.Slot.Slot118;
 using Monosyne.Actions.Interval;
 
