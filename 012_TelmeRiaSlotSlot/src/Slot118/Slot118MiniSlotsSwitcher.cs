@@ -12,6 +12,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common.Utils;
+using AnimatePropertyActions = Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot118
@@ -204,7 +205,7 @@ namespace TelmeRia.Slot.Slot.Slot118
                 .GetChildren()[0];
             // If the icon has no child, the fallback Y is the point's Y. X always comes from the
             // point.
-            var y = icon?.CalculateWorldToLocal(_slotScene, icon.GetTransformModel().WorldTransform.Position).Y ?? point.GetTransformModel().Position.Y;
+            var y = icon != null ? _slotScene.CalculateWorldToLocal(icon.GetTransformModel().WorldTransform.Position).Y : point.GetTransformModel().Position.Y;
             return new Vector2D(point.GetTransformModel().Position.X, y);
         }
 
