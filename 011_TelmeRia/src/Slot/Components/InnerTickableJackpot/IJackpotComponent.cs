@@ -6,7 +6,7 @@ namespace TelmeRia.Slot.Components.InnerTickableJackpot
    /// <summary>
    /// Jackpot values shown by the component, read and reset by jackpot index.
    /// </summary>
-   public interface IJackpotComponent
+   public interface IJackpotComponent : ISlotComponent
    {
       void UpdateJackpotToMax();
 
