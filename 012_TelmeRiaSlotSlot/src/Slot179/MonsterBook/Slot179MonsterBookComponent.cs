@@ -113,7 +113,7 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
         protected override void UpdateGemsCount()
         {
             // Gem counts are shown shortened, so large totals fit the label.
-            GemsText.TextRenderer.Text = GemsCount.ToShortenedString(skipDecimals: 3, decimals: 2);
+            GemsText.TextRenderer.Text = GemsCount.ToShortenedString(precision: 3, decimals: 2);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Challenges;
 using Monosyne.Events;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Input;
 using Monosyne.Math;
 using Monosyne.Scene.V3;

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot112.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot112.ScatterPay;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot112.JackpotPanel;
 using Monosyne.Scene;
 using TelmeRia.Slot.MultiEngine;
 

@@ -26,18 +26,9 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
 
             GameStateMachine.IdleToMakeRequest.SetLazyAnimation(() => CreateStartSpinAnimation());
             GameStateMachine.MakeRequestToStopRegularSpin.SetLazyAnimation<SpinResponse>(response => CreateSlotStopAction(response));
-            GameStateMachine.StopToRegularSpin.SetLazyAnimation<SpinResponse>(response => GetLineAnimation(response, GetRegularSoundModel()));
-        }
-
-        /// <summary>
-        /// The win lines after a stop: the auto-spin variant while auto spins run (slot 118 and 150
-        /// play it after their engine switch too).
-        /// </summary>
-        protected AbstractIntervalAction GetLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
-        {
-            return MachineEnvironment.SlotState.IsAutospins
-                ? CreateAutoSpinsLineAnimation(response, soundModelFactory)
-                : CreateLineAnimation(response, soundModelFactory);
+            GameStateMachine.StopToRegularSpin.SetLazyAnimation<SpinResponse>(response => MachineEnvironment.SlotState.IsAutospins
+                ? CreateAutoSpinsLineAnimation(response, GetRegularSoundModel())
+                : CreateLineAnimation(response, GetRegularSoundModel()));
         }
 
         protected virtual AbstractIntervalAction CreateStartSpinAnimation()
