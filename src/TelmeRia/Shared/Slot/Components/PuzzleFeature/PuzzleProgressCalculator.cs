@@ -20,9 +20,17 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
         private readonly int _progressiveSize;
 
         public PuzzleProgressCalculator(ProgressiveState progressiveState)
+            : this(progressiveState.checkpoints, progressiveState.progressiveSize)
         {
-            _checkpoints = (progressiveState.checkpoints ?? new List<ProgressiveCheckpoint>()).OrderBy(c => c.coordinate).ToList();
-            _progressiveSize = progressiveState.progressiveSize;
+        }
+
+        /// <summary>
+        /// Pieces between the given checkpoints only (Slot152's calculator passes those its machine counts).
+        /// </summary>
+        public PuzzleProgressCalculator(IEnumerable<ProgressiveCheckpoint> checkpoints, int progressiveSize)
+        {
+            _checkpoints = (checkpoints ?? new List<ProgressiveCheckpoint>()).OrderBy(c => c.coordinate).ToList();
+            _progressiveSize = progressiveSize;
         }
 
         /// <summary>
