@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using Slots.Common.Controllers;
@@ -9,7 +10,7 @@ namespace TelmeRia.Shared.Popups.MegaWin
 {
     /// <summary>
     /// Shows the extra win popup TPopup (big, mega, super win) on the slot's stage and completes
-    /// when it closes.
+    /// when it closes. The respins popups are shown the same way, modally and filled by CustomizePopup.
     /// </summary>
     public class ShowExtraWinPopupController<TPopup> : ControllerWithResultBase where TPopup : PopupV3Layout<Unit>
     {
@@ -32,8 +33,18 @@ namespace TelmeRia.Shared.Popups.MegaWin
             try
             {
                 _popup = await _slotUiControlFactory.CreateAndInitializeAsync<TPopup>(_stageHolder.CurrentStage.StageCancellationToken);
+                CustomizePopup(_popup);
             }
             catch (OperationCanceledException) { }
+        }
+
+        protected virtual void CustomizePopup(TPopup popup)
+        {
+        }
+
+        protected virtual Task ShowAsync(IViewContext screen, TPopup popup, CancellationToken cancellationToken)
+        {
+            return screen.ShowPopupV3Async(popup, cancellationToken);
         }
 
         protected override async void OnStart()
@@ -43,7 +54,7 @@ namespace TelmeRia.Shared.Popups.MegaWin
                 if (_popup != null)
                 {
                     var stage = _stageHolder.CurrentStage;
-                    await stage.Screen.ShowPopupV3Async(_popup, stage.StageCancellationToken);
+                    await ShowAsync(stage.Screen, _popup, stage.StageCancellationToken);
                 }
             }
             catch (OperationCanceledException) { }
