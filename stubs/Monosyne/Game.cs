@@ -36,6 +36,24 @@ namespace Monosyne
         /// <summary>The game's design area: what the default projection shows.</summary>
         public static readonly RectangleF DefaultProjection = new RectangleF(0, 0, 1920, 1080);
 
+        /// <summary>The plain size of a placeholder: a node or scene object that a blank scene makes when it is looked up.</summary>
+        public static readonly Size PlaceholderSize = new Size(50, 50);
+
+        private int _placeholders;
+
+        /// <summary>The world place of the game's next placeholder, beside the one made before it: row by row over the
+        /// top-left quarter of the design area (the automation API maps a node's world rectangle through its transform
+        /// once more before it tells whether the node is on screen), from the first place again once all are taken.
+        /// A placeholder of no game is at the origin.</summary>
+        internal static Vector2D NextPlaceholderPlace(Game game)
+        {
+            if (game == null) return Vector2D.Zero;
+            var columns = (int) (DefaultProjection.Width / 2 / PlaceholderSize.Width);
+            var rows = (int) (DefaultProjection.Height / 2 / PlaceholderSize.Height);
+            var n = game._placeholders++ % (columns * rows);
+            return new Vector2D(n % columns * PlaceholderSize.Width, n / columns * PlaceholderSize.Height);
+        }
+
         public IPlatform Platform { get; }
 
         public IGameView GameView => Platform?.GameView;

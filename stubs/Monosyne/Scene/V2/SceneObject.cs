@@ -1,7 +1,7 @@
 // Stand-in for the engine's Monosyne.Scene.V2.SceneObject: an object of the V2 scene tree with a name (Id), a
 // parent, children, a place, a size, a touchable area, event filters, a state machine and named actions. An object
 // of a loaded scene (Blank) has no file behind it: looking up a child that is not there creates it, of the asked
-// type and name.
+// type and name, as a placeholder of a plain size beside the placeholders made before it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -194,6 +194,8 @@ namespace Monosyne.Scene.V2
             var child = (SceneObject) ctor.Invoke(new object[] {Game});
             child.Id = id;
             child.Blank = true;
+            child.BoundingRect = child.TouchableArea = new Rectangle(Game.PlaceholderSize);
+            child.TransformModel.Position = CalculateWorldToLocal(Game.NextPlaceholderPlace(Game));
             AddChild(child);
             return child as T;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the engine's Monosyne.Scene.V3.AbstractNode: a node of the V3 scene tree with a name (Id),
 // a parent, children, a position, a size and visibility. A node of a loaded scene (Blank) has no file behind
-// it: looking up a child that is not there creates it, of the asked type and name.
+// it: looking up a child that is not there creates it, of the asked type and name, as a placeholder of a plain size
+// beside the placeholders made before it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -250,10 +251,15 @@ namespace Monosyne.Scene.V3
             return AttachBlank((AbstractNode) ctor.Invoke(new object[] {Game}), id) as T;
         }
 
+        /// <summary>Hangs a placeholder under this node: of the plain size (a widget is touchable all over it), placed
+        /// beside the placeholder made before it; it draws nothing, and code or a layout may still move it.</summary>
         private AbstractNode AttachBlank(AbstractNode node, string id)
         {
             node.Id = id;
             node.Blank = true;
+            node.BoundingRect = new Rectangle(Game.PlaceholderSize);
+            if (node is Widgets.WidgetNode widget) widget.TouchableArea = node.BoundingRect;
+            node.Position = CalculateWorldToLocal(Game.NextPlaceholderPlace(Game));
             AttachChild(node);
             return node;
         }

@@ -1,12 +1,16 @@
 // Stand-in for the engine's Monosyne.Scene.V3.Widgets.AbstractButtonNode: a widget that is pressed; DoClick raises
-// Clicked unless the button is disabled; Checked tells whether it is held down.
+// Clicked unless the button is disabled; Checked tells whether it is held down. A touch that goes down on the button
+// and is lifted inside it, not cancelled in between, clicks it, once the button's touch handlers have had the release.
 using System;
+using Monosyne.Events;
 using Monosyne.Scene.V3;
 
 namespace Monosyne.Scene.V3.Widgets
 {
     public class AbstractButtonNode : WidgetNode
     {
+        private bool _pressed;
+
         public AbstractButtonNode(Game game) : base(game)
         {
         }
@@ -23,6 +27,18 @@ namespace Monosyne.Scene.V3.Widgets
         public void DoClick()
         {
             if (!Disabled) Clicked?.Invoke();
+        }
+
+        protected override void OnEvent(Event e)
+        {
+            base.OnEvent(e);
+            if (e is TouchEvent) _pressed = true;
+            else if (e is CancelTouchEvent) _pressed = false;
+            else if (e is UpEvent up && _pressed)
+            {
+                _pressed = false;
+                if (IsInPoint(SceneTouchRouter.ToWorld(Game, up.Touch.Location))) DoClick();
+            }
         }
     }
 }
