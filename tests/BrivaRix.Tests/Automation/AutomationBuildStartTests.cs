@@ -19,8 +19,10 @@ namespace BrivaRix.Tests.Automation
     /// </summary>
     public class AutomationBuildStartTests
     {
+        private const string Icon = "searchQuery=//Other[@Id='Game1']//Button[@Id='IconButton']";
+
         [Fact]
-        public async Task TheRunningAppServesItsSceneAtThePortItIsHanded()
+        public async Task TheLobbysIconsAreSeenAndTouchedThroughTheRunningAppsAutomationApi()
         {
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "BrivaRix.sln"))) root = Path.GetDirectoryName(root);
@@ -37,14 +39,14 @@ namespace BrivaRix.Tests.Automation
             {
                 try
                 {
-                    var tree = await WaitForTree(client, app, log);
-                    // No part shows a login or lobby stage yet: the scene is the game's root, which has no touch area.
-                    var click = await client.PostAsync("/element/click?searchQuery=/", new StringContent(""));
+                    var icon = await WaitForIcon(client, app, log);
+                    var click = await client.PostAsync("/element/click?" + Icon, new StringContent(""));
+                    var longClick = await client.PostAsync("/element/longClick?" + Icon, new StringContent(""));
 
-                    Assert.Equal("Game", (string) tree["type"]);
-                    Assert.IsType<JArray>(tree["children"]);
-                    Assert.Equal(HttpStatusCode.InternalServerError, click.StatusCode);
-                    Assert.Contains("touch area is empty", await click.Content.ReadAsStringAsync());
+                    Assert.True((bool) icon["visible"]);
+                    Assert.True((bool) icon["touchable"]);
+                    Assert.Equal(HttpStatusCode.OK, click.StatusCode);
+                    Assert.Equal(HttpStatusCode.OK, longClick.StatusCode);
                 }
                 finally
                 {
@@ -55,19 +57,21 @@ namespace BrivaRix.Tests.Automation
             }
         }
 
-        private static async Task<JToken> WaitForTree(HttpClient client, Process app, StringBuilder log)
+        /// <summary>The lobby's first icon button as the API reports it, once the lobby shows.</summary>
+        private static async Task<JToken> WaitForIcon(HttpClient client, Process app, StringBuilder log)
         {
             for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(90) && !app.HasExited; await Task.Delay(200))
             {
                 try
                 {
-                    return JToken.Parse(await client.GetStringAsync("/elements-tree"));
+                    var found = JArray.Parse(await client.GetStringAsync("/elements?" + Icon));
+                    if (found.Count == 1) return found[0];
                 }
                 catch (HttpRequestException)
                 {
                 }
             }
-            throw new Xunit.Sdk.XunitException("the app never served its elements tree:\n" + log);
+            throw new Xunit.Sdk.XunitException("the app never showed its lobby's icons:\n" + log);
         }
 
         private static int FreePort()
