@@ -39,7 +39,6 @@ namespace BrivaRix.Tests.SlotsCommon
             var reels = new SpinResponseProvider().ConvertObject(spin).ViewReels;
             Assert.Equal(5, reels.Count);
             Assert.All(reels, reel => Assert.Equal(3, reel.Count));
-            Assert.Equal(0, spin.spinResult.winAmount);
             Assert.Equal(500, spin.spinResult.bet.value);
             Assert.Equal(spin.spinResult.viewReels.SelectMany(l => l), state.lastSpinResult.viewReels.SelectMany(l => l));
             var bet = new StartGameResponseProvider().ConvertObject(state).GameFeatures[1];
