@@ -42,9 +42,15 @@ namespace AndroidHost
                     ["fb_friends_limit"] = 100,
                     ["fb_client_token"] = "YOUR_FACEBOOK_CLIENT_TOKEN",
                 },
+                // The vendor SDKs' keys and ids, for their stand-ins, which take any: push starts only with an Appboy key
+                // and asks its token for the sender id; AppsFlyer tracks with the dev key, AdWords with the conversion id.
                 ["other"] = new JObject
                 {
+                    ["adwords_conversion_id"] = "brivarix-local",
                     ["adwords_payment_label"] = "purchase",
+                    ["appboy_sdk_key_fcm"] = "brivarix-local",
+                    ["appboy_sender_id"] = "brivarix-local",
+                    ["appsflyer_dev_key"] = "brivarix-local",
                     ["one_connect_client_id"] = "brivarix",
                 },
             };

@@ -1,8 +1,10 @@
+using System;
 using Slots.Common.Analytics.EventStreaming;
+using Slots.Common.Notifications.Analytics;
 
 namespace Slots.Android.Common
 {
-    public class AndroidErrorEventStream : ApplicationErrorsEventStreamBase
+    public class AndroidErrorEventStream : ApplicationErrorsEventStreamBase, ILocalNotificationErrorEventStream
     {
         public AndroidErrorEventStream(IEventStream eventStream) : base(eventStream)
         {
@@ -14,6 +16,11 @@ namespace Slots.Android.Common
         public void OpenRatePageError(string error, object ex)
         {
             ApplicationErrorsTracking(ApplicationErrorsEventType.OpenRatePageError.ToString(), error, ex);
+        }
+
+        public void ScheduleLocalNotificationError(string message, Exception exception)
+        {
+            ApplicationErrorsTracking(ApplicationErrorsEventType.ScheduleLocalNotificationError.ToString(), message, exception);
         }
     }
 }

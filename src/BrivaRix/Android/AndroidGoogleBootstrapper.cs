@@ -7,6 +7,8 @@ using Slots.Android.Google.AppsFlyer;
 using Slots.Android.Google.Payments;
 using Slots.Common;
 using Slots.Common.AppsFlyer;
+using Slots.Common.Authentication.Flow;
+using Slots.Common.GoogleAdWords;
 using Slots.Common.PaymentsV2.NPS;
 using ZALVETIA.Common.Bootstrapper;
 
@@ -31,7 +33,9 @@ namespace BrivaRix.Android
             builder.Register<IFacebookMessengerController>(c => new AndroidFacebookMessengerController(_applicationContext, c.Resolve<Slots.Common.Config.DynamicConfig>()))
                 .SingleInstance();
 
-            builder.RegisterType<AppsFlyerGoogleService>().As<IAppsFlyerService>().SingleInstance();
+            builder.RegisterType<AppsFlyerGoogleService>().As<IAppsFlyerService>().As<AppsFlyerBase>().SingleInstance();
+            // The login tracking carries the id AppsFlyer gave this install.
+            builder.Register(c => new LoginTrackingBaseParams { AppFlyerId = c.Resolve<AppsFlyerBase>().AppsflyerId }).SingleInstance();
 
             builder.Register<Slots.Common.GoogleAdWords.BaseGoogleAdWords>(c => new Slots.Android.Google.GoogleAdWords.GoogleAdWords(_applicationContext, c.Resolve<Slots.Common.Config.DynamicConfig>()))
                 .SingleInstance();
@@ -43,6 +47,18 @@ namespace BrivaRix.Android
                 .As<IPaymentObserver<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
             builder.Register(c => new GooglePlayBillingService(_activity, c.Resolve<IGooglePlayPurchaseObserver>())).SingleInstance();
             builder.RegisterType<GooglePlayPurchaseService<PaymentExtra>>().As<IPurchaseService<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
+        }
+
+        /// <summary>
+        /// AdWords is initialized and reports the install along with AppsFlyer.
+        /// </summary>
+        protected override void TrackInstall()
+        {
+            base.TrackInstall();
+
+            var adWords = Container.Resolve<BaseGoogleAdWords>();
+            adWords.Initialize();
+            adWords.ReportInstall();
         }
     }
 }

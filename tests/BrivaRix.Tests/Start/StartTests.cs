@@ -68,7 +68,7 @@ namespace BrivaRix.Tests.Start
             }
         }
 
-        private static string RunHost(out int exitCode, params string[] args)
+        internal static string RunHost(out int exitCode, params string[] args)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -88,7 +88,7 @@ namespace BrivaRix.Tests.Start
             }
         }
 
-        private static void AssertInOrder(string output, params string[] lines)
+        internal static void AssertInOrder(string output, params string[] lines)
         {
             var at = 0;
             foreach (var line in lines)

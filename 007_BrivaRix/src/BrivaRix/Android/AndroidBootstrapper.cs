@@ -29,6 +29,10 @@ using XLog;
 using Slots.Android.Utils;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Share;
+using Slots.Common.Notifications.Analytics;
+using Slots.Common.Notifications.Remote.Appboy;
+using UserService.Authorization;
+using ZALVETIA.Common.Model.Events;
 
 namespace BrivaRix.Android
 {
@@ -81,6 +85,7 @@ namespace BrivaRix.Android
 
 			builder.Register<IIdService>(c => new AndroidIdService(DeviceInfo, c.Resolve<UserSettings>(), _activity)).SingleInstance();
 
+			builder.RegisterType<PushCoolDown>().SingleInstance();
 			builder.Register(c => new PushController(c.Resolve<UserSettings>(), c.Resolve<IStageManager>(), c.Resolve<ScreenFactory>(), c.Resolve<IEventAggregator>(), c.Resolve<PushCoolDown>())).SingleInstance();
 
 			// Vendor registrations come after the common ones above, so they win when they
@@ -105,7 +110,7 @@ namespace BrivaRix.Android
 			builder.RegisterType<FacebookParamsFiller>().As<Slots.Android.Utils.IParamsFiller>();
 
 			builder.RegisterType<AndroidLoginTracking>().As<IPlatformLoginTracking>().SingleInstance();
-			builder.RegisterType<AndroidErrorEventStream>().SingleInstance();
+			builder.RegisterType<AndroidErrorEventStream>().AsSelf().As<ILocalNotificationErrorEventStream>().SingleInstance();
 			builder.RegisterType<AndroidUserServiceModule>().As<IUserServiceModule>().ExternallyOwned();
 
 			builder.Register(c => new AndroidShareCommunicator(_activity)).As<IShareCommunicator>().SingleInstance();
@@ -118,6 +123,18 @@ namespace BrivaRix.Android
 			// This resolve only forces the singleton to be built at startup. The returned instance
 			// is discarded.
 			container.Resolve<ParamsMapperBase>();
+
+			// Perion is initialized as it is built (SubscribeToEvents).
+			container.Resolve<PerionServiceBase>();
+			Log.Info($"Perion initialized; enabled: {container.Resolve<GlobalClientSettings>().IsPerionEnabled}");
+
+			// The push service starts once the user is logged in and follows the activity from then on.
+			var pushNotificationService = container.Resolve<IAppboyPushNotificationService>();
+			container.Resolve<IEventAggregator>().AddListener(
+				new PushNotificationsOnLogin(pushNotificationService, container.Resolve<IAuthorizationContextProvider>()), true);
+			_activity.Resumed += pushNotificationService.OnResumed;
+			_activity.Paused += pushNotificationService.OnPaused;
+			_activity.Destroyed += pushNotificationService.OnAppClosing;
 		}
 
 		protected override void RegisterPlatformModules(ContainerBuilder builder, BrivaRixGame game)
@@ -151,6 +168,29 @@ namespace BrivaRix.Android
 			catch (System.ObjectDisposedException ex)
 			{
 				Log.Error("Container disposed", ex);
+			}
+		}
+
+		/// <summary>
+		/// Initializes the push service at the first change of stage with the user logged in.
+		/// </summary>
+		private sealed class PushNotificationsOnLogin : IListener<StageChangedEvent>
+		{
+			private readonly IAppboyPushNotificationService _pushNotificationService;
+			private readonly IAuthorizationContextProvider _authorizationContextProvider;
+
+			public PushNotificationsOnLogin(IAppboyPushNotificationService pushNotificationService, IAuthorizationContextProvider authorizationContextProvider)
+			{
+				_pushNotificationService = pushNotificationService;
+				_authorizationContextProvider = authorizationContextProvider;
+			}
+
+			public void Handle(StageChangedEvent message)
+			{
+				if (_authorizationContextProvider.IsLoggedIn())
+				{
+					_pushNotificationService.Initialize();
+				}
 			}
 		}
 

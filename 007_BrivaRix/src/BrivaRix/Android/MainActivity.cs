@@ -208,9 +208,10 @@ namespace BrivaRix.Android
             PerformanceMeasure.Stop();
             PerformanceMeasure.Reset();
             _testPlugin.Stop();
+            // Raised before the base, which terminates the game and with it the process.
+            Destroyed?.Invoke();
 
             base.OnDestroy();
-            Destroyed?.Invoke();
         }
 
         protected override void OnResume()

@@ -31,10 +31,11 @@ namespace ZALVETIA.Common.Stages
         private readonly IDeepLinkHandler _deepLinkHandler;
         private readonly IPlatformLoginTracking _loginTracking;
         private readonly LoadingFunnelIdProvider _funnelIdProvider;
+        private readonly LoginTrackingBaseParams _loginTrackingBaseParams;
 
         public LoginStage(IViewContext screen, IUserServiceFacade userService, ClientInfo clientInfo,
             ILantavexDeviceInfo deviceInfo, IDeepLinkHandler deepLinkHandler, IPlatformLoginTracking loginTracking,
-            LoadingFunnelIdProvider funnelIdProvider)
+            LoadingFunnelIdProvider funnelIdProvider, LoginTrackingBaseParams loginTrackingBaseParams)
             : base(screen)
         {
             _userService = userService;
@@ -43,6 +44,7 @@ namespace ZALVETIA.Common.Stages
             _deepLinkHandler = deepLinkHandler;
             _loginTracking = loginTracking;
             _funnelIdProvider = funnelIdProvider;
+            _loginTrackingBaseParams = loginTrackingBaseParams;
         }
 
         /// <summary>The logged-in user, once the stage is done.</summary>
@@ -57,6 +59,7 @@ namespace ZALVETIA.Common.Stages
             _clientInfo.MarketType = _deviceInfo.MarketType;
             _clientInfo.ContainerType = NativeContainerType;
             _clientInfo.MacAddress = _deviceInfo.MacAddress;
+            _clientInfo.AppsflyerId = _loginTrackingBaseParams.AppFlyerId;
             _clientInfo.Link = new DeepLink { Url = link?.Link, Type = (link?.LinkType ?? LinkType.Unknown).ToString() };
 
             var clientType = _deviceInfo.StandaloneClientType.ToString();

@@ -2,6 +2,7 @@
 // the app's activities.
 using Android.App;
 using Android.OS;
+using Android.Util;
 
 namespace Com.Appboy
 {
@@ -11,13 +12,18 @@ namespace Com.Appboy
 
         public void OnActivityCreated(Activity activity, Bundle savedInstanceState) { }
 
-        public void OnActivityStarted(Activity activity) => OpenSessions++;
+        public void OnActivityStarted(Activity activity) => Log.Info("Appboy", $"session opened ({++OpenSessions} open)");
 
         public void OnActivityResumed(Activity activity) { }
 
         public void OnActivityPaused(Activity activity) { }
 
-        public void OnActivityStopped(Activity activity) => OpenSessions--;
+        /// <summary>Closes the session an activity opened; one started before the listener came opened none.</summary>
+        public void OnActivityStopped(Activity activity)
+        {
+            if (OpenSessions > 0)
+                Log.Info("Appboy", $"session closed ({--OpenSessions} open)");
+        }
 
         public void OnActivitySaveInstanceState(Activity activity, Bundle outState) { }
 

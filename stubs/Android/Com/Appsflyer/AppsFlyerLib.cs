@@ -1,10 +1,11 @@
 // Stands in for the AppsFlyer SDK's AppsFlyerLib on a device with no reach to the AppsFlyer servers: it keeps its
 // settings and a device id of its own, tracking starts but the conversion data cannot be fetched, and the events
-// tracked are held, unsent.
+// tracked are held, unsent. Each step is logged.
 using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
+using Android.Util;
 
 namespace Com.Appsflyer
 {
@@ -42,6 +43,7 @@ namespace Com.Appsflyer
         public void StartTracking(Application application, string key)
         {
             DevKey = key;
+            Log.Info("AppsFlyer", $"tracking started with dev key {key}, customer user id {CustomerUserId}");
             _conversionListener?.OnConversionDataFail("Network error: AppsFlyer servers cannot be reached");
         }
 
@@ -50,6 +52,7 @@ namespace Com.Appsflyer
         {
             lock (UnsentEvents)
                 UnsentEvents.Add(eventName ?? "install");
+            Log.Info("AppsFlyer", $"event {eventName ?? "install"} held, unsent");
         }
     }
 }

@@ -5,6 +5,7 @@ namespace Slots.Common.Analytics.EventStreaming
     /// </summary>
     public enum ApplicationErrorsEventType
     {
-        OpenRatePageError
+        OpenRatePageError,
+        ScheduleLocalNotificationError
     }
 }

@@ -1,5 +1,6 @@
 // Stands in for the Perion Lightbox SDK's entry point: it keeps the app key it is started with.
 using Android.Content;
+using Android.Util;
 
 namespace Com.Perion.Lightbox
 {
@@ -9,6 +10,10 @@ namespace Com.Perion.Lightbox
 
         public string AppKey { get; private set; }
 
-        public void Initialize(Context context, string appKey) => AppKey = appKey;
+        public void Initialize(Context context, string appKey)
+        {
+            AppKey = appKey;
+            Log.Info("Perion", $"initialized with app key {appKey}");
+        }
     }
 }

@@ -2,6 +2,7 @@
 // have it turned off.
 using System.Collections.Generic;
 using Android.Content;
+using Android.Util;
 
 namespace Com.Google.Ads.Conversiontracking
 {
@@ -13,6 +14,7 @@ namespace Com.Google.Ads.Conversiontracking
         {
             lock (Disabled)
                 Disabled.Add(conversionId);
+            Log.Info("AdWords", $"automated usage reporting off for conversion id {conversionId}");
         }
     }
 }

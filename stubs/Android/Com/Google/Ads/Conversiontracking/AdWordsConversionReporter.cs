@@ -2,6 +2,7 @@
 // reports are held, unsent.
 using System.Collections.Generic;
 using Android.Content;
+using Android.Util;
 
 namespace Com.Google.Ads.Conversiontracking
 {
@@ -13,6 +14,7 @@ namespace Com.Google.Ads.Conversiontracking
         {
             lock (Unsent)
                 Unsent.Add($"{conversionId}/{label}:{value}");
+            Log.Info("AdWords", $"conversion {conversionId}/{label} of {value} held, unsent");
         }
     }
 }
