@@ -25,10 +25,10 @@ namespace BrivaRix.Tests.Host
     public class MachineSpinTests
     {
         /// <summary>
-        /// How Slot22's reels spin, in milliseconds.
+        /// How Slot22's reels spin, in milliseconds, and how often a win line blinks (no count blinks it for good).
         /// </summary>
         private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"regularSpinConfig\":{\"spinSpeed\":4000," +
-            "\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100}}";
+            "\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}}";
 
         /// <summary>
         /// What the footer hears: the reels starting and stopping, and the total bet.
