@@ -15,6 +15,8 @@ namespace GameServer
     public class LoopbackGameServer : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
+        private readonly StompBroker _stomp = new StompBroker();
+        private readonly ResourceBundles _bundles = new ResourceBundles();
 
         /// <summary>Listens on 127.0.0.1 at the port; 0 takes a free one.</summary>
         public LoopbackGameServer(int port = 0)
@@ -80,6 +82,7 @@ namespace GameServer
 
         private void Answer(HttpListenerContext http)
         {
+            if (_stomp.Answers(http, Log) || _bundles.Answers(http, Log)) return;
             var request = http.Request;
             Reply reply;
             try
