@@ -13,6 +13,8 @@ using Xunit;
 
 namespace BrivaRix.Tests.Facebook
 {
+    /// <summary>In the app's collection: the Facebook SDK's current token is the process's.</summary>
+    [Collection(nameof(Zalvetia.AppContainerTests))]
     public class AndroidFacebookTests
     {
         private readonly Activity _activity = new Activity();
@@ -28,7 +30,7 @@ namespace BrivaRix.Tests.Facebook
         }
 
         [Fact]
-        public async Task WithoutAnAccountLoginIsCancelledAndAppRequestsRefused()
+        public async Task LoginSignsTheDevicesAccountInAndAfterALogoutAppRequestsAreRefused()
         {
             AndroidFacebook.Initialize(_activity, "app");
             var lifecycle = new Lifecycle();
@@ -37,10 +39,13 @@ namespace BrivaRix.Tests.Facebook
             var dialogs = 0;
             facebook.DialogClosed += () => Task.FromResult(++dialogs);
 
-            await Assert.ThrowsAsync<FacebookUserCancelledException>(() => facebook.Authenticate(new[] {"public_profile", "user_friends"}));
+            var me = await facebook.Authenticate(new[] {"public_profile", "user_friends"});
+            await Assert.ThrowsAsync<FacebookNoInternetException>(() => facebook.GetFriends());
+            await facebook.Logout();
             await Assert.ThrowsAsync<FacebookUnauthorizedCallException>(() => android.SendAppRequest("Play", "Join me", AppRequestFilter.AppNonUser));
-            await Assert.ThrowsAsync<FacebookUnauthorizedCallException>(() => facebook.GetFriends());
 
+            Assert.Equal(global::Android.Provider.Settings.Secure.GetString(null, global::Android.Provider.Settings.Secure.AndroidId), me.Id);
+            Assert.Equal(new[] {"public_profile", "user_friends"}, me.Permissions);
             Assert.Equal(1, dialogs);
             Assert.Empty(facebook.GrantedPermissions);
             android.Dispose();

@@ -1,5 +1,7 @@
-// Stands in for Com.Facebook.GraphRequest: a Graph API request. The Graph API cannot be reached from the device:
-// an executed request is answered, on another thread, with a connection error (or, without a token, an auth error).
+// Stands in for Com.Facebook.GraphRequest: a Graph API request. The Graph API cannot be reached from the device: an
+// executed request is answered, on another thread, with a connection error (without a token, an auth error); only
+// "me" with the current token is answered, by the signed-in device account: its id, name and granted permissions.
+using System.Linq;
 using System.Threading.Tasks;
 using Android.OS;
 
@@ -41,9 +43,22 @@ namespace Com.Facebook
         public static GraphRequest NewGraphPathRequest(AccessToken accessToken, string graphPath, ICallback callback) =>
             new GraphRequest(accessToken, graphPath, null, HttpMethod.Get, callback);
 
-        public Task ExecuteAsync() => Task.Run(() => _complete(new GraphResponse(_accessToken == null
-            ? new FacebookRequestError(401, "An active access token must be used to query information about the current user.")
-            : new FacebookRequestError(-1, "Could not connect to graph.facebook.com"))));
+        public Task ExecuteAsync() => Task.Run(() => _complete(_accessToken == null
+            ? new GraphResponse(new FacebookRequestError(401, "An active access token must be used to query information about the current user."))
+            : GraphPath == "me" && _accessToken == AccessToken.CurrentAccessToken
+                ? new GraphResponse(new System.Text.Json.Nodes.JsonObject
+                {
+                    ["id"] = AccessToken.AccountId,
+                    ["name"] = AccessToken.AccountName,
+                    ["first_name"] = AccessToken.AccountName.Split(' ')[0],
+                    ["permissions"] = new System.Text.Json.Nodes.JsonObject
+                    {
+                        ["data"] = new System.Text.Json.Nodes.JsonArray(_accessToken.Permissions
+                            .Select(p => (System.Text.Json.Nodes.JsonNode) new System.Text.Json.Nodes.JsonObject { ["permission"] = p, ["status"] = "granted" })
+                            .ToArray()),
+                    },
+                }.ToJsonString())
+                : new GraphResponse(new FacebookRequestError(-1, "Could not connect to graph.facebook.com"))));
 
         public interface ICallback : Android.Runtime.IJavaObject
         {

@@ -8,10 +8,16 @@ namespace Com.Facebook
             Error = error;
         }
 
+        internal GraphResponse(string json)
+        {
+            RawResponse = json;
+            JSONObject = new Org.Json.JSONObject(json);
+        }
+
         public FacebookRequestError Error { get; }
 
-        public string RawResponse => null;
+        public string RawResponse { get; }
 
-        public Org.Json.JSONObject JSONObject => null;
+        public Org.Json.JSONObject JSONObject { get; }
     }
 }

@@ -1,5 +1,5 @@
-// Stands in for Com.Facebook.Login.LoginManager: the Facebook login. The device has no Facebook account to log in
-// with: every login ends as cancelled by the user, and there is nothing to log out of.
+// Stands in for Com.Facebook.Login.LoginManager: the Facebook login. A read login signs the device's own account in
+// with a token of its own and the asked permissions; publish logins and reauthorization end as cancelled by the user.
 using System.Collections.Generic;
 using Android.App;
 
@@ -21,14 +21,16 @@ namespace Com.Facebook.Login
             return this;
         }
 
-        public void LogInWithReadPermissions(Activity activity, ICollection<string> permissions) => _callback?.OnCancel();
+        public void LogInWithReadPermissions(Activity activity, ICollection<string> permissions)
+        {
+            AccessToken.CurrentAccessToken = AccessToken.SignIn(permissions);
+            _callback?.OnSuccess(new LoginResult(AccessToken.CurrentAccessToken));
+        }
 
         public void LogInWithPublishPermissions(Activity activity, ICollection<string> permissions) => _callback?.OnCancel();
 
         public void ReauthorizeDataAccess(Activity activity) => _callback?.OnCancel();
 
-        public void LogOut()
-        {
-        }
+        public void LogOut() => AccessToken.CurrentAccessToken = null;
     }
 }

@@ -5,8 +5,11 @@ namespace Com.Facebook.Login
 {
     public class LoginResult : Java.Lang.Object
     {
-        private LoginResult()
+        internal LoginResult(AccessToken accessToken)
         {
+            AccessToken = accessToken;
+            RecentlyGrantedPermissions = accessToken.Permissions;
+            RecentlyDeniedPermissions = accessToken.DeclinedPermissions;
         }
 
         public AccessToken AccessToken { get; private set; }
