@@ -110,12 +110,16 @@ namespace GameServer
                 return Users.UserOf(sessionToken) is string user
                     ? Machines.Answer(method, path.Substring(MachineGames.Path.Length), user, body)
                     : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
+            if (method == "POST" && path.StartsWith(UserAccounts.FacebookPath))
+                return Users.Facebook(path.Substring(UserAccounts.FacebookPath.Length), sessionToken, body);
             if (method == "GET" && path.StartsWith(ContestsPath))
                 return Contests(path.Substring(ContestsPath.Length).Trim('/'), sessionToken);
             switch (method + " " + path.TrimEnd('/'))
             {
                 case "POST /mobile-user-registration-service/registration/android":
                     return Users.RegisterAndroid(body);
+                case "DELETE /mobile-user-registration-service/secure/registration/android":
+                    return Users.DeleteAccount(sessionToken);
                 case "POST /login-service/v2/login":
                     return Users.Login(body);
                 case "POST /login-service/v2/refresh":

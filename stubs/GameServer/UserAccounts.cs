@@ -1,7 +1,9 @@
-// Stand-in for the game's user service: registers devices, logs them in with the login token it handed out, refreshes
-// sessions and tells who a session belongs to; everything is kept in memory for the server's life.
+// Stand-in for the game's user service: registers devices and Facebook access tokens, links a token to a session's
+// user, logs them in with the login token it handed out, refreshes sessions, tells who a session belongs to and
+// deletes a session's account; everything is kept in memory for the server's life.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -18,13 +20,18 @@ namespace GameServer
         // Error codes the client's user-service API maps to its exceptions.
         public const int InvalidToken = 10104;
         private const int CouldNotGenerateDeviceId = -186005;
+        private const int FailedToParseFacebookToken = 10100;
+        private const int CredentialAlreadyLinked = 20103;
+
+        /// <summary>The Facebook user-registration service: registration/{app}/accesstoken, v2/connect/{app}/accesstoken.</summary>
+        public const string FacebookPath = "/facebook-user-registration-service/";
         private const int InvalidRequest = -1;
 
         private static readonly string[] ClientFields =
             { "clientType", "clientVersion", "clientLanguage", "timeZone", "platformType", "containerType", "marketType" };
 
         private readonly object _lock = new object();
-        private readonly Dictionary<string, User> _usersByDevice = new Dictionary<string, User>();
+        private readonly Dictionary<string, User> _usersByCredential = new Dictionary<string, User>();
         private readonly Dictionary<string, User> _loginTokens = new Dictionary<string, User>();
         private readonly Dictionary<string, Session> _sessions = new Dictionary<string, Session>();
         private readonly Dictionary<string, Session> _refreshTokens = new Dictionary<string, Session>();
@@ -43,16 +50,73 @@ namespace GameServer
             lock (_lock)
             {
                 var deviceKey = $"android|{Text(body, "clientTypeName")}|{guid}|{androidId}";
-                var first = !_usersByDevice.TryGetValue(deviceKey, out var user);
+                var first = !_usersByCredential.TryGetValue(deviceKey, out var user);
                 if (first)
                 {
                     user = new User(Guid.NewGuid().ToString("N"), "ANDROID", androidId ?? guid);
-                    _usersByDevice.Add(deviceKey, user);
+                    _usersByCredential.Add(deviceKey, user);
                 }
 
                 var loginToken = NewToken();
                 _loginTokens.Add(loginToken, user);
                 return Reply.Ok(new JsonObject { ["loginToken"] = loginToken, ["firstRegistration"] = first });
+            }
+        }
+
+        /// <summary>
+        /// A Facebook access token is a credential of its application, as a device's ids are: its first registration
+        /// makes a Facebook user, a later one finds it, and a connect with a session links it to the session's user.
+        /// </summary>
+        public Reply Facebook(string route, string sessionToken, JsonObject body)
+        {
+            var parts = route.Split('/');
+            var registration = parts.Length == 3 && parts[0] == "registration";
+            if (!(registration || parts.Length == 4 && parts[0] == "v2" && parts[1] == "connect") || parts[parts.Length - 1] != "accesstoken")
+                return Reply.Error(404, 404, $"No route {FacebookPath}{route}");
+            var token = Text(body, "facebookAccessToken");
+            if (string.IsNullOrEmpty(token))
+                return Reply.Error(400, FailedToParseFacebookToken, "No facebookAccessToken was sent");
+
+            lock (_lock)
+            {
+                var key = $"facebook|{parts[parts.Length - 2]}|{token}";
+                var known = _usersByCredential.TryGetValue(key, out var user);
+                if (registration)
+                {
+                    if (!known)
+                    {
+                        user = new User(Guid.NewGuid().ToString("N"), "FACEBOOK", token);
+                        _usersByCredential.Add(key, user);
+                    }
+
+                    var loginToken = NewToken();
+                    _loginTokens.Add(loginToken, user);
+                    return Reply.Ok(new JsonObject { ["loginToken"] = loginToken, ["firstRegistration"] = !known });
+                }
+
+                if (sessionToken == null || !_sessions.TryGetValue(sessionToken, out var session) || session.Expires < DateTime.UtcNow)
+                    return Reply.Error(401, InvalidToken, "Unknown or expired session token");
+                if (known && user != session.User)
+                    return Reply.Error(409, CredentialAlreadyLinked, "The token is linked to another user");
+                _usersByCredential[key] = session.User;
+                return Reply.Ok();
+            }
+        }
+
+        /// <summary>The account of the session is deleted: its credentials, login tokens and sessions go.</summary>
+        public Reply DeleteAccount(string sessionToken)
+        {
+            lock (_lock)
+            {
+                if (sessionToken == null || !_sessions.TryGetValue(sessionToken, out var session) || session.Expires < DateTime.UtcNow)
+                    return Reply.Error(401, InvalidToken, "Unknown or expired session token");
+                foreach (var map in new IDictionary<string, User>[] { _usersByCredential, _loginTokens })
+                    foreach (var key in map.Where(p => p.Value == session.User).Select(p => p.Key).ToList())
+                        map.Remove(key);
+                foreach (var map in new[] { _sessions, _refreshTokens })
+                    foreach (var key in map.Where(p => p.Value.User == session.User).Select(p => p.Key).ToList())
+                        map.Remove(key);
+                return Reply.Ok();
             }
         }
 
