@@ -1,5 +1,6 @@
 // Plays Android's part inside the app's process: the app's manifest (the application class and the launcher
-// activity, found by their attributes as Android finds them), the lifecycle calls and the frame loop.
+// activity, found by their attributes as Android finds them), the lifecycle calls and the frame loop, in which the
+// user answers the login screen.
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -30,6 +31,9 @@ namespace AndroidHost
         public Application Application { get; private set; }
 
         public AndroidActivity Activity { get; private set; }
+
+        /// <summary>The kind of login the user answers the login screen with (LoginPrompt.Buttons); null: none.</summary>
+        public string Login { get; set; } = "guest";
 
         /// <summary>Starts the app as the launcher does: its application, then its launcher activity created,
         /// started and resumed. A test harness hands the automation port in the launch intent.</summary>
@@ -65,6 +69,7 @@ namespace AndroidHost
             while (!done())
             {
                 if (clock.Elapsed > timeout) return false;
+                if (Login != null) LoginPrompt.Answer(Activity, Login);
                 Thread.Sleep(FrameTime);
                 var now = clock.Elapsed;
                 Activity.Game?.Tick(now - last);

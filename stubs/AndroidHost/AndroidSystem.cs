@@ -33,12 +33,12 @@ namespace AndroidHost
 
         /// <summary>Runs the app's process until it ends; true when it showed the lobby (or, handed an automation
         /// port, served until the timeout) and ended cleanly.</summary>
-        public bool RunApp(string dataDir, TimeSpan timeout, int automationPort)
+        public bool RunApp(string dataDir, TimeSpan timeout, int automationPort, string login)
         {
             var start = new ProcessStartInfo(Environment.ProcessPath) { UseShellExecute = false, RedirectStandardOutput = true };
             if (Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet")
                 start.ArgumentList.Add(typeof(AndroidSystem).Assembly.Location);
-            foreach (var arg in new[] { "--app", "--timeout", ((int) timeout.TotalSeconds).ToString() })
+            foreach (var arg in new[] { "--app", "--timeout", ((int) timeout.TotalSeconds).ToString(), "--login", login })
                 start.ArgumentList.Add(arg);
             if (automationPort != 0)
             {

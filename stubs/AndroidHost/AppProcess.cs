@@ -11,9 +11,9 @@ namespace AndroidHost
         public const string Destroying = "destroying the activity";
         public const string Crashed = "the app crashed";
 
-        public static int Run(TimeSpan timeout, int automationPort)
+        public static int Run(TimeSpan timeout, int automationPort, string login)
         {
-            var device = new AndroidDevice(Assembly.Load(new AssemblyName("BrivaRix")), Log);
+            var device = new AndroidDevice(Assembly.Load(new AssemblyName("BrivaRix")), Log) { Login = login };
             try
             {
                 Log($"game folder {Environment.GetFolderPath(Environment.SpecialFolder.Personal)}");

@@ -3,7 +3,8 @@
 // it, runs the app's process (the launcher activity, the frame loop until the lobby shows, then the activity closed)
 // and exits 0 when the app came to the lobby and ended cleanly. With --automation-port N the launch intent hands the
 // app that port, where its automation build serves the automation API on 127.0.0.1; the app then runs until the
-// timeout or until the host is stopped.
+// timeout or until the host is stopped. When the app's login screen asks, the user answers it with --login's kind:
+// guest by default, none with an automation port (the automation client answers).
 using System;
 using System.IO;
 using GameServer;
@@ -12,11 +13,11 @@ namespace AndroidHost
 {
     public static class Program
     {
-        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS] [--automation-port N]";
+        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS] [--automation-port N] [--login guest|facebook|none]";
 
         public static int Main(string[] args)
         {
-            string server = null, dataDir = null;
+            string server = null, dataDir = null, login = null;
             int port = 0, timeout = 120, automationPort = 0;
             var app = false;
             for (var i = 0; i < args.Length; i++)
@@ -32,6 +33,7 @@ namespace AndroidHost
                     : option == "--data" ? (dataDir = value) != null
                     : option == "--port" ? int.TryParse(value, out port)
                     : option == "--automation-port" ? int.TryParse(value, out automationPort)
+                    : option == "--login" ? (value == "none" || LoginPrompt.Buttons.ContainsKey(value)) && (login = value) != null
                     : option == "--timeout" && int.TryParse(value, out timeout));
                 if (!known)
                 {
@@ -40,13 +42,14 @@ namespace AndroidHost
                 }
             }
 
-            if (app) return AppProcess.Run(TimeSpan.FromSeconds(timeout), automationPort);
+            login ??= automationPort != 0 ? "none" : "guest";
+            if (app) return AppProcess.Run(TimeSpan.FromSeconds(timeout), automationPort, login == "none" ? null : login);
 
             var ownData = dataDir == null;
             dataDir = Path.GetFullPath(dataDir ?? Path.Combine(Path.GetTempPath(), "BrivaRix-" + Guid.NewGuid().ToString("N")));
             try
             {
-                return Run(server, port, dataDir, TimeSpan.FromSeconds(timeout), automationPort);
+                return Run(server, port, dataDir, TimeSpan.FromSeconds(timeout), automationPort, login);
             }
             finally
             {
@@ -54,14 +57,14 @@ namespace AndroidHost
             }
         }
 
-        private static int Run(string server, int port, string dataDir, TimeSpan timeout, int automationPort)
+        private static int Run(string server, int port, string dataDir, TimeSpan timeout, int automationPort, string login)
         {
             var system = new AndroidSystem(Log);
             using (var gameServer = server == null ? new LoopbackGameServer(port) : null)
             {
                 gameServer?.Start();
                 system.Install(dataDir, server ?? gameServer.Address);
-                var clean = system.RunApp(dataDir, timeout, automationPort);
+                var clean = system.RunApp(dataDir, timeout, automationPort, login);
                 var stage = automationPort != 0 ? "run until the timeout" : "come to the lobby";
                 Log((clean ? "the app did " : "the app did not ") + stage + " and end cleanly");
                 return clean ? 0 : 1;

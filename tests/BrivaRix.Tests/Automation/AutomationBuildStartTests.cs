@@ -34,7 +34,7 @@ namespace BrivaRix.Tests.Automation
             var data = Path.Combine(Path.GetTempPath(), "BrivaRix-automation-" + Guid.NewGuid().ToString("N"));
             var log = new StringBuilder();
             using (var app = Start(log, Path.Combine(host, "bin", "automation", "Debug", "net10.0", "AndroidHost.dll"),
-                       "--automation-port", port.ToString(), "--timeout", "120", "--data", data))
+                       "--automation-port", port.ToString(), "--timeout", "120", "--data", data, "--login", "guest"))
             using (var client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}"), Timeout = TimeSpan.FromSeconds(10) })
             {
                 try

@@ -1,7 +1,10 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Autofac;
 using Monosyne.Platform;
 using Slots.Common;
+using UserService;
 using ZALVETIA.Common.Stages;
 using ZALVETIA.Common.Utils;
 
@@ -14,6 +17,7 @@ namespace ZALVETIA.Common.Bootstrapper
     public class BrivaRixGame : SlotsGame
     {
         private readonly BootstrapperBase _bootstrapper;
+        private LoginStage _login;
 
         public BrivaRixGame(IPlatform platform, BootstrapperBase bootstrapper, IApplicationExit applicationExit)
             : base(platform)
@@ -31,17 +35,34 @@ namespace ZALVETIA.Common.Bootstrapper
             base.Initialize();
             _bootstrapper.Run(this);
             Initialized?.Invoke();
-            RunStages();
+            StartStages();
+        }
+
+        /// <summary>
+        /// The player's log out, which in the user service deletes the account (038's DefaultLogoutFlow): the
+        /// account the login stage logged in with is deleted, then the game goes through its stages again from the
+        /// login, which asks how to log in.
+        /// </summary>
+        public async Task LogoutAsync()
+        {
+            await _bootstrapper.Container.Resolve<IUserServiceFacade>().DeleteAccount(_login.Authenticator, CancellationToken.None);
+            await RunStagesAsync();
         }
 
         /// <summary>
         /// Runs on the game thread; a stage that fails ends in the frame loop, as the game's other errors do.
         /// </summary>
-        private async void RunStages()
+        private async void StartStages()
+        {
+            await RunStagesAsync();
+        }
+
+        private async Task RunStagesAsync()
         {
             var container = _bootstrapper.Container;
             var stageManager = container.Resolve<IStageManager>();
-            await stageManager.GoToAsync(container.Resolve<LoginStage>());
+            _login = container.Resolve<LoginStage>();
+            await stageManager.GoToAsync(_login);
             await stageManager.GoToAsync(container.Resolve<LobbyStage>());
         }
     }

@@ -9,6 +9,7 @@ namespace BrivaRix.Android.CompositionModules
     using UserService.Authentication.Android;
     using UserService.Registration.Standalone.Android;
     using UserService.Registration;
+    using UserService.Registration.Facebook;
     using ZALVETIA.Common.BootstrapperModules;
 
     /// <summary>
@@ -44,6 +45,7 @@ namespace BrivaRix.Android.CompositionModules
 
             builder.RegisterModule(
                 new StandaloneRegistrationModule<AndroidUserRegistrationStrategy, AndroidDeleteAccountStrategy>());
+            builder.RegisterModule(new FacebookRegistrationModule(BaseUrl));
         }
     }
 }

@@ -12,6 +12,8 @@ namespace Monosyne.Scene.V3.Widgets
         public ProgressBarNode(Game game) : base(game)
         {
             Numeric.ValueChanged = value => ValueChange?.Invoke(value);
+            // A blank bar's fill action, its default (id ""), takes no time: no scene gives its animation.
+            Actions[ActionId] = new ParallelInterval();
         }
 
         /// <summary>Raised with the bar's new value whenever it changes.</summary>
@@ -20,7 +22,7 @@ namespace Monosyne.Scene.V3.Widgets
         public Numeric Numeric { get; } = new Numeric();
 
         /// <summary>The id, among the node's actions, of the action that fills the bar.</summary>
-        public string ActionId { get; set; }
+        public string ActionId { get; set; } = string.Empty;
 
         private const int SmoothUpdateDurationInMilliseconds = 500;
 

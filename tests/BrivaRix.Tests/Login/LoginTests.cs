@@ -1,0 +1,67 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using AndroidHost;
+using Autofac;
+using BrivaRix.Tests.Zalvetia;
+using Slots.Common.DeviceInfo;
+using UserService;
+using UserService.Authorization;
+using Xunit;
+using ZALVETIA.Common.Bootstrapper;
+
+namespace BrivaRix.Tests.Login
+{
+    /// <summary>
+    /// The app launched with a fresh data folder (AppContainerTests.InTheApp); the device's user answers its login
+    /// screen.
+    /// </summary>
+    [Collection(nameof(AppContainerTests))]
+    public class LoginTests
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        private static T Run<T>(AndroidDevice device, Task<T> task)
+        {
+            Assert.True(device.RunFrames(() => task.IsCompleted, Wait));
+            return task.GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void AFirstLaunchAsksAndItsFacebookButtonLogsInAsTheDevicesFacebookAccount()
+        {
+            AppContainerTests.InTheApp((container, device) =>
+            {
+                Assert.True(LoginPrompt.IsAsking(device.Activity));
+                device.Login = "facebook";
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
+
+                var user = Run(device, container.Resolve<IUserServiceFacade>().GetUserInfoAsync(CancellationToken.None));
+                Assert.Equal("FACEBOOK", user.credentialType);
+                Assert.Equal(nameof(ClientType.ClientTypeBrivaRixAndroidStandaloneSocial),
+                    container.Resolve<IAuthorizationContextProvider>().AuthorizationContext.ClientType);
+            });
+        }
+
+        [Fact]
+        public void LoggingOutDeletesTheGuestsAccountAndTheLoginScreenAsksAgain()
+        {
+            AppContainerTests.InTheApp((container, device) =>
+            {
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
+                var users = container.Resolve<IUserServiceFacade>();
+                var guest = Run(device, users.GetUserInfoAsync(CancellationToken.None)).userId;
+
+                device.Login = null;
+                var logout = ((BrivaRixGame) device.Activity.Game).LogoutAsync();
+                Assert.True(device.RunFrames(() => LoginPrompt.IsAsking(device.Activity), Wait));
+                Assert.False(container.Resolve<IAuthorizationContextProvider>().IsLoggedIn());
+                device.Login = "guest";
+                Run(device, logout.ContinueWith(t => t.Exception));
+
+                Assert.Null(logout.Exception);
+                Assert.NotEqual(guest, Run(device, users.GetUserInfoAsync(CancellationToken.None)).userId);
+            });
+        }
+    }
+}
