@@ -26,6 +26,7 @@ namespace TelmeRia.Minigame.MiniGame166
     using ReelsEngine.V2ToV3Migration;
 
     using Slots.Common;
+    using Slots.Common.API.Model.Machine;
     using Slots.Common.Machines;
     using Slots.Common.Slot;
     using Slots.Common.Utils;
