@@ -25,6 +25,13 @@ namespace TelmeRia.Shared.Slot.Components.FallenIcons
         Common = 0,
         Progressive = 1,
         CashIcon = 2,
-        Jackpot = 3
+        Jackpot = 3,
+        // The prize groups Slot245's and Slot288's modules name; their values are this build's (distinct, after 3).
+        Add2Free = 4,
+        JackpotAdvance = 5,
+        None = 6,
+        MoneyFall = 7,
+        JackpotFall = 8,
+        Empty = 9
     }
 }
