@@ -8,7 +8,6 @@ using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.Slot;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
-using TelmeRia.PririTix.Components;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.FooterEvents;
@@ -56,8 +55,7 @@ namespace BrivaRix.Tests.Host
             {
                 var login = container.Resolve<IAuthorizationContextProvider>();
                 Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
-                using var scope = container.BeginLifetimeScope(ReelsGameFactoryTests.SlotsBase<Slot22Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
+                using var factory = container.Resolve<ReelsGameFactory>();
                 var game = factory.Create(new GameInfo(22), false, new SlotFeatures());
                 device.Activity.Game.Add(game);
                 // The scene's last reel's last icon cell: five reels of three icons, 200 apart.
@@ -66,8 +64,8 @@ namespace BrivaRix.Tests.Host
                 var load = factory.LoadAsync();
                 Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
                 load.GetAwaiter().GetResult();
-                var session = scope.Resolve<IGameSession>();
-                var events = scope.Resolve<IEventAggregator>();
+                var session = container.Resolve<IGameSession>();
+                var events = container.Resolve<IEventAggregator>();
                 var footer = new Footer();
                 events.AddListener(footer, true);
                 events.SendMessageAsync<BetIncreasePressed>();

@@ -7,11 +7,8 @@ using AndroidHost;
 using Slots.Common;
 using Slots.Common.Slot;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.PririTix.Components;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
@@ -31,23 +28,6 @@ namespace BrivaRix.Tests.Host
         /// </summary>
         private const string ReelsConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
             "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]}}";
-
-        /// <summary>
-        /// SlotsBaseModule's registrations the machines need, and the machine's builder, until the modules
-        /// themselves are in the app's container.
-        /// </summary>
-        internal static Action<ContainerBuilder> SlotsBase<TBuilder>() => builder =>
-        {
-            builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
-            builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
-            builder.RegisterType<MultiEngineSlotGame>().ExternallyOwned();
-            builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
-            builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
-            builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
-            builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
-            builder.RegisterType<MachineOpenPopupManager>().As<IMachineOpenPopupManager>().InstancePerLifetimeScope();
-            builder.RegisterType<TBuilder>().ExternallyOwned();
-        };
 
         /// <summary>
         /// The app launched in this process (AppContainerTests.InTheApp), with the machine's game config in its
@@ -73,10 +53,9 @@ namespace BrivaRix.Tests.Host
         {
             InTheApp(22, EngineConfig, (container, device) =>
             {
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
-                var slotId = scope.Resolve<ICurrentSlotIdStorage>();
+                var slotId = container.Resolve<ICurrentSlotIdStorage>();
 
-                using (var factory = scope.Resolve<ReelsGameFactory>())
+                using (var factory = container.Resolve<ReelsGameFactory>())
                 {
                     var game = factory.Create(new GameInfo(22), false, new SlotFeatures());
 
@@ -93,8 +72,7 @@ namespace BrivaRix.Tests.Host
         {
             InTheApp(125, $"{{\"gameConfigs\":[{EngineConfig},{EngineConfig}]}}", (container, device) =>
             {
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot125Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
+                using var factory = container.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(125), false, new SlotFeatures()));
             });
@@ -108,16 +86,15 @@ namespace BrivaRix.Tests.Host
         [Fact]
         public void MultiEngineMachinesAreMadeOnWhatTheSharedModulesRegister()
         {
-            void Made<TBuilder>(int machineId) => InTheApp(machineId, $"{{\"gameConfigs\":[{EngineConfig}]}}", (container, device) =>
+            void Made(int machineId) => InTheApp(machineId, $"{{\"gameConfigs\":[{EngineConfig}]}}", (container, device) =>
             {
-                using var scope = container.BeginLifetimeScope(SlotsBase<TBuilder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
+                using var factory = container.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(machineId), false, new SlotFeatures()));
             });
 
-            Made<Slot273Builder>(273);
-            Made<Slot276Builder>(276);
+            Made(273);
+            Made(276);
         }
 
         /// <summary>
@@ -130,8 +107,7 @@ namespace BrivaRix.Tests.Host
         {
             InTheApp(236, EngineConfig, (container, device) =>
             {
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot236Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
+                using var factory = container.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<GraphicsSlotGame>(factory.Create(new GameInfo(236), false, new SlotFeatures()));
             });
@@ -147,15 +123,14 @@ namespace BrivaRix.Tests.Host
             {
                 var login = container.Resolve<IAuthorizationContextProvider>();
                 Assert.True(device.RunFrames(() => login.IsLoggedIn(), TimeSpan.FromSeconds(30)));
-                using var scope = container.BeginLifetimeScope(SlotsBase<Slot22Builder>());
-                using var factory = scope.Resolve<ReelsGameFactory>();
+                using var factory = container.Resolve<ReelsGameFactory>();
                 var scene = factory.Create(new GameInfo(22), false, new SlotFeatures()).Children.First();
 
                 var load = factory.LoadAsync();
                 Assert.True(device.RunFrames(() => load.IsCompleted, TimeSpan.FromSeconds(30)));
 
                 Assert.NotNull(load.GetAwaiter().GetResult());
-                Assert.Equal(1000000, scope.Resolve<IGameSession>().CurrentCoins);
+                Assert.Equal(1000000, container.Resolve<IGameSession>().CurrentCoins);
                 Assert.Single(scene.BfSearch<AbstractNode>("icons_holder").Children.OfType<IconsNode>());
                 Assert.Single(scene.BfSearch<AbstractNode>("anim_icons_holder").Children.OfType<IconsNode>());
             });

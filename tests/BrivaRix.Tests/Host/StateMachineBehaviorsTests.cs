@@ -3,7 +3,6 @@ using Autofac;
 using Slots.Common;
 using Slots.Common.Slot;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
-using TelmeRia.PririTix.Components;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using BrivaRix.Tests.Zalvetia;
@@ -22,7 +21,7 @@ namespace BrivaRix.Tests.Host
         {
             AppContainerTests.InTheApp(container =>
             {
-                void Made<TBuilder>(int machineId)
+                void Made(int machineId)
                 {
                     var package = $"game{machineId}_common";
                     Directory.CreateDirectory(Path.Combine(package, "slot"));
@@ -31,8 +30,7 @@ namespace BrivaRix.Tests.Host
                     File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), $"{{{engine},\"gameConfigs\":[{{{engine}}}]}}");
                     try
                     {
-                        using var scope = container.BeginLifetimeScope(ReelsGameFactoryTests.SlotsBase<TBuilder>());
-                        using var factory = scope.Resolve<ReelsGameFactory>();
+                        using var factory = container.Resolve<ReelsGameFactory>();
 
                         Assert.NotNull(factory.Create(new GameInfo(machineId), false, new SlotFeatures()));
                     }
@@ -42,9 +40,9 @@ namespace BrivaRix.Tests.Host
                     }
                 }
 
-                Made<Slot260Builder>(260);
-                Made<Slot277Builder>(277);
-                Made<Slot281Builder>(281);
+                Made(260);
+                Made(277);
+                Made(281);
             });
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Autofac;
 using ClientLibraries.Common.PersistentStorage;
 using Core.Cache;
@@ -15,6 +17,7 @@ using Slots.Common.Slot.DynamicAssets;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Utils.Http;
 using TelmeRia.Shared;
+using TelmeRia.Slot.BootstrapperModules;
 using Telrania.Serialization;
 using XLog;
 using ZALVETIA.Common.Stages;
@@ -117,9 +120,11 @@ namespace ZALVETIA.Common.Bootstrapper
         /// </summary>
         protected virtual void RegisterPlatformModules(ContainerBuilder builder, BrivaRixGame game)
         {
-            // SlotsBaseModule and SlotBuildersModule are registered here once the slot machines compile (SlotsBaseModule
-            // waits on ReelsGameFactory, MultiEngineSlotGame, FreeDoubleXpEventSenderController and the Slot111, Slot83
-            // and Slot159 game types).
+            builder.RegisterModule(new SlotsBaseModule());
+            // SlotBuildersModule once every builder it lists compiles; until then each machine builder in the build,
+            // as it registers them: as itself, ExternallyOwned.
+            foreach (var type in typeof(SlotsBaseModule).Assembly.GetTypes().Where(t => Regex.IsMatch(t.Name, "^Slot[0-9]+Builder$")))
+                builder.RegisterType(type).ExternallyOwned();
         }
 
         /// <summary>

@@ -13,5 +13,23 @@ namespace TelmeRia.Slot.Slot.Slot159
         {
             return state.checkpoints != null;
         }
+
+        /// <summary>
+        /// A long icon spans its reel: where the server's view (line by line) shows one in a row of a reel, every
+        /// row of that reel takes it, so that the reels show it whole.
+        /// </summary>
+        public static void ChangeSpinResult(SpinResult spinResult)
+        {
+            var lines = spinResult.viewReels;
+            for (var reel = 0; reel < lines[0].Count; reel++)
+            {
+                var line = lines.FindIndex(l => Slot159Constants.LongIcons.Contains(l[reel]));
+                if (line < 0)
+                    continue;
+                var icon = lines[line][reel];
+                foreach (var row in lines)
+                    row[reel] = icon;
+            }
+        }
     }
 }
