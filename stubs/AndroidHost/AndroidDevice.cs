@@ -73,6 +73,13 @@ namespace AndroidHost
             return true;
         }
 
+        /// <summary>Presses the back key: the system hands it to the activity.</summary>
+        public void PressBack()
+        {
+            _log("pressing the back key");
+            Activity.OnBackPressed();
+        }
+
         /// <summary>Closes the app as leaving it does: its activity paused, stopped and destroyed.</summary>
         public void Close()
         {

@@ -1,9 +1,11 @@
 // Plays Android's system side: installs the app (its data folder and settings), starts the app's process with that
-// folder as its home, shows its log and tells whether it came to the lobby and ended cleanly. On Android the app
+// folder as its home, hands it the user's input (the keys), shows its log and tells whether it came to the lobby and ended cleanly. On Android the app
 // ends its own process when its activity is destroyed (KillApp), so the app's process is its own, not the host's.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using Monosyne.Platform.Android;
 
 namespace AndroidHost
 {
@@ -35,7 +37,7 @@ namespace AndroidHost
         /// port, served until the timeout) and ended cleanly.</summary>
         public bool RunApp(string dataDir, TimeSpan timeout, int automationPort)
         {
-            var start = new ProcessStartInfo(Environment.ProcessPath) { UseShellExecute = false, RedirectStandardOutput = true };
+            var start = new ProcessStartInfo(Environment.ProcessPath) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
             if (Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet")
                 start.ArgumentList.Add(typeof(AndroidSystem).Assembly.Location);
             foreach (var arg in new[] { "--app", "--timeout", ((int) timeout.TotalSeconds).ToString() })
@@ -45,6 +47,8 @@ namespace AndroidHost
                 start.ArgumentList.Add("--automation-port");
                 start.ArgumentList.Add(automationPort.ToString());
             }
+            // The app's content packages (game{id}_common, ...) are the folders of its assets, as on the device.
+            start.WorkingDirectory = new AndroidPlatformOptions().AssetsDirectory;
             start.Environment["HOME"] = dataDir;
             start.Environment["XDG_CONFIG_HOME"] = Path.Combine(dataDir, ".config");
 
@@ -61,6 +65,19 @@ namespace AndroidHost
                     crashed |= e.Data.Contains(AppProcess.Crashed);
                 };
                 app.BeginOutputReadLine();
+                // The user's keys: the host's input goes on to the app's.
+                new Thread(() =>
+                {
+                    string line;
+                    try
+                    {
+                        while ((line = Console.In.ReadLine()) != null) app.StandardInput.WriteLine(line);
+                    }
+                    catch (IOException)
+                    {
+                        // The app has ended.
+                    }
+                }) { IsBackground = true }.Start();
                 if (!app.WaitForExit(timeout + TimeSpan.FromSeconds(30)))
                 {
                     _log($"app process {app.Id} did not end; killing it");

@@ -1,7 +1,10 @@
 // The app's process on this machine: the launcher activity launched, the frame loop run until the lobby shows (or,
-// handed an automation port, until the timeout while the app serves), then the activity closed, each stage logged.
+// handed an automation port, until the timeout while the app serves, the user's back key read from the input), then
+// the activity closed, each stage logged.
 using System;
+using System.Collections.Concurrent;
 using System.Reflection;
+using System.Threading;
 
 namespace AndroidHost
 {
@@ -10,6 +13,7 @@ namespace AndroidHost
         public const string LobbyShown = "the lobby is shown";
         public const string Destroying = "destroying the activity";
         public const string Crashed = "the app crashed";
+        public const string BackKey = "back";
 
         public static int Run(TimeSpan timeout, int automationPort)
         {
@@ -20,8 +24,15 @@ namespace AndroidHost
                 device.Launch(automationPort);
                 if (automationPort != 0)
                 {
-                    Log($"running the frame loop until the timeout; the automation build serves on 127.0.0.1:{automationPort}");
-                    device.RunFrames(() => false, timeout);
+                    Log($"running the frame loop until the timeout; the automation build serves on 127.0.0.1:{automationPort}; " +
+                        $"a line \"{BackKey}\" on the input presses the back key");
+                    var keys = ReadKeys();
+                    device.RunFrames(() =>
+                    {
+                        while (keys.TryDequeue(out var key))
+                            if (key == BackKey) device.PressBack();
+                        return false;
+                    }, timeout);
                     device.Close();
                     Log("the app ended");
                     return 0;
@@ -39,6 +50,18 @@ namespace AndroidHost
             }
             Log("the app ended");
             return 0;
+        }
+
+        /// <summary>The lines of the process's input, as the user's key presses, read as they come.</summary>
+        private static ConcurrentQueue<string> ReadKeys()
+        {
+            var keys = new ConcurrentQueue<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.In.ReadLine()) != null) keys.Enqueue(line.Trim());
+            }) { IsBackground = true }.Start();
+            return keys;
         }
 
         private static void Log(string message)

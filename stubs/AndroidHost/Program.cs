@@ -3,7 +3,7 @@
 // it, runs the app's process (the launcher activity, the frame loop until the lobby shows, then the activity closed)
 // and exits 0 when the app came to the lobby and ended cleanly. With --automation-port N the launch intent hands the
 // app that port, where its automation build serves the automation API on 127.0.0.1; the app then runs until the
-// timeout or until the host is stopped.
+// timeout or until the host is stopped, and a line "back" on the host's input presses Android's back key.
 using System;
 using System.IO;
 using GameServer;

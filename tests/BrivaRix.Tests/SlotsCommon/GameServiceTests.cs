@@ -33,8 +33,8 @@ namespace BrivaRix.Tests.SlotsCommon
             var session = new Session { Token = server.Users.Login(login).Body["sessionToken"].GetValue<string>() };
             var service = new GameService(new AuthorizedHttpServiceDecorator(new HttpService(), session), new JsonDtoFormatter(), new Uri(server.Address));
 
-            var spin = await service.SpinAsync<SpinGameResponse>(20, 2, 3, null);
-            var state = await service.StateAsync(3);
+            var spin = await service.SpinAsync<SpinGameResponse>(20, 2, 4, null);
+            var state = await service.StateAsync(4);
 
             var reels = new SpinResponseProvider().ConvertObject(spin).ViewReels;
             Assert.Equal(5, reels.Count);
@@ -45,7 +45,7 @@ namespace BrivaRix.Tests.SlotsCommon
             var bet = new StartGameResponseProvider().ConvertObject(state).GameFeatures[1];
             Assert.Equal((2, 500L, global::TelmeRia.Core.ReelNetAPI.GameFeatureType.Bet), (bet.Id, bet.Value, bet.Type));
             session.Token = "expired";
-            await Assert.ThrowsAsync<Core.AppException>(() => service.StateAsync(3));
+            await Assert.ThrowsAsync<Core.AppException>(() => service.StateAsync(4));
         }
     }
 }

@@ -233,6 +233,20 @@ namespace BrivaRix.Android
             Paused?.Invoke();
         }
 
+        /// <summary>
+        /// The back key goes to Chartboost's ad first, else to the game's views on the game thread.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (_chartboostService.OnBackPressed())
+            {
+                return;
+            }
+
+            Platform.GameThreadEnvironment.SynchronizationContext.Post(
+                _ => _bootstrapper.Container?.Resolve<Slots.Common.Navigation.INavigationStackService>().NavigateBack(), null);
+        }
+
         public override void OnWindowFocusChanged(bool hasFocus)
         {
             base.OnWindowFocusChanged(hasFocus);

@@ -26,6 +26,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MoveToMonosyneOrHelpers;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
+using ZALVETIA.Common.UserInterface.Slot;
 
 #pragma warning disable CS0618 // LoadContext and MachineEnvironment are obsolete in the parts, and still what the components run on.
 
@@ -125,6 +126,14 @@ namespace TelmeRia.Slot.SlotCommon
         public Task<StartGameResponse> LoadAsync()
         {
             return _slotGame.LoadAsync(_context, _builder.BuildFeatureManager);
+        }
+
+        /// <summary>
+        /// The loading screen of the machine made last, which its builder makes from the machine's package.
+        /// </summary>
+        public ISlotPreloaderControl CreatePreloader()
+        {
+            return _builder.BuildPreloader(_slotScope.Resolve<Game>(), _resourceFactory);
         }
 
         /// <summary>

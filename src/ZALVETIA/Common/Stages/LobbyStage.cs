@@ -1,19 +1,23 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Slots.Common.Network.Lobby;
 using Slots.Common.Scene.Components;
 using Slots.Common.StagesBase;
 using XLog;
+using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface.GameIconFactory;
 
 namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// The stage after the login: asks the game server for the games info, hands it to the slots manager,
-    /// builds the lobby's rooms and shows the lobby, opened in its lobby room. Leaving the stage takes the
-    /// lobby off the screen.
+    /// builds the lobby's rooms and shows the lobby, opened in its lobby room; coming back from a machine shows the
+    /// lobby as it was. A click on a game's icon takes the player into the machine; a locked game stays shut and
+    /// its icons show their lock animation with the game's level. Leaving the stage takes the lobby off the screen.
     /// </summary>
     public class LobbyStage : StageBase
     {
@@ -23,26 +27,37 @@ namespace ZALVETIA.Common.Stages
         private readonly ISlotsManager _slotsManager;
         private readonly LobbyScreen _lobby;
         private readonly IComponentManager _componentManager;
+        private readonly LobbyIconModelFactory _iconModelFactory;
+        private readonly IStageManager _stageManager;
+        private readonly Func<int, SlotStage> _slotStage;
 
         public LobbyStage(IViewContext screen, GamesInfoRequest gamesInfoRequest, ISlotsManager slotsManager,
-            LobbyScreen lobby, IComponentManager componentManager)
+            LobbyScreen lobby, IComponentManager componentManager, LobbyIconModelFactory iconModelFactory,
+            IStageManager stageManager, Func<int, SlotStage> slotStage)
             : base(screen)
         {
             _gamesInfoRequest = gamesInfoRequest;
             _slotsManager = slotsManager;
             _lobby = lobby;
             _componentManager = componentManager;
+            _iconModelFactory = iconModelFactory;
+            _stageManager = stageManager;
+            _slotStage = slotStage;
         }
 
         public override async Task EnterAsync()
         {
-            var gamesInfo = await _gamesInfoRequest.GetGamesInfoAsync(StageCancellationToken);
-            if (!_slotsManager.SetGamesInfo(gamesInfo))
-                throw new InvalidOperationException("The games info holds no game list");
-            StageCancellationToken.ThrowIfCancellationRequested();
+            if (_lobby.LobbyScreenRoomsManager.GetRoomNames().Count == 0)
+            {
+                var gamesInfo = await _gamesInfoRequest.GetGamesInfoAsync(StageCancellationToken);
+                if (!_slotsManager.SetGamesInfo(gamesInfo))
+                    throw new InvalidOperationException("The games info holds no game list");
+                StageCancellationToken.ThrowIfCancellationRequested();
 
-            await _lobby.Init();
+                await _lobby.Init();
+            }
             _componentManager.Add(_lobby, new ComponentOption());
+            _lobby.GameClicked += OnGameClicked;
             var rooms = _slotsManager.Games.GroupBy(g => _lobby.LobbyScreenRoomsManager.GetRoomNameByRoomId(g.roomId))
                 .Select(r => $"{r.Key} {r.Count()}");
             Log.Info($"Lobby shown in room {_lobby.CurrentRoom}; games by room: {string.Join(", ", rooms)}");
@@ -51,7 +66,26 @@ namespace ZALVETIA.Common.Stages
         public override void Exit()
         {
             base.Exit();
+            _lobby.GameClicked -= OnGameClicked;
             _componentManager.Remove(_lobby);
+        }
+
+        /// <summary>
+        /// Runs on the game thread; a machine that fails ends in the frame loop, as the game's other errors do.
+        /// </summary>
+        private async void OnGameClicked(int gameId, GameIconLocation location)
+        {
+            Log.Info($"game {gameId} clicked");
+            var game = _slotsManager.GetGameInfo(gameId);
+            if (_slotsManager.IsLocked(gameId))
+            {
+                var level = (game?.levelTypeId ?? 0).ToString(CultureInfo.InvariantCulture);
+                Log.Info($"game {gameId} is locked (level {level})");
+                foreach (var model in _iconModelFactory.GetSlotModels(gameId))
+                    model.ShowLockAnimation(level);
+                return;
+            }
+            await _stageManager.GoToAsync(_slotStage(gameId));
         }
     }
 }

@@ -8,9 +8,9 @@ namespace ZALVETIA.Common.Stages
 {
     /// <summary>
     /// Moves the game from stage to stage: the stage left is cancelled, the game is told the stage changed,
-    /// then the new stage is entered.
+    /// then the new stage is entered. As a slot stage holder it gives the current stage when it is a machine's.
     /// </summary>
-    public class StageManager : IStageManager
+    public class StageManager : IStageManager, IStageHolder<ISlotStage>
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(StageManager));
 
@@ -23,6 +23,8 @@ namespace ZALVETIA.Common.Stages
         }
 
         public IStage CurrentStage => _currentStage;
+
+        ISlotStage IStageHolder<ISlotStage>.CurrentStage => _currentStage as ISlotStage;
 
         public async Task GoToAsync(StageBase stage)
         {

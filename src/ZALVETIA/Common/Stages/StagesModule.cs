@@ -37,7 +37,7 @@ using ZALVETIA.Common.UserInterface.Overlay;
 namespace ZALVETIA.Common.Stages
 {
     /// <summary>
-    /// The stage manager and the stages, each stage with its own screen on the game's components; the lobby's
+    /// The stage manager (also the slot stage holder) and the stages (login, lobby, a machine's), each stage with its own screen on the game's components; the lobby's
     /// games, rooms and screen, its requests and the machines' game service on the API server with the user's session and their request facade, its
     /// images from there; the icon models of its rooms with their overlay controllers, badges and the content packages; the screen factory (the app's IScreenFactory) with its click sounds, log sender and customer support, and the loading overlay.
     /// </summary>
@@ -45,7 +45,7 @@ namespace ZALVETIA.Common.Stages
     {
         protected override void Load(ContainerBuilder builder)
         {
-            builder.RegisterType<StageManager>().As<IStageManager>().As<IStageHolder>().SingleInstance();
+            builder.RegisterType<StageManager>().As<IStageManager>().As<IStageHolder>().As<IStageHolder<ISlotStage>>().SingleInstance();
             builder.Register(c => c.Resolve<SlotsGame>().ComponentManager).As<IComponentManager>().ExternallyOwned();
             builder.RegisterType<NavigationStackService>().As<INavigationStackService>().SingleInstance();
             builder.RegisterType<ViewContextV3Base>().As<IViewContext>();
@@ -84,6 +84,7 @@ namespace ZALVETIA.Common.Stages
             builder.RegisterType<LobbyIconModelFactory>().SingleInstance();
             builder.RegisterType<LobbyScreen>().SingleInstance();
             builder.RegisterType<LobbyStage>();
+            builder.RegisterType<SlotStage>();
         }
     }
 }

@@ -62,6 +62,9 @@ namespace Android.App
 
         public virtual void Finish() => IsFinishing = true;
 
+        /// <summary>The system's answer to the back key: by default the activity finishes.</summary>
+        public virtual void OnBackPressed() => Finish();
+
         /// <summary>Runs the action on the UI thread; the stand-in's UI thread is the caller's.</summary>
         public void RunOnUiThread(Action action) => action();
 

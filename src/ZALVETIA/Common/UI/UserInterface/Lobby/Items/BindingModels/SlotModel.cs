@@ -46,6 +46,14 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby.Items.BindingModels
         public event Action Deinitialized;
 
         /// <summary>
+        /// Has the icons showing this model play their lock animation with the level that unlocks the machine.
+        /// </summary>
+        public void ShowLockAnimation(string level)
+        {
+            LockAnimationTrigger?.Invoke(level);
+        }
+
+        /// <summary>
         /// Tells the icons showing this model that it is dropped, so they let go of it.
         /// </summary>
         public void Deinitialize()

@@ -1,0 +1,86 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using AndroidHost;
+using Autofac;
+using BrivaRix.Tests.Host;
+using BrivaRix.Tests.Zalvetia;
+using Monosyne;
+using Monosyne.Events;
+using Monosyne.Input;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Slots.Common;
+using Slots.Common.API.Model.Rooms;
+using Slots.Common.Events;
+using Slots.Common.StagesBase;
+using Xunit;
+using ZALVETIA.Common.Stages;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
+
+namespace BrivaRix.Tests.Start
+{
+    [Collection(nameof(AppContainerTests))]
+    public class MachineFromLobbyTests
+    {
+        /// <summary>
+        /// Slot4's reel strips, and how its reels spin, in milliseconds.
+        /// </summary>
+        private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
+            "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000," +
+            "\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100}}";
+
+        private class MachineRuns : IListener<MachineStageRunEvent>
+        {
+            public int Count;
+
+            public void Handle(MachineStageRunEvent message) => Count++;
+        }
+
+        /// <summary>
+        /// From the app's start: in the lobby a locked game's icon opens nothing, an open game's icon opens its machine,
+        /// whose spin button spins it for the total bet, and the back key leaves it for the lobby.
+        /// </summary>
+        [Fact]
+        public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby()
+        {
+            ReelsGameFactoryTests.InTheApp(4, GameConfig, (container, device) =>
+            {
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
+                var stages = container.Resolve<IStageManager>();
+                var lobbyStage = stages.CurrentStage;
+                var runs = new MachineRuns();
+                container.Resolve<IEventAggregator>().AddListener(runs, true);
+                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
+                    .FindByType<LobbyIconDownloadingUiControl>();
+                // The engine stand-in's placeholders take no touches yet: the icon's button is clicked itself.
+                void Click(int gameId) => icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton").DoClick();
+
+                Click(27);
+                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                Assert.Same(lobbyStage, stages.CurrentStage);
+
+                Click(4);
+                Assert.True(device.RunFrames(() => runs.Count == 1, TimeSpan.FromSeconds(30)));
+                var machine = Assert.IsAssignableFrom<ISlotStage>(container.Resolve<IStageHolder<ISlotStage>>().CurrentStage);
+                Assert.False(Lobby.IsShown(device.Activity));
+                var session = container.Resolve<IGameSession>();
+                var balance = session.CurrentCoins;
+                T Shown<T>(string id) where T : AbstractNode =>
+                    device.Activity.Game.Children.OfType<AbstractNode>().Select(n => n.FindById<T>(id)).Single(n => n != null);
+                var totalBet = long.Parse(Shown<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
+                var spin = Shown<ButtonNode>("spin_button");
+                spin.SendEvent(new TouchEvent(new Touch(TouchDeviceType.TDT_UNDEFINED, true, 1, Point.Zero, 0)));
+                spin.SendEvent(new UpEvent(new Touch(TouchDeviceType.TDT_UNDEFINED, true, 1, Point.Zero, 100)));
+                Assert.True(device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(30)));
+                Assert.Equal(balance - totalBet, session.CurrentCoins);
+
+                device.PressBack();
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(10)));
+                Assert.IsType<LobbyStage>(stages.CurrentStage);
+                Assert.True(machine.StageCancellationToken.IsCancellationRequested);
+            });
+        }
+    }
+}
