@@ -25,9 +25,8 @@ namespace BrivaRix.Tests.Machines
             const string engine = "{\"anticipationConfig\":{\"anticipationIcons\":[1]}}";
             ReelsGameFactoryTests.InTheApp(178, $"{{\"gameConfigs\":[{string.Join(",", Enumerable.Repeat(engine, 6))}]}}", (container, device) =>
             {
-                using var scope = container.BeginLifetimeScope(ReelsGameFactoryTests.SlotsBase<Slot178Builder>());
                 // Not disposed: the sticky pots' component disposes an action launcher that only a loaded machine has.
-                var factory = scope.Resolve<ReelsGameFactory>();
+                var factory = container.Resolve<ReelsGameFactory>();
 
                 Assert.IsType<MultiEngineSlotGame>(factory.Create(new GameInfo(178), false, new SlotFeatures()));
             });
