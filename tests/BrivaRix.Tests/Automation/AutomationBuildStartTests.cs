@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
@@ -19,7 +20,8 @@ namespace BrivaRix.Tests.Automation
     /// </summary>
     public class AutomationBuildStartTests
     {
-        private const string Icon = "searchQuery=//Other[@Id='Game1']//Button[@Id='IconButton']";
+        /// <summary>A locked game's icon: its click keeps the lobby on screen.</summary>
+        private const string Icon = "searchQuery=//Other[@Id='Game27']//Button[@Id='IconButton']";
 
         [Fact]
         public async Task TheLobbysIconsAreSeenAndTouchedThroughTheRunningAppsAutomationApi()
@@ -47,6 +49,9 @@ namespace BrivaRix.Tests.Automation
                     Assert.True((bool) icon["touchable"]);
                     Assert.Equal(HttpStatusCode.OK, click.StatusCode);
                     Assert.Equal(HttpStatusCode.OK, longClick.StatusCode);
+                    // Each reached the lobby's GameClicked with the game's id.
+                    for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(10) && Clicks(log) < 2;) await Task.Delay(200);
+                    Assert.Equal(2, Clicks(log));
                 }
                 finally
                 {
@@ -57,7 +62,12 @@ namespace BrivaRix.Tests.Automation
             }
         }
 
-        /// <summary>The lobby's first icon button as the API reports it, once the lobby shows.</summary>
+        private static int Clicks(StringBuilder log)
+        {
+            lock (log) return Regex.Matches(log.ToString(), "LobbyStage: game 27 clicked").Count;
+        }
+
+        /// <summary>The locked game's icon button as the API reports it, once the lobby shows.</summary>
         private static async Task<JToken> WaitForIcon(HttpClient client, Process app, StringBuilder log)
         {
             for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(90) && !app.HasExited; await Task.Delay(200))

@@ -54,8 +54,15 @@ namespace BrivaRix.Tests.Start
                 container.Resolve<IEventAggregator>().AddListener(runs, true);
                 var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
                     .FindByType<LobbyIconDownloadingUiControl>();
-                // The engine stand-in's placeholders take no touches yet: the icon's button is clicked itself.
-                void Click(int gameId) => icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton").DoClick();
+                // A tap through the device's touch panel at the middle of the button.
+                void Tap(ButtonNode button)
+                {
+                    var centre = button.CalculateLocalToWorld(new Vector2D(button.TouchableArea.Width / 2f, button.TouchableArea.Height / 2f));
+                    var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) centre.X, (int) centre.Y), 0);
+                    device.Activity.Platform.TouchPanel.DoDown(touch);
+                    device.Activity.Platform.TouchPanel.DoUp(touch, touch);
+                }
+                void Click(int gameId) => Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
 
                 Click(27);
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
@@ -70,9 +77,7 @@ namespace BrivaRix.Tests.Start
                 T Shown<T>(string id) where T : AbstractNode =>
                     device.Activity.Game.Children.OfType<AbstractNode>().Select(n => n.FindById<T>(id)).Single(n => n != null);
                 var totalBet = long.Parse(Shown<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
-                var spin = Shown<ButtonNode>("spin_button");
-                spin.SendEvent(new TouchEvent(new Touch(TouchDeviceType.TDT_UNDEFINED, true, 1, Point.Zero, 0)));
-                spin.SendEvent(new UpEvent(new Touch(TouchDeviceType.TDT_UNDEFINED, true, 1, Point.Zero, 100)));
+                Tap(Shown<ButtonNode>("spin_button"));
                 Assert.True(device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(30)));
                 Assert.Equal(balance - totalBet, session.CurrentCoins);
 
