@@ -17,6 +17,7 @@ namespace GameServer
         private readonly HttpListener _listener = new HttpListener();
         private readonly StompBroker _stomp = new StompBroker();
         private readonly ResourceBundles _bundles = new ResourceBundles();
+        private readonly ContestGames _contests;
 
         /// <summary>Listens on 127.0.0.1 at the port; 0 takes a free one.</summary>
         public LoopbackGameServer(int port = 0)
@@ -24,6 +25,7 @@ namespace GameServer
             Port = port != 0 ? port : FreePort();
             _listener.Prefixes.Add($"http://127.0.0.1:{Port}/");
             Machines = new MachineGames(Games.Data);
+            _contests = new ContestGames(Games.Data, DateTime.UtcNow);
         }
 
         public int Port { get; }
@@ -143,16 +145,12 @@ namespace GameServer
 
         private const string ContestsPath = "/contest-service/contests";
 
-        /// <summary>
-        /// The contest service of a server that runs no contests: no contests to join, no winnings, no contest to show.
-        /// </summary>
+        /// <summary>The contest service, for a user with a session.</summary>
         private Reply Contests(string rest, string sessionToken)
         {
             if (!Users.HasSession(sessionToken))
                 return Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
-            if (rest == "" || rest == "winnings")
-                return Reply.Ok(new JsonArray());
-            return Reply.Error(404, 404, $"No contest {rest}");
+            return _contests.Answer(rest, DateTime.UtcNow);
         }
 
         private Reply MaintenanceStatus()
