@@ -19,7 +19,7 @@ using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
-using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
+using ZALVETIA.Common.UserInterface.Lobby.Items;
 
 namespace BrivaRix.Tests.Start
 {
@@ -40,7 +40,7 @@ namespace BrivaRix.Tests.Start
         }
 
         [Fact]
-        public async Task TheLobbyRoomHoldsAnIconPerGameOfItAndAClickOnOneRaisesGameClickedWithItsId()
+        public async Task TheLobbyRoomHoldsItsGamesTwoToAMachineHolderAndAClickOnOneRaisesGameClickedWithItsId()
         {
             var slots = new SlotsManager();
             slots.SetGamesInfo(GamesInfo(0, new GameSubType { gameSubTypeId = 1, roomId = 1 }, new GameSubType { gameSubTypeId = 3, roomId = 1 },
@@ -50,10 +50,10 @@ namespace BrivaRix.Tests.Start
             lobby.GameClicked += (id, location) => clicked.Add((id, location));
 
             await lobby.Init();
-            var icons = lobby.LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll.FindByType<LobbyIconDownloadingUiControl>();
-            icons[1].SceneObject.FindById<ButtonNode>("IconButton").DoClick();
+            var holders = lobby.LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll.FindByType<LobbyMachineHolderUiControl>();
+            holders[0].Icon2.SceneObject.FindById<ButtonNode>("IconButton").DoClick();
 
-            Assert.Equal(new[] { 1, 3, 4 }, icons.Select(i => i.SlotId));
+            Assert.Equal(new[] { (1, 3), (4, 0) }, holders.Select(h => (h.Icon1.SlotId, h.Icon2.SlotId)));
             Assert.Equal(new[] { (3, GameIconLocation.Page) }, clicked);
         }
 

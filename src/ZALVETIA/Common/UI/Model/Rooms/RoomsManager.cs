@@ -45,7 +45,7 @@ namespace ZALVETIA.Common.UI.Model.Rooms
                 _rooms.Add(new RoomBuilder
                 {
                     Id = (int) name, Type = type, Name = name,
-                    Builder = new LobbyRoomBuilder(_game, contentHolder, showView, () => _games, uiControlFactory, dynamicIconManager),
+                    Builder = new LobbyRoomBuilder(_game, type, contentHolder, showView, () => _games, uiControlFactory, dynamicIconManager),
                 });
 
             AddRoom(RoomName.Lobby, RoomType.Lobby, lobbyRooms.LobbyContentHolder, lobbyRooms.SetLobbyView);

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Monosyne;
+using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Contests;
 using Slots.Common.API.Model.Rooms;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Images;
+using Slots.Common.Navigation;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
 using ZALVETIA.Common.Model.Events;
@@ -16,17 +18,23 @@ using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UI.UserInterface.Jackpot;
 using ZALVETIA.Common.UI.UserInterface.Lobby.Items;
+using ZALVETIA.Common.UI.UserInterface.Lobby.Items.BindingModels;
+using ZALVETIA.Common.UI.UserInterface.Lobby.Items.HighLimitRoom;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
+using ZALVETIA.Common.UserInterface.Lobby.Items;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby
 {
     /// <summary>
     /// The lobby: the holders of its three views (lobby, high limit room, golden room) with their rooms, one
     /// room shown at a time through the rooms manager, and the holders of the jackpot winners, the MCA and the
-    /// advertising. Entering a room tells the game the room changed.
+    /// advertising. Entering a room tells the game the room changed. The lobby room leads with the buttons of the
+    /// other rooms (the high limit room's enters it, the golden room's raises GoldenRoomClicked) and the contests,
+    /// a separator after them; a contest shows the icons of its machines that contests show. The back key asks
+    /// OnBackRequested.
     /// </summary>
-    public class LobbyScreen : ContainerNode, ILobbyScreen, ILobbyRooms
+    public class LobbyScreen : ContainerNode, ILobbyScreen, ILobbyRooms, INavigationBackSupport
     {
         private readonly ISlotsManager _slotsManager;
         private readonly IViewContext _screen;
@@ -38,6 +46,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         private readonly LobbyIconModelFactoryDecorator _iconModelFactory;
         private readonly List<ContainerNode> _viewHolders = new List<ContainerNode>();
         private List<ContestUserListResponse> _contests = new List<ContestUserListResponse>();
+        private ContainerNode _contestsHolder;
         private SoundNode _music;
         private bool _musicPlaying;
 
@@ -128,6 +137,23 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         {
             LobbyScreenRoomsManager.Init(_slotsManager.Games, null, _slotsManager.GetGoldenRoomLevel() > 0, this,
                 jackpotIconsStickerController, specialBanners, _uiControlFactory, _iconImageProvider, _loadImageHelper, _dynamicIconManager);
+            var lobby = LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll;
+            var highLimitRoom = _uiControlFactory.CreateAndInitialize<LobbyHighLimitRoomButtonUiControl>();
+            highLimitRoom.InitializeIconControl(_uiControlFactory.CreateAndInitialize<LobbyHighLimitRoomIconUiControl>());
+            highLimitRoom.SetReadyState();
+            highLimitRoom.Button.Clicked += () => EnterToRoom(RoomName.HighLimit);
+            lobby.AddContent(highLimitRoom);
+            if (LobbyScreenRoomsManager.GetRoomNames().Contains(RoomName.GoldenRoom))
+            {
+                var goldenRoom = _uiControlFactory.CreateAndInitialize<LobbyGoldenRoomButtonUiControl>();
+                goldenRoom.SetData(_iconModelFactory.GetGoldenRoomModel());
+                lobby.AddContent(goldenRoom);
+            }
+            _contestsHolder = new ContainerNode(Game) { Id = "Contests" };
+            lobby.AddContent(_contestsHolder);
+            var separator = _uiControlFactory.CreateAndInitialize<LobbySeparatorUiControl>();
+            separator.SetData(new IconSeparatorModel());
+            lobby.AddContent(separator);
             await LobbyScreenRoomsManager.BuildRooms(_iconModelFactory);
             EnterToRoom(RoomName.Lobby, false);
         }
@@ -160,9 +186,25 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             else ScrollOffset = 0f;
         }
 
+        /// <summary>
+        /// The contests take the place of those shown before, each its machines' icons, the logo game's first.
+        /// </summary>
         public void UpdateContests(List<ContestUserListResponse> contests, bool isStandalone)
         {
             _contests = contests ?? new List<ContestUserListResponse>();
+            _contestsHolder.RemoveAllChildren(ComponentRemoveMode.Dispose);
+            foreach (var contest in _contests.Select(_iconModelFactory.GetContestModel))
+            {
+                var item = new ContainerNode(Game) { Id = $"Contest{contest.SubContestId}" };
+                foreach (var machine in contest.Machines.Where(m => _slotsManager.ShowInContests(m.MachineId)))
+                {
+                    var icon = contest.IconFactory();
+                    icon.SetData(machine);
+                    item.Add(icon);
+                    _dynamicIconManager.QueueIcon(icon);
+                }
+                _contestsHolder.Add(item);
+            }
         }
 
         /// <summary>Opens the game's room and scrolls it to the game's icon.</summary>
@@ -177,6 +219,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         public void Update(GameTime time)
         {
         }
+
+        /// <summary>Handled when a subscriber of OnBackRequested handles it.</summary>
+        public bool OnNavigateBack() => OnBackRequested?.Invoke() ?? false;
 
         public void ChangeMusic(SoundNode music)
         {
