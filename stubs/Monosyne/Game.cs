@@ -42,14 +42,12 @@ namespace Monosyne
         private int _placeholders;
 
         /// <summary>The world place of the game's next placeholder, beside the one made before it: row by row over the
-        /// top-left quarter of the design area (the automation API maps a node's world rectangle through its transform
-        /// once more before it tells whether the node is on screen), from the first place again once all are taken.
-        /// A placeholder of no game is at the origin.</summary>
+        /// design area, from the first place again once all are taken. A placeholder of no game is at the origin.</summary>
         internal static Vector2D NextPlaceholderPlace(Game game)
         {
             if (game == null) return Vector2D.Zero;
-            var columns = (int) (DefaultProjection.Width / 2 / PlaceholderSize.Width);
-            var rows = (int) (DefaultProjection.Height / 2 / PlaceholderSize.Height);
+            var columns = (int) (DefaultProjection.Width / PlaceholderSize.Width);
+            var rows = (int) (DefaultProjection.Height / PlaceholderSize.Height);
             var n = game._placeholders++ % (columns * rows);
             return new Vector2D(n % columns * PlaceholderSize.Width, n / columns * PlaceholderSize.Height);
         }

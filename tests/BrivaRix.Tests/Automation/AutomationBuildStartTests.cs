@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -42,11 +43,15 @@ namespace BrivaRix.Tests.Automation
                 try
                 {
                     var icon = await WaitForIcon(client, app, log);
+                    // Game42's icon stands in the contest and in the lower place of the first machine holder, where it
+                    // was made before the holder took it.
+                    var moved = JArray.Parse(await client.GetStringAsync("/elements?searchQuery=//Other[@Id='Game42']//Button[@Id='IconButton']"));
                     var click = await client.PostAsync("/element/click?" + Icon, new StringContent(""));
                     var longClick = await client.PostAsync("/element/longClick?" + Icon, new StringContent(""));
 
                     Assert.True((bool) icon["visible"]);
                     Assert.True((bool) icon["touchable"]);
+                    Assert.Equal(new[] {true, true}, moved.Select(m => (bool) m["visible"]));
                     Assert.Equal(HttpStatusCode.OK, click.StatusCode);
                     Assert.Equal(HttpStatusCode.OK, longClick.StatusCode);
                     // Each reached the lobby's GameClicked with the game's id.

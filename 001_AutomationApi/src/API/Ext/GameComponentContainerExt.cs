@@ -51,7 +51,8 @@ namespace AutomationApi.API.Ext
 
             if (container.GetParent() != null)
             {
-                var worldRect = container.GetBoundingRectInWorld(rect);
+                // The corner points are in the world already.
+                var worldRect = rect;
 
                 if (RectangleF.Intersects(ref coordinateSystem, ref worldRect))
                     return container.GetParent().IsVisibleOnScreen(coordinateSystem, rect);

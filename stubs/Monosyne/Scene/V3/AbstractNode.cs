@@ -15,6 +15,10 @@ namespace Monosyne.Scene.V3
     {
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
 
+        // A placeholder's world place, and the position that puts it there under its parent while no code moved it.
+        private Vector2D? _place;
+        private Vector2D _placedAt;
+
         public AbstractNode(Game game) : base(game)
         {
             TransformModel.WorldCalculator = CalculateTransformModel;
@@ -118,7 +122,20 @@ namespace Monosyne.Scene.V3
             child.Parent?.DetachChild(child, ComponentRemoveMode.ByReparent);
             child.Parent = this;
             _children.Add(child);
+            child.KeepPlaces();
             OnChildAdded(child);
+        }
+
+        /// <summary>A placeholder hung under another parent, itself or with its ancestors, stays at its own world place
+        /// until code moves it; the nodes under one that code moved go with it.</summary>
+        private void KeepPlaces()
+        {
+            if (_place != null)
+            {
+                if (TransformModel.Position != _placedAt) return;
+                TransformModel.Position = _placedAt = Parent.CalculateWorldToLocal(_place.Value);
+            }
+            foreach (var child in _children) child.KeepPlaces();
         }
 
         protected bool DetachChild(AbstractNode child, ComponentRemoveMode mode)
@@ -252,14 +269,16 @@ namespace Monosyne.Scene.V3
         }
 
         /// <summary>Hangs a placeholder under this node: of the plain size (a widget is touchable all over it), placed
-        /// beside the placeholder made before it; it draws nothing, and code or a layout may still move it.</summary>
+        /// beside the placeholder made before it, where it stays when hung elsewhere; it draws nothing, and code or a
+        /// layout may still move it.</summary>
         private AbstractNode AttachBlank(AbstractNode node, string id)
         {
             node.Id = id;
             node.Blank = true;
             node.BoundingRect = new Rectangle(Game.PlaceholderSize);
             if (node is Widgets.WidgetNode widget) widget.TouchableArea = node.BoundingRect;
-            node.Position = CalculateWorldToLocal(Game.NextPlaceholderPlace(Game));
+            node._place = Game.NextPlaceholderPlace(Game);
+            node._placedAt = node.Position;
             AttachChild(node);
             return node;
         }
