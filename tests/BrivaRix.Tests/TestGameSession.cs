@@ -14,6 +14,7 @@ namespace BrivaRix.Tests
         public ServerBalance ServerBalance => null;
         public int CurrentLevel { get; set; }
         public event Action<int> LevelChanged { add { } remove { } }
+        public event Action<long> CoinsChanged { add { } remove { } }
         public string CheatValue { set { } }
         public void AddToCoins(long coins) => CurrentCoins += coins;
         public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;

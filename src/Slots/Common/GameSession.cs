@@ -4,14 +4,13 @@ using Slots.Common.API.Model.UserInfo;
 namespace Slots.Common
 {
     /// <summary>
-    /// The player's coins and level while playing. The server's answers give the level and the balance; the shown
-    /// coins start at the first balance the server gives and then move with the slots' bets and wins, which are
-    /// shown as the reels play out (the server's balance already holds them).
+    /// The player's coins and level while playing. The server's answers give the level and the balance: the shown
+    /// coins take each balance the server gives (a spin's answer when its reels stop, a verified purchase, the lobby's
+    /// user status), and in between move with what the slots take and pay (a spin's bet as it starts).
     /// </summary>
     public class GameSession : IGameSession
     {
         private readonly ServerBalance _serverBalance = new ServerBalance();
-        private bool _hasBalance;
         private string _cheatValue;
 
         public long CurrentCoins { get; private set; }
@@ -22,6 +21,8 @@ namespace Slots.Common
 
         public event Action<int> LevelChanged;
 
+        public event Action<long> CoinsChanged;
+
         public string CheatValue
         {
             set { _cheatValue = value; }
@@ -29,12 +30,12 @@ namespace Slots.Common
 
         public void AddToCoins(long coins)
         {
-            CurrentCoins += coins;
+            SetCoins(CurrentCoins + coins);
         }
 
         public void AddToCoinsFromSlot(long coins)
         {
-            CurrentCoins += coins;
+            SetCoins(CurrentCoins + coins);
         }
 
         public void UpdateData(UserLevel userLevel, UserStatus userStatus)
@@ -42,9 +43,7 @@ namespace Slots.Common
             if (userStatus != null)
             {
                 _serverBalance.Update(userStatus.balanceInCoins);
-                if (!_hasBalance)
-                    CurrentCoins = userStatus.balanceInCoins;
-                _hasBalance = true;
+                SetCoins(userStatus.balanceInCoins);
             }
 
             if (userLevel != null && userLevel.level != CurrentLevel)
@@ -52,6 +51,14 @@ namespace Slots.Common
                 CurrentLevel = userLevel.level;
                 LevelChanged?.Invoke(CurrentLevel);
             }
+        }
+
+        private void SetCoins(long coins)
+        {
+            if (coins == CurrentCoins)
+                return;
+            CurrentCoins = coins;
+            CoinsChanged?.Invoke(coins);
         }
     }
 }

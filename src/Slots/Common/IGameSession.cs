@@ -23,6 +23,11 @@ namespace Slots.Common
         event Action<int> LevelChanged;
 
         /// <summary>
+        /// Raised with the shown coins whenever they change.
+        /// </summary>
+        event Action<long> CoinsChanged;
+
+        /// <summary>
         /// The cheat a developer picked for the next spin (as the custom cheat's reel layout).
         /// </summary>
         string CheatValue { set; }

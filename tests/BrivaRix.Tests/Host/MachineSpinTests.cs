@@ -16,6 +16,7 @@ using TelmeRia.Slot.SlotCommon;
 using UserService.Authorization;
 using Xunit;
 using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using SlotEvents = TelmeRia.Shared.Slot.Events.SlotEvents;
 using BrivaRix.Tests.Zalvetia;
 
 namespace BrivaRix.Tests.Host
@@ -30,23 +31,25 @@ namespace BrivaRix.Tests.Host
             "\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}}";
 
         /// <summary>
-        /// What the footer hears: the reels starting and stopping, and the total bet.
+        /// What the footer hears: the reels starting and stopping, the total bet and the wins.
         /// </summary>
-        private class Footer : IListener<Accelerate>, IListener<Stop>, IListener<BetChanged>
+        private class Footer : IListener<Accelerate>, IListener<Stop>, IListener<BetChanged>, IListener<SlotEvents.Win>
         {
             public int Started, Stopped;
-            public long TotalBet;
+            public long TotalBet, Won;
 
             public void Handle(Accelerate message) => Started++;
 
             public void Handle(Stop message) => Stopped++;
 
             public void Handle(BetChanged message) => TotalBet = message.TotalBet;
+
+            public void Handle(SlotEvents.Win message) => Won += message.Count;
         }
 
         /// <summary>
-        /// A spin press charges the total bet and spins through the loopback server's spin, and the machine comes
-        /// back to Idle, where the next press spins again; auto spins spin again at Idle by themselves.
+        /// A spin press charges the total bet and spins through the loopback server's spin (its wins come with the
+        /// server's balance as the reels stop), and the machine comes back to Idle, where the next press spins again; auto spins spin again at Idle by themselves.
         /// </summary>
         [Fact]
         public void ALoadedMachineSpinsOnTheFootersPressAndAgainAtIdleAndRunsItsAutoSpins()
@@ -76,7 +79,7 @@ namespace BrivaRix.Tests.Host
                 {
                     events.SendMessageAsync<SpinPressed>();
                     Assert.True(device.RunFrames(() => footer.Stopped == spin, TimeSpan.FromSeconds(30)));
-                    Assert.Equal(balance - spin * footer.TotalBet, session.CurrentCoins);
+                    Assert.Equal(balance - spin * footer.TotalBet + footer.Won, session.CurrentCoins);
                     // The no-win lines, then Idle.
                     device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 }
@@ -86,7 +89,7 @@ namespace BrivaRix.Tests.Host
                 // The second auto spin was the last: no third starts at Idle.
                 device.RunFrames(() => false, TimeSpan.FromSeconds(2));
                 Assert.Equal(4, footer.Started);
-                Assert.Equal(balance - 4 * footer.TotalBet, session.CurrentCoins);
+                Assert.Equal(balance - 4 * footer.TotalBet + footer.Won, session.CurrentCoins);
             });
         }
     }
