@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
-// (user service, login tracking, maintenance status, the lobby's games info and game icons, contests, the machines) and logs
-// each request with its answer.
+// (user service, login tracking, maintenance status, the lobby's games info, user status and game icons, contests, the
+// machines, payments) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -36,6 +36,8 @@ namespace GameServer
         public LobbyGames Games { get; } = new LobbyGames();
 
         public MachineGames Machines { get; }
+
+        public Payments Payments { get; } = new Payments();
 
         /// <summary>While set and ahead of now, the servers are in maintenance until then.</summary>
         public DateTime? MaintenanceUntil { get; set; }
@@ -112,6 +114,14 @@ namespace GameServer
             if (path.StartsWith(MachineGames.Path))
                 return Users.UserOf(sessionToken) is string user
                     ? Machines.Answer(method, path.Substring(MachineGames.Path.Length), user, body)
+                    : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
+            if (path.StartsWith(Payments.Path))
+                return Users.UserOf(sessionToken) is string payer
+                    ? Payments.Answer(method, path.Substring(Payments.Path.Length), payer, body, Machines)
+                    : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
+            if (method == "GET" && path == "/lobby-service/user-status")
+                return Users.UserOf(sessionToken) is string player
+                    ? Reply.Ok(Machines.Credit(player, 0))
                     : Reply.Error(401, UserAccounts.InvalidToken, "Unknown or expired session token");
             if (method == "POST" && path.StartsWith(UserAccounts.FacebookPath))
                 return Users.Facebook(path.Substring(UserAccounts.FacebookPath.Length), sessionToken, body);

@@ -298,6 +298,16 @@ namespace GameServer
             return _plays[key];
         }
 
+        /// <summary>Adds coins to the user's balance (a credited purchase; 0 credits nothing) and gives the user's level and status.</summary>
+        public JsonObject Credit(string userId, long coins)
+        {
+            lock (_lock)
+            {
+                _balances[userId] = Balance(userId) + coins;
+                return WithUser(userId, new JsonObject());
+            }
+        }
+
         private JsonObject WithUser(string userId, JsonObject reply)
         {
             reply["userLevel"] = new JsonObject { ["level"] = UserAccounts.NewUserLevel };

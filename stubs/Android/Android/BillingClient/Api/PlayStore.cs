@@ -1,6 +1,7 @@
 // Stands in for the device's Play Store app behind Google Play Billing. Its account pays for nothing: a purchase
 // flow ends cancelled by the user, and the only products and purchases are those a test's own call puts here
-// (AddProduct, and PayNextFlow for the one flow it pays).
+// (AddProduct, and PayNextFlow for the one flow it pays). Its purchases are signed with the store's key (ECDSA P-256, SHA-256, its
+// public half the one the Play Console gives an app's server: stubs/GameServer's payments verify with it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,8 @@ namespace Android.BillingClient.Api
 {
     public static class PlayStore
     {
-        private static readonly byte[] SigningKey = RandomNumberGenerator.GetBytes(32);
+        private const string SigningKey = "MIGHAgEAMBMGByqGSM49AgEGCCqGSM49AwEHBG0wawIBAQQgZOpGxSdZemeLrsS4" +
+            "lnSgaKkOnqhuyHsLdbG6wYndnyWhRANCAARaVUopR9SSrkdlCGkLs9GfOqapNOpQeN1IcOgmDbUZInblYpCSxVlT7qvTAVUNeyV5YJEX+ldf3ngiaT+HUQWa";
         private static readonly Dictionary<string, SkuDetails> Products = new Dictionary<string, SkuDetails>();
         private static readonly List<Purchase> Owned = new List<Purchase>();
         private static readonly HashSet<string> Paying = new HashSet<string>();
@@ -46,8 +48,11 @@ namespace Android.BillingClient.Api
 
         internal static string Sign(string data)
         {
-            using (var hmac = new HMACSHA256(SigningKey))
-                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(data)));
+            using (var key = ECDsa.Create())
+            {
+                key.ImportPkcs8PrivateKey(Convert.FromBase64String(SigningKey), out _);
+                return Convert.ToBase64String(key.SignData(Encoding.UTF8.GetBytes(data), HashAlgorithmName.SHA256));
+            }
         }
 
         internal static IList<SkuDetails> Find(IEnumerable<string> skus, string type)
