@@ -9,6 +9,7 @@ using Slots.Common;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.GoogleAdWords;
+using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
 using ZALVETIA.Common.Bootstrapper;
 
@@ -47,6 +48,11 @@ namespace BrivaRix.Android
                 .As<IPaymentObserver<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
             builder.Register(c => new GooglePlayBillingService(_activity, c.Resolve<IGooglePlayPurchaseObserver>())).SingleInstance();
             builder.RegisterType<GooglePlayPurchaseService<PaymentExtra>>().As<IPurchaseService<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
+            // A product is an in-app one unless its name says it is a subscription; the server verifies the purchases.
+            builder.RegisterType<SkuTypeProviderStub>().As<ISkuTypeProvider>().SingleInstance();
+            builder.RegisterType<PaymentVerifier<GooglePlayPurchase>>().As<IPaymentVerifier<GooglePlayPurchase, PaymentExtra>>().SingleInstance();
+            builder.RegisterType<PaymentService<GooglePlayPurchase, PaymentExtra>>().As<IPaymentService<PaymentExtra>>().As<IPaymentService>()
+                .SingleInstance();
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace BrivaRix.Tests.Start
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
                 T Shown<T>(string id) where T : AbstractNode =>
-                    device.Activity.Game.Children.OfType<AbstractNode>().Select(n => n.FindById<T>(id)).Single(n => n != null);
+                    device.Activity.Game.Children.OfType<AbstractNode>().Single(n => n.Id == "Slot/Screen/scene.object").FindById<T>(id);
                 var totalBet = long.Parse(Shown<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
                 Tap(Shown<ButtonNode>("spin_button"));
                 Assert.True(device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(30)));

@@ -6,6 +6,7 @@ namespace Slots.Common.PaymentsV2
     public enum ProductType
     {
         Megabomb,
-        Freeze
+        Freeze,
+        Coins
     }
 }

@@ -20,6 +20,7 @@ using TelmeRia.Shared;
 using TelmeRia.Slot.BootstrapperModules;
 using Telrania.Serialization;
 using XLog;
+using ZALVETIA.Common.BootstrapperModules;
 using ZALVETIA.Common.Stages;
 using ZALVETIA.Common.Utils;
 
@@ -77,7 +78,7 @@ namespace ZALVETIA.Common.Bootstrapper
 
         private void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
         {
-            builder.RegisterInstance(game).As<Game>().As<SlotsGame>().As<IFramePulse>().AsSelf().ExternallyOwned();
+            builder.RegisterInstance(game).As<Game>().As<SlotsGame>().As<IFramePulse>().As<BrivaRixGame>().AsSelf().ExternallyOwned();
             builder.RegisterInstance(this).As<BootstrapperBase>().ExternallyOwned();
             builder.RegisterInstance(game.ApplicationExit).As<IApplicationExit>().ExternallyOwned();
             builder.RegisterInstance(DynamicConfig).AsSelf().ExternallyOwned();
@@ -100,6 +101,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<LoginTrackingBaseParams>().SingleInstance();
             builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();
             builder.RegisterModule(new StagesModule());
+            builder.RegisterModule(new TopPanelModule());
             builder.Register(c => game.ScreenManager).ExternallyOwned();
             builder.RegisterType<SlotDynamicAssetsProvider>().As<ISlotDynamicAssetsPreloadingStatusProvider>().As<ISlotSupportedDynamicAssetTypesProvider>().SingleInstance();
             builder.RegisterType<SlotUiControlFactory>().AsSelf().As<SlotUiControlFactory.IRegularUiControlFactory>().SingleInstance();

@@ -10,6 +10,7 @@ using ZALVETIA.Common.UI.Model.Rooms;
 using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
+using ZALVETIA.Common.UserInterface.TopPanel;
 
 namespace ZALVETIA.Common.Stages
 {
@@ -30,10 +31,11 @@ namespace ZALVETIA.Common.Stages
         private readonly LobbyIconModelFactory _iconModelFactory;
         private readonly IStageManager _stageManager;
         private readonly Func<int, SlotStage> _slotStage;
+        private readonly TopPanelController _topPanel;
 
         public LobbyStage(IViewContext screen, GamesInfoRequest gamesInfoRequest, ISlotsManager slotsManager,
             LobbyScreen lobby, IComponentManager componentManager, LobbyIconModelFactory iconModelFactory,
-            IStageManager stageManager, Func<int, SlotStage> slotStage)
+            IStageManager stageManager, Func<int, SlotStage> slotStage, TopPanelController topPanel)
             : base(screen)
         {
             _gamesInfoRequest = gamesInfoRequest;
@@ -43,6 +45,7 @@ namespace ZALVETIA.Common.Stages
             _iconModelFactory = iconModelFactory;
             _stageManager = stageManager;
             _slotStage = slotStage;
+            _topPanel = topPanel;
         }
 
         public override async Task EnterAsync()
@@ -57,6 +60,7 @@ namespace ZALVETIA.Common.Stages
                 await _lobby.Init();
             }
             _componentManager.Add(_lobby, new ComponentOption());
+            _topPanel.Show(TopPanelState.Lobby);
             _lobby.GameClicked += OnGameClicked;
             var rooms = _slotsManager.Games.GroupBy(g => _lobby.LobbyScreenRoomsManager.GetRoomNameByRoomId(g.roomId))
                 .Select(r => $"{r.Key} {r.Count()}");
@@ -67,6 +71,7 @@ namespace ZALVETIA.Common.Stages
         {
             base.Exit();
             _lobby.GameClicked -= OnGameClicked;
+            _topPanel.Hide();
             _componentManager.Remove(_lobby);
         }
 

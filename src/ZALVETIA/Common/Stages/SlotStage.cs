@@ -14,6 +14,7 @@ using TelmeRia.Slot.SlotCommon;
 using XLog;
 using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UserInterface.Slot;
+using ZALVETIA.Common.UserInterface.TopPanel;
 
 namespace ZALVETIA.Common.Stages
 {
@@ -37,12 +38,14 @@ namespace ZALVETIA.Common.Stages
         private readonly IEventAggregator _eventAggregator;
         private readonly IStageManager _stageManager;
         private readonly Func<LobbyStage> _lobbyStage;
+        private readonly TopPanelController _topPanel;
         private SlotScreen _slotScreen;
         private ReelsGameFactory _factory;
 
         public SlotStage(int gameId, IViewContext screen, ISlotsManager slotsManager, IUiControlFactory uiControlFactory,
             IComponentManager componentManager, INavigationStackService navigationStack, Func<ReelsGameFactory> reelsGameFactory,
-            IFeaturesChecker featuresChecker, IEventAggregator eventAggregator, IStageManager stageManager, Func<LobbyStage> lobbyStage)
+            IFeaturesChecker featuresChecker, IEventAggregator eventAggregator, IStageManager stageManager, Func<LobbyStage> lobbyStage,
+            TopPanelController topPanel)
             : base(screen)
         {
             _gameId = gameId;
@@ -55,6 +58,7 @@ namespace ZALVETIA.Common.Stages
             _eventAggregator = eventAggregator;
             _stageManager = stageManager;
             _lobbyStage = lobbyStage;
+            _topPanel = topPanel;
         }
 
         public override async Task EnterAsync()
@@ -63,6 +67,7 @@ namespace ZALVETIA.Common.Stages
             _componentManager.Add(_slotScreen, new ComponentOption());
             _navigationStack.RegisterView(_slotScreen);
             _slotScreen.RegisterNavigationBack(this);
+            _topPanel.Show(TopPanelState.Plugin, GoToLobby);
 
             _factory = _reelsGameFactory();
             var features = new SlotFeatures
@@ -104,6 +109,7 @@ namespace ZALVETIA.Common.Stages
         public override void Exit()
         {
             base.Exit();
+            _topPanel.Hide();
             _factory?.Dispose();
             _navigationStack.UnregisterView(_slotScreen);
             _componentManager.Remove(_slotScreen, ComponentRemoveMode.Dispose);
