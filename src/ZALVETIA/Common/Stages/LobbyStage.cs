@@ -18,6 +18,7 @@ using ZALVETIA.Common.UI.Model.Slot;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UI.UserInterface.Lobby.Items;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
+using ZALVETIA.Common.UserInterface.TopPanel;
 
 namespace ZALVETIA.Common.Stages
 {
@@ -49,11 +50,13 @@ namespace ZALVETIA.Common.Stages
         private readonly INavigationStackService _navigationStack;
         private readonly IAuthorizationContextProvider _authorization;
         private readonly ILantavexDeviceInfo _deviceInfo;
+        private readonly TopPanelController _topPanel;
 
         public LobbyStage(IViewContext screen, GamesInfoRequest gamesInfoRequest, ISlotsManager slotsManager,
             LobbyScreen lobby, IComponentManager componentManager, LobbyIconModelFactory iconModelFactory,
             IStageManager stageManager, Func<int, SlotStage> slotStage, ContestService contestService, IGameSession gameSession,
-            INavigationStackService navigationStack, IAuthorizationContextProvider authorization, ILantavexDeviceInfo deviceInfo)
+            INavigationStackService navigationStack, IAuthorizationContextProvider authorization, ILantavexDeviceInfo deviceInfo,
+            TopPanelController topPanel)
             : base(screen)
         {
             _gamesInfoRequest = gamesInfoRequest;
@@ -68,6 +71,7 @@ namespace ZALVETIA.Common.Stages
             _navigationStack = navigationStack;
             _authorization = authorization;
             _deviceInfo = deviceInfo;
+            _topPanel = topPanel;
         }
 
         public override async Task EnterAsync()
@@ -82,6 +86,7 @@ namespace ZALVETIA.Common.Stages
                 await _lobby.Init();
             }
             _componentManager.Add(_lobby, new ComponentOption());
+            _topPanel.Show(TopPanelState.Lobby);
             _lobby.GameClicked += OnGameClicked;
             _lobby.GoldenRoomClicked += OnGoldenRoomClicked;
             _lobby.CurrentRoomChanged += OnCurrentRoomChanged;
@@ -112,6 +117,7 @@ namespace ZALVETIA.Common.Stages
             _lobby.CurrentRoomChanged -= OnCurrentRoomChanged;
             _lobby.OnBackRequested -= OnBackRequested;
             _navigationStack.UnregisterView(_lobby);
+            _topPanel.Hide();
             _componentManager.Remove(_lobby);
         }
 
