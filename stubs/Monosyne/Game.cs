@@ -41,17 +41,18 @@ namespace Monosyne
 
         private int _placeholders;
 
-        /// <summary>The world place of the game's next placeholder, beside the one made before it: row by row over the
-        /// top-left quarter of the design area (the automation API maps a node's world rectangle through its transform
-        /// once more before it tells whether the node is on screen), from the first place again once all are taken.
-        /// A placeholder of no game is at the origin.</summary>
+        /// <summary>The world place of the game's next placeholder, a step right and a step down from the one made before
+        /// it (so that two made in turn, as a slot's first and last cell, span an area), wrapping over the top-left
+        /// quarter of the design area (the automation API maps a node's world rectangle through its transform once more
+        /// before it tells whether the node is on screen): each of its places once, then from the first again. A
+        /// placeholder of no game is at the origin.</summary>
         internal static Vector2D NextPlaceholderPlace(Game game)
         {
             if (game == null) return Vector2D.Zero;
             var columns = (int) (DefaultProjection.Width / 2 / PlaceholderSize.Width);
             var rows = (int) (DefaultProjection.Height / 2 / PlaceholderSize.Height);
             var n = game._placeholders++ % (columns * rows);
-            return new Vector2D(n % columns * PlaceholderSize.Width, n / columns * PlaceholderSize.Height);
+            return new Vector2D(n % columns * PlaceholderSize.Width, n % rows * PlaceholderSize.Height);
         }
 
         public IPlatform Platform { get; }

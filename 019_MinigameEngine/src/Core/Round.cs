@@ -161,8 +161,9 @@ namespace MinigameEngine.Core
             {
                 c.OnTouch += OnUserTouch;
             }
-            // Components start disabled; Start enables them.
-            EnableComponents(false);
+            // Components start disabled and the round unstarted, even when its init message started it before
+            // they were built: the engine starts it once it has taken the round, after its start animation.
+            Pause();
         }
 
         /// <summary>Unloads round.</summary>

@@ -1,8 +1,8 @@
 // Stand-in for the engine's scene input: hands each touch of the platform's touch panel, turned from screen pixels
-// into the game's projection, to the visible widgets (V3) and touchable scene objects (V2) under it, top-most first,
-// until one accepts it. The nodes a touch went down on get the rest of it: its moves and its release, a long touch
-// once it is held in place for LongTouchTime of game time, and on release a swipe (moved TouchSlop pixels or more
-// within SwipeTime) or a tap (released in place before a long touch).
+// into the game's projection, to the visible widgets (V3) and touchable scene objects (V2, also those hung in a V3
+// tree) under it, top-most first, until one accepts it. The nodes a touch went down on get the rest of it: its moves
+// and its release, a long touch once it is held in place for LongTouchTime of game time, and on release a swipe
+// (moved TouchSlop pixels or more within SwipeTime) or a tap (released in place before a long touch).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -118,6 +118,8 @@ namespace Monosyne.Scene
             if (!node.Visible) return;
             if (node is WidgetNode) targets.Add(node);
             foreach (var child in node.Children) Collect(child, targets);
+            // A V2 subtree hung in the V3 tree (drawn after the node's own children).
+            if (node is V2ToV3Migration.Node2SceneObject holder) Collect(holder.SceneObject, targets);
         }
 
         private static void Collect(SceneObject scene, List<object> targets)

@@ -43,6 +43,9 @@ namespace Monosyne.Scene.V2
 
         public SceneObject Parent { get; private set; }
 
+        /// <summary>The V3 node that holds this object when it is the root of a V2 subtree hung in a V3 tree.</summary>
+        public V3.AbstractNode Holder { get; internal set; }
+
         public IReadOnlyList<SceneObject> Children => _children;
 
         /// <summary>True for the objects of a loaded scene: a missing child is made when first looked up.</summary>
@@ -127,6 +130,14 @@ namespace Monosyne.Scene.V2
 
         public SceneObject FindById(string id) => FindById<SceneObject>(id);
 
+        /// <summary>Every object of the subtree (this one excluded) with the id and type; a blank scene makes one if none.</summary>
+        public List<T> FindAllById<T>(string id) where T : class
+        {
+            var found = Descendants().Where(o => o.Id == id).OfType<T>().ToList();
+            if (found.Count == 0 && Blank && CreateBlankChild<T>(id) is T made) found.Add(made);
+            return found;
+        }
+
         /// <summary>The object of the subtree nearest to this one (breadth first, this one included) with the id and type.</summary>
         public T BfSearch<T>(string id) where T : GameComponent
         {
@@ -163,10 +174,11 @@ namespace Monosyne.Scene.V2
 
         public void RestartStateMachine() => StateMachine.Restart();
 
-        /// <summary>The transform from this object's space to the world's, through every parent.</summary>
+        /// <summary>The transform from this object's space to the world's, through every parent (and the V3 node that
+        /// holds the subtree).</summary>
         public TransformModel CalculateTransformModel()
         {
-            var world = Parent == null ? TransformModel.Then(new TransformModel()) : TransformModel.Then(Parent.CalculateTransformModel());
+            var world = TransformModel.Then(Parent?.CalculateTransformModel() ?? Holder?.CalculateTransformModel() ?? new TransformModel());
             TransformModel.WorldTransform = world;
             world.WorldTransform = world;
             return world;
@@ -184,7 +196,7 @@ namespace Monosyne.Scene.V2
             return local.X >= area.X && local.X < area.X + area.Width && local.Y >= area.Y && local.Y < area.Y + area.Height;
         }
 
-        private T CreateBlankChild<T>(string id) where T : GameComponent
+        private T CreateBlankChild<T>(string id) where T : class
         {
             var type = typeof(T);
             if (type.IsAbstract || !typeof(SceneObject).IsAssignableFrom(type))

@@ -11,6 +11,7 @@ namespace Monosyne.Scene.V2ToV3Migration
         public Node2SceneObject(Game game, SceneObject sceneObject) : base(game)
         {
             SceneObject = sceneObject;
+            sceneObject.Holder = this;
         }
 
         public SceneObject SceneObject { get; }

@@ -147,7 +147,7 @@ namespace Monosyne.Scene.V3
 
         public AbstractNode FindById(string id) => FindById<AbstractNode>(id);
 
-        public List<T> FindAllById<T>(string id) where T : GameComponent
+        public List<T> FindAllById<T>(string id) where T : class
         {
             var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
             if (found.Count == 0 && Blank)
@@ -195,10 +195,11 @@ namespace Monosyne.Scene.V3
                    (Blank ? FindById<SoundPlayerNode>(Id) : null);
         }
 
-        /// <summary>The nearest node of the subtree (breadth first) with the id and type.</summary>
+        /// <summary>The nearest node of the subtree (breadth first) with the id and type; missing, one made as FindById
+        /// makes it (by a blank scene, or the loaded scene of a control made on one).</summary>
         public T BfSearch<T>(string id) where T : GameComponent
         {
-            return Search<T>(id) ?? (Blank ? FindById<T>(id) : null);
+            return Search<T>(id) ?? FindById<T>(id);
         }
 
         public AbstractNode BfSearch(string id) => BfSearch<AbstractNode>(id);
@@ -230,7 +231,7 @@ namespace Monosyne.Scene.V3
             return null;
         }
 
-        private T CreateBlankChild<T>(string id) where T : GameComponent
+        private T CreateBlankChild<T>(string id) where T : class
         {
             var type = typeof(T);
             // A node asked for by a type that is no node (GameComponent) is made as a scene file has it: a button or a
