@@ -14,7 +14,7 @@ namespace BrivaRix.Tests
         public ServerBalance ServerBalance => null;
         public int CurrentLevel { get; set; }
         public event Action<int> LevelChanged { add { } remove { } }
-        public string CheatValue { set { } }
+        public string CheatValue { get; set; }
         public void AddToCoins(long coins) => CurrentCoins += coins;
         public void AddToCoinsFromSlot(long coins) => CurrentCoins += coins;
         public void UpdateData(UserLevel userLevel, UserStatus userStatus) { }

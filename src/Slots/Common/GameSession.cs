@@ -12,7 +12,6 @@ namespace Slots.Common
     {
         private readonly ServerBalance _serverBalance = new ServerBalance();
         private bool _hasBalance;
-        private string _cheatValue;
 
         public long CurrentCoins { get; private set; }
 
@@ -22,10 +21,7 @@ namespace Slots.Common
 
         public event Action<int> LevelChanged;
 
-        public string CheatValue
-        {
-            set { _cheatValue = value; }
-        }
+        public string CheatValue { get; set; }
 
         public void AddToCoins(long coins)
         {

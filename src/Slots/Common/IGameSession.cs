@@ -25,7 +25,7 @@ namespace Slots.Common
         /// <summary>
         /// The cheat a developer picked for the next spin (as the custom cheat's reel layout).
         /// </summary>
-        string CheatValue { set; }
+        string CheatValue { get; set; }
 
         void AddToCoins(long coins);
 

@@ -31,7 +31,7 @@ namespace BrivaRix.Tests.SlotsCommon
             foreach (var field in new[] { "clientType", "clientVersion", "clientLanguage", "timeZone", "platformType", "containerType", "marketType" })
                 login[field] = "x";
             var session = new Session { Token = server.Users.Login(login).Body["sessionToken"].GetValue<string>() };
-            var service = new GameService(new AuthorizedHttpServiceDecorator(new HttpService(), session), new JsonDtoFormatter(), new Uri(server.Address));
+            var service = new GameService(new AuthorizedHttpServiceDecorator(new HttpService(), session), new JsonDtoFormatter(), new Uri(server.Address), new Slots.Common.GameSession());
 
             var spin = await service.SpinAsync<SpinGameResponse>(20, 2, 4, null);
             var state = await service.StateAsync(4);

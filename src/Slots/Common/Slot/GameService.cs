@@ -13,7 +13,8 @@ namespace Slots.Common.Slot
     /// <summary>
     /// The machine requests on the game server: each goes through the authorized HTTP service, which adds the user's
     /// session, to "game-service/machines/{subGameId}/...". No part names these paths: they are this build's own.
-    /// An answer other than 200 throws AppException, which the slot's request facade repeats.
+    /// An answer other than 200 throws AppException, which the slot's request facade repeats. A spin with the custom
+    /// cheat carries the session's cheat value (the layout the cheat panel leaves) as "cheatValue".
     /// </summary>
     public class GameService : IGameService
     {
@@ -22,11 +23,13 @@ namespace Slots.Common.Slot
         private readonly IHttpService _httpService;
         private readonly IDtoFormatter _formatter;
         private readonly Uri _machinesUri;
+        private readonly IGameSession _gameSession;
 
-        public GameService(IHttpService httpService, IDtoFormatter formatter, Uri serverUri)
+        public GameService(IHttpService httpService, IDtoFormatter formatter, Uri serverUri, IGameSession gameSession)
         {
             _httpService = httpService;
             _formatter = formatter;
+            _gameSession = gameSession;
             _machinesUri = new Uri(serverUri, MachinesPath);
         }
 
@@ -38,9 +41,10 @@ namespace Slots.Common.Slot
         public Task<T> SpinAsync<T>(int linesCount, int betId, int subGameId, MultiplierData multiplier,
             ApiRequest.Cheat cheat = ApiRequest.Cheat.None, IExtendedSpinData extendedData = null)
         {
+            var cheatValue = cheat == ApiRequest.Cheat.CustomCheat ? _gameSession.CheatValue : null;
             return SendAsync<T>(HttpMethod.Post, subGameId, "spin", extendedData == null
-                ? (object)new { linesCount, betId, multiplier, cheat = cheat.ToString() }
-                : new { linesCount, betId, multiplier, cheat = cheat.ToString(), extendedData });
+                ? (object)new { linesCount, betId, multiplier, cheat = cheat.ToString(), cheatValue }
+                : new { linesCount, betId, multiplier, cheat = cheat.ToString(), cheatValue, extendedData });
         }
 
         public Task<T> BonusAsync<T>(int bonusId, int subGameId, BonusAction action, ApiRequest.Cheat cheat = ApiRequest.Cheat.None)

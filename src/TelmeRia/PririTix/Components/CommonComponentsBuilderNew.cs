@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
+using TelmeRia.Slot.CustomCheat;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
@@ -47,7 +48,7 @@ namespace TelmeRia.PririTix.Components
         }
 
         /// <summary>
-        /// The common list. The icon enumerator gets its initial reels and the icon render objects are
+        /// The common list. The cheat area's panel (the custom cheat) follows the touch area it opens on. The icon enumerator gets its initial reels and the icon render objects are
         /// published before the reel engine makes its entities from them and draws into them; the scale
         /// component follows the reel engine and the icon model, as the machines insert what takes the reel
         /// engine (Slot101's, Slot143's and Slot190's wild activators) after it; the spin sound models (the
@@ -71,6 +72,7 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<SpinGameLogicComponentListener>()
                 .AddComponent<BetManagerComponent>()
                 .AddComponent<ReelsTouchAreaComponent>()
+                .AddComponent<CustomCheatComponent>()
                 .AddComponent<AnticipatorsActivatorComponent>()
                 .AddComponent<CommonWildActivatorComponent>()
                 .AddComponent<StartBonusComponent>()

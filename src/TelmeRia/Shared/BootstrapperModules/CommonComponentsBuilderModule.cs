@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
+using TelmeRia.Slot.CustomCheat;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.ExtraWinsComponents;
 using TelmeRia.Slot.Footer;
@@ -50,6 +51,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ReelsTouchAreaComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<CustomCheatComponent>().InstancePerLifetimeScope();
             builder.RegisterType<AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
             // On the slot params' reels and wild icons, as the machines that register their own activator pass them.
             builder.Register(c => new CommonWildActivatorComponent(c.Resolve<IGraphicsSlotParams>().ReelCount, c.Resolve<IGraphicsSlotParams>().WildIcons))

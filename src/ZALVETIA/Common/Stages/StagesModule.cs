@@ -56,7 +56,7 @@ namespace ZALVETIA.Common.Stages
             builder.Register(c => new ContestService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
                 new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).SingleInstance();
             builder.Register(c => new GameService(c.Resolve<AuthorizedHttpServiceDecorator>(), c.Resolve<IDtoFormatter>(),
-                new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")))).As<IGameService>().SingleInstance();
+                new Uri(c.Resolve<DynamicConfig>().GetValue<string>("servers:api_server")), c.Resolve<IGameSession>())).As<IGameService>().SingleInstance();
             builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().SingleInstance();
             builder.RegisterType<SlotsManager>().As<ISlotsManager>().SingleInstance();
             builder.RegisterType<RoomsManager>().As<IRoomsManager>().SingleInstance();
