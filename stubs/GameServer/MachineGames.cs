@@ -3,7 +3,8 @@
 // (an item that wins nothing). No machine's own game is here: every machine plays the plain rules of games.json's
 // "machine" (a game may give its own): a window drawn from the weighted icons (or the custom cheat's window), paid
 // line by line from the paytable, a scatter icon that gives free spins and a bonus icon that opens a pick bonus when
-// three or more stand anywhere, and the win type by the win's ratio to the total bet. No part gives these rules.
+// three or more stand anywhere (a game that gives "bonusRooms" plays it in levels, as its minigame asks), and the win
+// type by the win's ratio to the total bet. No part gives these rules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +34,9 @@ namespace GameServer
             /// <summary>The prizes picked in the open bonus; null while no bonus is open.</summary>
             public List<long> BonusPrizes;
             public long BonusBet;
+            /// <summary>A bonus of levels: its level (0 the room's pick), the picks left of its prizes and its multiplier.</summary>
+            public int BonusLevel, BonusPicks;
+            public long BonusMultiplier = 1;
         }
 
         public MachineGames(JsonObject data)
@@ -194,13 +198,14 @@ namespace GameServer
         /// </summary>
         private JsonObject Bonus(string userId, JsonNode game, Play play, JsonObject body)
         {
+            if (Setting(game, "bonusRooms") != null)
+                return LevelsBonus(userId, game, play, body);
             var prizes = play.BonusPrizes ?? new List<long>();
             var bet = play.BonusBet;
             long prize = 0;
             if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play")
             {
-                var list = Setting(game, "bonusPrizes").AsArray();
-                prize = list[_random.Next(list.Count)].GetValue<long>() * bet;
+                prize = Drawn(game, "bonusPrizes") * bet;
                 prizes.Add(prize);
                 if (prizes.Count == Setting(game, "bonusPicks").GetValue<int>())
                     CloseBonus(userId, play);
@@ -223,11 +228,70 @@ namespace GameServer
             });
         }
 
-        /// <summary>An open bonus closes with what its picks won added to the balance.</summary>
+        /// <summary>
+        /// A bonus in three levels: the first pick (bonusId the room) opens the room of "bonusRooms", whose value is the
+        /// count of picks of the second level, each a prize of "bonusPrizes"; the third pick draws a multiplier of
+        /// "bonusMultipliers" and closes the bonus, paying the prizes' sum × the multiplier × the total bet. Its amounts
+        /// count total bets: "amount" the room's picks, then the prizes' sum, then that sum × the multiplier; "icons" the
+        /// rooms, the prizes picked, the multipliers; "totalWin" the coins won.
+        /// </summary>
+        private JsonObject LevelsBonus(string userId, JsonNode game, Play play, JsonObject body)
+        {
+            var prizes = play.BonusPrizes ?? new List<long>();
+            var bet = play.BonusBet;
+            var level = play.BonusLevel;
+            long levelAmount = 0, multiplier = 0;
+            if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play")
+            {
+                var pick = body["bonusId"]?.GetValue<int>() ?? 0;
+                if (level == 0)
+                    play.BonusPicks = (int) (levelAmount = Setting(game, "bonusRooms")[pick].GetValue<long>());
+                else if (level == 1)
+                {
+                    levelAmount = Drawn(game, "bonusPrizes");
+                    prizes.Add(levelAmount * bet);
+                    play.BonusPicks--;
+                }
+                else
+                    play.BonusMultiplier = multiplier = levelAmount = Drawn(game, "bonusMultipliers");
+                if (level == 0 || play.BonusPicks == 0)
+                    play.BonusLevel = ++level;
+            }
+            var sum = prizes.Sum() / Math.Max(bet, 1);
+            var reply = new JsonObject
+            {
+                ["bonusState"] = level < 3 ? "OPEN" : "CLOSED",
+                ["bonusLevel"] = level,
+                ["bonusMaxLevel"] = 3,
+                ["userSelection"] = body?["bonusId"]?.GetValue<int>() ?? 0,
+                ["levelAmount"] = levelAmount,
+                ["multiplayer"] = multiplier,
+                ["icons"] = level == 1 && prizes.Count == 0 ? Setting(game, "bonusRooms").DeepClone()
+                    : level < 3 ? new JsonArray(prizes.Select(p => (JsonNode) (p / bet)).ToArray()) : Setting(game, "bonusMultipliers").DeepClone(),
+                ["amount"] = level == 1 && prizes.Count == 0 ? play.BonusPicks : sum * play.BonusMultiplier,
+                ["totalWin"] = prizes.Sum() * play.BonusMultiplier,
+                ["totalbet"] = bet,
+                ["spinResult"] = play.LastSpin?.DeepClone(),
+                ["winType"] = level < 3 ? "Undefined" : WinType(game, prizes.Sum() * play.BonusMultiplier, bet),
+            };
+            if (level == 3)
+                CloseBonus(userId, play);
+            return WithUser(userId, reply);
+        }
+
+        private long Drawn(JsonNode game, string name)
+        {
+            var list = Setting(game, name).AsArray();
+            return list[_random.Next(list.Count)].GetValue<long>();
+        }
+
+        /// <summary>An open bonus closes with what its picks won (times its multiplier) added to the balance.</summary>
         private void CloseBonus(string userId, Play play)
         {
-            _balances[userId] = Balance(userId) + (play.BonusPrizes?.Sum() ?? 0);
+            _balances[userId] = Balance(userId) + (play.BonusPrizes?.Sum() ?? 0) * play.BonusMultiplier;
             play.BonusPrizes = null;
+            play.BonusLevel = play.BonusPicks = 0;
+            play.BonusMultiplier = 1;
         }
 
         /// <summary>

@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AndroidHost;
+using Autofac;
+using BrivaRix.Tests.Host;
+using BrivaRix.Tests.Zalvetia;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Input;
+using Monosyne.Scene.V2ToV3Migration;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using ReelsEngine.V2ToV3Migration;
+using Slots.Common;
+using Slots.Common.API.Model.Machine;
+using Slots.Common.API.Model.Rooms;
+using Slots.Common.Slot;
+using TelmeRia.Slot.CheatArea;
+using TelmeRia.Slot.Events.ReelsEvents;
+using Xunit;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
+
+namespace BrivaRix.Tests.Bonus
+{
+    /// <summary>
+    /// From the app's start, through the device's touch panel: a machine of the lobby whose bonus is dealt through the
+    /// custom cheat (a long touch on the reels opens the cheat panel, where the top row's first three cells take the
+    /// bonus icon 10; its spins button closes it for the next spin).
+    /// </summary>
+    [Collection(nameof(AppContainerTests))]
+    public class MachineBonusTests
+    {
+        private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
+            "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100," +
+            "\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}}";
+
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        private class Reels : IListener<Accelerate>, IListener<Stop>
+        {
+            public int Started, Stopped;
+
+            public void Handle(Accelerate message) => Started++;
+
+            public void Handle(Stop message) => Stopped++;
+        }
+
+        private class Machine
+        {
+            public AndroidDevice Device;
+            public IGameSession Session;
+            public IGameService Games;
+            public Reels Reels = new Reels();
+
+            public T Shown<T>(string id) where T : AbstractNode =>
+                Device.Activity.Game.Children.OfType<AbstractNode>().Select(n => n.FindById<T>(id)).Single(n => n != null);
+
+            public void Touch(Vector2D at, TimeSpan held)
+            {
+                var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) at.X, (int) at.Y), 0);
+                Device.Activity.Platform.TouchPanel.DoDown(touch);
+                Device.RunFrames(() => false, held);
+                Device.Activity.Platform.TouchPanel.DoUp(touch, touch);
+            }
+
+            public void Tap(WidgetNode widget) =>
+                Touch(widget.CalculateLocalToWorld(new Vector2D(widget.TouchableArea.Width / 2f, widget.TouchableArea.Height / 2f)), TimeSpan.Zero);
+
+            /// <summary>A spin, its button tapped until the machine takes it (at idle), until its reels stop.</summary>
+            public void Spin()
+            {
+                var (started, stopped) = (Reels.Started, Reels.Stopped);
+                Assert.True(Device.RunFrames(() =>
+                {
+                    Tap(Shown<ButtonNode>("spin_button"));
+                    return Device.RunFrames(() => Reels.Started > started, TimeSpan.FromSeconds(1));
+                }, Wait));
+                Assert.True(Device.RunFrames(() => Reels.Stopped > stopped, Wait));
+            }
+
+            public StartGameResponse State(int gameId)
+            {
+                var state = Games.StateAsync(gameId);
+                Assert.True(Device.RunFrames(() => state.IsCompleted, Wait));
+                return state.Result;
+            }
+        }
+
+        /// <summary>
+        /// Opens the game's machine from the lobby and spins it once, then deals its bonus with the cheat panel and the
+        /// next spin; the test goes on from the bonus dealt.
+        /// </summary>
+        private static void WithBonusDealt(int gameId, Action<Machine> test)
+        {
+            ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
+            {
+                var machine = new Machine { Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
+                container.Resolve<IEventAggregator>().AddListener(machine.Reels, true);
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
+                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
+                    .FindByType<LobbyIconDownloadingUiControl>();
+                machine.Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
+                Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
+                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                machine.Spin();
+
+                var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();
+                machine.Touch(area.CalculateLocalToWorld(new Vector2D(area.TouchableArea.Width / 2f, area.TouchableArea.Height / 2f)),
+                    TimeSpan.FromSeconds(1));
+                var cells = machine.Shown<AbstractNode>("CheatHolder").Descendants().OfType<ButtonNode>().ToList();
+                var bonusIcon = machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
+                    .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == "10");
+                foreach (var cell in cells.Take(3))
+                {
+                    machine.Tap(cell);
+                    machine.Tap(bonusIcon);
+                }
+                machine.Tap(machine.Shown<ButtonNode>("SpinsBtn"));
+                machine.Spin();
+                test(machine);
+            });
+        }
+
+        private static IEnumerable<GameComponent> Descendants(GameComponent component) =>
+            component.GetChildren().Concat(component is Node2SceneObject holder ? new[] { holder.SceneObject } : new GameComponent[0])
+                .SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
+        [Fact]
+        public void ABonusPlaysTheMachinesMinigameThroughItsItemsAndTheMachineGoesOnWithTheBonusWin()
+        {
+            WithBonusDealt(4, machine =>
+            {
+                var bonus = machine.Shown<AbstractNode>("bonus_holder");
+                Assert.True(machine.Device.RunFrames(() => bonus.Children.Count > 0, Wait));
+                var (coins, balance) = (machine.Session.CurrentCoins, machine.State(4).userStatus.balanceInCoins);
+
+                // Each tap picks the first item the minigame's round takes: its start, chests, treasures, tomb, result.
+                for (var taps = 0; bonus.Children.Count > 0; taps++)
+                {
+                    Assert.True(taps < 30);
+                    machine.Device.RunFrames(() => bonus.Descendants().OfType<ButtonNode>().Any(b => !b.Disabled), TimeSpan.FromSeconds(2));
+                    var item = bonus.Descendants().OfType<ButtonNode>().FirstOrDefault(b => !b.Disabled);
+                    if (item != null)
+                        machine.Tap(item);
+                }
+
+                var state = machine.State(4);
+                Assert.True(state.bonusGameCompleted);
+                Assert.True(machine.Session.CurrentCoins > coins);
+                Assert.Equal(state.userStatus.balanceInCoins - balance, machine.Session.CurrentCoins - coins);
+                coins = machine.Session.CurrentCoins;
+                machine.Spin();
+                Assert.True(machine.Session.CurrentCoins < coins);
+            });
+        }
+
+        [Fact]
+        public void ABonusThatNamesNoMinigameIsCancelledAndTheMachineGoesOn()
+        {
+            WithBonusDealt(42, machine =>
+            {
+                Assert.True(machine.Device.RunFrames(() => machine.State(42).bonusGameCompleted, Wait));
+                Assert.Empty(machine.Shown<AbstractNode>("bonus_holder").Children);
+                var coins = machine.Session.CurrentCoins;
+                machine.Spin();
+                Assert.True(machine.Session.CurrentCoins < coins);
+            });
+        }
+    }
+}
