@@ -11,7 +11,6 @@ namespace Slots.Common
     public class GameSession : IGameSession
     {
         private readonly ServerBalance _serverBalance = new ServerBalance();
-        private string _cheatValue;
 
         public long CurrentCoins { get; private set; }
 
@@ -23,10 +22,7 @@ namespace Slots.Common
 
         public event Action<long> CoinsChanged;
 
-        public string CheatValue
-        {
-            set { _cheatValue = value; }
-        }
+        public string CheatValue { get; set; }
 
         public void AddToCoins(long coins)
         {
