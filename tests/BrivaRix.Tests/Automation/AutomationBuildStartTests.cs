@@ -44,8 +44,10 @@ namespace BrivaRix.Tests.Automation
                 {
                     var icon = await WaitForIcon(client, app, log);
                     // Game42's icon stands in the contest and in the lower place of the first machine holder, where it
-                    // was made before the holder took it.
-                    var moved = JArray.Parse(await client.GetStringAsync("/elements?searchQuery=//Other[@Id='Game42']//Button[@Id='IconButton']"));
+                    // was made before the holder took it (the contest comes once the contest service answers).
+                    var moved = new JArray();
+                    for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(10) && moved.Count < 2; await Task.Delay(200))
+                        moved = JArray.Parse(await client.GetStringAsync("/elements?searchQuery=//Other[@Id='Game42']//Button[@Id='IconButton']"));
                     var click = await client.PostAsync("/element/click?" + Icon, new StringContent(""));
                     var longClick = await client.PostAsync("/element/longClick?" + Icon, new StringContent(""));
 

@@ -78,8 +78,9 @@ namespace BrivaRix.Tests.Host
                 for (var spin = 1; spin <= 2; spin++)
                 {
                     events.SendMessageAsync<SpinPressed>();
-                    Assert.True(device.RunFrames(() => footer.Stopped == spin, TimeSpan.FromSeconds(30)));
-                    Assert.Equal(balance - spin * footer.TotalBet + footer.Won, session.CurrentCoins);
+                    // The win is told after the reels stop.
+                    Assert.True(device.RunFrames(() => footer.Stopped == spin && balance - spin * footer.TotalBet + footer.Won == session.CurrentCoins,
+                        TimeSpan.FromSeconds(30)));
                     // The no-win lines, then Idle.
                     device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 }

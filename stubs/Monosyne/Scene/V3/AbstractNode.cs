@@ -254,7 +254,9 @@ namespace Monosyne.Scene.V3
             // A node asked for by a type that is no node (GameComponent) is made as a scene file has it: a button or a
             // sound player by its name (the footer's spin_button, an icon's icon_3_sound or icon_3_sound_1x2), else a
             // holder that takes V2 children too (icons_holder and anticipators, where the reels put their V2 objects).
-            if (!typeof(AbstractNode).IsAssignableFrom(type) && id.EndsWith("button", StringComparison.OrdinalIgnoreCase))
+            // A node asked for as an abstract button (Slot4's line buttons, which its footer casts to ButtonNode) is a
+            // scene's button.
+            if (type == typeof(Widgets.AbstractButtonNode) || !typeof(AbstractNode).IsAssignableFrom(type) && id.EndsWith("button", StringComparison.OrdinalIgnoreCase))
                 type = typeof(Widgets.ButtonNode);
             else if (!typeof(AbstractNode).IsAssignableFrom(type) && id.Contains("_sound", StringComparison.OrdinalIgnoreCase))
                 type = typeof(SoundPlayerNode);
