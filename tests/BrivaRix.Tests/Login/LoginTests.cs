@@ -28,7 +28,7 @@ namespace BrivaRix.Tests.Login
         }
 
         [Fact]
-        public void AFirstLaunchAsksAndItsFacebookButtonLogsInAsTheDevicesFacebookAccount()
+        public void AFirstLaunchAsksAndItsFacebookButtonLogsInAsTheDevicesFacebookAccountWhichTheLogOutKeeps()
         {
             AppContainerTests.InTheApp((container, device) =>
             {
@@ -40,6 +40,11 @@ namespace BrivaRix.Tests.Login
                 Assert.Equal("FACEBOOK", user.credentialType);
                 Assert.Equal(nameof(ClientType.ClientTypeBrivaRixAndroidStandaloneSocial),
                     container.Resolve<IAuthorizationContextProvider>().AuthorizationContext.ClientType);
+
+                // The user service deletes no Facebook account: the log out leaves the session and the lobby.
+                Assert.Null(Run(device, ((BrivaRixGame) device.Activity.Game).LogoutAsync().ContinueWith(t => t.Exception)));
+                Assert.True(container.Resolve<IAuthorizationContextProvider>().IsLoggedIn());
+                Assert.True(Lobby.IsShown(device.Activity));
             });
         }
 

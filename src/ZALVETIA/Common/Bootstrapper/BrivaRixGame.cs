@@ -7,6 +7,7 @@ using Slots.Common;
 using UserService;
 using ZALVETIA.Common.Stages;
 using ZALVETIA.Common.Utils;
+using XLog;
 
 namespace ZALVETIA.Common.Bootstrapper
 {
@@ -16,6 +17,8 @@ namespace ZALVETIA.Common.Bootstrapper
     /// </summary>
     public class BrivaRixGame : SlotsGame
     {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(BrivaRixGame));
+
         private readonly BootstrapperBase _bootstrapper;
         private LoginStage _login;
 
@@ -41,11 +44,20 @@ namespace ZALVETIA.Common.Bootstrapper
         /// <summary>
         /// The player's log out, which in the user service deletes the account (038's DefaultLogoutFlow): the
         /// account the login stage logged in with is deleted, then the game goes through its stages again from the
-        /// login, which asks how to log in.
+        /// login, which asks how to log in. A deletion that fails (a Facebook login, for which the user service holds no
+        /// delete strategy, or the server's refusal) leaves the session in place, as the logout flow says.
         /// </summary>
         public async Task LogoutAsync()
         {
-            await _bootstrapper.Container.Resolve<IUserServiceFacade>().DeleteAccount(_login.Authenticator, CancellationToken.None);
+            try
+            {
+                await _bootstrapper.Container.Resolve<IUserServiceFacade>().DeleteAccount(_login.Authenticator, CancellationToken.None);
+            }
+            catch (Exception e)
+            {
+                Log.Error("The account was not deleted; the session stays", e);
+                return;
+            }
             await RunStagesAsync();
         }
 
