@@ -4,10 +4,10 @@ using System.Linq;
 using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
+using BrivaRix.Tests.Start;
 using BrivaRix.Tests.Zalvetia;
 using Monosyne;
 using Monosyne.Components;
-using Monosyne.Input;
 using Monosyne.Scene.V2ToV3Migration;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -59,16 +59,7 @@ namespace BrivaRix.Tests.Bonus
                 Device.Activity.Game.Children.OfType<AbstractNode>().Where(n => n.Id != "TopPanel/sceneLandscape.object")
                     .Select(n => n.FindById<T>(id)).Single(n => n != null);
 
-            public void Touch(Vector2D at, TimeSpan held)
-            {
-                var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) at.X, (int) at.Y), 0);
-                Device.Activity.Platform.TouchPanel.DoDown(touch);
-                Device.RunFrames(() => false, held);
-                Device.Activity.Platform.TouchPanel.DoUp(touch, touch);
-            }
-
-            public void Tap(WidgetNode widget) =>
-                Touch(widget.CalculateLocalToWorld(new Vector2D(widget.TouchableArea.Width / 2f, widget.TouchableArea.Height / 2f)), TimeSpan.Zero);
+            public void Tap(WidgetNode widget) => Device.Tap(widget);
 
             /// <summary>A spin, its button tapped until the machine takes it (at idle), until its reels stop.</summary>
             public void Spin()
@@ -114,7 +105,7 @@ namespace BrivaRix.Tests.Bonus
                 var free = Enumerable.Range(0, area.TouchableArea.Width / 10 * (area.TouchableArea.Height / 10))
                     .Select(i => area.CalculateLocalToWorld(new Vector2D(i % (area.TouchableArea.Width / 10) * 10 + 5, i / (area.TouchableArea.Width / 10) * 10 + 5)))
                     .First(at => !widgets.Any(w => w.IsInPoint(new Point((int) at.X, (int) at.Y))));
-                machine.Touch(free, TimeSpan.FromSeconds(1));
+                device.Touch(free, TimeSpan.FromSeconds(1));
                 var cells = machine.Shown<AbstractNode>("CheatHolder").Descendants().OfType<ButtonNode>().ToList();
                 var bonusIcon = machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
                     .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == "10");

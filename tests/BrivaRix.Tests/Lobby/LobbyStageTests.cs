@@ -4,8 +4,6 @@ using System.Linq;
 using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
-using Monosyne;
-using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
@@ -19,6 +17,7 @@ using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UI.UserInterface.Lobby.Items.HighLimitRoom;
 using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 using ZALVETIA.Common.UserInterface.Lobby.Items;
+using BrivaRix.Tests.Start;
 using BrivaRix.Tests.Zalvetia;
 
 namespace BrivaRix.Tests.LobbyRooms
@@ -35,15 +34,6 @@ namespace BrivaRix.Tests.LobbyRooms
             public void Handle(MachineStageRunEvent message) => Count++;
         }
 
-        /// <summary>A tap through the device's touch panel at the middle of the button.</summary>
-        private static void Tap(AndroidDevice device, ButtonNode button)
-        {
-            var centre = button.CalculateLocalToWorld(new Vector2D(button.TouchableArea.Width / 2f, button.TouchableArea.Height / 2f));
-            var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) centre.X, (int) centre.Y), 0);
-            device.Activity.Platform.TouchPanel.DoDown(touch);
-            device.Activity.Platform.TouchPanel.DoUp(touch, touch);
-        }
-
         /// <summary>
         /// From the app's start: the high limit room's button in the lobby room shows that room, its machine in the
         /// room's holder, and the back key there returns to the lobby room, the lobby stage staying.
@@ -57,7 +47,7 @@ namespace BrivaRix.Tests.LobbyRooms
                 var lobby = container.Resolve<LobbyScreen>();
                 var stage = container.Resolve<IStageManager>().CurrentStage;
 
-                Tap(device, lobby.LobbyContentHolder.FindByType<LobbyHighLimitRoomButtonUiControl>().Single().Button);
+                device.Tap(lobby.LobbyContentHolder.FindByType<LobbyHighLimitRoomButtonUiControl>().Single().Button);
                 Assert.True(device.RunFrames(() => lobby.CurrentRoom == RoomName.HighLimit, Wait));
                 Assert.True(lobby.HighlimitRoomContentHolder.Visible);
                 Assert.False(lobby.LobbyContentHolder.Visible);
@@ -91,7 +81,7 @@ namespace BrivaRix.Tests.LobbyRooms
 
                 var runs = new MachineRuns();
                 container.Resolve<IEventAggregator>().AddListener(runs, true);
-                Tap(device, icons[0].SceneObject.FindById<ButtonNode>("IconButton"));
+                device.Tap(icons[0].SceneObject.FindById<ButtonNode>("IconButton"));
                 Assert.True(device.RunFrames(() => runs.Count == 1, Wait));
                 Assert.Equal(59, container.Resolve<ICurrentSlotIdStorage>().CurrentSlotId);
                 var stages = container.Resolve<IStageManager>();

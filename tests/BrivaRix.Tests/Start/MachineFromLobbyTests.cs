@@ -5,9 +5,7 @@ using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
 using BrivaRix.Tests.Zalvetia;
-using Monosyne;
 using Monosyne.Events;
-using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
@@ -54,15 +52,7 @@ namespace BrivaRix.Tests.Start
                 container.Resolve<IEventAggregator>().AddListener(runs, true);
                 var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
                     .FindByType<LobbyIconDownloadingUiControl>();
-                // A tap through the device's touch panel at the middle of the button.
-                void Tap(ButtonNode button)
-                {
-                    var centre = button.CalculateLocalToWorld(new Vector2D(button.TouchableArea.Width / 2f, button.TouchableArea.Height / 2f));
-                    var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) centre.X, (int) centre.Y), 0);
-                    device.Activity.Platform.TouchPanel.DoDown(touch);
-                    device.Activity.Platform.TouchPanel.DoUp(touch, touch);
-                }
-                void Click(int gameId) => Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
+                void Click(int gameId) => device.Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
 
                 Click(27);
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
@@ -77,7 +67,7 @@ namespace BrivaRix.Tests.Start
                 T Shown<T>(string id) where T : AbstractNode =>
                     device.Activity.Game.Children.OfType<AbstractNode>().Single(n => n.Id == "Slot/Screen/scene.object").FindById<T>(id);
                 var totalBet = long.Parse(Shown<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
-                Tap(Shown<ButtonNode>("spin_button"));
+                device.Tap(Shown<ButtonNode>("spin_button"));
                 Assert.True(device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(30)));
                 Assert.Equal(balance - totalBet, session.CurrentCoins);
 

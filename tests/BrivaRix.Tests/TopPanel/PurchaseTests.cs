@@ -4,12 +4,11 @@ using System.Linq;
 using AndroidHost;
 using Android.BillingClient.Api;
 using Autofac;
-using Monosyne;
-using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Xunit;
+using BrivaRix.Tests.Start;
 using BrivaRix.Tests.Zalvetia;
 using GameServer;
 using InAppPurchases.GooglePlay;
@@ -40,13 +39,6 @@ namespace BrivaRix.Tests.TopPanel
                 AbstractNode Shown(string id) => device.Activity.Game.Children.OfType<AbstractNode>().LastOrDefault(n => n.Id == id);
                 BitmapTextNode Coins() => Shown("TopPanel/sceneLandscape.object").FindById<BitmapTextNode>("CoinsText");
                 Assert.Equal(balance.ToString("#,0", CultureInfo.InvariantCulture), Coins().TextRenderer.Text);
-                void Tap(ButtonNode button)
-                {
-                    var centre = button.CalculateLocalToWorld(new Vector2D(button.TouchableArea.Width / 2f, button.TouchableArea.Height / 2f));
-                    var touch = new Touch(TouchDeviceType.Finger, true, 1, new Point((int) centre.X, (int) centre.Y), 0);
-                    device.Activity.Platform.TouchPanel.DoDown(touch);
-                    device.Activity.Platform.TouchPanel.DoUp(touch, touch);
-                }
                 // A popup is tapped once it has come in (its showing takes a quarter of a second).
                 AbstractNode Popup(string id)
                 {
@@ -56,18 +48,18 @@ namespace BrivaRix.Tests.TopPanel
                 }
                 string Buy()
                 {
-                    Tap(Shown("TopPanel/sceneLandscape.object").FindById<ButtonNode>("BuyCoinsBtn"));
-                    Tap(Popup("BuyCoinsPopup").FindById<ControlNode>("line0").FindById<ButtonNode>("BuyCoinsBtn"));
+                    device.Tap(Shown("TopPanel/sceneLandscape.object").FindById<ButtonNode>("BuyCoinsBtn"));
+                    device.Tap(Popup("BuyCoinsPopup").FindById<ControlNode>("line0").FindById<ButtonNode>("BuyCoinsBtn"));
                     var result = Popup("SupportPopup");
                     var title = result.FindById<BitmapTextNode>("Title").TextRenderer.Text;
-                    Tap(result.FindById<ButtonNode>("OkBtn"));
+                    device.Tap(result.FindById<ButtonNode>("OkBtn"));
                     Assert.True(device.RunFrames(() => Shown("SupportPopup") == null, TimeSpan.FromSeconds(10)));
                     return title;
                 }
 
                 Assert.Equal("PURCHASE FAILED", Buy());
                 Assert.Equal(balance, session.CurrentCoins);
-                Tap(Shown("BuyCoinsPopup").FindById<ButtonNode>("CloseBtn"));
+                device.Tap(Shown("BuyCoinsPopup").FindById<ButtonNode>("CloseBtn"));
                 Assert.True(device.RunFrames(() => Shown("BuyCoinsPopup") == null, TimeSpan.FromSeconds(10)));
 
                 PlayStore.PayNextFlow(package.Sku);
