@@ -9,6 +9,7 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
+using Android.Views;
 using Monosyne.Platform.Android;
 
 namespace AndroidHost
@@ -78,11 +79,11 @@ namespace AndroidHost
             return true;
         }
 
-        /// <summary>Presses the back key: the system hands it to the activity.</summary>
+        /// <summary>Presses the back key: the system hands it to a shown dialog, else to the activity.</summary>
         public void PressBack()
         {
             _log("pressing the back key");
-            Activity.OnBackPressed();
+            _instrumentation.SendKeyDownUpSync(Keycode.Back);
         }
 
         /// <summary>Closes the app as leaving it does: its activity paused, stopped and destroyed.</summary>

@@ -14,7 +14,7 @@ namespace AndroidHost
 
         /// <summary>The kinds of login the user can choose, each with its button.</summary>
         public static readonly IReadOnlyDictionary<string, string> Buttons =
-            new Dictionary<string, string> { ["guest"] = "guestBtn", ["facebook"] = "fbBtn" };
+            new Dictionary<string, string> { ["guest"] = "guestBtn", ["facebook"] = "fbBtn", ["oneconnect"] = "oneConnectBtn" };
 
         /// <summary>True while a login screen shows its login page.</summary>
         public static bool IsAsking(AndroidActivity activity) => AskingScreen(activity) != null;

@@ -14,7 +14,7 @@ namespace AndroidHost
 {
     public static class Program
     {
-        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS] [--automation-port N] [--login guest|facebook|none]";
+        private const string Usage = "usage: AndroidHost [--server URL | --port N] [--data DIR] [--timeout SECONDS] [--automation-port N] [--login guest|facebook|oneconnect|none]";
 
         public static int Main(string[] args)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that serves the routes the client calls
 // (user service, login tracking, maintenance status, the lobby's games info, user status and game icons, contests, the
-// machines, payments) and logs each request with its answer.
+// machines, payments, the OneConnect sign-in) and logs each request with its answer.
 using System;
 using System.IO;
 using System.Net;
@@ -17,6 +17,7 @@ namespace GameServer
         private readonly HttpListener _listener = new HttpListener();
         private readonly StompBroker _stomp = new StompBroker();
         private readonly ResourceBundles _bundles = new ResourceBundles();
+        private readonly OneConnectSignIn _oneConnect = new OneConnectSignIn();
         private readonly ContestGames _contests;
 
         /// <summary>Listens on 127.0.0.1 at the port; 0 takes a free one.</summary>
@@ -86,7 +87,7 @@ namespace GameServer
 
         private void Answer(HttpListenerContext http)
         {
-            if (_stomp.Answers(http, Log) || _bundles.Answers(http, Log)) return;
+            if (_stomp.Answers(http, Log) || _bundles.Answers(http, Log) || _oneConnect.Answers(http, Log)) return;
             var request = http.Request;
             Reply reply;
             try

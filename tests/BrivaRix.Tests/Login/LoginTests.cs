@@ -3,7 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using AndroidHost;
 using Autofac;
+using Browser.Ng;
 using BrivaRix.Tests.Zalvetia;
+using OneConnect.Session;
 using Slots.Common.DeviceInfo;
 using UserService;
 using UserService.Authorization;
@@ -45,6 +47,23 @@ namespace BrivaRix.Tests.Login
                 Assert.Null(Run(device, ((BrivaRixGame) device.Activity.Game).LogoutAsync().ContinueWith(t => t.Exception)));
                 Assert.True(container.Resolve<IAuthorizationContextProvider>().IsLoggedIn());
                 Assert.True(Lobby.IsShown(device.Activity));
+            });
+        }
+
+        /// <summary>
+        /// The OneConnect button signs in through the sign-in page in its browser dialog, which the session is kept from;
+        /// the parts' user service has no OneConnect login, so the screen asks again, and the guest gets to the lobby.
+        /// </summary>
+        [Fact]
+        public void TheOneConnectSignInComesBackToTheLoginScreenWhoseGuestButtonReachesTheLobby()
+        {
+            AppContainerTests.InTheApp((container, device) =>
+            {
+                LoginPrompt.Answer(device.Activity, "oneconnect");
+                device.Login = "guest";
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
+
+                Assert.NotNull(container.Resolve<ISessionStorage<OneSession>>().TryLoad("OneStorage")?.RefreshToken);
             });
         }
 

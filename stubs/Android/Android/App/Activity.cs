@@ -1,6 +1,7 @@
 // Stands in for Android.App.Activity: a screen of the app. Its lifecycle methods are called by the system,
 // here by Instrumentation; the base methods tell the application's lifecycle callbacks.
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -27,6 +28,9 @@ namespace Android.App
         public bool IsFinishing { get; private set; }
 
         public bool IsDestroyed { get; private set; }
+
+        /// <summary>The dialogs shown over the activity, the last one on top.</summary>
+        internal List<AlertDialog> ShownDialogs { get; } = new List<AlertDialog>();
 
         protected virtual void OnCreate(Bundle savedInstanceState) => Application?.RaiseLifecycle(this, "created");
 

@@ -1,5 +1,6 @@
 // Stands in for Android.App.AlertDialog: a dialog with a title, a message, a view and buttons. Once shown it waits for the
-// user: a click on a button (GetButton(...).PerformClick()) or a cancel tells its listeners and closes it.
+// user: a click on a button (GetButton(...).PerformClick()) or a cancel tells its listeners and closes it. Shown over an
+// activity, it takes the back key first: a cancelable dialog is cancelled by it.
 using System.Collections.Generic;
 using Android.Content;
 using Android.Widget;
@@ -10,6 +11,7 @@ namespace Android.App
     {
         private readonly Dictionary<DialogButtonType, Button> _buttons = new Dictionary<DialogButtonType, Button>();
         private IDialogInterfaceOnCancelListener _onCancel;
+        private Activity _owner;
 
         public string Title { get; private set; }
 
@@ -21,9 +23,24 @@ namespace Android.App
 
         public Android.Views.View View { get; private set; }
 
-        public void Show() => IsShowing = true;
+        public void Show()
+        {
+            if (!IsShowing)
+                _owner?.ShownDialogs.Add(this);
+            IsShowing = true;
+        }
 
-        public void Dismiss() => IsShowing = false;
+        public void Dismiss()
+        {
+            IsShowing = false;
+            _owner?.ShownDialogs.Remove(this);
+        }
+
+        public virtual void OnBackPressed()
+        {
+            if (Cancelable)
+                Cancel();
+        }
 
         public void Cancel()
         {
@@ -41,6 +58,7 @@ namespace Android.App
 
             public Builder(Context context)
             {
+                _dialog._owner = context as Activity;
             }
 
             public Builder SetTitle(string title) { _dialog.Title = title; return this; }

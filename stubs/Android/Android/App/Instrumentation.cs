@@ -1,21 +1,33 @@
 // Stands in for Android.App.Instrumentation: how the system (here the host that plays Android's part) drives
-// the application's and activities' lifecycles.
+// the application's and activities' lifecycles, and the device's keys.
+using System.Linq;
 using Android.Content;
 using Android.OS;
+using Android.Views;
 
 namespace Android.App
 {
     public class Instrumentation : Java.Lang.Object
     {
+        private Activity _resumed;
+
         public void CallApplicationOnCreate(Application app) => app.OnCreate();
 
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
 
         public void CallActivityOnStart(Activity activity) => activity.PerformStart();
 
-        public void CallActivityOnResume(Activity activity) => activity.PerformResume();
+        public void CallActivityOnResume(Activity activity)
+        {
+            activity.PerformResume();
+            _resumed = activity;
+        }
 
-        public void CallActivityOnPause(Activity activity) => activity.PerformPause();
+        public void CallActivityOnPause(Activity activity)
+        {
+            _resumed = null;
+            activity.PerformPause();
+        }
 
         public void CallActivityOnStop(Activity activity) => activity.PerformStop();
 
@@ -28,5 +40,20 @@ namespace Android.App
 
         public void CallActivityOnSaveInstanceState(Activity activity, Bundle outState, PersistableBundle outPersistentState) =>
             activity.OnSaveInstanceState(outState, outPersistentState);
+
+        /// <summary>
+        /// A key pressed and let go, sent to the focused window: the resumed activity's last shown dialog, else the
+        /// activity. The stand-in knows the back key alone.
+        /// </summary>
+        public void SendKeyDownUpSync(Keycode key)
+        {
+            if (key != Keycode.Back || _resumed == null)
+                return;
+            var dialog = _resumed.ShownDialogs.LastOrDefault();
+            if (dialog != null)
+                dialog.OnBackPressed();
+            else
+                _resumed.OnBackPressed();
+        }
     }
 }

@@ -1,6 +1,9 @@
-// Stands in for Android.Webkit.WebView on a device with no network: it keeps its settings and the address it was
-// asked to load; no page loads, so it never navigates by itself. A test may follow a link (Navigate), which asks
-// the web view client first, as a page's link does.
+// Stands in for Android.Webkit.WebView: it keeps its settings and loads the page at an address over HTTP in the
+// background, as a web view does; each address the server sends it on to (a redirect) goes first to its web view
+// client, which may take it over, else the view goes there. Nothing is drawn; a page that can't be had stays blank.
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Views;
 
@@ -8,6 +11,8 @@ namespace Android.Webkit
 {
     public class WebView : View
     {
+        private static readonly HttpClient Http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+
         private WebViewClient _client = new WebViewClient();
 
         public WebView(Context context) : base(context)
@@ -24,14 +29,31 @@ namespace Android.Webkit
 
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
 
-        public void LoadUrl(string url) => Url = url;
-
-        /// <summary>A link followed on the page: the client may take it over, otherwise the view goes there.</summary>
-        public void Navigate(string url)
+        public void LoadUrl(string url)
         {
-            if (!_client.ShouldOverrideUrlLoading(this, url))
+            Url = url;
+            _ = Load(url);
+        }
+
+        private async Task Load(string url)
+        {
+            try
             {
-                Url = url;
+                while (true)
+                {
+                    using (var response = await Http.GetAsync(url))
+                    {
+                        if (response.Headers.Location == null)
+                            return;
+                        url = new Uri(new Uri(url), response.Headers.Location).ToString();
+                    }
+                    if (_client.ShouldOverrideUrlLoading(this, url))
+                        return;
+                    Url = url;
+                }
+            }
+            catch (HttpRequestException)
+            {
             }
         }
     }
