@@ -25,9 +25,9 @@ using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 namespace BrivaRix.Tests.Bonus
 {
     /// <summary>
-    /// From the app's start, through the device's touch panel: a machine of the lobby whose bonus is dealt through the
-    /// custom cheat (a long touch on the reels opens the cheat panel, where the top row's first three cells take the
-    /// bonus icon 10; its spins button closes it for the next spin).
+    /// From the app's start, through the device's touch panel: a machine of the lobby whose bonus (or scatter) is dealt
+    /// through the custom cheat (a long touch on the reels opens the cheat panel, where the top row's first three cells
+    /// take the bonus icon 10, or the scatter icon 9; its spins button closes it for the next spin).
     /// </summary>
     [Collection(nameof(AppContainerTests))]
     public class MachineBonusTests
@@ -82,10 +82,10 @@ namespace BrivaRix.Tests.Bonus
         }
 
         /// <summary>
-        /// Opens the game's machine from the lobby and spins it once, then deals its bonus with the cheat panel and the
-        /// next spin; the test goes on from the bonus dealt.
+        /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
+        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt.
         /// </summary>
-        private static void WithBonusDealt(int gameId, Action<Machine> test)
+        private static void WithDealt(int gameId, string icon, Action<Machine> test)
         {
             ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
             {
@@ -108,7 +108,7 @@ namespace BrivaRix.Tests.Bonus
                 device.Touch(free, TimeSpan.FromSeconds(1));
                 var cells = machine.Shown<AbstractNode>("CheatHolder").Descendants().OfType<ButtonNode>().ToList();
                 var bonusIcon = machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
-                    .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == "10");
+                    .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == icon);
                 foreach (var cell in cells.Take(3))
                 {
                     machine.Tap(cell);
@@ -127,7 +127,7 @@ namespace BrivaRix.Tests.Bonus
         [Fact]
         public void ABonusPlaysTheMachinesMinigameThroughItsItemsAndTheMachineGoesOnWithTheBonusWin()
         {
-            WithBonusDealt(4, machine =>
+            WithDealt(4, "10", machine =>
             {
                 var bonus = machine.Shown<AbstractNode>("bonus_holder");
                 Assert.True(machine.Device.RunFrames(() => bonus.Children.Count > 0, Wait));
@@ -154,11 +154,39 @@ namespace BrivaRix.Tests.Bonus
         [Fact]
         public void ABonusThatNamesNoMinigameIsCancelledAndTheMachineGoesOn()
         {
-            WithBonusDealt(42, machine =>
+            WithDealt(42, "10", machine =>
             {
                 Assert.True(machine.Device.RunFrames(() => machine.State(42).bonusGameCompleted, Wait));
                 Assert.Empty(machine.Shown<AbstractNode>("bonus_holder").Children);
                 machine.Spin();
+            });
+        }
+
+        [Fact]
+        public void AScatterPlaysItsTenFreeSpinsBetweenTheirPopupsAndTheMachineSpinsOnAtItsBet()
+        {
+            WithDealt(59, "9", machine =>
+            {
+                // A popup shows over the machine, as the screen's child.
+                ButtonNode Button(string popup, string id) => machine.Device.Activity.Game.Children.OfType<AbstractNode>()
+                    .FirstOrDefault(n => n.Id == popup)?.FindById<ButtonNode>(id);
+                var started = machine.Reels.Started;
+                Assert.True(machine.Device.RunFrames(() => Button("StartFreeSpinsPopup", "start_button") != null, Wait));
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                Assert.Equal(started, machine.Reels.Started);
+                machine.Tap(Button("StartFreeSpinsPopup", "start_button"));
+                Assert.True(machine.Device.RunFrames(() => Button("EndFreeSpinsPopup", "back_button") != null, Wait));
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                var spin = machine.State(59).lastSpinResult;
+                Assert.Equal((0, 10, 10), (spin.freeSpins, spin.totalFreeSpins, machine.Reels.Started - started));
+                machine.Tap(Button("EndFreeSpinsPopup", "back_button"));
+                Assert.True(machine.Device.RunFrames(() => Button("EndFreeSpinsPopup", "back_button") == null, Wait));
+
+                var balance = machine.State(59).userStatus.balanceInCoins;
+                machine.Spin();
+                var state = machine.State(59);
+                Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
+                Assert.Equal(0, state.lastSpinResult.totalFreeSpins);
             });
         }
     }

@@ -31,7 +31,10 @@ namespace TelmeRia.PririTix.Components
             base.AddComponentsInternal();
             Bootstrapper
                 .RemoveComponent<CommonWildActivatorComponent>()
-                .RemoveComponent<FreeDoubleXpComponent>();
+                .RemoveComponent<FreeDoubleXpComponent>()
+                // The wheel component shows the free spins' start and end popups itself.
+                .RemoveComponent<Shared.Slot.FreeSpinsLogic.Start.Popups.Components.FreeSpinStartPopupComponent>()
+                .RemoveComponent<Shared.Slot.FreeSpinsLogic.End.Popups.Components.FreeSpinsEndPopupComponent>();
             
             // Places LandedIconComponent relative to ScaleComponent. The next line anchors on
             // LandedIconComponent, so these two calls must stay in this order.

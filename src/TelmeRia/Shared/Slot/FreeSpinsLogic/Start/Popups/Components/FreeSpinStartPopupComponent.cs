@@ -1,5 +1,7 @@
 using System.Threading;
+using System.Threading.Tasks;
 using Monosyne;
+using Slots.Common;
 using Slots.Common.BlockingAction;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
@@ -7,6 +9,7 @@ using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Data;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Configuration;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Controllers;
 using TelmeRia.Slot.Components;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 
 namespace TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components
 {
@@ -14,16 +17,20 @@ namespace TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components
     /// Opens the free spins start popup with the spins the spin gave, whenever the listener tells
     /// that free spins start.
     /// </summary>
-    public class FreeSpinStartPopupComponent : SlotComponent
+    public class FreeSpinStartPopupComponent : SlotComponent, IListener<FreeSpins.Start>
     {
         private readonly IFreeSpinStartPopupListener _listener;
         private readonly IMachineOpenPopupManager _popupManager;
+        private readonly IEventAggregator _eventAggregator;
         private readonly CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
+        private Task _popup = Task.CompletedTask;
 
-        public FreeSpinStartPopupComponent(IFreeSpinStartPopupListener listener, IMachineOpenPopupManager popupManager)
+        public FreeSpinStartPopupComponent(IFreeSpinStartPopupListener listener, IMachineOpenPopupManager popupManager,
+            IEventAggregator eventAggregator)
         {
             _listener = listener;
             _popupManager = popupManager;
+            _eventAggregator = eventAggregator;
         }
 
         public override void Subscribe()
@@ -31,10 +38,12 @@ namespace TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components
             base.Subscribe();
             _listener.FreeSpinStart += OnFreeSpinStart;
             _listener.Subscribe();
+            _eventAggregator.AddListener(this);
         }
 
         public override void Unsubscribe()
         {
+            _eventAggregator.RemoveListener(this);
             _listener.UnSubscribe();
             _listener.FreeSpinStart -= OnFreeSpinStart;
             base.Unsubscribe();
@@ -43,8 +52,17 @@ namespace TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components
         private void OnFreeSpinStart(SpinResponse current, SpinResponse previous)
         {
             var dto = new FreeSpinStartDto(0, current.TotalFreeSpins, current.FreeSpins.Count, current.freeSpinModeId);
-            _popupManager.OpenPopupAsync<FreeSpinsStartPopupController, FreeSpinStartDto, Unit>(dto, _cancellationTokenSource.Token,
+            _popup = _popupManager.OpenPopupAsync<FreeSpinsStartPopupController, FreeSpinStartDto, Unit>(dto, _cancellationTokenSource.Token,
                 BlockingActionCommandType.FreeSpinsStartPopup);
+        }
+
+        /// <summary>
+        /// The machine waits on the start's awaiter until the popup the listener opened for it is closed.
+        /// </summary>
+        public async void Handle(FreeSpins.Start message)
+        {
+            await _popup;
+            message.Awaiter?.Release();
         }
 
         public override void Dispose()
