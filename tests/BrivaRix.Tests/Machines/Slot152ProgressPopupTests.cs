@@ -27,7 +27,7 @@ namespace BrivaRix.Tests.Machines
         {
             var stage = new PopupStage();
             var events = new EventAggregator();
-            new ShowPopupV3Component(stage, events).Subscribe();
+            new ShowPopupV3Component(stage, events, null).Subscribe();
             var context = new LoadContext(null, null, new BaseReelsGame(null), new DefaultGraphicsSlotParams(), new ResponseWrapper(false),
                 stage.Game, null, null, null, null, null, null, null, null, null, null, null, new CancellationTokenSource(), events, null);
             var sender = new Slot152ProgressPopupEventSenderComponent();

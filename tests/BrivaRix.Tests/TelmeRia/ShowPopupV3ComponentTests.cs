@@ -21,7 +21,7 @@ namespace BrivaRix.Tests.TelmeRia
         {
             var stage = new PopupStage();
             var events = new EventAggregator();
-            var component = new ShowPopupV3Component(stage, events);
+            var component = new ShowPopupV3Component(stage, events, null);
             component.Subscribe();
             var popup = new TestPopup(new ContainerNode(stage.Game));
             var opened = false;
