@@ -91,19 +91,18 @@ namespace TelmeRia.Slot.SlotCommon
 
         /// <summary>
         /// Runs the components through their lifecycle (ISlotComponent), each step over all of them in their order:
-        /// the load, then the slot scene (Slot138's footer hands it to the footer its Load made), while the machine's
-        /// state is asked for; with the start response kept, the environment components' parts, the state machines
-        /// (the game state machine is made in its component's Load), the bet manager built from the response,
-        /// initialize and subscribe; then the slot starts.
+        /// the slot scene and the load while the machine's state is asked for; with the start response kept, the
+        /// environment components' parts, the state machines (the game state machine is made in its component's
+        /// Load), the bet manager built from the response, initialize and subscribe; then the slot starts.
         /// </summary>
         public async Task<StartGameResponse> LoadAsync(LoadContext context, Func<StartGameResponse, GameFeatureManager> buildFeatureManager)
         {
             _loadContext = context;
             var endLoad = new TaskCompletionSource<bool>();
             var startGame = DoStartGameRequestAsync(endLoad.Task, CancellationTokenSource.Token);
+            _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
             SetSlotParamsParts(context);
             _components.ForEach(c => { c.Load(context); _loaded.Add(c); });
-            _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
             endLoad.SetResult(true);
             var response = await startGame;
             context.SlotParams.ValidateStartGameResponse(response, context.ReelsGame.GameConfig);
