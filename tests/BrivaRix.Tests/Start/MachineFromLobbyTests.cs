@@ -77,5 +77,36 @@ namespace BrivaRix.Tests.Start
                 Assert.True(machine.StageCancellationToken.IsCancellationRequested);
             });
         }
+
+        /// <summary>
+        /// From the app's start: a machine that greets with its start popup (Slot61) takes no spin until the popup's
+        /// button closes it.
+        /// </summary>
+        [Fact]
+        public void AMachinesStartPopupHoldsItsSpinsUntilItsButtonClosesIt()
+        {
+            ReelsGameFactoryTests.InTheApp(61, GameConfig, (container, device) =>
+            {
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
+                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
+                    .FindByType<LobbyIconDownloadingUiControl>();
+                device.Tap(icons.Single(i => i.SlotId == 61).SceneObject.FindById<ButtonNode>("IconButton"));
+                ButtonNode Shown(string scene, string id) => device.Activity.Game.Children.OfType<AbstractNode>()
+                    .FirstOrDefault(n => n.Id == scene)?.FindById<ButtonNode>(id);
+                Assert.True(device.RunFrames(() => Shown("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(30)));
+                var session = container.Resolve<IGameSession>();
+                var balance = session.CurrentCoins;
+                device.Tap(Shown("Slot/Screen/scene.object", "spin_button"));
+                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                Assert.Equal(balance, session.CurrentCoins);
+
+                device.Tap(Shown("StartSlotPopup", "back_button"));
+                Assert.True(device.RunFrames(() =>
+                {
+                    device.Tap(Shown("Slot/Screen/scene.object", "spin_button"));
+                    return device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(1));
+                }, TimeSpan.FromSeconds(30)));
+            });
+        }
     }
 }
