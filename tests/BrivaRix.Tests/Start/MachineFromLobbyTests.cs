@@ -38,12 +38,15 @@ namespace BrivaRix.Tests.Start
 
         /// <summary>
         /// From the app's start: in the lobby a locked game's icon opens nothing, an open game's icon opens its machine,
-        /// whose spin button spins it for the total bet, and the back key leaves it for the lobby.
+        /// whose spin button spins it for the total bet, and the back key leaves it for the lobby; Slot66 spins through
+        /// its components' spin logic where Slot4 has a game state machine.
         /// </summary>
-        [Fact]
-        public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby()
+        [Theory]
+        [InlineData(4)]
+        [InlineData(66)]
+        public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby(int gameId)
         {
-            ReelsGameFactoryTests.InTheApp(4, GameConfig, (container, device) =>
+            ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
             {
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
                 var stages = container.Resolve<IStageManager>();
@@ -58,7 +61,7 @@ namespace BrivaRix.Tests.Start
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 Assert.Same(lobbyStage, stages.CurrentStage);
 
-                Click(4);
+                Click(gameId);
                 Assert.True(device.RunFrames(() => runs.Count == 1, TimeSpan.FromSeconds(30)));
                 var machine = Assert.IsAssignableFrom<ISlotStage>(container.Resolve<IStageHolder<ISlotStage>>().CurrentStage);
                 Assert.False(Lobby.IsShown(device.Activity));

@@ -5,8 +5,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
@@ -56,7 +54,7 @@ namespace TelmeRia.PririTix.Components
         /// engine (Slot101's, Slot143's and Slot190's wild activators) after it; the spin sound models (the
         /// machines' modules register their own as SpinSoundModelsComponent) and the footer's sound component
         /// come before the footer, and the win, rate-us, level-up and double-XP components close the list in
-        /// that order; the free spins start and end popups, which hold the machine until they close, follow.
+        /// that order.
         /// </summary>
         protected virtual void AddComponentsInternal()
         {
@@ -86,9 +84,7 @@ namespace TelmeRia.PririTix.Components
                 .AddComponent<RateUsComponent>()
                 .AddComponent<LevelUpComponent>()
                 .AddComponent<FreeDoubleXpComponent>()
-                .AddComponent<ShowPopupV3Component>()
-                .AddComponent<FreeSpinStartPopupComponent>()
-                .AddComponent<FreeSpinsEndPopupComponent>();
+                .AddComponent<ShowPopupV3Component>();
         }
 
         public override ISlotComponent[] GetComponents()

@@ -5,10 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Configuration;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups;
-using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Configuration;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
@@ -70,10 +66,6 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<LevelUpComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FreeDoubleXpComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ShowPopupV3Component>().InstancePerLifetimeScope();
-            builder.RegisterModule<FreeSpinsStartPopupModule>();
-            builder.RegisterModule<FreeSpinsEndPopupModule>();
-            builder.RegisterModule<DefaultStartFreeSpinConfigurationModule>();
-            builder.RegisterModule<DefaultEndFreeSpinPopupConfigurationModule>();
         }
     }
 }

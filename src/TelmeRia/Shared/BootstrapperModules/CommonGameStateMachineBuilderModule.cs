@@ -2,6 +2,10 @@ using Autofac;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.Footer;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Configuration;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Configuration;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.Components;
@@ -12,8 +16,9 @@ namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators
-    /// (SlotEnvironmentModule) and the experience and event-sender components; the footer as IFooterWithTotalWin and its
-    /// free spins total win controller, which the total win components take.
+    /// (SlotEnvironmentModule) and the experience and event-sender components, with the free spins start and end popups
+    /// that answer the popup event sender; the footer as IFooterWithTotalWin and its free spins total win controller,
+    /// which the total win components take.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
     {
@@ -26,6 +31,10 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<ExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
+            builder.RegisterModule<FreeSpinsStartPopupModule>();
+            builder.RegisterModule<FreeSpinsEndPopupModule>();
+            builder.RegisterModule<DefaultStartFreeSpinConfigurationModule>();
+            builder.RegisterModule<DefaultEndFreeSpinPopupConfigurationModule>();
             builder.RegisterType<FooterWithTotalWinDecorator>().As<IFooterWithTotalWin>().InstancePerLifetimeScope();
             builder.RegisterType<FooterFreeSpinsTotalWinController>().As<IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
         }

@@ -2,6 +2,8 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
@@ -32,11 +34,13 @@ namespace TelmeRia.Shared.PririTix.Components
             base.AddComponentsInternal();
 
             // Each insert is placed after the one inserted before it. The result is FreeDoubleXp,
-            // Experience, FooterEventSender, PopupEventSender. FreeDoubleXpComponent must already
-            // be registered, or the lookup throws.
+            // Experience, FooterEventSender, PopupEventSender, FreeSpinStartPopup, FreeSpinsEndPopup.
+            // FreeDoubleXpComponent must already be registered, or the lookup throws.
             Bootstrapper.InsertAfter<ExperienceComponent, FreeDoubleXpComponent>()
                 .InsertAfter<FooterEventSenderComponent, ExperienceComponent>()
-                .InsertAfter<PopupEventSenderComponent, FooterEventSenderComponent>();
+                .InsertAfter<PopupEventSenderComponent, FooterEventSenderComponent>()
+                .InsertAfter<FreeSpinStartPopupComponent, PopupEventSenderComponent>()
+                .InsertAfter<FreeSpinsEndPopupComponent, FreeSpinStartPopupComponent>();
         }
     }
 }

@@ -1,4 +1,6 @@
 using TelmeRia.Shared.Slot.ExtraWinsComponents;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components;
 using TelmeRia.Shared.PririTix.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.BootstrapperModules;
@@ -35,6 +37,8 @@ namespace TelmeRia.PririTix.Components
 				.InsertAfter<ExperienceComponent, StartGameRequestorComponent>()
 				.InsertAfter<FooterEventSenderComponent, ExperienceComponent>()
 				.InsertAfter<PopupEventSenderComponent, FooterEventSenderComponent>()
+				.InsertAfter<FreeSpinStartPopupComponent, PopupEventSenderComponent>()
+				.InsertAfter<FreeSpinsEndPopupComponent, FreeSpinStartPopupComponent>()
 				.InsertBefore<StartSlotPopupComponent, StartBonusComponent>()
 				;
 		}
