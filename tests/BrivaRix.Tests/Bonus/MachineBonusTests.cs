@@ -14,13 +14,10 @@ using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Rooms;
 using Slots.Common.Slot;
 using TelmeRia.Slot.CheatArea;
 using TelmeRia.Slot.Events.ReelsEvents;
 using Xunit;
-using ZALVETIA.Common.UI.UserInterface.Lobby;
-using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 
 namespace BrivaRix.Tests.Bonus
 {
@@ -92,9 +89,7 @@ namespace BrivaRix.Tests.Bonus
                 var machine = new Machine { Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
                 container.Resolve<IEventAggregator>().AddListener(machine.Reels, true);
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
-                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
-                    .FindByType<LobbyIconDownloadingUiControl>();
-                machine.Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
+                device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 machine.Spin();
@@ -168,19 +163,17 @@ namespace BrivaRix.Tests.Bonus
             WithDealt(59, "9", machine =>
             {
                 // A popup shows over the machine, as the screen's child.
-                ButtonNode Button(string popup, string id) => machine.Device.Activity.Game.Children.OfType<AbstractNode>()
-                    .FirstOrDefault(n => n.Id == popup)?.FindById<ButtonNode>(id);
                 var started = machine.Reels.Started;
-                Assert.True(machine.Device.RunFrames(() => Button("StartFreeSpinsPopup", "start_button") != null, Wait));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
                 machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 Assert.Equal(started, machine.Reels.Started);
-                machine.Tap(Button("StartFreeSpinsPopup", "start_button"));
-                Assert.True(machine.Device.RunFrames(() => Button("EndFreeSpinsPopup", "back_button") != null, Wait));
+                machine.Tap(machine.Device.ShownButton("StartFreeSpinsPopup", "start_button"));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait));
                 machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 var spin = machine.State(59).lastSpinResult;
                 Assert.Equal((0, 10, 10), (spin.freeSpins, spin.totalFreeSpins, machine.Reels.Started - started));
-                machine.Tap(Button("EndFreeSpinsPopup", "back_button"));
-                Assert.True(machine.Device.RunFrames(() => Button("EndFreeSpinsPopup", "back_button") == null, Wait));
+                machine.Tap(machine.Device.ShownButton("EndFreeSpinsPopup", "back_button"));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") == null, Wait));
 
                 var balance = machine.State(59).userStatus.balanceInCoins;
                 machine.Spin();

@@ -1,13 +1,20 @@
 using System;
+using System.Linq;
 using AndroidHost;
+using Autofac;
 using Monosyne;
 using Monosyne.Input;
+using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using Slots.Common.API.Model.Rooms;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 
 namespace BrivaRix.Tests.Start
 {
     /// <summary>
-    /// The device's user touching the app's screen through the device's touch panel, at world points.
+    /// The device's user touching the app's screen through the device's touch panel, at world points, and what the
+    /// screen shows.
     /// </summary>
     internal static class DeviceTouches
     {
@@ -24,5 +31,14 @@ namespace BrivaRix.Tests.Start
         /// <summary>A tap at the middle of the widget.</summary>
         public static void Tap(this AndroidDevice device, WidgetNode widget) =>
             device.Touch(widget.CalculateLocalToWorld(new Vector2D(widget.TouchableArea.Width / 2f, widget.TouchableArea.Height / 2f)), TimeSpan.Zero);
+
+        /// <summary>A tap on the game's icon in the lobby room.</summary>
+        public static void TapGameIcon(this AndroidDevice device, IContainer container, int gameId) =>
+            device.Tap(container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
+                .FindByType<LobbyIconDownloadingUiControl>().Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
+
+        /// <summary>A button of a scene shown on the screen (a popup, the slot screen), null while the scene is not shown.</summary>
+        public static ButtonNode ShownButton(this AndroidDevice device, string scene, string id) =>
+            device.Activity.Game.Children.OfType<AbstractNode>().FirstOrDefault(n => n.Id == scene)?.FindById<ButtonNode>(id);
     }
 }

@@ -9,13 +9,10 @@ using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.API.Model.Rooms;
 using Slots.Common.Events;
 using Slots.Common.StagesBase;
 using Xunit;
 using ZALVETIA.Common.Stages;
-using ZALVETIA.Common.UI.UserInterface.Lobby;
-using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 
 namespace BrivaRix.Tests.Start
 {
@@ -53,15 +50,12 @@ namespace BrivaRix.Tests.Start
                 var lobbyStage = stages.CurrentStage;
                 var runs = new MachineRuns();
                 container.Resolve<IEventAggregator>().AddListener(runs, true);
-                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
-                    .FindByType<LobbyIconDownloadingUiControl>();
-                void Click(int gameId) => device.Tap(icons.Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
 
-                Click(27);
+                device.TapGameIcon(container, 27);
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 Assert.Same(lobbyStage, stages.CurrentStage);
 
-                Click(gameId);
+                device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => runs.Count == 1, TimeSpan.FromSeconds(30)));
                 var machine = Assert.IsAssignableFrom<ISlotStage>(container.Resolve<IStageHolder<ISlotStage>>().CurrentStage);
                 Assert.False(Lobby.IsShown(device.Activity));
@@ -91,22 +85,18 @@ namespace BrivaRix.Tests.Start
             ReelsGameFactoryTests.InTheApp(61, GameConfig, (container, device) =>
             {
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
-                var icons = container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
-                    .FindByType<LobbyIconDownloadingUiControl>();
-                device.Tap(icons.Single(i => i.SlotId == 61).SceneObject.FindById<ButtonNode>("IconButton"));
-                ButtonNode Shown(string scene, string id) => device.Activity.Game.Children.OfType<AbstractNode>()
-                    .FirstOrDefault(n => n.Id == scene)?.FindById<ButtonNode>(id);
-                Assert.True(device.RunFrames(() => Shown("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(30)));
+                device.TapGameIcon(container, 61);
+                Assert.True(device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(30)));
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
-                device.Tap(Shown("Slot/Screen/scene.object", "spin_button"));
+                device.Tap(device.ShownButton("Slot/Screen/scene.object", "spin_button"));
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 Assert.Equal(balance, session.CurrentCoins);
 
-                device.Tap(Shown("StartSlotPopup", "back_button"));
+                device.Tap(device.ShownButton("StartSlotPopup", "back_button"));
                 Assert.True(device.RunFrames(() =>
                 {
-                    device.Tap(Shown("Slot/Screen/scene.object", "spin_button"));
+                    device.Tap(device.ShownButton("Slot/Screen/scene.object", "spin_button"));
                     return device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(1));
                 }, TimeSpan.FromSeconds(30)));
             });
