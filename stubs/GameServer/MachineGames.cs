@@ -12,7 +12,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-    public class MachineGames
+    public partial class MachineGames
     {
         public const string Path = "/game-service/machines/";
 

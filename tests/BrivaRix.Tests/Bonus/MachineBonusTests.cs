@@ -27,7 +27,7 @@ namespace BrivaRix.Tests.Bonus
     /// take the bonus icon 10, or the scatter icon 9; its spins button closes it for the next spin).
     /// </summary>
     [Collection(nameof(AppContainerTests))]
-    public class MachineBonusTests
+    public partial class MachineBonusTests
     {
         private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
             "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100," +

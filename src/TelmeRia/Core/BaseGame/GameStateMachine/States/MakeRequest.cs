@@ -1,3 +1,4 @@
+using System;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
@@ -22,7 +23,17 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
 
         private async void RequestSpin()
         {
-            var response = await _spinRequestor.DoRequest();
+            TResponse response;
+            try
+            {
+                response = await _spinRequestor.DoRequest();
+            }
+            catch (OperationCanceledException)
+            {
+                // Left while asking: the machine went with its request.
+                return;
+            }
+
             ResponseHolder.PushResponse(response);
             Root.SendEvent(new ResponseEvent<TResponse>(response));
         }
