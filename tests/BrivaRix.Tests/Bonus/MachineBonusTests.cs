@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
@@ -46,6 +47,7 @@ namespace BrivaRix.Tests.Bonus
 
         private class Machine
         {
+            public IContainer Container;
             public AndroidDevice Device;
             public IGameSession Session;
             public IGameService Games;
@@ -80,13 +82,14 @@ namespace BrivaRix.Tests.Bonus
 
         /// <summary>
         /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
-        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt.
+        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt. The server's log of each
+        /// request, before its answer, goes to serverLog.
         /// </summary>
-        private static void WithDealt(int gameId, string icon, Action<Machine> test)
+        private static void WithDealt(int gameId, string icon, Action<Machine> test, Action<string> serverLog = null)
         {
             ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
             {
-                var machine = new Machine { Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
+                var machine = new Machine { Container = container, Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
                 container.Resolve<IEventAggregator>().AddListener(machine.Reels, true);
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
                 device.TapGameIcon(container, gameId);
@@ -112,7 +115,7 @@ namespace BrivaRix.Tests.Bonus
                 machine.Tap(machine.Shown<ButtonNode>("SpinsBtn"));
                 machine.Spin();
                 test(machine);
-            });
+            }, serverLog);
         }
 
         private static IEnumerable<GameComponent> Descendants(GameComponent component) =>
@@ -180,6 +183,40 @@ namespace BrivaRix.Tests.Bonus
                 var state = machine.State(59);
                 Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
                 Assert.Equal(0, state.lastSpinResult.totalFreeSpins);
+            });
+        }
+
+        /// <summary>
+        /// The back key pressed while the server holds a free spin's answer leaves the machine for the lobby, and the app
+        /// runs on: the lobby opens the machine again.
+        /// </summary>
+        [Fact]
+        public void LeavingAMachineWhileAFreeSpinIsAskedReturnsToALobbyThatOpensItAgain()
+        {
+            using var asked = new ManualResetEventSlim();
+            using var answer = new ManualResetEventSlim();
+            var spins = 0;
+            WithDealt(59, "9", machine =>
+            {
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                machine.Tap(machine.Device.ShownButton("StartFreeSpinsPopup", "start_button"));
+                Assert.True(machine.Device.RunFrames(() => asked.IsSet, Wait));
+                machine.Device.PressBack();
+                Assert.True(machine.Device.RunFrames(() => Lobby.IsShown(machine.Device.Activity), Wait));
+                answer.Set();
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+
+                machine.Device.TapGameIcon(machine.Container, 59);
+                Assert.True(machine.Device.RunFrames(() => !Lobby.IsShown(machine.Device.Activity), Wait));
+            }, line =>
+            {
+                // The third free spin is answered only once the machine is left.
+                if (line.Contains("/machines/59/spin") && ++spins == 5)
+                {
+                    asked.Set();
+                    answer.Wait(Wait);
+                }
             });
         }
     }

@@ -33,14 +33,14 @@ namespace BrivaRix.Tests.Host
         /// The app launched in this process (AppContainerTests.InTheApp), with the machine's game config in its
         /// common package.
         /// </summary>
-        internal static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test)
+        internal static void InTheApp(int machineId, string gameConfig, Action<IContainer, AndroidDevice> test, Action<string> serverLog = null)
         {
             var package = $"game{machineId}_common";
             Directory.CreateDirectory(Path.Combine(package, "slot"));
             File.WriteAllText(Path.Combine(package, "slot", "gameConfig.json"), gameConfig);
             try
             {
-                AppContainerTests.InTheApp(test);
+                AppContainerTests.InTheApp(test, serverLog);
             }
             finally
             {

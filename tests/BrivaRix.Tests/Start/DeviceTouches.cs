@@ -32,10 +32,10 @@ namespace BrivaRix.Tests.Start
         public static void Tap(this AndroidDevice device, WidgetNode widget) =>
             device.Touch(widget.CalculateLocalToWorld(new Vector2D(widget.TouchableArea.Width / 2f, widget.TouchableArea.Height / 2f)), TimeSpan.Zero);
 
-        /// <summary>A tap on the game's icon in the lobby room.</summary>
+        /// <summary>A tap on the game's (first) icon in the lobby room.</summary>
         public static void TapGameIcon(this AndroidDevice device, IContainer container, int gameId) =>
             device.Tap(container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
-                .FindByType<LobbyIconDownloadingUiControl>().Single(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
+                .FindByType<LobbyIconDownloadingUiControl>().First(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
 
         /// <summary>A button of a scene shown on the screen (a popup, the slot screen), null while the scene is not shown.</summary>
         public static ButtonNode ShownButton(this AndroidDevice device, string scene, string id) =>

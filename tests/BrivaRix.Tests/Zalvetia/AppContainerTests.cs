@@ -36,15 +36,16 @@ namespace BrivaRix.Tests.Zalvetia
         }
 
         /// <summary>
-        /// The same, with the device that runs the app's frames.
+        /// The same, with the device that runs the app's frames; the server's log of each request, before its answer,
+        /// goes to serverLog.
         /// </summary>
-        internal static void InTheApp(Action<IContainer, AndroidDevice> test)
+        internal static void InTheApp(Action<IContainer, AndroidDevice> test, Action<string> serverLog = null)
         {
             var home = Directory.CreateTempSubdirectory().FullName;
             var oldHome = Environment.GetEnvironmentVariable("HOME");
             var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             var oldContext = SynchronizationContext.Current;
-            using var server = new LoopbackGameServer { Log = _ => { } };
+            using var server = new LoopbackGameServer { Log = serverLog ?? (_ => { }) };
             server.Start();
             try
             {
