@@ -29,7 +29,7 @@ namespace BrivaRix.Tests.Bonus
     [Collection(nameof(AppContainerTests))]
     public partial class MachineBonusTests
     {
-        private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
+        private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1],\"anticipationReels\":[[]]},\"staticConfig\":{\"spinedReels\":" +
             "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100," +
             "\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}}";
 

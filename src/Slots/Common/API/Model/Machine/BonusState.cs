@@ -4,12 +4,10 @@ namespace Slots.Common.API.Model.Machine
     {
         Active,
         Base,
-        BonusFinished,
         BonusWin,
         Closed,
         Collect,
         Complete,
-        Completed,
         Continue,
         Done,
         End,
@@ -32,5 +30,9 @@ namespace Slots.Common.API.Model.Machine
         Stopped,
         Win,
         WithoutRound,
+
+        /// <summary>The closed bonus (GetBonusState's Closed), as MiniGame30 and 32 name it.</summary>
+        BonusFinished = Closed,
+        Completed = Closed,
     }
 }
