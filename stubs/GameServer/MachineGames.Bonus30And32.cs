@@ -11,14 +11,14 @@ namespace GameServer
     public partial class MachineGames
     {
         /// <summary>An open bonus's cards or garden (keyed by its prizes list, new for each bonus), and its picks left.</summary>
-        private class Board
+        private class PicksBoard
         {
             public long[] Items;
             public List<int> Picked = new List<int>();
             public int Character = -1, Lives;
         }
 
-        private readonly ConditionalWeakTable<List<long>, Board> _boards = new ConditionalWeakTable<List<long>, Board>();
+        private readonly ConditionalWeakTable<List<long>, PicksBoard> _picksBoards = new ConditionalWeakTable<List<long>, PicksBoard>();
 
         /// <summary>
         /// A bonus of picks on a board drawn at its start: "bonusMatch" deals cards, "bonusGarden" a garden. With no bonus
@@ -29,9 +29,9 @@ namespace GameServer
             var reply = new JsonObject { ["bonusState"] = "CLOSED", ["totalbet"] = play.BonusBet, ["winType"] = "Undefined" };
             if (play.BonusPrizes != null)
             {
-                var board = _boards.GetValue(play.BonusPrizes, _ => new Board
+                var board = _picksBoards.GetValue(play.BonusPrizes, _ => new PicksBoard
                 {
-                    Items = Shuffled(Setting(game, "bonusMatch") != null
+                    Items = PicksShuffled(Setting(game, "bonusMatch") != null
                         ? Setting(game, "bonusPrizes").AsArray().SelectMany(p => Enumerable.Repeat(p.GetValue<long>() * play.BonusBet, Setting(game, "bonusMatch").GetValue<int>()))
                         : Setting(game, "bonusGarden").AsArray().Select(i => i.GetValue<long>() * (i.GetValue<long>() > 0 ? play.BonusBet : 1))),
                 });
@@ -55,7 +55,7 @@ namespace GameServer
         /// turns its card, and the card that makes "bonusMatch" of its prize wins that prize and closes the bonus. "values"
         /// are the prizes, "icons" the cards' prizes by position, "amount" the card's prize.
         /// </summary>
-        private (JsonObject, bool) MatchStep(JsonNode game, Play play, Board board, int pick)
+        private (JsonObject, bool) MatchStep(JsonNode game, Play play, PicksBoard board, int pick)
         {
             var prizes = Setting(game, "bonusPrizes").AsArray().Select(p => p.GetValue<long>() * play.BonusBet).ToArray();
             long amount = 0;
@@ -82,7 +82,7 @@ namespace GameServer
         /// or is a sack (negative) of that many more picks ("levelAmount" the item, "icons" it alone, "amount" the prizes
         /// won). No picks left, or no items, close the bonus; its last answer's "icons" are the whole garden.
         /// </summary>
-        private (JsonObject, bool) GardenStep(JsonNode game, Play play, Board board, int pick)
+        private (JsonObject, bool) GardenStep(JsonNode game, Play play, PicksBoard board, int pick)
         {
             long item = 0;
             var icons = new JsonArray();
@@ -110,6 +110,6 @@ namespace GameServer
             }, closed);
         }
 
-        private long[] Shuffled(IEnumerable<long> items) => items.OrderBy(_ => _random.Next()).ToArray();
+        private long[] PicksShuffled(IEnumerable<long> items) => items.OrderBy(_ => _random.Next()).ToArray();
     }
 }

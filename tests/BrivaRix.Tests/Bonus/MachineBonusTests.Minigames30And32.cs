@@ -11,7 +11,7 @@ namespace BrivaRix.Tests.Bonus
         /// The machine's bonus plays its minigame to its end, each tap on the first item its round takes, and the machine
         /// spins on with the bonus win credited as the server paid it.
         /// </summary>
-        private static void PlaysItsMinigameToItsEnd(int gameId)
+        private static void Bonus30Or32PlaysToItsEnd(int gameId)
         {
             WithDealt(gameId, "10", machine =>
             {
@@ -36,9 +36,9 @@ namespace BrivaRix.Tests.Bonus
         }
 
         [Fact]
-        public void Slot30sBonusPlaysItsCardsToTheFourthOfAPrizeAndTheMachineGoesOnWithThatPrize() => PlaysItsMinigameToItsEnd(30);
+        public void Slot30sBonusPlaysItsCardsToTheFourthOfAPrizeAndTheMachineGoesOnWithThatPrize() => Bonus30Or32PlaysToItsEnd(30);
 
         [Fact]
-        public void Slot32sBonusPlaysTheGardenOfThePickedCharacterToItsLastPickAndTheMachineGoesOnWithItsPrizes() => PlaysItsMinigameToItsEnd(32);
+        public void Slot32sBonusPlaysTheGardenOfThePickedCharacterToItsLastPickAndTheMachineGoesOnWithItsPrizes() => Bonus30Or32PlaysToItsEnd(32);
     }
 }
