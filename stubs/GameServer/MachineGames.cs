@@ -200,6 +200,8 @@ namespace GameServer
         {
             if (Setting(game, "bonusRooms") != null)
                 return LevelsBonus(userId, game, play, body);
+            if (Setting(game, "bonusItems") != null)
+                return ItemsBonus(userId, game, play, body);
             var prizes = play.BonusPrizes ?? new List<long>();
             var bet = play.BonusBet;
             long prize = 0;
