@@ -1,5 +1,6 @@
-// Stand-in for the game's machine service: the bonus steps of the machines whose minigames read rounds of items, Slot1's
-// MiniGame1 (a game that gives "bonusItems"). No part gives these rules.
+// Stand-in for the game's machine service: the bonus steps of Slot1's MiniGame1 (a game that gives "bonusItems": rounds of
+// items) and Slot14's MiniGame14 (a game that gives "bonusLevels": a lobby of levels, the first a board of tiles), and the
+// lobby of levels a spin of such a game tells. No part gives these rules.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -8,6 +9,9 @@ namespace GameServer
 {
     public partial class MachineGames
     {
+        /// <summary>The tiles of each open bonus of tiles and the fails picked among them.</summary>
+        private readonly Dictionary<Play, (long[] Tiles, int Fails)> _tileBoards = new Dictionary<Play, (long[], int)>();
+
         /// <summary>
         /// A bonus of "bonusPicks" rounds of "bonusItems" items, one pick a round: each pick (bonusId the item) draws every
         /// item's prize from "bonusPrizes" times the total bet ("icons", the round's items), wins the picked one
@@ -37,6 +41,65 @@ namespace GameServer
                 ["icons"] = new JsonArray(items.Select(p => (JsonNode) p).ToArray()),
                 ["amount"] = total,
                 ["bonusWinSum"] = total,
+                ["totalWin"] = total,
+                ["totalbet"] = bet,
+                ["spinResult"] = play.LastSpin?.DeepClone(),
+                ["winType"] = play.BonusPrizes != null ? "Undefined" : WinType(game, total, bet),
+            });
+        }
+    
+        /// <summary>
+        /// The lobby of a game that gives "bonusLevels" (each level's user level to open, from id 0): each level opens on its
+        /// user level with no steps to take; no progress is kept.
+        /// </summary>
+        private static JsonObject BonusLobby(JsonNode game) => new JsonObject
+        {
+            ["bonusGameInfo"] = new JsonArray(game["bonusLevels"].AsArray().Select((level, id) => (JsonNode) new JsonObject
+            {
+                ["id"] = id, ["availableFromlevel"] = level.GetValue<int>(), ["termToOpen"] = 0, ["userProgress"] = 0,
+            }).ToArray()),
+        };
+
+        /// <summary>
+        /// A bonus's board of "bonusTiles" tiles: the level's start (action None) lays "bonusFails" fails (0) and prizes of
+        /// "bonusPrizes" times the total bet on the other tiles; each pick (Play, bonusId the tile) wins its tile ("values"),
+        /// counts the fails picked ("failsCount"), and the last fail closes the bonus with the prizes' sum paid ("amount",
+        /// "totalWin") and the whole board told ("zIcons").
+        /// </summary>
+        private JsonObject TilesBonus(string userId, JsonNode game, Play play, JsonObject body)
+        {
+            var prizes = play.BonusPrizes ?? new List<long>();
+            var bet = play.BonusBet;
+            var pick = body?["bonusId"]?.GetValue<int>() ?? 0;
+            if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() != "Play")
+            {
+                var tiles = Enumerable.Range(0, Setting(game, "bonusTiles").GetValue<int>()).Select(i => Drawn(game, "bonusPrizes") * bet).ToArray();
+                foreach (var at in Enumerable.Range(0, tiles.Length).OrderBy(i => _random.Next()).Take(Setting(game, "bonusFails").GetValue<int>()))
+                    tiles[at] = 0;
+                _tileBoards[play] = (tiles, 0);
+            }
+            var board = _tileBoards.GetValueOrDefault(play, (Tiles: new long[0], Fails: 0));
+            long prize = 0;
+            if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play")
+            {
+                prize = board.Tiles[pick];
+                prizes.Add(prize);
+                _tileBoards[play] = board = (board.Tiles, board.Fails + (prize == 0 ? 1 : 0));
+                if (board.Fails == Setting(game, "bonusFails").GetValue<int>())
+                {
+                    CloseBonus(userId, play);
+                    _tileBoards.Remove(play);
+                }
+            }
+            var total = prizes.Sum();
+            return WithUser(userId, new JsonObject
+            {
+                ["bonusState"] = play.BonusPrizes != null ? "OPEN" : "CLOSED",
+                ["userSelection"] = pick,
+                ["values"] = new JsonArray(prize),
+                ["failsCount"] = board.Fails,
+                ["zIcons"] = new JsonArray(board.Tiles.Select((value, at) => (JsonNode) new JsonObject { ["position"] = at, ["value"] = value }).ToArray()),
+                ["amount"] = total,
                 ["totalWin"] = total,
                 ["totalbet"] = bet,
                 ["spinResult"] = play.LastSpin?.DeepClone(),

@@ -124,6 +124,8 @@ namespace GameServer
             }
 
             var spin = NewSpin(CheatLines(game, body) ?? RandomLines(game), bet, lines);
+            if (game["bonusLevels"] != null)
+                spin["bonusLobbyInfo"] = BonusLobby(game);
             var winLines = spin["winLines"].AsArray();
             var win = Pay(game, spin["viewReels"].AsArray(), bet, lines, winLines);
             _balances[userId] += win;
@@ -202,6 +204,8 @@ namespace GameServer
                 return LevelsBonus(userId, game, play, body);
             if (Setting(game, "bonusItems") != null)
                 return ItemsBonus(userId, game, play, body);
+            if (Setting(game, "bonusTiles") != null)
+                return TilesBonus(userId, game, play, body);
             var prizes = play.BonusPrizes ?? new List<long>();
             var bet = play.BonusBet;
             long prize = 0;

@@ -7,6 +7,9 @@ namespace BrivaRix.Tests.Bonus
 {
     public partial class MachineBonusTests
     {
+        /// <summary>Slot14 anticipates its icon 1 on no reel, as its config in the assets.</summary>
+        private static readonly string Slot14Config = GameConfig.Replace("\"anticipationIcons\":[1]", "\"anticipationIcons\":[1],\"anticipationReels\":[[]]");
+
         [Fact]
         public void Slot1sBonusPlaysMiniGame1ThroughItsRoundsAndTheMachineGoesOnWithTheBonusWin()
         {
@@ -32,6 +35,34 @@ namespace BrivaRix.Tests.Bonus
                 Assert.Equal(state.userStatus.balanceInCoins - balance, machine.Session.CurrentCoins - coins);
                 machine.Spin();
             });
+        }
+
+        [Fact]
+        public void Slot14sBonusPlaysMiniGame14sFirstLevelToItsEndAndTheMachineGoesOnWithTheBonusWin()
+        {
+            WithDealt(14, "10", machine =>
+            {
+                var bonus = machine.Shown<AbstractNode>("bonus_holder");
+                Assert.True(machine.Device.RunFrames(() => bonus.Children.Count > 0, Wait));
+                var (coins, balance) = (machine.Session.CurrentCoins, machine.State(14).userStatus.balanceInCoins);
+
+                // The arena's first level, its intro, its tiles until the last fail, the end's collect.
+                for (var taps = 0; bonus.Children.Count > 0; taps++)
+                {
+Assert.True(taps < 40);
+                    machine.Device.RunFrames(() => bonus.Descendants().OfType<ButtonNode>().Any(b => !b.Disabled), System.TimeSpan.FromSeconds(2));
+                    var item = bonus.Descendants().OfType<ButtonNode>().FirstOrDefault(b => !b.Disabled);
+                    if (item != null)
+                        machine.Tap(item);
+                    machine.Device.RunFrames(() => false, System.TimeSpan.FromMilliseconds(500));
+                }
+
+                var state = machine.State(14);
+                Assert.True(state.bonusGameCompleted);
+                Assert.True(machine.Session.CurrentCoins > coins);
+                Assert.Equal(state.userStatus.balanceInCoins - balance, machine.Session.CurrentCoins - coins);
+                machine.Spin();
+            }, Slot14Config);
         }
     }
 }

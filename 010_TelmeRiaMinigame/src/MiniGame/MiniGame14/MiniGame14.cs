@@ -402,8 +402,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame14
             arenaRound1.SetValue("selectedIndex", response.userSelection);
             yield return arenaRound1;
             
-            // Only a stopped bonus continues past here; otherwise this pick is the whole reply.
-            if (BonusGameState != BonusState.Stopped)
+            // Only a closed bonus continues past here; otherwise this pick is the whole reply.
+            if (BonusGameState != BonusState.Closed)
             {
                 yield break;
             }
@@ -468,7 +468,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame14
             arena.SetValue("dimLoseValue", dimmedLoseValues);
             yield return arena;
 
-            if (BonusGameState == BonusState.Stopped)
+            if (BonusGameState == BonusState.Closed)
             {
                 StopMessagesQueue(true);
                 ClearMessagesQuery();
@@ -480,7 +480,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame14
                 yield break;
             }
 
-            // If the bonus has not stopped, reset the selection, allow one pick and advance _step,
+            // If the bonus has not closed, reset the selection, allow one pick and advance _step,
             // so the next row's ids use the new number.
             var arenaRound = new RoundMessage(MessageResult.None) { Result = MessageResult.FailState };
             arenaRound.SelectionArgs = GetSelectionArgs(response.userSelection);
@@ -549,7 +549,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame14
                 yield return GetFinalMessage3(response, pack, indexes, dimmedStates);
             }
 
-            if (BonusGameState == BonusState.Stopped)
+            if (BonusGameState == BonusState.Closed)
             {
                 StopMessagesQueue(true);
                 ClearMessagesQuery();

@@ -85,6 +85,7 @@ namespace ZALVETIA.Common.Bootstrapper
             var platformType = GetPlatformType();
             builder.Register(c => platformType);
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().As<IEventPublisher>().SingleInstance();
+            builder.RegisterType<FramePulseDispatcher>().As<IDispatcher>().SingleInstance();
             builder.RegisterType<JsonDtoFormatter>().As<IDtoFormatter>().SingleInstance();
             // The client libraries keep their files in the key-value storage folder.
             builder.Register<IPersistentStorage>(c => new NetFrameworkPersistentStorage(_earlyBootstrapper.GetKeyValueStoragePath(), c.Resolve<IDtoFormatter>()))
