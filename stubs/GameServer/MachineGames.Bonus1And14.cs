@@ -1,6 +1,6 @@
 // Stand-in for the game's machine service: the bonus steps of Slot1's MiniGame1 (a game that gives "bonusItems": rounds of
-// items) and Slot14's MiniGame14 (a game that gives "bonusLevels": a lobby of levels, the first a board of tiles), and the
-// lobby of levels a spin of such a game tells. No part gives these rules.
+// items) and Slot14's MiniGame14 (a game that gives "bonusTiles": its first level's board of tiles), and the lobby of
+// levels that a spin of a game giving "bonusLevels" tells. No part gives these rules.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
