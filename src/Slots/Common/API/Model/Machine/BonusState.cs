@@ -27,12 +27,12 @@ namespace Slots.Common.API.Model.Machine
         SavedData,
         Start,
         Started,
-        Stopped,
         Win,
         WithoutRound,
 
-        /// <summary>The closed bonus (GetBonusState's Closed), as MiniGame30 and 32 name it.</summary>
+        /// <summary>The closed bonus (GetBonusState's Closed), as MiniGame30, 32 and 14 name it.</summary>
         BonusFinished = Closed,
         Completed = Closed,
+        Stopped = Closed,
     }
 }
