@@ -64,6 +64,8 @@ namespace GameServer
                         return Reply.Ok(State(userId, game, play));
                     case "POST spin":
                         return Spin(userId, game, play, body);
+                    case "POST bonus" when (body?["action"]?.GetValue<string>() == "GetResult"):
+                        return Reply.Ok(ScatterPick(userId, game, play, body));
                     case "POST bonus":
                         return Reply.Ok(Bonus(userId, game, play, body));
                     case "POST collect":

@@ -222,14 +222,14 @@ namespace Monosyne.Scene.V3
         public AbstractNode BfSearch(string id) => BfSearch<AbstractNode>(id);
 
         /// <summary>The nodes pattern_0, pattern_1, ... (the pattern holds {0}) from the first index up to the first missing
-        /// one; only nodes already in the tree count, a blank scene makes none here.</summary>
+        /// one; a blank scene that has none makes the first, as FindAllById makes one.</summary>
         public List<T> FindAllByPattern<T>(string pattern, int firstIndex = 0) where T : AbstractNode
         {
             var found = new List<T>();
             for (var i = firstIndex; ; i++)
             {
                 var child = Search<T>(string.Format(pattern, i));
-                if (child == null) return found;
+                if (child == null) return found.Count > 0 ? found : FindAllById<T>(string.Format(pattern, firstIndex));
                 found.Add(child);
             }
         }

@@ -5,8 +5,7 @@ namespace TelmeRia.Slot.Slot.Slot30
 {
     /// <summary>
     /// The pick-an-icon scatter game on a machine run by the game state machine: it starts when the
-    /// state machine enters its scatter state, with that state's reels, and resumes the state machine
-    /// when the game has ended.
+    /// state machine enters its scatter state, with that state's reels.
     /// </summary>
     internal class PickIconScatterGameWithGameStateMachineComponent : PickIconScatterGameComponent
     {
@@ -31,9 +30,12 @@ namespace TelmeRia.Slot.Slot.Slot30
             OnStartScatter(GameStateMachine.Scatter.CurrentResponse.ViewReels);
         }
 
+        /// <summary>
+        /// The state machine goes on from its scatter state once the free spins' start popup, shown beside the game,
+        /// is closed (the popup event sender resumes it): a second resume would send the spin's answer again.
+        /// </summary>
         protected override void Resume()
         {
-            GameStateMachine.Resume();
         }
     }
 }
