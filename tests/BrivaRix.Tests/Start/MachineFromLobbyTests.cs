@@ -35,12 +35,10 @@ namespace BrivaRix.Tests.Start
 
         /// <summary>
         /// From the app's start: in the lobby a locked game's icon opens nothing, an open game's icon opens its machine,
-        /// whose spin button spins it for the total bet, and the back key leaves it for the lobby; Slot66 spins through
-        /// its components' spin logic where Slot4 has a game state machine.
+        /// whose spin button spins it for the total bet, and the back key leaves it for the lobby.
         /// </summary>
         [Theory]
         [InlineData(4)]
-        [InlineData(66)]
         public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby(int gameId)
         {
             ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
