@@ -29,6 +29,8 @@ namespace GameServer
         private class Play
         {
             public JsonObject LastSpin;
+            /// <summary>The last spin with a scatter whose scatter game is not picked yet.</summary>
+            public JsonObject ScatterSpin;
             public int FreeSpins, TotalFreeSpins;
             public long FreeSpinsAmount;
             /// <summary>The prizes picked in the open bonus; null while no bonus is open.</summary>
@@ -135,6 +137,7 @@ namespace GameServer
             {
                 play.FreeSpins += Setting(game, "freeSpins").GetValue<int>();
                 play.TotalFreeSpins += Setting(game, "freeSpins").GetValue<int>();
+                play.ScatterSpin = spin;
             }
             if (Feature(game, spin, "bonus", winLines))
             {

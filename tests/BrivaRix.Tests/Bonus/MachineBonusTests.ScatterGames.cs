@@ -9,12 +9,14 @@ namespace BrivaRix.Tests.Bonus
 {
     public partial class MachineBonusTests
     {
+        /// <summary>Machine 30 anticipates its icon 1 on no reel; its free spins blink their win lines once.</summary>
+        private static readonly string PickGameConfig = GameConfig
+            .Replace("\"anticipationIcons\":[1]", "\"anticipationIcons\":[1],\"anticipationReels\":[[]]")
+            .Replace("}}", "},\"freeSpinConfig\":{\"blinkDuration\":50,\"blinkIterations\":1}}");
+
         [Fact]
         public void AScatterOfAPickGamePaysThePickedPrizeThenPlaysItsFreeSpinsAndTheMachineSpinsOnAtItsBet()
         {
-            // Machine 30 anticipates its icon 1 on no reel; its free spins blink their win lines once.
-            var config = GameConfig.Replace("\"anticipationIcons\":[1]", "\"anticipationIcons\":[1],\"anticipationReels\":[[]]")
-                .Replace("}}", "},\"freeSpinConfig\":{\"blinkDuration\":50,\"blinkIterations\":1}}");
             WithDealt(30, "9", machine =>
             {
                 // The pick game shows in the slot scene's scatter holder, beside the free spins' start popup.
@@ -40,7 +42,24 @@ namespace BrivaRix.Tests.Bonus
                 var state = machine.State(30);
                 Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
                 Assert.Equal(0, state.lastSpinResult.totalFreeSpins);
-            }, config);
+            }, PickGameConfig);
+        }
+
+        [Fact]
+        public void APickMadeOnceTheScattersFreeSpinsHavePlayedPaysThePickedPrize()
+        {
+            WithDealt(30, "9", machine =>
+            {
+                var holder = machine.Shown<AbstractNode>("scatterHolder");
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
+                machine.Tap(machine.Device.ShownButton("StartFreeSpinsPopup", "start_button"));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait));
+
+                var balance = machine.State(30).userStatus.balanceInCoins;
+                machine.Tap(holder.Descendants().OfType<ButtonNode>().Single(b => b.Id == "item_0"));
+                Assert.True(machine.Device.RunFrames(() => holder.Children.Count == 0, Wait));
+                Assert.True(machine.State(30).userStatus.balanceInCoins > balance);
+            }, PickGameConfig);
         }
     }
 }
