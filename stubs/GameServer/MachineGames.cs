@@ -29,6 +29,8 @@ namespace GameServer
         private class Play
         {
             public JsonObject LastSpin;
+            /// <summary>The last spin with a scatter whose scatter game is not picked yet.</summary>
+            public JsonObject ScatterSpin;
             public int FreeSpins, TotalFreeSpins;
             public long FreeSpinsAmount;
             /// <summary>The prizes picked in the open bonus; null while no bonus is open.</summary>
@@ -64,6 +66,8 @@ namespace GameServer
                         return Reply.Ok(State(userId, game, play));
                     case "POST spin":
                         return Spin(userId, game, play, body);
+                    case "POST bonus" when (body?["action"]?.GetValue<string>() == "GetResult"):
+                        return Reply.Ok(ScatterPick(userId, game, play, body));
                     case "POST bonus":
                         return Reply.Ok(Bonus(userId, game, play, body));
                     case "POST collect":
@@ -135,6 +139,7 @@ namespace GameServer
             {
                 play.FreeSpins += Setting(game, "freeSpins").GetValue<int>();
                 play.TotalFreeSpins += Setting(game, "freeSpins").GetValue<int>();
+                play.ScatterSpin = spin;
             }
             if (Feature(game, spin, "bonus", winLines))
             {
