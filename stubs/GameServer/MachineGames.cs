@@ -138,6 +138,7 @@ namespace GameServer
             {
                 play.BonusPrizes = new List<long>();
                 play.BonusBet = bet * lines;
+                if (game["bonusChoosenRooms"] != null) spin["bonusChoosenRoom"] = Drawn(game, "bonusChoosenRooms");
             }
             spin["winAmount"] = win;
             spin["freeSpins"] = play.FreeSpins;
@@ -200,6 +201,8 @@ namespace GameServer
         {
             if (Setting(game, "bonusRooms") != null)
                 return LevelsBonus(userId, game, play, body);
+            if (game["bonusCollects"] != null || game["bonusChoosenRooms"] != null)
+                return Bonus100Or124(userId, game, play, body);
             var prizes = play.BonusPrizes ?? new List<long>();
             var bet = play.BonusBet;
             long prize = 0;

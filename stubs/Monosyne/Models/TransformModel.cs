@@ -15,6 +15,7 @@ namespace Monosyne.Models
         private Vector2D _origin;
         private Vector2D _skew;
         private bool _dirty = true;
+        private TransformModel _worldTransform;
 
         public Vector2D Position
         {
@@ -82,8 +83,13 @@ namespace Monosyne.Models
 
         public Color Color { get; set; } = Color.White;
 
-        /// <summary>The transform from the node's space to the world's; set by CalculateTransformModel.</summary>
-        public TransformModel WorldTransform { get; internal set; }
+        /// <summary>The transform from the node's space to the world's; set by CalculateTransformModel, worked out when asked
+        /// before (a node made since the last frame).</summary>
+        public TransformModel WorldTransform
+        {
+            get => _worldTransform ?? WorldCalculator?.Invoke() ?? Then(new TransformModel());
+            internal set => _worldTransform = value;
+        }
 
         public override void CalculateWorldParams()
         {

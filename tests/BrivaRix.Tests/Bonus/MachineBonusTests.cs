@@ -82,9 +82,9 @@ namespace BrivaRix.Tests.Bonus
         /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
         /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt.
         /// </summary>
-        private static void WithDealt(int gameId, string icon, Action<Machine> test)
+        private static void WithDealt(int gameId, string icon, Action<Machine> test, string gameConfig = GameConfig)
         {
-            ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
+            ReelsGameFactoryTests.InTheApp(gameId, gameConfig, (container, device) =>
             {
                 var machine = new Machine { Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
                 container.Resolve<IEventAggregator>().AddListener(machine.Reels, true);

@@ -170,6 +170,9 @@ namespace ZALVETIA.Common.Stages
         /// </summary>
         private async Task<bool> PlayMinigameAsync(MinigameStartParams startParams)
         {
+            // A machine whose start params leave the sub-game id out (Slot100's) plays its own game's minigame.
+            if (startParams.SubGameId == 0)
+                startParams.SubGameId = _slotsManager.GetGameInfo(_gameId).gameSubTypeId;
             var type = MinigameType(startParams);
             if (type == null)
             {
