@@ -18,7 +18,9 @@ namespace Monosyne.Components
 
         public object GetObject(object component) => Property.GetValue(component);
 
-        public void SetObject(object component, object value) => Property.SetValue(component, value);
+        /// <summary>A text (a minigame config's property value) is read as the property's type.</summary>
+        public void SetObject(object component, object value) => Property.SetValue(component,
+            value is string text && Property.PropertyType != typeof(string) ? Convert.ChangeType(text, Property.PropertyType, System.Globalization.CultureInfo.InvariantCulture) : value);
 
         internal static PropertyHolder Create(PropertyInfo property)
         {

@@ -29,7 +29,10 @@ namespace BrivaRix.Tests.Bonus
             machine.Spin();
         }
 
-        /// <summary>Slot100's start params leave the sub-game id out: its bonus plays MiniGame100 (the beanstalk) all the same.</summary>
+        /// <summary>
+        /// Slot100's start params leave the sub-game id out: its bonus plays MiniGame100 (the room its spin drew: the
+        /// beanstalk or the giants' cave) all the same.
+        /// </summary>
         [Fact]
         public void Slot100sBonusPlaysMiniGame100ThroughItsStepsAndTheMachineGoesOn()
         {
