@@ -14,25 +14,29 @@ namespace Slots.Common.API.Model.Machine
         Failed,
         Finish,
         FinishBonus,
-        Finished,
         Game,
         InProgress,
-        LastLevel,
         NonAwaited,
         Open,
         OutOfGame,
         Restore,
         Restored,
         RuleFinished,
-        SavedData,
         Start,
         Started,
         Win,
         WithoutRound,
 
-        /// <summary>The closed bonus (GetBonusState's Closed), as MiniGame30, 32 and 14 name it.</summary>
+        /// <summary>
+        /// The minigames' names for the state of a bonus's last step, which GetBonusState reads as Closed (the server
+        /// tells only an open or a closed bonus): MiniGame30's BonusFinished, MiniGame32's Completed, MiniGame14's Stopped,
+        /// MiniGame100's Finished and SavedData, MiniGame124's LastLevel.
+        /// </summary>
         BonusFinished = Closed,
         Completed = Closed,
         Stopped = Closed,
+        Finished = Closed,
+        LastLevel = Closed,
+        SavedData = Closed,
     }
 }
