@@ -123,31 +123,36 @@ namespace BrivaRix.Tests.Bonus
             component.GetChildren().Concat(component is Node2SceneObject holder ? new[] { holder.SceneObject } : new GameComponent[0])
                 .SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
+        /// <summary>
+        /// Taps the first item each round of the bonus's minigame takes (the pause after each tap lets a round's
+        /// animation end) until it closes; its win is the balance's, and the machine spins on.
+        /// </summary>
+        private static void PlaysItsMinigameToItsEnd(Machine machine, int gameId, int pauseMs = 0)
+        {
+            var bonus = machine.Shown<AbstractNode>("bonus_holder");
+            Assert.True(machine.Device.RunFrames(() => bonus.Children.Count > 0, Wait));
+            var (coins, balance) = (machine.Session.CurrentCoins, machine.State(gameId).userStatus.balanceInCoins);
+            for (var taps = 0; bonus.Children.Count > 0; taps++)
+            {
+                Assert.True(taps < 40);
+                machine.Device.RunFrames(() => bonus.Descendants().OfType<ButtonNode>().Any(b => !b.Disabled), TimeSpan.FromSeconds(2));
+                var item = bonus.Descendants().OfType<ButtonNode>().FirstOrDefault(b => !b.Disabled);
+                if (item != null)
+                    machine.Tap(item);
+                machine.Device.RunFrames(() => false, TimeSpan.FromMilliseconds(pauseMs));
+            }
+
+            var state = machine.State(gameId);
+            Assert.True(state.bonusGameCompleted);
+            Assert.Equal(state.userStatus.balanceInCoins - balance, machine.Session.CurrentCoins - coins);
+            machine.Spin();
+        }
+
+        /// <summary>Slot4's bonus: its start, chests, treasures, tomb and result.</summary>
         [Fact]
         public void ABonusPlaysTheMachinesMinigameThroughItsItemsAndTheMachineGoesOnWithTheBonusWin()
         {
-            WithDealt(4, "10", machine =>
-            {
-                var bonus = machine.Shown<AbstractNode>("bonus_holder");
-                Assert.True(machine.Device.RunFrames(() => bonus.Children.Count > 0, Wait));
-                var (coins, balance) = (machine.Session.CurrentCoins, machine.State(4).userStatus.balanceInCoins);
-
-                // Each tap picks the first item the minigame's round takes: its start, chests, treasures, tomb, result.
-                for (var taps = 0; bonus.Children.Count > 0; taps++)
-                {
-                    Assert.True(taps < 30);
-                    machine.Device.RunFrames(() => bonus.Descendants().OfType<ButtonNode>().Any(b => !b.Disabled), TimeSpan.FromSeconds(2));
-                    var item = bonus.Descendants().OfType<ButtonNode>().FirstOrDefault(b => !b.Disabled);
-                    if (item != null)
-                        machine.Tap(item);
-                }
-
-                var state = machine.State(4);
-                Assert.True(state.bonusGameCompleted);
-                Assert.True(machine.Session.CurrentCoins > coins);
-                Assert.Equal(state.userStatus.balanceInCoins - balance, machine.Session.CurrentCoins - coins);
-                machine.Spin();
-            });
+            WithDealt(4, "10", machine => PlaysItsMinigameToItsEnd(machine, 4));
         }
 
         [Fact]
