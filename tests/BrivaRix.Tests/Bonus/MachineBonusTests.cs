@@ -31,7 +31,9 @@ namespace BrivaRix.Tests.Bonus
     {
         private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1]},\"staticConfig\":{\"spinedReels\":" +
             "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100," +
-            "\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}}";
+            "\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}," +
+            "\"freeSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100," +
+            "\"blinkDuration\":50,\"blinkIterations\":1}}";
 
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
@@ -91,7 +93,13 @@ namespace BrivaRix.Tests.Bonus
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
                 device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
-                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                // A machine that greets with its start popup (Slot61) spins once it is closed.
+                if (device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(3)))
+                    Assert.True(device.RunFrames(() =>
+                    {
+                        device.Tap(device.ShownButton("StartSlotPopup", "back_button"));
+                        return device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") == null, TimeSpan.FromSeconds(1));
+                    }, Wait));
                 machine.Spin();
 
                 var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();

@@ -41,7 +41,7 @@ namespace BrivaRix.Tests.Popups
             var events = new EventAggregator();
             var responses = new Responses { Current = new SpinResponse { FreeSpinsAmount = 2500, TotalFreeSpins = 15, freeSpinModeId = 2 } };
             var manager = new PopupManager();
-            var component = new FreeSpinsEndPopupComponent(new FreeSpinEndPopupListener(events, responses), manager, events);
+            var component = new FreeSpinsEndPopupComponent(new FreeSpinEndMessageListener(events, responses), manager, events);
 
             component.Subscribe();
             events.SendMessage(new FreeSpins.End(null, 2500, 15, 2));

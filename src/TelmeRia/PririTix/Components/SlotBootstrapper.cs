@@ -50,7 +50,9 @@ namespace TelmeRia.PririTix.Components
         }
 
         /// <summary>
-        /// Resolves the components in the order of the list, named ones by their name.
+        /// Resolves the components in the order of the list, named ones by their name. A component of the
+        /// machine's scope that the list names twice (the common list's free spins popups, which a machine adds
+        /// again) stands once, at its first place.
         /// </summary>
         public ISlotComponent[] ResolveComponents()
         {
@@ -59,6 +61,7 @@ namespace TelmeRia.PririTix.Components
                     ? _scope.ResolveNamed(r.ComponentName, r.ComponentType, r.ComponentParameterSequence)
                     : _scope.Resolve(r.ComponentType, r.ComponentParameterSequence))
                 .Cast<ISlotComponent>()
+                .Distinct()
                 .ToArray();
         }
 

@@ -17,7 +17,8 @@ namespace TelmeRia.Shared.BootstrapperModules
     /// <summary>
     /// Adds what CommonGameStateMachineBuilderNew puts in the list: the environment decorators
     /// (SlotEnvironmentModule) and the experience and event-sender components, with the free spins start and end popups
-    /// that answer the popup event sender; the footer as IFooterWithTotalWin and its free spins total win controller,
+    /// that answer the popup event sender (their listeners hear its messages; a machine that takes the sender out
+    /// registers the default listeners, which hold its own states, after this); the footer as IFooterWithTotalWin and its free spins total win controller,
     /// which the total win components take.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : CommonComponentsBuilderModule
@@ -34,7 +35,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterModule<FreeSpinsStartPopupModule>();
             builder.RegisterModule<FreeSpinsEndPopupModule>();
             builder.RegisterModule<DefaultStartFreeSpinConfigurationModule>();
-            builder.RegisterModule<DefaultEndFreeSpinPopupConfigurationModule>();
+            builder.RegisterType<FreeSpinStartMessageListener>().As<IFreeSpinStartPopupListener>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeSpinEndMessageListener>().As<IFreeSpinEndPopupListener>().InstancePerLifetimeScope();
             builder.RegisterType<FooterWithTotalWinDecorator>().As<IFooterWithTotalWin>().InstancePerLifetimeScope();
             builder.RegisterType<FooterFreeSpinsTotalWinController>().As<IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
         }

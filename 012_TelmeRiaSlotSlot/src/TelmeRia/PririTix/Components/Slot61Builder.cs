@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.ExtraWinsComponents;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Components;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.Start.Popups.Components;
 using TelmeRia.Shared.PririTix.Components;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
@@ -27,7 +28,8 @@ namespace TelmeRia.PririTix.Components
 			// FreeDoubleXpComponent and StartBonusComponent must come from the base call first.
 			base.AddComponentsInternal();
 			// The chain after FreeDoubleXp is RespinRecovery, then StartGameRequestor, then
-			// Experience, then FooterEventSender, then PopupEventSender. Each insert anchors on
+			// Experience, then FooterEventSender, then PopupEventSender, then the start game response
+			// provider that the free spins start and end popups after it read. Each insert anchors on
 			// the one before, and the start popup runs before the bonus starts.
 			Bootstrapper
 				.RemoveComponent<CommonWildActivatorComponent>()
@@ -37,7 +39,8 @@ namespace TelmeRia.PririTix.Components
 				.InsertAfter<ExperienceComponent, StartGameRequestorComponent>()
 				.InsertAfter<FooterEventSenderComponent, ExperienceComponent>()
 				.InsertAfter<PopupEventSenderComponent, FooterEventSenderComponent>()
-				.InsertAfter<FreeSpinStartPopupComponent, PopupEventSenderComponent>()
+				.InsertAfter<StartGameResponseProviderDecoratorComponent, PopupEventSenderComponent>()
+				.InsertAfter<FreeSpinStartPopupComponent, StartGameResponseProviderDecoratorComponent>()
 				.InsertAfter<FreeSpinsEndPopupComponent, FreeSpinStartPopupComponent>()
 				.InsertBefore<StartSlotPopupComponent, StartBonusComponent>()
 				;

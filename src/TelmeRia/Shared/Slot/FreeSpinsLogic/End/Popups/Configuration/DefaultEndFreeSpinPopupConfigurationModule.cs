@@ -3,7 +3,7 @@ using Autofac;
 namespace TelmeRia.Shared.Slot.FreeSpinsLogic.End.Popups.Configuration
 {
     /// <summary>
-    /// The end of free spins popup opens when the machine announces the end of its free spins.
+    /// The end of free spins popup opens on the machine's own end of free spins (its EndOfFreeSpins state).
     /// </summary>
     public class DefaultEndFreeSpinPopupConfigurationModule : Module
     {
