@@ -33,7 +33,8 @@ namespace BrivaRix.Tests.Bonus
         private const string GameConfig = "{\"anticipationConfig\":{\"anticipationIcons\":[1],\"anticipationReels\":[[]]},\"staticConfig\":{\"spinedReels\":" +
             "[[1,2,3,4,5],[2,3,4,5,6],[3,4,5,6,7],[4,5,6,7,8],[5,6,7,8,9]]},\"regularSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100," +
             "\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100,\"blinkDuration\":50,\"blinkIterations\":1}," +
-            "\"freeSpinConfig\":{\"blinkDuration\":50,\"blinkIterations\":1}}";
+            "\"freeSpinConfig\":{\"spinSpeed\":4000,\"accelerationDuration\":100,\"spinStartDelay\":20,\"spinStopDelay\":20,\"continueDuration\":100," +
+            "\"blinkDuration\":50,\"blinkIterations\":1}}";
 
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
@@ -95,7 +96,9 @@ namespace BrivaRix.Tests.Bonus
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
                 device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
-                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                // A machine that greets with its start popup (Slot61) spins once it is closed.
+                if (device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(3)))
+                    Close(machine, "StartSlotPopup", "back_button");
                 machine.Spin();
 
                 var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();
