@@ -92,6 +92,14 @@ namespace BrivaRix.Tests.Bonus
                 device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                // A machine that greets with its start popup (Slot61) spins once its button has closed it.
+                Assert.True(device.RunFrames(() =>
+                {
+                    if (!(device.ShownButton("StartSlotPopup", "back_button") is ButtonNode start))
+                        return true;
+                    device.Tap(start);
+                    return device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") == null, TimeSpan.FromSeconds(1));
+                }, Wait));
                 machine.Spin();
 
                 var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();

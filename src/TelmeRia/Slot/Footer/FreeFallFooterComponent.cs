@@ -7,9 +7,9 @@ namespace TelmeRia.Slot.Footer
 {
     /// <summary>
     /// Footer of the free fall machines on FreeFallFooter. When a spin with win lines leaves the
-    /// regular spin state (its win lines play), the spin button turns to skip and the skip tooltip
-    /// shows, outside auto spin, as the respin footer of Slot94 does; the tooltip hides on the press
-    /// and when the next spin starts.
+    /// regular spin state (its win lines play, then its fall; a bonus has no fall), the
+    /// spin button turns to skip and the skip tooltip shows, outside auto spin, as the respin footer of
+    /// Slot94 does; the tooltip hides on the press and when the next spin starts.
     /// </summary>
     internal class FreeFallFooterComponent : FooterWithGameStateMachine
     {
@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Footer
 
         protected virtual void ToSkip(SpinResponse current, SpinResponse previous)
         {
-            if (current.WinLines.Count > 0 && !_footer.IsAutoSpins)
+            if (current.WinLines.Count > 0 && !current.IsBonus && !_footer.IsAutoSpins)
             {
                 ToSkipInternal();
             }
