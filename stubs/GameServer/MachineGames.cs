@@ -198,6 +198,8 @@ namespace GameServer
         /// </summary>
         private JsonObject Bonus(string userId, JsonNode game, Play play, JsonObject body)
         {
+            if (Setting(game, "bonusCollect") != null || Setting(game, "bonusLevels") != null)
+                return PickBonus(userId, game, play, body);
             if (Setting(game, "bonusRooms") != null)
                 return LevelsBonus(userId, game, play, body);
             var prizes = play.BonusPrizes ?? new List<long>();

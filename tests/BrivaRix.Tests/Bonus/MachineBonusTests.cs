@@ -58,16 +58,19 @@ namespace BrivaRix.Tests.Bonus
 
             public void Tap(WidgetNode widget) => Device.Tap(widget);
 
-            /// <summary>A spin, its button tapped until the machine takes it (at idle), until its reels stop.</summary>
+            /// <summary>
+            /// A spin, its button tapped until the machine takes it (at idle), until its reels stop; a machine that tells
+            /// no reels' events (Slot51 builds no footer event sender) is seen to take it by its bet off the session's coins.
+            /// </summary>
             public void Spin()
             {
-                var (started, stopped) = (Reels.Started, Reels.Stopped);
+                var (started, stopped, coins) = (Reels.Started, Reels.Stopped, Session.CurrentCoins);
                 Assert.True(Device.RunFrames(() =>
                 {
                     Tap(Shown<ButtonNode>("spin_button"));
-                    return Device.RunFrames(() => Reels.Started > started, TimeSpan.FromSeconds(1));
+                    return Device.RunFrames(() => Reels.Started > started || Reels.Started == 0 && Session.CurrentCoins != coins, TimeSpan.FromSeconds(1));
                 }, Wait));
-                Assert.True(Device.RunFrames(() => Reels.Stopped > stopped, Wait));
+                Assert.True(Device.RunFrames(() => Reels.Stopped > stopped || Reels.Started == 0, Wait));
             }
 
             public StartGameResponse State(int gameId)

@@ -4,7 +4,6 @@ namespace Slots.Common.API.Model.Machine
     {
         Active,
         Base,
-        BonusFinished,
         BonusWin,
         Closed,
         Collect,
@@ -12,7 +11,6 @@ namespace Slots.Common.API.Model.Machine
         Completed,
         Continue,
         Done,
-        End,
         Failed,
         Finish,
         FinishBonus,
@@ -32,5 +30,10 @@ namespace Slots.Common.API.Model.Machine
         Stopped,
         Win,
         WithoutRound,
+
+        // The server tells a bonus only open or closed (GetBonusState); a minigame that waits for its end by these
+        // names waits for its close.
+        BonusFinished = Closed,
+        End = Closed,
     }
 }

@@ -1,0 +1,84 @@
+// Stand-in for the game's machine service: the bonus steps of Slot51's and Slot58's minigames, as MiniGame51 (a collect
+// game) and MiniGame58 (levels of one pick) read them, computed from the player's picks with random draws from the
+// game's settings in games.json. No part gives these rules.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public partial class MachineGames
+    {
+        /// <summary>The picks of a bonus (its prizes list tells which), what each found and what they won.</summary>
+        private class PickSteps
+        {
+            public List<long> Bonus;
+            public List<int> Picks = new List<int>();
+            public List<long> Found = new List<long>();
+            public long Won;
+        }
+
+        private readonly Dictionary<Play, PickSteps> _pickSteps = new Dictionary<Play, PickSteps>();
+
+        /// <summary>
+        /// A game that gives "bonusCollect" (Slot51) plays a collect game: each pick (bonusId the item) finds an item of a
+        /// kind drawn among "bonusPrizes" (levelAmount the kind), and the first kind found "bonusCollect" times closes the
+        /// bonus, paying its prize × the total bet; "values" are the kinds' prizes, "additionalIcons" mark no kind as
+        /// one of free spins. A game that gives "bonusLevels" (Slot58) plays that many levels of one pick on a board of
+        /// "bonusBoard" shuffled (a prize × the total bet, 0 a loss, -1 all the board's prizes; "values" the board): the
+        /// pick (bonusId the cell) wins its cell (levelAmount), and a loss or the last level closes the bonus, paying what
+        /// the picks won. "icons" are what the picks found, "amount" and "totalWin" what they won.
+        /// </summary>
+        private JsonObject PickBonus(string userId, JsonNode game, Play play, JsonObject body)
+        {
+            if (!_pickSteps.TryGetValue(play, out var steps) || steps.Bonus != play.BonusPrizes)
+                _pickSteps[play] = steps = new PickSteps { Bonus = play.BonusPrizes };
+            var bet = play.BonusBet;
+            var prizes = Setting(game, "bonusPrizes").AsArray().Select(p => p.GetValue<long>()).ToArray();
+            var values = prizes;
+            long levelAmount = 0;
+            if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play")
+            {
+                var pick = body["bonusId"]?.GetValue<int>() ?? 0;
+                steps.Picks.Add(pick);
+                bool close;
+                if (Setting(game, "bonusCollect") is JsonNode collect)
+                {
+                    var kind = _random.Next(prizes.Length);
+                    steps.Found.Add(levelAmount = kind);
+                    close = steps.Found.Count(found => found == kind) == collect.GetValue<int>();
+                    steps.Won = close ? prizes[kind] * bet : 0;
+                }
+                else
+                {
+                    values = Setting(game, "bonusBoard").AsArray().Select(cell => cell.GetValue<long>())
+                        .Select(cell => cell > 0 ? cell * bet : cell).OrderBy(cell => _random.Next()).ToArray();
+                    steps.Found.Add(levelAmount = values[pick]);
+                    steps.Won += levelAmount < 0 ? values.Where(cell => cell > 0).Sum() : levelAmount;
+                    close = levelAmount == 0 || steps.Found.Count == Setting(game, "bonusLevels").GetValue<int>();
+                }
+                if (close)
+                {
+                    play.BonusPrizes.Add(steps.Won);
+                    CloseBonus(userId, play);
+                }
+            }
+            return WithUser(userId, new JsonObject
+            {
+                ["bonusState"] = play.BonusPrizes != null ? "OPEN" : "CLOSED",
+                ["bonusLevel"] = steps.Picks.Count,
+                ["userSelection"] = body?["bonusId"]?.GetValue<int>() ?? 0,
+                ["userChoices"] = new JsonArray(steps.Picks.Select(pick => (JsonNode) pick).ToArray()),
+                ["levelAmount"] = levelAmount,
+                ["values"] = new JsonArray(values.Select(value => (JsonNode) value).ToArray()),
+                ["additionalIcons"] = new JsonArray(prizes.Select(prize => (JsonNode) 0).ToArray()),
+                ["icons"] = new JsonArray(steps.Found.Select(found => (JsonNode) found).ToArray()),
+                ["amount"] = steps.Won,
+                ["totalWin"] = steps.Won,
+                ["totalbet"] = bet,
+                ["spinResult"] = play.LastSpin?.DeepClone(),
+                ["winType"] = play.BonusPrizes != null ? "Undefined" : WinType(game, steps.Won, bet),
+            });
+        }
+    }
+}
