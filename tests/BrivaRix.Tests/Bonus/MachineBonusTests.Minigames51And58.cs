@@ -42,7 +42,10 @@ namespace BrivaRix.Tests.Bonus
         [Fact]
         public void Slot58sBonusPlaysItsLevelsToTheirEnd() => WithDealt(58, "10", machine => PlayedThrough(machine, 58, true));
 
-        /// <summary>A free fall machine (Slot61) whose bonus names no minigame: the bonus is cancelled and it spins on.</summary>
+        /// <summary>
+        /// A free fall machine (Slot61) whose bonus names no minigame: the bonus is cancelled and it spins on, its
+        /// bonus's win line followed by no fall.
+        /// </summary>
         [Fact]
         public void AFreeFallMachinesCancelledBonusLeavesItSpinningOn()
         {
@@ -50,6 +53,7 @@ namespace BrivaRix.Tests.Bonus
             {
                 Assert.True(machine.Device.RunFrames(() => machine.State(61).bonusGameCompleted, Wait));
                 Assert.Empty(machine.Shown<AbstractNode>("bonus_holder").Children);
+                machine.Spin();
                 machine.Spin();
             });
         }

@@ -19,11 +19,11 @@ namespace TelmeRia.Slot.Slot.Slot57
         }
 
         /// <summary>
-        /// The spin after a response with win lines is the fall of those lines' symbols.
+        /// The spin after a response with win lines is the fall of those lines' symbols; a bonus's lines do not fall.
         /// </summary>
         public static bool IsFollowedByFall(SpinResponse response)
         {
-            return response?.WinLines != null && response.WinLines.Count > 0;
+            return response?.WinLines != null && response.WinLines.Count > 0 && !response.IsBonus;
         }
 
         protected override bool ResponseEventTest(ResponseEvent<SpinResponse> re)
