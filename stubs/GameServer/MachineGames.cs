@@ -208,6 +208,8 @@ namespace GameServer
         {
             if (Setting(game, "bonusMatch") != null || Setting(game, "bonusGarden") != null)
                 return PicksBonus(userId, game, play, body);
+            if (Setting(game, "bonusBoard") != null)
+                return PickBonus(userId, game, play, body);
             if (Setting(game, "bonusRooms") != null)
                 return LevelsBonus(userId, game, play, body);
             if (Setting(game, "bonusItems") != null)

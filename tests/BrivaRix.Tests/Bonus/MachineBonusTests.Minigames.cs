@@ -1,3 +1,4 @@
+using Monosyne.Scene.V3;
 using Xunit;
 
 namespace BrivaRix.Tests.Bonus
@@ -30,6 +31,13 @@ namespace BrivaRix.Tests.Bonus
             WithDealt(32, "10", machine => PlaysItsMinigameToItsEnd(machine, 32));
         }
 
+        /// <summary>MiniGame58, levels of one pick, goes to its result when the server closes the bonus.</summary>
+        [Fact]
+        public void Slot58sBonusPlaysItsLevelsToTheirEnd()
+        {
+            WithDealt(58, "10", machine => PlaysItsMinigameToItsEnd(machine, 58));
+        }
+
         /// <summary>
         /// Slot100's start params leave the sub-game id out: its bonus plays MiniGame100 (the room its spin drew: the
         /// beanstalk or the giants' cave) all the same.
@@ -45,6 +53,22 @@ namespace BrivaRix.Tests.Bonus
         public void Slot124sBonusPlaysMiniGame124ToItsCollectAndTheMachineGoesOn()
         {
             WithDealt(124, "10", machine => PlaysItsMinigameToItsEnd(machine, 124));
+        }
+
+        /// <summary>
+        /// A free fall machine (Slot61) whose bonus names no minigame: the bonus is cancelled and it spins on, its
+        /// bonus's win line followed by no fall.
+        /// </summary>
+        [Fact]
+        public void AFreeFallMachinesCancelledBonusLeavesItSpinningOn()
+        {
+            WithDealt(61, "10", machine =>
+            {
+                Assert.True(machine.Device.RunFrames(() => machine.State(61).bonusGameCompleted, Wait));
+                Assert.Empty(machine.Shown<AbstractNode>("bonus_holder").Children);
+                machine.Spin();
+                machine.Spin();
+            });
         }
     }
 }
