@@ -96,9 +96,13 @@ namespace BrivaRix.Tests.Bonus
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
                 device.TapGameIcon(container, gameId);
                 Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
-                // A machine that greets with its start popup (Slot61) spins once it is closed.
-                if (device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") != null, TimeSpan.FromSeconds(3)))
+                // Slot61 greets with its start popup and spins once it is closed.
+                if (gameId == 61)
+                {
+                    Assert.True(device.RunFrames(() => device.ShownButton("StartSlotPopup", "back_button") != null, Wait));
                     Close(machine, "StartSlotPopup", "back_button");
+                }
+                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 machine.Spin();
 
                 var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();
