@@ -31,8 +31,6 @@ namespace GameServer
             public long Amount;
         }
 
-        private readonly Dictionary<Play, Board> _boards = new Dictionary<Play, Board>();
-
         /// <summary>
         /// A bonus step of 100 or 124: the start (action None) makes the board of the open bonus, a pick (Play, bonusId the
         /// item) plays it; the bonus closes with its win added to the balance.
@@ -40,13 +38,11 @@ namespace GameServer
         private JsonObject Bonus100Or124(string userId, JsonNode game, Play play, JsonObject body)
         {
             var bet = play.BonusBet;
-            if (play.BonusPrizes == null)
-                _boards.Remove(play);
-            else if (!_boards.ContainsKey(play))
-                _boards[play] = game["bonusCollects"] != null ? new Board { Items = CollectBoard(game) }
+            if (play.BonusPrizes != null && !(play.BonusBoard is Board))
+                play.BonusBoard = game["bonusCollects"] != null ? new Board { Items = CollectBoard(game) }
                     : play.LastSpin["bonusChoosenRoom"].GetValue<long>() == 14 ? new Board { Room = 14, Items = new long[ClimbItems] }
                     : new Board { Room = 15, Items = CaveBoard(game, 0, bet) };
-            var board = _boards.GetValueOrDefault(play) ?? new Board { Items = new long[0] };
+            var board = play.BonusBoard as Board ?? new Board { Items = new long[0] };
             var reply = new JsonObject { ["bonusState"] = play.BonusPrizes != null ? "OPEN" : "CLOSED" };
             var pick = body?["bonusId"]?.GetValue<int>() ?? 0;
             if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play" && pick >= 0 && pick < board.Items.Length)
@@ -57,7 +53,6 @@ namespace GameServer
                 {
                     play.BonusPrizes.Add(game["bonusCollects"] != null ? board.Amount * bet : board.Amount);
                     CloseBonus(userId, play);
-                    _boards.Remove(play);
                     reply["bonusState"] = "CLOSED";
                 }
             }

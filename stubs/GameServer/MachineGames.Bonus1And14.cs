@@ -9,9 +9,6 @@ namespace GameServer
 {
     public partial class MachineGames
     {
-        /// <summary>The tiles of each open bonus of tiles and the fails picked among them.</summary>
-        private readonly Dictionary<Play, (long[] Tiles, int Fails)> _tileBoards = new Dictionary<Play, (long[], int)>();
-
         /// <summary>
         /// A bonus of "bonusPicks" rounds of "bonusItems" items, one pick a round: each pick (bonusId the item) draws every
         /// item's prize from "bonusPrizes" times the total bet ("icons", the round's items), wins the picked one
@@ -76,20 +73,18 @@ namespace GameServer
                 var tiles = Enumerable.Range(0, Setting(game, "bonusTiles").GetValue<int>()).Select(i => Drawn(game, "bonusPrizes") * bet).ToArray();
                 foreach (var at in Enumerable.Range(0, tiles.Length).OrderBy(i => _random.Next()).Take(Setting(game, "bonusFails").GetValue<int>()))
                     tiles[at] = 0;
-                _tileBoards[play] = (tiles, 0);
+                play.BonusBoard = (tiles, 0);
             }
-            var board = _tileBoards.GetValueOrDefault(play, (Tiles: new long[0], Fails: 0));
+            // The open bonus's tiles and the fails picked among them.
+            var board = play.BonusBoard as (long[] Tiles, int Fails)? ?? (new long[0], 0);
             long prize = 0;
             if (play.BonusPrizes != null && body?["action"]?.GetValue<string>() == "Play")
             {
                 prize = board.Tiles[pick];
                 prizes.Add(prize);
-                _tileBoards[play] = board = (board.Tiles, board.Fails + (prize == 0 ? 1 : 0));
+                play.BonusBoard = board = (board.Tiles, board.Fails + (prize == 0 ? 1 : 0));
                 if (board.Fails == Setting(game, "bonusFails").GetValue<int>())
-                {
                     CloseBonus(userId, play);
-                    _tileBoards.Remove(play);
-                }
             }
             var total = prizes.Sum();
             return WithUser(userId, new JsonObject

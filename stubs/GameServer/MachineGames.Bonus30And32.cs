@@ -3,22 +3,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
 
 namespace GameServer
 {
     public partial class MachineGames
     {
-        /// <summary>An open bonus's cards or garden (keyed by its prizes list, new for each bonus), and its picks left.</summary>
+        /// <summary>An open bonus's cards or garden, and its picks left.</summary>
         private class PicksBoard
         {
             public long[] Items;
             public List<int> Picked = new List<int>();
             public int Character = -1, Lives;
         }
-
-        private readonly ConditionalWeakTable<List<long>, PicksBoard> _picksBoards = new ConditionalWeakTable<List<long>, PicksBoard>();
 
         /// <summary>
         /// A bonus of picks on a board drawn at its start: "bonusMatch" deals cards, "bonusGarden" a garden. With no bonus
@@ -29,12 +26,13 @@ namespace GameServer
             var reply = new JsonObject { ["bonusState"] = "CLOSED", ["totalbet"] = play.BonusBet, ["winType"] = "Undefined" };
             if (play.BonusPrizes != null)
             {
-                var board = _picksBoards.GetValue(play.BonusPrizes, _ => new PicksBoard
-                {
-                    Items = PicksShuffled(Setting(game, "bonusMatch") != null
-                        ? Setting(game, "bonusPrizes").AsArray().SelectMany(p => Enumerable.Repeat(p.GetValue<long>() * play.BonusBet, Setting(game, "bonusMatch").GetValue<int>()))
-                        : Setting(game, "bonusGarden").AsArray().Select(i => i.GetValue<long>() * (i.GetValue<long>() > 0 ? play.BonusBet : 1))),
-                });
+                if (play.BonusBoard is not PicksBoard board)
+                    play.BonusBoard = board = new PicksBoard
+                    {
+                        Items = PicksShuffled(Setting(game, "bonusMatch") != null
+                            ? Setting(game, "bonusPrizes").AsArray().SelectMany(p => Enumerable.Repeat(p.GetValue<long>() * play.BonusBet, Setting(game, "bonusMatch").GetValue<int>()))
+                            : Setting(game, "bonusGarden").AsArray().Select(i => i.GetValue<long>() * (i.GetValue<long>() > 0 ? play.BonusBet : 1))),
+                    };
                 var pick = body?["action"]?.GetValue<string>() == "Play" ? body["bonusId"]?.GetValue<int>() ?? 0 : -1;
                 bool closed;
                 (reply, closed) = Setting(game, "bonusMatch") != null ? MatchStep(game, play, board, pick) : GardenStep(game, play, board, pick);

@@ -9,16 +9,13 @@ namespace GameServer
 {
     public partial class MachineGames
     {
-        /// <summary>The picks of a bonus (its prizes list tells which), what each found and what they won.</summary>
+        /// <summary>The picks of a bonus, what each found and what they won.</summary>
         private class PickSteps
         {
-            public List<long> Bonus;
             public List<int> Picks = new List<int>();
             public List<long> Found = new List<long>();
             public long Won;
         }
-
-        private readonly Dictionary<Play, PickSteps> _pickSteps = new Dictionary<Play, PickSteps>();
 
         /// <summary>
         /// A game that gives "bonusBoard" (Slot58) plays "bonusPicks" levels of one pick on its board shuffled (a prize ×
@@ -28,8 +25,8 @@ namespace GameServer
         /// </summary>
         private JsonObject PickBonus(string userId, JsonNode game, Play play, JsonObject body)
         {
-            if (!_pickSteps.TryGetValue(play, out var steps) || steps.Bonus != play.BonusPrizes)
-                _pickSteps[play] = steps = new PickSteps { Bonus = play.BonusPrizes };
+            if (play.BonusBoard is not PickSteps steps)
+                play.BonusBoard = steps = new PickSteps();
             var bet = play.BonusBet;
             var values = new long[0];
             long levelAmount = 0;

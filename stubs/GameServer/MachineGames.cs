@@ -39,6 +39,8 @@ namespace GameServer
             /// <summary>A bonus of levels: its level (0 the room's pick), the picks left of its prizes and its multiplier.</summary>
             public int BonusLevel, BonusPicks;
             public long BonusMultiplier = 1;
+            /// <summary>What a game's own bonus steps keep of the open bonus (its board); null until they make it.</summary>
+            public object BonusBoard;
         }
 
         public MachineGames(JsonObject data)
@@ -145,6 +147,7 @@ namespace GameServer
             {
                 play.BonusPrizes = new List<long>();
                 play.BonusBet = bet * lines;
+                play.BonusBoard = null;
                 if (game["bonusChoosenRooms"] != null) spin["bonusChoosenRoom"] = Drawn(game, "bonusChoosenRooms");
             }
             spin["winAmount"] = win;
@@ -310,6 +313,7 @@ namespace GameServer
             play.BonusPrizes = null;
             play.BonusLevel = play.BonusPicks = 0;
             play.BonusMultiplier = 1;
+            play.BonusBoard = null;
         }
 
         /// <summary>
