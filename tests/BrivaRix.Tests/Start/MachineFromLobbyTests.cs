@@ -37,11 +37,10 @@ namespace BrivaRix.Tests.Start
         /// From the app's start: in the lobby a locked game's icon opens nothing, an open game's icon opens its machine,
         /// whose spin button spins it for the total bet, and the back key leaves it for the lobby.
         /// </summary>
-        [Theory]
-        [InlineData(4)]
-        public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby(int gameId)
+        [Fact]
+        public void AGameIconOpensItsMachineWhichSpinsAndTheBackKeyReturnsToTheLobby()
         {
-            ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
+            ReelsGameFactoryTests.InTheApp(4, GameConfig, (container, device) =>
             {
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
                 var stages = container.Resolve<IStageManager>();
@@ -53,7 +52,7 @@ namespace BrivaRix.Tests.Start
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 Assert.Same(lobbyStage, stages.CurrentStage);
 
-                device.TapGameIcon(container, gameId);
+                device.TapGameIcon(container, 4);
                 Assert.True(device.RunFrames(() => runs.Count == 1, TimeSpan.FromSeconds(30)));
                 var machine = Assert.IsAssignableFrom<ISlotStage>(container.Resolve<IStageHolder<ISlotStage>>().CurrentStage);
                 Assert.False(Lobby.IsShown(device.Activity));
