@@ -204,6 +204,14 @@ namespace TelmeRia.Core.BaseGame
 			_lastAutoSpin = _autoSpinsCount == 0;
 		}
 
+		/// <summary>
+		/// A reels game that ends its auto spins outside the game logic's states tells their listeners so.
+		/// </summary>
+		protected void RaiseAutoSpinsFinished()
+		{
+			AutoSpinsFinished?.Invoke(_autoSpinsCount);
+		}
+
 		protected virtual void CreateFreeSpinAnimation()
 		{
 			GameLogic.NextProcessToFreeSpin.Action = new LazyAction(() =>

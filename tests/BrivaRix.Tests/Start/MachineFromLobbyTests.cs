@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
@@ -69,6 +70,34 @@ namespace BrivaRix.Tests.Start
                 Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(10)));
                 Assert.IsType<LobbyStage>(stages.CurrentStage);
                 Assert.True(machine.StageCancellationToken.IsCancellationRequested);
+            });
+        }
+
+        /// <summary>
+        /// From the app's start: the auto spins panel's count of spins runs out, and then the spin button spins the machine
+        /// again, as before the auto spins.
+        /// </summary>
+        [Fact]
+        public void AfterItsAutoSpinsRunOutAMachineSpinsOnAClick()
+        {
+            var spins = 0;
+            ReelsGameFactoryTests.InTheApp(4, GameConfig, (container, device) =>
+            {
+                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), TimeSpan.FromSeconds(30)));
+                device.TapGameIcon(container, 4);
+                Assert.True(device.RunFrames(() => device.ShownButton("Slot/Screen/scene.object", "spin_button") != null, TimeSpan.FromSeconds(30)));
+                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                device.Tap(device.ShownButton("Slot/Screen/scene.object", "spinsVal0Button"));
+                Assert.True(device.RunFrames(() => Volatile.Read(ref spins) == 10, TimeSpan.FromSeconds(60)));
+                device.RunFrames(() => false, TimeSpan.FromSeconds(2));
+                Assert.Equal(10, Volatile.Read(ref spins));
+
+                device.Tap(device.ShownButton("Slot/Screen/scene.object", "spin_button"));
+                Assert.True(device.RunFrames(() => Volatile.Read(ref spins) == 11, TimeSpan.FromSeconds(10)));
+            }, line =>
+            {
+                if (line.Contains("/machines/4/spin"))
+                    Interlocked.Increment(ref spins);
             });
         }
 

@@ -78,6 +78,7 @@ namespace TelmeRia.Slot.SlotCommon
 		{
 			base.Subscribe();
 			_reelsGame.AutoSpin += OnAutoSpin;
+			_reelsGame.AutoSpinsFinished += OnAutoSpinsFinished;
 		}
 
 		public override void Unsubscribe()
@@ -85,6 +86,7 @@ namespace TelmeRia.Slot.SlotCommon
 			if (_reelsGame != null)
 			{
 				_reelsGame.AutoSpin -= OnAutoSpin;
+				_reelsGame.AutoSpinsFinished -= OnAutoSpinsFinished;
 			}
 
 			base.Unsubscribe();
@@ -109,6 +111,14 @@ namespace TelmeRia.Slot.SlotCommon
 		private void OnAutoSpin(long count)
 		{
 			OnSpin();
+		}
+
+		/// <summary>
+		/// The reels game's auto spins ended: the footer leaves its auto spin mode.
+		/// </summary>
+		private void OnAutoSpinsFinished(long count)
+		{
+			MachineEnvironment.EventAggregator.SendMessage(new AutoSpinEvents.End((int)count));
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace TelmeRia.Core.BaseGame
     /// <summary>
     /// The reels game of a slot driven by the game state machine component (NewGameStateMachineComponent),
     /// which stops its reels when the line count changes. It has no reels game logic: its spins and stops go to the
-    /// game state machine, and its auto spins go on each time the machine is back at Idle, the last one ending them.
+    /// game state machine, and its auto spins go on each time the machine is back at Idle, the last one ending them (AutoSpinsFinished).
     /// </summary>
     public class NewReelsGame : BaseReelsGame
     {
@@ -54,6 +54,7 @@ namespace TelmeRia.Core.BaseGame
 
             GameStateMachine.Idle.Entered -= OnIdleEntered;
             _lastAutoSpin = false;
+            RaiseAutoSpinsFinished();
         }
     }
 }
