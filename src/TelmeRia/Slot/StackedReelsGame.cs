@@ -9,7 +9,7 @@ namespace TelmeRia.Slot
     /// animation waits winAnimDelay milliseconds, the time the machine's stacks animate on the stopped reels;
     /// a spin with no win lines goes on at once.
     /// </summary>
-    public class StackedReelsGame : NewReelsGame
+    public class StackedReelsGame : BaseReelsGame
     {
         private readonly int _winAnimDelay;
 

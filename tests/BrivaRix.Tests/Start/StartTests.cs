@@ -28,7 +28,7 @@ namespace BrivaRix.Tests.Start
                 "EventStream: login_tracking_android ",
                 "LoginStage: Logged in: user ",
                 "StageManager: Stage LoginStage -> LobbyStage",
-                "LobbyStage: Lobby shown in room Lobby; games by room: Lobby 17, HighLimit 1",
+                "LobbyStage: Lobby shown in room Lobby; games by room: Lobby 20, HighLimit 1",
                 "the lobby is shown",
                 "pausing the activity",
                 "destroying the activity",

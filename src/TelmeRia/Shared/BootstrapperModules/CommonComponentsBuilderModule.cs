@@ -16,7 +16,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SoundsComponents;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -47,7 +46,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<AnimRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<BaseActionPlanBuilderComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
+            // The reels game's game logic; the game state machine module registers its state machine component instead.
+            builder.RegisterType<BaseGameLogicComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ReelsTouchAreaComponent>().InstancePerLifetimeScope();

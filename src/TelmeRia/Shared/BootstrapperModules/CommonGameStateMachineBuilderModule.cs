@@ -11,6 +11,7 @@ using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -28,6 +29,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             base.Load(builder);
 
             builder.RegisterModule<SlotEnvironmentModule>();
+
+            builder.RegisterType<NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<ExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();

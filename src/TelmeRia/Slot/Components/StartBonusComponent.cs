@@ -15,7 +15,8 @@ namespace TelmeRia.Slot.Components
 {
     /// <summary>
     /// Starts the bonus game (minigame) when the game state machine enters Bonus, or BonusRecovery
-    /// when the game restarts in the middle of one, and resumes the machine when the minigame is over.
+    /// when the game restarts in the middle of one (a machine on the reels game's game logic: its Bonus and
+    /// BonusRecovery), and resumes the machine when the minigame is over.
     /// The minigame is started through SlotEvents.OnBonus: its host holds the awaiter until the
     /// minigame ends and sets a false result when it did not finish normally, in which case the
     /// server's pending bonus is cancelled so that the next start game does not restore it again.
@@ -43,6 +44,13 @@ namespace TelmeRia.Slot.Components
             _gameService = MachineEnvironment.GameService;
             _gameFeatureManager = MachineEnvironment.BetManager;
 
+            if (GameStateMachine == null)
+            {
+                MachineEnvironment.ReelsGame.Bonus += OnBonus;
+                MachineEnvironment.ReelsGame.BonusRecovery += OnBonusRecovery;
+                return;
+            }
+
             GameStateMachine.Bonus.Entered += OnBonus;
             GameStateMachine.BonusRecovery.Entered += OnBonusRecovery;
         }
@@ -53,6 +61,11 @@ namespace TelmeRia.Slot.Components
             {
                 GameStateMachine.Bonus.Entered -= OnBonus;
                 GameStateMachine.BonusRecovery.Entered -= OnBonusRecovery;
+            }
+            else if (MachineEnvironment != null)
+            {
+                MachineEnvironment.ReelsGame.Bonus -= OnBonus;
+                MachineEnvironment.ReelsGame.BonusRecovery -= OnBonusRecovery;
             }
 
             base.Deinitialize();
@@ -149,6 +162,12 @@ namespace TelmeRia.Slot.Components
         /// </summary>
         protected virtual void ResumeSlot(bool bonusGameCompleted = true)
         {
+            if (GameStateMachine == null)
+            {
+                ReelsStates.GoTo(MachineEnvironment.GameLogic, ReelsStates.NextProcess);
+                return;
+            }
+
             if (GameStateMachine.ActiveStateIs(GameStateMachineStates.BonusRecovery))
             {
                 GameStateMachine.BonusRecovery.CurrentResponse.IsBonus = !bonusGameCompleted;

@@ -98,6 +98,7 @@ namespace TelmeRia.Slot.SlotCommon
         public async Task<StartGameResponse> LoadAsync(LoadContext context, Func<StartGameResponse, GameFeatureManager> buildFeatureManager)
         {
             _loadContext = context;
+            context.ReelsGame.DoSpinRequestAsync += DoSpinRequestAsync;
             var endLoad = new TaskCompletionSource<bool>();
             var startGame = DoStartGameRequestAsync(endLoad.Task, CancellationTokenSource.Token);
             _components.ForEach(c => c.OnGameSceneLoaded(context.Scene));
@@ -149,12 +150,13 @@ namespace TelmeRia.Slot.SlotCommon
         }
 
         /// <summary>
-        /// The loaded machine's reels game runs its reel engine with the scene's frames.
+        /// The loaded machine's reels game runs its reel engine, and its game logic its events, with the scene's frames.
         /// </summary>
         public override void Update(GameTime time, TransformModel transformModel, AbstractModel[] customModels)
         {
             base.Update(time, transformModel, customModels);
             _loadContext?.ReelsGame.Update(time);
+            _loadContext?.ReelsGame.GameLogic?.Update(time);
         }
 
         public GameComponent GetFreeSpinsBackground()
@@ -187,7 +189,8 @@ namespace TelmeRia.Slot.SlotCommon
         }
 
         /// <summary>
-        /// The cheat goes with one spin only: it is cleared once the spin has completed.
+        /// The spin the reels game's game logic asks for (DoSpinRequestAsync). The cheat goes with one spin only: it is
+        /// cleared once the spin has completed.
         /// </summary>
         protected virtual async Task<SpinResponse> DoSpinRequestAsync()
         {

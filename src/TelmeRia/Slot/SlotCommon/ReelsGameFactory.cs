@@ -23,6 +23,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MoveToMonosyneOrHelpers;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
@@ -36,7 +37,8 @@ namespace TelmeRia.Slot.SlotCommon
     /// Makes a machine. In a scope of its own it resolves the machine's builder (Slot{id}Builder, as
     /// SlotBuildersModule registers it), which builds the components through the slot bootstrapper; it makes the
     /// game (the machine's own registered game type, else a MultiEngineSlotGame when the builder's slot params are
-    /// multi-engine ones) and its reels game (the machine's own registered one, else a NewReelsGame) on the machine's
+    /// multi-engine ones) and its reels game (the machine's own registered one, else a BaseReelsGame where the machine
+    /// plays on the game logic component, BaseGameLogicComponent itself, and a NewReelsGame where on a game state machine) on the machine's
     /// config, loads the slot and sounds scenes from the machine's package into the game, and hands the environment
     /// to the game and to every component, and the components to the game. Responses are converted by the machine's
     /// provider factory and the builder's provider registrar's providers. Whoever resolves the factory owns the
@@ -90,9 +92,11 @@ namespace TelmeRia.Slot.SlotCommon
                 ? new IGameConfig[] { _slotScope.Resolve<ISlotConfigManager>().GetConfig(game, subGameId) }
                 : _slotScope.Resolve<IMultiEngineConfigManager>().GetMultiConfigs(game, subGameId).ToArray<IGameConfig>();
             var reelsGameType = GetMachineType<BaseReelsGame>(subGameId);
-            var reelsGame = reelsGameType == null
-                ? new NewReelsGame(gameConfigs[0])
-                : (BaseReelsGame)_slotScope.Resolve(reelsGameType, TypedParameter.From(gameConfigs[0]));
+            var reelsGame = reelsGameType != null
+                ? (BaseReelsGame)_slotScope.Resolve(reelsGameType, TypedParameter.From(gameConfigs[0]))
+                : components.Any(c => c.GetType() == typeof(BaseGameLogicComponent))
+                    ? new BaseReelsGame(gameConfigs[0])
+                    : new NewReelsGame(gameConfigs[0]);
             var eventAggregator = _slotScope.Resolve<IEventAggregator>();
             var contentProvider = _slotScope.Resolve<IContentProvider>();
             var requestProviderFactory = new MachineRequestProviderFactory(gameParams.GameService);
