@@ -12,6 +12,7 @@ using TelmeRia.Slot.Slot.Slot83;
 using TelmeRia.Slot.Slot.Slot49;
 using TelmeRia.Slot.Slot.Slot111;
 using TelmeRia.Slot.Slot.Slot159;
+using TelmeRia.Slot.Slot.Slot98;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.BootstrapperModules
@@ -72,6 +73,11 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .ExternallyOwned();
             
             builder.RegisterType<Slot111ReelsGame>()
+                .ExternallyOwned();
+
+            // No file gives Slot98's win animation delay: its wins show at once.
+            builder.RegisterType<Slot98ReelsGame>()
+                .WithParameter(TypedParameter.From(0))
                 .ExternallyOwned();
                         
             builder.RegisterType<Slot83GraphicsSlotGame>()
