@@ -213,6 +213,8 @@ namespace GameServer
                 return PicksBonus(userId, game, play, body);
             if (Setting(game, "bonusBoard") != null)
                 return PickBonus(userId, game, play, body);
+            if (Setting(game, "bonusCollect") != null)
+                return CollectBonus(userId, game, play, body);
             if (Setting(game, "bonusRooms") != null)
                 return LevelsBonus(userId, game, play, body);
             if (Setting(game, "bonusItems") != null)

@@ -38,6 +38,13 @@ namespace BrivaRix.Tests.Bonus
             WithDealt(58, "10", machine => PlaysItsMinigameToItsEnd(machine, 58));
         }
 
+        /// <summary>MiniGame51, a collect game on the reels game's game logic, ends when a kind of item is found three times.</summary>
+        [Fact]
+        public void Slot51sBonusPlaysMiniGame51ToItsEndAndTheMachineGoesOnWithTheBonusWin()
+        {
+            WithDealt(51, "10", machine => PlaysItsMinigameToItsEnd(machine, 51));
+        }
+
         /// <summary>
         /// Slot100's start params leave the sub-game id out: its bonus plays MiniGame100 (the room its spin drew: the
         /// beanstalk or the giants' cave) all the same.

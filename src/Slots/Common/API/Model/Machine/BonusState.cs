@@ -10,7 +10,6 @@ namespace Slots.Common.API.Model.Machine
         Complete,
         Continue,
         Done,
-        End,
         Failed,
         Finish,
         FinishBonus,
@@ -30,7 +29,7 @@ namespace Slots.Common.API.Model.Machine
         /// <summary>
         /// The minigames' names for the state of a bonus's last step, which GetBonusState reads as Closed (the server
         /// tells only an open or a closed bonus): MiniGame30's BonusFinished, MiniGame32's Completed, MiniGame14's Stopped,
-        /// MiniGame100's Finished and SavedData, MiniGame124's LastLevel.
+        /// MiniGame100's Finished and SavedData, MiniGame124's LastLevel, MiniGame51's End.
         /// </summary>
         BonusFinished = Closed,
         Completed = Closed,
@@ -38,5 +37,6 @@ namespace Slots.Common.API.Model.Machine
         Finished = Closed,
         LastLevel = Closed,
         SavedData = Closed,
+        End = Closed,
     }
 }
