@@ -1,6 +1,7 @@
 // Stand-in for the machine service's scatter game pick (the client's scatter request: "{id}/bonus" with the action
 // GetResult): behind each scatter icon of the last scatter spin a prize of "bonusPrizes" times its total bet, the
-// picked one paid once. No part gives these rules.
+// picked one paid once; a game with a scatter selector ("scatterFreeSpins") gives the free spins of the picked option
+// instead. No part gives these rules.
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -14,6 +15,8 @@ namespace GameServer
         /// </summary>
         private JsonObject ScatterPick(string userId, JsonNode game, Play play, JsonObject body)
         {
+            if (game["scatterFreeSpins"] != null)
+                return ScatterSelection(userId, game, play, body);
             var spin = play.ScatterSpin;
             play.ScatterSpin = null;
             var pick = body?["bonusId"]?.GetValue<int>() ?? 0;
@@ -29,6 +32,42 @@ namespace GameServer
                 ["possibleWins"] = new JsonArray(prizes.Select(p => (JsonNode) p).ToArray()),
                 ["totalWin"] = win,
                 ["winType"] = WinType(game, win, totalBet),
+            });
+        }
+
+        /// <summary>
+        /// A scatter of a game with a selector ("scatterFreeSpins", the free spins of each of its options) opens it: the
+        /// spin's scatter type is a mini game's, and its free spins wait for the pick.
+        /// </summary>
+        private bool OpensScatterSelector(JsonNode game, Play play, JsonObject spin)
+        {
+            if (game["scatterFreeSpins"] == null)
+                return false;
+            spin["scatterType"] = "MINI_GAME";
+            play.ScatterSpin = spin;
+            return true;
+        }
+
+        /// <summary>
+        /// A pick (bonusId) of the selector of the last scatter spin: the options in their order as its scatter infos (id,
+        /// free spins), the picked one's free spins added to the play's; with no such spin, none added.
+        /// </summary>
+        private JsonObject ScatterSelection(string userId, JsonNode game, Play play, JsonObject body)
+        {
+            var pick = body?["bonusId"]?.GetValue<int>() ?? 0;
+            var options = game["scatterFreeSpins"].AsArray().Select(count => count.GetValue<int>()).ToList();
+            if (play.ScatterSpin != null && pick >= 0 && pick < options.Count)
+            {
+                play.FreeSpins += options[pick];
+                play.TotalFreeSpins += options[pick];
+            }
+            play.ScatterSpin = null;
+            return WithUser(userId, new JsonObject
+            {
+                ["choose"] = pick,
+                ["scatterInfos"] = new JsonArray(options.Select((count, id) => (JsonNode) new JsonObject { ["id"] = id, ["freeSpinCount"] = count }).ToArray()),
+                ["totalWin"] = 0,
+                ["winType"] = "Undefined",
             });
         }
     }

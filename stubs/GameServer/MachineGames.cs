@@ -137,7 +137,7 @@ namespace GameServer
             _balances[userId] += win;
             if (freeSpin)
                 play.FreeSpinsAmount += win;
-            if (Feature(game, spin, "scatter", winLines))
+            if (Feature(game, spin, "scatter", winLines) && !OpensScatterSelector(game, play, spin))
             {
                 play.FreeSpins += Setting(game, "freeSpins").GetValue<int>();
                 play.TotalFreeSpins += Setting(game, "freeSpins").GetValue<int>();

@@ -39,5 +39,33 @@ namespace BrivaRix.Tests.Bonus
                 Assert.Equal(0, state.lastSpinResult.totalFreeSpins);
             });
         }
+
+        /// <summary>
+        /// Slot66's scatter (on its reels game's game logic) opens its selector popup; the pick's result closes it, and
+        /// the picked free spins (the server's first option, 10) play to their end before the machine spins on at its bet.
+        /// </summary>
+        [Fact]
+        public void AScatterSelectorPlaysThePickedFreeSpinsToTheirEndAndTheMachineSpinsOnAtItsBet()
+        {
+            WithDealt(66, "9", machine =>
+            {
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("Slot66ScatterSelectorPopup", "item_0") != null, Wait));
+                var started = machine.Reels.Started;
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                Assert.Equal(started, machine.Reels.Started);
+                machine.Tap(machine.Device.ShownButton("Slot66ScatterSelectorPopup", "item_0"));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("Slot66ScatterSelectorPopup", "item_0") == null, Wait));
+                Assert.True(machine.Device.RunFrames(() => machine.Reels.Started - started == 10 && machine.Reels.Stopped == machine.Reels.Started, Wait));
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                var spin = machine.State(66).lastSpinResult;
+                Assert.Equal((0, 10, 10), (spin.freeSpins, spin.totalFreeSpins, machine.Reels.Started - started));
+
+                var balance = machine.State(66).userStatus.balanceInCoins;
+                machine.Spin();
+                var state = machine.State(66);
+                Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
+                Assert.Equal(0, state.lastSpinResult.totalFreeSpins);
+            });
+        }
     }
 }

@@ -47,6 +47,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             target.IsBonus = source.bonus;
             target.BonusRoom = source.bonusChoosenRoom;
             target.IsScatter = source.scatter;
+            target.ScatterType = source.scatterType;
             target.Bet = new Bet { Value = source.bet?.value ?? 0 };
             target.AverageBet = source.averageBet;
             target.LinesCount = source.linesCount;

@@ -66,8 +66,12 @@ namespace TelmeRia.Slot.Components.Scatter.Selector
                 }
             }
 
-            // With a single button no dim action is created, so dimAction is null here.
-            dimAction.Done += CloseWithAnimation;
+            // With a single button (or none with a dim state) no dim action is made: the popup closes once the pick's win
+            // has played.
+            if (dimAction == null)
+                CloseWithAnimation();
+            else
+                dimAction.Done += CloseWithAnimation;
         }
 
         /// <summary>
