@@ -42,13 +42,18 @@ namespace Monosyne
         private int _placeholders;
 
         /// <summary>The world place of the game's next placeholder, a step right and a step down from the one made before
-        /// it (so that two made in turn, as a slot's first and last cell, span an area), wrapping over the design area:
-        /// each of its places once, then from the first again. A placeholder of no game is at the origin.</summary>
-        internal static Vector2D NextPlaceholderPlace(Game game)
+        /// it (so that two made in turn, as a slot's first and last cell, span an area), wrapping over the design area
+        /// but its last row and column: each of those places once, then from the first again. One made beside a sibling
+        /// on the last row or column of those places, where the walk wraps, is a step right and down from the sibling,
+        /// in the row or column left free. A placeholder of no game is at the origin.</summary>
+        internal static Vector2D NextPlaceholderPlace(Game game, Vector2D? sibling = null)
         {
             if (game == null) return Vector2D.Zero;
-            var columns = (int) (DefaultProjection.Width / PlaceholderSize.Width);
-            var rows = (int) (DefaultProjection.Height / PlaceholderSize.Height);
+            var columns = (int) (DefaultProjection.Width / PlaceholderSize.Width) - 1;
+            var rows = (int) (DefaultProjection.Height / PlaceholderSize.Height) - 1;
+            if (sibling is { } at && at.X < columns * PlaceholderSize.Width && at.Y < rows * PlaceholderSize.Height &&
+                (at.X == (columns - 1) * PlaceholderSize.Width || at.Y == (rows - 1) * PlaceholderSize.Height))
+                return at + new Vector2D(PlaceholderSize.Width, PlaceholderSize.Height);
             var n = game._placeholders++ % (columns * rows);
             return new Vector2D(n % columns * PlaceholderSize.Width, n % rows * PlaceholderSize.Height);
         }

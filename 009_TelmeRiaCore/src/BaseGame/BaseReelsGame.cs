@@ -757,7 +757,7 @@ namespace TelmeRia.Core.BaseGame
 				BonusOnStartGame();
 			}
 
-			if (currentResponse.IsScatter)
+			if (IsScatterGame(currentResponse))
 			{
 				ScatterOnStartGame(currentResponse.miniGameId);
 			}

@@ -3,6 +3,7 @@ using AndroidHost;
 using Autofac;
 using BrivaRix.Tests.Host;
 using BrivaRix.Tests.Start;
+using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Slot;
 using Xunit;
@@ -37,6 +38,34 @@ namespace BrivaRix.Tests.Bonus
                     Assert.Equal(balance - 100 * 20 + won, machine.Session.CurrentCoins);
                     Assert.Equal(state.userStatus.balanceInCoins, machine.Session.CurrentCoins);
                 }
+            });
+        }
+
+        /// <summary>
+        /// The back key pressed once Slot51's dealt scatter stopped returns to the lobby, which opens the machine again:
+        /// its free spins go on from the server's state with the footer in its free spins mode, to their end, and the
+        /// machine spins on at its bet.
+        /// </summary>
+        [Fact]
+        public void Slot51sFreeSpinsLeftForTheLobbyGoOnWhenItOpensTheMachineAgain()
+        {
+            WithDealt(51, "9", machine =>
+            {
+                machine.Device.PressBack();
+                Assert.True(machine.Device.RunFrames(() => Lobby.IsShown(machine.Device.Activity), Wait));
+                var started = machine.Reels.Started;
+                machine.Device.TapGameIcon(machine.Container, 51);
+                Assert.True(machine.Device.RunFrames(() => machine.Reels.Started > started, Wait));
+                Assert.True(machine.Shown<AbstractNode>("slot/freespinsPanel.object").Visible);
+                Assert.Equal("10", machine.Shown<BitmapTextNode>("infoText").TextRenderer.Text);
+                Assert.True(machine.Device.RunFrames(() => machine.State(51).lastSpinResult is { freeSpins: 0, totalFreeSpins: 10 }, Wait));
+                machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+
+                var balance = machine.Session.CurrentCoins;
+                machine.Spin();
+                var state = machine.State(51);
+                Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, machine.Session.CurrentCoins);
+                Assert.Equal(state.userStatus.balanceInCoins, machine.Session.CurrentCoins);
             });
         }
     }

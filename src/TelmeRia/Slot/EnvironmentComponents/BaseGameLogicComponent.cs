@@ -15,8 +15,9 @@ namespace TelmeRia.Slot.EnvironmentComponents
     /// start answer (StartGame), before the components hook its states. What the reels game tells is sent on as the
     /// game state machine's event senders send it: the reels speed up when a spin is asked, slow down when its answer
     /// comes and stop once they stopped (the spin's end goes on at once); the win, with the session's balance of the
-    /// answer; the free spins' start, end, counter and recovery, each awaiter released once its listeners took their
-    /// references (no popup holds them here). Its subclasses make a game state machine instead
+    /// answer; the free spins' start and end, each awaiter released once its listeners took their references (no popup
+    /// holds them here), and their counter and recovery at the next frame (a recovery is told as the reels game starts,
+    /// before the components listen). Its subclasses make a game state machine instead
     /// (NewGameStateMachineComponent) and leave the environment without game logic.
     /// </summary>
     public class BaseGameLogicComponent : EnvironmentComponent
@@ -52,8 +53,8 @@ namespace TelmeRia.Slot.EnvironmentComponents
             ReelsGame.EndSpin += SendStop;
             ReelsGame.StartFreeSpins += SendAndRelease;
             ReelsGame.EndFreeSpins += SendAndRelease;
-            ReelsGame.OnUpdateFreeSpinCount += Send;
-            ReelsGame.FreeSpinRecovery += Send;
+            ReelsGame.OnUpdateFreeSpinCount += SendNextFrame;
+            ReelsGame.FreeSpinRecovery += SendNextFrame;
             ReelsGame.StartGame(MachineEnvironment, MachineEnvironment.ResponseWrapper.REStartGameResponse);
         }
 
@@ -65,6 +66,11 @@ namespace TelmeRia.Slot.EnvironmentComponents
         private void Send<T>(T message)
         {
             MachineEnvironment.EventAggregator.SendMessage(message);
+        }
+
+        private void SendNextFrame<T>(T message)
+        {
+            MachineEnvironment.EventAggregator.SendMessage(message, MachineEnvironment.Dispatcher);
         }
 
         private void SendAndRelease<T>(T message) where T : IAwaitEvent
