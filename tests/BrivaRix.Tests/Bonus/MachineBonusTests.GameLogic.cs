@@ -1,11 +1,7 @@
 using System;
 using AndroidHost;
-using Autofac;
-using BrivaRix.Tests.Host;
 using BrivaRix.Tests.Start;
 using Monosyne.Scene.V3;
-using Slots.Common;
-using Slots.Common.Slot;
 using Xunit;
 
 namespace BrivaRix.Tests.Bonus
@@ -19,20 +15,14 @@ namespace BrivaRix.Tests.Bonus
         [Fact]
         public void AMachineOnItsReelsGamesGameLogicSpinsAtItsBetAndIsPaidItsWins()
         {
-            ReelsGameFactoryTests.InTheApp(66, GameConfig, (container, device) =>
+            FromTheLobby(66, machine =>
             {
-                var machine = new Machine { Container = container, Device = device, Session = container.Resolve<IGameSession>(), Games = container.Resolve<IGameService>() };
-                container.Resolve<IEventAggregator>().AddListener(machine.Reels, true);
-                Assert.True(device.RunFrames(() => Lobby.IsShown(device.Activity), Wait));
-                device.TapGameIcon(container, 66);
-                Assert.True(device.RunFrames(() => !Lobby.IsShown(device.Activity), Wait));
-                device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 for (long won = 0, spins = 0; won == 0; spins++)
                 {
                     Assert.True(spins < 40);
                     var balance = machine.Session.CurrentCoins;
                     machine.Spin();
-                    device.RunFrames(() => false, TimeSpan.FromMilliseconds(300));
+                    machine.Device.RunFrames(() => false, TimeSpan.FromMilliseconds(300));
                     var state = machine.State(66);
                     won = state.lastSpinResult.winAmount;
                     Assert.Equal(balance - 100 * 20 + won, machine.Session.CurrentCoins);

@@ -83,11 +83,10 @@ namespace BrivaRix.Tests.Bonus
         }
 
         /// <summary>
-        /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
-        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt. The server's log of each
-        /// request, before its answer, goes to serverLog.
+        /// Opens the game's machine from the lobby (Slot61's start popup closed) and goes on with the test once it is
+        /// shown. The server's log of each request, before its answer, goes to serverLog.
         /// </summary>
-        private static void WithDealt(int gameId, string icon, Action<Machine> test, Action<string> serverLog = null)
+        private static void FromTheLobby(int gameId, Action<Machine> test, Action<string> serverLog = null)
         {
             ReelsGameFactoryTests.InTheApp(gameId, GameConfig, (container, device) =>
             {
@@ -103,15 +102,28 @@ namespace BrivaRix.Tests.Bonus
                     Close(machine, "StartSlotPopup", "back_button");
                 }
                 device.RunFrames(() => false, TimeSpan.FromSeconds(1));
+                test(machine);
+            }, serverLog);
+        }
+
+        /// <summary>
+        /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
+        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt. The server's log of each
+        /// request, before its answer, goes to serverLog.
+        /// </summary>
+        private static void WithDealt(int gameId, string icon, Action<Machine> test, Action<string> serverLog = null)
+        {
+            FromTheLobby(gameId, machine =>
+            {
                 machine.Spin();
 
                 var area = Descendants(machine.Shown<AbstractNode>("slot_holder")).OfType<AbstractCheatArea>().Single();
                 // A point of the area that no widget covers: the reels' area holds other placeholders too.
-                var widgets = device.Activity.Game.Children.OfType<AbstractNode>().SelectMany(n => n.Descendants()).OfType<WidgetNode>().ToList();
+                var widgets = machine.Device.Activity.Game.Children.OfType<AbstractNode>().SelectMany(n => n.Descendants()).OfType<WidgetNode>().ToList();
                 var free = Enumerable.Range(0, area.TouchableArea.Width / 10 * (area.TouchableArea.Height / 10))
                     .Select(i => area.CalculateLocalToWorld(new Vector2D(i % (area.TouchableArea.Width / 10) * 10 + 5, i / (area.TouchableArea.Width / 10) * 10 + 5)))
                     .First(at => !widgets.Any(w => w.IsInPoint(new Point((int) at.X, (int) at.Y))));
-                device.Touch(free, TimeSpan.FromSeconds(1));
+                machine.Device.Touch(free, TimeSpan.FromSeconds(1));
                 var cells = machine.Shown<AbstractNode>("CheatHolder").Descendants().OfType<ButtonNode>().ToList();
                 var bonusIcon = machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
                     .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == icon);
