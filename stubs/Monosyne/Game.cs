@@ -135,6 +135,10 @@ namespace Monosyne
         /// <summary>The components the frame loop updates: the scenes shown.</summary>
         public IReadOnlyList<GameComponent> Children => _components;
 
+        /// <summary>Whether a component shown is covered by an opaque one above it, which takes its input; a plain game
+        /// covers none.</summary>
+        public virtual bool IsCovered(GameComponent component) => false;
+
         public void Add(GameComponent component)
         {
             _components.Add(component);

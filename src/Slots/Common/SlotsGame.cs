@@ -1,4 +1,6 @@
 using Monosyne;
+using Monosyne.Components;
+using Monosyne.Scene.V3;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
 
@@ -22,6 +24,10 @@ namespace Slots.Common
 
         /// <summary>The scenes and popups on screen.</summary>
         public IComponentManager ComponentManager => _componentManager ??= new ComponentManager(this);
+
+        /// <summary>A scene or popup under an opaque one, which takes its input.</summary>
+        public override bool IsCovered(GameComponent component) =>
+            component is AbstractNode node && ComponentManager.IsCovered(node);
 
         /// <summary>The device's screen, as the platform's game view shows it now.</summary>
         public DeviceScreen DeviceScreen =>

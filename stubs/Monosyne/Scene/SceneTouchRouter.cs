@@ -100,12 +100,14 @@ namespace Monosyne.Scene
             else ((SceneObject) target).SendEvent(e);
         }
 
-        /// <summary>The visible widgets and touchable scene objects of the game, top-most (drawn last) first.</summary>
+        /// <summary>The visible widgets and touchable scene objects of the game, top-most (drawn last) first; a component
+        /// the game has covered takes no input.</summary>
         private List<object> TargetsOnTop()
         {
             var targets = new List<object>();
             foreach (var component in _game.Children)
             {
+                if (_game.IsCovered(component)) continue;
                 if (component is AbstractNode node) Collect(node, targets);
                 else if (component is SceneObject scene) Collect(scene, targets);
             }
