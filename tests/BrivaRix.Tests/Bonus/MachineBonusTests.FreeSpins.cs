@@ -1,5 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using BrivaRix.Tests.Start;
+using Monosyne;
+using Monosyne.Events;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Xunit;
 
 namespace BrivaRix.Tests.Bonus
@@ -69,6 +75,69 @@ namespace BrivaRix.Tests.Bonus
                 Assert.Equal(0, machine.State(61).lastSpinResult.freeSpins);
                 Close(machine, "EndFreeSpinsPopup", "back_button");
                 machine.Spin();
+            });
+        }
+
+        /// <summary>
+        /// Slot61's end popup, over the machine's auto spins (which go on beneath it), closed by a tap on its back_button
+        /// just after an auto spin went out, while that spin's reels run: the tap presses nothing beneath the popup, and
+        /// the machine goes on with its auto spins; once they are stopped, a click spins it at its bet.
+        /// </summary>
+        [Fact]
+        public void TheEndPopupClosedByATapDuringAnAutoSpinPressesNothingBeneathItAndTheMachineSpinsOn()
+        {
+            var spins = 0;
+            WithDealt(61, "9", machine =>
+            {
+                var (device, screen) = (machine.Device, "Slot/Screen/scene.object");
+                Assert.True(device.RunFrames(() => device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
+                Close(machine, "StartFreeSpinsPopup", "start_button");
+                machine.Tap(device.ShownButton(screen, "spinsVal0Button"));
+                Assert.True(device.RunFrames(() => device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait * 2));
+
+                // The popup's blank scene places its back_button on the placeholders' walk, over no button of the machine
+                // or the top panel, where a tap could press nothing beneath; a real one lies over the machine: it is put
+                // over the spin_button (a press of which stops the auto spins). A widget under the tap's point that has
+                // the touch go down on it is pressed.
+                var back = device.ShownButton("EndFreeSpinsPopup", "back_button");
+                back.Position = back.Parent.CalculateWorldToLocal(device.ShownButton(screen, "spin_button").CalculateLocalToWorld(Vector2D.Zero));
+                var at = back.CalculateLocalToWorld(new Vector2D(back.TouchableArea.Width / 2f, back.TouchableArea.Height / 2f));
+                var beneath = device.Activity.Game.Children.OfType<AbstractNode>().Where(n => n.Id != "EndFreeSpinsPopup")
+                    .SelectMany(n => n.Descendants()).OfType<WidgetNode>().Where(w => !w.Disabled && w.IsInPoint(new Point((int) at.X, (int) at.Y))).ToList();
+                Assert.NotEmpty(beneath);
+                var pressed = new List<string>();
+                foreach (var widget in beneath)
+                    widget.TouchEvent += (_, touch) =>
+                    {
+                        if (touch is TouchEvent) pressed.Add(widget.Id);
+                    };
+
+                // An auto spin starts beneath the popup; just after its request went out, before its reels stop, the tap
+                // closes the popup.
+                var started = machine.Reels.Started;
+                Assert.True(device.RunFrames(() => machine.Reels.Started > started, Wait));
+                var (stopped, asked) = (machine.Reels.Stopped, Volatile.Read(ref spins));
+                Assert.True(device.RunFrames(() => Volatile.Read(ref spins) > asked, Wait));
+                Assert.Equal(stopped, machine.Reels.Stopped);
+                machine.Tap(back);
+                Assert.True(device.RunFrames(() => device.ShownButton("EndFreeSpinsPopup", "back_button") == null, Wait));
+                Assert.Empty(pressed);
+                // The auto spins go on: two more go out after the one under way.
+                Assert.True(device.RunFrames(() => Volatile.Read(ref spins) > asked + 2, Wait));
+
+                // A click on spin_button stops the auto spins; then one spins the machine at its bet.
+                machine.Tap(device.ShownButton(screen, "spin_button"));
+                device.RunFrames(() => false, System.TimeSpan.FromSeconds(3));
+                var (spun, balance) = (Volatile.Read(ref spins), machine.State(61).userStatus.balanceInCoins);
+                device.RunFrames(() => false, System.TimeSpan.FromSeconds(3));
+                Assert.Equal(spun, Volatile.Read(ref spins));
+                machine.Spin();
+                var state = machine.State(61);
+                Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
+            }, line =>
+            {
+                if (line.Contains("/machines/61/spin"))
+                    Interlocked.Increment(ref spins);
             });
         }
     }
