@@ -14,7 +14,7 @@ namespace BrivaRix.Tests.Bonus
         {
             WithDealt(30, "9", machine =>
             {
-                // The pick game shows in the slot scene's scatter holder, beside the free spins' start popup.
+                // The pick game shows in the slot scene's scatter holder, before the free spins' start popup.
                 var holder = machine.Shown<AbstractNode>("scatterHolder");
                 Assert.True(machine.Device.RunFrames(() => holder.Descendants().OfType<ButtonNode>().Any(b => b.Id == "item_0"), Wait));
                 var (started, balance) = (machine.Reels.Started, machine.State(30).userStatus.balanceInCoins);
@@ -24,7 +24,7 @@ namespace BrivaRix.Tests.Bonus
 
                 Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
                 Assert.Equal(started, machine.Reels.Started);
-                machine.Tap(machine.Device.ShownButton("StartFreeSpinsPopup", "start_button"));
+                Close(machine, "StartFreeSpinsPopup", "start_button");
                 Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait));
                 machine.Device.RunFrames(() => false, TimeSpan.FromSeconds(1));
                 var spin = machine.State(30).lastSpinResult;
