@@ -19,11 +19,13 @@ namespace TelmeRia.Slot.Slot.Slot57
         }
 
         /// <summary>
-        /// The spin after a response with win lines is the fall of those lines' symbols; a bonus's lines do not fall.
+        /// The spin after a response with win lines is the fall of those lines' symbols; a bonus's lines do not fall, nor
+        /// do those of the free spin that ends the free spins: the machine goes on from Idle, whose spin starts afresh.
         /// </summary>
         public static bool IsFollowedByFall(SpinResponse response)
         {
-            return response?.WinLines != null && response.WinLines.Count > 0 && !response.IsBonus;
+            return response?.WinLines != null && response.WinLines.Count > 0 && !response.IsBonus &&
+                   !(response.FreeSpins.Count == 0 && response.TotalFreeSpins > 0);
         }
 
         protected override bool ResponseEventTest(ResponseEvent<SpinResponse> re)
