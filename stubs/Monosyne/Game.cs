@@ -41,21 +41,38 @@ namespace Monosyne
 
         private int _placeholders;
 
+        // The widget placeholders made: a later widget placeholder is not placed over one whose root is not disposed.
+        private readonly List<Scene.V3.Widgets.WidgetNode> _widgetPlaceholders = new List<Scene.V3.Widgets.WidgetNode>();
+
         /// <summary>The world place of the game's next placeholder, a step right and a step down from the one made before
         /// it (so that two made in turn, as a slot's first and last cell, span an area), wrapping over the design area
         /// but its last row and column: each of those places once, then from the first again. One made beside a sibling
         /// on the last row or column of those places, where the walk wraps, is a step right and down from the sibling,
-        /// in the row or column left free. A placeholder of no game is at the origin.</summary>
-        internal static Vector2D NextPlaceholderPlace(Game game, Vector2D? sibling = null)
+        /// in the row or column left free. A widget's placeholder passes over the places of the walk where a widget
+        /// placeholder of the game whose root is not disposed already is (while one is free), so that a tap at its
+        /// centre reaches no other. A placeholder of no game is at the origin.</summary>
+        internal static Vector2D NextPlaceholderPlace(Game game, Vector2D? sibling = null, Scene.V3.Widgets.WidgetNode widget = null)
         {
             if (game == null) return Vector2D.Zero;
             var columns = (int) (DefaultProjection.Width / PlaceholderSize.Width) - 1;
             var rows = (int) (DefaultProjection.Height / PlaceholderSize.Height) - 1;
+            Vector2D place;
             if (sibling is { } at && at.X < columns * PlaceholderSize.Width && at.Y < rows * PlaceholderSize.Height &&
                 (at.X == (columns - 1) * PlaceholderSize.Width || at.Y == (rows - 1) * PlaceholderSize.Height))
-                return at + new Vector2D(PlaceholderSize.Width, PlaceholderSize.Height);
-            var n = game._placeholders++ % (columns * rows);
-            return new Vector2D(n % columns * PlaceholderSize.Width, n % rows * PlaceholderSize.Height);
+                place = at + new Vector2D(PlaceholderSize.Width, PlaceholderSize.Height);
+            else
+            {
+                game._widgetPlaceholders.RemoveAll(w => w.Root.IsDisposed);
+                var places = columns * rows;
+                do
+                {
+                    var n = game._placeholders++ % (columns * rows);
+                    place = new Vector2D(n % columns * PlaceholderSize.Width, n % rows * PlaceholderSize.Height);
+                } while (widget != null && --places > 0 && game._widgetPlaceholders.Exists(w => w.IsInPoint(
+                             new Point((int) place.X + PlaceholderSize.Width / 2, (int) place.Y + PlaceholderSize.Height / 2))));
+            }
+            if (widget != null) game._widgetPlaceholders.Add(widget);
+            return place;
         }
 
         public IPlatform Platform { get; }

@@ -280,7 +280,7 @@ namespace Monosyne.Scene.V3
             node.Blank = true;
             node.BoundingRect = new Rectangle(Game.PlaceholderSize);
             if (node is Widgets.WidgetNode widget) widget.TouchableArea = node.BoundingRect;
-            node._place = Game.NextPlaceholderPlace(Game, _children.LastOrDefault()?._place);
+            node._place = Game.NextPlaceholderPlace(Game, _children.LastOrDefault()?._place, node as Widgets.WidgetNode);
             node._placedAt = node.Position;
             AttachChild(node);
             return node;
