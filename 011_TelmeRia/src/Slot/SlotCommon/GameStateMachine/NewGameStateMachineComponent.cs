@@ -109,6 +109,8 @@ namespace TelmeRia.Slot.SlotCommon.GameStateMachine
             // The machine is registered with the slot state before DoStart, so that anything it
             // triggers can already see it.
             _slotState.SetStateMachine(_gameStateMachine);
+            // Pending free spins go on once FreeSpinRecovery is entered (its enter action done).
+            _gameStateMachine.FreeSpinRecovery.Entered += _gameStateMachine.Resume;
             _gameStateMachine.DoStart(startFreeSpins.SpinResponse);
         }
 
