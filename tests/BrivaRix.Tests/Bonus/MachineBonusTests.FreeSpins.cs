@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using AndroidHost;
 using BrivaRix.Tests.Start;
 using Monosyne;
 using Monosyne.Events;
@@ -138,6 +139,40 @@ namespace BrivaRix.Tests.Bonus
             {
                 if (line.Contains("/machines/61/spin"))
                     Interlocked.Increment(ref spins);
+            });
+        }
+
+        /// <summary>
+        /// The back key pressed during the free spins of a machine on the game state machine (Slot4) returns to the lobby,
+        /// which opens the machine again: the free spins left are played from the server's state to the end popup, and
+        /// the machine spins on at its bet.
+        /// </summary>
+        [Fact]
+        public void Slot4sFreeSpinsLeftForTheLobbyGoOnWhenItOpensTheMachineAgain()
+        {
+            WithDealt(4, "9", machine =>
+            {
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
+                Close(machine, "StartFreeSpinsPopup", "start_button");
+                var started = machine.Reels.Started;
+                Assert.True(machine.Device.RunFrames(() => machine.Reels.Started > started + 1, Wait));
+                machine.Device.PressBack();
+                Assert.True(machine.Device.RunFrames(() => Lobby.IsShown(machine.Device.Activity), Wait));
+                machine.Device.RunFrames(() => false, System.TimeSpan.FromSeconds(1));
+                var left = machine.State(4).lastSpinResult.freeSpins;
+                Assert.True(left > 0);
+
+                started = machine.Reels.Started;
+                machine.Device.TapGameIcon(machine.Container, 4);
+                Assert.True(machine.Device.RunFrames(() => machine.Reels.Started > started, Wait));
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait));
+                Assert.Equal((0, left), (machine.State(4).lastSpinResult.freeSpins, machine.Reels.Started - started));
+                Close(machine, "EndFreeSpinsPopup", "back_button");
+
+                var balance = machine.State(4).userStatus.balanceInCoins;
+                machine.Spin();
+                var state = machine.State(4);
+                Assert.Equal(balance - 100 * 20 + state.lastSpinResult.winAmount, state.userStatus.balanceInCoins);
             });
         }
     }
