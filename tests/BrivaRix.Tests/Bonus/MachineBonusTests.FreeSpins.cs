@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Autofac;
 using BrivaRix.Tests.Start;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using Slots.Common.DeviceInfo;
 using Xunit;
 
 namespace BrivaRix.Tests.Bonus
@@ -41,6 +43,37 @@ namespace BrivaRix.Tests.Bonus
                 machine.Spin();
                 Assert.Equal(0, machine.State(29).lastSpinResult.totalFreeSpins);
             });
+        }
+
+        /// <summary>
+        /// A spin that deals a scatter and a bonus at once on Slot29, whose bonus names no minigame: the bonus is cancelled
+        /// once, then the scatter's free spins play between their popups, and the machine spins on at its bet.
+        /// </summary>
+        [Fact]
+        public void AScatterAndABonusOfOneSpinPlayTheBonusOnceThenTheFreeSpinsAndTheMachineSpinsOn()
+        {
+            var cancels = 0;
+            WithDealt(29, "10", machine =>
+            {
+                var started = machine.Reels.Started;
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("StartFreeSpinsPopup", "start_button") != null, Wait));
+                Assert.Equal((true, 1), (machine.State(29).lastSpinResult.scatter, cancels));
+                Close(machine, "StartFreeSpinsPopup", "start_button");
+                Assert.True(machine.Device.RunFrames(() => machine.Device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait));
+                var spin = machine.State(29).lastSpinResult;
+                Assert.Equal((0, spin.totalFreeSpins), (spin.freeSpins, machine.Reels.Started - started));
+                Close(machine, "EndFreeSpinsPopup", "back_button");
+                var balance = machine.State(29).userStatus.balanceInCoins;
+                machine.Spin();
+                var state = machine.State(29);
+                Assert.Equal((0, balance - 100 * 20 + state.lastSpinResult.winAmount), (state.lastSpinResult.totalFreeSpins, state.userStatus.balanceInCoins));
+                // The cheat panel's window stays in the app's settings (one for the process): the scatters go with it.
+                machine.Container.Resolve<IKeyValueStorage>().Remove("CustomCheat");
+            }, line =>
+            {
+                if (line.Contains("/machines/29/bonus/cancel-restore"))
+                    Interlocked.Increment(ref cancels);
+            }, "9");
         }
 
         /// <summary>

@@ -107,11 +107,11 @@ namespace BrivaRix.Tests.Bonus
         }
 
         /// <summary>
-        /// Opens the game's machine from the lobby and spins it once, then deals three of the icon with the cheat panel
-        /// and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt. The server's log of each
-        /// request, before its answer, goes to serverLog.
+        /// Opens the game's machine from the lobby and spins it once, then deals three of the icon (and three of andIcon)
+        /// with the cheat panel and the next spin; the test goes on from the bonus (icon 10) or scatter (icon 9) dealt. The
+        /// server's log of each request, before its answer, goes to serverLog.
         /// </summary>
-        private static void WithDealt(int gameId, string icon, Action<Machine> test, Action<string> serverLog = null)
+        private static void WithDealt(int gameId, string icon, Action<Machine> test, Action<string> serverLog = null, string andIcon = null)
         {
             FromTheLobby(gameId, machine =>
             {
@@ -125,12 +125,12 @@ namespace BrivaRix.Tests.Bonus
                     .First(at => !widgets.Any(w => w.IsInPoint(new Point((int) at.X, (int) at.Y))));
                 machine.Device.Touch(free, TimeSpan.FromSeconds(1));
                 var cells = machine.Shown<AbstractNode>("CheatHolder").Descendants().OfType<ButtonNode>().ToList();
-                var bonusIcon = machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
-                    .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == icon);
-                foreach (var cell in cells.Take(3))
+                ButtonNode Icon(string dealt) => machine.Shown<AbstractNode>("IconsHolder").Descendants().OfType<ButtonNode>()
+                    .Single(cell => cell.Descendants().OfType<BitmapTextNode>().Single().TextRenderer.Text == dealt);
+                foreach (var (cell, at) in cells.Take(andIcon == null ? 3 : 6).Select((cell, at) => (cell, at)))
                 {
                     machine.Tap(cell);
-                    machine.Tap(bonusIcon);
+                    machine.Tap(Icon(at < 3 ? icon : andIcon));
                 }
                 machine.Tap(machine.Shown<ButtonNode>("SpinsBtn"));
                 machine.Spin();

@@ -159,6 +159,8 @@ namespace TelmeRia.Slot.Components
         /// <summary>
         /// After a restored bonus the recovery response stops being a bonus once the bonus game is
         /// completed, so the machine goes back through InitGame instead of into the bonus again.
+        /// After a bonus whose spin also holds a scatter the response stops being a bonus, so the
+        /// scatter stage goes on to its free spins instead of into the bonus again (ScatterToBonus).
         /// </summary>
         protected virtual void ResumeSlot(bool bonusGameCompleted = true)
         {
@@ -171,6 +173,10 @@ namespace TelmeRia.Slot.Components
             if (GameStateMachine.ActiveStateIs(GameStateMachineStates.BonusRecovery))
             {
                 GameStateMachine.BonusRecovery.CurrentResponse.IsBonus = !bonusGameCompleted;
+            }
+            else if (GameStateMachine.Bonus.CurrentResponse.IsScatter)
+            {
+                GameStateMachine.Bonus.CurrentResponse.IsBonus = false;
             }
 
             GameStateMachine.Resume();
