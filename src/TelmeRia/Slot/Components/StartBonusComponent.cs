@@ -159,8 +159,9 @@ namespace TelmeRia.Slot.Components
         /// <summary>
         /// After a restored bonus the recovery response stops being a bonus once the bonus game is
         /// completed, so the machine goes back through InitGame instead of into the bonus again.
-        /// After a bonus whose spin also holds a scatter the response stops being a bonus, so the
-        /// scatter stage goes on to its free spins instead of into the bonus again (ScatterToBonus).
+        /// After a bonus whose spin also holds a scatter, or ends the free spins, the response stops
+        /// being a bonus, so the scatter stage goes on to its free spins instead of into the bonus
+        /// again (ScatterToBonus), and the end of the free spins on to Idle (EndFreeSpinToIdle).
         /// </summary>
         protected virtual void ResumeSlot(bool bonusGameCompleted = true)
         {
@@ -174,7 +175,8 @@ namespace TelmeRia.Slot.Components
             {
                 GameStateMachine.BonusRecovery.CurrentResponse.IsBonus = !bonusGameCompleted;
             }
-            else if (GameStateMachine.Bonus.CurrentResponse.IsScatter)
+            else if (GameStateMachine.Bonus.CurrentResponse.IsScatter ||
+                     GameStateMachine.Bonus.PreviousResponse?.FreeSpins.Count > 0 && GameStateMachine.Bonus.CurrentResponse.FreeSpins.Count == 0)
             {
                 GameStateMachine.Bonus.CurrentResponse.IsBonus = false;
             }
