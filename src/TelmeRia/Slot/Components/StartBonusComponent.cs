@@ -3,6 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.EnvironmentComponents;
@@ -176,7 +178,7 @@ namespace TelmeRia.Slot.Components
                 GameStateMachine.BonusRecovery.CurrentResponse.IsBonus = !bonusGameCompleted;
             }
             else if (GameStateMachine.Bonus.CurrentResponse.IsScatter ||
-                     GameStateMachine.Bonus.PreviousResponse?.FreeSpins.Count > 0 && GameStateMachine.Bonus.CurrentResponse.FreeSpins.Count == 0)
+                     new IsFreeSpinsEnd<SpinResponse>().IsSatisfied(GameStateMachine.Bonus.CurrentResponse, GameStateMachine.Bonus.PreviousResponse))
             {
                 GameStateMachine.Bonus.CurrentResponse.IsBonus = false;
             }
