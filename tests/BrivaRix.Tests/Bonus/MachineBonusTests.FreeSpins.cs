@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using AndroidHost;
-using Autofac;
 using BrivaRix.Tests.Start;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.DeviceInfo;
 using Xunit;
 
 namespace BrivaRix.Tests.Bonus
@@ -68,8 +66,6 @@ namespace BrivaRix.Tests.Bonus
                 machine.Spin();
                 var state = machine.State(29);
                 Assert.Equal((0, balance - 100 * 20 + state.lastSpinResult.winAmount), (state.lastSpinResult.totalFreeSpins, state.userStatus.balanceInCoins));
-                // The cheat panel's window stays in the app's settings (one for the process): the scatters go with it.
-                machine.Container.Resolve<IKeyValueStorage>().Remove("CustomCheat");
             }, line =>
             {
                 if (line.Contains("/machines/29/bonus/cancel-restore"))

@@ -15,6 +15,7 @@ using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.V2ToV3Migration;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using Slots.Common.DeviceInfo;
 using Slots.Common.Slot;
 using TelmeRia.Slot.CheatArea;
 using TelmeRia.Slot.Events.ReelsEvents;
@@ -134,7 +135,17 @@ namespace BrivaRix.Tests.Bonus
                 }
                 machine.Tap(machine.Shown<ButtonNode>("SpinsBtn"));
                 machine.Spin();
-                test(machine);
+                try
+                {
+                    test(machine);
+                }
+                finally
+                {
+                    // The cheat panel's window stays in the app's settings (one for the process): the cells after
+                    // the first three, which other tests leave as they are, go with it.
+                    if (andIcon != null)
+                        machine.Container.Resolve<IKeyValueStorage>().Remove("CustomCheat");
+                }
             }, serverLog);
         }
 
