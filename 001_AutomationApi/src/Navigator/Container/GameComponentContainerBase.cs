@@ -35,11 +35,13 @@ namespace AutomationApi.Navigator.Container
         }
 
         /// <summary>
-        /// Copies only the source; parent and custom attribute provider stay null in the copy.
+        /// Copies the source, parent and custom attribute provider.
         /// </summary>
         protected GameComponentContainerBase(GameComponentContainerBase<T> other) : base(other)
         {
             _source = other._source;
+            _parent = other._parent;
+            _customAttributeProvider = other._customAttributeProvider;
         }
 
         /// <summary>
