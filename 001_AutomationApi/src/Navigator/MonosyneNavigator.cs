@@ -123,6 +123,7 @@ namespace AutomationApi.Navigator
             if (monosyneNavigator != null && ContainerComparer.Equals(monosyneNavigator._root, _root))
             {
                 _source = monosyneNavigator._source;
+                _attributeIndex = monosyneNavigator._attributeIndex;
                 return true;
             }
 
@@ -261,6 +262,13 @@ namespace AutomationApi.Navigator
 
         public override bool MoveToParent()
         {
+            // An attribute's parent is its owning element.
+            if (_attributeIndex != -1)
+            {
+                _attributeIndex = -1;
+                return true;
+            }
+
             // The root acts as the top of the tree, so XPath cannot climb above the scene root's
             // container.
             if (ContainerComparer.Equals(_source, _root))

@@ -99,6 +99,14 @@ namespace BrivaRix.Tests.Automation
         }
 
         [Fact]
+        public async Task An_attribute_step_back_up_answers_its_own_element()
+        {
+            var (_, body) = await Call(HttpMethod.Get, "/elements?" + Play + "/@Id/..");
+
+            Assert.Equal("Play", (string) Assert.Single((JArray) body)["id"]);
+        }
+
+        [Fact]
         public async Task Elements_tree_answers_the_scene_from_the_game_down()
         {
             var (_, tree) = await Call(HttpMethod.Get, "/elements-tree");
