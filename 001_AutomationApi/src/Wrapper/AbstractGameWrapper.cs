@@ -158,9 +158,6 @@ namespace AutomationApi.Wrapper
                         throw new TestApiException($"Wrong swipe direction {direction}");
                 }
 
-                down = container.CalculateLocalToWorld(down);
-                up = container.CalculateLocalToWorld(up);
-
                 var pointDown = container.TranslatePointToScreen(new Point((int) down.X, (int) down.Y), frame);
                 var pointUp = container.TranslatePointToScreen(new Point((int) up.X, (int) up.Y), frame);
 

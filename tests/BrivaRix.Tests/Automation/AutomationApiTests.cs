@@ -131,6 +131,17 @@ namespace BrivaRix.Tests.Automation
         }
 
         [Fact]
+        public async Task A_swipe_reaches_a_node_placed_off_the_origin()
+        {
+            _play.Parent.TransformModel.PositionY = 400;
+
+            var (status, _) = await Call(HttpMethod.Post, "/element/swipe?direction=LeftToRight&" + Play);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.True(_touches >= 2);
+        }
+
+        [Fact]
         public async Task A_gesture_on_no_element_fails_and_touches_nothing()
         {
             var (status, body) = await Call(HttpMethod.Post, "/element/click?searchQuery=//Button[@Id='Spin']");
