@@ -144,6 +144,11 @@ namespace BrivaRix.Android
         public override void OnSaveInstanceState(Bundle outState, PersistableBundle outPersistentState)
         {
             base.OnSaveInstanceState(outState, outPersistentState);
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
             StateSaved?.Invoke(outState);
         }
 

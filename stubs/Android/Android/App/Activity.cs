@@ -56,7 +56,10 @@ namespace Android.App
         {
         }
 
-        public virtual void OnSaveInstanceState(Bundle outState, PersistableBundle outPersistentState)
+        public virtual void OnSaveInstanceState(Bundle outState, PersistableBundle outPersistentState) =>
+            OnSaveInstanceState(outState);
+
+        protected virtual void OnSaveInstanceState(Bundle outState)
         {
         }
 
