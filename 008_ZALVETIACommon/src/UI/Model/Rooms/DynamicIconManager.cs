@@ -66,7 +66,8 @@ namespace ZALVETIA.Common.UI.Model.Rooms
                 if (data == null)
                 {
                     // Entries can be removed while this loop waits for a permit. Skipping here
-                    // keeps the permit taken without releasing it.
+                    // hands the permit back first.
+                    _semaphore.Release();
                     continue;
                 }
                 data.InProgress = true;
