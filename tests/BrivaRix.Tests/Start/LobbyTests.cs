@@ -3,8 +3,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core.Http;
 using Monosyne;
+using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
+using Slots.Common.API.Model.Contests;
 using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
 using Slots.Common.FeatureChecker;
@@ -19,6 +21,7 @@ using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
 using ZALVETIA.Common.UserInterface.GameIconFactory.Common;
+using ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems;
 using ZALVETIA.Common.UserInterface.Lobby.Items;
 
 namespace BrivaRix.Tests.Start
@@ -55,6 +58,20 @@ namespace BrivaRix.Tests.Start
 
             Assert.Equal(new[] { (1, 3), (4, 0) }, holders.Select(h => (h.Icon1.SlotId, h.Icon2.SlotId)));
             Assert.Equal(new[] { (3, GameIconLocation.Page) }, clicked);
+        }
+
+        [Fact]
+        public async Task AContestWhoseLogoGameIsNotAmongItsGamesShowsItsGamesInTheirOrder()
+        {
+            var slots = new SlotsManager();
+            slots.SetGamesInfo(GamesInfo(0, new GameSubType { gameSubTypeId = 5, roomId = 1 }, new GameSubType { gameSubTypeId = 9, roomId = 1 }));
+            var lobby = Lobby(new Game(), slots, new EventAggregator());
+            await lobby.Init();
+
+            lobby.UpdateContests(new List<ContestUserListResponse> { new ContestUserListResponse { ContestListEntity =
+                new ContestListEntity { SubContestId = 1, GameSubtypeId = new List<int> { 5, 9 }, LogoGameSubTypeId = 7 } } }, false);
+
+            Assert.Equal(new[] { 5, 9 }, lobby.FindById<ContainerNode>("Contest1").FindByType<LobbyIconDownloadingUiControl>().Select(i => i.SlotId));
         }
 
         [Fact]

@@ -107,7 +107,7 @@ namespace ZALVETIA.Common.UI.Model.Rooms
             // The logo game goes first. The other games keep their order, shifted one place right
             // until the logo is met. For example, ids [5, 7, 9] with logo 7 give [7, 5, 9].
             var modelArray = new SlotModel[listEntity.GameSubtypeId.Count];
-            var offset = 1;
+            var offset = listEntity.GameSubtypeId.Any(id => id == listEntity.LogoGameSubTypeId) ? 1 : 0;
             for (int i = 0; i < modelArray.Length; i++)
             {
                 if (contestData.ContestListEntity.GameSubtypeId[i] == contestData.ContestListEntity.LogoGameSubTypeId)
@@ -115,8 +115,7 @@ namespace ZALVETIA.Common.UI.Model.Rooms
                     modelArray[0] = GetCachedSlotModel(contestData.ContestListEntity.GameSubtypeId[i], openSlot, gameLongTap, 
                         _regularSlotModels);
                     // After the logo the offset is zero, so later games fill their own index. If
-                    // no id matches the logo, the last id is placed at an index past the end of
-                    // the array.
+                    // no id matches the logo, the offset starts at zero and the order is kept.
                     offset = 0;
                 }
                 else
