@@ -208,11 +208,11 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SidePanel
         }
 
         /// <summary>
-        /// Sets Hidden to the value passed in, so passing true hides the button.
+        /// Sets Hidden to the opposite of the value passed in, so passing true shows the button.
         /// </summary>
         public void ChangeChestButtonVisibility(bool visible)
         {
-            _openBtn.Hidden = visible;
+            _openBtn.Hidden = !visible;
         }
         #endregion
 
