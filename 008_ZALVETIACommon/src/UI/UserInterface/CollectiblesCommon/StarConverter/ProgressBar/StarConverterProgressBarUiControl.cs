@@ -223,8 +223,8 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.StarConverter.Prog
         }
 
         /// <summary>
-        /// Enabling turns the fill node on; disabling turns the empty node off, not the fill node,
-        /// so the two calls are not each other's inverse.
+        /// Enabling turns the fill node on; disabling turns the fill node off, so the two calls
+        /// are each other's inverse.
         /// </summary>
         public void SetProgressBarFillSound(bool isEnabled)
         {
@@ -234,7 +234,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.StarConverter.Prog
             }
             else
             {
-                ProgressBarEmpty_Off();
+                ProgressBarFill_Off();
             }
         }
 
