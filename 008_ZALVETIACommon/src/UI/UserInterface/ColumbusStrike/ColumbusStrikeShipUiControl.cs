@@ -174,6 +174,7 @@ namespace ZALVETIA.Common.UI.UserInterface.ColumbusStrike
             // damage and the shot always plays as a defeat; the health argument is not read.
             _damageValue = (int)_shipProgress.Numeric.Value;
             _isShipSinking = true;
+            DisposeActionActivator();
             _actionActivator = new ActionActivator(Game.FramePulse);
             // A null shot info makes ShotActionCompleted skip the repair timer, and SinkShip later
             // reports a reward-less shot for this ship instead.
