@@ -92,10 +92,18 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
             // then "starsFilledProgressBar", which animates the bar, then "starsAnimEnd", which
             // ends the update. Renaming any of these events in the scene breaks the chain.
             _progressUpdatedAnimation.EventFilters.Add(new EventFilterByEventName("flyItems",
-                new Action(async () => await ProgressItemCollectAsync())));
+                new Action(async () =>
+                {
+                    try { await ProgressItemCollectAsync(); }
+                    catch (OperationCanceledException) { }
+                })));
 
             _itemCollect.EventFilters.Add(new EventFilterByEventName("starsFilledProgressBar",
-                new Action(async () => await AnimateProgressBarAsync())));
+                new Action(async () =>
+                {
+                    try { await AnimateProgressBarAsync(); }
+                    catch (OperationCanceledException) { }
+                })));
 
             // This is the only place that completes _progressAnimationTcs, so every task returned
             // by UpdateProgressAsync waits for this event. UpdateProgressAsync must have run
