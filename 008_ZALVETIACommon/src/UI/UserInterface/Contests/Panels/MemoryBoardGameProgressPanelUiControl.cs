@@ -162,7 +162,7 @@ public class MemoryBoardGameProgressPanelUiControl : UiControl, IMemoryBoardGame
 
         _btnActivate.Clicked  += OnUpgradeButtonClicked;
         _btnExtraPick.Clicked += OnExtraPickClicked;
-        _btnGoToBoard.Clicked += OnGoToBoardButtonClicked;
+        _btnGoToBoard.Clicked += GoToBoardEventInvoke;
         // Three buttons raise the same GoToBoardButtonClicked event.
         _btn_tap.Clicked      += OnGoToBoardButtonClicked;
         _btnGoPlay.Clicked    += OnGoToBoardButtonClicked;
