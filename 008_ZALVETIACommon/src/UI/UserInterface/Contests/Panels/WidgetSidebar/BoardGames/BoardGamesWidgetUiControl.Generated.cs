@@ -177,11 +177,12 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.BoardGa
         /// </summary>
         public void SetExtraPicksCount(int count)
         {
-            // Zero hides the bubble and leaves the old text in place, so a later call with that
-            // same old count is treated as unchanged and does not reopen the bubble.
+            // Zero hides the bubble and clears the text, so any later non-zero count is treated as
+            // a change and reopens the bubble.
             if (count == 0)
             {
                 RankBubbleAmount_HideBubble();
+                _rankAmount.TextRenderer.Text = string.Empty;
                 return;
             }
 
