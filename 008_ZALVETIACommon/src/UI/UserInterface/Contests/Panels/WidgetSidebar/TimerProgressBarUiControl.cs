@@ -86,11 +86,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
                 _isRed = true;
             }
 
-            // Progress is the ratio of (endTime seconds minus now in Unix seconds) to (endTime
-            // seconds minus _totalSeconds), scaled by 100. The result is not clamped to a range,
-            // and the returned task is not awaited.
-            long currentTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            SetProgressAnimated((float)((endTime.TotalSeconds - currentTime) / (endTime.TotalSeconds - _totalSeconds)) * 100.0F);
+            // Progress is the ratio of remaining seconds to _totalSeconds, scaled by 100. The
+            // result is not clamped to a range, and the returned task is not awaited.
+            SetProgressAnimated((float)(endTime.TotalSeconds / _totalSeconds) * 100.0F);
         }
         /// <summary>
         /// Starts from the bar's current value and has no cancellation token.
