@@ -403,7 +403,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
         /// Animates the bar from its current value to currentProgress over
         /// ProgressAnimationDuration ms. With showCollect, it first waits for the item-collect
         /// animation to signal completion. If the "lightningReady" event never fires, that wait
-        /// never ends, because the wait on _taskSource does not observe the token.
+        /// ends only when the token is cancelled or the panel is disposed.
         /// </summary>
         private async Task IncreaseProgressAsync(double currentProgress, bool showCollect, CancellationToken token)
         {
@@ -413,7 +413,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
             ProgressSound_On();
 
             if (showCollect)
-                await ItemCollectAsync();
+            {
+                using (var linked = CancellationTokenSource.CreateLinkedTokenSource(token, _cts.Token))
+                    await ItemCollectAsync().WithCancellation(linked.Token);
+            }
 
             var action = _progressBar.GetAnimateProgressBarValueAction(_progressBar.Numeric.Value,
                 (float) currentProgress,
