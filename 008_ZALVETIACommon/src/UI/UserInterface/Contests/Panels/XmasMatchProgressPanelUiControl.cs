@@ -136,7 +136,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
             base.OnInitialize();
             _btnActivate.Clicked += OnUpgradeButtonClicked;
             _btnExtraPick.Clicked += OnExtraPickClicked;
-            _btnGoToBoard.Clicked += OnGoToBoardButtonClicked;
+            _btnGoToBoard.Clicked += GoToBoardEventInvoke;
             _btn_tap.Clicked += OnGoToBoardButtonClicked;
             _btnGoPlay.Clicked += OnGoToBoardButtonClicked;
             _btn_info.Clicked += TutorialClickedEventInvoke;
