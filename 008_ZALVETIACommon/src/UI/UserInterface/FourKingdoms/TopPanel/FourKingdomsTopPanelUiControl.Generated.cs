@@ -19,8 +19,7 @@ namespace ZALVETIA.Common.UI.UserInterface.FourKingdoms.TopPanel
 	public partial class FourKingdomsTopPanelUiControl : UiControl, IAlbumTopPanelUiControl
 	{
 		/// <summary>
-		/// Multiplier applied to every reward shown with a crossout; the value below 1 is treated
-		/// as "not yet set" by SetBarMultiplier.
+		/// Multiplier applied to every reward shown with a crossout.
 		/// </summary>
 		private double _barMultiplier;
 		/// <summary>
@@ -709,15 +708,14 @@ namespace ZALVETIA.Common.UI.UserInterface.FourKingdoms.TopPanel
 		}
 
 		/// <summary>
-		/// The old value is checked before the new one is stored. The refresh runs only when the
-		/// previous multiplier was below 1 (including the initial 0), and later calls only store
-		/// the value until Reward or StarConverterReward is set again.
+		/// The old value is checked before the new one is stored. The refresh runs whenever the
+		/// multiplier changes; passing the same value again only stores it.
 		/// </summary>
 		public void SetBarMultiplier(double multiplier)
 		{
-			var dontUpdate = _barMultiplier < 1;
+			var dontUpdate = _barMultiplier == multiplier;
 			_barMultiplier = multiplier;
-			if (dontUpdate)
+			if (!dontUpdate)
 			{
 				UpdateRewardsWithMultiplier();
 			}
