@@ -180,7 +180,7 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericPaymentPage
 
         public void SetDaysTime(double value)
         {
-            Counter_Hours();
+            Counter_Days();
             // Invariant culture keeps the decimal separator as a dot in every locale, for example
             // 1.5 shows as "1.5".
             _daysNum.TextLineRenderer.Text = value.ToString(CultureInfo.InvariantCulture);
