@@ -103,7 +103,7 @@ protected ControlNode _puzzleInfinityBoardCommon;
 	protected override bool IsToasterShowed => true;
 	protected override bool IsToasterHidden => true;
 
-	public override AbstractNode Node { get; }
+	public override AbstractNode Node => _puzzleInfinityBoardCommon;
 	
 	public override LinearLayoutGroupNode GrandRewardHolder => _grandPrizeRewardHolder;
 	public override LinearLayoutGroupNode BoardRewardHolder => _boardPrizeRewardHolder;
