@@ -382,10 +382,9 @@ namespace ZALVETIA.Common.UI.UserInterface.LantavexJourney.TopPanel
         public void SetBarMultiplier(double multiplier)
         {
             // wasModified is read from the multiplier before this call replaces it, so rewards are
-            // redrawn only when the previous value was below 1. The field starts at 0.0, so the
-            // first call always redraws. Later calls that change the multiplier from one value of
-            // 1 or more to another leave the reward texts as they were.
-            var wasModified = _barMultiplier < 1;
+            // redrawn when the previous value was below 1 or differs from the new one. The field
+            // starts at 0.0, so the first call always redraws.
+            var wasModified = _barMultiplier < 1 || _barMultiplier != multiplier;
             _barMultiplier = multiplier;
             if (wasModified)
             {
