@@ -106,7 +106,7 @@ namespace ZALVETIA.Common.UI.UserInterface.MiniLantavexShow
             if (isEnabled)
                 ProgressBarFill_On();
             else
-                ProgressBarEmpty_Off();
+                ProgressBarFill_Off();
         }
 
         public void UpdateSoundState(bool play)
