@@ -96,7 +96,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.UiComponents
 		/// </summary>
 		public void SetCoinsState(string coinsAmount, AbstractNode icon)
 		{
-			_benefitHolderCoins.SetSingleChild(icon);
+			_benefitHolder.SetSingleChild(icon);
 			_benefitAmountTxt.TextRenderer.Text = coinsAmount;
 
 			FirstLine_Coins();
@@ -106,7 +106,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.UiComponents
 
 		public void SetJackpotState(string coinsAmount, AbstractNode icon)
 		{
-			_benefitHolderCoins.SetSingleChild(icon);
+			_benefitHolder.SetSingleChild(icon);
 			// Jackpot shares the coin holder, amount text and second line with plain coins; only
 			// the header event differs.
 			_benefitAmountTxt.TextRenderer.Text = coinsAmount;
