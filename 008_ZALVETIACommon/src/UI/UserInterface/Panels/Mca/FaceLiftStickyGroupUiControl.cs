@@ -128,7 +128,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Panels.Mca
             // the background keeps its initial state.
             if (itemsCount > 0)
             {
-                SwitchBg_Empty();
+                SwitchBg_Show();
             }
 
             for (var i = 0; i < itemsCount; i++)
