@@ -20,12 +20,14 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.Milestones
         }
 
         /// <summary>
-        /// TotalMinutes is a double, so 90 seconds shows as "1.5 minutes". Only the light-mode text
-        /// node is updated; the dark and brown nodes are not.
+        /// TotalMinutes is a double, so 90 seconds shows as "1.5 minutes". The light, dark and brown
+        /// text nodes are all updated.
         /// </summary>
         public void SetDuration(TimeSpan duration)
         {
             _amountTxt.TextRenderer.Text = $"{duration.TotalMinutes} minutes";
+            _amountTxtDark.TextRenderer.Text = $"{duration.TotalMinutes} minutes";
+            _amountTxtBrown.TextRenderer.Text = $"{duration.TotalMinutes} minutes";
         }
 
         public void ColorMode_Light()
