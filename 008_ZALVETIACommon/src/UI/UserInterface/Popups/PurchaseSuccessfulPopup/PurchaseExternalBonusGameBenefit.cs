@@ -46,7 +46,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
             _texts = new List<ITextRenderer>
             {
                 _externalBonusGame_line1.TextRenderer,
-                (ITextRenderer)_externalBonusGame_line2.TextLineRenderer,
+                _externalBonusGame_line2.TextRenderer,
             };
         }
 
