@@ -101,9 +101,9 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.JumpingBoard
         /// </summary>
         public void SetJumpDirection(bool isRightDirection)
         {
-            PreJumpAction = isRightDirection ? _leftPreJumpAction : _rightPreJumpAction;
-            JumpAction = isRightDirection ? _leftJumpAction : _rightJumpAction;
-            PostJumpAction = isRightDirection ? _leftPostJumpAction : _rightPostJumpAction;
+            PreJumpAction = isRightDirection ? _rightPreJumpAction : _leftPreJumpAction;
+            JumpAction = isRightDirection ? _rightJumpAction : _leftJumpAction;
+            PostJumpAction = isRightDirection ? _rightPostJumpAction : _leftPostJumpAction;
         }
         
         public void Player_Default()
