@@ -42,6 +42,11 @@ namespace ZALVETIA.Common.UserInterface.BoostMode.Indicator
               BoostIndicator_Show();
           }
 
+          public override void Transition()
+          {
+               BoostIndicator_Transition();
+          }
+
           public override void Hide()
           {
                BoostIndicator_Hide();
