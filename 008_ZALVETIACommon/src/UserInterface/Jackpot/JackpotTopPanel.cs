@@ -23,6 +23,8 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
         private JackpotToolTipItem _lastToolTipButton;
         private readonly Dictionary<JackpotPoolName, JackpotToolTipItem> _jackpotToolTips = new Dictionary<JackpotPoolName, JackpotToolTipItem>();
         private readonly List<JackpotPoolName> _closedJackpots = new List<JackpotPoolName>();
+        private readonly Dictionary<JackpotPoolName, String> _tooltipTemplates = new Dictionary<JackpotPoolName, String>();
+        private String _betterAtListTemplate;
 
         private const String ClosedJackpotText = "CLOSED";
 
@@ -33,8 +35,10 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
 
         public void SetJackpotMinorBet(double bet)
         {
-            // The label's current text serves as the format template, and {0} receives the bet.
-            _betterAtList_Text.TextRenderer.Text = String.Format(_betterAtList_Text.TextRenderer.Text, bet.ToCommaSeparatedString());
+            // The label's text as first seen serves as the format template, and {0} receives the bet.
+            if (_betterAtListTemplate == null)
+                _betterAtListTemplate = _betterAtList_Text.TextRenderer.Text;
+            _betterAtList_Text.TextRenderer.Text = String.Format(_betterAtListTemplate, bet.ToCommaSeparatedString());
         }
 
         protected override void OnInitialize()
@@ -121,13 +125,15 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
         }
 
         /// <summary>
-        /// The widget's current text serves as the format template. Placeholder {0} receives the
+        /// The widget's text as first seen serves as the format template. Placeholder {0} receives the
         /// qualifying bet for this pool, or an empty string when no EligibleBet names it.
         /// </summary>
         private String GetTooltipInfoText(List<EligibleBet> bets, JackpotPoolName name, String infoText)
         {
             var bet = bets.FirstOrDefault(item => item.PoolName == name);
-            return String.Format(infoText, bet == null ? "" : bet.Bet.ToCommaSeparatedString());
+            if (!_tooltipTemplates.ContainsKey(name))
+                _tooltipTemplates[name] = infoText;
+            return String.Format(_tooltipTemplates[name], bet == null ? "" : bet.Bet.ToCommaSeparatedString());
         }
 
         /// <summary>
