@@ -54,7 +54,7 @@ namespace ZALVETIA.Common.UserInterface.MonosyneV1.Widgets
             _pageCreator = pageCreator;
             _pageCreator.DataContainer = this;
 
-            byte[] stubImageBuffer = new byte[StubImageSize * StubImageSize];
+            byte[] stubImageBuffer = new byte[StubImageSize * StubImageSize * 4];
             // Pinned so its address stays valid for every stub upload. It is freed in Dispose,
             // including on the finalizer path.
             _imageBufferHandle = GCHandle.Alloc(stubImageBuffer, GCHandleType.Pinned);
