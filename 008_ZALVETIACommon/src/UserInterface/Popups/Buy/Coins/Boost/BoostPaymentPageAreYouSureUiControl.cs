@@ -24,6 +24,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins.Boost
 		protected ControlNode _arrowRusAnim;
 		protected ControlNode _areYouSureTooltipContainer;
 		protected BitmapTextNode _priceTxt;
+		private string _priceFormat;
 		protected BitmapTextNode _multiplierUp;
 		protected ButtonNode _letDoItButton;
 		protected ButtonNode _noButton;
@@ -57,13 +58,16 @@ namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins.Boost
 		}
 
 		/// <summary>
-		/// The current text of _priceTxt is used as the format string. After the first call its
-		/// placeholder has been replaced, so later calls leave the price unchanged. Also resets the
-		/// container and the arrow to their default states.
+		/// The text of _priceTxt at the first call is kept as the format string, so every call
+		/// shows its own price. Also resets the container and the arrow to their default states.
 		/// </summary>
 		public void Initialize(long pageMultiplier, long price)
 		{
-			_priceTxt.TextRenderer.Text = string.Format(_priceTxt.TextRenderer.Text, price);
+			if (_priceFormat == null)
+			{
+				_priceFormat = _priceTxt.TextRenderer.Text;
+			}
+			_priceTxt.TextRenderer.Text = string.Format(_priceFormat, price);
 			_multiplierUp.TextRenderer.Text =  BoostPaymentPageUiControl.MultiplierSymbol + pageMultiplier;
 			AreYouSureTooltipContainer_DefauItAreYouSure();
 			ArrowRusAnim_DefaultArrow();
