@@ -27,9 +27,9 @@ namespace ZALVETIA.Common.UserInterface.Popups
         public long CoinsAmount
         {
             // Reads back the displayed text, so it only round-trips values written by the setter
-            // with comma thousands separators; parsing uses the current culture, and empty or
+            // with comma thousands separators; parsing uses the invariant culture, and empty or
             // other-formatted text throws.
-            get { return long.Parse(_coinsText.TextRenderer.Text, NumberStyles.AllowThousands); }
+            get { return long.Parse(_coinsText.TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture); }
             set { _coinsText.TextRenderer.Text = value.ToCommaSeparatedString(); }
         }
 
