@@ -12,7 +12,8 @@ using Monosyne.Fsm;
 namespace ZALVETIA.Common.UserInterface.Popups
 {
     /// <summary>
-    /// Maintenance notice. OK stays disabled until the checker reports that no seconds are left.
+    /// Maintenance notice. OK stays disabled until the checker reports that no seconds are left,
+    /// or fails.
     /// </summary>
     [SceneResource("Popups/sceneMaintenance.object")]
     public class MaintenanceModePopup : PopupV3<Unit>
@@ -30,16 +31,23 @@ namespace ZALVETIA.Common.UserInterface.Popups
         public void EnableOkBtnWithDelay()
         {
             // Runs off the UI thread and nothing awaits it. An exception from the checker ends the
-            // loop quietly and the button stays disabled.
+            // loop and OK is enabled so the popup can still be closed.
             Task.Factory.StartNew(async () =>
             {
-                var secondsLeft = await RequestMaintenanceSecondsLeft();
-                // Waits for the full reported time and then asks again, since maintenance may have
-                // been extended. A result of 0 or less enables OK at once.
-                while (secondsLeft > 0)
+                try
                 {
-                    await Task.Delay(TimeSpan.FromSeconds(secondsLeft));
-                    secondsLeft = await RequestMaintenanceSecondsLeft();
+                    var secondsLeft = await RequestMaintenanceSecondsLeft();
+                    // Waits for the full reported time and then asks again, since maintenance may have
+                    // been extended. A result of 0 or less enables OK at once.
+                    while (secondsLeft > 0)
+                    {
+                        await Task.Delay(TimeSpan.FromSeconds(secondsLeft));
+                        secondsLeft = await RequestMaintenanceSecondsLeft();
+                    }
+                }
+                catch (Exception)
+                {
+                    // The checker failed; fall through and enable OK.
                 }
                 SetOkBtnEnabled(true);
             });
