@@ -117,7 +117,10 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
             // added below.
             BenefitsProvider?.AddBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
             UpdateBenefits();
-            BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            }
             InitMachineFeaturesWidget();
         }
 

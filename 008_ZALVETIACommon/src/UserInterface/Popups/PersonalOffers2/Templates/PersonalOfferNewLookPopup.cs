@@ -150,8 +150,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
         /// <summary>
         /// The benefits list is refreshed right away so it shows without waiting for the first
-        /// listener callback. BenefitsController is dereferenced here without a null check, unlike
-        /// in UpdateBenefits.
+        /// listener callback. Without a BenefitsController no tooltip is subscribed.
         /// </summary>
         protected override void SubscribeBenefits()
         {
@@ -160,7 +159,10 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
             UpdateBenefits();
 
-            BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            }
         }
 
         /// <summary>

@@ -122,8 +122,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         }
 
         /// <summary>
-        /// The list is refreshed right away. BenefitsController must not be null here, because the
-        /// tooltip subscription does not check it.
+        /// The list is refreshed right away. Without a BenefitsController no tooltip is subscribed.
         /// </summary>
         protected override void SubscribeBenefits()
         {
@@ -131,7 +130,10 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
             UpdateBenefits();
 
-            BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            }
         }
 
         /// <summary>
