@@ -113,12 +113,13 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         protected override void SubscribeBenefits()
         {
             // Registers for boost updates before the benefits and tooltip are wired;
-            // UnsubscribeBenefits removes only this listener, not the ShowTooltipClicked handler
-            // added below.
+            // UnsubscribeBenefits removes this listener and the ShowTooltipClicked handler added
+            // below.
             BenefitsProvider?.AddBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
             UpdateBenefits();
             if (BenefitsController != null)
             {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
                 BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
             }
             InitMachineFeaturesWidget();
@@ -127,6 +128,10 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
+            }
         }
 
         private void UpdateBenefits()

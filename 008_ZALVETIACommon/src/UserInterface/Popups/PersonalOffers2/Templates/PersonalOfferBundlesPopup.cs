@@ -304,13 +304,22 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
             BenefitsProvider?.AddBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
             UpdateBenefits();
 
-            // Only the benefit listener is removed in UnsubscribeBenefits, not this handler.
-            BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            // Removed again in UnsubscribeBenefits together with the benefit listener.
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
+                BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
+            }
         }
 
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
+
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
+            }
         }
 
         private void BoostBenefitUpdate(BoostOfferBenefit boost)

@@ -161,18 +161,23 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
             if (BenefitsController != null)
             {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
                 BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
             }
         }
 
         /// <summary>
-        /// Removes only the provider listeners. The ShowTooltipClicked handler added in
-        /// SubscribeBenefits stays attached.
+        /// Removes the provider listeners and the ShowTooltipClicked handler added in
+        /// SubscribeBenefits.
         /// </summary>
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
             BenefitsProvider?.RemoveBenefitListener<TrsOfferBenefit>(TrsBenefitUpdate);
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
+            }
         }
 
         /// <summary>

@@ -132,16 +132,21 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
             if (BenefitsController != null)
             {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
                 BenefitsController.ShowTooltipClicked += ShowBenefitsTooltip;
             }
         }
 
         /// <summary>
-        /// Only the boost listener is removed. The tooltip handler stays attached.
+        /// Removes the boost listener and the tooltip handler.
         /// </summary>
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
+            if (BenefitsController != null)
+            {
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
+            }
         }
 
         private void UpdateBenefits()
