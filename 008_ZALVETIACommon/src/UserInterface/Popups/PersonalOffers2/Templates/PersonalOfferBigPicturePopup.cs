@@ -81,12 +81,10 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
             Offer = offer;
 
             var bundle = PickedOption?.Bundle;
-            // First throws when the bundle has no item with SkuId 0, so a bundle without a coins
-            // item fails initialization rather than showing zero coins; only a null option or
-            // bundle falls back to 0.
+            // A bundle without a coins item (SkuId 0), or a null option or bundle, falls back to 0.
             var coinsItem = bundle?
                 .BundleItems
-                .First(b => b.SkuId == 0);
+                .FirstOrDefault(b => b.SkuId == 0);
 
             SetAmountOfCoins(coinsItem?.Quantity ?? 0L);
             SetCost(PickedOption?.Cost ?? 0);

@@ -266,9 +266,9 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         {
             Offer = offer;
 
-            // First throws if the bundle list exists but has no coins item with id 0; a null
-            // option, bundle or list falls back to zero coins and zero old amount.
-            var bundleItem = PickedOption?.Bundle?.BundleItems?.First(b => b.SkuId == 0);
+            // A list without a coins item with id 0, or a null option, bundle or list, falls back
+            // to zero coins and zero old amount.
+            var bundleItem = PickedOption?.Bundle?.BundleItems?.FirstOrDefault(b => b.SkuId == 0);
 
             SetAmountOfCoins(bundleItem?.Quantity ?? 0, bundleItem?.QuantityWithoutDiscount ?? 0);
             SetCost(PickedOption?.Cost ?? 0);

@@ -105,9 +105,9 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 		{
 			Offer = offer;
 
-			// First throws if the bundle has items but none with SkuId 0. A null bundle or a null
-			// item list makes item null, and the coin amounts then show 0.
-			var item = PickedOption?.Bundle?.BundleItems?.First(b => b.SkuId == 0);
+			// An item list with no item of SkuId 0, a null bundle or a null item list makes item
+			// null, and the coin amounts then show 0.
+			var item = PickedOption?.Bundle?.BundleItems?.FirstOrDefault(b => b.SkuId == 0);
 
 			// A former amount of 0 means there is no discount, so the struck-out amount stays
 			// hidden (see SetAmountOfCoins).

@@ -91,9 +91,9 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 		{
 			Offer = offer;
 
-			// First throws if the bundle has items but none with SkuId 0. A null bundle or a null
+			// An item list with no item of SkuId 0 gives 0 coins. A null bundle or a null
 			// item list gives 0 coins.
-			var item = PickedOption?.Bundle?.BundleItems?.First(b => b.SkuId == 0);
+			var item = PickedOption?.Bundle?.BundleItems?.FirstOrDefault(b => b.SkuId == 0);
 
 			SetAmountOfCoins(item?.Quantity ?? 0);
 
