@@ -165,9 +165,10 @@ namespace ZALVETIA.Common.UserInterface.Popups
         /// </summary>
         private async Task<Image> DownloadImage(string uri, CancellationToken cancellationToken)
         {
+            Stream stream = null;
             try
             {
-                var stream = await _httpClientFactory.Create(new CachingHandler(_cachedStreamManager))
+                stream = await _httpClientFactory.Create(new CachingHandler(_cachedStreamManager))
                                                      .GetStreamAsync(uri)
                                                      .ConfigureAwait(false);
 
@@ -202,6 +203,10 @@ namespace ZALVETIA.Common.UserInterface.Popups
             catch
             {
                 return null;
+            }
+            finally
+            {
+                stream?.Dispose();
             }
         }
 
