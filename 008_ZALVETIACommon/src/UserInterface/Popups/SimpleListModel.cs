@@ -61,6 +61,11 @@ namespace ZALVETIA.Common.UserInterface.Popups
         /// </summary>
         public bool RemoveData(T data)
         {
+            if (_dataList.IndexOf(data) < 0)
+            {
+                return true;
+            }
+
             var index = GetIndexByData(data);
             var position = index.Row;
             RemoveRow(position);
