@@ -9,6 +9,7 @@ namespace ZALVETIA.Common.UserInterface.Tooltips.Promotions
     internal class StatusBoostTooltip : AbstractPromotionTooltip
     {
         private BitmapTextNode _statusPointTxt;
+        private string _statusPointFormat;
 
         public StatusBoostTooltip(IEventAggregator eventAggregator, ControlNode controlNode, ContainerNode parentScene,
             string statesContainer = null)
@@ -27,12 +28,17 @@ namespace ZALVETIA.Common.UserInterface.Tooltips.Promotions
 
         public override void Update<TMessageType>(TMessageType message)
         {
-            // The node's current text is used as the format pattern, so it must hold a {0}
-            // placeholder when this event arrives.
+            // The node's text at the first event is kept as the format pattern, so it must hold a {0}
+            // placeholder when that event arrives.
             if (message is StatusBoostTooltipEvent promotionEvent)
             {
+                if (_statusPointFormat == null)
+                {
+                    _statusPointFormat = _statusPointTxt.TextRenderer.Text;
+                }
+
                 _statusPointTxt.TextRenderer.Text =
-                    string.Format(_statusPointTxt.TextRenderer.Text, promotionEvent.PointsMultiplier);
+                    string.Format(_statusPointFormat, promotionEvent.PointsMultiplier);
             }
 
             base.Update(message);
