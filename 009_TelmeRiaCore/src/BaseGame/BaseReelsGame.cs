@@ -555,12 +555,12 @@ namespace TelmeRia.Core.BaseGame
 				else if (currentResponse.ReSpinCount > 0)
 				{
 					OnReSpinInResponse?.Invoke();
-					// A count at or above the maximum starts a round. Any lower count goes
-					// straight to LastReSpin.
+					// A count at or above the maximum starts a round. A count of 1 goes to
+					// LastReSpin, and any other lower count goes to ReSpin.
 					ReelsStates.GoTo(GameLogic,
 						currentResponse.ReSpinCount >= _maxReSpinsQuantity
 							? ReelsStates.StartReSpin
-							: ReelsStates.LastReSpin);
+							: currentResponse.ReSpinCount == 1 ? ReelsStates.LastReSpin : ReelsStates.ReSpin);
 				}
 				else if (previousResponse != null && previousResponse.ReSpinCount > 0 &&
 				         currentResponse.ReSpinCount == 0)
