@@ -18,9 +18,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
         {
             var result = re.Response;
-            // A null previous response never matches, so the very first spin does not take this
-            // route.
-            return !result.IsBonus && !result.IsScatter && result.FreeSpins.Count == 0 && PreviousResponse != null && PreviousResponse.FreeSpins.Count == 0;
+            // A null previous response counts as having no free spins, so the very first spin can
+            // take this route.
+            return !result.IsBonus && !result.IsScatter && result.FreeSpins.Count == 0 && (PreviousResponse == null || PreviousResponse.FreeSpins.Count == 0);
         }
     }
 }
