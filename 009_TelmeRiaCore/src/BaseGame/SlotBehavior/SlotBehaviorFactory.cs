@@ -49,6 +49,20 @@ namespace TelmeRia.Core.BaseGame.SlotBehavior
 		/// </summary>
 		protected void RegisterActionPlans()
 		{
+			_behaviors[SlotBehaviorDescription.RegularSpinNormalWild] = new SlotBehavior(
+				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
+				(viewReels, spinConfig, sounds) => _actionPlanBuilder.CheckAnticipationsBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
+				_actionPlanBuilder.BuildRegularLineAnimation,
+				_gameConfig.RegularSpinConfig,
+				_environmentCreator.RegularSpinSoundModel);
+			
+			_behaviors[SlotBehaviorDescription.FreeSpinNormalWild] = new SlotBehavior(
+				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
+				(viewReels, spinConfig, sounds) => _actionPlanBuilder.StopFreeSpinBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
+				_actionPlanBuilder.BuildFreeSpinsLineAnimation,
+				_gameConfig.FreeSpinConfig,
+				_environmentCreator.FreeSpinSoundModel);
+			
 			_behaviors[SlotBehaviorDescription.RegularSpinExpandingWild] = new SlotBehavior(
 				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
 				(viewReels, spinConfig, sounds) => _actionPlanBuilder.CheckAnticipationsBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
