@@ -207,7 +207,7 @@ namespace TelmeRia.Core.Icons
             var result = lastIcon.Value == iconDescr.IconIndex;
             for (var i = 0; i < iconDescr.Length && result; i++)
             {
-                if (TryGetWinIcon(reelIndex, window[i].Key, out var icon) == -1)
+                if (TryGetWinIcon(reelIndex, window[window.Count - 1 - i].Key, out var icon) == -1)
                 {
                     var tmp = window[window.Count - 1 - i];
                     window[window.Count - 1 - i] = new KeyValuePair<uint, int>(tmp.Key, iconDescr.IconIndex);
@@ -216,6 +216,12 @@ namespace TelmeRia.Core.Icons
                 {
                     result = false;
                 }
+            }
+
+            if (result)
+            {
+                // Keep only the run at the near end, so the mapping covers the forced cells.
+                window.RemoveRange(0, window.Count - iconDescr.Length);
             }
 
             return result;
