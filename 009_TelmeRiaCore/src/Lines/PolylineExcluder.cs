@@ -16,7 +16,7 @@ namespace TelmeRia.Core.Lines
 		{
 			// Changes go into a copy, leaving the caller's data unchanged once the point list is
 			// replaced.
-			var currentFirstLineData = new PolylinePoints(origFirstLineData.Points);
+			var currentFirstLineData = new PolylinePoints((PolylinePoint[])origFirstLineData.Points.Clone());
 			// Visible segments after a cut take the colour of the first point.
 			var endColor = currentFirstLineData.Points[0].Color;
 
@@ -64,9 +64,13 @@ namespace TelmeRia.Core.Lines
 					}
 				}
 
-				// Crossings along one segment are ordered by X and then Y, which matches travel
-				// order only for left-to-right or top-to-bottom segments.
+				// Crossings along one segment are ordered by X and then Y, and reversed for a
+				// right-to-left or bottom-to-top segment, so they follow travel order.
 				list.Sort(comparer);
+				if (comparer.Compare(currentFirstLineData.Points[i].Point, currentFirstLineData.Points[i + 1].Point) > 0)
+				{
+					list.Reverse();
+				}
 
 				// Inserting points moves i forward, so the outer loop steps past the added points.
 				var resList = new List<PolylinePoint>(currentFirstLineData.Points);
