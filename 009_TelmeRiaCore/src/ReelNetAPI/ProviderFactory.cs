@@ -46,12 +46,11 @@ namespace TelmeRia.Core.ReelNetAPI
 
 		protected ulong MakeHash(Type inType, Type outType)
 		{
-			// GetHashCode returns an int, so a negative hash is sign-extended to 64 bits when
-			// cast.
+			// GetHashCode returns an int; the output hash is cast through uint so a negative
+			// value is not sign-extended to 64 bits.
 			var inHash = (ulong)inType.GetHashCode();
-			var outHash = (ulong)outType.GetHashCode();
-			// Meant to put the input hash in the high 32 bits and the output hash in the low 32; a
-			// sign-extended output hash fills the high bits with ones, which the OR keeps.
+			var outHash = (ulong)(uint)outType.GetHashCode();
+			// Puts the input hash in the high 32 bits and the output hash in the low 32.
 			var hash = ((inHash << 32) | outHash);
 
 			return hash;
