@@ -74,11 +74,11 @@ namespace TelmeRia.Minigame
             }
 
             // Saved choices are replayed in order so _picks, _animalsCount and _buttons end as in
-            // live play. icons[i] is the value of choice i.
+            // live play. icons[userChoice] is the value of choice i.
             for (var i = 0; i < userChoices.Count; i++)
             {
                 var userChoice = userChoices[i];
-                var value = icons[i];
+                var value = icons[userChoice];
 
                 if (value > 0)
                 {
