@@ -69,7 +69,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame101
                 // A negative icon is the dud pick; each one moves to the next saved multiplier in
                 // order, e.g. multipliers [2,3] give picks after the first dud x2 and after the
                 // second x3. More duds than multipliers keep the last one.
-                if (values[i] < 0 && next >= 0)
+                if (values[i] < 0 && next >= 0 && next < multipliers.Count)
                 {
                     currentMultiplayer = multipliers[next++];
                 }
