@@ -254,7 +254,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame177
         {
             yield return GetWinMessage(response);
 
-            if (BonusGameState == StateStatus.Continue)
+            if (BonusGameState == StateStatus.Closed)
             {
                 yield return GetActiveAnimationsStopMessage();
 
