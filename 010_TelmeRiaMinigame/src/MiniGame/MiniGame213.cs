@@ -206,7 +206,7 @@ namespace TelmeRia.Minigame.Minigame
             // Trims the prize list to the number of unrevealed board items. Example: 4 unpicked
             // items and 6 values give remove = 2; the sort descends, so the two smallest ids are
             // dropped.
-            var remove = Math.Abs(_notSelectedItems.Count - prizeIndexes.Count);
+            var remove = prizeIndexes.Count - _notSelectedItems.Count;
             // Sorting and trimming change bonusMessage.values itself, not a copy.
             prizeIndexes.Sort();
             prizeIndexes.Reverse();
