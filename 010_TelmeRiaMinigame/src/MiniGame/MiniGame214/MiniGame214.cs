@@ -160,8 +160,9 @@ namespace TelmeRia.Minigame.Minigame.MiniGame214
                 }
             }
 
-            // This runs only after the caller has consumed every yielded message. It assumes
-            // OnRoundReady already created the timer.
+            // This runs only after the caller has consumed every yielded message. The timer is
+            // created here if OnRoundReady has not already done so.
+            CreateTimer();
             _remindTimer.Start();
         }
 
