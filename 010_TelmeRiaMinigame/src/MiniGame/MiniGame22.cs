@@ -98,6 +98,7 @@ namespace TelmeRia.Minigame.Minigame
                     // Each restored icon is an item index that has already been opened, so it can
                     // no longer take an idle hint.
                     _notSelectedItems.Remove((int)bonusMessage.icons[i]);
+                    _selectedItems.Add((int)bonusMessage.icons[i]);
                 }
             }
 
