@@ -245,11 +245,11 @@ namespace TelmeRia.Minigame.Minigame.MiniGame231
 
             additionalWins.Remove(win);
 
-            // If fewer unopened tiles remain than features to place, step becomes 0 and every
-            // feature is written to slot 0. With 0 unopened tiles, result[0] throws.
-            var step = result.Count / additionalWins.Count;
+            // If fewer unopened tiles remain than features to place, only as many features as
+            // there are unopened tiles are placed, one per tile.
+            var step = Math.Max(1, result.Count / additionalWins.Count);
 
-            for (int i = 0; i < additionalWins.Count; i++)
+            for (int i = 0; i < additionalWins.Count && step * i < result.Count; i++)
             {
                 result[step * i] = additionalWins[i];
             }
