@@ -88,6 +88,13 @@ namespace TelmeRia.Minigame.Minigame.MiniGame27
 
             _level = (int) bonusMessage.bonusLevel;
 
+            // The board size follows the level: 16 tiles on level 1, 12 on level 2 and 8 after.
+            _notSelectedIds = _level <= 1
+                ? Enumerable.Range(0, 16).ToList()
+                : _level == 2
+                    ? Enumerable.Range(0, 12).ToList()
+                    : Enumerable.Range(0, 8).ToList();
+
             // On restore the opening pick is already past, so later responses must go to Arena.
             _converter = Arena;
 
