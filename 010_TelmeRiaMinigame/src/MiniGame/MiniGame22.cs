@@ -68,6 +68,7 @@ namespace TelmeRia.Minigame.Minigame
             // maximum of 10 with 4 played restores 6 picks.
             _lives = bonusMessage.bonusMaxLevel - (int)bonusMessage.bonusLevel;
             var numberOfRoom = bonusMessage.GetAdditionalValue("NUMBER_OF_ROOM", 0);
+            _selectedCharacter = numberOfRoom;
 
             startMessage.Picks = _lives;
             startMessage.SetValue("picksLeft", _lives);

@@ -147,6 +147,7 @@ namespace TelmeRia.Minigame.Minigame
             // The room index doubles as the chosen character. The same value feeds getRoomNumber
             // here and in the intro (0 maps to Garden1, 1 to Garden2, 2 to Garden3).
             int lastNumberOfRoom = bonusMessage.GetAdditionalValue<int>("NUMBER_OF_ROOM", 0);
+            this._selectedCharacter = lastNumberOfRoom;
             List<int> failsByRoom = bonusMessage.GetAdditionalValueList<int>("FAILS");
             // The FAILS entry for the room gives the starting picks. An index outside the list
             // throws before any restore message is built.
@@ -191,6 +192,7 @@ namespace TelmeRia.Minigame.Minigame
                     // Items restored as opened are dropped from the unopened pool, so later rounds
                     // and the final dim skip them.
                     this._notSelectedItems.Remove((int)bonusMessage.icons[i]);
+                    this._selectedItems.Add((int)bonusMessage.icons[i]);
                 }
             }
 
