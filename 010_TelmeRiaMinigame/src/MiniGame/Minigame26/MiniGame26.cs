@@ -262,6 +262,9 @@ namespace TelmeRia.Minigame.Minigame.Minigame26
 
             // The chosen icon's value becomes the number of garden picks.
             _lives = (int)response.icons[response.userSelection];
+            _selectedItems.Clear();
+            _notSelectedItems.Clear();
+            _notSelectedItems.AddRange(Enumerable.Range(0, ItemsCount));
             var selection = new RoundMessage(MessageResult.NextStep)
             {
                 Result = MessageResult.FinalStep,
