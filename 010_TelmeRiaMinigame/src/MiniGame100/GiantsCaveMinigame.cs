@@ -172,7 +172,7 @@ namespace TelmeRia.Minigame.MiniGame100
 
 		/// <summary>
 		/// Any selection other than the last hand value is a win. Matching it loses, except in the
-		/// last round once the picks go past that round's limit.
+		/// last round once the picks reach that round's limit.
 		/// </summary>
 		private WinType GetWinType(BonusLevelResponse response)
 		{
@@ -180,7 +180,7 @@ namespace TelmeRia.Minigame.MiniGame100
 			{
 				return WinType.Win;
 			}
-			if (_currentRoundIndex == 2 && response.userChoices.Count > MAX_PICKS_IN_ROUNDS[_currentRoundIndex])
+			if (_currentRoundIndex == 2 && response.userChoices.Count >= MAX_PICKS_IN_ROUNDS[_currentRoundIndex])
 			{
 				return WinType.BigWin;
 			}
