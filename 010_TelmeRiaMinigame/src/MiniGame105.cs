@@ -85,8 +85,8 @@ namespace TelmeRia.Minigame
             for (var index = 0; index < userChoices.Count; index++)
             {
                 var selectionIndex = userChoices[index];
-                // icons is read in choice order here, not by grid position.
-                var winValue = icons[index];
+                // icons is indexed by grid position, so it is read at the chosen cell.
+                var winValue = icons[selectionIndex];
                 if (winValue > 0)
                 {
                     totalWin += winValue;
