@@ -159,7 +159,7 @@ namespace TelmeRia.Minigame
             if (BonusGameState == BonusState.Active)
             {
                 var finisMsg = GetFinishMessage(response, GetFormula(response));
-                finisMsg.SetValue("resultState", pick == 0 ? "win" : "lose");
+                finisMsg.SetValue("resultState", pick > 0 ? "win" : "lose");
                 // The FinishBonus scene message comes before the next-round message, so the finish
                 // screen follows the last reveal.
                 yield return new RoundMessage(MessageResult.LoadScene) {Result = MessageResult.FinishBonus};
