@@ -165,7 +165,7 @@ namespace TelmeRia.Minigame
             _picks = response.bonusMaxLevel;
             yield return userSelectionMessage;
 
-            if (BonusGameState == BonusState.Active)
+            if (BonusGameState == BonusState.Closed)
             {
                 // Reveals every unpicked item in dimmed form once the game ends.
                 for (var i = 0; i < response.zIcons.Count; i++)
