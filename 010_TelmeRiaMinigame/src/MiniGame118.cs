@@ -183,7 +183,7 @@ namespace TelmeRia.Minigame
 
         private IRoundMessage GetLoseRoundMessage(BonusLevelResponse response, int expectedLevel)
         {
-            var message = GetRoundMessage((int) response.totalWin, 0, 0, response.userSelection);
+            var message = GetRoundMessage((long) response.totalWin, 0, 0, response.userSelection);
             message.Result = MessageResult.GameFailure;
 
             message.SetValue(ActualLevelIndexKey, expectedLevel);
