@@ -223,13 +223,13 @@ namespace TelmeRia.Minigame.MiniGame124
             var restoreIndexes = new List<int>();
             var states = new List<string>();
             // The remaining unpicked items are revealed at the end. A negative icon is dimmed as
-            // coins and a non-negative one is dimmed as collect. AllValues and States stay in the
+            // collect and a non-negative one is dimmed as coins. AllValues and States stay in the
             // same order as _notSelectedIndexes.
             foreach (var index in _notSelectedIndexes)
             {
                 var icon = (int) response.icons[index];
                 restoreIndexes.Add(Math.Abs(icon));
-                states.Add(icon < 0 ? DimCoins : DimCollect);
+                states.Add(icon < 0 ? DimCollect : DimCoins);
             }
 
             message.AllValues = restoreIndexes.Cast<object>();
