@@ -133,9 +133,9 @@ namespace TelmeRia.Minigame.MiniGame203
                 resetMessage.SetValue("notSelectedIndexes", new List<int>(this._notSelectedItems));
                 // These values are indexed by board position, so response.values must cover every
                 // index still left unselected.
-                resetMessage.SetValue("notSelectedValues", this._notSelectedItems.Select(x => this.GetPrizeValue(this.GetPrize(response.values[x]))));
-                resetMessage.SetValue("notSelectedStates", this._notSelectedItems.Select(x => this.GetPrizeState(this.GetPrize(response.values[x]), false)));
-                resetMessage.SetValue("notSelectedGoblinStates", this._notSelectedItems.Select(x => this.GetGoblinState(this.GetPrize(response.values[x]))));
+                resetMessage.SetValue("notSelectedValues", this._notSelectedItems.Select(x => this.GetPrizeValue(this.GetPrize(response.values[x]))).ToList());
+                resetMessage.SetValue("notSelectedStates", this._notSelectedItems.Select(x => this.GetPrizeState(this.GetPrize(response.values[x]), false)).ToList());
+                resetMessage.SetValue("notSelectedGoblinStates", this._notSelectedItems.Select(x => this.GetGoblinState(this.GetPrize(response.values[x]))).ToList());
                 resetMessage.SetValue("jackpotAnimState", this.IsJackpotWin(response) ? "win" : "default");
                 // The next set gets a fresh three picks unless the round is closed.
                 resetMessage.SetValue(PicksLeft, isClosed ? 0 : 3);
