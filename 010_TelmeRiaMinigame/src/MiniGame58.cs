@@ -86,7 +86,7 @@ namespace TelmeRia.Minigame
                 // userChoices needs an entry for each saved level; only the last one is replayed.
                 var selectedIndex = bonusMessage.userChoices[maxCountValues];
 
-                this.RestoreMessages.AddRange(this.GetRoundMessages(totalWin, selected, selectedIndex, allValues, totalValues, null));
+                this.RestoreMessages.AddRange(this.GetRoundMessages(totalWin, selected, selectedIndex, allValues, maxCountValues, null));
             }
 
             var result = new NextRoundMessage(totalValues, resultRoundMessage);
