@@ -254,8 +254,7 @@ namespace TelmeRia.Minigame
             return new FuncIntervalAction(() =>
             {
                 IEnumerable<ParticleNode> particles = MiniGameEngine.CurrentRound.Scene.FindById<AbstractNode>(particleId).FindByType<ParticleNode>();
-                // Each found node is cast to ParticleRendererNode by the foreach.
-                foreach (ParticleRendererNode particle in particles)
+                foreach (ParticleNode particle in particles)
                 {
                     particle.Reset();
                 }
