@@ -185,6 +185,7 @@ namespace TelmeRia.Minigame
                 if (BonusGameState == BonusState.Restore)
                 {
                     picksType = "default";
+                    _countedPicks += picksWin;
                 }
                 else
                 {
@@ -207,9 +208,9 @@ namespace TelmeRia.Minigame
                 yield return new RoundMessage(MessageResult.BonusReveal);
             }
             
-            // In a restore, every replayed pick also closes the level with the finish messages and
-            // the move to round 1.
-            if (BonusGameState == BonusState.Restore)
+            // In live play, the pick that spends the last pick closes the level with the finish
+            // messages and the move to round 1.
+            if (BonusGameState != BonusState.Restore && _countedPicks <= 0)
             {
                 // The round counts as won only after more pick wins than MaxDoveIndex, i.e. after
                 // four dove wins, when _doveWinIndex reaches 4.
