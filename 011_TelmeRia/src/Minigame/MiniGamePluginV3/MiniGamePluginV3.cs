@@ -568,12 +568,15 @@ namespace TelmeRia.Minigame.MiniGamePluginV3
                 // The call is retried until it succeeds or is cancelled. Reading Cheat resets the
                 // flag, so one activation affects one request.
                 var response = await _slotRequestFacade.CallAndRepeatWhileFails(() => _gameService.BonusAsync<TBonusResponse>(selection, SubGameId, BonusAction.Play, Cheat), _cancelSource.Token);
-                // Cancellation skips OnResponse. Other exceptions escape to the caller of the
-                // unawaited task.
+                // Cancellation skips OnResponse. Other exceptions are logged here.
                 OnResponse(response, selection);
             }
             catch (OperationCanceledException)
             {
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Game: {SubGameId}. Selection request failed: {e}");
             }
         }
 
