@@ -37,10 +37,11 @@ namespace TelmeRia.Shared.Popups
                 // shown.
                 using (_overlayManager.ShowGlobalOverlay(null, OverlaySettings.InvisibleOverlay))
                 {
-                    var controller = await _controllerFactory.CreateEx<TController, TParameters>(parameters)
-                        .BuildAsync();
+                    TController controller = null;
                     try
                     {
+                        controller = await _controllerFactory.CreateEx<TController, TParameters>(parameters)
+                            .BuildAsync();
                         // The token is checked only after building; a cancelled request yields the
                         // default result instead of an exception.
                         if (token.IsCancellationRequested)
@@ -54,6 +55,14 @@ namespace TelmeRia.Shared.Popups
                         // on early return.
                         taskAbleToCancel.SetResult(await controller.Result);
                         return;
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        taskAbleToCancel.TrySetCanceled();
+                    }
+                    catch (Exception e)
+                    {
+                        taskAbleToCancel.TrySetException(e);
                     }
                     finally
                     {
