@@ -44,8 +44,12 @@ namespace TelmeRia.Shared.Popups.StartSlot
         /// </summary>
         protected override async void OnStart()
         {
-            if (_popup != null)
-				await _stageHolder.CurrentStage.Screen.ShowModalPopupV3Async(_popup, _cancellationTokenSource.Token);
+            try
+            {
+                if (_popup != null)
+                    await _stageHolder.CurrentStage.Screen.ShowModalPopupV3Async(_popup, _cancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException) { }
 
 			Complete(Unit.Nothing);
         }
