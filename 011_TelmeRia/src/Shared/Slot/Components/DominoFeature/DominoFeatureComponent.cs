@@ -230,7 +230,7 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature
             var progressiveList = spinResult.ProgressiveStates as List<ProgressiveState>;
             // Only the first progressive state is used. A collection of another type, or a null
             // one, counts as no progressive at all.
-            return progressiveList?.First();
+            return progressiveList?.FirstOrDefault();
         }
 
         public async void Run(Awaiter<bool> awaiter)
