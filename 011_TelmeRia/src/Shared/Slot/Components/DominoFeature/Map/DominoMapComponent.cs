@@ -82,7 +82,7 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature.Map
         private int GetCurrentProgress(TelmeRia.Core.ReelNetAPI.SpinResponse response)
         {
             var progressiveState = response.ProgressiveStates as System.Collections.Generic.List<Slots.Common.API.Model.Machine.ProgressiveState>;
-            var firstProgressiveState = progressiveState?.First();
+            var firstProgressiveState = progressiveState?.FirstOrDefault();
 
             if (firstProgressiveState == null)
             {
