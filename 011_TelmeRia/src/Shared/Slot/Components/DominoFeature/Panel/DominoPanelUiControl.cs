@@ -159,7 +159,14 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature.Panel
         public async void SetUpgradeDominoCounterWithAnimation(int value, CancellationToken token)
         {
             _dominoCounter.PostStateMachineEvent("anim");
-            await GameTimer.Wait(UpdateDominoesCountAnimDelay, FramePulse, token);
+            try
+            {
+                await GameTimer.Wait(UpdateDominoesCountAnimDelay, FramePulse, token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
             _dominoCountTextNode.TextRenderer.Text = value.ToString();
         }
     }
