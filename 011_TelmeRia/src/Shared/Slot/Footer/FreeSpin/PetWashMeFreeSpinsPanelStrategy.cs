@@ -36,12 +36,15 @@ namespace TelmeRia.Shared.Slot.Footer.FreeSpin
                 return;
 
             if (enable)
+            {
+                if (_panelUiControl != null && _panelUiControl.Parent == null)
+                    _slotFooter.CustomIndicatorHolder.AddChild(_panelUiControl);
                 _slotFooter.Indicator_CustomIndicator();
+            }
             else
             {
                 _slotFooter.Indicator_Empty();
-                // Hiding the counter also detaches the panel, and enabling again does not re-add
-                // it; only SetSlotFooter adds it.
+                // Hiding the counter also detaches the panel; enabling again re-adds it.
                 _slotFooter.CustomIndicatorHolder.RemoveChild(_panelUiControl);
             }
         }
