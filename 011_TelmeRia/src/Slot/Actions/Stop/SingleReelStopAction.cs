@@ -79,11 +79,10 @@ namespace TelmeRia.Slot.Actions.Stop {
       anticipators.Add(new FuncIntervalAction(() => {
                                                 if (_anticipatorActivator == null) { return; }
 
-                                                // Start is called once for each configured entry
-                                                // whose reel list contains this reel, so the same
-                                                // highlight can start more than once.
+                                                // Start is called at most once, and only when the
+                                                // reel list of this entry contains this reel.
                                                 for (int i = 0; i < _config.AnticipationIcons.Length; i++) {
-                                                  if (Array.IndexOf(_config.AnticipationReels[i], _reelId) != -1) {
+                                                  if (i == index && Array.IndexOf(_config.AnticipationReels[i], _reelId) != -1) {
                                                     _anticipatorActivator.Start(_reelId, iconPosition, anticipatedIconId, index);
                                                   }
                                                 }
