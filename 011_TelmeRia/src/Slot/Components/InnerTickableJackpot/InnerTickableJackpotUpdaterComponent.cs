@@ -233,7 +233,8 @@ namespace TelmeRia.Slot.Components.InnerTickableJackpot
     {
       for (var i = 0; i < _jackpotFields.Count; i++)
       {
-        _jackpotFields[i].GetFormattedTextLine().Text = jackpots[i].ToCommaSeparatedString();
+        if (_jackpotFields[i] != null)
+          _jackpotFields[i].GetFormattedTextLine().Text = jackpots[i].ToCommaSeparatedString();
       }
     }
 
