@@ -156,7 +156,7 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             int i = 0;
             // Each pass of this loop flies at most ProgressBalls.Length icons in parallel, so 7
             // icons with 3 balls run in batches of 3, 3 and 1.
-            for (; (icons != null) && (i < icons.Count); i++)
+            for (; (icons != null) && (i < icons.Count);)
             {
                 // The popup-opened and skip-enabled messages are queued once, before the first
                 // batch.
