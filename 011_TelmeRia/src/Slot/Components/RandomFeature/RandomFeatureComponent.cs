@@ -189,7 +189,7 @@ namespace TelmeRia.Slot.Components.RandomFeature
             }
             catch (OperationCanceledException)
             {
-                // Ignore
+                _currentSpinFeatureResults.Clear();
             }
             finally
             {
