@@ -27,10 +27,12 @@ namespace TelmeRia.Slot.Components
 
         /// <summary>
         /// AddRef keeps the caller's awaiter pending until the action finishes. Starting again
-        /// before Done fires replaces the fields without releasing the earlier awaiter.
+        /// before Done fires unhooks the earlier action and releases the earlier awaiter.
         /// </summary>
         public void Start(AbstractIntervalAction action, Awaiter<bool> awaiter)
         {
+            if (_animationActivator != null)
+                ActionOnDone();
             _animationAwaiter = awaiter;
             _animationAwaiter.AddRef();
             _animationActivator = new ActionActivator(_scene.GetFramePulse(), action);
