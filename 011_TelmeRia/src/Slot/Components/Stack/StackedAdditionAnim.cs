@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Components.Stack
             // 3.
             int lastStackReel = stack.FirstIconPos.Width + stack.Size.Width - 1;
             _winLineIcons = new HashSet<int>();
-            foreach (var line in _winLines)
+            foreach (var line in _winLines ?? Enumerable.Empty<WinLineResult>())
             {
                 // Only lines longer than the stack width add icons, and only from reels outside
                 // the stack's own span.
