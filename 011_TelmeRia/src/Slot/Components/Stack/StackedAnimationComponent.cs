@@ -74,8 +74,8 @@ namespace TelmeRia.Slot.Components.Stack
                 return;
             
             var placeholder = _loadContext.GameScene.FindById<GameComponent>(PLACEHOLDER_NAME);
-            // Without the placeholder, _stackedAnimation stays null, yet the spin and stop
-            // handlers are still attached.
+            // Without the placeholder, _stackedAnimation stays null; the spin and stop handlers
+            // are still attached and then start nothing.
             if (placeholder != null)
             {
                 _slotSize = new Size(_loadContext.ReelsGame.ReelEngine.ReelConfig.ReelCount, _loadContext.ReelsGame.ReelEngine.ReelConfig.LineCount);
@@ -193,7 +193,7 @@ namespace TelmeRia.Slot.Components.Stack
         /// </summary>
         public virtual bool StartAnimations(SpinResult response)
         {
-            if(response.superStacks == null)
+            if(response.superStacks == null || _stackedAnimation == null)
                 return false;
             
             if(_additionAnim != null)
