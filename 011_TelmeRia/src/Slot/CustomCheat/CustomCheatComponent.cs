@@ -258,14 +258,12 @@ namespace TelmeRia.Slot.CustomCheat
                 UpdateCheatConfig();
 
                 // Добавление других конфигов
-                var configList = _cheatConfigs.AllConfigs;
+                var configList = new List<CheatConfigDto>(_cheatConfigs.AllConfigs);
                 if (_unSupportedConfigDtos.Count > 0)
                 {
-                    // AllConfigs returns the live list, so the unsupported configs are appended to
-                    // it in place. Clearing the side list keeps them from being added a second
-                    // time.
+                    // The unsupported configs are appended to a copy of the live list, so they are
+                    // saved on every close without entering the configs used by the panel.
                     configList.AddRange(_unSupportedConfigDtos);
-                    _unSupportedConfigDtos.Clear();
                 }
                 MachineEnvironment.Storage.Put(CUSTOM_CHEAT_INFO, configList);
             }
