@@ -155,10 +155,10 @@ namespace TelmeRia.Slot.EnvironmentComponents
                             var wildIcons2 = animationData[0].IconsBatch.FindAll(p => p.Reel == wild);
                             foreach (var wildIcon2 in wildIcons2)
                             {
-                                var reelSize = viewReels[wildIcon2.Line].Count;
+                                var reelSize = viewReels[wildIcon2.Reel].Count;
                                 // Counts the consecutive equal cells from this row down to the end
                                 // of the column.
-                                var iconPerInWild = viewReels[wildIcon2.Line].GetRange(wildIcon2.Line, reelSize - wildIcon2.Line).TakeWhile(p=> p == wild).ToList().Count();
+                                var iconPerInWild = viewReels[wildIcon2.Reel].GetRange(wildIcon2.Line, reelSize - wildIcon2.Line).TakeWhile(p=> p == wildIcon2.DrawableIndex).ToList().Count();
                                 var iconPosition = wildEnumerator.GetIconPosition(wildIcon2.Line, iconPerInWild);
                                 var wildIndex = wildEnumerator.GetIconIndex(wildIcon2.DrawableIndex, wildIcon2.Reel, viewReels);
                                 wildActivator.Start(wildIcon2.Reel, iconPosition, wildIndex, WildActivator.CycleAnimation);
