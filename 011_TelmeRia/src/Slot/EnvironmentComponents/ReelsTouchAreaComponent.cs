@@ -54,13 +54,12 @@ namespace TelmeRia.Slot.EnvironmentComponents
             // Swipes are ignored during autospins so they cannot queue extra spin requests.
             if (_slotState.IsAutospins) return;
             // Both the reels logic and the game state machine are checked, so a spin press goes
-            // out only when one of them is idle. If both report idle, two presses are sent.
+            // out when either of them is idle. If both report idle, only one press is sent.
             if (_reelsGame.GameLogic != null && ReelsStates.ActiveStateIs(_reelsGame.GameLogic, ReelsStates.Idle))
             {
                 MachineEnvironment.EventAggregator.SendMessageAsync<FooterEvents.SpinPressed>();
             }
-
-            if (GameStateMachine != null && GameStateMachine.ActiveStateIs(ReelsStates.Idle))
+            else if (GameStateMachine != null && GameStateMachine.ActiveStateIs(ReelsStates.Idle))
             {
                 MachineEnvironment.EventAggregator.SendMessageAsync<FooterEvents.SpinPressed>();
             }
