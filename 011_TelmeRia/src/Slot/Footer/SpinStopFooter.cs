@@ -693,6 +693,7 @@ namespace TelmeRia.Slot.Footer
         public virtual void Dispose()
         {
             this._isDisposed = true;
+            this.Disposing();
             this._tooltipDisplayingCts?.Cancel();
             if (this.SlotFooter != null)
             {
@@ -710,6 +711,8 @@ namespace TelmeRia.Slot.Footer
 
         public void Handle(UpgradeButtonPressed message)
         {
+            if (this.OnSkipClicked())
+                return;
             this.OnUpgradeButtonClicked(message.State);
         }
     }
