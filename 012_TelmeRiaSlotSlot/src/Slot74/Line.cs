@@ -111,11 +111,11 @@ namespace TelmeRia.Slot.Slot.Slot74
 
                             if (animationData[i].Wilds.Count > 0 && wildActivator != null)
                             {
-                                var wildIcon = animationData[i].IconsBatch.FindAll(p => wildIcons.Any(wild => wild.IconIndex == iconIndex.DrawableIndex)).FirstOrDefault();
+                                var wildIcon = animationData[i].IconsBatch.FindAll(p => wildIcons.Any(wild => wild.IconIndex == p.DrawableIndex)).FirstOrDefault();
                                 // A wild on the line replaces the longest clip length with the
                                 // wild's cycle length. The last icon that sets it wins.
                                 if (wildIcon != null)
-                                    wildActionsDuration = wildActivator.AnimationDuration(iconIndex.Reel, wildIcon.Line, wildIcon.DrawableIndex, WildActivator.CycleAnimation);
+                                    wildActionsDuration = wildActivator.AnimationDuration(wildIcon.Reel, wildIcon.Line, wildIcon.DrawableIndex, WildActivator.CycleAnimation);
                             }
 
                             lineActions.Add(Core.BaseGame.ActionPlans.Line.StartAnimationOnIcon(engine, iconIndex.Reel, iconIndex.Line, "repeated"));

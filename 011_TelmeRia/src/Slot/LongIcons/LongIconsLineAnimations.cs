@@ -74,16 +74,15 @@ namespace TelmeRia.Slot.LongIcons
 
                         if (animationData[lineId].Wilds.Count > 0 && wildActivator != null)
                         {
-                            // The predicate tests the current iconIndex, not p. The result is the
-                            // batch's first icon when the current icon is wild, and null
-                            // otherwise.
+                            // The result is the batch's first wild icon, or null when the batch
+                            // holds none.
                             var iconIndexIcon = animationData[lineId].IconsBatch
-                                .FindAll(p => wildIcons.Any(wild => wild.IconIndex == iconIndex.DrawableIndex))
+                                .FindAll(p => wildIcons.Any(wild => wild.IconIndex == p.DrawableIndex))
                                 .FirstOrDefault();
 
                             if (iconIndexIcon != null)
                             {
-                                duration = wildActivator.AnimationDuration(iconIndex.Reel, iconIndexIcon.Line,
+                                duration = wildActivator.AnimationDuration(iconIndexIcon.Reel, iconIndexIcon.Line,
                                     iconIndexIcon.DrawableIndex, WildActivator.CycleAnimation);
                             }
                         }
