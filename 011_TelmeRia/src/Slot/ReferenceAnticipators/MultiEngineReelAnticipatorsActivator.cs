@@ -114,7 +114,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
                 if (ticket != null)
                     _render.Anticipators.Remove(ticket);
                 var stopState = _animationConvention.GetStopStateName();
-                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.ReelIndex != iconIndex))
+                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.Anticipator != anticipator.Value.Anticipator))
                     anticipator.Value.Anticipator.PostStateMachineEvent(stopState);
             }
         }
