@@ -96,7 +96,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
                 if (ticket != null)
                     _render.Anticipators.Remove(ticket);
                 var stopState = _animationConvention.GetStopStateName();
-                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.ReelIndex != iconIndex))
+                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.IconId != anticipator.Value.IconId))
                     anticipator.Value.Anticipator.GetChildren()[0].PostStateMachineEvent(stopState);
             }
         }
