@@ -197,7 +197,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot106
             _median.AddValue(elapsedTime, out var filteredElapsedTime);
             _interval += filteredElapsedTime;
 
-            var sector = Convert.ToInt32(_sectors * (_position % 1));
+            var sector = ((Convert.ToInt32(_sectors * (_position % 1)) % _sectors) + _sectors) % _sectors;
             // The event fires only when the sector changes, not on every frame.
             if (sector != _current)
             {
