@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.SlotCommon
 				// iPad scale is applied only when the scene loaded.
 				Utils.AddIpadScale(_sceneObject.GetTransformModel());
 			}
-			_animState = _sceneObject.GetStateMachine().FindStateById<AbstractState>(_animStateName);
+			_animState = _sceneObject?.GetStateMachine().FindStateById<AbstractState>(_animStateName);
 
 			_soundObject = Utils.Load(context.ResourceFactory, "slot/popups/start-slot/sound.object");
 			// The sound object is optional, and a missing one leaves _soundState null.
