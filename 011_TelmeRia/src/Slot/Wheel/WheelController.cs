@@ -116,6 +116,11 @@ namespace TelmeRia.Slot.Wheel
         /// </summary>
         public void Start(IWheelSector stopSector)
         {
+            if (CurrentState != null)
+            {
+                CurrentState.AngleChanged -= OnAngleChanged;
+            }
+
             CurrentState = _initState;
             StopSector = stopSector;
 
