@@ -18,8 +18,8 @@ namespace TelmeRia.Slot.Slot.Slot100
         public override int GetNext(int reelIndex, uint enumerationIndex)
         {
             var index = base.GetNext(reelIndex, enumerationIndex);
-            // -1 stands for the index right after the respin wild id.
-            return index != _parameters.RespinWildId + 1 ? index : -1;
+            // -1 stands in for the respin wild id.
+            return index != _parameters.RespinWildId ? index : -1;
         }
 
         public override void SetInitialReels(List<List<int>> initialReels)
