@@ -256,7 +256,10 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
                         if (_cancellationTokenSource.IsCancellationRequested) return;
                     }
                     
-                    _panelState = PanelStates.Show;
+                    if (_panelState != PanelStates.Disabled)
+                    {
+                        _panelState = PanelStates.Show;
+                    }
                     break;
                 case PanelStates.ToNext:
                     _isNeedToShift = true;
