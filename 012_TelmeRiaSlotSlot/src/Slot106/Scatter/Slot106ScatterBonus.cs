@@ -60,6 +60,8 @@ namespace TelmeRia.Slot.Slot.Slot106.Scatter
             {
                 // A null response aborts the bonus with a cancellation instead of showing a
                 // result.
+                popup.Close();
+                EventAggregator.SendMessageAsync<SlotEvents.PopupIsClosed>();
                 throw new OperationCanceledException("response is null");
             }
 
