@@ -66,7 +66,15 @@ namespace TelmeRia.Slot.Slot.Slot108
                 return currentIconId + 1;
             }
 
-            // X3 forms and any unlisted id (13 and above, or negative) fall back to plain X1.
+            // X3 forms keep their level.
+            if (currentIconId == Slot108Constants.X3WildId ||
+                currentIconId == Slot108Constants.X3WildIdAnimatedWild ||
+                currentIconId == Slot108Constants.X3WildIdAnimatedScatter)
+            {
+                return currentIconId;
+            }
+
+            // Any other unlisted id (13 and above, or negative) falls back to plain X1.
             return Slot108Constants.X1WildId;
         }
 
