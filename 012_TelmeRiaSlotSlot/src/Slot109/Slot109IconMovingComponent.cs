@@ -63,9 +63,9 @@ namespace TelmeRia.Slot.Slot.Slot109
             }
             // Both arrays are indexed by reel number, so every reel passed to CorrectReel must be
             // below ReelCount.
-            _integratedTime = new float[_config.ReelCount];
-            _integratedDest = new float[_config.ReelCount];
-            for (var i = 0; i < _config.ReelCount; i++)
+            _integratedTime = new float[_config?.ReelCount ?? 0];
+            _integratedDest = new float[_config?.ReelCount ?? 0];
+            for (var i = 0; i < _integratedDest.Length; i++)
             {
                 var temVelFunc = new VelocityInterpolation().
                     WithParameters(1, Vector2D.One, Vector2D.Zero, Vector2D.LinearInterpolation).
@@ -84,8 +84,8 @@ namespace TelmeRia.Slot.Slot.Slot109
         }
 
         /// <summary>
-        /// Handlers unsubscribe themselves once every entry is handled or a reel with no entry
-        /// fires, so one subscription serves a single spin.
+        /// Handlers unsubscribe themselves once every entry is handled, so one subscription
+        /// serves a single spin.
         /// </summary>
         public void SubscribeCorrectAction(List<MovingData> zeusMovingData, Slot109SymbolEnumerator iconEnumerator)
         {
@@ -94,11 +94,13 @@ namespace TelmeRia.Slot.Slot.Slot109
             onReelAccelerated = reel =>
             {
                 var item = zeusMovingData.Find(d => d.Reel == reel);
-                if (item == null || zeusMovingData.All(d => d.Corrected))
+                if (zeusMovingData.All(d => d.Corrected))
                 {
                     _machineEnvironment.ReelEngine.ReelAccelerated -= onReelAccelerated;
                     return;
                 }
+                if (item == null)
+                    return;
                 if (item.Corrected)
                     return;
                 item.Corrected = true;
@@ -119,11 +121,13 @@ namespace TelmeRia.Slot.Slot.Slot109
             onReelStopped = reel =>
             {
                 var item = zeusMovingData.Find(f => f.Reel == reel);
-                if (item == null || zeusMovingData.All(d => d.IsAnimStopped))
+                if (zeusMovingData.All(d => d.IsAnimStopped))
                 {
                     _machineEnvironment.ReelEngine.ReelStoped -= onReelStopped;
                     return;
                 }
+                if (item == null)
+                    return;
 
                 if (item.IsAnimStopped)
                     return;
@@ -150,7 +154,10 @@ namespace TelmeRia.Slot.Slot.Slot109
             {
                 _machineEnvironment.ReelEngine.SlotsStoped -= onSlotsStopped;
                 if (zeusMovingData.Count == 0)
+                {
+                    animAwaiter.Release();
                     return;
+                }
 
                 _machineEnvironment.ReelEngine.StopAllAnimations();
                 RestoreZeusAnimations();
