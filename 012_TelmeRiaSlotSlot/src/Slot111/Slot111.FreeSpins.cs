@@ -468,7 +468,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             {
                 var state = states[i];
                 var reelIndex = state.id;
-                if (state.currentProgress == state.progressiveSize)
+                if (reelIndex < PotsCount && state.currentProgress == state.progressiveSize)
                 {
                     if (value == null)
                     {
@@ -646,9 +646,8 @@ namespace TelmeRia.Slot.Slot.Slot111
             {
                 reelsAnimation.Clear();
                 var state = states[i];
-                // The pot is indexed by its position in the list, while the skip check above uses
-                // state.id.
-                var reel = i;
+                // The pot is indexed by state.id, the same value the skip check below uses.
+                var reel = state.id;
                 if (state.id >= PotsCount)
                 {
                     continue;
