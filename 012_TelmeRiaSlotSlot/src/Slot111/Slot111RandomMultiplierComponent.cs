@@ -275,8 +275,9 @@ namespace TelmeRia.Slot.Slot.Slot111
 
         private AbstractIntervalAction CreateAnimationActions(SpinResult spinResult)
         {
-            // Loads new objects each run. References from OnSlotStarted are overwritten without
-            // being removed.
+            // Loads new objects each run. Objects from OnSlotStarted are removed first.
+            RemoveRandomMultiplier();
+            RemoveFlyObject();
             CreateRandomMultiplier(spinResult.randomEventMultiplier, "default");
             CreateFlyObject(spinResult.randomEventMultiplier, "default");
             return new SequenceInterval(
