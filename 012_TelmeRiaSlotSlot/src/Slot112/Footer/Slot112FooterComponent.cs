@@ -131,8 +131,8 @@ namespace TelmeRia.Slot.Slot.Slot112.Footer
         public override void Handle(Decelerate message)
         {
             var responseReSpinCount = GameStateMachine.Stop.CurrentResponse.ReSpinCount;
-            // PreviousResponse is dereferenced without a null check here, unlike in Handle(Win).
-            var prevResponseReSpinCount = GameStateMachine.Stop.PreviousResponse.ReSpinCount;
+            // PreviousResponse may be null on the first spin; it then counts as no respin.
+            var prevResponseReSpinCount = GameStateMachine.Stop.PreviousResponse?.ReSpinCount ?? 0;
 
             // The base handling runs on the last respin (count 1) or when neither spin is a
             // respin; all other cases keep the footer busy.
