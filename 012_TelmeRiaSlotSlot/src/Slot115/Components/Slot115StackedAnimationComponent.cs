@@ -25,8 +25,8 @@ namespace TelmeRia.Slot.Slot.Slot115.Components
         public override bool StartAnimations(SpinResult response)
         {
             // Stacks whose first lead id is above the highest high icon are not animated. The
-            // check reads only the first entry, so an empty stack list fails here.
-            if(response.superStacks == null || response.superStacks[0].leadIconId > Slot115Constants.MaxHighIconId)
+            // check reads only the first entry, and an empty stack list is not animated.
+            if(response.superStacks == null || _stackedAnimation == null || !response.superStacks.Any() || response.superStacks[0].leadIconId > Slot115Constants.MaxHighIconId)
             {
                 return false;
             }
