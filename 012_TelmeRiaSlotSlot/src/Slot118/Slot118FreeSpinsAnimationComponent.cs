@@ -81,13 +81,13 @@ namespace TelmeRia.Slot.Slot.Slot118
                     miniSlotWon,
                     winType));
 
-                // The jackpot action is appended to the list while the series runs, so it only
-                // goes in once the win animation has finished.
+                // The jackpot is won by this step of the series, so it only runs once the win
+                // animation has finished.
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     if (winType == MiniSlotWinType.Jackpot)
                     {
-                        actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone)));
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }));
             }

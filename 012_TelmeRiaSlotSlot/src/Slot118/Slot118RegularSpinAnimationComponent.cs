@@ -106,13 +106,13 @@ namespace TelmeRia.Slot.Slot.Slot118
                     : response.WinAmount;
                 actions.Add(_miniSlotWinAnimator.GetMiniSlotWinningAction(activeGameZone,
                     base.CreateAutoSpinsLineAnimation(response, soundModelFactory), activeEngineIndex, winAmt, winType));
-                // Appending to actions from inside a running action takes effect only if
-                // SeriesAction reads the list lazily; the jackpot payout depends on that.
+                // The jackpot is won by this step of the series, once the win animation has
+                // finished.
                 actions.Add(new FuncIntervalAction(() =>
                 {
                     if (winType == MiniSlotWinType.Jackpot)
                     {
-                        actions.Add(new FuncIntervalAction(() => { _miniSlotWinManager.WinJackpot(activeGameZone); }, true));
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }, true));
             }

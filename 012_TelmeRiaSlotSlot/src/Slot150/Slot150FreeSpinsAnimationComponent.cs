@@ -65,9 +65,8 @@ namespace TelmeRia.Slot.Slot.Slot150 {
                 actions.Add(_miniSlotWinAnimator.GetMiniSlotWinningAction(activeGameZone, base.BuildFreeSpinLineAction(response, spinConfig), activeGameZone, winAmount, winType));
                 actions.Add(new FuncIntervalAction(() => {
                     if (winType == MiniSlotWinType.Jackpot) {
-                        // This adds to the list after the series has been built from it, so
-                        // whether WinJackpot runs depends on how SeriesAction holds the list.
-                        actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone), true));
+                        // The jackpot is won by this step, once the win animation has finished.
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }, true));
             }

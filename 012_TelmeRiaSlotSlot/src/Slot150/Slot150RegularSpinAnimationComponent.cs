@@ -93,12 +93,12 @@ namespace TelmeRia.Slot.Slot.Slot150
 					: response.WinAmount;
 				actions.Add(_miniSlotWinAnimator.GetMiniSlotWinningAction(activeGameZone,
 					base.CreateAutoSpinsLineAnimation(response, soundModelFactory), activeEngineIndex, win, winType));
-				// This adds the WinJackpot action to the list while the series is already running.
-				// It therefore only takes effect if SeriesAction reads later entries at run time.
+				// The jackpot is won by this step of the series, once the win animation has
+				// finished.
 				actions.Add(new FuncIntervalAction(() =>
 				{
 					if (winType == MiniSlotWinType.Jackpot)
-						actions.Add(new FuncIntervalAction(() => { _miniSlotWinManager.WinJackpot(activeGameZone); }));
+						_miniSlotWinManager.WinJackpot(activeGameZone);
 				}));
 			}
 
