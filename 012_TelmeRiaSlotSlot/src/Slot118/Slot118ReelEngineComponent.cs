@@ -99,6 +99,8 @@ namespace TelmeRia.Slot.Slot.Slot118
             if (_slot118MiniSlotsSwitcher.ActionActivator.Action.IsDone)
             {
                 GameStateMachine.Resume();
+                _switchingInProgress = false;
+                return;
             }
 
             // The handler is attached once and fires on the next Done; it clears
@@ -130,8 +132,8 @@ namespace TelmeRia.Slot.Slot.Slot118
         }
 
         /// <summary>
-        /// Re-entrant calls are ignored while a switch is running; the flag is cleared only by the
-        /// Done handler set in SwitchEngineEntered.
+        /// Re-entrant calls are ignored while a switch is running; the flag is cleared in
+        /// SwitchEngineEntered, at once or by the Done handler set there.
         /// </summary>
         public void SwitchEngines(int activeZone, int nextGameZone)
         {
