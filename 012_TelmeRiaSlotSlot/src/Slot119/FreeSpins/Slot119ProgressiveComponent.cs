@@ -237,7 +237,7 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
                 return;
             }
 
-            awaiter.AddRef();
+            awaiter?.AddRef();
             var action = CreateAnimationActions(icons);
             // Stops any running sequence before replacing it, so two sequences never share the
             // activator.
@@ -246,7 +246,7 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
             EventUtils.SubscribeFireOnceEvent(
                 a => action.Done += a,
                 a => action.Done -= a,
-                () => awaiter.Release());
+                () => awaiter?.Release());
         }
     }
 }
