@@ -50,6 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
             }
             
             var progress = _progressiveStateHelper.GetProgressiveState(current);
+            if (progress == null) {
+                return;
+            }
             // Shows the remaining count: size 10 with progress 7 shows 3.
             _progressiveCounterText.TextRenderer.Text = (progress.progressiveSize - progress.currentProgress).ToString();
         }
