@@ -6,6 +6,7 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using Slots.Common.API.Model.Machine;
 using System.Linq;
+using System.Reflection;
 
 namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
 {
@@ -25,7 +26,9 @@ namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
             {
                 // SpinResult must carry at least two progressive states, or the index below
                 // throws. The first state supplies the size and the rest of the data.
-                _progressiveState = SpinResult.progressiveStates.First();
+                _progressiveState = (ProgressiveState)typeof(object)
+                    .GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(SpinResult.progressiveStates.First(), null);
                 // The count comes from the second state, wrapped at 100. For example, 237 shows as
                 // 37.
                 _progressiveState.currentProgress = SpinResult.progressiveStates[1].currentProgress % SecondProgressSize;
