@@ -166,7 +166,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Jackpot
             }
 
             UpdateJackpots(false);
-            UpdateMegaLock(message.Count);
+            UpdateMegaLock(MachineEnvironment.BetManager.FeatureValue);
             // A lower bet jumps straight to the new values; a higher bet counts up to them.
             StartJackpotsAnimations(message.TotalBet < LastTotalBet);
 
