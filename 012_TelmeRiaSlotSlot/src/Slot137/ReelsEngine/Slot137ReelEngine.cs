@@ -34,8 +34,8 @@ namespace TelmeRia.Slot.Slot.Slot137.ReelsEngine
 
         public override void StartAnimation(Entity entity, string animation, System.Action onAnimEnded = null)
         {
-            // onAnimEnded is not passed on to the base call.
-            base.StartAnimation(entity, animation);
+            // onAnimEnded is passed on to the base call.
+            base.StartAnimation(entity, animation, onAnimEnded);
             SetEntityVisible(entity, false);
         }
 
