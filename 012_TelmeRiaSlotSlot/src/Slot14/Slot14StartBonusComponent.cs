@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot14
         {
             if (_responseWrapper.SpinResult != null && _responseWrapper.SpinResult.bonusLobbyInfo != null)
                 return _responseWrapper.SpinResult.bonusLobbyInfo.bonusGameInfo;
-            return _responseWrapper.GameResponse.lastSpinResult?.bonusLobbyInfo.bonusGameInfo;
+            return _responseWrapper.GameResponse.lastSpinResult?.bonusLobbyInfo?.bonusGameInfo;
         }
     }
 }
