@@ -83,9 +83,9 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 
 		protected virtual AbstractIntervalAction CreateSingleLineSoundBlinkAction(IList<AnimationLinesDataItem> animationItems)
 		{
-			// animationItems holds only active engines, yet it is indexed by engineIndex, so the
-			// indices line up only while every engine before an active one is also active.
-			return new ParallelInterval(Enumerable.Range(0, _engines.Count).Where((int engineIndex) => _engines[engineIndex].Active).Select((int engineIndex) => new SingleLineSoundBlinkAction(_engines[engineIndex], _winLines[engineIndex], animationItems[engineIndex], new int[0], null, _lineModels[engineIndex], _lineRenderers[engineIndex], _configs[engineIndex], _animation, null)).ToList());
+			// animationItems holds only active engines, so it is indexed by the position among
+			// the active engines.
+			return new ParallelInterval(Enumerable.Range(0, _engines.Count).Where((int engineIndex) => _engines[engineIndex].Active).Select((int engineIndex, int itemIndex) => new SingleLineSoundBlinkAction(_engines[engineIndex], _winLines[engineIndex], animationItems[itemIndex], new int[0], null, _lineModels[engineIndex], _lineRenderers[engineIndex], _configs[engineIndex], _animation, null)).ToList());
 		}
 
 		protected virtual AbstractIntervalAction AllLinesBlinkAction()
