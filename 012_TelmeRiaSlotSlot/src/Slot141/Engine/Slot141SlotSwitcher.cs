@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Engine
 
 		public override void Subscribe()
 		{
-			base.Unsubscribe();
+			base.Subscribe();
 
 			GameStateMachine.InitGame.ParamedEntered += OnInitGameParamEntered;
 			GameStateMachine.EndOfFreeSpins.ParamedExited += OnEndFreeSpinsParamExited;
