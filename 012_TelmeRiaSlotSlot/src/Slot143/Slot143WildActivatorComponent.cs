@@ -52,9 +52,8 @@ namespace TelmeRia.Slot.Slot.Slot143
             for (int i = 0; i < _wildReels.Count; i++)
             {
                 var reelIndex = _wildReels[i];
-                // Heights are indexed by position in _wildReels, while wilds are stored by the
-                // reel number.
-                var reelHeight = reelsHeights[i];
+                // Heights and wilds are both indexed by the reel number.
+                var reelHeight = reelsHeights[reelIndex];
                 var iconList = new List<ControlNode>();
                 for (int j = 0; j < _maxWildsPerReel; j++)
                 {
