@@ -136,6 +136,14 @@ namespace TelmeRia.Slot.Slot.Slot144
 
         private void ParseProgressiveStates(SpinResponse spinResult, bool isInit = false)
         {
+            // Carries the previous spin's win flag forward, so the spin after a win sets
+            // its count start fresh instead of snapping or capping.
+            foreach (var jackpotItem in _jackpotItems)
+            {
+                jackpotItem.IsAfterWin = jackpotItem.IsWin;
+                jackpotItem.IsWin = false;
+            }
+
             if (spinResult == null) return;
 
             // Only a List of ProgressiveState is read. A null response or any other collection
@@ -151,11 +159,6 @@ namespace TelmeRia.Slot.Slot.Slot144
                 if (id >= 0 && id < _jackpotItemsCount)
                 {
                     var item = _jackpotItems[id];
-
-                    // Carries the previous spin's win flag forward, so the spin after a win sets
-                    // its count start fresh instead of snapping or capping.
-                    item.IsAfterWin = item.IsWin;
-                    item.IsWin = false;
 
                     item.PrizePool = state.coinsPrizePool;
 
