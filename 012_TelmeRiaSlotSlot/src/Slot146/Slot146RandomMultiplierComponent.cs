@@ -54,10 +54,10 @@ namespace TelmeRia.Slot.Slot.Slot146
             // frames.
             _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse);
             _popupController = new SlotPopupController(MachineEnvironment.EventAggregator);
-            // Adding the bounding rect midpoint aims the popup at the centre of the win text
-            // rather than its origin.
+            // Transforming the bounding rect midpoint to world space aims the popup at the centre
+            // of the win text rather than its origin.
             var widthAddition = _footer.Footer.SlotFooter.WinText.BoundingRect.GetMidpoint();
-            _targetPosition = new Vector2D(_footer.Footer.SlotFooter.WinText.CalculateLocalToWorld(_footer.Footer.SlotFooter.WinText.TransformModel.WorldTransform.Position)) + widthAddition;
+            _targetPosition = new Vector2D(_footer.Footer.SlotFooter.WinText.CalculateLocalToWorld(widthAddition));
         }
 
         private void OnEndMakeRequest(SpinResponse current, SpinResponse previous)
