@@ -22,8 +22,8 @@ namespace TelmeRia.Slot.Slot.Slot150
         private readonly Slot118LogoAnticipationHelper _anticipationHelper;
         private readonly Slot118GameZoneManager _gameZoneManager;
         /// <summary>
-        /// Guards against starting a second switch while one is animating. It is cleared only by
-        /// the Done callback registered in SwitchEngineEntered.
+        /// Guards against starting a second switch while one is animating. It is cleared in
+        /// SwitchEngineEntered, directly or by the Done callback registered there.
         /// </summary>
         private bool _switchingInProgress;
         private Slot118GameStateMachine<SpinResponse> _stateMachine;
@@ -90,7 +90,11 @@ namespace TelmeRia.Slot.Slot.Slot150
             // If the switch action has already finished, resume at once, because its Done event
             // will not fire again.
             if (_slot118MiniSlotsSwitcher.ActionActivator.Action.IsDone)
+            {
+                _switchingInProgress = false;
                 GameStateMachine.Resume();
+                return;
+            }
             // The fire-once handler detaches itself after the first Done call.
             EventUtils.SubscribeFireOnceEvent(b => _slot118MiniSlotsSwitcher.ActionActivator.Action.Done += b,
                 b => _slot118MiniSlotsSwitcher.ActionActivator.Action.Done -= b,
