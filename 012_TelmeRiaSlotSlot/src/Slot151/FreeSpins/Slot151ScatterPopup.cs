@@ -59,8 +59,8 @@ namespace TelmeRia.Slot.Slot.Slot151.FreeSpins
         }
 
         /// <summary>
-        /// async void because it runs as an event handler; a cancelled token surfaces here
-        /// uncaught, unlike in ShowFinalAnimation.
+        /// async void because it runs as an event handler; a cancelled token is swallowed here,
+        /// as in ShowFinalAnimation.
         /// </summary>
         private async void ShowFeatureBlastAnimationAsync()
         {
@@ -73,7 +73,14 @@ namespace TelmeRia.Slot.Slot.Slot151.FreeSpins
                     buttonsFeatureBlastIcon.Disabled = true;
                 }
                 
-                await _featureBlastIntroObject.PostStateMachineEventAsync("show", _cancellationToken);
+                try
+                {
+                    await _featureBlastIntroObject.PostStateMachineEventAsync("show", _cancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
 
                 foreach (var button in _buttonsFeatureBlastIcons)
                 {
