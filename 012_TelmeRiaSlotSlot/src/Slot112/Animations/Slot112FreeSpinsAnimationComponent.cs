@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Animations
             Func<int, AbstractIntervalAction> createActivationAnimation = i => new Slot112SlotStopAction(
                 _reelEngines[i],
                 _responseHolder.SubViewReels[i],
-                _gameConfigs[i].FreeSpinConfig,
+                spinConfig,
                 _gameConfigs[i].AnticipationConfig,
                 soundModel,
                 MachineEnvironment.AnticipatorActivator[i]);

@@ -144,7 +144,7 @@ namespace TelmeRia.Slot.Slot.Slot155.Animations
 
          Func<int, AbstractIntervalAction> createAction = i => new Slot137SlotStopAction(i, _reelEngines[i],
                                                                                         _responseHolder.SubViewReels[i],
-                                                                                        _gameConfigs[i].FreeSpinConfig,
+                                                                                        spinConfig,
                                                                                         _gameConfigs[i].AnticipationConfig,
                                                                                         soundModel, MachineEnvironment.AnticipatorActivator[i],
                                                                                         _landingAnimators, true, _anticipationSound);

@@ -65,7 +65,7 @@ internal abstract class Slot242FreeSpinsAnimationComponentBase : MultiEngineScal
         // components.
         return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines, _gameConfigs, i =>
             new SequentialAnticipatedSlotStopActionWithLandingAnimation(i, _reelEngines[i], _responseHolder.SubViewReels[i],
-                _gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, soundModel,
+                spinConfig, _gameConfigs[i].AnticipationConfig, soundModel,
                 MachineEnvironment.AnticipatorActivator[i], _landingAnimators, false, null));
     }
 
