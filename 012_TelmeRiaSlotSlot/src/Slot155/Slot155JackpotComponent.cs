@@ -332,7 +332,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             var restoredIcons = SpinResult.FindRestoredIcons();
             var reels = spinResponse.ViewReels;
 
-            // The outputs describe the last jackpot icon found in scan order.
+            // The outputs describe the last matching jackpot icon found in scan order.
             if (!CheckJackpotCondition(reels, restoredIcons, out var jackpotIndex, out var reel, out var line, out var jackpotIconId))
             {
                 return;
@@ -355,7 +355,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             {
                 _animationHelper.SetRosesPositons(GetIconsOnReel(reels, line), line);
                 await _actionLauncher.StartActionAsync(_animationHelper.GetRosesWinAction(line));
-                await ShowPopup(winItem.WinAmount);
+                await ShowPopup(winItem.WinAmount, jackpotIndex);
                 await GameTimer.Wait(AnimShowDelay, MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
                 await _actionLauncher.StartActionAsync(_animationHelper.GetRosesTransformAction(jackpotIconId, reel, line));
                 await GameTimer.Wait(AnimShowDelay, MachineEnvironment.Game.FramePulse, MachineEnvironment.CancellationTokenSource.Token);
@@ -386,9 +386,8 @@ namespace TelmeRia.Slot.Slot.Slot155
         private bool CheckJackpotCondition(List<List<int>> viewReels, List<IconIndex> restoredIcons, out int jackpotIndex, out int reel, out int line, out int jackpotIconId)
         {
             // Returns true if any jackpot icon id on the reels matches a restored icon's
-            // DrawableIndex. The reel, line and index outputs still come from the last jackpot
-            // icon scanned, which may not be the matching one. With no jackpot icon, all outputs
-            // stay 0.
+            // DrawableIndex. The reel, line and index outputs come from the last matching jackpot
+            // icon scanned. With no matching jackpot icon, all outputs stay 0.
             var hasRoseAsJackpot = false;
             jackpotIndex = 0;
             reel = 0;
@@ -401,15 +400,14 @@ namespace TelmeRia.Slot.Slot.Slot155
                 {
                     if (Slot155Helper.JackpotStickyIconsIds.Contains(viewReels[i][j]))
                     {
-                        reel = i;
-                        line = j;
-
-                        jackpotIndex = Array.IndexOf(Slot155Helper.JackpotStickyIconsIds, viewReels[i][j]);
-                        jackpotIconId = viewReels[i][j];
-
-                        var id = jackpotIconId;
+                        var id = viewReels[i][j];
                         if (restoredIcons.Exists(icon => icon.DrawableIndex == id))
                         {
+                            reel = i;
+                            line = j;
+
+                            jackpotIndex = Array.IndexOf(Slot155Helper.JackpotStickyIconsIds, id);
+                            jackpotIconId = id;
                             hasRoseAsJackpot = true;
                         }
                     }
@@ -436,36 +434,15 @@ namespace TelmeRia.Slot.Slot.Slot155
             return listOfIcons;
         }
 
-        private async Task ShowPopup(long winAmount)
+        private async Task ShowPopup(long winAmount, int jackpotIndex)
         {
             var popup = await MachineEnvironment.SlotUiControlFactory.CreateAndInitializeAsync<Slot155JackpotPopupV3>("slot/popups/jackpot/scene.object");
-            popup.Init(GetPopupStateId());
+            // _jackpotPopupStates is indexed in the same order as JackpotStickyIconsIds and must
+            // keep the same length.
+            popup.Init(_jackpotPopupStates[jackpotIndex]);
             popup.SetWin(winAmount);
 
             await _slotPopupController.ShowAsyncV3(popup);
-        }
-
-        private string GetPopupStateId()
-        {
-            // Rescans the current response with the same last-found rule as CheckJackpotCondition.
-            // With no jackpot icon, it falls back to index 0, the first popup state.
-            var jackpotIndex = 0;
-            var viewReels = GameStateMachine.Stop.CurrentResponse.ViewReels;
-
-            for (var i = 0; i < viewReels.Count; i++)
-            {
-                for (var j = 0; j < viewReels[i].Count; j++)
-                {
-                    if (Slot155Helper.JackpotStickyIconsIds.Contains(viewReels[i][j]))
-                    {
-                        jackpotIndex = Array.IndexOf(Slot155Helper.JackpotStickyIconsIds, viewReels[i][j]);
-                    }
-                }
-            }
-
-            // _jackpotPopupStates is indexed in the same order as JackpotStickyIconsIds and must
-            // keep the same length.
-            return _jackpotPopupStates[jackpotIndex];
         }
 
         #region IJackpotComponent implementation
