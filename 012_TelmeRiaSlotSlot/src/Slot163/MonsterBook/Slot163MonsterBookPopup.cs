@@ -214,6 +214,7 @@ namespace TelmeRia.Slot.Slot.Slot163.MonsterBook
             if (_isTutorialActive)
             {
                 EnableNavigation(true);
+                InitializeActiveCards();
                 _isTutorialActive = false;
                 _tutorial.PostStateMachineEvent("hide");
             }
@@ -330,13 +331,23 @@ namespace TelmeRia.Slot.Slot.Slot163.MonsterBook
             var response = await _requestHelper.CollectItemAsync<CollectResponse>(card.Id, _cancellationTokenSource.Token);
             if (response == null)
             {
-                // On a null or cancelled response the semaphore is not released and
-                // _collectCounter stays above zero, so later clicks wait and close stays disabled.
+                // On a null or cancelled response the pending count drops and the semaphore is
+                // released, so later clicks can proceed and close is enabled again.
+                _collectCounter--;
+                if (_collectCounter == 0)
+                {
+                    EnableClose(true);
+                    EnableNavigation(true);
+                }
+
+                _semaphore.Release();
                 return;
             }
 
             if (IsCanceled)
             {
+                _collectCounter--;
+                _semaphore.Release();
                 return;
             }
 
