@@ -21,6 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
         public void ProcessActions()
         {
             _actions.ForEach(action => { action.Invoke(); });
+            _actions.Clear();
         }
         
         public void Deinitialize()
