@@ -76,12 +76,16 @@ namespace TelmeRia.Slot.Slot.Slot166.Progress
 
         public string GetDimmedState()
         {
-            // Only boosts not already active can be shown dimmed; if all four are active the array
-            // is empty and Next(0, 0) returns 0, which then indexes past the end.
+            // Only boosts not already active can be shown dimmed; if all four are active the choice
+            // falls back to the full list of possible boosts.
             var dimmedBoosts = _possibleBoosts
                 .Except(ActiveBoosts.Select(item =>
                         Slot166BoostsHelper.GetBoostId(item.BoostType, item.BoostValue)))
                 .ToArray();
+            if (dimmedBoosts.Length == 0)
+            {
+                dimmedBoosts = _possibleBoosts.ToArray();
+            }
             var random = new Random();
             return $"dimmed_{dimmedBoosts[random.Next(0, dimmedBoosts.Length)]}";
         }
