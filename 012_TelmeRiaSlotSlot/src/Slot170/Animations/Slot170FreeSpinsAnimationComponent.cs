@@ -302,8 +302,8 @@ namespace TelmeRia.Slot.Slot.Slot170.Animations
             
             // The balance messages are sent before the popup is awaited, so the footer updates
             // while the popup is on screen.
-            MachineEnvironment.EventAggregator.SendMessage(new UserStatusMessage(MachineEnvironment.GameSession.CurrentCoins + _jackpotTokenListenerHelper.JackpotPrize));
-            MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.UpdateUserBalance(_jackpotTokenListenerHelper.JackpotPrize));
+            MachineEnvironment.EventAggregator.SendMessage(new UserStatusMessage(MachineEnvironment.GameSession.CurrentCoins + jackpotWin));
+            MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.UpdateUserBalance(jackpotWin));
             await _slotPopupController.ShowAsyncV3(popup);
         }
 
