@@ -191,9 +191,9 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
             // Prizes are truncated to whole units. Comparing them with the helper's current values
             // decides which items animate.
             var prizes = messagePrizes.Select(p => (long)p).ToArray();
-            // A new strategy is made on every update. Only this instance is deinitialized below,
-            // and only when something changed.
-            _animationStrategy = new CountAnimationStrategy(MachineEnvironment.Game.FramePulse);
+            // A new strategy is made on every update; it replaces the previous one, which is
+            // deinitialized, only when something changed.
+            var animationStrategy = new CountAnimationStrategy(MachineEnvironment.Game.FramePulse);
             var needProcess = false;
 
             for (var i = 0; i < prizes.Length; i++)
@@ -205,7 +205,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
                     var jackpot = ((Slot170InnerJackpotPanel)Panel)
                         .GetSocialJackpotItem(i);
                     // GetSocialJackpotItem may return null when there are more prizes than items.
-                    _animationStrategy.AddAction(jackpot, currentPrize, messagePrize);
+                    animationStrategy.AddAction(jackpot, currentPrize, messagePrize);
                     needProcess = true;
                 }
             }
@@ -213,6 +213,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
             if (needProcess)
             {
                 _animationStrategy.Deinitialize();
+                _animationStrategy = animationStrategy;
                 // Prizes are stored before the animations start, so a later update compares
                 // against the new values.
                 _slotJackpotHelper.SetPrizes(prizes);
