@@ -112,8 +112,8 @@ namespace TelmeRia.Slot.Slot.Slot170
             // icons or sounds.
             var newIconsToStick = iconsToStick?.Except(_stickedIcons).ToArray();
 
-            // A null list passes this check and reaches AddRange, which throws on null.
-            if (newIconsToStick != null && !newIconsToStick.Any())
+            // A null or empty list stops here, so AddRange below never receives null.
+            if (newIconsToStick == null || !newIconsToStick.Any())
             {
                 return new EmptyIntervalAction(0);
             }
