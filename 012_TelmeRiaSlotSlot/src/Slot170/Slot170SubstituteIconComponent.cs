@@ -45,7 +45,8 @@ namespace TelmeRia.Slot.Slot.Slot170
             var current = GameStateMachine.Stop.CurrentResponse;
             // Fires only on the transition from the last free spin (1) to none (0), and only when
             // sticky positions exist.
-            if (previous.CurrentFreeSpins != 1 ||
+            if (previous == null ||
+                previous.CurrentFreeSpins != 1 ||
                 current.CurrentFreeSpins != 0 ||
                 !current.StickyIndexes.Any())
             {
