@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot175
 
             // An upward nudge passes the top icon to the enumerator; any other direction passes
             // the bottom one.
-            if (message.Direction == 1)
+            if (message.Direction > 0)
             {
                 nudgedReelFirstSymbol = reelIcons.First();
             }

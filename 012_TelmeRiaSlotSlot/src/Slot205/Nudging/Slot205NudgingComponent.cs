@@ -62,8 +62,9 @@ namespace TelmeRia.Slot.Slot.Slot205.Nudging
         public void Handle(Slot175NudgingEvent message)
         {
             var icons = GetReelIcons(message.Reel);
-            // The icon leaving the view is the first one for direction 1 and the last for -1.
-            var firstIconInDirection = message.Direction == 1 ? icons.First() : icons.Last();
+            // The icon leaving the view is the first one for a positive direction and the last for a
+            // negative one.
+            var firstIconInDirection = message.Direction > 0 ? icons.First() : icons.Last();
             var slot175MovingData = new Slot175MovingData
             {
                 Direction = message.Direction,
