@@ -130,7 +130,7 @@ namespace TelmeRia.Slot.Slot.Slot175
 			
 			// Neither response is in a respin series, so the awaiter is left alone and the runner
 			// continues at once.
-			if (currentResponse.ReSpinCount == 0 && previousResponse.ReSpinCount == 0)
+			if (currentResponse.ReSpinCount == 0 && (previousResponse == null || previousResponse.ReSpinCount == 0))
 			{
 				return;
 			}
