@@ -208,7 +208,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Jackpot
                 var item = JackpotItems.ElementAt(index);
                 var from = item.PrevValue;
                 var to = item.CurValue;
-                if (doNotCount)
+                if (doNotCount || to < from)
                 {
                     item.PrevValue = item.CurValue;
 
