@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Scatter
             var launcher = new ActionLauncher(popup.Game.FramePulse, null);
             await launcher.StartActionAsync(moveWithHide);
             
-            awaiter.SetResult();
+            awaiter.TrySetResult();
         }
     }
 }
