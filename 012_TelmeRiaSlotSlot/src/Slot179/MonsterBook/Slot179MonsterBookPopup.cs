@@ -318,7 +318,7 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
                 _semaphore.Release();
                 _collectCounter--;
 
-                if (_collectCounter == 0 && !ActivePage.IsPageCompleted && !LastCollectResponse.freeSpinsWin && !LastCollectResponse.bonusWin)
+                if (_collectCounter == 0 && !ActivePage.IsPageCompleted && LastCollectResponse?.freeSpinsWin != true && LastCollectResponse?.bonusWin != true)
                 {
                     StartIdleTimer();
                     DisableCloseNavigationAndFeedButton(false);
@@ -332,11 +332,23 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 
             if (response == null)
             {
+                _collectCounter--;
+
+                if (_collectCounter == 0 && !IsCanceled)
+                {
+                    StartIdleTimer();
+                    DisableCloseNavigationAndFeedButton(false);
+                    _cancelAllRequests = false;
+                }
+
+                _semaphore.Release();
                 return;
             }
 
             if (IsCanceled)
             {
+                _collectCounter--;
+                _semaphore.Release();
                 return;
             }
 
@@ -366,8 +378,8 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
             _collectCounter--;
 
             // Only the last feed still waiting restores the controls and applies the server gem
-            // count, which replaces the local one.
-            if (_collectCounter == 0)
+            // count, which replaces the local one, unless a win is closing the book.
+            if (_collectCounter == 0 && !response.freeSpinsWin && !IsBonusWin)
             {
                 StartIdleTimer();
                 DisableCloseNavigationAndFeedButton(false);
