@@ -16,13 +16,9 @@ namespace TelmeRia.Slot.Slot.Slot171
         {
         }
 
-        /// <summary>
-        /// The base call never receives bonusId, so the base parameters are built with its default
-        /// value whatever is passed here.
-        /// </summary>
         protected override MinigameStartParams GetStartParams(bool isRestored, int bonusId = -1)
         {
-            var sp = base.GetStartParams(isRestored);
+            var sp = base.GetStartParams(isRestored, bonusId);
             // The progressive bonus is always created with 0 as its second argument and replaces
             // any value the base set.
             sp.ProgressiveBonus = new ProgressiveBonus(_gameInfo.gameSubTypeId, 0);

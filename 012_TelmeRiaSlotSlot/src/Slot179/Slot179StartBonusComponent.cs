@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot179
 
         protected override MinigameStartParams GetStartParams(bool isRestored, int bonusId = -1)
         {
-            MinigameStartParams startParams = base.GetStartParams(isRestored);
+            MinigameStartParams startParams = base.GetStartParams(isRestored, bonusId);
             // Resuming past the first round asks for a cleared screen; at round zero the base
             // value stays untouched.
             if (startParams.StartRound > 0)

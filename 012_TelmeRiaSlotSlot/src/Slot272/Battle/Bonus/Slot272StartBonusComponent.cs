@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.Bonus
     {
       _footer.ToBusySpin();
 
-      var startParams = GetStartParams(isRestored);
+      var startParams = GetStartParams(isRestored, bonusId);
 
       // Cancellation is caught here so the finished event and the slot resume still run.
       try
