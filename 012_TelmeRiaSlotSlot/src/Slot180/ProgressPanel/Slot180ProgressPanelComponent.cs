@@ -89,9 +89,12 @@ namespace TelmeRia.Slot.Slot.Slot180.ProgressPanel
             // Keeps the popup open at least PopupCloseDelay ms while the new game state loads.
             await Task.WhenAll(responseTask, Task.Delay(PopupCloseDelay));
             await _progressBonus.ShowFinishPopupAsync();
-            // Result is null when the state request failed or was cancelled, which makes this line
-            // throw.
-            ResetProgress(GetProgressiveState(responseTask.Result.lastSpinResult));
+            // Result is null when the state request failed or was cancelled; the progress is then
+            // left as it is.
+            if (responseTask.Result != null)
+            {
+                ResetProgress(GetProgressiveState(responseTask.Result.lastSpinResult));
+            }
         }
 
         protected override void ProcessBonusResult(ProgressBonusResult result)
