@@ -277,7 +277,8 @@ namespace TelmeRia.Slot.Slot.Slot184.Jackpot
             }
 
             // The won slot's pool is zeroed and the panel is snapped without counting.
-            _jackpotItems[_jackpotId].PrizePool = 0;
+            if (_jackpotId >= 0)
+                _jackpotItems[_jackpotId].PrizePool = 0;
             awaiter.Release();
             UpdateJackpots(false);
             StartJackpotsAnimations(true);
