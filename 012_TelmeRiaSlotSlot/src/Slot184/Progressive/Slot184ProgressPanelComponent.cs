@@ -76,10 +76,11 @@ namespace TelmeRia.Slot.Slot.Slot184.Progressive
         {
             awaiter.AddRef();
             // Copies only progress, prize pool and size, so the panel animation works on values
-            // detached from the states held by the spin result.
+            // detached from the states held by the spin result; a missing state copies as zeros,
+            // so every counter keeps its position.
             var progressiveStates = ProgressiveStates
                 .Select(t => new ProgressiveState
-                    {currentProgress = t.currentProgress, coinsPrizePool = t.coinsPrizePool, progressiveSize = t.progressiveSize})
+                    {currentProgress = t?.currentProgress ?? 0, coinsPrizePool = t?.coinsPrizePool ?? 0, progressiveSize = t?.progressiveSize ?? 0})
                 .ToList();
 
             try
