@@ -237,8 +237,8 @@ namespace TelmeRia.Slot.Slot.Slot184.Progressive
                     SubstituteIcons(iconIndex, entity),
                     GetFlyBallAction(iconIndex, _flyingStone)
                 }));
-                actionList.Add(AnimateProgressiveIcon(progressIcon, gameStage));
-                actionList.Add(UpdateProgressive(sizeList, destinationId, progressIcon, gameStage));
+                actionList.Add(AnimateProgressiveIcon(progressIcon, CorrectStage(stageChanged, gameStage)));
+                actionList.Add(UpdateProgressive(sizeList, destinationId, progressIcon, CorrectStage(stageChanged, gameStage)));
                 // Checked after UpdateProgressive, which already raised the stored value; so the
                 // key plays on the symbol that fills the counter.
                 if (_progressiveValueList[destinationId] == sizeList[destinationId])
