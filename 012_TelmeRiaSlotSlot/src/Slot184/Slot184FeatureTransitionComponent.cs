@@ -101,12 +101,24 @@ namespace TelmeRia.Slot.Slot.Slot184
             {
                 popup.AnimateProgress(currentStage);
                 // The close runs after the delay, or right away once the token is cancelled, since
-                // ContinueWith fires either way.
-                Task.Delay(AutoCloseDelay, MachineEnvironment.CancellationTokenSource.Token)
-                    .ContinueWith(t => popup.Close());
+                // the cancellation is caught.
+                CloseAfterDelay(popup);
             }
 
             return _popupController.ShowAsyncV3(popup);
+        }
+
+        private async void CloseAfterDelay(Slot184ProgressiveMapPopup popup)
+        {
+            try
+            {
+                await Task.Delay(AutoCloseDelay, MachineEnvironment.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+
+            popup.Close();
         }
 
         private Slot184ProgressiveMapPopup CreatePopup()
