@@ -128,7 +128,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Animations
             // because those actions use them.
             BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
             Func<int, AbstractIntervalAction> action = (i) => new SequentialAnticipatedSlotStopActionWithLandingAnimation(i, _reelEngines[i], _responseHolder.SubViewReels[i],
-                    _gameConfigs[i].FreeSpinConfig,
+                    spinConfig,
                     _gameConfigs[i].AnticipationConfig, soundModel,
                     MachineEnvironment.AnticipatorActivator[i], _landingAnimators, false);
             return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines, _gameConfigs, action);
