@@ -137,9 +137,9 @@ namespace TelmeRia.Slot.Slot.Slot190.ProgressPanel
         {
             var slotPosition = _reelEngine.ReelConfig.SlotPosition;
             var symbolSize = _reelEngine.ReelConfig.SymbolSize;
-            // The extra symbol width moves the start point one reel to the right. With a symbol
-            // width of 200, reel 1 starts at slot X plus 400.
-            return slotPosition + new Vector2D(iconIndex.Reel * symbolSize.X, iconIndex.Line * symbolSize.Y) + new Vector2D(symbolSize.X, 0);
+            // The start point is the icon's own cell on the reels. With a symbol width of 200,
+            // reel 1 starts at slot X plus 200.
+            return slotPosition + new Vector2D(iconIndex.Reel * symbolSize.X, iconIndex.Line * symbolSize.Y);
         }
 
         public void SetActive(bool isEnable)
