@@ -67,11 +67,9 @@ namespace TelmeRia.Slot.Slot.Slot190
 
             CurrentResponse.ViewReels.For((viewReels, reel, line) =>
             {
-                var lockItLinkIndex = _multiEnvironment.MultiReelEngines.ReelEngines[line + ReelEngineOffset]
-                    .EntitiesEngine.GetComponentIndex(ComponentNames.DrawableIndex);
-                // On the main engine only the entity at position 0 of each reel is set, so each
-                // line's call overwrites the one before and the last line's value stays.
-                MachineEnvironment.ReelEngine.GetStopedEntity(reel, 0).Set(lockItLinkIndex, _specialIcons.Contains(GetReplaceIcon(viewReels[reel][line])));
+                // Each line's respin engine gets the replace icon for its view cell on every
+                // stopped entity of the reel.
+                SetLineIcon(reel, line, GetReplaceIcon(viewReels[reel][line]));
             });
         }
 
