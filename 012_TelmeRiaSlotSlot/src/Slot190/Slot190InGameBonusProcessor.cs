@@ -187,8 +187,8 @@ namespace TelmeRia.Slot.Slot.Slot190
         }
 
         /// <summary>
-        /// async void because it is an event handler, so only cancellation is caught here; any
-        /// other failure from the request leaves the task source unset and the item waiting.
+        /// async void because it is an event handler; cancellation completes the task source with
+        /// false, and any other failure from the request is passed to it as an exception.
         /// </summary>
         private async void OnPlayClick()
         {
@@ -201,6 +201,10 @@ namespace TelmeRia.Slot.Slot.Slot190
             catch (OperationCanceledException)
             {
                 _buttonClickCts?.SetResult(false);
+            }
+            catch (Exception ex)
+            {
+                _buttonClickCts?.TrySetException(ex);
             }
         }
 
@@ -273,8 +277,9 @@ namespace TelmeRia.Slot.Slot.Slot190
         {
             var selectionResult = new SelectionResult();
             var finalResponse = CurrentResponse ?? StartResponse;
-            // The last icon in the response is the id of the prize the server picked.
-            var selection = (int)finalResponse.icons.Last();
+            // The icon for this item is the id of the prize the server picked; replayed items take
+            // their own icon in order, and a new item takes the last one.
+            var selection = (int)finalResponse.icons.ElementAt(finalResponse.icons.Count - 1 - _itemsSkip);
             var selectedPrize = finalResponse.bonusPrizeMessages.First(i => i.id == selection);
 
             selectionResult.IsJackpot = selectedPrize.type == BonusPrizeType.Jackpot;
