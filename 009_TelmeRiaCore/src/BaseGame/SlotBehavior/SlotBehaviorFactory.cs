@@ -49,20 +49,6 @@ namespace TelmeRia.Core.BaseGame.SlotBehavior
 		/// </summary>
 		protected void RegisterActionPlans()
 		{
-			_behaviors[SlotBehaviorDescription.RegularSpinNormalWild] = new SlotBehavior(
-				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
-				(viewReels, spinConfig, sounds) => _actionPlanBuilder.CheckAnticipationsBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
-				_actionPlanBuilder.BuildRegularLineAnimation,
-				_gameConfig.RegularSpinConfig,
-				_environmentCreator.RegularSpinSoundModel);
-			
-			_behaviors[SlotBehaviorDescription.FreeSpinNormalWild] = new SlotBehavior(
-				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
-				(viewReels, spinConfig, sounds) => _actionPlanBuilder.StopFreeSpinBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
-				_actionPlanBuilder.BuildFreeSpinsLineAnimation,
-				_gameConfig.FreeSpinConfig,
-				_environmentCreator.FreeSpinSoundModel);
-			
 			_behaviors[SlotBehaviorDescription.RegularSpinExpandingWild] = new SlotBehavior(
 				(cfg, snd) => _actionPlanBuilder.BuildStartSpinPlan(cfg, snd, _gameConfig.AnticipationConfig),
 				(viewReels, spinConfig, sounds) => _actionPlanBuilder.CheckAnticipationsBehavior(viewReels, _gameConfig.AnticipationConfig, spinConfig, sounds),
@@ -76,6 +62,10 @@ namespace TelmeRia.Core.BaseGame.SlotBehavior
 				_actionPlanBuilder.BuildFreeSpinsLineAnimation,
 				_gameConfig.FreeSpinConfig,
 				_environmentCreator.FreeSpinSoundModel);
+			
+			// Normal-wild spins play as the expanding-wild ones, so they share those behaviors.
+			_behaviors[SlotBehaviorDescription.RegularSpinNormalWild] = _behaviors[SlotBehaviorDescription.RegularSpinExpandingWild];
+			_behaviors[SlotBehaviorDescription.FreeSpinNormalWild] = _behaviors[SlotBehaviorDescription.FreeSpinExpandingWild];
 			
 			// Re-spin entries use the free-spin config and the auto-spin line animation. They
 			// differ only in sound model.
