@@ -79,12 +79,10 @@ namespace TelmeRia.Slot.Actions.Stop {
       anticipators.Add(new FuncIntervalAction(() => {
                                                 if (_anticipatorActivator == null) { return; }
 
-                                                // Start is called at most once, and only when the
-                                                // reel list of this entry contains this reel.
-                                                for (int i = 0; i < _config.AnticipationIcons.Length; i++) {
-                                                  if (i == index && Array.IndexOf(_config.AnticipationReels[i], _reelId) != -1) {
-                                                    _anticipatorActivator.Start(_reelId, iconPosition, anticipatedIconId, index);
-                                                  }
+                                                // Start is called only when the reel list of this
+                                                // entry contains this reel.
+                                                if (Array.IndexOf(_config.AnticipationReels[index], _reelId) != -1) {
+                                                  _anticipatorActivator.Start(_reelId, iconPosition, anticipatedIconId, index);
                                                 }
                                               }, true));
       // The sound is looked up by config index, not by icon id as the sequential actions do.
