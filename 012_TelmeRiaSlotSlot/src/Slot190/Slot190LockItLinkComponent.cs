@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             }
 
             var newState = this.CurrentResponse.GetLockItLink().Select(i => this._converter.Convert(i)).ToList();
-            var changes = _stateController.CurrentSet.Except(newState).ToList();
+            var changes = newState.Except(_stateController.CurrentSet).ToList();
             try
             {
                 var ct = this._stageHolder.CurrentStage.StageCancellationToken;
