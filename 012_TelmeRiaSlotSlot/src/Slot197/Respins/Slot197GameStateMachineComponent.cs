@@ -88,7 +88,10 @@ namespace TelmeRia.Slot.Slot.Slot197.Respins
                     // Each icon searches rows below the previous landing row, moving down until it
                     // reaches a sticky row or the row above the bottom. Two icons never share a
                     // target unless the search hits that stop row.
-                    lineNumber++;
+                    if (lineNumber < LineCount - 1)
+                    {
+                        lineNumber++;
+                    }
                     while (lineNumber < LineCount - 1 && !stickyPositionsOnReel.Contains(lineNumber * ReelCount + reel))
                     {
                         lineNumber++;
