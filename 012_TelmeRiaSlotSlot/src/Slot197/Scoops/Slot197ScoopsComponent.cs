@@ -95,9 +95,9 @@ namespace TelmeRia.Slot.Slot.Slot197.Scoops
 					animations.Add(_scoopsController.ShowScoopAsync(_iceCreamList, reel));
 				}
 
-				// Waits for only the first scoop animation to finish before the prize animations
+				// Waits for all scoop animations to finish before the prize animations
 				// start.
-				await Task.WhenAny(animations);
+				await Task.WhenAll(animations);
 
 				animations.Clear();
 				foreach (var reel in winReels)
@@ -107,7 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot197.Scoops
 					animations.Add(_prizeController.ShowAnimationAsync(reel, state, prize.Value.ToShortenedString(4)));
 				}
 
-				await Task.WhenAny(animations);
+				await Task.WhenAll(animations);
 
 				HideScoops(winReels, _iceCreamList);
 				// After a win the fixed scoops are dropped so the next sticky round starts empty.
