@@ -46,13 +46,14 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
         private async Task<SpinResponse> GetStateAsync()
         {
             var response = await _requestHelper.GetStateAsync();
+            var current = CurrentResponse ?? MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse;
             // Keeps the current features when the server returns no response or no features.
             if (response?.Features != null)
             {
-                CurrentResponse.Features = response.Features.ToList();
+                current.Features = response.Features.ToList();
             }
 
-            return CurrentResponse;
+            return current;
         }
 
         private bool IsFreeSpinsWin()
