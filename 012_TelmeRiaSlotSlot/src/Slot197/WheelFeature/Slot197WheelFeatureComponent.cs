@@ -100,9 +100,9 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
         private async Task<SpinResponse> GetStateAsync()
         {
             var response = await _requestHelper.GetStateAsync();
-            // The check is on CurrentResponse, not on the fetched response; a fetched response
-            // without features would throw here.
-            if (CurrentResponse?.Features != null)
+            // Features are copied only when both the current and the fetched response carry
+            // them.
+            if (CurrentResponse?.Features != null && response?.Features != null)
             {
                 CurrentResponse.Features = response.Features.ToList();
             }
