@@ -131,27 +131,32 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
             var animations = _cardsAnimationProvider.GetAppearActions(landingIcons, _pointToFlyComponent,
                 _currencyAccumulateSoundComponent, _featureAccumulateSoundComponent);
 
-            foreach (var pair in animations)
+            try
             {
-                var animation = pair.Value;
-                var cardId = pair.Key.Id;
+                foreach (var pair in animations)
+                {
+                    var animation = pair.Value;
+                    var cardId = pair.Key.Id;
 
-                // Cards animate one after another; CardReceivedEvent for a card is sent only after
-                // its flight has finished.
-                await _actionLauncher.StartActionAsync(animation);
+                    // Cards animate one after another; CardReceivedEvent for a card is sent only after
+                    // its flight has finished.
+                    await _actionLauncher.StartActionAsync(animation);
 
-                MachineEnvironment.EventAggregator.SendMessage(new CardReceivedEvent(cardId));
+                    MachineEnvironment.EventAggregator.SendMessage(new CardReceivedEvent(cardId));
+                }
             }
+            finally
+            {
+                // Reset runs only after the overlay has been cleared, so the state can be rebuilt on
+                // the next spin.
+                _cardIconsController.DeleteAllItems(_iconsHolder);
 
-            // Reset runs only after the overlay has been cleared, so the state can be rebuilt on
-            // the next spin.
-            _cardIconsController.DeleteAllItems(_iconsHolder);
+                _iconPositionsStateProvider.Reset();
 
-            _iconPositionsStateProvider.Reset();
-
-            // An exception or cancellation in the loop above skips Release, which leaves the
-            // awaiter held.
-            awaiter.Release();
+                // Release runs even when the loop above throws or is cancelled, so the awaiter is
+                // never left held.
+                awaiter.Release();
+            }
         }
 
         public override void Dispose()
