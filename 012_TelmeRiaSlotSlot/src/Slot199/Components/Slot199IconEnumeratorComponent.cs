@@ -123,7 +123,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
         {
             // The regular engine spins random icons between the scatter id and the regular respin
             // icon id; every other engine shows the empty icon.
-            return i => i == _config.RegularEngineIndex
+            return i => index == _config.RegularEngineIndex
                 ? RandomUtils.Next(_config.Regular.ScatterIconId, _config.ReSpins.RegularReSpinIconId)
                 : _config.ReSpins.EmptyIconId;
         }
