@@ -69,11 +69,12 @@ namespace TelmeRia.Slot.Slot.Slot200
     }
 
     /// <summary>
-    /// Turns off scatter mode on the footer.
+    /// Turns off scatter mode and free-spin mode on the footer.
     /// </summary>
     public void HideFreeSpinsPanel()
     {
       MachineEnvironment.Footer.SetScatterMode(false);
+      MachineEnvironment.Footer.SetFreeSpinMode(false);
     }
 
     /// <summary>
