@@ -142,7 +142,7 @@ namespace TelmeRia.Slot.Slot.Slot200 {
 		/// overlay. Both icon references are then nulled, so the next StickWild creates a new wild.
 		/// </summary>
 		public async Task HideTallWitchAsync() {
-			_wildIcon.GetChildren()[0].PostStateMachineEvent("anim");
+			_wildIcon?.GetChildren()[0].PostStateMachineEvent("anim");
 			GameComponent realTallICon = _tallIcon.GetChildren()[0];
 			await realTallICon.PostStateMachineEventAsync("anim");
 			await realTallICon.PostStateMachineEventAsync("static");
