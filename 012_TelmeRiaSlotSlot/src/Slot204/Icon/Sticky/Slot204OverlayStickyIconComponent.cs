@@ -88,11 +88,11 @@ namespace TelmeRia.Slot.Slot.Slot204.Icon.Sticky
         {
             foreach (var stickyIndex in GetStickyIndexes())
             {
-                // The first index already stuck ends the whole pass, so any later indexes in the
-                // list are not added on this call.
+                // Indexes already stuck are skipped, so only new indexes in the list are added on
+                // this call.
                 if (StickyIcons.ContainsKey(stickyIndex))
                 {
-                    return;
+                    continue;
                 }
 
                 var stickyIcon = MachineEnvironment.SlotUiControlFactory.CreateAndInitialize<TControl>();
