@@ -26,16 +26,13 @@ namespace TelmeRia.Slot.Slot.Slot144
             _landingAnimators = landingAnimators;
         }
 
-        /// <summary>
-        /// The passed spin config and sound model are not used; the regular ones are taken instead.
-        /// </summary>
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response, ISpinConfig spinConfig, IReelSoundModel soundModel)
         {
             // Animators must get the stop state before the stop action reads them.
             BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
             return new Slot144SlotStopActionWithLanding(MachineEnvironment.ReelEngine,
-                response.ViewReels, GetRegularSpinConfig(), MachineEnvironment.GameConfig.AnticipationConfig, GetRegularSoundModel(),
+                response.ViewReels, spinConfig, MachineEnvironment.GameConfig.AnticipationConfig, soundModel,
                 MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators, maxWinIconsOnReel:1);
         }
     }

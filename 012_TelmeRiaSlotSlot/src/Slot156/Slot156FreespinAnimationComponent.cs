@@ -44,10 +44,8 @@ namespace TelmeRia.Slot.Slot.Slot156
             // the same list.
             BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
-            // Uses the regular-spin config and sounds, not the spinConfig and soundModel passed
-            // in.
-            return new SequentialAnticipatedSlotStopActionWithLandingAnimation(0, MachineEnvironment.ReelEngine, response.ViewReels, GetRegularSpinConfig(),
-                      MachineEnvironment.GameConfig.AnticipationConfig, GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators, true, null);
+            return new SequentialAnticipatedSlotStopActionWithLandingAnimation(0, MachineEnvironment.ReelEngine, response.ViewReels, spinConfig,
+                      MachineEnvironment.GameConfig.AnticipationConfig, soundModel, MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators, true, null);
         }
 
         protected override IGameStateMachine<SpinResponse> GetStateMachineInternal()

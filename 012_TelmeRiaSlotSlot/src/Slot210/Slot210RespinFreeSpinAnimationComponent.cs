@@ -55,17 +55,15 @@ namespace TelmeRia.Slot.Slot.Slot210
                 return new NonAnticipatorSlotStopAction(MachineEnvironment.ReelEngine, response.ViewReels, spinConfig, soundModel, _landingAnimators);
             }
 
-            // The anticipated stop always uses the regular spin config and sound model, even
-            // during free spins.
             return new Slot210SlotStopAction(
                 _config,
                 _animator,
                 _reelFeatureDetector,
                 MachineEnvironment.ReelEngine,
                 response.ViewReels,
-                GetRegularSpinConfig(),
+                spinConfig,
                 MachineEnvironment.GameConfig.AnticipationConfig,
-                GetRegularSoundModel(),
+                soundModel,
                 MachineEnvironment.AnticipatorActivator.FirstOrDefault());
         }
 

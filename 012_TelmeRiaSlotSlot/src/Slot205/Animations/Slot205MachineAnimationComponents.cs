@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Animations
         protected override AbstractIntervalAction CreateSlotStopAction(Core.ReelNetAPI.SpinResponse response, Core.BaseGame.Config.ISpinConfig spinConfig, Core.Sounds.IReelSoundModel soundModel) {
             // Landing animators get the Stop state before the stop action is built.
             Components.LandingAnimator.BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
-            var action = new Slot205SlotStopActionWithManyScatters(MachineEnvironment.ReelEngine, response.ViewReels, GetRegularSpinConfig(), GetRegularSoundModel(),
+            var action = new Slot205SlotStopActionWithManyScatters(MachineEnvironment.ReelEngine, response.ViewReels, spinConfig, soundModel,
                 MachineEnvironment.GameConfig.AnticipationConfig, MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _landingAnimators,
                 1, _isNeedToDelay);
             // The flag is reset once used, so one request delays only the next stop, not every
