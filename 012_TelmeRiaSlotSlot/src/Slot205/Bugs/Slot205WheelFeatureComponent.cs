@@ -163,8 +163,9 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
 			{
 				var token = _stageHolder.CurrentStage.StageCancellationToken;
 
-				// Results are appended, not replaced; the list is emptied only once the win
+				// Results of a previous request are replaced; the list is also emptied once the win
 				// results have been processed, or on dispose.
+				_featureResults.Clear();
 				_featureResults.AddRange(_featureDetector.DetectFeatures(current));
 				_isMultiplierMaximized = IsNeedToMaximizeMultiplier();
 				_bigWin = IsWinAmountBigEnough(current);
@@ -182,7 +183,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
 					MachineEnvironment.EventAggregator.SendMessage<Slot205Events.AnimationOnSpinStarted>();
 					// Started without await so the request flow is not held up; the presentation
 					// runs alongside the spin.
-					ShowPresentationAsync(reelsAnticipation, token);
+					RunPresentation(reelsAnticipation, token);
 				}
 
 				if (showPresentation || _isAnticipated)
@@ -277,15 +278,29 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
             var isJackpot = processedResults.Any(x => Slot205Constants.JackpotIds.ContainsKey(x.Feature.FeatureValue));
             var isMultiplier = processedResults.Any(x => !Slot205Constants.JackpotIds.ContainsKey(x.Feature.FeatureValue));
 
-            await ProcessWinResults(animations, taskList, results, token, isJackpot, isMultiplier);
-			token.ThrowIfCancellationRequested();
-
-			// Rebuilding the list keeps only the unplayed results, so Run does not trigger the
-			// same wheel twice. ProcessWinResults has already cleared it, which is why it is
-			// refilled here.
-			_featureResults.Clear();
-			_featureResults.AddRange(notProcessedResults);
+            try
+            {
+                await ProcessWinResults(animations, taskList, results, token, isJackpot, isMultiplier);
+                token.ThrowIfCancellationRequested();
+            }
+            finally
+            {
+                // Rebuilding the list keeps only the unplayed results, so Run does not trigger the
+                // same wheel twice. ProcessWinResults may already have cleared it, which is why it is
+                // refilled here.
+                _featureResults.Clear();
+                _featureResults.AddRange(notProcessedResults);
+            }
 		}
+
+        private async void RunPresentation(IList<ReelAnticipationInfo> infos, CancellationToken token)
+        {
+            try
+            {
+                await ShowPresentationAsync(infos, token);
+            }
+            catch (OperationCanceledException) { } // Recovery from forced spin
+        }
 
         public void Synchronize(IList<WheelFeatureDataItem> data)
         {
@@ -419,8 +434,8 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
                 taskList.Add(_panels[i].RefillAsync(GetFeatureList(i), token));
             }
             
-            // Continues when the first panel finishes refilling; the others keep running.
-            await Task.WhenAny(taskList); // Waiting until refill won't be finished
+            // Continues when every panel has finished refilling.
+            await Task.WhenAll(taskList); // Waiting until refill won't be finished
 			token.ThrowIfCancellationRequested();
 			// Clears even in the presentation path, where the caller then restores the unplayed
 			// results.
