@@ -122,7 +122,18 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
         {
             // With no regular set for this bet, the mode falls back to None rather than letting
             // the regular lookup fail.
-            if (_provider.CheckSetExist(CurrentResponse, BetId) == false)
+            bool exists;
+            try
+            {
+                exists = _provider.CheckSetExist(CurrentResponse, BetId);
+            }
+            catch (InvalidOperationException)
+            {
+                MachineEnvironment.EventAggregator.SendMessage<SlotCanceled>();
+                return;
+            }
+
+            if (exists == false)
             {
                 UpdateFeatureData(WheelFeatureMode.None);
                 return;
