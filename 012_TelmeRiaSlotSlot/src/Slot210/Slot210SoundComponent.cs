@@ -42,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot210
             base.Initialize();
 
             // Looked up by name in the sound scene; if no node has that name the field stays null
-            // and the stop calls below do nothing.
+            // and the play and stop calls below do nothing.
             _respinSound = MachineEnvironment.SoundsScene.BfSearch<GameComponent>(_respinSoundName);
         }
 
@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot210
             // Posting stop before play restarts the track from the beginning if it is already
             // playing.
             _respinSound?.PostStateMachineEvent(_stopSoundState);
-            _respinSound.PostStateMachineEvent(_playSoundState);
+            _respinSound?.PostStateMachineEvent(_playSoundState);
         }
 
         protected void StopRespinSound()
