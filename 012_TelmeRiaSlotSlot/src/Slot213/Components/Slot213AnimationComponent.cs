@@ -223,7 +223,7 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
             await _actionLauncher.StartActionsAsync(actions);
             // After a tornado strike every overlay is already gone, so the next request has
             // nothing left to delete.
-            _positionsToDelete = isRedSpellFeatureActive ? new List<int>() : animationModel.RockPositionsToDelete;
+            _positionsToDelete = (isRedSpellFeatureActive || (!isBonus && isFeatureActivationActive)) ? new List<int>() : animationModel.RockPositionsToDelete;
             awaiter.Release();
 
             _startAnimationCounter = 0;
@@ -441,13 +441,13 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
 
         private void OnMaketRequestEntered(SpinResponse current, SpinResponse previous)
         {
-            if (current == null && previous != null)
+            if (current == null)
             {
                 return;
             }
 
             var count = current.GetCountFeature().count;
-            var prevCount = previous.GetCountFeature().count;
+            var prevCount = previous != null ? previous.GetCountFeature().count : count;
 
             // The bag size event is sent only when the count feature changes between responses.
             if (count != prevCount)
