@@ -50,9 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
 
         private void SwapIcons(IList<int> icons, IList<int> replacableIcons)
         {
-            // With Random.Next's exclusive upper bound, the last replacement icon is never picked;
+            // Random.Next's upper bound is exclusive, so Count lets every replacement icon be picked;
             // a single-entry list always gives index 0.
-            var endIndex = replacableIcons.Count - 1;
+            var endIndex = replacableIcons.Count;
             CurrentResponse.ViewReels.For((reels, reel, line) =>
             {
                 SwapIcon(reel, line, reels[reel][line], replacableIcons[Random.Next(0, endIndex)], icons);
