@@ -44,10 +44,10 @@ namespace TelmeRia.Slot.Slot.Slot214.Features
             awaiter.AddRef();
             SetLightValue(CurrentResponse, 0, _leftIds);
             SetLightValue(CurrentResponse, 1, _rightIds);
-            if (CurrentResponse.IsBonus)
+            if (CurrentResponse.IsBonus && PreviousResponse != null)
             {
                 // Completion is read from the previous response, which holds the bar state that
-                // caused the bonus; a null PreviousResponse here would throw.
+                // caused the bonus; the bonus light is skipped when there is no previous response.
                 var isLeftProgressCompleted = IsProgressCompleted(PreviousResponse, _leftIds.Max());
                 var isRightProgressComplete = IsProgressCompleted(PreviousResponse, _rightIds.Max());
                 if (isLeftProgressCompleted && isRightProgressComplete)
