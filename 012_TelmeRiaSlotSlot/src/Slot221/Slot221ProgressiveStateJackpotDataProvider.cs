@@ -50,8 +50,8 @@ namespace TelmeRia.Slot.Slot.Slot221
 
         public override void Handle(BetChanged message)
         {
-            // The bet count from the message recalculates the jackpot value directly.
-            JackpotItem.Recalculate(message.Count);
+            // The feature bet value recalculates the jackpot value.
+            JackpotItem.Recalculate(BetValue);
         }
     }
 }
