@@ -117,7 +117,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Characters
 
 				// Monsters defeated earlier are set to static; the one just defeated is skipped so
 				// its win animation can still play.
-				if (monster.Defeated && isDefeated && defeatedMonster.Id != monster.Id)
+				if (monster.Defeated && (!isDefeated || defeatedMonster.Id != monster.Id))
 				{
 					_monsters[stage][monsterId].PostStateMachineEvent("static");
 				}
