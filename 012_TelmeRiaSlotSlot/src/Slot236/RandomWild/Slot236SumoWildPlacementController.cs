@@ -118,7 +118,7 @@ namespace TelmeRia.Slot.Slot.Slot236.RandomWild
             await GameTimer.Wait(TimeSpan.FromSeconds(1), _framePulse, token);
             _movementController.RemoveIcons();
             // The fade was added to _iconsHolder, not WildsContainer.
-            WildsContainer.Value.RemoveChild(fade);
+            _iconsHolder.Value.RemoveChild(fade);
             var winningIcons = _responseProvider.Current
                 .FindIcons(_config.SumoIconIds)
                 .Where(i => i.Line == 0)
