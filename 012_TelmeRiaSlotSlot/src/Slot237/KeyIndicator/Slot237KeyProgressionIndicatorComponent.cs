@@ -398,6 +398,20 @@ namespace TelmeRia.Slot.Slot.Slot237.KeyIndicator
 
         public override void Dispose()
         {
+            MachineEnvironment.Game.Platform.TouchPanel.Up -= OnTouchPanelUp;
+
+            if (_bubbleHideTimer != null)
+            {
+                _bubbleHideTimer.Stop();
+                _bubbleHideTimer.Elapsed -= OnBubbleHideTimer;
+            }
+
+            if (_keyIdleTimer != null)
+            {
+                _keyIdleTimer.Stop();
+                _keyIdleTimer.Elapsed -= OnIdleTimer;
+            }
+
             _keyProgressionIndicatorUi?.Dispose();
             
             base.Dispose();
