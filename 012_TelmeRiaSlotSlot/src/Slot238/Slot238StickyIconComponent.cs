@@ -206,7 +206,7 @@ namespace TelmeRia.Slot.Slot.Slot238
         }
 
         /// <summary>
-        /// First throws if a position has no overlay node, so every icon passed in must already be
+        /// Positions with no overlay node are skipped, so icons passed in need not already be
         /// stuck.
         /// </summary>
         private void HideStickyIcons(List<IconIndex> iconsToHide)
@@ -214,7 +214,12 @@ namespace TelmeRia.Slot.Slot.Slot238
             foreach (var icon in iconsToHide)
             {
                 var iconPosition = GetIconPosition(icon.Reel, icon.Line);
-                _stickyObjectsDictionary.First(i => i.Key == iconPosition).Value.Hidden = true;
+                if (!_stickyObjectsDictionary.TryGetValue(iconPosition, out var stickyNode))
+                {
+                    continue;
+                }
+
+                stickyNode.Hidden = true;
                 // A position hidden twice is added twice; ShowHiddenStickyIcons tolerates the
                 // duplicates.
                 _hidedStickyIconPositions.Add(iconPosition);
