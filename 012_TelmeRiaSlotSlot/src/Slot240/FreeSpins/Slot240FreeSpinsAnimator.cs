@@ -65,12 +65,18 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
         }
 
         /// <summary>
-        /// async void, so a cancelled wait is not seen by the caller; the wrapper subclass catches
-        /// the cancellation only while it is thrown synchronously.
+        /// async void, so a cancelled wait is caught here, as no caller could catch it.
         /// </summary>
         public virtual async void TurnOnFreeSpins()
         {
-            await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            try
+            {
+                await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
 
             RecoverFreeSpinsScene();
         }
@@ -87,7 +93,14 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
 
         public virtual async void TurnOffFreeSpins()
         {
-            await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            try
+            {
+                await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
 
             _background.PostStateMachineEvent("default");
             _rapidPanel.PostStateMachineEvent("default");
