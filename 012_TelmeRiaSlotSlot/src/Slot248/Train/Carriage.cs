@@ -48,9 +48,9 @@ namespace TelmeRia.Slot.Slot.Slot248.Train
 
         public void SetWin(WheelPrize prize)
         {
-            // The view list is matched on type and the integer part of the value, so each prize
-            // must map to exactly one view entry; none or two throws here.
-            var prizeView = _prizeView.Single(x => x.Key.Type == prize.Type && (int)x.Key.Value == (int)prize.Value);
+            // The view list is matched on type and the exact value, so each prize must map to at
+            // least one view entry; none throws here.
+            var prizeView = _prizeView.First(x => x.Key.Type == prize.Type && x.Key.Value == prize.Value);
             Node.PostStateMachineEvent(prizeView.Event);
             if (prize.Type == PrizeType.Fs || prize.Type == PrizeType.Coins)
             {
