@@ -35,6 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
         private const string CoinTextId = "coin_txt";
 
         private readonly IDictionary<int, Slot253CoinUiControl> _coins;
+        private readonly IDictionary<int, Task> _pendingCoins = new Dictionary<int, Task>();
         private readonly IMachineOpenPopupManager _popupManager;
         private readonly ISlotSceneProvider _sceneProvider;
         private readonly SlotUiControlFactory _factory;
@@ -112,8 +113,23 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
                 return;
             }
 
-            var coin = await _factory.CreateAndInitializeAsync<Slot253CoinUiControl>(_coinHolders[position]);
-            _coins.Add(position, coin);
+            if (_pendingCoins.TryGetValue(position, out var pending))
+            {
+                await pending;
+                return;
+            }
+
+            var creation = _factory.CreateAndInitializeAsync<Slot253CoinUiControl>(_coinHolders[position]);
+            _pendingCoins[position] = creation;
+            try
+            {
+                var coin = await creation;
+                _coins.Add(position, coin);
+            }
+            finally
+            {
+                _pendingCoins.Remove(position);
+            }
         }
 
         /// <summary>
