@@ -36,10 +36,10 @@ namespace TelmeRia.Slot.Slot.Slot256
                 () => AnticipationCalculatorConfig);
             AnticipationConfig = json.ReadObject("AnticipationConfig",
                 () => AnticipationConfig);
-            // Unlike the anticipation objects, an absent key here sets the map to null and
-            // discards the default {26→2, 27→2}.
+            // Like the anticipation objects, an absent key here keeps the current map, which
+            // starts as the default {26→2, 27→2}.
             WildIconsSubstituteMap = json.ReadDictionary("WildIconsSubstituteMap",
-                (Dictionary<int, int>) null);
+                WildIconsSubstituteMap as Dictionary<int, int>);
             // In milliseconds, matching AnticipationConfig.Duration; 6000 is six times the regular
             // 1000 anticipation.
             LastReelSpecialAnticipationDuration = json.ReadInt("LastReelSpecialAnticipationDuration",
