@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot260.FooterEventSender
         {
             _stm.GetResponseState("BigWin").ParamedEntering -= SendWinMessage;
             _stm.GetResponseState("MegaWin").ParamedEntering -= SendWinMessage;
-            GameStateMachine.BeginFreeSpins.ParamedEntered -= SendWinMessage;
+            GameStateMachine.Scatter.ParamedEntered -= SendWinMessage;
             GameStateMachine.FreeSpin.ParamedExited -= SendWinMessage;
             GameStateMachine.RegularSpin.ParamedExited -= SendWinMessage;
             _stm.GetResponseState("Explosion").ParamedExited -= SendWinMessage;
