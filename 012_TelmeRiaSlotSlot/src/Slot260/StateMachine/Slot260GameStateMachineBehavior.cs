@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.Slot.Slot260.StateMachine
             builder.From("Explosion")
                 .MakeTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
-                .MakeTransitionTo<StopToEndFreeSpin<TResponse>>("FreeSpin", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
+                .MakeTransitionTo<StopToFreeSpin<TResponse>>("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToScatter<TResponse>>("Scatter", t => new StopToScatter<TResponse>(t, ResponseHolder));
 
             builder.From("Explosion")
