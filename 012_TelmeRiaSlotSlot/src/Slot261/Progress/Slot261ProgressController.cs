@@ -114,7 +114,7 @@ namespace TelmeRia.Slot.Slot.Slot261.Progress
             var progressSize = newProgress.Size;
             
             // Example: the meter is at 8 of 10 and new data is 2 with a next step size of 15. The
-            // bar animates to 10/10, then the callback runs, then the bar is set to 15/15, then it
+            // bar animates to 10/10, then the callback runs, then the bar is set to 0/15, then it
             // animates to 2/15.
             if (newProgress.IsNew)
             {
@@ -123,7 +123,7 @@ namespace TelmeRia.Slot.Slot.Slot261.Progress
                 await controller.SetProgressAsync(currentProgress.Size, currentProgress.Size, token);
                 await completeCallBack();
 
-                controller.SetProgress(progressSize, progressSize);
+                controller.SetProgress(0, progressSize);
             }
 
             await controller.SetProgressAsync(newProgress.Value, progressSize, token);
