@@ -65,12 +65,12 @@ namespace TelmeRia.Slot.Slot.Slot261.WalkingIcons
             var newIconIndexes = _iconsDataProvider.GetData();
             var oldIconPosition = _movementController.ExistingPositions;
             var moveTasks = new List<Task>();
-            // A count mismatch is only logged; the loop still walks the new list.
+            // A count mismatch is only logged; the loop walks only the indexes both lists hold.
             if (newIconIndexes.Count != oldIconPosition.Count )
             {
                 Log.Warn($"walking icons new count not equal to exist. exist:{oldIconPosition.Count}, new:{newIconIndexes.Count}");
             }
-            for (var i = 0; i < newIconIndexes.Count; i++)
+            for (var i = 0; i < Math.Min(newIconIndexes.Count, oldIconPosition.Count); i++)
             {
                 Log.Info($"Move icon from {oldIconPosition[i]} to {newIconIndexes[i].AsPoint()}");
                 moveTasks.Add(_movementController.MoveAsync(oldIconPosition[i], newIconIndexes[i].AsPoint(), token));
