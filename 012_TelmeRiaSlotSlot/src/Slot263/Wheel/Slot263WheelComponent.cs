@@ -235,7 +235,7 @@ namespace TelmeRia.Slot.Slot.Slot263.Wheel
                     //выигрыш отображается на панели
                     _totalWin.SetTotalWin(_response.Current.WinAmount);
                     //увеличиваем локальный баланс
-                    UpdateBalance(_response.Current.WinAmount);
+                    UpdateBalance(_response.Current.WinAmount - rareWin);
                 }
                 else
                 {
