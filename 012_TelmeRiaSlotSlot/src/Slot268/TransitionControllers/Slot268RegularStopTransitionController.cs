@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot268.TransitionControllers
                 .AddReelStopAction((rb, index) => rb
                     .AddStartAnticipation(_anticipationProvider, _stageHolder.CurrentStage.StageCancellationToken)
                     .AddDelayIf(_anticipationConfig.AccelerationDuration, () => _anticipationProvider.HasAnticipation(index))
-                    .AddDelay(_anticipationConfig.Duration)
+                    .AddDelayIf(_anticipationConfig.Duration, () => _anticipationProvider.HasAnticipation(index))
                     .AddReelStop(_responseProvider.Current.ViewReels[index])
                     .AddWaitReelStop()
                     .AddStopAllAnticipations());
