@@ -101,14 +101,24 @@ internal class Slot269StickyIconsUiControl : ISlot269StickyUiControl, IDisposabl
         if (premium)
         {
             await CreateChipAsync<Slot269RedChipUiControl>(position, _redChips);
+            // A cancelled creation leaves the key absent, so the chip is only indexed once it
+            // exists.
+            if (!_redChips.ContainsKey(position))
+            {
+                return;
+            }
+
             SetRedChipText(position, value);
-            // Indexing here assumes creation succeeded; a cancelled creation leaves the key
-            // absent.
             _redChips[position].Show(animated, jackpot, updated);
         }
         else
         {
             await CreateChipAsync<Slot269GreenChipUiControl>(position, _greenChips);
+            if (!_greenChips.ContainsKey(position))
+            {
+                return;
+            }
+
             SetGreenChipText(position, value);
             _greenChips[position].Show(animated, jackpot, updated);
         }
