@@ -78,19 +78,20 @@ namespace TelmeRia.Slot.Slot.Slot270.Book
         public Task UnlockItemAsync(int cardId) => GetButtonUiControl(cardId).UnlockItemAsync(_cancelationToken);
 
         /// <summary>
-        /// On the first page only the back button is disabled and on the last only next; other
-        /// buttons keep their previous state, so a single-page book (0 == pagesCount) only disables
-        /// back.
+        /// On the first page back is disabled and next enabled, on the last next is disabled and
+        /// back enabled; a single-page book (0 == pagesCount) takes the first-page branch.
         /// </summary>
         public void InitializeNavigateButtons(int currentPageIndex, int pagesCount)
         {
             if (currentPageIndex == 0)
             {
                 _prevPageButton.PostStateMachineEvent("dis");
+                _nextPageButton.PostStateMachineEvent("up");
             }
             else if (currentPageIndex == pagesCount)
             {
                 _nextPageButton.PostStateMachineEvent("dis");
+                _prevPageButton.PostStateMachineEvent("up");
             }
             else
             {
