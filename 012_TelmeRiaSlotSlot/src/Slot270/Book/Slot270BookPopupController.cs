@@ -204,12 +204,13 @@ namespace  TelmeRia.Slot.Slot.Slot270.Book {
             // processed at a time. A null result returns early and leaves them disabled.
             _bookPopup.DisableItems();
             
-            var result = (Slot270CollectResponse) await _requestHelper.CollectItemOnPageAsync<Slot270CollectResponse>(selection, _currentPageIndex, mergedToken);
+            var pageIndex = _currentPageIndex;
+            var result = (Slot270CollectResponse) await _requestHelper.CollectItemOnPageAsync<Slot270CollectResponse>(selection, pageIndex, mergedToken);
             if (result == null) return;
             
             mergedToken.ThrowIfCancellationRequested();
             var cardType = GetCardType(result);
-            _selectedCardIndexList[_currentPageIndex].Add(new Slot270BookItem(selection, cardType, result.collectWin));
+            _selectedCardIndexList[pageIndex].Add(new Slot270BookItem(selection, cardType, result.collectWin));
             
             // The server's gem count replaces the local balance; it is not subtracted locally.
             SetTotalWatermarkCounters(result.gemsCount);
