@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot270.Popups
             base.Unsubscribe();
         }
 
-        private void OnIdleEntering()
+        private async void OnIdleEntering()
         {
             // With no previous response there is nothing to compare against, so the popup is
             // skipped.
@@ -65,9 +65,8 @@ namespace TelmeRia.Slot.Slot.Slot270.Popups
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
 
-            // The returned task is not awaited, so PopupIsClosed is sent straight after the popup
-            // starts, not after it closes.
-            _maxWatermarkPopupController.ShowPopupAsync("show");
+            // The returned task is awaited, so PopupIsClosed is sent after the popup closes.
+            await _maxWatermarkPopupController.ShowPopupAsync("show");
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
         }
