@@ -94,14 +94,14 @@ namespace TelmeRia.Slot.Slot.Slot270.Popups
         /// <summary>
         /// Layout follows the denomination feature: "active" or "inactive".
         /// </summary>
-        private void ShowTooltipPopup()
+        private async void ShowTooltipPopup()
         {
             var modeLayout = _featureStateProvider.IsDenominationFeatureActive() ? "active" : "inactive";
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
 
-            // Not awaited, so PopupIsClosed is sent before the tooltip closes.
-            _tooltipPopupController.ShowPopupAsync("anim", modeLayout);
+            // Awaited, so PopupIsClosed is sent once the tooltip closes.
+            await _tooltipPopupController.ShowPopupAsync("anim", modeLayout);
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
         }
