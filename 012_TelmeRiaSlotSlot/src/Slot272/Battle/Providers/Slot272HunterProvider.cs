@@ -168,11 +168,16 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.Providers
             // The character is created asynchronously, so it is attached through a local reference
             // taken before the await.
             var info = _currentHunter;
-            var character = await _characterFactory.CreateHunterAsync(_currentHunter.Config, token);
+            var character = await _characterFactory.CreateHunterAsync(info.Config, token);
+
+            if (_currentHunter != info)
+            {
+                return;
+            }
             
             info.Character = character;
 
-            AddToHolder(_currentHunter.Character);
+            AddToHolder(info.Character);
 
             // The current hunter's indicator plays hideState while the other alive ones play
             // "static" and dead ones play "off".
@@ -195,7 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.Providers
                 
             // Idle starts only after both the indicator animations and the character's show
             // animation have finished.
-            await _currentHunter.Character.IdleAsync(token);
+            await character.IdleAsync(token);
         }
         
         private async Task ShowWithDelayAsync(int delay, CancellationToken token)
