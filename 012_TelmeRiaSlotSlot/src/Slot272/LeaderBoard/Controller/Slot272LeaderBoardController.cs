@@ -208,6 +208,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Controller
         public void Dispose()
         {
             _contestsController.ContestsWin -= OnContestsWin;
+            _contestsController.ContestsInfoUpdated -= OnContestsInfoUpdated;
             _contestsController.RemainingTimeUpdate -= OnContestsRemainingTimeUpdate;
             _leaderBoardPanel.ActivateButtonClicked -= OnActivateButtonClicked;
             _leaderBoardPanel.DeactivateButtonClicked -= OnDeactivateButtonClicked;
