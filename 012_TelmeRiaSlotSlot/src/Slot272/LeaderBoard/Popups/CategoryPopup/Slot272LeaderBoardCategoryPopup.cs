@@ -329,6 +329,8 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups.CategoryPopup
             _positionTxt =
                 _userNumberPosition.FindById<BitmapTextNode>("positionTxt");
             _scrollBar = _scrollBarContainer.FindById<NinePatchScrollBarNode>("scrollBar");
+            _scrollArea =
+                _page.FindById<ScrollAreaNode>("scrollArea");
 
             base.InitializeComponents();
         }
