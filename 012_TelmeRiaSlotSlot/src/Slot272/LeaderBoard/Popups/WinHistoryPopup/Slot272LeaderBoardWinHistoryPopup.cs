@@ -261,6 +261,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups.WinHistoryPopup
             _soundsArrowRight = _page.FindById<ControlNode>("soundsArrowRight");
             _soundsArrowLeft = _page.FindById<ControlNode>("soundsArrowLeft");
             _userInfoHolderPlace = _userInfoHolder.FindById<LinearLayoutGroupNode>("userInfoHolderPlace");
+            _scrollArea = _page.FindById<ScrollAreaNode>("scrollArea");
             _userWinCounter = _userCategoryInfo.FindById<BitmapTextNode>("userWinCounter");
             _userNumberPosition = _userCategoryInfo.FindById<ControlNode>("userNumberPosition");
             _bgInfo = _userCategoryInfo.FindById<ControlNode>("bgInfo");
