@@ -115,10 +115,9 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor.Multiplier {
             var multipliers = _multiplierValues.Value.Randomize().ToList();
             multipliers.Remove(multiplier);
             var randomPosition = _multipliers.Value.RandomIndex();
-            // j moves forward even at the awarded slot, so one decoy is skipped; this needs one
-            // extra value beyond slots minus one.
-            for (int i = 0, j = 0; i < _multipliers.Value.Count; i++, j++) {
-                var value = i == randomPosition ? multiplier : multipliers[j];
+            // j moves forward only at decoy slots, so no decoy is skipped.
+            for (int i = 0, j = 0; i < _multipliers.Value.Count; i++) {
+                var value = i == randomPosition ? multiplier : multipliers[j++];
                 await _multipliers.Value[i].SetMultiplierAsync(value, token);
             }
 
