@@ -81,16 +81,21 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor
                 await LoadMegaSymbolAndAddToHolderAsync(iconSize, token);
             // The freshly loaded symbol was enqueued, so this dequeue is not empty.
             var symbol = Dequeue(iconSize);
-            symbol.Size = iconSize;
-            symbol.Reel = _randomProvider.GetRandomReel(iconSize);
-            symbol.SetTimeScale(_randomProvider.RandomTimeScale);
-            // The mega symbol takes one of the icon ids present in the spin result.
-            var mainIcons = icons.Select(x => x.spreadIcon.id).ToList();
-            await symbol.SetIconIdAsync(mainIcons.RandomElement(), token);
-            await symbol.SpinAsync(token);
-            // A symbol whose spin throws or is cancelled is never re-enqueued and stays out of the
-            // pool.
-            Enqueue(symbol, iconSize);
+            try
+            {
+                symbol.Size = iconSize;
+                symbol.Reel = _randomProvider.GetRandomReel(iconSize);
+                symbol.SetTimeScale(_randomProvider.RandomTimeScale);
+                // The mega symbol takes one of the icon ids present in the spin result.
+                var mainIcons = icons.Select(x => x.spreadIcon.id).ToList();
+                await symbol.SetIconIdAsync(mainIcons.RandomElement(), token);
+                await symbol.SpinAsync(token);
+            }
+            finally
+            {
+                // The symbol goes back to the pool even when its spin throws or is cancelled.
+                Enqueue(symbol, iconSize);
+            }
         }
 
         private bool CanDequeue(int iconSize)
