@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol
             if (!_megaSymbolController.IsFeatureActive())
                 return;
 
-            // AddRef holds the runner until Release; the cancellation return below exits without
+            // AddRef holds the runner until Release; the cancellation return below also calls
             // Release.
             awaiter.AddRef();
             // Replaced icons are removed before the cancellation check, so they are cleared even
@@ -65,7 +65,10 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol
             _megaSymbolController.RemoveReplacedIcons();
             var token = _stageHolder.CurrentStage.StageCancellationToken;
             if (token.IsCancellationRequested)
+            {
+                awaiter.Release();
                 return;
+            }
 
             try
             {
