@@ -18,12 +18,16 @@ namespace TelmeRia.Slot.Slot.Slot273.Progress.Accumulator
         }
 
         /// <summary>
-        /// Unlike the other getters this one has no bounds check, so a step equal to the step count
-        /// throws.
+        /// Like the other getters, a step at or past the step count gives an empty action.
         /// </summary>
         public virtual AbstractIntervalAction GetDimmedAction()
         {
-            return Steps.Value[_currentStep].DimmedAction;
+            if (Steps.Value.Count > _currentStep)
+            {
+                return Steps.Value[_currentStep].DimmedAction;
+            }
+
+            return new EmptyIntervalAction();
         }
 
         public override AbstractIntervalAction GetActivateAction()
