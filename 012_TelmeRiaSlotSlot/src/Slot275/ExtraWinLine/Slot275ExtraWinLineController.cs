@@ -121,6 +121,7 @@ namespace TelmeRia.Slot.Slot.Slot275.ExtraWinLine
 				_engine.StopAnimation(entity, string.Empty);
 				GetSound().Stop();
 			}
+			_footer.ToIdleSpin();
 		}
 		
 		/// <summary>
