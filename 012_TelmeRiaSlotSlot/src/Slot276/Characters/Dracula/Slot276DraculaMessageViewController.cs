@@ -39,18 +39,17 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters.Dracula
 
         public Task ShowMessage(CancellationToken token)
         {
-            _characterMessageViewController.ShowMessage(token);
+            var showTask = _characterMessageViewController.ShowMessage(token);
             // Posts an "icon_<id>" state, so the scene must define a state for every id GetIconId
             // can return.
             _wildTransform.Value.PostStateMachineEvent($"icon_{_draculaDataProvider.GetIconId()}");
             
-            return Task.CompletedTask;
+            return showTask;
         }
 
         public Task HideMessage(CancellationToken token)
         {
-            _characterMessageViewController.HideMessage(token);
-            return Task.CompletedTask;
+            return _characterMessageViewController.HideMessage(token);
         }
     }
 }
