@@ -32,19 +32,17 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters.Frank
 
         public Task ShowMessage(CancellationToken token)
         {
-            // The inner ShowMessage task is not awaited, so the payout texts are updated while the
-            // message animation is still starting, and this method completes at once.
-            _characterMessageViewController.ShowMessage(token);
+            // The payout texts are updated while the message animation is still starting, and the
+            // inner ShowMessage task is returned so callers wait until the message is shown.
+            var showTask = _characterMessageViewController.ShowMessage(token);
             _dynamicPayoutController.UpdateDynamicPayout();
-            return Task.CompletedTask;
+            return showTask;
         }
 
         public Task HideMessage(CancellationToken token)
         {
-            // The inner hide is started without being awaited, so this task completes before the
-            // hide animation ends.
-            _characterMessageViewController.HideMessage(token);
-            return Task.CompletedTask;
+            // The inner hide task is returned, so this task completes when the hide animation ends.
+            return _characterMessageViewController.HideMessage(token);
         }
     }
 }
