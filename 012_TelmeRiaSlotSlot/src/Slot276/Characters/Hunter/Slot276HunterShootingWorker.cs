@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters.Hunter
         {
             // Unlike the other workers, this fetch is not wrapped with WithCancellation.
             var uiControl = await _characterProvider.GetCharacterAsync<Slot276HunterUiControl>(_characterId, token);
-            uiControl.ShootAsync(token);
+            await uiControl.ShootAsync(token);
         }
     }
 }
