@@ -135,7 +135,6 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                     new ConditionalWorker(
                         new CompositeSequenceWorker(
                             GetHunterProcessingWorker(c),
-                            c.Resolve<Slot276FreeSpinsNextWorker>(),
                             c.Resolve<Slot276CharacterMessageDisabledWorker>(),
                             c.Resolve<Slot276CharacterTotalWinUpdatingWorker>(),
                             c.Resolve<Slot276WinLineFreeSpinsWorker>(),
