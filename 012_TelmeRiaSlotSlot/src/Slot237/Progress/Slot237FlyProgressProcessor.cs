@@ -43,15 +43,20 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress {
             var flyObjectControl = await controlFactory.CreateAsync(icon, flyHolder, target.TransformModel, token);
 
             _flyHolder.Value.AddChild(flyObjectControl.Node);
-            // If the token is cancelled here, the following removal is skipped and the coin stays
-            // in the holder.
-            await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
             var flyObjectSceneObject = flyObjectControl.Node;
-            // Moves the coin's state machine to the "empty" state before it is detached from the
-            // holder.
-            flyObjectControl.PostEvent("empty");
-            // Removes the node from the scene after the fly so coins do not pile up between spins.
-            _flyHolder.Value.RemoveChild(flyObjectSceneObject, ComponentRemoveMode.ByReparent);
+            try
+            {
+                await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
+                // Moves the coin's state machine to the "empty" state before it is detached from the
+                // holder.
+                flyObjectControl.PostEvent("empty");
+            }
+            finally
+            {
+                // Removes the node from the scene after the fly, also when the token is cancelled,
+                // so coins do not pile up between spins.
+                _flyHolder.Value.RemoveChild(flyObjectSceneObject, ComponentRemoveMode.ByReparent);
+            }
         }
     }
 }

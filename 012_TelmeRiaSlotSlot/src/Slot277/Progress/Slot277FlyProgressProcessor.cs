@@ -48,16 +48,21 @@ namespace TelmeRia.Slot.Slot.Slot277.Progress
 
             _flyHolder.Value.AddChild(flyObjectControl.Node);
 
-            await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
+            try
+            {
+                await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
 
-            flyObjectControl.PostEvent("anim");
-            // Task.Delay is not tied to the token or frame pulse, so the hide delay runs in real
-            // time even after cancellation.
-            await Task.Delay(_progressConfig.DelayFlyObjectHide);
-            flyObjectControl.PostEvent("empty");
-
-            // Skipped if cancellation throws earlier, leaving the fly node in the holder.
-            _flyHolder.Value.RemoveChild(flyObjectControl.Node);
+                flyObjectControl.PostEvent("anim");
+                // Task.Delay is not tied to the token or frame pulse, so the hide delay runs in real
+                // time even after cancellation.
+                await Task.Delay(_progressConfig.DelayFlyObjectHide);
+                flyObjectControl.PostEvent("empty");
+            }
+            finally
+            {
+                // Also runs if cancellation throws earlier, so the fly node never stays in the holder.
+                _flyHolder.Value.RemoveChild(flyObjectControl.Node);
+            }
         }
     }
 }
