@@ -135,6 +135,7 @@ namespace TelmeRia.Slot.Slot.Slot279
             RespinConfig = json.ReadObject(nameof(RespinConfig), () => RespinConfig);
             CashIconsConfig = json.ReadObject(nameof(CashIconsConfig), () => CashIconsConfig);
             AnticipationConfiguration = json.ReadObject(nameof(AnticipationConfiguration), () => AnticipationConfiguration);
+            JackpotConfig = json.ReadObject(nameof(JackpotConfig), () => JackpotConfig);
             // Missing keys give a fresh empty object, never null, after Load.
             FakeReelsConfig = json.ReadObject(nameof(FakeReelsConfig), () => new Slot270FakeReelsConfig());
             // The fallback copies the current list to an array and the result becomes a new List,

@@ -111,6 +111,8 @@ namespace TelmeRia.Slot.Slot.Slot278.Configuration
 
             AnticipationConfiguration = JsonUtils.ReadObject(json, nameof(AnticipationConfiguration), () => AnticipationConfiguration);
 
+            JackpotConfig = JsonUtils.ReadObject(json, nameof(JackpotConfig), () => JackpotConfig);
+
             FakeReelsConfig = JsonUtils.ReadObject(json, nameof(FakeReelsConfig), () => new Slot270FakeReelsConfig());
 
             // Array fallbacks copy the current list through ToArray, and the result is always
