@@ -40,14 +40,18 @@ namespace TelmeRia.Slot.Slot.Slot256
         }
 
         /// <summary>
-        /// Completes only after the modal popup closes, so callers wait for the player to dismiss
-        /// it.
+        /// Completes only after the modal popup closes or its showing is cancelled, so callers wait
+        /// for the player to dismiss it.
         /// </summary>
         protected override async void OnStart()
         {
             var stage = _stageHolder.CurrentStage;
 
-            await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+            try
+            {
+                await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+            }
+            catch (System.OperationCanceledException) { }
 
             Complete(Unit.Nothing);
         }

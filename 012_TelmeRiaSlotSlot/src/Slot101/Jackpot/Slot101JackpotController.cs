@@ -41,8 +41,15 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
 		protected override async void OnStart()
 		{
 			var stage = _stageHolder.CurrentStage;
-			await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken, null);
-			// Completes with no result only after the modal popup has been dismissed.
+			try
+			{
+				await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken, null);
+			}
+			catch (OperationCanceledException)
+			{
+			}
+			// Completes with no result only after the modal popup has been dismissed or its showing
+			// cancelled.
 			Complete(Monosyne.Unit.Nothing);
 		}
 

@@ -45,7 +45,13 @@ namespace TelmeRia.Slot.Slot.Slot283.Controllers
             if (_popup == null)
                 return;
             var stage = _stageHolder.CurrentStage;
-            await stage.Screen.ShowModalPopupV3Async<Monosyne.Unit>(_popup, stage.StageCancellationToken);
+            try
+            {
+                await stage.Screen.ShowModalPopupV3Async<Monosyne.Unit>(_popup, stage.StageCancellationToken);
+            }
+            catch (System.OperationCanceledException)
+            {
+            }
             Complete(Monosyne.Unit.Nothing);
         }
 

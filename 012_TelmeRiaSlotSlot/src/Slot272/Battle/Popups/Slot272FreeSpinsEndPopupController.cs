@@ -50,15 +50,19 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.Popups
         }
 
         /// <summary>
-        /// Completes even when the popup was never created, so the flow continues after a cancelled
-        /// initialization.
+        /// Completes even when the popup was never created or its showing is cancelled, so the flow
+        /// continues after a cancelled initialization.
         /// </summary>
         protected override async void OnStart()
         {
             if(_popup != null)
             {
                 var stage = _stageHolder.CurrentStage;
-                await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+                try
+                {
+                    await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+                }
+                catch(System.OperationCanceledException) { }
             }
             Complete(Monosyne.Unit.Nothing);
         }

@@ -100,10 +100,15 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups
             if (IsPopupLoaded)
             {
                 var stage = _stageHolder.CurrentStage;
-                await stage.Screen.ShowModalPopupV3Async((IContentViewWithResult<Monosyne.Unit>)Popup, stage.StageCancellationToken);
+                try
+                {
+                    await stage.Screen.ShowModalPopupV3Async((IContentViewWithResult<Monosyne.Unit>)Popup, stage.StageCancellationToken);
+                }
+                catch (OperationCanceledException) { }
             }
 
-            // Completes even when the popup failed to load, so the caller is never left waiting.
+            // Completes even when the popup failed to load or its showing was cancelled, so the
+            // caller is never left waiting.
             Complete(Monosyne.Unit.Nothing);
         }
 

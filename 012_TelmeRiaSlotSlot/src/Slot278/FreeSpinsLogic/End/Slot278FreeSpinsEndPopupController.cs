@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.End
 
         /// <summary>
         /// Returns early when initialization left no popup; Complete is called only after the modal
-        /// closes.
+        /// closes or its showing is cancelled.
         /// </summary>
         protected override async void OnStart()
         {
@@ -76,7 +76,13 @@ namespace TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.End
             }
 
             var currentStage = _stageHolder.CurrentStage;
-            await currentStage.Screen.ShowModalPopupV3Async(_popup, currentStage.StageCancellationToken);
+            try
+            {
+                await currentStage.Screen.ShowModalPopupV3Async(_popup, currentStage.StageCancellationToken);
+            }
+            catch (System.OperationCanceledException)
+            {
+            }
 
             Complete(Unit.Nothing);
         }

@@ -186,14 +186,21 @@ namespace TelmeRia.Slot.Slot.Slot280.Popups.EndFreeSpins
         }
 
         /// <summary>
-        /// Complete runs after the modal closes, or right away when the popup was never created.
+        /// Complete runs after the modal closes or its showing is cancelled, or right away when the
+        /// popup was never created.
         /// </summary>
         protected override async void OnStart()
         {
             if (_popup != null)
             {
                 var currentSubSlotStage = _stageHolder.CurrentStage;
-                await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                try
+                {
+                    await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
 
             Complete(Unit.Nothing);

@@ -150,8 +150,14 @@ namespace TelmeRia.Slot.Slot.Slot280.Popups.Jackpot
             {
                 var currentSubSlotStage = _stageHolder.CurrentStage;
                 // Complete waits until this modal is closed, which for this popup is the 4.5
-                // second auto close.
-                await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                // second auto close, or its showing is cancelled.
+                try
+                {
+                    await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
 
             Complete(Unit.Nothing);

@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Popups.RetriggerFreeSpins
 
         /// <summary>
         /// async void: the controller finishes through Complete, not a returned task, and Complete
-        /// runs only after the modal closes.
+        /// runs only after the modal closes or its showing is cancelled.
         /// </summary>
         protected override async void OnStart()
         {
@@ -70,7 +70,13 @@ namespace TelmeRia.Slot.Slot.Slot280.Popups.RetriggerFreeSpins
                 var currentSubSlotStage = _stageHolder.CurrentStage;
                 // The stage is read again here rather than reused from initialization, so the
                 // popup goes to whichever stage is current at start.
-                await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                try
+                {
+                    await currentSubSlotStage.Screen.ShowModalPopupV3Async(_popup, currentSubSlotStage.StageCancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
 
             Complete(Unit.Nothing);

@@ -54,14 +54,20 @@ namespace TelmeRia.Slot.Slot.Slot280.Popups.StartFreeSpins
         
         /// <summary>
         /// This is async void, so an exception from showing the popup is not seen by the caller.
-        /// Complete runs only after the modal closes.
+        /// Complete runs only after the modal closes or its showing is cancelled.
         /// </summary>
         protected override async void OnStart()
         {
             if (_popup != null)
             {
                 var stage = _stageHolder.CurrentStage;
-                await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+                try
+                {
+                    await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
 
             Complete(Monosyne.Unit.Nothing);

@@ -44,14 +44,21 @@ namespace TelmeRia.Slot.Slot.Slot286.Popups.Jackpot
 		}
 
 		/// <summary>
-		/// Completes the controller even when there is no popup, so the caller never waits forever.
+		/// Completes the controller even when there is no popup or its showing is cancelled, so the
+		/// caller never waits forever.
 		/// </summary>
 		protected override async void OnStart()
 		{
 			if (_popup != null)
 			{
 				var stage = _stageHolder.CurrentStage;
-				await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+				try
+				{
+					await stage.Screen.ShowModalPopupV3Async(_popup, stage.StageCancellationToken);
+				}
+				catch (OperationCanceledException)
+				{
+				}
 			}
 			Complete(Unit.Nothing);
 		}
