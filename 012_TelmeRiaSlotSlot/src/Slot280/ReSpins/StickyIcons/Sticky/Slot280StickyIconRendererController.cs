@@ -95,13 +95,6 @@ internal class Slot280StickyIconRendererController : IDisposable
             _slot2IconsConfig.SmallStickyMoonIconId,
             _slot2IconsConfig.SmallStickyIconsIds);
 
-        // BaseGameSlot2 is processed twice, so each of its engines gets two renderers built from
-        // the same icon ids, one with the pearls sounds and one with the moon sounds.
-        ProcessWildHowlIcons(
-            Slot280SlotType.BaseGameSlot2,
-            _slot2IconsConfig.SmallStickyMoonIconId,
-            _slot2IconsConfig.SmallStickyIconsIds);
-
         ProcessAllMineIcons(
             Slot280SlotType.ReSpinsSlot3,
             _slot3IconsConfig.StickyIconsIds);
