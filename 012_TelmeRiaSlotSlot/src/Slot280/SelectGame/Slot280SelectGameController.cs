@@ -52,6 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SelectGame
         private readonly Lazy<ButtonNode> _selectGameButton;
 
         private Slot280SelectGamePopup _popup;
+        private bool _isPopupFlowRunning;
 
         public Slot280SelectGameController(
             IStageHolder stageHolder,
@@ -139,6 +140,11 @@ namespace TelmeRia.Slot.Slot.Slot280.SelectGame
 
         private async Task OpenSelectGamePopupAsync()
         {
+            if (_isPopupFlowRunning)
+            {
+                return;
+            }
+            _isPopupFlowRunning = true;
             try
             {
                 // The token belongs to the current stage, so leaving the stage cancels the popup
@@ -147,6 +153,10 @@ namespace TelmeRia.Slot.Slot.Slot280.SelectGame
                 await ShowSelectGamePopupAsync(token);
             }
             catch (OperationCanceledException){}
+            finally
+            {
+                _isPopupFlowRunning = false;
+            }
         }
 
         private async Task ShowSelectGamePopupAsync(CancellationToken token)
