@@ -39,11 +39,12 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotSwitcher
             }
             catch (System.OperationCanceledException)
             {
-                // ignored
+                // passed on to the caller
+                throw;
             }
 
-            // Cancellation is swallowed above, so the mode is recorded even when the animations
-            // were cut short.
+            // Cancellation is passed on above, so the mode is recorded only when the animations
+            // ran to the end.
             this.CurrentMode = mode;
         }
     }
