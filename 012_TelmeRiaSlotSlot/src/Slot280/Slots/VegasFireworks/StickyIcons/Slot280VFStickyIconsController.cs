@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.VegasFireworks.StickyIcons
         }
 
         /// <summary>
-        /// Sticks every position the current response marks sticky. It is used when the bonus
+        /// Sticks every chip position the current response marks sticky. It is used when the bonus
         /// starts and on recovery, where the whole sticky set has to be redrawn at once.
         /// </summary>
         public Task StickIconsAsync(CancellationToken token)
@@ -84,6 +84,11 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.VegasFireworks.StickyIcons
                 // index of the icon on the view reels. StickNewIconsAsync instead uses the icon id
                 // from the response.
                 var drawableIndex = viewReels.GetIndex(stickyIndex).DrawableIndex;
+                // Fireworks icons are never stuck as chips and never enter the payout map.
+                if (_iconsConfig.FireworksIconsIds.Contains(drawableIndex))
+                {
+                    continue;
+                }
                 var value = _chipsInfoProvider.GetChipValue(drawableIndex);
                 var jackpotId = _chipsInfoProvider.GetJackpotId(drawableIndex);
 
