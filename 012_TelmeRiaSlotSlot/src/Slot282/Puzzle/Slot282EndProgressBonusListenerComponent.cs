@@ -56,13 +56,15 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
                         cancellationToken,
                         BlockingActionCommandType.Minigame,
                         true);
-                    // Released only after the popup closes normally; on cancellation the catch
-                    // below skips this release and the footer reset.
+                    // Released after the popup closes or its showing is cancelled; if opening
+                    // throws a cancellation, the catch below performs the release and the footer reset.
                     message.Awaiter.Release();
                     _footer.ToIdleSpin();
                 }
                 catch (OperationCanceledException)
                 {
+                    message.Awaiter.Release();
+                    _footer.ToIdleSpin();
                 }
         }
     }

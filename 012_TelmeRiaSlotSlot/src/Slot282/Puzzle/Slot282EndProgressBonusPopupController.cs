@@ -58,14 +58,15 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
             {
                 var token = _stageHolder.CurrentStage.StageCancellationToken;
                 var stage = _stageHolder.CurrentStage;
-                // Complete runs only after the modal popup finishes; cancellation skips it, so a
-                // cancelled stage never reports a result.
                 await stage.Screen.ShowModalPopupV3Async(_popup, token);
-                Complete(Unit.Nothing);
             }
             catch (OperationCanceledException)
             {
             }
+
+            // Runs after the modal popup finishes or its showing is cancelled, so the caller
+            // waiting for the result is always released.
+            Complete(Unit.Nothing);
         }
 
         protected override void OnStop()
