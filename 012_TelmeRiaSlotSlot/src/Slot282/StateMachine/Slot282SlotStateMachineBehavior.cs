@@ -50,6 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
             builder.OnState("MegaWin")
                 .SubscribeOnEntered(() => SendResponseEvent(stm));
 
+            builder.OnState("SuperWin")
+                .SubscribeOnEntered(() => SendResponseEvent(stm));
+
             // Unlike the win states, these two send the response event only when the start
             // condition is not satisfied.
             builder.OnState("Scatter")
