@@ -99,10 +99,9 @@ namespace TelmeRia.Slot.Slot.Slot283
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("MegaWin", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, beforeBonusMega))
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("SuperWin", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, beforeBonusSuper));
 
-            // The third term repeats the big-win inversion, so this condition only excludes the
-            // big-win and mega-win routes from Bonus; a response matching only BonusToSuperWin
-            // still passes here.
-            var isNotExtraWinCondition = bonusToBigWinCondition.GetInverted().And(bonusToMegaWinCondition.GetInverted()).And(bonusToBigWinCondition.GetInverted());
+            // The three inversions exclude the big-win, mega-win and super-win routes from Bonus,
+            // so a response matching any of them does not pass here.
+            var isNotExtraWinCondition = bonusToBigWinCondition.GetInverted().And(bonusToMegaWinCondition.GetInverted()).And(bonusToSuperWinCondition.GetInverted());
             // Stop goes straight to the pre-bonus animation only when the response is a bonus and
             // none of the combined win conditions hold.
             builder.From("Stop")
