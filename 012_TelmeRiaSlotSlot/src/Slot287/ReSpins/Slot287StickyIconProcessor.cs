@@ -278,7 +278,8 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
             }
             catch (OperationCanceledException)
             {
-                //Ignore
+                // Keep only icons whose overlay finished loading.
+                iconsToStick = iconsToStick.Where(x => x.IconScene != null).ToList();
             }
 
             return iconsToStick;
