@@ -147,7 +147,7 @@ namespace TelmeRia.Slot.Slot.Slot292.Modules
 		}
 
 		/// <summary>
-		/// Throws if a wild lands on a position that has no overlay, because First finds no match.
+		/// A wild that lands on a position with no overlay is skipped.
 		/// </summary>
 		private void HideStickyIcons(List<IconIndex> iconsToHide)
 		{
@@ -156,7 +156,10 @@ namespace TelmeRia.Slot.Slot.Slot292.Modules
 				// Positions are recorded so ShowHiddenStickyIcons can restore exactly these
 				// overlays.
 				var iconPosition = GetIconPosition(icon.Reel, icon.Line);
-				_stickyIconsByPosition.First(i => i.Key == iconPosition).Value.Hidden = true;
+				if(!_stickyIconsByPosition.TryGetValue(iconPosition, out var stickyIcon))
+					continue;
+
+				stickyIcon.Hidden = true;
 				_hidedStickyIconPositions.Add(iconPosition);
 			}
 		}
