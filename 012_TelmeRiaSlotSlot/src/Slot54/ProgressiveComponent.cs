@@ -381,7 +381,7 @@ namespace TelmeRia.Slot.Slot.Slot54
 
 				actions.Add(moveAction);
 
-				progress++;
+				progress = progress2;
 			}
 			return new SequenceInterval(actions);
 		}
