@@ -48,6 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot54
 
 		protected virtual void Show()
 		{
+			_win = 0;
 			_progressiveGame = new ProgressiveGame( _controlFactory);
 			_progressiveGame.Create(_resourceFactory, _coins);
 			_progressiveGame.OnEnded += OnEnded;
@@ -90,7 +91,7 @@ namespace TelmeRia.Slot.Slot.Slot54
 		{
 			_progressiveGame.OnSelection -= OnSelection;
 			Core.ReelNetAPI.ScatterResponse scatterResponse = await MiniGameRequestAsync(selection);
-			// With a null response no result is shown and _win keeps its old value.
+			// With a null response no result is shown and _win stays 0 from Show.
 			if (scatterResponse == null)
 			{ return; }
 
