@@ -64,7 +64,16 @@ namespace TelmeRia.Slot.Slot.Slot54
                         Show();
                     };
                 }
+                else
+                {
+                    animHolder.RemoveChild(_moonSunAnim);
+                    _moonSunAnim = null;
+                }
                
+            }
+            else
+            {
+                _moonSunAnim = null;
             }
             // IsPrepared is set even if no animation could be attached.
             IsPrepared = true;
