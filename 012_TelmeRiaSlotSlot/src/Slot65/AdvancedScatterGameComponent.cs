@@ -181,9 +181,9 @@ namespace TelmeRia.Slot.Slot.Slot65
                 rvalues.Add(scatterGameItems[i].FreeSpinCount);
             }
 
-            // The selection is read from the compacted list, so it must count only non-null
-            // entries, or this can throw or pick the wrong icon.
-            roundMessage.SetValue("SelectedIconIndex", iconIndexes[selection]);
+            // The selection indexes the response itself, so the icon is read from there rather
+            // than from the compacted list.
+            roundMessage.SetValue("SelectedIconIndex", scatterGameItems[selection].Id);
             roundMessage.SetValue("IconIndexes", iconIndexes);
             roundMessage.SetValue("SelectedIndex", selection);
             roundMessage.SetValue("ItemIndexes", itemIndexes);
