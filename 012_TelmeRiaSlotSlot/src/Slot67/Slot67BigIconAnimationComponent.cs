@@ -20,8 +20,8 @@ using NodeExtensions = Monosyne.Ext.NodeExtensions;
 namespace TelmeRia.Slot.Slot.Slot67
 {
     /// <summary>
-    /// Describes a square block of identical special icons. Reel holds the row index and Line holds
-    /// the reel index, as filled by FindBigIcons. Size is the side length in cells.
+    /// Describes a square block of identical special icons. Reel holds the reel index and Line holds
+    /// the row index, as filled by FindBigIcons. Size is the side length in cells.
     /// </summary>
     class BigIconData
     {
@@ -167,11 +167,11 @@ namespace TelmeRia.Slot.Slot.Slot67
             var reel = entity.Get<int>(_reelIndex);
             var line = entity.Get<int>(_lineIndex);
 
-            // The bounds are inclusive at Reel + Size and Line + Size, so a cell one past the
-            // block also matches.
+            // The bounds are exclusive at Reel + Size and Line + Size, so only cells inside the
+            // block match.
             var index = _bigIconsData.FindIndex(item => !item.IsAnimated && 
-                                            item.Reel <= reel && item.Reel + item.Size >= reel &&
-                                            item.Line <= line && item.Line + item.Size >= line);
+                                            item.Reel <= reel && item.Reel + item.Size > reel &&
+                                            item.Line <= line && item.Line + item.Size > line);
 
             if(index < 0)
             {
@@ -241,20 +241,25 @@ namespace TelmeRia.Slot.Slot.Slot67
 		protected virtual void BuildSpecialObjects(List<BigIconData> iconsData, List<ControlNode> animObjects)
         {            
             // _animatedObjects is filled in the same order as _bigIconsData, so the event handlers
-            // can look up an overlay by the data index. A scene that fails to load skips its entry
-            // and breaks that pairing.
+            // can look up an overlay by the data index. A scene that fails to load also drops its
+            // data entry, keeping that pairing.
             for(int i = 0; i < iconsData.Count; ++i)
             {                
 				var originalSceneIcon = _resourceFactory.Load<AbstractNode>(BuildScenePath(iconsData[i])) as ControlNode;
 			    if (originalSceneIcon != null)
 			    {
 			        _bigIconAnimationPosition.AddChild(originalSceneIcon);
-			        // Places the overlay in grid cells: x from the reel (stored in Line... here
-			        // Reel field) times symbol width, y from the other field times symbol height.
+			        // Places the overlay in grid cells: x from the reel (Reel field) times symbol
+			        // width, y from the row (Line field) times symbol height.
 			        originalSceneIcon.TransformModel.Position = new Vector2D(_iconSize.X * iconsData[i].Reel,
 			            _iconSize.Y * iconsData[i].Line);
 			        originalSceneIcon.TransformModel.Scale *= new Vector2D(0.961f, 0.961f);
 			        animObjects.Add(originalSceneIcon);
+			    }
+			    else
+			    {
+			        iconsData.RemoveAt(i);
+			        --i;
 			    }
             }
 		}
@@ -268,8 +273,8 @@ namespace TelmeRia.Slot.Slot.Slot67
 
         /// <summary>
         /// Scans the reel grid for runs of special icons and records each block that touches a win
-        /// line. viewReels is indexed [reel][row], and every reel must have the row count of reel
-        /// 0.
+        /// line. viewReels is SpinResult's, indexed [row][reel], and every row must have the reel count
+        /// of row 0.
         /// </summary>
         protected virtual void FindBigIcons(List<List<int>> viewReels, List<WinLineResult> winLines)
         {
@@ -297,9 +302,9 @@ namespace TelmeRia.Slot.Slot.Slot67
 							// touched a win line are recorded, so cells of non-winning blocks are
 							// scanned again.
 							if (_bigIconsData [i].Reel <= lineI 
-								&& _bigIconsData [i].Reel + _bigIconsData [i].Size >= lineI
+								&& _bigIconsData [i].Reel + _bigIconsData [i].Size > lineI
 								&& _bigIconsData [i].Line <= reelI 
-								&& _bigIconsData [i].Line + _bigIconsData [i].Size >= reelI)
+								&& _bigIconsData [i].Line + _bigIconsData [i].Size > reelI)
 							{
 								iconExist = true;
 							}
@@ -312,9 +317,9 @@ namespace TelmeRia.Slot.Slot.Slot67
                             bigIconData.Reel = lineI;
                             bigIconData.Size = 1;
                             var shifted = false;
-                            // Grows the size down the first reel, then walks later reels until one
-                            // lacks the id in the start row. It rewinds reelI so the outer loop
-                            // resumes on that reel.
+                            // Grows the size along the first row, then walks later rows until one
+                            // lacks the id in the start reel. It moves reelI to the block's last row,
+                            // where the scan goes on.
                             for(int i = reelI; i < reelCount; ++i)
                             {
                                 if(! shifted)
@@ -332,6 +337,8 @@ namespace TelmeRia.Slot.Slot.Slot67
 											break;
 										}
 									}
+									shifted = true;
+									bigIconData.Line = i;
                                 }
 
                                 if(bigIconData.Id != viewReels[i][lineI])
@@ -341,21 +348,21 @@ namespace TelmeRia.Slot.Slot.Slot67
                                     break;
                                 }
                             }
-                            // Jumps the row cursor past the block. The loop's own ++lineI adds one
-                            // more row.
-                            lineI += bigIconData.Size;
+                            // Moves the reel cursor to the block's last reel. The loop's own ++lineI
+                            // steps past the block.
+                            lineI += bigIconData.Size - 1;
 
 							for (int i = 0; i < winLines.Count; ++i)
 							{
 								for (int j = 0; j < winLines[i].icons.Count; ++j)
 								{
-									// Win line icons are flat cell indexes, reel * rows + row.
-									// With 3 rows, index 7 is reel 2, row 1.
+									// Win line icons are flat cell indexes, row * reels + reel.
+									// With 5 reels, index 7 is row 1, reel 2 (lineIndex 2).
 									var lineIndex = winLines[i].icons [j] % halfLineCount;
 									var reelIndex = winLines[i].icons [j] / halfLineCount;
 
 									if (bigIconData.Reel <= lineIndex 
-										&& bigIconData.Reel + bigIconData.Size >= lineIndex 
+										&& bigIconData.Reel + bigIconData.Size > lineIndex 
 										&& bigIconData.Line <= reelIndex 
 										&& bigIconData.Line + bigIconData.Size > reelIndex 
 										&& !_bigIconsData.Contains(bigIconData))

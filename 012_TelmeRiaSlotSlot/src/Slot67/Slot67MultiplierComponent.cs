@@ -170,9 +170,9 @@ namespace TelmeRia.Slot.Slot.Slot67
 		}
 
 		/// <summary>
-		/// Scans for a block of the same special icon. Size counts matching cells down the column
-		/// from i, and then columns to the right. Only the first valid block is stored, because it
-		/// returns right after the first Add.
+		/// Scans for a block of the same special icon. Size counts matching cells along the row
+		/// from i, and the rows below are walked to the block's end. Only the first valid block is
+		/// stored, because it returns right after the first Add.
 		/// </summary>
 		protected override void FindBigIcons(List<List<int>> viewReels, List<WinLineResult> winLines)
 		{
@@ -214,6 +214,8 @@ namespace TelmeRia.Slot.Slot.Slot67
 										break;
 									}
 								}
+								flag = true;
+								data.Line = j;
 							}
 
 							if (data.Id != viewReels[j][i])
@@ -224,7 +226,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 							}
 						}
 						
-						i += data.Size;
+						i += data.Size - 1;
 						
 						// Blocks that would run past the last reel are dropped.
 						if (data.Line >= 0 && data.Line + data.Size <= reelCount)
