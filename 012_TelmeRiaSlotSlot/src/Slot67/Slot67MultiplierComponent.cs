@@ -132,7 +132,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 			List<AbstractIntervalAction> sequence = new List<AbstractIntervalAction>();
 			
 			AbstractState playState = animObject.StateMachine.FindStateById<AbstractState>("play");
-			this._animAwaiter.AddRef();
+			this._animAwaiter?.AddRef();
 
 			// The first step lasts as long as the play state's enter action, so the flight waits
 			// for the icon animation to finish.
@@ -152,7 +152,7 @@ namespace TelmeRia.Slot.Slot.Slot67
 				// The footer shows the whole win only after the particle arrives, then the awaiter
 				// reference is released.
 				this._footer.Footer.SetWin(this._winAmount, 0);
-				this._animAwaiter.Release();
+				this._animAwaiter?.Release();
 			}, true));
 
 			SequenceInterval seq = new SequenceInterval(sequence);
@@ -244,7 +244,8 @@ namespace TelmeRia.Slot.Slot.Slot67
 		{
 			base.Deinitialize();
 
-			this._winHolderBridge?.Dispose();
+			if (this._winHolderBridge != null)
+				(this._flyingObject.Parent as ContainerNode)?.RemoveChild(this._flyingObject, ComponentRemoveMode.Dispose);
 			this._winHolderBridge = null;
 		}
 	}
