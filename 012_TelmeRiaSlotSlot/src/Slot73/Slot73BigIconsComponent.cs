@@ -138,11 +138,12 @@ namespace TelmeRia.Slot.Slot.Slot73
             {
                 awaiter.AddRef();
                 var playState = _animatedObject.StateMachine.FindStateById("play");
-                // The exit handler is never unsubscribed; the object is discarded on the next
-                // spin.
+                // The exit handler removes itself on its first call, so the awaiter is released
+                // once.
                 Action onExitAction = null;
                 onExitAction = () =>
                 {
+                    playState.Exited -= onExitAction;
                     awaiter.Release();
                 };
                 playState.Exited += onExitAction;
