@@ -165,19 +165,23 @@ namespace TelmeRia.Slot.Slot.Slot80
         {
             var taskSource = new TaskCompletionSource<Unit>();
 
-            _actionActivator = new ActionActivator(GameScene.GetFramePulse(), abstractAction);
+            var actionActivator = new ActionActivator(GameScene.GetFramePulse(), abstractAction);
+            _actionActivator = actionActivator;
             Action onDone = null;
             // Unsubscribes itself so the handler runs once. TrySetResult keeps a repeated Done
             // from throwing.
             onDone = delegate
                 {
-                    _actionActivator.Stop();
-                    _actionActivator = null;
+                    actionActivator.Stop();
+                    if (_actionActivator == actionActivator)
+                    {
+                        _actionActivator = null;
+                    }
                     abstractAction.Done -= onDone;
                     taskSource.TrySetResult(Unit.Nothing);
                 };
             abstractAction.Done += onDone;
-            _actionActivator.Start();
+            actionActivator.Start();
 
             return taskSource.Task;
         }
