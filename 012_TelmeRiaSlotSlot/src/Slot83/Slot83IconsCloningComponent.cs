@@ -224,8 +224,16 @@ namespace TelmeRia.Slot.Slot.Slot83
                 // The thrower is always on reel 2, on the row found by GetRowIndex. If no entity
                 // stopped there, the feature ends with no win posted.
                 Entity boxEntity = _reelEngine.GetStopedEntity(2, GetRowIndex());
-                if (boxEntity == null)
+                if (boxEntity == null || Respin == null)
                 {
+                    EnableCheatArea(true);
+                    StopSound(_bgSound);
+                    if (isStoppedFsBgSound)
+                    {
+                        _fsBgSound.PostStateMachineEvent("on");
+                    }
+
+                    _currentAnimation.Skip = true;
                     return;
                 }
 
@@ -249,9 +257,16 @@ namespace TelmeRia.Slot.Slot.Slot83
                     _reelEngine.StartAnimation(boxEntity, "drop_0");
 
                     var clonedEntity = _reelEngine.GetStopedEntity(iconInfo.Item1, iconInfo.Item2);
-                    if (clonedEntity == null || _cancellationTokenSource.Token.IsCancellationRequested)
+                    if (_cancellationTokenSource.Token.IsCancellationRequested)
                     {
                         return;
+                    }
+
+                    if (clonedEntity == null)
+                    {
+                        _reelEngine.StopAnimation(boxEntity, "drop_0");
+                        _reelEngine.StartAnimation(boxEntity, "static_anim");
+                        continue;
                     }
 
                     var entityPosition = clonedEntity.Get<Vector2D>(_positionIndex);
@@ -433,6 +448,7 @@ namespace TelmeRia.Slot.Slot.Slot83
             // A null response turns the feature off. Cloning positions are only refreshed when the
             // response needs cloning, so otherwise the list stays as cleared by Run.
             SpinResponse respinResponse = await _respinRequestor.DoRespinRequest();
+            Respin = respinResponse;
             if (respinResponse == null)
             {
                 _utils.IsRunCloning = false;
@@ -547,6 +563,11 @@ namespace TelmeRia.Slot.Slot.Slot83
 
                         token = _cancellationTokenSource.Token;
                         if (token.IsCancellationRequested)
+                        {
+                            return;
+                        }
+
+                        if (Respin == null)
                         {
                             return;
                         }
