@@ -118,6 +118,12 @@ namespace TelmeRia.Slot.Slot.Slot92.Wilds
             _bell.PostStateMachineEvent("default");
         }
 
+        private void RestoreAfterFeature()
+        {
+            _fader.SetVisibility(false);
+            _iconsAnimHolder.DrawOrder = _iconsNormalDrawOrder;
+        }
+
         /// <inheritdoc />
         public override void Unsubscribe()
         {
@@ -148,13 +154,13 @@ namespace TelmeRia.Slot.Slot.Slot92.Wilds
             _activator.Action = _fader.GetShowFadeAnimation();
             _activator.Start();
             
-            if (CancellationTokenSource.Token.IsCancellationRequested) return;
+            if (CancellationTokenSource.Token.IsCancellationRequested) { RestoreAfterFeature(); return; }
 
             await _border.PostStateMachineEventAsync(FadeIn);
             
             IconSound?.Play();
 
-            if (CancellationTokenSource.Token.IsCancellationRequested) return;
+            if (CancellationTokenSource.Token.IsCancellationRequested) { RestoreAfterFeature(); return; }
 
             await TransformationIcon(entities);
             
@@ -164,12 +170,12 @@ namespace TelmeRia.Slot.Slot.Slot92.Wilds
             _activator.Action = _fader.GetHideFadeAnimation();
             _activator.Start();
 
-            if (CancellationTokenSource.Token.IsCancellationRequested) return;
+            if (CancellationTokenSource.Token.IsCancellationRequested) { RestoreAfterFeature(); return; }
 
             await _border.PostStateMachineEventAsync(FadeOut);
             
-            // An exit here skips restoring the fader and icon draw order.
-            if (CancellationTokenSource.Token.IsCancellationRequested) return;
+            // An exit here restores the fader and icon draw order without waiting for the bell.
+            if (CancellationTokenSource.Token.IsCancellationRequested) { RestoreAfterFeature(); return; }
 
             await bellTask;
             
