@@ -239,9 +239,9 @@ namespace TelmeRia.Slot.Slot.Slot93
         LoadGiantIcon();
       }
 
-      // If the icon could not be loaded, _giantIcon is still null here and this dereference
-      // throws.
-      if (_giantIcon.StateMachine == null)
+      // If the icon could not be loaded, _giantIcon is still null here and an empty action is
+      // returned.
+      if (_giantIcon?.StateMachine == null)
       {
         return new EmptyIntervalAction(0);
       }
