@@ -174,8 +174,9 @@ namespace TelmeRia.Slot.Slot.Slot108
 
                 var stopReelSound = sounds.GetStopReelSound();
                 // The stop-reel sound is tied to the engine's direction-change event when the
-                // sequence starts, not at build time.
-                actions.Add(new FuncIntervalAction(() => engine.ReelDirectionChange += i => stopReelSound.PlaySound()));
+                // sequence starts, not at build time, and untied at its end.
+                Action<int> playStop = i => stopReelSound.PlaySound();
+                actions.Add(new FuncIntervalAction(() => engine.ReelDirectionChange += playStop));
 
                 for (int i = 0; i < viewReels.Count; i++)
                 {
@@ -259,6 +260,7 @@ namespace TelmeRia.Slot.Slot.Slot108
                 }
 
                 actions.Add(ActionPlans.Sounds.Stop(sounds.GetReelAccelerationSound()));
+                actions.Add(new FuncIntervalAction(() => engine.ReelDirectionChange -= playStop));
                 return new SequenceInterval(actions);
             }
 

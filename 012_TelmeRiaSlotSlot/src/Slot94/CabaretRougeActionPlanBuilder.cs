@@ -129,14 +129,15 @@ namespace TelmeRia.Slot.Slot.Slot94
             List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 
             var velocity = new Vector2D(0.0f, (Single)config.AnticipatedSpinSpeed);
-            // Adds a handler each time the plan runs, and the handler plays the reel stop sound on
-            // every direction change.
+            // Adds a handler for this plan, removed at its end, and the handler plays the reel
+            // stop sound on every direction change.
+            Action<Int32> playStop = (i) =>
+                {
+                    Utils.PlaySound(stopReelSound);
+                };
             actions.Add(new FuncIntervalAction(() =>
             {
-                engine.ReelDirectionChange+= (i) =>
-                    {
-                        Utils.PlaySound(stopReelSound);
-                    };
+                engine.ReelDirectionChange+= playStop;
             }));
             for (Int32 reel = 0; reel < viewReels.Count; reel++)
             {
@@ -277,6 +278,7 @@ namespace TelmeRia.Slot.Slot.Slot94
 
                 // Stops the non-icon activators on the first anticipation icon's reels only. The
                 // icon activator is skipped here.
+                if (compositeActivator != null)
                 foreach (var activator in compositeActivator.WrapedActivators)
                 {
                     if (!(activator is AnticipateIconActivator))
@@ -289,6 +291,7 @@ namespace TelmeRia.Slot.Slot.Slot94
                 }
             }));
             actions.Add(ActionPlans.Sounds.Stop(sounds.GetReelAccelerationSound()));
+            actions.Add(new FuncIntervalAction(() => { engine.ReelDirectionChange -= playStop; }));
 
             return new SequenceInterval(actions);
         }
