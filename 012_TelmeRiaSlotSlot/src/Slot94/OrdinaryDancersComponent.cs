@@ -28,6 +28,8 @@ namespace TelmeRia.Slot.Slot.Slot94
         public override void Initialize()
         {
             AddAnimation(GameStateMachine.IdleToMakeRequest);
+            GameStateMachine.EndFreeSpinToIdle.Triggered += EndFreeSpinToIdleOnTriggered;
+            GameStateMachine.Scatter.Entering += ScatterOnEntering;
         }
 
         /// <summary>
