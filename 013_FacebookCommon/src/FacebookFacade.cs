@@ -110,9 +110,17 @@ namespace Facebook.Common
 
         public Task<string> PostPictureToStaging(Stream imageStream)
         {
-            // Stream is consumed by the wrapped call; a retry after relogin reuses the same stream
-            // at its current position.
-            return Execute(() => _facebook.PostPictureToStaging(imageStream));
+            // Stream is consumed by the wrapped call; a seekable stream is rewound to its starting
+            // position before each attempt, including a retry after relogin.
+            var startPosition = imageStream?.CanSeek == true ? imageStream.Position : 0;
+            return Execute(() =>
+            {
+                if (imageStream?.CanSeek == true)
+                {
+                    imageStream.Position = startPosition;
+                }
+                return _facebook.PostPictureToStaging(imageStream);
+            });
         }
 
         public Task<bool> PostOgViaDialog(string ogAction, Dictionary<string, string> ogStoryParams, string ogObject)
