@@ -10,9 +10,9 @@ namespace Facebook.Common
     public class LimitedFacebookFacade : FacadeBase, ILimitedFacebook
     {
         /// <summary>
-        /// Never assigned, so it is always null here.
+        /// Forwards the wrapped client's value.
         /// </summary>
-        public string Api { get; }
+        public string Api => _facebook.Api;
 
         private readonly ILimitedFacebook _facebook;
 
