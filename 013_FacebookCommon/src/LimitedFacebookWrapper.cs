@@ -167,9 +167,8 @@ namespace Facebook.Common
 
         public Task<string> FetchDeferredAppLinkData()
         {
-            ThrowInStrictMode(nameof(FetchDeferredAppLinkData));
-            // Unsupported even though the limited interface offers this call.
-            return Task.FromResult(string.Empty);
+            // Forwarded, since the limited interface offers this call.
+            return _facebook.FetchDeferredAppLinkData();
         }
 
         public Task UpdateToken(string accessToken)
