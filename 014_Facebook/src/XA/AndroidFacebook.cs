@@ -142,8 +142,10 @@ namespace Facebook.XA
         public Task<bool> HasPermission(string permission)
         {
             CheckSessionAndPermission();
-            // Checks the permissions cached from the last login or GetMe, not the live token.
-            return Task.FromResult(_currentPermissions.Contains(permission));
+            // Checks the permissions cached from the last login or GetMe. The live token is used
+            // only while nothing has been cached yet.
+            string[] granted = _currentPermissions ?? AccessToken.CurrentAccessToken.Permissions?.ToArray() ?? new string[0];
+            return Task.FromResult(granted.Contains(permission));
         }
 
         public async Task<FacebookUser> Authenticate(string[] permissions = null, bool ignoreCachedToken = false)
