@@ -206,7 +206,8 @@ namespace Facebook.XA
 		public Task<bool> IsSessionValid(string accessToken, string appId, CancellationToken token)
 		{
 			Log.Info("IsSessionValid");
-			var result = AccessToken.CurrentAccessToken.Expires.After(new Java.Util.Date());
+			var currentToken = AccessToken.CurrentAccessToken;
+			var result = currentToken != null && currentToken.Expires.After(new Java.Util.Date());
 			return Task.FromResult(result);
 		}
 
