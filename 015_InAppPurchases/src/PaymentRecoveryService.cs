@@ -79,11 +79,12 @@ namespace InAppPurchases
 
 					token.ThrowIfCancellationRequested();
 
+					bool overlapping = _restoring;
 					bool shouldRetry = await RunRecovery(token);
 
 					// Checked first so a request that arrived during this pass reruns straight
 					// away with no delay, even when continuous recovery is off.
-					if (_restoreAgain)
+					if (_restoreAgain && !overlapping)
 					{
 						Log.Info("Scheduling to run recovery flow again.");
 
