@@ -18,6 +18,7 @@ namespace InAppPurchases.GooglePlay
         private readonly GooglePlayBillingService _billingService;
         private readonly ISkuTypeProvider _skuTypeProvider;
         private readonly Dictionary<string, Product> _products = new Dictionary<string, Product>();
+        private bool _inventoryLoaded;
 
         public GooglePlayProductProvider(GooglePlayBillingService billingService, ISkuTypeProvider skuTypeProvider)
         {
@@ -65,11 +66,12 @@ namespace InAppPurchases.GooglePlay
             if (forceRefresh)
             {
                 _products.Clear();
+                _inventoryLoaded = false;
             }
 
             // Filled only from details already in Inventory; nothing is fetched from the store
             // here, so an empty cache gives an empty result.
-            if (_products.Count == 0)
+            if (!_inventoryLoaded)
             {
                 IReadOnlyDictionary<string, SkuDetails> productDetails;
                 try
@@ -82,6 +84,7 @@ namespace InAppPurchases.GooglePlay
                     return Task.FromResult<IReadOnlyDictionary<string, Product>>(_products);
                 }
 
+                _inventoryLoaded = productDetails.Count > 0;
                 string currencySymbol = null;
                 foreach (var pair in productDetails)
                 {
