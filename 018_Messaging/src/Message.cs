@@ -17,6 +17,6 @@ namespace Messaging
 		}
 
 		public override string ToString()
-			=> $"Message<{typeof(TPayload)}>: Id: {MessageId}, Type: {MessageType}, Payload: {Payload.ToString()}";
+			=> $"Message<{typeof(TPayload)}>: Id: {MessageId}, Type: {MessageType}, Payload: {Payload?.ToString()}";
 	}
 }
