@@ -123,12 +123,12 @@ namespace Messaging {
 							enqueueBack = new Queue<ParsedRawMessage<TRawMessage, TRawPayload>>( queue.Count ) ;
 							// Replay anything older than last message
 							for ( int i = 0, olderCount = queue.Count - 1 ; i < olderCount ; i ++ ) {
-								enqueueBack.Enqueue( queue.Dequeue() ) ;
+								enqueueBack.Enqueue( queue.ElementAt( i ) ) ;
 							}
 
 							// Guards the empty-queue case, where nothing is left to offer.
 							if ( queue.Count > 0 ) {
-								ParsedRawMessage<TRawMessage, TRawPayload> unhandledMessage = queue.Dequeue() ;
+								ParsedRawMessage<TRawMessage, TRawPayload> unhandledMessage = queue.Last() ;
 								if ( ! await TryHandleUnhandledMessageAsync( asyncHandler, unhandledMessage ) ) {
 									// A rejected newest message goes back behind the older ones,
 									// so the queue order is kept.
