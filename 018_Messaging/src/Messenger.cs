@@ -83,7 +83,12 @@ namespace Messaging {
 				// ReplayAll on the raw channel sends earlier raw messages through
 				// OnMessageReceived. Those with no subscriber yet end up in _unhandledMessages,
 				// where this method can replay them.
-				await _underlyingMessenger.Subscribe( OnMessageReceived, MessageReplayMode.ReplayAll ) ;
+				try {
+					await _underlyingMessenger.Subscribe( OnMessageReceived, MessageReplayMode.ReplayAll ) ;
+				} catch ( Exception exc ) {
+					_initializedTcs.SetException( exc ) ;
+					throw ;
+				}
 				_initializedTcs.SetResult( true ) ;
 			}
 
@@ -177,8 +182,7 @@ namespace Messaging {
 		public void Unsubscribe <TPayload> ( Func<Message<TPayload>, Task<bool>> asyncHandler )  {
 			CheckDisposed() ;
 
-			// Reads asyncHandler.Target, so this line expects a delegate bound to an instance.
-			Log.Info( Logging.Category, $"Unsubscribing {asyncHandler.Target.GetType().Name}.{asyncHandler.GetMethodInfo().Name}" ) ;
+			Log.Info( Logging.Category, $"Unsubscribing {asyncHandler.Target?.GetType().Name}.{asyncHandler.GetMethodInfo().Name}" ) ;
 
 			Delegate       removeWhat = asyncHandler ;
 			using ( SemaphoreUtils.Lock( _subscriptionsLock ) ) {

@@ -59,18 +59,26 @@ namespace Messaging
         {
             CheckDisposed();
             // Only the first Subscribe call runs Initialize and starts the loop; concurrent
-            // callers wait on Initialized below. If Initialize throws, the flag stays set and the
-            // completion source is never completed, so every later Subscribe waits forever.
+            // callers wait on Initialized below. If Initialize throws, the completion source
+            // carries that exception, so every later Subscribe fails with it.
             if (Interlocked.CompareExchange(ref _initializeWasCalled, 1, 0) == 0)
             {
                 Log.Info(Logging.Category, "Initializing");
-                await Initialize();
-                StartMessageLoop();
+                try
+                {
+                    await Initialize();
+                    StartMessageLoop();
+                }
+                catch (Exception exc)
+                {
+                    _initializedTcs.SetException(exc);
+                    throw;
+                }
                 _initializedTcs.SetResult(true);
             }
             await Initialized;
 
-            Log.Info(Logging.Category, "Making new subscription to websocket messages, subscriber: " + asyncHandler.Target.GetType().Name);
+            Log.Info(Logging.Category, "Making new subscription to websocket messages, subscriber: " + asyncHandler.Target?.GetType().Name);
 
             // Holding this lock for the whole replay keeps OnMessageReceived from enqueuing
             // meanwhile, and keeps the new handler out of the subscriptions until its replay is
@@ -155,7 +163,7 @@ namespace Messaging
         public void Unsubscribe(Func<TRawMessage, Task<bool>> asyncHandler)
         {
             CheckDisposed();
-            Log.Info(Logging.Category, "Unsubscribing " + asyncHandler.Target.GetType().Name + "." + asyncHandler.GetMethodInfo().Name);
+            Log.Info(Logging.Category, "Unsubscribing " + asyncHandler.Target?.GetType().Name + "." + asyncHandler.GetMethodInfo().Name);
 
             using(SemaphoreUtils.Lock(_subscriptionsLock))
             {
@@ -212,7 +220,7 @@ namespace Messaging
 
         private Task<bool> TryHandleUnhandledMessageAsync(Func<TRawMessage, Task<bool>> handler, MessageQueueItem unhandledMessage)
         {
-            Log.Info(Logging.Category, "Invoking handler " + handler.Target.GetType().Name + "." + handler.GetMethodInfo().Name);
+            Log.Info(Logging.Category, "Invoking handler " + handler.Target?.GetType().Name + "." + handler.GetMethodInfo().Name);
             // Handlers run on the primary factory, and Unwrap makes the returned task finish when
             // the handler's own task finishes.
             return TaskFactoryForMessageHandlers.StartNew(() => handler(unhandledMessage.RawMessage)).Unwrap();
@@ -238,7 +246,10 @@ namespace Messaging
                         // catch reports as an error; the loop then exits because the while
                         // condition sees cancellation.
                         await _messageQueueSemaphore.WaitAsync(cancellationToken);
-                        message = _messageQueue.Dequeue();
+                        using(await SemaphoreUtils.LockAsync(_unhandledMessageQueueLock))
+                        {
+                            message = _messageQueue.Dequeue();
+                        }
                         await HandleMessage(message);
                     }
                     catch (Exception exc)
@@ -313,6 +324,8 @@ namespace Messaging
             if (disposing)
             {
                 CheckUnsubscribed();
+                _messageLoopCancellationTokenSource?.Cancel();
+                _messageLoopCancellationTokenSource?.Dispose();
                 // Each primitive is disposed only after its next wait is granted, so a holder
                 // finishes first; the message semaphore is only granted once another message
                 // arrives.
