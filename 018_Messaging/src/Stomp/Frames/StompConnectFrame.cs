@@ -38,14 +38,14 @@ namespace Messaging.Stomp.Frames
         {
             get
             {
-                // Null when the header is missing; the dictionary lookup would then throw
-                // ArgumentNullException instead of returning Unknown.
+                // Null when the header is missing; that case yields Unknown without a
+                // dictionary lookup.
                 var verStr = Headers[AcceptVersionFieldName];
 
                 StompVersion version;
 
                 // A list such as "1.0,1.1" has no exact match and yields Unknown.
-                if (StompConstants.VersionReverseLookup.TryGetValue(verStr, out version))
+                if (verStr != null && StompConstants.VersionReverseLookup.TryGetValue(verStr, out version))
                     return version;
                 
                 // Unsupported version
