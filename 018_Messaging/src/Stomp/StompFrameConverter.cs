@@ -69,7 +69,7 @@ namespace Messaging.Stomp
             // Both segments start at array position 0, so startIndex is taken to be 0 by every
             // caller here.
             var headersStr = new ArraySegment<char>(frameChars, 0, frameSeparatorIndex);
-            var bodyStr = new ArraySegment<char>(frameChars, frameSeparatorIndex + DoubleNewLine.Count, frameChars.Length - frameSeparatorIndex - DoubleNewLine.Count);
+            var bodyStr = new ArraySegment<char>(frameChars, frameSeparatorIndex + DoubleNewLine.Count, count - frameSeparatorIndex - DoubleNewLine.Count);
 
             // Carriage returns are not stripped, so a line ending "\r\n" leaves "\r" at the end of
             // the command or header value.
