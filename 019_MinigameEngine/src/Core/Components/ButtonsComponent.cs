@@ -49,6 +49,8 @@ namespace MinigameEngine.Core.Components
 
         private int _touchCount;
 
+        private readonly List<Action> _clickHandlers = new List<Action>();
+
         #endregion
 
         #region Constructors
@@ -62,9 +64,10 @@ namespace MinigameEngine.Core.Components
 
             foreach (var btn in _buttons)
             {
-                // A new delegate is built for each button. Dispose builds yet another delegate
-                // when it unsubscribes.
-                GameComponentExtensions.SubscribeOnClicked(btn, BtnOnClicked(btn));
+                // A new delegate is built for each button and kept so Dispose can unsubscribe it.
+                var handler = BtnOnClicked(btn);
+                _clickHandlers.Add(handler);
+                GameComponentExtensions.SubscribeOnClicked(btn, handler);
             }
 
             var allId = new List<string>();
@@ -238,11 +241,12 @@ namespace MinigameEngine.Core.Components
 
         public void Dispose()
         {
-            foreach (var btn in _buttons)
+            for (int i = 0; i < _buttons.Count && i < _clickHandlers.Count; i++)
             {
-                GameComponentExtensions.UnsubscribeOnClicked(btn, BtnOnClicked(btn));
+                GameComponentExtensions.UnsubscribeOnClicked(_buttons[i], _clickHandlers[i]);
             }
 
+            _clickHandlers.Clear();
             _buttons.Clear();
         }
         #endregion
