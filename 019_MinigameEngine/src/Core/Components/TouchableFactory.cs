@@ -31,6 +31,8 @@ namespace MinigameEngine.Core.Components
 
         private SceneResource _sceneResource;
 
+        private string _sceneFile;
+
         #endregion
 
         #region Constructors
@@ -132,10 +134,15 @@ namespace MinigameEngine.Core.Components
 
         private SceneResource GetResource(string sceneFile)
         {
-            // The first scene file loaded is cached. Later calls with a different file name still
-            // return that first resource.
-            return _sceneResource ??
-                   (_sceneResource = _resourceManager.LoadResource(sceneFile));
+            // The last scene file loaded is cached. A call with a different file name loads and
+            // caches that file instead.
+            if (_sceneResource == null || _sceneFile != sceneFile)
+            {
+                _sceneResource = _resourceManager.LoadResource(sceneFile);
+                _sceneFile = sceneFile;
+            }
+
+            return _sceneResource;
         }
         #endregion
     }
