@@ -241,9 +241,9 @@ namespace MinigameEngine.Core
         /// </param>
         private void GoToRound(INextRoundMessage initMessage)
         {
-            // The check is strict, so an index equal to Count gets through here; after disposal
+            // An index at or past Count is rejected here; after disposal
             // the bad index is ignored rather than thrown.
-            if (_roundCollection.Count < initMessage.Index)
+            if (_roundCollection.Count <= initMessage.Index)
             {
                 if (_token.IsCancellationRequested)
                 {
@@ -282,9 +282,8 @@ namespace MinigameEngine.Core
         /// <exception cref="System.ArgumentException">There are not avaiable round.</exception>
         public SelectionInfo GetSelectionInfo(int i)
         {
-            // The check is strict, so i equal to Count passes and the list indexer throws instead.
-            // A round without buttons returns null.
-            if (i > _roundCollection.Count)
+            // An index at or past Count is rejected here. A round without buttons returns null.
+            if (i >= _roundCollection.Count)
             {
                 throw new ArgumentException("There are not avaiable round.");
             }
