@@ -117,7 +117,7 @@ namespace MinigameEngine.Infrastructure.Executor.Container {
 
                         Tuple<List<GameComponent>, object> set = GetPropertySet( scene, elementId, context.EvalAsString( prop.Key ), value );
 
-                            list.Add( new PropertyChangeOnceExecute( set.Item1, set.Item2, prop.Key, isPersistent: true ) );
+                            list.Add( new PropertyChangeOnceExecute( set.Item1, set.Item2, context.EvalAsString( prop.Key ), isPersistent: true ) );
                     }
                 }
             }
