@@ -71,7 +71,7 @@ namespace MinigameEngine.Infrastructure.Executor.CustomAction
         {
             // Start-from-current reads the first text at Begin; unparsable text leaves the start
             // at 0.
-            if (_startFromCurrent)
+            if (_startFromCurrent && _textSceneObjects.Count > 0)
             {
                 long.TryParse(_textSceneObjects.First().GetFormattedTextLine().Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowThousands | NumberStyles.AllowTrailingWhite | NumberStyles.Integer, CultureInfo.InvariantCulture, out long currentValue);
                 UpdateStartValue(currentValue, EndValue);
