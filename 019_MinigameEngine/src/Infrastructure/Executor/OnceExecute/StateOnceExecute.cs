@@ -83,7 +83,14 @@ namespace MinigameEngine.Infrastructure.Executor.OnceExecute
             // without raising Done again.
             if (_iteration == 0)
             {
-                Unsubscribe(State);
+                if (_isLoop)
+                {
+                    _iteration = -1;
+                }
+                else
+                {
+                    Unsubscribe(State);
+                }
                 RaiseDoneEvent();
                 if (_isLoop)
                 {
