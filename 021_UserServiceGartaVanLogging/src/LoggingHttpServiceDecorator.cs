@@ -134,7 +134,8 @@ namespace UserService.GartaVan.Logging
         private static bool IsSensitiveHeader(string name)
         {
             return string.Equals(name, "Authorization", StringComparison.OrdinalIgnoreCase)
-                || string.Equals(name, "Cookie", StringComparison.OrdinalIgnoreCase);
+                || string.Equals(name, "Cookie", StringComparison.OrdinalIgnoreCase)
+                || string.Equals(name, "sessionToken", StringComparison.OrdinalIgnoreCase);
         }
 
         private static string FormatStringResponse(int requestId, HttpResponseWithStringContent response)
