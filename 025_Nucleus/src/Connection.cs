@@ -166,12 +166,16 @@ namespace Nucleus
 			{
 				Log.Info(_logContext, $"ConnectionId {ConnectionId}: Protocol start cancelled");
 				UnsubscribeFromEvents();
+				Interlocked.Exchange(ref _connectionState, State.Disconnected);
+				await _transport.Stop(graceful: true)
+					.ConfigureAwait(continueOnCapturedContext:false);
 				throw; // explicitly rethrow
 			}
 			catch (ProtocolException exception)
 			{
 				Log.Error(_logContext, $"ConnectionId {ConnectionId}: Failed to start protocol", exception);
 				UnsubscribeFromEvents();
+				Interlocked.Exchange(ref _connectionState, State.Disconnected);
 
 				// A protocol failure shuts down the already running transport, so the link does
 				// not stay open without a protocol.
