@@ -47,7 +47,7 @@ namespace Nucleus.Extensions
 
             // Once the token is cancelled, the continuation is cancelled, so the returned task
             // ends as canceled without waiting for the source task.
-            return task.ContinueWith(t => t.Result, cancellationToken,
+            return task.ContinueWith(t => t.GetAwaiter().GetResult(), cancellationToken,
                 TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
         }
 
