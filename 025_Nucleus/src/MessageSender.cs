@@ -177,7 +177,8 @@ namespace Nucleus
 
         /// <summary>
         /// Sends directly on the given connection, outside the queue, so it works while suspended;
-        /// completes only once the connection reports delivery of this message's id.
+        /// completes once the connection reports delivery of this message's id, or is cancelled
+        /// with the token.
         /// </summary>
         public async Task SendPassThrough(IConnection<Message<TPayload>> connection, Message<TPayload> message, CancellationToken cancellationToken)
         {
@@ -189,10 +190,18 @@ namespace Nucleus
 
             connection.MessageDelivered += handler;
 
-            await connection.Send(message, cancellationToken).ConfigureAwait(false);
-            await tcs.Task.ConfigureAwait(false);
-
-            connection.MessageDelivered -= handler;
+            try
+            {
+                await connection.Send(message, cancellationToken).ConfigureAwait(false);
+                using (cancellationToken.Register(() => tcs.TrySetCanceled()))
+                {
+                    await tcs.Task.ConfigureAwait(false);
+                }
+            }
+            finally
+            {
+                connection.MessageDelivered -= handler;
+            }
         }
 
         private Action<IConnection<Message<TPayload>>, string> CreatePassThroughHandler(string serialId, TaskCompletionSource<bool> tcs)
