@@ -15,7 +15,7 @@ namespace OneConnect.Exceptions
 		{
 		}
 
-		public OneConnectException(string message, Exception ex) : base(ex.Message, ex)
+		public OneConnectException(string message, Exception ex) : base(message, ex)
 		{
 		}
 	}
