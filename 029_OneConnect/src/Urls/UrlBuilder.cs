@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 
@@ -19,7 +20,7 @@ namespace OneConnect.Urls
 
 		public UrlBuilder WithParam(string key, string value)
 		{
-			_params.Add($"{key}={value}");
+			_params.Add($"{key}={Uri.EscapeDataString(value ?? string.Empty)}");
 			return this;
 		}
 
