@@ -55,8 +55,8 @@ namespace ReelsEngine
           CollectActions(animComponent, anim);
         }
 
-        // The sticky animation uses key index * 100, so for icon 0 it can collide with the plain
-        // animation key 0 and make Add throw.
+        // The sticky animation uses key index * 100, so for icon 0 it shares key 0 with the plain
+        // animation, which takes precedence.
         animIcons.Add((index - 1) * 100, animComponent);
       }
 
@@ -83,7 +83,7 @@ namespace ReelsEngine
           CollectActions(comp, anim);
         }
 
-        animIcons.Add(index - 1, comp);
+        animIcons[index - 1] = comp;
       }
 
       if (_longIcons.Any(longIcon => longIcon.IconIndex == index - 1)) {
@@ -145,6 +145,10 @@ namespace ReelsEngine
         staticIcons.TryGetValue(iconIndex, out component);
         if (component == null)
         {
+          if (_longIcons.Any(longIcon => longIcon.IconIndex == iconIndex))
+          {
+            iconIndex = iconIndex * 100 + 1;
+          }
           longStaticIcons.TryGetValue(iconIndex, out component);
         }
       }
