@@ -62,11 +62,11 @@ namespace ReelsEngine.Systems
                 // Names that the icon does not define are ignored silently, with no event raised.
                 if (symbol.GetActions().TryGetValue(animation, out action))
                 {
+                    bool subscribed = false;
                     foreach (var e in ProcessAnimationEntities.Array)
                     {
-                        // The handler is attached once per process entity, so with several of them
-                        // onAnimEnded runs several times when the action completes.
-                        if (onAnimEnded != null)
+                        // The handler is attached only once, however many process entities exist.
+                        if (onAnimEnded != null && !subscribed)
                         {
                             // adds a copy of delegate to action that unsubscribes itself when done
                             Action onDone = null;
@@ -79,6 +79,7 @@ namespace ReelsEngine.Systems
                             };
 
                             action.Done += onDone;
+                            subscribed = true;
                         }
 
                         // adds animation to game loop and starts it
