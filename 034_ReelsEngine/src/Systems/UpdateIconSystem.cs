@@ -16,6 +16,7 @@ namespace ReelsEngine.Systems
     {
         private readonly Filter _symbolsFilter;
         private readonly IArrayHolder<Entity> _symbols;
+        private readonly IArrayHolder<Entity> _reelSymbols;
 
         private readonly IIconEnumerator _iconEnumerator;
         private readonly IReelsConfig _config;
@@ -35,6 +36,7 @@ namespace ReelsEngine.Systems
             // Only entities with calculation ready component are adopted
             _symbolsFilter = entitiesEngine.GetFilterByIndex(_components.CalculationReady);
             _symbols = entitiesEngine.GetEntities(_symbolsFilter);
+            _reelSymbols = entitiesEngine.GetEntities(entitiesEngine.GetFilterByIndex(_components.EnumerationIndex));
         }
 
         public override void Update(GameTime time)
@@ -47,7 +49,7 @@ namespace ReelsEngine.Systems
                     _reelMask[reel] = 0;
 
                     // The number of valid symbols for reel has been reached, we want to recalculate drawableId's
-                    UpdateDrawableIconsID(_symbols.Array, reel);
+                    UpdateDrawableIconsID(_reelSymbols.Array, reel);
                 }
                 entity.Remove(_components.CalculationReady);
             }
