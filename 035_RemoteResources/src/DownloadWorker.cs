@@ -117,6 +117,16 @@ namespace RemoteResources
                     token.ThrowIfCancellationRequested();
                     response.EnsureSuccessStatusCode();
 
+                    // A server that ignores Range sends the whole file, which is then written from
+                    // the start.
+                    if (startOffset != 0 && response.StatusCode != HttpStatusCode.PartialContent)
+                    {
+                        source.Offset = 0;
+                        targetStream.SetLength(0);
+                        targetStream.Seek(0, SeekOrigin.Begin);
+                        endOffset = source.Size - 1;
+                    }
+
                     await ReadContentAsync(source, response.Content, targetStream, progressReporter, buffer, token);
                     // Offset points one past the last written byte, so after a full chunk Offset -
                     // 1 must equal the inclusive end.
@@ -150,6 +160,13 @@ namespace RemoteResources
                 {
                     token.ThrowIfCancellationRequested();
                     response.EnsureSuccessStatusCode();
+
+                    if (source.Offset != 0 && response.StatusCode != HttpStatusCode.PartialContent)
+                    {
+                        source.Offset = 0;
+                        targetStream.SetLength(0);
+                        targetStream.Seek(0, SeekOrigin.Begin);
+                    }
 
                     if (source.Size == 0)
                     {

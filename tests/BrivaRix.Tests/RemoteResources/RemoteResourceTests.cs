@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -9,10 +10,10 @@ namespace BrivaRix.Tests.RemoteResources
 {
     public class RemoteResourceTests
     {
-        private static RemoteResourceDownloader<string, TestResource> Downloader(RemoteResourceRig rig, RemoteResourceDownloaderSettings settings = null)
+        private static RemoteResourceDownloader<string, TestResource> Downloader(RemoteResourceRig rig, RemoteResourceDownloaderSettings settings = null, RemoteResourceBundle<string, TestResource> bundle = null)
         {
             var repository = new RemoteResourceBundleRepository<string, TestResource>();
-            repository.SetBundles(new[] {rig.NewBundle()});
+            repository.SetBundles(new[] {bundle ?? rig.NewBundle()});
             return rig.NewDownloader(repository, settings);
         }
 
@@ -57,6 +58,26 @@ namespace BrivaRix.Tests.RemoteResources
 
                 Assert.True(result.IsSuccess);
                 Assert.Equal(3, rig.Gets);
+                Assert.Equal(rig.Good, rig.FileBytes("a.zip"));
+            }
+        }
+
+        [Fact]
+        public async Task AResumedDownloadAnsweredWithTheWholeFileIsWrittenFromTheStart()
+        {
+            using (var rig = new RemoteResourceRig())
+            {
+                // Stored progress of an interrupted download; the rig's server ignores Range and
+                // answers 200 with the whole file.
+                var bundle = rig.NewBundle();
+                bundle.Resources[0].Size = rig.Good.Length;
+                bundle.Resources[0].Offset = 40_000;
+                File.WriteAllBytes(Path.Combine(rig.Dir, "a.zip"), rig.Good.Take(40_000).ToArray());
+
+                var result = await Downloader(rig, bundle: bundle).Download("b1");
+
+                Assert.Null(result.Error);
+                Assert.True(result.IsSuccess);
                 Assert.Equal(rig.Good, rig.FileBytes("a.zip"));
             }
         }
