@@ -68,27 +68,27 @@ namespace RemoteResources
 
         public Progress<TBundleId>[] GetStates()
         {
-            return _states.Values.ToArray();
+            lock (_statesSync)
+                return _states.Values.ToArray();
         }
 
         /// <summary>
-        /// Double-checked creation under a lock, so concurrent first calls produce one entry per
+        /// Lookup and creation under a lock, so concurrent first calls produce one entry per
         /// id.
         /// </summary>
         public Progress<TBundleId> GetState(TBundleId id)
         {
             Progress<TBundleId> result;
-            if (!_states.TryGetValue(id, out result))
-                lock (_statesSync)
+            lock (_statesSync)
+            {
+                if (!_states.TryGetValue(id, out result))
                 {
-                    if (!_states.TryGetValue(id, out result))
+                    _states[id] = result = new Progress<TBundleId>
                     {
-                        _states[id] = result = new Progress<TBundleId>
-                        {
-                            Id = id
-                        };
-                    }
+                        Id = id
+                    };
                 }
+            }
 
             return result;
         }
