@@ -205,10 +205,10 @@ namespace RemoteResources
                 Priority = priority,
             };
 
-            // Only bundles already in the allowed list are queued directly; every other low
-            // priority bundle is delayed or canceled here, whatever the current mode, and Start
+            // In unlimited mode, or for bundles already in the allowed list, the bundle is queued
+            // directly; every other low priority bundle is delayed or canceled here, and Start
             // still runs.
-            if (_allowedInLimitedModeBundleIds.Contains(bundleId))
+            if (_downloadMode == DownloadMode.Unlimited || _allowedInLimitedModeBundleIds.Contains(bundleId))
             {
                 Log.Debug(string.Format(
                     "Bundle[Id = {0}, Priority = {1}] enqueuing as allowed in current mode",

@@ -48,6 +48,30 @@ namespace BrivaRix.Tests.RemoteResources
         }
 
         [Fact]
+        public async Task ABundleUnlockedInUnlimitedModeIsDownloaded()
+        {
+            using (var rig = new RemoteResourceRig())
+            using (var thread = new ThreadWithContext())
+            {
+                var repository = new RemoteResourceBundleRepository<string, TestResource>();
+                var reporter = new ProgressReporter<string>();
+                var queue = new RemoteResourceDownloadQueue<string, TestResource>(new RemoteResourceDownloadQueueSettings(), rig.NewDownloader(repository), reporter, thread);
+                var done = new TaskCompletionSource<string>();
+                var manager = new RemoteResourceManager<string, TestResource>(new RemoteResourceManagerSettings(), new NoInitializer(), new NoUpdater(),
+                    repository, queue, rig.Settings, rig, reporter);
+                queue.Downloaded += id => done.TrySetResult("downloaded " + id);
+                queue.DownloadCanceled += id => done.TrySetResult("canceled " + id);
+
+                manager.Run(new[] {rig.NewBundle()}, new string[0], new[] {"b1"});
+                manager.ProcessNewUnlockedBundles(new string[0], false);
+
+                Assert.Equal("downloaded b1", await done.Task.WaitAsync(System.TimeSpan.FromSeconds(20)));
+                Assert.Equal(rig.Good, rig.FileBytes("a.zip"));
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public async Task ADamagedDownloadIsFetchedAgain()
         {
             using (var rig = new RemoteResourceRig {DamagedGets = 2})
