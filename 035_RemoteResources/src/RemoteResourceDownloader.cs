@@ -138,9 +138,9 @@ namespace RemoteResources
             }
             finally
             {
-                // Clears the active job on every exit path, so ActiveDownload and IsActiveDownload
-                // go false after success, failure or cancel.
-                _activeJob = null;
+                // Clears the active job on every exit path, if it is still this job, so ActiveDownload
+                // and IsActiveDownload go false after success, failure or cancel.
+                Interlocked.CompareExchange(ref _activeJob, null, job);
             }
 
             // Success means every resource now reports IsDownloaded, not only that no exception
