@@ -108,12 +108,12 @@ namespace RemoteResources
 		}
 
 		/// <summary>
-		/// Dispose runs on the caller's thread, not through the context, so it can overlap work
-		/// that is still posted.
+		/// Dispose is sent to the context, so it runs after work that is already posted, and before
+		/// this call returns.
 		/// </summary>
 		public void Dispose()
 		{
-			_remoteResourceManager.Dispose();
+			_context.Send(() => _remoteResourceManager.Dispose());
 		}
 	}
 }
