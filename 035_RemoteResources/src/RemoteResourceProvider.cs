@@ -63,6 +63,10 @@ namespace RemoteResources
         protected virtual async Task<Dictionary<TBundleId, List<TResource>>> GetRemoteResourceDefinitions(string remoteResourcesUrl)
         {
             var json = await GetStringAsync(remoteResourcesUrl);
+            if (string.IsNullOrEmpty(json))
+            {
+                return new Dictionary<TBundleId, List<TResource>>();
+            }
             return _transform(json);
         }
 
@@ -96,9 +100,9 @@ namespace RemoteResources
                     }
                 } while (retries-- > 0);
 
-                // After the last failed attempt the response may still hold an error status, and
-                // its body is read and returned anyway.
-                if (response != null)
+                // The body is read only after a successful attempt; otherwise an empty string is
+                // returned.
+                if (response != null && !fail)
                 {
                     json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 }
