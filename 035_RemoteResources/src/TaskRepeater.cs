@@ -19,7 +19,7 @@ namespace RemoteResources
         /// A completed source means awake and a pending one means asleep, so it starts asleep.
         /// Volatile because IsSleeping and the loop read it without the lock.
         /// </summary>
-        private volatile TaskCompletionSource<bool> _run = new TaskCompletionSource<bool>();
+        private volatile TaskCompletionSource<bool> _run = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 
         public TaskRepeater(Func<Task> taskSelector, ThreadWithContext threadWithContext)
         {
@@ -55,7 +55,7 @@ namespace RemoteResources
                     if (!IsSleeping)
                     {
                         // A fresh uncompleted source makes the next loop pass wait.
-                        _run = new TaskCompletionSource<bool>();
+                        _run = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
                         Log.Debug($"#{_threadWithContext.ThreadId} going to sleep");
                     }
                     else
@@ -79,9 +79,9 @@ namespace RemoteResources
                     Log.Trace($"#{_threadWithContext.ThreadId} already woken up");
                 }
 
-                // TrySetResult makes repeated wake-ups harmless. Task.Run keeps continuations from
-                // running inline on the caller while the lock is held.
-                Task.Run(() => _run.TrySetResult(true));
+                // TrySetResult makes repeated wake-ups harmless. RunContinuationsAsynchronously keeps
+                // continuations from running inline on the caller while the lock is held.
+                _run.TrySetResult(true);
             }
         }
 
