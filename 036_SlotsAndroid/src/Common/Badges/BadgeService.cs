@@ -109,6 +109,20 @@ namespace Slots.Android.Common.Badges
                     // the semaphore count never exceeds one.
                     isLockAcquired = await semphoreSlim.WaitAsync(_timeOut);
 
+                    if (incrementValue)
+                    {
+                        // Read the stored value again while holding the semaphore, so each increment
+                        // builds on the last saved count.
+                        try
+                        {
+                            badgeCountValue = GetBadgeCountFromSettings() + 1;
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.Error("Failed to read settings from storage", ex);
+                        }
+                    }
+
                     if (await currentBadgeManager.SetBadgeCount(_appContext, activityName, badgeCountValue))
                     {
                         // The count is saved only when the manager reports success, so a failed
