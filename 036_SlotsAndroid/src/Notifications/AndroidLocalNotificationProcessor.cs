@@ -44,10 +44,6 @@ namespace Slots.Android.Notifications
 
         public void ScheduleNotification(List<ScheduledNotification> scheduledNotifications)
         {
-            // A single calendar is shared across the loop and offsets accumulate. If the first
-            // trigger is in 60 s and the second in 120 s, the second fires 180 s from now.
-            var calendar = Calendar.Instance;
-
             // Entries beyond the four available ids are ignored.
             for (int i = 0; i < Math.Min(scheduledNotifications.Count, LocalNotificationIds.Length); i++)
             {
@@ -55,6 +51,8 @@ namespace Slots.Android.Notifications
 
                 var message = scheduledNotification.LocalMessage;
                 var trigger = scheduledNotification.StartTime - DateTime.Now;
+                // A fresh calendar is taken for each entry, so each offset is measured from now.
+                var calendar = Calendar.Instance;
 
                 // Past or current start times fire after 10 seconds. The cast to int overflows for
                 // delays over roughly 24.8 days.
