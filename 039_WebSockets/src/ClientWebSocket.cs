@@ -30,7 +30,7 @@ namespace WebSockets
     private readonly IWebSocketSecuritySettings _securitySettings;
     private volatile int _state;
 
-    private readonly CancellationTokenSource _closeCancellationTokenSource = new CancellationTokenSource();
+    private CancellationTokenSource _closeCancellationTokenSource = new CancellationTokenSource();
 
     private readonly IWebSocketRandom _random;
     private WebSocketHandshakeResponseInfo _responseInfo;
@@ -90,6 +90,8 @@ namespace WebSockets
       // Only None or Closed move to Connecting; any other state is left untouched and reported by
       // the switch below, so two concurrent connects can never both reach the handshake.
       var previousState = Interlocked.CompareExchange(ref _state, StateConnecting, StateNone);
+      if (previousState == StateClosed)
+        previousState = Interlocked.CompareExchange(ref _state, StateConnecting, StateClosed);
       additionalHeaders = additionalHeaders ?? EmptyAdditionalHeaders;
 
       Log.Info("Connecting to " + uri);
@@ -104,8 +106,18 @@ namespace WebSockets
           throw OnWebSocketException("Web Socket is already connecting");
         case StateDisconnecting:
           throw OnWebSocketException("Web Socket is still disconnecting");
+        case StateFailed:
+          throw OnWebSocketException("Web Socket is in failed state");
         case StateNone:
         case StateClosed:
+          if (previousState == StateClosed)
+          {
+            // Close cancelled the old close token and left the old connection open; a reconnect
+            // takes a fresh token and releases that connection.
+            _closeCancellationTokenSource = new CancellationTokenSource();
+            _responseInfo?.Dispose();
+            _responseInfo = null;
+          }
           try
           {
             await HandshakeAsync(uri, additionalHeaders, cancellationToken).ConfigureAwait(false);
