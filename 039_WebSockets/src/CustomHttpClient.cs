@@ -78,6 +78,9 @@ namespace WebSockets
                 {
                     socket?.Dispose();
 
+                    if (ex is OperationCanceledException || ex is CustomHttpClientException)
+                        throw;
+
                     if (ex is CustomSocketException)
                     {
                         if (secure)
@@ -140,6 +143,8 @@ namespace WebSockets
                 catch (Exception ex)
                 {
                     socket?.Dispose();
+                    if (ex is OperationCanceledException || ex is CustomHttpClientException)
+                        throw;
                     if (ex is CustomSocketException)
                     {
                         if (secure)
@@ -287,9 +292,9 @@ namespace WebSockets
                 var headerLine = responseHeaderLines[i];
 
                 var keyValuePair = headerLine.Split(HttpConstants.HeaderSeparators, 2,
-                    StringSplitOptions.RemoveEmptyEntries);
+                    StringSplitOptions.None);
 
-                if (keyValuePair.Length == 0)
+                if (headerLine.Length == 0)
                     continue;
 
                 if (keyValuePair.Length != 2)
