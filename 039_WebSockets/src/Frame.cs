@@ -27,12 +27,19 @@ namespace WebSockets
 
       if (clonePayload)
       {
-        // Clones the whole backing array, so the clone's segment starts at 0 and covers the full
-        // array, not only the original offset and count.
-        clone.Payload = HasPayload ? new ArraySegment<byte>((byte[]) Payload.Array.Clone()) : default(ArraySegment<byte>);
+        // Copies only the bytes of the segment, so the clone's segment starts at 0 and covers
+        // exactly the original count.
+        clone.Payload = HasPayload ? new ArraySegment<byte>(CopyPayload()) : default(ArraySegment<byte>);
       }
 
       return clone;
+    }
+
+    private byte[] CopyPayload()
+    {
+      var copy = new byte[Payload.Count];
+      Buffer.BlockCopy(Payload.Array, Payload.Offset, copy, 0, Payload.Count);
+      return copy;
     }
 
     /// <summary>
