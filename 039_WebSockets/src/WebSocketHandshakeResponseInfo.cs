@@ -57,7 +57,7 @@ namespace WebSockets
             {
                 throw new WebSocketHandshakeException("Response lacks an Upgrade header field or the Upgrade header field contains a value that is not an ASCII case-insensitive match for the value \"websocket\"", request, _response);
             }
-            if (!string.Equals(Headers["Connection"], "Upgrade", StringComparison.OrdinalIgnoreCase))
+            if (!HasUpgradeToken(Headers["Connection"]))
             {
                 throw new WebSocketHandshakeException("Response lacks a Connection header field or the Connection header field doesn't contain a token that is an ASCII case-insensitive match for the value \"Upgrade\"", request, _response);
             }
@@ -67,14 +67,14 @@ namespace WebSockets
 
         private void ValidateProtocols(WebSocketHandshakeRequest request)
         {
-            // Both arrays must hold the same set of names. Order is ignored, but duplicates and
-            // case are not.
+            // Every name in the response must appear in the request. Order is ignored, but case
+            // is not.
             string[] requestProtocols = request.Protocols;
             string[] responseProtocols = Protocols;
 
-            // Comparing counts first means the loop below can index both arrays with the same i.
-            // It also rejects a reply that names protocols when the request asked for none.
-            if (requestProtocols.Length != responseProtocols.Length)
+            // Comparing counts first rejects a reply that names more protocols than were requested,
+            // including any at all when the request asked for none.
+            if (responseProtocols.Length > requestProtocols.Length)
             {
                 throw new WebSocketHandshakeException("Server has indicated a subprotocol not requested by the client", request, _response);
             }
@@ -90,13 +90,23 @@ namespace WebSockets
             Array.Sort(sortedRequestProtocols);
             Array.Sort(sortedResponseProtocols);
 
-            for (int i = 0; i < sortedRequestProtocols.Length; i++)
+            for (int i = 0; i < sortedResponseProtocols.Length; i++)
             {
-                if (!string.Equals(sortedRequestProtocols[i], sortedResponseProtocols[i], StringComparison.Ordinal))
+                if (Array.IndexOf(sortedRequestProtocols, sortedResponseProtocols[i]) < 0)
                 {
                     throw new WebSocketHandshakeException("Server has indicated a subprotocol not requested by the client", request, _response);
                 }
             }
+        }
+
+        private static bool HasUpgradeToken(string connection)
+        {
+            if (connection == null) { return false; }
+            foreach (string token in connection.Split(','))
+            {
+                if (string.Equals(token.Trim(), "Upgrade", StringComparison.OrdinalIgnoreCase)) { return true; }
+            }
+            return false;
         }
 
         private void ValidateAcceptKey(WebSocketHandshakeRequest request)

@@ -46,18 +46,18 @@ namespace BrivaRix.Tests.WebSockets
         }
 
         /// <summary>
-        /// Answers the handshake with the given extra response header lines.
+        /// Answers the handshake with the given extra response header lines and Connection value.
         /// </summary>
-        public async Task<WebSocket> HandshakeAsync(Stream stream, string extraHeaders = "", WebSocketDeflateOptions deflate = null, string subProtocol = null)
+        public async Task<WebSocket> HandshakeAsync(Stream stream, string extraHeaders = "", WebSocketDeflateOptions deflate = null, string subProtocol = null, string connection = "Upgrade")
         {
             HandshakeRequest = await ReadHeadAsync(stream);
             var key = Regex.Match(HandshakeRequest, @"Sec-WebSocket-Key:\s*(\S+)", RegexOptions.IgnoreCase).Groups[1].Value;
             var accept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
-            await WriteAsync(stream, "HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n" + extraHeaders + "\r\n");
+            await WriteAsync(stream, "HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: " + connection + "\r\nSec-WebSocket-Accept: " + accept + "\r\n" + extraHeaders + "\r\n");
             return WebSocket.CreateFromStream(stream, new WebSocketCreationOptions {IsServer = true, KeepAliveInterval = TimeSpan.Zero, DangerousDeflateOptions = deflate, SubProtocol = subProtocol});
         }
 
-        public async Task<WebSocket> AcceptAsync(string extraHeaders = "") => await HandshakeAsync(await AcceptStreamAsync(), extraHeaders);
+        public async Task<WebSocket> AcceptAsync(string extraHeaders = "", string connection = "Upgrade") => await HandshakeAsync(await AcceptStreamAsync(), extraHeaders, connection: connection);
 
         public static async Task<string> ReceiveTextAsync(WebSocket webSocket)
         {

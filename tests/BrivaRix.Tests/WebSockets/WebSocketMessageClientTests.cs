@@ -54,6 +54,22 @@ namespace BrivaRix.Tests.WebSockets
         }
 
         [Fact]
+        public async Task ConnectsWhenTheServersConnectionHeaderListsMoreTokensThanUpgrade()
+        {
+            using var server = new LoopbackWebSocketServer();
+            var client = WebSocketMessageClientFactory.CreateWebSocketMessageClient();
+
+            var accepted = server.AcceptAsync(connection: "Upgrade, keep-alive");
+            await client.ConnectAsync(server.Uri, NoHeaders);
+            using var serverSocket = await accepted;
+
+            Assert.True(client.IsConnected);
+            await client.SendMessageAsync(WebSocketMessage.TextMessage("hello"));
+            Assert.Equal("hello", await LoopbackWebSocketServer.ReceiveTextAsync(serverSocket));
+            client.Close();
+        }
+
+        [Fact]
         public async Task TunnelsThroughTheProxyAndClosesGracefully()
         {
             using var server = new LoopbackWebSocketServer();
