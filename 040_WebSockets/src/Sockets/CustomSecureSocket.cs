@@ -145,7 +145,7 @@ namespace WebSockets.Sockets
 					CustomSocketError.NotConnected);
 			}
 
-		    _sslStream.Close();
+		    _sslStream?.Close();
 
 		    Log.Trace("Disconnecting underlying socket");
 
@@ -157,7 +157,7 @@ namespace WebSockets.Sockets
 			Log.Trace("Closing");
 
 			Log.Trace("Closing SSL stream");
-			_sslStream.Close();
+			_sslStream?.Close();
 
 			Log.Trace("Closing underlying socket");
 			_underlyingSocket.Close();
