@@ -61,15 +61,15 @@ namespace TelmeRia.Slot.Slot.Slot74
                             for (var i = 0; i < animationData[0].Wilds.Count; i++)
                             {
                                 var wild = animationData[0].Wilds[i];
-                                // Here a wild value is compared against Reel, while the lookups
-                                // below index viewReels by Line.
+                                // Here a wild value (a reel index) is compared against Reel, and
+                                // the lookups below index viewReels by that Reel.
                                 foreach (var batchIcon in animationData[0].IconsBatch.FindAll(p => p.Reel == wild))
                                 {
-                                    var reel = batchIcon.Line;
+                                    var reel = batchIcon.Reel;
                                     var count = viewReels[reel].Count;
                                     // Counts how many cells in a row, from this one downward, hold
-                                    // the same value, giving the height of a stacked wild.
-                                    var wildDrawableIndex = viewReels[reel].GetRange(batchIcon.Line, count - batchIcon.Line).TakeWhile(p => p == wild).ToList<int>();
+                                    // this wild's icon, giving the height of a stacked wild.
+                                    var wildDrawableIndex = viewReels[reel].GetRange(batchIcon.Line, count - batchIcon.Line).TakeWhile(p => p == batchIcon.DrawableIndex).ToList<int>();
                                     var wildPosition = wildEnumerator.GetIconPosition(batchIcon.Line, wildDrawableIndex.Count);
                                     var wildIconIndex = wildEnumerator.GetIconIndex(batchIcon.DrawableIndex, batchIcon.Reel, viewReels);
                                     wildActivator.Start(batchIcon.Reel, wildPosition, wildIconIndex, WildActivator.CycleAnimation);
