@@ -127,8 +127,8 @@ namespace Messaging {
 							// goes back.
 							enqueueBack = new Queue<ParsedRawMessage<TRawMessage, TRawPayload>>( queue.Count ) ;
 							// Replay anything older than last message
-							for ( int i = 0, olderCount = queue.Count - 1 ; i < olderCount ; i ++ ) {
-								enqueueBack.Enqueue( queue.ElementAt( i ) ) ;
+							foreach ( ParsedRawMessage<TRawMessage, TRawPayload> olderMessage in queue.Take( queue.Count - 1 ) ) {
+								enqueueBack.Enqueue( olderMessage ) ;
 							}
 
 							// Guards the empty-queue case, where nothing is left to offer.

@@ -30,21 +30,13 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotSwitcher
 
         public override async Task SwitchAsync(int mode, CancellationToken token)
         {
-            try
-            {
-                // The target mode is shown before the others are hidden, so the two reel sets
-                // overlap during the transition.
-                await Task.WhenAll(ActivationControllers.Where(x => x.Mode == mode).Select(x => x.ActivateAsync(token)));
-                await Task.WhenAll(ActivationControllers.Where(x => x.Mode != mode && x.IsActive).Select(x => x.DeactivateAsync(token)));
-            }
-            catch (System.OperationCanceledException)
-            {
-                // passed on to the caller
-                throw;
-            }
+            // The target mode is shown before the others are hidden, so the two reel sets
+            // overlap during the transition.
+            await Task.WhenAll(ActivationControllers.Where(x => x.Mode == mode).Select(x => x.ActivateAsync(token)));
+            await Task.WhenAll(ActivationControllers.Where(x => x.Mode != mode && x.IsActive).Select(x => x.DeactivateAsync(token)));
 
-            // Cancellation is passed on above, so the mode is recorded only when the animations
-            // ran to the end.
+            // A cancellation goes on to the caller, so the mode is recorded only when the
+            // animations ran to the end.
             this.CurrentMode = mode;
         }
     }
