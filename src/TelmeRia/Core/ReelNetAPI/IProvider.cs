@@ -1,10 +1,12 @@
 namespace TelmeRia.Core.ReelNetAPI
 {
-    /// <summary>
-    /// What every response converter is, whatever its type pair: the provider factory keeps them
-    /// all in one map under this type.
-    /// </summary>
-    public interface IProvider
+    public interface IProvider<Tin, Tout> : IProvider
     {
+        Tout ConvertObject(Tin obj);
+        /// <summary>
+        /// Unlike ConvertObject, Map fills a target that already exists rather than creating a new
+        /// one.
+        /// </summary>
+        void Map(Tin source, Tout target);
     }
 }

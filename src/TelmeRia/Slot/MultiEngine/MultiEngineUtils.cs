@@ -1,52 +1,53 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using Monosyne.Actions.Interval;
 using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Slot.Common.Infra;
+using Monosyne.Actions.Interval;
+using System.Linq;
+using TelmeRia.Core.Instructions;
+using System;
 
 namespace TelmeRia.Slot.MultiEngine
 {
-    /// <summary>
-    /// The actions over every engine of a multi-engine slot that do not pass through the pan-zoom.
-    /// </summary>
     public static partial class MultiEngineUtils
     {
         /// <summary>
-        /// One action per engine (indices 0 to engine count minus 1), all run together.
+        /// Series variant: yields an AbstractIntervalAction built from the partial pan-zoom
+        /// followed by one action per engine, with indices 0 to engine count minus 1.
         /// </summary>
-        public static AbstractIntervalAction CreateAllEnginesParallelAction(this IReadOnlyList<ReelEngine> reelEngines,
+        public static AbstractIntervalAction CreateAnticipationAllEnginesSeriesAction(
+            this IReadOnlyList<ReelEngine> reelEnginesOrigins,
+            IReadOnlyList<IGameConfig> gameConfigs,
             Func<int, AbstractIntervalAction> createAction)
         {
-            return new ParallelInterval(Enumerable.Range(0, reelEngines.Count).Select(createAction));
+            return PanZoomAction.CreatePartial(gameConfigs).Concat(
+                    Enumerable.Range(0, reelEnginesOrigins.Count).Select(createAction).ToArray())
+                .ToAction();
         }
 
         /// <summary>
-        /// One action per engine, each begun when the one of the engine before has ended.
+        /// Same sequence as the series variant, returned as a FlexibleParallelIntervalAction.
         /// </summary>
-        public static AbstractIntervalAction CreateAllEnginesSeriesAction(this IReadOnlyList<ReelEngine> reelEngines,
-            Func<int, AbstractIntervalAction> createAction)
+        public static FlexibleParallelIntervalAction CreateActicipationAllEnginesParallelAction
+            (this IReadOnlyList<ReelEngine> reelEnginesOrigins,
+                IReadOnlyCollection<IGameConfig> gameConfigs,
+                Func<int, AbstractIntervalAction> createAction)
         {
-            return new SequenceInterval(Enumerable.Range(0, reelEngines.Count).Select(createAction));
+            return PanZoomAction.CreatePartial(gameConfigs).Concat(
+                Enumerable.Range(0, reelEnginesOrigins.Count).Select(createAction).ToArray()).ToAction();
         }
 
-        /// <summary>
-        /// Engines laid out in strips (strip[k] holds the engine indexes of strip k): the engines of a strip
-        /// act together, and strip k begins k times delay milliseconds after the first.
-        /// </summary>
-        public static AbstractIntervalAction CreateSlotEngineStripAction(List<List<int>> strip, int delay,
-            Func<int, AbstractIntervalAction> createAction)
-        {
-            return new ParallelInterval(strip.Select((engineIndexes, k) => (AbstractIntervalAction)new SequenceInterval(
-                new DelayAction(k * delay),
-                new ParallelInterval(engineIndexes.Select(createAction)))));
-        }
+        public static string GetCurrentSpinConfigName(IGameConfig config, ISlotStateProvider slotStateProvider) =>
+            config.Mapper[slotStateProvider.State];
 
         /// <summary>
-        /// Whether the engine is the last of the engines that rotate.
+        /// Maps the current slot state to a spin config name, then looks that name up; both
+        /// dictionary lookups throw if a key is absent.
         /// </summary>
-        public static bool IsLastRotationEngine(IReadOnlyList<ReelEngine> engines, int engineIndex)
+        public static ISpinConfig GetSpinConfig(ISlotStateProvider state, IGameConfig gameConfig)
         {
-            return engineIndex == engines.Count - 1;
+            var spinConfigName = gameConfig.Mapper[state.State];
+            return gameConfig.SpinConfigs[spinConfigName];
         }
     }
 }
