@@ -31,9 +31,9 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt
       base.OnInitialize();
       // Each button closes the popup with its own result, so the caller tells a purchase from a
       // dismissal by the bool alone.
-      this._buyBtn.Clicked += (Action) (() => this.Close(true));
-      this._closeBtn.Clicked += (Action) (() => this.Close(false));
-      this._screenBtn.Clicked += (Action) (() => this.Close(false));
+      this._buyBtn.Clicked += () => this.Close(true);
+      this._closeBtn.Clicked += () => this.Close(false);
+      this._screenBtn.Clicked += () => this.Close(false);
     }
 
     /// <summary>
@@ -162,11 +162,11 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt
     protected override void InitializeComponents()
     {
       // The popup node is looked up first because every button is searched for beneath it.
-      this._popUp = (ControlNode) this._sceneObject.FindById<ControlNode>("popUp");
-      this._fakeBtn = (WidgetNode) ((AbstractNode) this._popUp).FindById<WidgetNode>("fakeBtn");
-      this._screenBtn = (ButtonNode) ((AbstractNode) this._popUp).FindById<ButtonNode>("ScreenBtn");
-      this._closeBtn = (ButtonNode) ((AbstractNode) this._popUp).FindById<ButtonNode>("CloseBtn");
-      this._buyBtn = (ButtonNode) ((AbstractNode) this._popUp).FindById<ButtonNode>("BuyBtn");
+      this._popUp = this._sceneObject.FindById<ControlNode>("popUp");
+      this._fakeBtn = this._popUp.FindById<WidgetNode>("fakeBtn");
+      this._screenBtn = this._popUp.FindById<ButtonNode>("ScreenBtn");
+      this._closeBtn = this._popUp.FindById<ButtonNode>("CloseBtn");
+      this._buyBtn = this._popUp.FindById<ButtonNode>("BuyBtn");
       // The base call comes after the lookups so the fields are set before base initialization
       // runs.
       base.InitializeComponents();

@@ -55,7 +55,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt
     {
       this._boardTransitionPopup = this._sceneObject.FindById<ProjectionSizeNode>("boardTransitionPopup");
       // The preloader is searched only under the transition node, not the whole scene.
-      this._preloader = (ControlNode) ((AbstractNode) this._boardTransitionPopup).FindById<ControlNode>("preloader");
+      this._preloader = this._boardTransitionPopup.FindById<ControlNode>("preloader");
       base.InitializeComponents();
     }
 

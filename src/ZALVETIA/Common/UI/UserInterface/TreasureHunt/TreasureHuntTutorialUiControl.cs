@@ -67,9 +67,9 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt
       // Lookups go down one level at a time, tutorialPopup, contentScale, gameType, CloseBtn, so
       // each id only has to be unique within its parent.
       this._tutorialPopup = this._sceneObject.FindById<ProjectionBoundsNode>("tutorialPopup");
-      this._contentScale = (BoundsLayoutElementNode) ((AbstractNode) this._tutorialPopup).FindById<BoundsLayoutElementNode>("contentScale");
-      this._gameType = (ControlNode) ((AbstractNode) this._contentScale).FindById<ControlNode>("gameType");
-      this._closeBtn = (ButtonNode) ((AbstractNode) this._gameType).FindById<ButtonNode>("CloseBtn");
+      this._contentScale = this._tutorialPopup.FindById<BoundsLayoutElementNode>("contentScale");
+      this._gameType = this._contentScale.FindById<ControlNode>("gameType");
+      this._closeBtn = this._gameType.FindById<ButtonNode>("CloseBtn");
       base.InitializeComponents();
     }
 

@@ -149,11 +149,11 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.TopPanel
     protected override void InitializeComponents()
     {
       this._chestStates = this._sceneObject.FindById<ControlNode>("chestStates");
-      this._chestIcon = (ControlNode) ((AbstractNode) this._chestStates).FindById<ControlNode>("chestIcon");
-      this._upgradedPrizeHolderEnd = (ContainerNode) ((AbstractNode) this._chestStates).FindById<ContainerNode>("upgradedPrizeHolderEnd");
-      this._chestRewardContent = (ControlNode) ((AbstractNode) this._chestStates).FindById<ControlNode>("chestRewardContent");
+      this._chestIcon = this._chestStates.FindById<ControlNode>("chestIcon");
+      this._upgradedPrizeHolderEnd = this._chestStates.FindById<ContainerNode>("upgradedPrizeHolderEnd");
+      this._chestRewardContent = this._chestStates.FindById<ControlNode>("chestRewardContent");
       // The reward value lives inside the reward content node, so both must exist in the scene.
-      this._chestRewardValue = (BitmapTextNode) ((AbstractNode) this._chestRewardContent).FindById<BitmapTextNode>("chestRewardValue");
+      this._chestRewardValue = this._chestRewardContent.FindById<BitmapTextNode>("chestRewardValue");
       base.InitializeComponents();
     }
 

@@ -80,13 +80,13 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.TopPanel
       AbstractAction progressBarValueAction = this._progressBar.GetAnimateProgressBarValueAction(this._progressBar.Numeric.Value, progressValue, duration);
       // Cancellation ends the await early, and the shine is then not hidden because the line after
       // it does not run.
-      await ((AbstractNode) this._progressBar).StartActionAsync((AbstractAction) progressBarValueAction, cancellationToken);
+      await this._progressBar.StartActionAsync(progressBarValueAction, cancellationToken);
       this.ShineParticles_Hide();
     }
 
     public void AddMilestone(MilestoneUiControl milestoneUiControl)
     {
-      ((AbstractLayoutGroupNode) this._chestTypePlaceholder).AddLayoutElementAsChild<MilestoneUiControl>(milestoneUiControl);
+      this._chestTypePlaceholder.AddLayoutElementAsChild<MilestoneUiControl>(milestoneUiControl);
       // The layout is rebuilt after each add so the new chest gets its position at once.
       this._chestTypePlaceholder.UpdateLayout();
     }
@@ -106,7 +106,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.TopPanel
 
     protected override void OnDeinitialize()
     {
-      ((ContainerNode) this._chestTypePlaceholder).RemoveAllChildren(ComponentRemoveMode.ByReparent);
+      this._chestTypePlaceholder.RemoveAllChildren(ComponentRemoveMode.ByReparent);
       base.OnDeinitialize();
     }
 
@@ -176,10 +176,10 @@ namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.TopPanel
       this._particlesToPbEnd = this._sceneObject.FindById<ControlNode>("particlesToPbEnd");
       // Wave, shine and glow are searched under the progress bar, and the looper under the shine
       // particles.
-      this._waveAnimation = (ControlNode) ((AbstractNode) this._progressBar).FindById<ControlNode>("waveAnimation");
-      this._shineParticles = (ControlNode) ((AbstractNode) this._progressBar).FindById<ControlNode>("shineParticles");
-      this._progressGlow = (ControlNode) ((AbstractNode) this._progressBar).FindById<ControlNode>("progressGlow");
-      this._looper = (ControlNode) ((AbstractNode) this._shineParticles).FindById<ControlNode>("looper");
+      this._waveAnimation = this._progressBar.FindById<ControlNode>("waveAnimation");
+      this._shineParticles = this._progressBar.FindById<ControlNode>("shineParticles");
+      this._progressGlow = this._progressBar.FindById<ControlNode>("progressGlow");
+      this._looper = this._shineParticles.FindById<ControlNode>("looper");
       base.InitializeComponents();
     }
 
