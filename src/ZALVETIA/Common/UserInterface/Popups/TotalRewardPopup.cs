@@ -81,14 +81,14 @@ namespace ZALVETIA.Common.UserInterface.Popups
         protected override void InitializeComponents()
         {
             _totalRewards = _sceneObject.FindById<ControlNode>("TotalRewards");
-            _closeBtn = ((AbstractNode) _totalRewards).FindById<ButtonNode>("CloseBtn");
-            _okBtn = ((AbstractNode) _totalRewards).FindById<ButtonNode>("OkBtn");
-            _line0 = ((AbstractNode) _totalRewards).FindById<BitmapTextNode>("line0");
-            _line1 = ((AbstractNode) _totalRewards).FindById<BitmapTextNode>("line1");
-            _line2 = ((AbstractNode) _totalRewards).FindById<BitmapTextNode>("line2");
-            _line3 = ((AbstractNode) _totalRewards).FindById<BitmapTextNode>("line3");
-            _titleText1 = ((AbstractNode) _totalRewards).FindById<BitmapTextNode>("TitleText1");
-            _popup_bounds = ((AbstractNode) _totalRewards).FindById<ControlNode>("popup_bounds");
+            _closeBtn = _totalRewards.FindById<ButtonNode>("CloseBtn");
+            _okBtn = _totalRewards.FindById<ButtonNode>("OkBtn");
+            _line0 = _totalRewards.FindById<BitmapTextNode>("line0");
+            _line1 = _totalRewards.FindById<BitmapTextNode>("line1");
+            _line2 = _totalRewards.FindById<BitmapTextNode>("line2");
+            _line3 = _totalRewards.FindById<BitmapTextNode>("line3");
+            _titleText1 = _totalRewards.FindById<BitmapTextNode>("TitleText1");
+            _popup_bounds = _totalRewards.FindById<ControlNode>("popup_bounds");
             base.InitializeComponents();
         }
     }

@@ -59,9 +59,9 @@ namespace ZALVETIA.Common.UserInterface.Popups
         protected override void InitializeComponents()
         {
             _tripleXpLevelUpFasterEnd = _sceneObject.FindById<ControlNode>("TripleXpLevelUpFasterEnd");
-            _closeBtn = ((AbstractNode) _tripleXpLevelUpFasterEnd).FindById<ButtonNode>("CloseBtn");
-            _okBtn = ((AbstractNode) _tripleXpLevelUpFasterEnd).FindById<ButtonNode>("OkBtn");
-            _popup_bounds = ((AbstractNode) _tripleXpLevelUpFasterEnd).FindById<ControlNode>("popup_bounds");
+            _closeBtn = _tripleXpLevelUpFasterEnd.FindById<ButtonNode>("CloseBtn");
+            _okBtn = _tripleXpLevelUpFasterEnd.FindById<ButtonNode>("OkBtn");
+            _popup_bounds = _tripleXpLevelUpFasterEnd.FindById<ControlNode>("popup_bounds");
             base.InitializeComponents();
         }
     }

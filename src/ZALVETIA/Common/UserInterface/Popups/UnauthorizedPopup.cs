@@ -83,11 +83,11 @@ namespace ZALVETIA.Common.UserInterface.Popups
         protected override void InitializeComponents()
         {
             _unauthorized = _sceneObject.FindById<ControlNode>("Unauthorized");
-            _textStates = ((AbstractNode) _unauthorized).FindById<ControlNode>("TextStates");
-            _popup_bounds = ((AbstractNode) _unauthorized).FindById<ControlNode>("popup_bounds");
-            _okBtn = ((AbstractNode) _textStates).FindById<ButtonNode>("OkBtn");
-            _textStatesline0 = ((AbstractNode) _textStates).FindAllById<BitmapTextNode>("line0");
-            _textStatesline1 = ((AbstractNode) _textStates).FindAllById<BitmapTextNode>("line1");
+            _textStates = _unauthorized.FindById<ControlNode>("TextStates");
+            _popup_bounds = _unauthorized.FindById<ControlNode>("popup_bounds");
+            _okBtn = _textStates.FindById<ButtonNode>("OkBtn");
+            _textStatesline0 = _textStates.FindAllById<BitmapTextNode>("line0");
+            _textStatesline1 = _textStates.FindAllById<BitmapTextNode>("line1");
             base.InitializeComponents();
         }
     }

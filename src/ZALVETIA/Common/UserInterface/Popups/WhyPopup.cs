@@ -106,14 +106,14 @@ namespace ZALVETIA.Common.UserInterface.Popups
         protected override void InitializeComponents()
         {
             _why = _sceneObject.FindById<ControlNode>("Why");
-            _titleText = ((AbstractNode) _why).FindById<BitmapTextNode>("TitleText");
-            _fConnectBtn = ((AbstractNode) _why).FindById<ButtonNode>("FConnectBtn");
-            _slider = ((AbstractNode) _why).FindById<WidgetNode>("Slider");
-            _closeBtn = ((AbstractNode) _why).FindById<ButtonNode>("CloseBtn");
-            _popup_bounds = ((AbstractNode) _why).FindById<ControlNode>("popup_bounds");
-            _btnName = ((AbstractNode) _fConnectBtn).FindById<BitmapTextNode>("BtnName");
-            _ftext = ((AbstractNode) _fConnectBtn).FindById<BitmapTextNode>("Ftext");
-            _bonus = ((AbstractNode) _fConnectBtn).FindById<BitmapTextNode>("bonus");
+            _titleText = _why.FindById<BitmapTextNode>("TitleText");
+            _fConnectBtn = _why.FindById<ButtonNode>("FConnectBtn");
+            _slider = _why.FindById<WidgetNode>("Slider");
+            _closeBtn = _why.FindById<ButtonNode>("CloseBtn");
+            _popup_bounds = _why.FindById<ControlNode>("popup_bounds");
+            _btnName = _fConnectBtn.FindById<BitmapTextNode>("BtnName");
+            _ftext = _fConnectBtn.FindById<BitmapTextNode>("Ftext");
+            _bonus = _fConnectBtn.FindById<BitmapTextNode>("bonus");
             base.InitializeComponents();
         }
     }
