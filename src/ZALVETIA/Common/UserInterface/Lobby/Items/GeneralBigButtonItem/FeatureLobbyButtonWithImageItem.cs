@@ -103,32 +103,32 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
             _iconTallButton.Clicked += OnIconClick;
             _iconTallButton.TouchEvent += OnTouchEvent;
 
-            _overlayPlaceholders[IconOverlay.Challenge] = (ContainerNode)_challengePlaceholder;
-            _overlayPlaceholders[IconOverlay.LockTitle] = (ContainerNode)_lockTitlePlaceholder;
-            _overlayPlaceholders[IconOverlay.Lock] = (ContainerNode)_lockSmallPlaceholder;
-            _overlayPlaceholders[IconOverlay.PayToUnlock] = (ContainerNode)_payToUnlockPlaceholder;
-            _overlayPlaceholders[IconOverlay.New] = (ContainerNode)_newPlaceholder;
-            _overlayPlaceholders[IconOverlay.Comingsoon] = (ContainerNode)_comingsoonPlaceholder;
-            _overlayPlaceholders[IconOverlay.DownloadIcon] = (ContainerNode)_downloadIconPlaceholder;
-            _overlayPlaceholders[IconOverlay.Featured] = (ContainerNode)_featuredPlaceholder;
-            _overlayPlaceholders[IconOverlay.Loading] = (ContainerNode)_slotInProressPlaceholder;
-            _overlayPlaceholders[IconOverlay.Premium] = (ContainerNode)_premiumPlaceholder;
-            _overlayPlaceholders[IconOverlay.Maintenance] = (ContainerNode)_maintenancePlaceholder;
-            _overlayPlaceholders[IconOverlay.Jackpot] = (ContainerNode)_jackpotPlaceholder;
-            _overlayPlaceholders[IconOverlay.Puzzle] = (ContainerNode)_puzzlePlaceholder;
-            _overlayPlaceholders[IconOverlay.JackpotMission] = (ContainerNode)_jackpotMissionPlaceholder;
-            _overlayPlaceholders[IconOverlay.EliteIcon] = (ContainerNode)_elitePlaceholder;
+            _overlayPlaceholders[IconOverlay.Challenge] = _challengePlaceholder;
+            _overlayPlaceholders[IconOverlay.LockTitle] = _lockTitlePlaceholder;
+            _overlayPlaceholders[IconOverlay.Lock] = _lockSmallPlaceholder;
+            _overlayPlaceholders[IconOverlay.PayToUnlock] = _payToUnlockPlaceholder;
+            _overlayPlaceholders[IconOverlay.New] = _newPlaceholder;
+            _overlayPlaceholders[IconOverlay.Comingsoon] = _comingsoonPlaceholder;
+            _overlayPlaceholders[IconOverlay.DownloadIcon] = _downloadIconPlaceholder;
+            _overlayPlaceholders[IconOverlay.Featured] = _featuredPlaceholder;
+            _overlayPlaceholders[IconOverlay.Loading] = _slotInProressPlaceholder;
+            _overlayPlaceholders[IconOverlay.Premium] = _premiumPlaceholder;
+            _overlayPlaceholders[IconOverlay.Maintenance] = _maintenancePlaceholder;
+            _overlayPlaceholders[IconOverlay.Jackpot] = _jackpotPlaceholder;
+            _overlayPlaceholders[IconOverlay.Puzzle] = _puzzlePlaceholder;
+            _overlayPlaceholders[IconOverlay.JackpotMission] = _jackpotMissionPlaceholder;
+            _overlayPlaceholders[IconOverlay.EliteIcon] = _elitePlaceholder;
 
             _overlayPlaceholders[IconOverlay.Phoenix] = _calroVioHolder;
             _overlayPlaceholders[IconOverlay.Gryphix] = _calroVioHolder;
             _overlayPlaceholders[IconOverlay.Centaur] = _calroVioHolder;
             _overlayPlaceholders[IconOverlay.Pegasus] = _calroVioHolder;
-            _overlayPlaceholders[IconOverlay.CustomStamp] = (ContainerNode)_customStampPlaceholder;
+            _overlayPlaceholders[IconOverlay.CustomStamp] = _customStampPlaceholder;
 
             _overlayPlaceholders[IconOverlay.Crafting] = _craftHolder;
-            _overlayPlaceholders[IconOverlay.OpenToAll] = (ContainerNode)_openToAllPlaceholder;
-            _overlayPlaceholders[IconOverlay.OpenToAllAndNew] = (ContainerNode)_newPlaceholder;
-            _overlayPlaceholders[IconOverlay.SuperWin] = (ContainerNode)_superWinPlaceholder;
+            _overlayPlaceholders[IconOverlay.OpenToAll] = _openToAllPlaceholder;
+            _overlayPlaceholders[IconOverlay.OpenToAllAndNew] = _newPlaceholder;
+            _overlayPlaceholders[IconOverlay.SuperWin] = _superWinPlaceholder;
 
 #if DEV
             AddSlotIdHolder();
@@ -277,7 +277,7 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
 
         private void DownloadProgress(float value)
         {
-            var progressBar = ((AbstractNode)_overlayPlaceholders[IconOverlay.Loading]).FindById<ProgressBarNode>(ProgressBarId);
+            var progressBar = _overlayPlaceholders[IconOverlay.Loading].FindById<ProgressBarNode>(ProgressBarId);
             if (progressBar != null)
             {
                 progressBar.Numeric.Value = value;
@@ -286,7 +286,7 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
 
         private void PrizePoolUpdate(string prizePool)
         {
-            var prizePoolIndicator = ((AbstractNode)_overlayPlaceholders[IconOverlay.Jackpot]).FindById<BitmapTextNode>("JackpotNum");
+            var prizePoolIndicator = _overlayPlaceholders[IconOverlay.Jackpot].FindById<BitmapTextNode>("JackpotNum");
             if (prizePoolIndicator != null)
             {
                 prizePoolIndicator.TextRenderer.Text = prizePool;
