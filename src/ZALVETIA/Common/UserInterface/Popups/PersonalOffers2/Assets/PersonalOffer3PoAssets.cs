@@ -32,7 +32,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets
             get
             {
                 // A missing disclaimer becomes an empty string, so callers never get null.
-                return (string)GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
+                return GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
             }
         }
 

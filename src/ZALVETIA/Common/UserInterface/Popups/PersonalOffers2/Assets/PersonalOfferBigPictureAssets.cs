@@ -51,7 +51,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets
             get
             {
                 // A missing disclaimer is returned as an empty string instead of null.
-                return (string)GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
+                return GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
             }
         }
 

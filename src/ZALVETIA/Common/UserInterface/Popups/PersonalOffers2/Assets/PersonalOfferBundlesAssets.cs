@@ -28,7 +28,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets
             {
                 // A missing disclaimer yields an empty string, so text fields are never set to
                 // null.
-                return (string)GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
+                return GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
             }
         }
 

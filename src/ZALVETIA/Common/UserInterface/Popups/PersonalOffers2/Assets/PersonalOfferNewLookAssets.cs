@@ -47,7 +47,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets
             get
             {
                 // A missing disclaimer returns an empty string rather than null.
-                return (string)GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
+                return GetTextAsset(AssetName.DisclaimerText.String()) ?? string.Empty;
             }
         }
 
