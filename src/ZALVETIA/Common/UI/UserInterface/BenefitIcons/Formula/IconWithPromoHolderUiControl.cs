@@ -27,7 +27,7 @@ namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons.Formula {
         /// For example, 2.0 shows as "2" and 1.5 as "1.5".
         /// </summary>
         public void SetMultiplier(double multiplier) {
-            ((AbstractTextRendererNode)_ribbonText).TextRenderer.Text = multiplier.ToString();
+            _ribbonText.TextRenderer.Text = multiplier.ToString();
         }
 
         protected override void InitializeComponents() {
