@@ -10,11 +10,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Benefits
     {
         public IDictionary<int, IList<MachineFeatureBenefitIconState>> MachineFeatures { get; }
 
-        public MachineFeatureBenefit(IDictionary<int, IList<MachineFeatureBenefitIconState>> machineFreeSpins)
+        public MachineFeatureBenefit(IDictionary<int, IList<MachineFeatureBenefitIconState>> machineFeatures)
         {
-            // The parameter is named machineFreeSpins but fills MachineFeatures; the reference is
-            // kept as passed.
-            MachineFeatures = machineFreeSpins;
+            // The reference is kept as passed.
+            MachineFeatures = machineFeatures;
         }
     }
 }
