@@ -227,8 +227,8 @@ namespace ZALVETIA.Common.Factory
         public Task<IPurchaseBenefit> PurchaseSwapPassBenefitScreen(int swapAmount) =>
             Benefit(CreateAndInitialize<PurchaseSwapPassBenefit>(), b => b.PostInitialize(swapAmount));
 
-        public Task<IPurchaseBenefit> PurchaseTreasureHuntExtraWheelsBenefitScreen(int waterAmount) =>
-            Benefit(CreateAndInitialize<PurchaseTreasureHuntExtraWheelsBenefit>(), b => b.PostInitialize(waterAmount));
+        public Task<IPurchaseBenefit> PurchaseTreasureHuntExtraWheelsBenefitScreen(int wheelsAmount) =>
+            Benefit(CreateAndInitialize<PurchaseTreasureHuntExtraWheelsBenefit>(), b => b.PostInitialize(wheelsAmount));
 
         public Task<IPurchaseBenefit> PurchaseSkipMissionCardBenefitScreen(int cardAmount) =>
             Benefit(CreateAndInitialize<PurchaseSkipMissionCardBenefit>(), b => b.PostInitialize(cardAmount));

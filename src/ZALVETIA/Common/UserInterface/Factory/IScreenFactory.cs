@@ -159,10 +159,7 @@ namespace ZALVETIA.Common.UserInterface.Factory
 		Task<IPurchaseBenefit> PurchaseExtraWaterBenefitScreen(int waterAmount);
 		Task<IPurchaseBenefit> PurchaseExtraMailBenefitScreen(int mailsAmount);
 		Task<IPurchaseBenefit> PurchaseSwapPassBenefitScreen(int swapAmount);
-		/// <summary>
-		/// The parameter is named waterAmount but is the wheel count for this screen.
-		/// </summary>
-		Task<IPurchaseBenefit> PurchaseTreasureHuntExtraWheelsBenefitScreen(int waterAmount);
+		Task<IPurchaseBenefit> PurchaseTreasureHuntExtraWheelsBenefitScreen(int wheelsAmount);
 		Task<IPurchaseBenefit> PurchaseSkipMissionCardBenefitScreen(int cardAmount);
 		Task<IGenericPopup> PurchaseSuccessfulPopup();
 
