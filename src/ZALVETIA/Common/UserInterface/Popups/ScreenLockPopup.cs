@@ -42,12 +42,12 @@ namespace ZALVETIA.Common.UserInterface.Popups
         {
             base.OnInitialize();
 
-            // Despite the handler's name, this is the lock checkbox; each click notifies
-            // listeners, who read ScreenLockOff for the new value.
-            _lockBtn.Clicked += OnBuyButtonClicked;
+            // Each click of the lock checkbox notifies listeners, who read ScreenLockOff for the
+            // new value.
+            _lockBtn.Clicked += OnLockButtonClicked;
         }
 
-        private void OnBuyButtonClicked()
+        private void OnLockButtonClicked()
         {
             ScreenLockOffChanged?.Invoke();
         }
