@@ -24,11 +24,7 @@ namespace ZALVETIA.Common.UI.Model.Inbox
 
 		Task HandleApply(IViewContext viewContext, ILantavexRequestFacade requestFacade);
 
-		/// <summary>
-		/// The parameter named screenFactor is the screen factory; its spelling differs from
-		/// HandleAccept.
-		/// </summary>
-		Task HandleIgnore(IInboxTabContentPane tabContentPane, ILantavexRequestFacade requestFacade, IScreenFactory screenFactor);
+		Task HandleIgnore(IInboxTabContentPane tabContentPane, ILantavexRequestFacade requestFacade, IScreenFactory screenFactory);
 
 		/// <summary>
 		/// Returns the social network response so the caller can react to success or failure.
