@@ -1,4 +1,4 @@
-// The first commit holds no file of slot 104, but builders of other machines import its namespace and use
+// No part holds a file of slot 104, but builders of other machines import its namespace and use
 // no type of it; this declares the namespace for those imports.
 namespace TelmeRia.Slot.Slot.Slot104
 {
