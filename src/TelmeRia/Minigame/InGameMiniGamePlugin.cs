@@ -19,6 +19,6 @@ namespace TelmeRia.Minigame
         {
         }
 
-        protected AbstractNode SlotScene => Shared.Utils.FindSlotScreen((AbstractNode)Scene);
+        protected AbstractNode SlotScene => Shared.Utils.FindSlotScreen(Scene);
     }
 }

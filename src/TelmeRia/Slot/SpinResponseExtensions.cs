@@ -121,7 +121,7 @@ namespace TelmeRia.Slot
 
         public static List<ProgressiveState> GetProgressiveStates(this SpinResponse response)
         {
-            return (List<ProgressiveState>) response.ProgressiveStates;
+            return response.ProgressiveStates;
         }
 
         /// <summary>

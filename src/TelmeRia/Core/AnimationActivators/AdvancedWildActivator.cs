@@ -65,7 +65,7 @@ namespace TelmeRia.Core.AnimationActivators
             var transform = wild.GetTransformModel();
             if ((animationNum != CycleAnimation || IsNeedOffsetAllTime) && transform != null)
             {
-                transform.Position = new Vector2D(transform.Position.X, (float)_symbolSize.Y * iconPosition);
+                transform.Position = new Vector2D(transform.Position.X, _symbolSize.Y * iconPosition);
             }
 
             var iconId = GetIconId(reelNum, iconIndex);

@@ -53,7 +53,7 @@ namespace TelmeRia.Core.AnimationActivators
             var transform = wild.GetTransformModel();
             if (animationNumber != CycleAnimation && transform != null && Engine != null)
             {
-                transform.Position = _columnPositions[reelNumber] + new Vector2D(0, (float)Engine.ReelConfig.SymbolSize.Y * iconPosition);
+                transform.Position = _columnPositions[reelNumber] + new Vector2D(0, Engine.ReelConfig.SymbolSize.Y * iconPosition);
             }
 
             wild.PostStateMachineEvent(GetStateName(animationNumber));

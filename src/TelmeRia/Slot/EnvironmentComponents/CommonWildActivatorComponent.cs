@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
                 for (var k = 0; k < _maxWildsPerReel; k++)
                 {
                     var wild = Shared.Utils.Load(resourceFactory, "slot/wild.object");
-                    wild.GetTransformModel().Position = iconsPosition + new Vector2D((float)symbolSize.X * _wildReels[i], 0);
+                    wild.GetTransformModel().Position = iconsPosition + new Vector2D(symbolSize.X * _wildReels[i], 0);
                     animIconHolder.AddChild(wild);
                     wilds[i][k] = wild;
                 }

@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.SlotCommon
             _slotState = MachineEnvironment.SlotState;
             _slotState.StartGeneralFreeSpins += OnStartGeneralFreeSpins;
             _slotState.StopGeneralFreeSpins += OnStopGeneralFreeSpins;
-            ((IState<SpinResponse>)GameStateMachine.MakeRequest).ParamedEntered += OnMakeRequest;
+            GameStateMachine.MakeRequest.ParamedEntered += OnMakeRequest;
         }
 
         public override void Unsubscribe()
@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.SlotCommon
             }
 
             if (GameStateMachine != null)
-                ((IState<SpinResponse>)GameStateMachine.MakeRequest).ParamedEntered -= OnMakeRequest;
+                GameStateMachine.MakeRequest.ParamedEntered -= OnMakeRequest;
 
             base.Unsubscribe();
         }

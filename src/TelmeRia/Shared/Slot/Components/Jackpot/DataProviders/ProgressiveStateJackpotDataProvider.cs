@@ -86,7 +86,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
 
         private static ProgressiveState FindState(SpinResponse response, int id)
         {
-            return (response?.ProgressiveStates as List<ProgressiveState>)?.FirstOrDefault(s => s.id == id);
+            return response?.ProgressiveStates?.FirstOrDefault(s => s.id == id);
         }
     }
 }
