@@ -190,8 +190,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		/// </summary>
 		protected override INextRoundMessage CreateRestoreMessages(TResponse response)
 		{
-			RoundMessage roundMessage = new RoundMessage((MessageResult)9);
-			RoundMessage roundMessage2 = new RoundMessage((MessageResult)10);
+			RoundMessage roundMessage = new RoundMessage(MessageResult.Restore);
+			RoundMessage roundMessage2 = new RoundMessage(MessageResult.InitRound);
 			InitializeStartMessage(roundMessage2, response);
 			UpdatePickItems(response);
 			List<int> choices = response.userChoices ?? new List<int>();
@@ -214,7 +214,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			if (choices.Count > 0)
 			{
 				roundMessage2.SetValue("startSoundState", "default");
-				RestoreMessages.Add(new RoundMessage((MessageResult)11));
+				RestoreMessages.Add(new RoundMessage(MessageResult.Custom));
 			}
 			RestoreMessages.Add(roundMessage);
 			return new NextRoundMessage(0, roundMessage2);
@@ -230,7 +230,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			yield return CreateWinMessage(response, selection);
 			if (!response.IsLast())
 			{
-				yield return new RoundMessage((MessageResult)11);
+				yield return new RoundMessage(MessageResult.Custom);
 				yield break;
 			}
 			yield return CreateFinishMessage();
@@ -245,7 +245,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		private IMessageCore CreateWinMessage(BonusLevelResponse<Slot190BonusPrizeMessage> response, int selection)
 		{
-			RoundMessage roundMessage = new RoundMessage((MessageResult)4);
+			RoundMessage roundMessage = new RoundMessage(MessageResult.Win);
 			UpdatePickItems(response);
 			TItem val = _items.First((TItem i) => i.ChoiceIndex == selection);
 			roundMessage.SetValue("selectedIndexes", val.ItemIndex);
@@ -273,7 +273,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		private IMessageCore CreateFinishMessage()
 		{
-			RoundMessage roundMessage = new RoundMessage((MessageResult)8);
+			RoundMessage roundMessage = new RoundMessage(MessageResult.Finish);
 			List<TItem> list = UnselectedItems.ToList();
 			// Only coin items (win type 0 or 1) can be shown as pick-again; jackpot items (2 and
 			// up) keep their type.
@@ -295,7 +295,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		private IMessageCore CreateFinalPopupMessage()
 		{
-			RoundMessage roundMessage = new RoundMessage((MessageResult)10);
+			RoundMessage roundMessage = new RoundMessage(MessageResult.InitRound);
 			// Fractions are cut off so the shown total and ShareTotalWin agree, e.g. 1234.9
 			// becomes 1234.
 			double num = Math.Truncate(SelectedItems.Sum((TItem i) => i.WinAmount));
@@ -306,7 +306,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		private string FormatWinAmount(double value)
 		{
-			return value.ToShortenedString(3, 1, "#.#", (Slots.Common.Utils.TypeExtensions.RoundingMode)2);
+			return value.ToShortenedString(3, 1, "#.#", Slots.Common.Utils.TypeExtensions.RoundingMode.BankersRounding);
 		}
 
 		/// <summary>

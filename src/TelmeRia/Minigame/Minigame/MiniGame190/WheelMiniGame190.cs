@@ -166,8 +166,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
     {
       SetDualFlag(response);
 
-      var msg = new RoundMessage(((MessageResult)9));
-      var initMsg = new RoundMessage(((MessageResult)10));
+      var msg = new RoundMessage(MessageResult.Restore);
+      var initMsg = new RoundMessage(MessageResult.InitRound);
       InitializeStartMessage(initMsg, response);
 
       // Icons below JackpotCount are panel hits. The dual id is skipped here and restored through
@@ -212,7 +212,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
       // In the Continue state, two more messages close the round and report the total win.
       if (BonusGameState == BonusState.Continue)
       {
-        yield return new RoundMessage(((MessageResult)8));
+        yield return new RoundMessage(MessageResult.Finish);
         yield return CreateFinishMessage();
       }
     }
@@ -235,7 +235,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
       var sector = isDualWin ? GetRandomDualSector() : GetRandomSector(winId);
       _wheelController.Start(sector);
 
-      return new RoundMessage(((MessageResult)2))
+      return new RoundMessage(MessageResult.Any)
       {
         DynamicActions =
           {
@@ -261,7 +261,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
     // demande d'augmenter les jauges
     private IMessageCore CreateWinMessage()
     {
-      var msg = new RoundMessage(((MessageResult)4));
+      var msg = new RoundMessage(MessageResult.Win);
 
       var jackpotId = _wheelController.StopSector.Content.ContentType;
       var panel = _jackpotPanels.First(i => i.JackpotId == jackpotId);
@@ -273,7 +273,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
     private IMessageCore CreateAddDualMessage(BonusLevelResponse response, bool restored = false)
     {
-      var smallWinMsg = new RoundMessage(((MessageResult)12));
+      var smallWinMsg = new RoundMessage(MessageResult.Add);
 
       var state = restored ? "static_added" : "win";
 
@@ -326,7 +326,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
     // creation du message de fin
     private IMessageCore CreateFinishMessage()
     {
-      var winMsg = new RoundMessage(((MessageResult)10));
+      var winMsg = new RoundMessage(MessageResult.InitRound);
       // First throws if no panel reports IsWin, so at least one panel must be won before the round
       // finishes.
       var winJackpotItem = _jackpotPanels.First(i => i.IsWin);
