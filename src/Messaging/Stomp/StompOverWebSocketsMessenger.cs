@@ -70,13 +70,13 @@ namespace Messaging.Stomp
                 // matters only if the checks change.
                 if(rawMessage.Type == WebSocketMessageType.Binary && _settings.ParseBinaryPayload)
                 {
-                    Log.Info(Logging.Category, $"Got WebSocket binary message. Message: {(object)rawMessage} Trying to parse it as a STOMP message");
+                    Log.Info(Logging.Category, $"Got WebSocket binary message. Message: {rawMessage} Trying to parse it as a STOMP message");
 
                     frame = GetStompFrameFromBytes(rawMessage.BinaryPayload);
                 }
                 else if(rawMessage.Type == WebSocketMessageType.Text && _settings.ParseTextPayload)
                 {
-                    Log.Info(Logging.Category, $"Got WebSocket text message. Message: {(object)rawMessage} Trying to parse it as a STOMP message");
+                    Log.Info(Logging.Category, $"Got WebSocket text message. Message: {rawMessage} Trying to parse it as a STOMP message");
 
                     frame = GetStompFrameFromText(rawMessage.TextPayload);
                 }

@@ -184,12 +184,12 @@ namespace TelmeRia.Slot.Footer
 
         private void Subscribe()
         {
-            this._eventAggregator.AddListener((object)this);
+            this._eventAggregator.AddListener(this);
         }
 
         private void Unsubscribe()
         {
-            this._eventAggregator.RemoveListener((object)this);
+            this._eventAggregator.RemoveListener(this);
         }
 
         protected virtual void OnIncreaseClicked()

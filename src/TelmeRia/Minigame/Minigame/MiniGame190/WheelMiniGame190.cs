@@ -97,7 +97,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
     public override void Stop()
     {
-      ((IEventSubscriptionManager)EventAggregator).RemoveListener(((object)this));
+      EventAggregator.RemoveListener(this);
       base.Stop();;
     }
 
@@ -150,7 +150,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
     protected override void InitializeStartMessage(IRoundMessage initMessage, BonusLevelResponse<Slot190BonusPrizeMessage> response)
     {
-      ((IEventSubscriptionManager)EventAggregator).AddListener(((object)this), default(System.Nullable<bool>));
+      EventAggregator.AddListener(this, default(System.Nullable<bool>));
 
       for (int i = 0; i < JackpotCount; i++)
       {
@@ -224,7 +224,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
       if (IsMegaJackpotWin(response))
       {
         // on remove le jackpot pour ne pas recevoir l'event ici plus tard
-        ((IEventSubscriptionManager)EventAggregator).RemoveListener(((object)this));
+        EventAggregator.RemoveListener(this);
 
         // This call is not awaited. The panel and the balance update whenever the server replies,
         // independent of the message flow.

@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Footer.SpinButtons
                 throw new ArgumentNullException(nameof(container));
             Monosyne.Components.GameComponent spinButton = container.FindById<Monosyne.Components.GameComponent>("spin_button");
             if (spinButton == null)
-                throw new ArgumentException(string.Format(SpinButtonViewHelper.MissingButtonMessageFormat, (object)"spin_button"), nameof(container));
+                throw new ArgumentException(string.Format(SpinButtonViewHelper.MissingButtonMessageFormat, "spin_button"), nameof(container));
             return spinButton;
         }
     }
