@@ -59,7 +59,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		private const int LevelItemsCount = 5;
 
-		private readonly IList<TItem> _items = new List<TItem>(10);
+		private readonly IList<TItem> _items = new List<TItem>(TotalItemsCount);
 
 		protected int PickCount;
 
@@ -109,8 +109,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		{
 			// The inactive range is the other level's five items: offset 0 gives 5-9, offset 5
 			// gives 0-4.
-			ActiveIndexes = Enumerable.Range(ItemsOffset, 5).ToList();
-			InacitveIndexes = Enumerable.Range(5 - ItemsOffset, 5).ToList();
+			ActiveIndexes = Enumerable.Range(ItemsOffset, LevelItemsCount).ToList();
+			InacitveIndexes = Enumerable.Range(LevelItemsCount - ItemsOffset, LevelItemsCount).ToList();
 			CreateItems();
 			base.CreateCore(startGameMessage, gameConfig, initialRoundId);
 		}
@@ -119,7 +119,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		{
 			// ChoiceIndex is what the server sees (0-4); ItemIndex is the on-screen index, shifted
 			// by the level offset.
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < LevelItemsCount; i++)
 			{
 				TItem item = new TItem
 				{
@@ -160,27 +160,27 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		protected override void InitializeStartMessage(IRoundMessage initMessage, TResponse response)
 		{
 			PickCount = 0;
-			initMessage.SetValue("activeIndexes", ActiveIndexes);
-			initMessage.SetValue("startSoundState", $"play_{Level}");
-			initMessage.SetValue("level", $"lvl_{Level}");
-			initMessage.SetValue("inactiveIndexes", InacitveIndexes);
+			initMessage.SetValue(ActiveIndexesName, ActiveIndexes);
+			initMessage.SetValue(StartSoundKey, $"play_{Level}");
+			initMessage.SetValue(LevelName, $"lvl_{Level}");
+			initMessage.SetValue(InactiveIndexesName, InacitveIndexes);
 		}
 
 		private void UpdatePickItems(BonusLevelResponse<Slot190BonusPrizeMessage> response)
 		{
 			// Only as many entries as all three response lists share are applied, so a short or
 			// null list never indexes out of range.
-			int num = response.userChoices?.Count ?? 0;
-			int num2 = response.icons?.Count ?? 0;
-			int num3 = response.bonusGamePrizes?.Count ?? 0;
+			int choiceCount = response.userChoices?.Count ?? 0;
+			int iconCount = response.icons?.Count ?? 0;
+			int prizeCount = response.bonusGamePrizes?.Count ?? 0;
 			int i = 0;
-			for (int num4 = Math.Min(Math.Min(num, num2), num3); i < num4; i++)
+			for (int sharedCount = Math.Min(Math.Min(choiceCount, iconCount), prizeCount); i < sharedCount; i++)
 			{
 				int choiceIndex = response.userChoices[i];
-				TItem val = _items.First((TItem e) => e.ChoiceIndex == choiceIndex);
-				val.WinAmount = response.bonusGamePrizes[i];
+				TItem item = _items.First((TItem e) => e.ChoiceIndex == choiceIndex);
+				item.WinAmount = response.bonusGamePrizes[i];
 				// The icon of the same position picks the prize message that sets the win type.
-				val.WinType = GetWinState(response.IsLast(), response.GetPrizeMessage((Slot190BonusPrizeMessage p) => p.id == (int)response.icons[i]));
+				item.WinType = GetWinState(response.IsLast(), response.GetPrizeMessage((Slot190BonusPrizeMessage p) => p.id == (int)response.icons[i]));
 			}
 		}
 
@@ -191,8 +191,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		protected override INextRoundMessage CreateRestoreMessages(TResponse response)
 		{
 			RoundMessage roundMessage = new RoundMessage(MessageResult.Restore);
-			RoundMessage roundMessage2 = new RoundMessage(MessageResult.InitRound);
-			InitializeStartMessage(roundMessage2, response);
+			RoundMessage startMessage = new RoundMessage(MessageResult.InitRound);
+			InitializeStartMessage(startMessage, response);
 			UpdatePickItems(response);
 			List<int> choices = response.userChoices ?? new List<int>();
 			// PickCount is taken from the server's choices so the remaining pick count at finish
@@ -204,20 +204,20 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 				i.IsSelected = true;
 			});
 			List<int> values = items.Select((TItem i) => i.ItemIndex).ToList();
-			List<int> list = items.Select((TItem i) => i.WinType).ToList();
-			List<string> list2 = items.Select((TItem i) => FormatWinAmount(i.WinAmount)).ToList();
+			List<int> winTypes = items.Select((TItem i) => i.WinType).ToList();
+			List<string> winAmounts = items.Select((TItem i) => FormatWinAmount(i.WinAmount)).ToList();
 			roundMessage.SetValue("selectedIndexes", values);
-			SetSelectedItemWinTypes(roundMessage, list);
-			roundMessage.SetValue("winAmount", list2);
+			SetSelectedItemWinTypes(roundMessage, winTypes);
+			roundMessage.SetValue(WinAmountName, winAmounts);
 			// With picks already made the start sound is muted and an extra continue message is
 			// queued before the reveal.
 			if (choices.Count > 0)
 			{
-				roundMessage2.SetValue("startSoundState", "default");
+				startMessage.SetValue(StartSoundKey, "default");
 				RestoreMessages.Add(new RoundMessage(MessageResult.Custom));
 			}
 			RestoreMessages.Add(roundMessage);
-			return new NextRoundMessage(0, roundMessage2);
+			return new NextRoundMessage(MainRoundIndex, startMessage);
 		}
 
 		/// <summary>
@@ -247,10 +247,10 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		{
 			RoundMessage roundMessage = new RoundMessage(MessageResult.Win);
 			UpdatePickItems(response);
-			TItem val = _items.First((TItem i) => i.ChoiceIndex == selection);
-			roundMessage.SetValue("selectedIndexes", val.ItemIndex);
-			roundMessage.SetValue("winAmount", FormatWinAmount(val.WinAmount));
-			SetSelectedItemWinType(roundMessage, val.WinType);
+			TItem item = _items.First((TItem i) => i.ChoiceIndex == selection);
+			roundMessage.SetValue("selectedIndexes", item.ItemIndex);
+			roundMessage.SetValue(WinAmountName, FormatWinAmount(item.WinAmount));
+			SetSelectedItemWinType(roundMessage, item.WinType);
 			if (!response.IsLast())
 			{
 				UnselectedItems.ForEach(delegate(TItem i)
@@ -263,34 +263,34 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 
 		protected virtual void SetSelectedItemWinType<T>(RoundMessage message, T winType)
 		{
-			message.SetValue("winType", winType);
+			message.SetValue(WinTypeName, winType);
 		}
 
 		protected virtual void SetSelectedItemWinTypes<T>(RoundMessage message, IList<T> winTypes)
 		{
-			message.SetValue("winType", winTypes);
+			message.SetValue(WinTypeName, winTypes);
 		}
 
 		private IMessageCore CreateFinishMessage()
 		{
 			RoundMessage roundMessage = new RoundMessage(MessageResult.Finish);
-			List<TItem> list = UnselectedItems.ToList();
+			List<TItem> unselectedItems = UnselectedItems.ToList();
 			// Only coin items (win type 0 or 1) can be shown as pick-again; jackpot items (2 and
 			// up) keep their type.
-			List<TItem> dimItems = list.Where((TItem i) => i.WinType < 2).ToList();
+			List<TItem> dimItems = unselectedItems.Where((TItem i) => i.WinType < JackpotOffsetWinType).ToList();
 			// One unselected coin item per unused pick is marked pick-again, e.g. 3 max picks with
 			// 1 used marks 2 items.
 			AddRandomPickAgainIndexes(dimItems, MaxPicks - PickCount);
-			roundMessage.SetValue("level", $"lvl_{Level}_end");
-			SetNotSelectedItemsWinType(roundMessage, list.Select((TItem i) => i.WinType).ToList());
-			roundMessage.SetValue("missedIndexes", list.Select((TItem i) => i.ItemIndex).ToList());
-			roundMessage.SetValue("winAmount", list.Select((TItem i) => FormatWinAmount(i.WinAmount)).ToList());
+			roundMessage.SetValue(LevelName, $"lvl_{Level}_end");
+			SetNotSelectedItemsWinType(roundMessage, unselectedItems.Select((TItem i) => i.WinType).ToList());
+			roundMessage.SetValue(MissedIndexes, unselectedItems.Select((TItem i) => i.ItemIndex).ToList());
+			roundMessage.SetValue(WinAmountName, unselectedItems.Select((TItem i) => FormatWinAmount(i.WinAmount)).ToList());
 			return roundMessage;
 		}
 
 		protected virtual void SetNotSelectedItemsWinType<T>(RoundMessage message, IList<T> winTypes)
 		{
-			message.SetValue("dimType", winTypes);
+			message.SetValue(DimTypeName, winTypes);
 		}
 
 		private IMessageCore CreateFinalPopupMessage()
@@ -298,9 +298,9 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			RoundMessage roundMessage = new RoundMessage(MessageResult.InitRound);
 			// Fractions are cut off so the shown total and ShareTotalWin agree, e.g. 1234.9
 			// becomes 1234.
-			double num = Math.Truncate(SelectedItems.Sum((TItem i) => i.WinAmount));
-			base.ShareTotalWin = Convert.ToInt64(num);
-			roundMessage.SetValue("winAmount", num.ToCommaSeparatedString());
+			double totalWin = Math.Truncate(SelectedItems.Sum((TItem i) => i.WinAmount));
+			base.ShareTotalWin = Convert.ToInt64(totalWin);
+			roundMessage.SetValue(WinAmountName, totalWin.ToCommaSeparatedString());
 			return new NextRoundMessage(base.MiniGameEngine.LastRoundIndex, roundMessage);
 		}
 
@@ -315,19 +315,19 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		/// </summary>
 		protected virtual int GetWinState(bool isLast, Slot190BonusPrizeMessage message)
 		{
-			int num = -1;
+			int noWinState = -1;
 			switch (message.type)
 			{
 			case BonusPrizeType.Cash:
 				if (isLast)
 				{
-					return 1;
+					return CoinsWinType;
 				}
-				return 0;
+				return CoinsAndPickAgainWinType;
 			case BonusPrizeType.Jackpot:
-				return 2 + message.jackpotId;
+				return JackpotOffsetWinType + message.jackpotId;
 			default:
-				return num;
+				return noWinState;
 			}
 		}
 
@@ -338,17 +338,17 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 		protected virtual void AddRandomPickAgainIndexes(IList<TItem> dimItems, int pickAgainCount)
 		{
 			Random random = new Random();
-			List<int> list = new List<int>();
+			List<int> pickedIndexes = new List<int>();
 			while (pickAgainCount-- > 0)
 			{
-				int num;
+				int index;
 				do
 				{
-					num = random.Next(0, dimItems.Count);
+					index = random.Next(0, dimItems.Count);
 				}
-				while (list.Contains(num));
-				list.Add(num);
-				dimItems[num].WinType = 0;
+				while (pickedIndexes.Contains(index));
+				pickedIndexes.Add(index);
+				dimItems[index].WinType = CoinsAndPickAgainWinType;
 			}
 		}
 	}
