@@ -78,8 +78,8 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			// The text changes this many milliseconds before the animation ends, e.g. a 1500 ms
 			// animation with the default 1000 sets it at 500 ms; shorter animations set it at
 			// once.
-			float num = Math.Max(abstractIntervalAction.DurationInMilliseconds - _dualAnimOverlayDuration, 0f);
-			return new ParallelInterval(abstractIntervalAction, new SequenceInterval(new EmptyIntervalAction(num), new FuncIntervalAction(delegate
+			float textChangeDelay = Math.Max(abstractIntervalAction.DurationInMilliseconds - _dualAnimOverlayDuration, 0f);
+			return new ParallelInterval(abstractIntervalAction, new SequenceInterval(new EmptyIntervalAction(textChangeDelay), new FuncIntervalAction(delegate
 			{
 				SetWinAmount(winAmount);
 			}, true)));

@@ -49,12 +49,12 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
 			RightCellWheelSectorBuilder builder = new RightCellWheelSectorBuilder();
 			// Sectors with the same jackpot id share a single content object, so one jackpot value
 			// is shown on all of its sectors.
-			Dictionary<int, WheelSectorContent> dictionary = _sectorConfig.GroupBy((Slot190WheelSectorItem i) => i.JackpotId).ToDictionary((IGrouping<int, Slot190WheelSectorItem> k) => k.Key, (IGrouping<int, Slot190WheelSectorItem> v) => new WheelSectorContent(v.Key, 0L));
+			Dictionary<int, WheelSectorContent> contentByJackpotId = _sectorConfig.GroupBy((Slot190WheelSectorItem i) => i.JackpotId).ToDictionary((IGrouping<int, Slot190WheelSectorItem> k) => k.Key, (IGrouping<int, Slot190WheelSectorItem> v) => new WheelSectorContent(v.Key, 0L));
 			foreach (Slot190WheelSectorItem item in _sectorConfig)
 			{
 				// Sectors are added in list order, each with its cell count, so the list order
 				// sets their order on the wheel.
-				builder.AddSector(item.CellCount, dictionary[item.JackpotId]);
+				builder.AddSector(item.CellCount, contentByJackpotId[item.JackpotId]);
 			}
 			return builder.Build();
 		}
