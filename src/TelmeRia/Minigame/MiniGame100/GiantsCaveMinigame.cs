@@ -93,48 +93,48 @@ namespace TelmeRia.Minigame.MiniGame100
 			double bonusWinSum = bonusMessage.bonusWinSum;
 			// Holds pairs of numbers: even positions are selections and odd positions are hand
 			// values. All of them go into _selectedItems, hand values included.
-			List<int> additionalValueList = bonusMessage.GetAdditionalValueList<int>("USER_CHOISE_IN_NEW_LEWEL");
-			_selectedItems.UnionWith(additionalValueList);
-			if (additionalValueList.Count > 0)
+			List<int> restoredChoices = bonusMessage.GetAdditionalValueList<int>("USER_CHOISE_IN_NEW_LEWEL");
+			_selectedItems.UnionWith(restoredChoices);
+			if (restoredChoices.Count > 0)
 			{
-				List<int> additionalValueList2 = bonusMessage.GetAdditionalValueList<int>("RESTORE_ICONS");
+				List<int> restoredIcons = bonusMessage.GetAdditionalValueList<int>("RESTORE_ICONS");
 				// Removes the even-position amounts from the total so that replaying each pick
 				// adds them back, step by step, up to the server sum. For example, a sum of 100
 				// with amounts 10 and 20 starts from 70, then gives 80 and 100.
-				bonusWinSum -= (double)additionalValueList2.Where((int _, int i) => i % 2 == 0).Sum();
+				bonusWinSum -= (double)restoredIcons.Where((int _, int i) => i % 2 == 0).Sum();
 				// The hand values grow with each replayed pick, so every message sees the history
 				// so far.
-				List<int> list = new List<int>(additionalValueList2.Count / 2);
-				int num = 0;
-				for (int i = 0; i < additionalValueList.Count; i += 2)
+				List<int> handValues = new List<int>(restoredIcons.Count / 2);
+				int replayedAmount = 0;
+				for (int i = 0; i < restoredChoices.Count; i += 2)
 				{
-					list.Add(additionalValueList[i + 1]);
-					num += additionalValueList2[i];
-					BonusLevelResponse bonusMessage2 = new BonusLevelResponse
+					handValues.Add(restoredChoices[i + 1]);
+					replayedAmount += restoredIcons[i];
+					BonusLevelResponse replayedResponse = new BonusLevelResponse
 					{
-						userSelection = additionalValueList[i],
-						levelAmount = additionalValueList2[i],
-						values = list,
+						userSelection = restoredChoices[i],
+						levelAmount = restoredIcons[i],
+						values = handValues,
 						icons = new List<long>
 						{
-							additionalValueList2[i + 1]
+							restoredIcons[i + 1]
 						},
 						userChoices = new List<int>(0),
-						amount = bonusWinSum + (double)num
+						amount = bonusWinSum + (double)replayedAmount
 					};
 					// userChoices is empty, so replaying a pick never triggers a round change,
 					// because no round has zero picks.
-					restoreMessages.AddRange(GetRoundMessages(bonusMessage2, null));
+					restoreMessages.AddRange(GetRoundMessages(replayedResponse, null));
 				}
 			}
-			RoundMessage obj = new RoundMessage(MessageResult.SilentWin)
+			RoundMessage restoreMessage = new RoundMessage(MessageResult.SilentWin)
 			{
 				TotalWin = (int)bonusWinSum,
 				Picks = 0,
 				SelectionArgs = new MinigameEngine.Infrastructure.Messaging.SelectionEventArgs(_selectedItems, -1)
 			};
 			// Round numbers in the engine are one higher than _currentRoundIndex.
-			return new NextRoundMessage(_currentRoundIndex + 1, obj);
+			return new NextRoundMessage(_currentRoundIndex + 1, restoreMessage);
 		}
 
 		public IEnumerable<IMessageCore> GetRoundMessages(BonusLevelResponse response, MinigameEngine.Infrastructure.Messaging.SelectionEventArgs selectionArgs)
@@ -189,7 +189,7 @@ namespace TelmeRia.Minigame.MiniGame100
 
 		private IMessageCore GetNextRoundMessage(BonusLevelResponse response)
 		{
-			RoundMessage obj = new RoundMessage(MessageResult.SilentWin)
+			RoundMessage nextRoundMessage = new RoundMessage(MessageResult.SilentWin)
 			{
 				TotalWin = (int)response.amount
 			};
@@ -200,7 +200,7 @@ namespace TelmeRia.Minigame.MiniGame100
 			// The next round's start movie is played when the current round ends, because
 			// PlayStartAnimation is false.
 			SubscribeOnEndRoundEvent();
-			return new NextRoundMessage(_currentRoundIndex + 1, obj)
+			return new NextRoundMessage(_currentRoundIndex + 1, nextRoundMessage)
 			{
 				PlayStartAnimation = false
 			};
@@ -253,35 +253,35 @@ namespace TelmeRia.Minigame.MiniGame100
 			{
 				TotalWin = (int)response.amount
 			};
-			List<int> list = new List<int>();
-			List<int> list2 = new List<int>();
+			List<int> dimIndexes = new List<int>();
+			List<int> dimValues = new List<int>();
 			// Server icons the user did not choose, shown dimmed with their values.
-			Icon[] array = (from icon in response.zIcons
+			Icon[] unchosenIcons = (from icon in response.zIcons
 						   where !response.userChoices.Contains(icon.position)
 						   select icon).ToArray();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < unchosenIcons.Length; i++)
 			{
-				Icon icon2 = array[i];
-				list.Add(icon2.position);
-				list2.Add(icon2.value);
+				Icon dimIcon = unchosenIcons[i];
+				dimIndexes.Add(dimIcon.position);
+				dimValues.Add(dimIcon.value);
 			}
-			roundMessage.SetValue("DimIndexes", list);
-			roundMessage.SetValue("DimValues", list2);
+			roundMessage.SetValue("DimIndexes", dimIndexes);
+			roundMessage.SetValue("DimValues", dimValues);
 			FillUserAndHandParams(roundMessage, response);
 			return roundMessage;
 		}
 
 		private void FillUserAndHandParams(RoundMessage message, BonusLevelResponse response)
 		{
-			int lastInLine = response.userSelection;
-			int lastInLine2 = response.values.Last();
-			double lastInLine3 = response.levelAmount;
-			long lastInLine4 = response.icons.Last();
+			int userSelection = response.userSelection;
+			int handSelection = response.values.Last();
+			double userValue = response.levelAmount;
+			long handValue = response.icons.Last();
 			int count = response.values.Count;
-			message.SetValue("UserSelection", lastInLine);
-			message.SetValue("HandSelection", lastInLine2);
-			message.SetValue("UserValue", lastInLine3);
-			message.SetValue("HandValue", lastInLine4);
+			message.SetValue("UserSelection", userSelection);
+			message.SetValue("HandSelection", handSelection);
+			message.SetValue("UserValue", userValue);
+			message.SetValue("HandValue", handValue);
 			// Alternates between 0 and 1 with each pick, so consecutive picks use different jacks;
 			// OldJack is empty on the first pick.
 			message.SetValue("CurrentJack", count % 2);
