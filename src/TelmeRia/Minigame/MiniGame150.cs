@@ -112,10 +112,10 @@ namespace TelmeRia.Minigame
 			parent.GetTransformModel().Position = new Vector2D(((GameComponent)abstractNode).GetTransformModel().WorldTransform.Position.X, ((GameComponent)abstractNode).GetTransformModel().WorldTransform.Position.Y);
 			Vector2D scale = ((GameComponent)this.SlotNode.FindById("SlotRootObject")).GetTransformModel().Scale;
 			parent.GetTransformModel().Scale = new Vector2D(scale.X, scale.Y);
-			_smallSparcles = parent.FindById("sparkles_14");
+			_smallSparcles = parent.FindById(SmallSparclesId);
 			// The sparkles start at their holder's origin, since later moves only reparent them.
 			_smallSparcles.GetTransformModel().Position = Vector2D.Zero;
-			_bigSparcles = parent.FindById("sparkles_59");
+			_bigSparcles = parent.FindById(BigSparclesId);
 			_bigSparcles.GetTransformModel().Position = Vector2D.Zero;
 		}
 
@@ -150,7 +150,7 @@ namespace TelmeRia.Minigame
 			{
 				base.EventAggregator.SendMessage(new BonusStartedEvent());
 			}, true);
-			obj.DynamicActions.Add("StartGameAction", value);
+			obj.DynamicActions.Add(StartGameActionKey, value);
 			return obj;
 		}
 
@@ -178,7 +178,7 @@ namespace TelmeRia.Minigame
 			initMessage.AllValues = list;
 			// The last five values feed the top ladder items. Fewer than five levels makes
 			// GetRange throw.
-			initMessage.OtherValues = list.GetRange(list.Count - 5, 5);
+			initMessage.OtherValues = list.GetRange(list.Count - TopJackpotItemsCount, TopJackpotItemsCount);
 		}
 
 		protected override INextRoundMessage CreateRestoreMessages(BonusLevelResponse bonusMessage)
@@ -232,7 +232,7 @@ namespace TelmeRia.Minigame
 				IRoundMessage roundMessage = GetFinishMessage(response, BonusHelper.GetFinishFormula(response.totalWin, response.totalbet * base.InitialLines));
 				// The win screen is chosen only when the final level is above 4, which is the top
 				// ladder item. Otherwise the lose screen is shown, even with a nonzero prize.
-				roundMessage.SetValue("WinType", IsTopJackpotWin(num) ? "win" : "lose");
+				roundMessage.SetValue(WinTypeKey, IsTopJackpotWin(num) ? "win" : "lose");
 				yield return new NextRoundMessage(base.MiniGameEngine.LastRoundIndex, roundMessage);
 			}
 		}
@@ -240,11 +240,11 @@ namespace TelmeRia.Minigame
 		private RoundMessage GetCustomRoundMessage(BonusLevelResponse response)
 		{
 			RoundMessage roundMessage = new RoundMessage(MessageResult.TypeChoice);
-			roundMessage.SetValue("WinButtonState", GetButtonStateId(response, isSelectedButton: true));
-			roundMessage.SetValue("LoseButtonState", GetButtonStateId(response, isSelectedButton: false));
+			roundMessage.SetValue(WinButtonStateKey, GetButtonStateId(response, isSelectedButton: true));
+			roundMessage.SetValue(LoseButtonStateKey, GetButtonStateId(response, isSelectedButton: false));
 			roundMessage.SetValue("SelectedId", response.userSelection);
 			roundMessage.SetValue("OtherId", (response.userSelection == 0) ? 1 : 0);
-			roundMessage.DynamicActions.Add("SoundAction", GetSoundAction(response));
+			roundMessage.DynamicActions.Add(SountActionKey, GetSoundAction(response));
 			return roundMessage;
 		}
 
@@ -257,7 +257,7 @@ namespace TelmeRia.Minigame
 			}
 			// A negative levelAmount plays the move sound for its size, waits 300 ms, then turns
 			// on the collect state.
-			return new SequenceInterval((AbstractIntervalAction)GetWinSountAction(-num), new EmptyIntervalAction(300f), new FuncIntervalAction(delegate
+			return new SequenceInterval((AbstractIntervalAction)GetWinSountAction(-num), new EmptyIntervalAction(CollectSountDelay), new FuncIntervalAction(delegate
 			{
 				base.MiniGameEngine.CurrentRound.Scene.FindById("collect").PostStateMachineEvent("on");
 			}, true));
@@ -285,10 +285,10 @@ namespace TelmeRia.Minigame
 		{
 			RoundMessage roundMessage = new RoundMessage(MessageResult.Showstart)
 			{
-				Result = ((currentLevel >= 4) ? MessageResult.LastInRound : MessageResult.FoundJackpot)
+				Result = ((currentLevel >= MinTopJackpotIndex) ? MessageResult.LastInRound : MessageResult.FoundJackpot)
 			};
-			roundMessage.SetValue("ActualLevelIndex", currentLevel);
-			roundMessage.DynamicActions.Add("AnimVideoAction", GetSparclesMoveAction(currentLevel));
+			roundMessage.SetValue(ActualLevelIndexKey, currentLevel);
+			roundMessage.DynamicActions.Add(AnimVideoActionKey, GetSparclesMoveAction(currentLevel));
 			return roundMessage;
 		}
 
@@ -296,7 +296,7 @@ namespace TelmeRia.Minigame
 		{
 			IRoundMessage roundMessage = GetRoundMessage((int)response.totalWin, 0, 0, response.userSelection);
 			roundMessage.Result = MessageResult.EndGame;
-			roundMessage.DynamicActions.Add("SparclesShowAction", GetSparclesShowAction(currentLevel));
+			roundMessage.DynamicActions.Add(SparclesShowActionKey, GetSparclesShowAction(currentLevel));
 			return roundMessage;
 		}
 
@@ -316,7 +316,7 @@ namespace TelmeRia.Minigame
 				_smallSparcles.PostStateMachineEvent("default");
 				_bigSparcles.PostStateMachineEvent("default");
 				GameComponent scene = base.MiniGameEngine.CurrentRound.Scene;
-				GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById("sparkles_14_holder");
+				GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
 				if (gameComponent != null)
 				{
 					// The component is detached from its current holder before being added, so it
@@ -325,7 +325,7 @@ namespace TelmeRia.Minigame
 					gameComponent.AddChild(_smallSparcles);
 					_smallSparcles.PostStateMachineEvent("anim");
 				}
-				GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById("sparkles_59_holder");
+				GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
 				if (gameComponent2 != null)
 				{
 					_bigSparcles.GetParent().RemoveChild(_bigSparcles, ComponentRemoveMode.ByReparent);
@@ -361,9 +361,9 @@ namespace TelmeRia.Minigame
 				GameComponent scene = base.MiniGameEngine.CurrentRound.Scene;
 				// Lower levels show the small sparkles in place, and level 4 and above show the
 				// big ones.
-				if (currentLevel < 4)
+				if (currentLevel < MinTopJackpotIndex)
 				{
-					GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById("sparkles_14_holder");
+					GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
 					if (gameComponent != null)
 					{
 						gameComponent.Active = true;
@@ -373,7 +373,7 @@ namespace TelmeRia.Minigame
 				}
 				else
 				{
-					GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById("sparkles_59_holder");
+					GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
 					if (gameComponent2 != null)
 					{
 						gameComponent2.Active = true;
@@ -391,7 +391,7 @@ namespace TelmeRia.Minigame
 
 		private bool IsTopJackpotWin(int expectedLevel)
 		{
-			return expectedLevel > 4;
+			return expectedLevel > MinTopJackpotIndex;
 		}
 
 		private string GetButtonStateId(BonusLevelResponse response, bool isSelectedButton)
@@ -402,13 +402,13 @@ namespace TelmeRia.Minigame
 			int num = (isSelectedButton ? ((int)response.levelAmount) : response.values[0]);
 			if (num == 0)
 			{
-				return string.Format("up{0}collect", num);
+				return string.Format(UpAndCollectTemplateStateId, num);
 			}
 			if (num >= 0)
 			{
-				return string.Format("up{0}", num);
+				return string.Format(UpTemplateStateId, num);
 			}
-			return string.Format("up{0}collect", -num);
+			return string.Format(UpAndCollectTemplateStateId, -num);
 		}
 	}
 }
