@@ -142,43 +142,43 @@ namespace TelmeRia.Minigame
 			// The flag is set when the message is built, so a round-ready event or a restore
 			// cannot send a second start message.
 			_bonusStarted = true;
-			RoundMessage obj = new RoundMessage(MessageResult.Showstart)
+			RoundMessage startMessage = new RoundMessage(MessageResult.Showstart)
 			{
 				Result = MessageResult.Horizontal
 			};
-			AbstractAction value = new FuncIntervalAction(delegate
+			AbstractAction startGameAction = new FuncIntervalAction(delegate
 			{
 				base.EventAggregator.SendMessage(new BonusStartedEvent());
 			}, true);
-			obj.DynamicActions.Add(StartGameActionKey, value);
-			return obj;
+			startMessage.DynamicActions.Add(StartGameActionKey, startGameAction);
+			return startMessage;
 		}
 
 		protected override void InitializeStartMessage(IRoundMessage initMessage, BonusLevelResponse bonusMessage)
 		{
 			base.InitializeStartMessage(initMessage, bonusMessage);
-			List<object> list = new List<object>();
-			List<double> additionalValueList = bonusMessage.GetAdditionalValueList<double>("PROGRESSIVE_PRIZE_POOL");
+			List<object> levelPrizes = new List<object>();
+			List<double> prizePool = bonusMessage.GetAdditionalValueList<double>("PROGRESSIVE_PRIZE_POOL");
 			int jackpot = bonusMessage.jackpot;
 			// Index 0 of icons is skipped, so AllValues holds icons.Count - 1 entries, and entry k
 			// stands for icons[k + 1].
 			for (int i = 1; i < bonusMessage.icons.Count; i++)
 			{
-				double num = 0.0;
+				double poolPrize = 0.0;
 				if (i >= jackpot)
 				{
-					num = additionalValueList[i - jackpot];
+					poolPrize = prizePool[i - jackpot];
 				}
 				// Level i pays icons[i] times totalbet, plus the pool entry at index i - jackpot
 				// once i reaches jackpot. With jackpot 3, level 3 adds pool[0] and level 5 adds
 				// pool[2]. The pool is truncated to long before it is added.
-				long num2 = bonusMessage.icons[i] * bonusMessage.totalbet + (long)num;
-				list.Add(num2.ToCommaSeparatedString());
+				long levelPrize = bonusMessage.icons[i] * bonusMessage.totalbet + (long)poolPrize;
+				levelPrizes.Add(levelPrize.ToCommaSeparatedString());
 			}
-			initMessage.AllValues = list;
+			initMessage.AllValues = levelPrizes;
 			// The last five values feed the top ladder items. Fewer than five levels makes
 			// GetRange throw.
-			initMessage.OtherValues = list.GetRange(list.Count - TopJackpotItemsCount, TopJackpotItemsCount);
+			initMessage.OtherValues = levelPrizes.GetRange(levelPrizes.Count - TopJackpotItemsCount, TopJackpotItemsCount);
 		}
 
 		protected override INextRoundMessage CreateRestoreMessages(BonusLevelResponse bonusMessage)
@@ -206,16 +206,16 @@ namespace TelmeRia.Minigame
 		protected override IEnumerable<IMessageCore> ConvertResponseToMessage(BonusLevelResponse response, int localSelection)
 		{
 			yield return GetCustomRoundMessage(response);
-			int num;
-			int expectedLevel = (num = (int)response.bonusLevel);
-			int num2 = (int)response.levelAmount;
+			int bonusLevel;
+			int expectedLevel = (bonusLevel = (int)response.bonusLevel);
+			int levelAmount = (int)response.levelAmount;
 			// A zero levelAmount sends no level moves and no win message, only the choice message.
-			if (num2 != 0)
+			if (levelAmount != 0)
 			{
 				// levelAmount may be negative, and only its size counts here. With bonusLevel 6
 				// and levelAmount -2, levels 4 and 5 are replayed.
-				int num3 = expectedLevel - Math.Abs(num2);
-				for (int i = num3; i < expectedLevel; i++)
+				int firstMovedLevel = expectedLevel - Math.Abs(levelAmount);
+				for (int i = firstMovedLevel; i < expectedLevel; i++)
 				{
 					yield return GetAddRoundMessage(i);
 				}
@@ -232,7 +232,7 @@ namespace TelmeRia.Minigame
 				IRoundMessage roundMessage = GetFinishMessage(response, BonusHelper.GetFinishFormula(response.totalWin, response.totalbet * base.InitialLines));
 				// The win screen is chosen only when the final level is above 4, which is the top
 				// ladder item. Otherwise the lose screen is shown, even with a nonzero prize.
-				roundMessage.SetValue(WinTypeKey, IsTopJackpotWin(num) ? "win" : "lose");
+				roundMessage.SetValue(WinTypeKey, IsTopJackpotWin(bonusLevel) ? "win" : "lose");
 				yield return new NextRoundMessage(base.MiniGameEngine.LastRoundIndex, roundMessage);
 			}
 		}
@@ -250,14 +250,14 @@ namespace TelmeRia.Minigame
 
 		private AbstractAction GetSoundAction(BonusLevelResponse response)
 		{
-			int num = (int)response.levelAmount;
-			if (num > 0)
+			int levelAmount = (int)response.levelAmount;
+			if (levelAmount > 0)
 			{
-				return GetWinSountAction(num);
+				return GetWinSountAction(levelAmount);
 			}
 			// A negative levelAmount plays the move sound for its size, waits 300 ms, then turns
 			// on the collect state.
-			return new SequenceInterval((AbstractIntervalAction)GetWinSountAction(-num), new EmptyIntervalAction(CollectSountDelay), new FuncIntervalAction(delegate
+			return new SequenceInterval((AbstractIntervalAction)GetWinSountAction(-levelAmount), new EmptyIntervalAction(CollectSountDelay), new FuncIntervalAction(delegate
 			{
 				base.MiniGameEngine.CurrentRound.Scene.FindById("collect").PostStateMachineEvent("on");
 			}, true));
@@ -316,20 +316,20 @@ namespace TelmeRia.Minigame
 				_smallSparcles.PostStateMachineEvent("default");
 				_bigSparcles.PostStateMachineEvent("default");
 				GameComponent scene = base.MiniGameEngine.CurrentRound.Scene;
-				GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
-				if (gameComponent != null)
+				GameComponent smallSparclesHolder = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
+				if (smallSparclesHolder != null)
 				{
 					// The component is detached from its current holder before being added, so it
 					// has a single parent.
 					_smallSparcles.GetParent().RemoveChild(_smallSparcles, ComponentRemoveMode.ByReparent);
-					gameComponent.AddChild(_smallSparcles);
+					smallSparclesHolder.AddChild(_smallSparcles);
 					_smallSparcles.PostStateMachineEvent("anim");
 				}
-				GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
-				if (gameComponent2 != null)
+				GameComponent bigSparclesHolder = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
+				if (bigSparclesHolder != null)
 				{
 					_bigSparcles.GetParent().RemoveChild(_bigSparcles, ComponentRemoveMode.ByReparent);
-					gameComponent2.AddChild(_bigSparcles);
+					bigSparclesHolder.AddChild(_bigSparcles);
 					_bigSparcles.PostStateMachineEvent("anim");
 				}
 				// The item below the current level is dimmed, and its top variant, if present, is
@@ -342,12 +342,12 @@ namespace TelmeRia.Minigame
 		{
 			if (currentLevel != 0)
 			{
-				int num = currentLevel - 1;
-				round.FindById($"jackpot_{num}").PostStateMachineEvent("dimmed");
-				GameComponent gameComponent = round.FindById($"jackpot_{num}_top");
-				if (gameComponent != null)
+				int previousLevel = currentLevel - 1;
+				round.FindById($"jackpot_{previousLevel}").PostStateMachineEvent("dimmed");
+				GameComponent previousTopItem = round.FindById($"jackpot_{previousLevel}_top");
+				if (previousTopItem != null)
 				{
-					gameComponent.PostStateMachineEvent("default");
+					previousTopItem.PostStateMachineEvent("default");
 				}
 			}
 		}
@@ -363,21 +363,21 @@ namespace TelmeRia.Minigame
 				// big ones.
 				if (currentLevel < MinTopJackpotIndex)
 				{
-					GameComponent gameComponent = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
-					if (gameComponent != null)
+					GameComponent smallSparclesHolder = scene.FindById($"jackpot_{currentLevel}").FindById(SmallSparclesHolderId);
+					if (smallSparclesHolder != null)
 					{
-						gameComponent.Active = true;
-						gameComponent.Visible = true;
+						smallSparclesHolder.Active = true;
+						smallSparclesHolder.Visible = true;
 						_smallSparcles.PostStateMachineEvent("anim");
 					}
 				}
 				else
 				{
-					GameComponent gameComponent2 = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
-					if (gameComponent2 != null)
+					GameComponent bigSparclesHolder = scene.FindById($"jackpot_{currentLevel}_top")?.FindById(BigSparclesHolderId);
+					if (bigSparclesHolder != null)
 					{
-						gameComponent2.Active = true;
-						gameComponent2.Visible = true;
+						bigSparclesHolder.Active = true;
+						bigSparclesHolder.Visible = true;
 						_bigSparcles.PostStateMachineEvent("anim");
 					}
 				}
@@ -399,16 +399,16 @@ namespace TelmeRia.Minigame
 			// The selected button uses levelAmount and the other button uses values[0]. Zero and
 			// negative amounts map to "up{n}collect" with the absolute value, and positive amounts
 			// map to "up{n}".
-			int num = (isSelectedButton ? ((int)response.levelAmount) : response.values[0]);
-			if (num == 0)
+			int amount = (isSelectedButton ? ((int)response.levelAmount) : response.values[0]);
+			if (amount == 0)
 			{
-				return string.Format(UpAndCollectTemplateStateId, num);
+				return string.Format(UpAndCollectTemplateStateId, amount);
 			}
-			if (num >= 0)
+			if (amount >= 0)
 			{
-				return string.Format(UpTemplateStateId, num);
+				return string.Format(UpTemplateStateId, amount);
 			}
-			return string.Format(UpAndCollectTemplateStateId, -num);
+			return string.Format(UpAndCollectTemplateStateId, -amount);
 		}
 	}
 }
