@@ -180,7 +180,7 @@ namespace TelmeRia.Minigame.MiniGame100
 			{
 				return WinType.Win;
 			}
-			if (_currentRoundIndex == 2 && response.userChoices.Count >= MAX_PICKS_IN_ROUNDS[_currentRoundIndex])
+			if (_currentRoundIndex == LAST_ROUND_INDEX && response.userChoices.Count >= MAX_PICKS_IN_ROUNDS[_currentRoundIndex])
 			{
 				return WinType.BigWin;
 			}
@@ -243,7 +243,7 @@ namespace TelmeRia.Minigame.MiniGame100
 			FillUserAndHandParams(roundMessage, response);
 			// Every item from 0 up to the round's pick count that has not been picked yet; the
 			// query is lazy and reads _selectedItems when enumerated.
-			roundMessage.SetValue("NotSelectedItems", Enumerable.Range(0, MAX_PICKS_IN_ROUNDS[_currentRoundIndex]).Except(_selectedItems));
+			roundMessage.SetValue(NOT_SELECTED_ITEMS_KEY, Enumerable.Range(0, MAX_PICKS_IN_ROUNDS[_currentRoundIndex]).Except(_selectedItems));
 			return roundMessage;
 		}
 
@@ -265,8 +265,8 @@ namespace TelmeRia.Minigame.MiniGame100
 				dimIndexes.Add(dimIcon.position);
 				dimValues.Add(dimIcon.value);
 			}
-			roundMessage.SetValue("DimIndexes", dimIndexes);
-			roundMessage.SetValue("DimValues", dimValues);
+			roundMessage.SetValue(DIM_INDEXES_KEY, dimIndexes);
+			roundMessage.SetValue(DIM_VALUES_KEY, dimValues);
 			FillUserAndHandParams(roundMessage, response);
 			return roundMessage;
 		}
@@ -278,15 +278,15 @@ namespace TelmeRia.Minigame.MiniGame100
 			double userValue = response.levelAmount;
 			long handValue = response.icons.Last();
 			int count = response.values.Count;
-			message.SetValue("UserSelection", userSelection);
-			message.SetValue("HandSelection", handSelection);
-			message.SetValue("UserValue", userValue);
-			message.SetValue("HandValue", handValue);
+			message.SetValue(USER_SELECTION_KEY, userSelection);
+			message.SetValue(HAND_SELECTION_KEY, handSelection);
+			message.SetValue(USER_VALUE_KEY, userValue);
+			message.SetValue(HAND_VALUE_KEY, handValue);
 			// Alternates between 0 and 1 with each pick, so consecutive picks use different jacks;
 			// OldJack is empty on the first pick.
-			message.SetValue("CurrentJack", count % 2);
-			message.SetValue("OldJack", (count == 1) ? new object[0] : ((count - 1) % 2));
-			message.SetValue("SoundIndex", (count == 1) ? new int[1] : new int[2]
+			message.SetValue(CURRENT_JACK_KEY, count % 2);
+			message.SetValue(OLD_JACK_KEY, (count == 1) ? new object[0] : ((count - 1) % 2));
+			message.SetValue(SOUND_INDEX_KEY, (count == 1) ? new int[1] : new int[2]
 			{
 				0,
 				1
