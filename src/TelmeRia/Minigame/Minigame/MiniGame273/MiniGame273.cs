@@ -142,14 +142,14 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
             var jackpotLocked = ((AbstractNode) Scene).FindById("jackpot_locked");
             // Server jackpot id 3 maps to scene icon_2 and server id 4 maps to icon_3, so the
             // server ids run one above the bar ids.
-            if (IsJackpotDimmed(3))
+            if (IsJackpotDimmed(JackpotMajorServerId))
             {
-                ((GameComponent) jackpotLocked.FindById(string.Format("icon_{0}", 2))).PostStateMachineEvent("dimmed");
+                ((GameComponent) jackpotLocked.FindById(string.Format("icon_{0}", JackpotMajorId))).PostStateMachineEvent("dimmed");
             }
 
-            if (IsJackpotDimmed(4))
+            if (IsJackpotDimmed(JackpotGrandServerId))
             {
-                ((GameComponent) jackpotLocked.FindById(string.Format("icon_{0}", 3))).PostStateMachineEvent("dimmed");
+                ((GameComponent) jackpotLocked.FindById(string.Format("icon_{0}", JackpotGrandId))).PostStateMachineEvent("dimmed");
             }
         }
 
@@ -157,7 +157,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
         {
             // Icon ids arrive offset by two from the ids the base game expects, so icon 2 becomes
             // 0.
-            return iconId - 2;
+            return iconId - JackpotIdOffset;
         }
 
         private string GetFlyTargetPointName(int winId)
@@ -176,10 +176,10 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
         {
             switch (jackpotId)
             {
-                case 3:
-                    return _bonusId < 20;
-                case 4:
-                    return _bonusId < 21;
+                case JackpotMajorServerId:
+                    return _bonusId < MajorBonusServerServerId;
+                case JackpotGrandServerId:
+                    return _bonusId < GrandBonusServerServerId;
                 default:
                     return false;
             }
@@ -189,13 +189,13 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
         {
             switch (winId)
             {
-                case 0:
+                case JackpotMiniId:
                     return "mini";
-                case 1:
+                case JackpotMinorId:
                     return "minor";
-                case 2:
+                case JackpotMajorId:
                     return "major";
-                case 3:
+                case JackpotGrandId:
                     return "grand";
                 default:
                     return "mini";
@@ -206,13 +206,13 @@ namespace TelmeRia.Minigame.Minigame.MiniGame273
         {
             switch (jackpotId)
             {
-                case 0:
+                case JackpotMiniId:
                     return "mini_txt";
-                case 1:
+                case JackpotMinorId:
                     return "minor_txt";
-                case 2:
+                case JackpotMajorId:
                     return "major_txt";
-                case 3:
+                case JackpotGrandId:
                     return "grand_txt";
                 default:
                     return "mini_txt";
