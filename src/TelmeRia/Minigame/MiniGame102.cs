@@ -295,7 +295,7 @@ namespace TelmeRia.Minigame
             _currentRotationController?.Start(1000);
 
             // Background music and spin sound states are one-based and keyed to the wheel.
-            scene.BfSearch("bg_sound")?.PostStateMachineEvent(string.Format(BgSoundStatePattern, wheelIndex+1));
+            scene.BfSearch(BgSound)?.PostStateMachineEvent(string.Format(BgSoundStatePattern, wheelIndex+1));
 
             scene.BfSearch(WheelSpinSound)?.PostStateMachineEvent(string.Format(SpinStatePattern, wheelIndex+1));
         }

@@ -31,9 +31,9 @@ namespace TelmeRia.Slot.Footer.SpinButtons
             // button, so callers can tell the two apart.
             if (container == null)
                 throw new ArgumentNullException(nameof(container));
-            Monosyne.Components.GameComponent spinButton = container.FindById<Monosyne.Components.GameComponent>("spin_button");
+            Monosyne.Components.GameComponent spinButton = container.FindById<Monosyne.Components.GameComponent>(SpinButtonId);
             if (spinButton == null)
-                throw new ArgumentException(string.Format(SpinButtonViewHelper.MissingButtonMessageFormat, "spin_button"), nameof(container));
+                throw new ArgumentException(string.Format(SpinButtonViewHelper.MissingButtonMessageFormat, SpinButtonId), nameof(container));
             return spinButton;
         }
     }
