@@ -25,14 +25,12 @@ namespace WebSockets
         {
             // Factories are passed rather than instances, so each web socket gets its own HTTP
             // client and random source.
-            IClientWebSocket clientWebSocket = new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory), () => new SimpleWebSocketRandom(), SecuritySettings);
-            return clientWebSocket;
+            return new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory), () => new SimpleWebSocketRandom(), SecuritySettings);
         }
 
         public static IClientWebSocket CreateClientWebSocket(IHttpProxyProvider proxyProvider)
         {
-            IClientWebSocket clientWebSocket = new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory, proxyProvider), () => new SimpleWebSocketRandom(), SecuritySettings);
-            return clientWebSocket;
+            return new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory, proxyProvider), () => new SimpleWebSocketRandom(), SecuritySettings);
         }
 
         /// <summary>
@@ -41,8 +39,7 @@ namespace WebSockets
         /// </summary>
         public static IClientWebSocket CreateClientWebSocket(IHttpProxyProvider proxyProvider, Func<IWebSocketRandom> randomFactory)
         {
-            IClientWebSocket clientWebSocket = new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory, proxyProvider), randomFactory, SecuritySettings);
-            return clientWebSocket;
+            return new ClientWebSocket(SHA1.CreateSHA1Hash, () => new CustomHttpClient(SocketFactory, proxyProvider), randomFactory, SecuritySettings);
         }
     }
 }

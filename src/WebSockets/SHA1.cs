@@ -13,8 +13,7 @@ namespace WebSockets
         public byte[] ComputeSHA1Hash(ArraySegment<byte> bytes)
         {
             // Hashes only the segment: Count bytes starting at Offset in the backing array.
-            byte[] hash = new SHA1Managed().ComputeHash(bytes.Array, bytes.Offset, bytes.Count);
-            return hash;
+            return new SHA1Managed().ComputeHash(bytes.Array, bytes.Offset, bytes.Count);
         }
     }
 }

@@ -4,8 +4,7 @@ namespace WebSockets
     {
         public static IWebSocketMessageClient CreateWebSocketMessageClient()
         {
-            IWebSocketMessageClient webSocketMessageClient = new WebSocketMessageClient(ClientWebSocketFactory.CreateClientWebSocket, WebSocketMessageClientSettings.DefaultSettings, new WebSocketTraits());
-            return webSocketMessageClient;
+            return new WebSocketMessageClient(ClientWebSocketFactory.CreateClientWebSocket, WebSocketMessageClientSettings.DefaultSettings, new WebSocketTraits());
         }
 
         /// <summary>
@@ -14,8 +13,7 @@ namespace WebSockets
         /// </summary>
         public static IWebSocketMessageClient CreateWebSocketMessageClient(IHttpProxyProvider proxyProvider)
         {
-            IWebSocketMessageClient webSocketMessageClient = new WebSocketMessageClient(() => ClientWebSocketFactory.CreateClientWebSocket(proxyProvider), WebSocketMessageClientSettings.DefaultSettings, new WebSocketTraits());
-            return webSocketMessageClient;
+            return new WebSocketMessageClient(() => ClientWebSocketFactory.CreateClientWebSocket(proxyProvider), WebSocketMessageClientSettings.DefaultSettings, new WebSocketTraits());
         }
     }
 }

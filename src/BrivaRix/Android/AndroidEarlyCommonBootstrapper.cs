@@ -108,8 +108,7 @@ namespace BrivaRix.Android
 		public override string GetLogDir()
 		{
 			var directory = GetGameDir();
-			var logDirectory = System.IO.Path.Combine(directory, "Logs");
-			return logDirectory;
+			return System.IO.Path.Combine(directory, "Logs");
 		}
 
 		protected override IEnumerable<Target> GetPlatformLogTargets(IFormatter formatter, string pathLog, ICategoryFormatter categoryFormatter)

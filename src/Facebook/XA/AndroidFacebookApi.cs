@@ -77,8 +77,7 @@ namespace Facebook.XA
             });
 
             var graphResponse = response.JSONObject;
-            var permissions = DataExtensions.GetPermissions(graphResponse);
-            return permissions;
+            return DataExtensions.GetPermissions(graphResponse);
         }
 
         public Task<IEnumerable<FacebookFriend>> GetFriends(string accessToken, CancellationToken token)
@@ -172,8 +171,7 @@ namespace Facebook.XA
 
             var graphResponse = response.RawResponse;
             var dto = _dtoFormatter.Deserialize<DataWrapperDto<List<FriendDto>>>(graphResponse);
-            var result = ToFriends(dto);
-            return result;
+            return ToFriends(dto);
         }
 
         public Task<T> PostActivity<T>(string appId, Dictionary<string, string> parameters, CancellationToken token)

@@ -11,8 +11,7 @@ namespace Facebook.XA
         public static async Task<TResponse> Asynchronize<TCallback, TResponse>(TCallback clb, Action<TCallback> func) where TCallback : IFacebookCallback<TResponse>
         {
             func(clb);
-            var response = await clb.Result;
-            return response;
+            return await clb.Result;
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace Facebook.XA
                 throw new FacebookNoInternetException("Surrogate hack timeout.");
             }
 
-            var response = await clb.Result;
-            return response;
+            return await clb.Result;
         }
 
         internal static void AvoidUnobserved(this Task task)

@@ -863,8 +863,7 @@ namespace ReelsEngine.V2ToV3Migration
                     // A new adapter is created on every call, so calling twice for the same target
                     // yields two distinct wrappers. The fixed Id means every adapter made here
                     // shares the same id.
-                    var sceneObjectToNode2 = new SceneObject2Node(((GameComponent)source).Game, target as AbstractNode) { Id = "CreateAdapter.SceneObject2Node" };
-                    return sceneObjectToNode2;
+                    return new SceneObject2Node(((GameComponent)source).Game, target as AbstractNode) { Id = "CreateAdapter.SceneObject2Node" };
                 }
             }
 
@@ -879,8 +878,7 @@ namespace ReelsEngine.V2ToV3Migration
 
                 if (target is SceneObject)
                 {
-                    var nodeToSceneObject = new Node2SceneObject(((GameComponent)source).Game, target as SceneObject) { Id = "CreateAdapter.Node2SceneObject" };
-                    return nodeToSceneObject;
+                    return new Node2SceneObject(((GameComponent)source).Game, target as SceneObject) { Id = "CreateAdapter.Node2SceneObject" };
                 }
             }
 

@@ -34,15 +34,13 @@ namespace Nucleus.Protocols.Stomp
 
         protected override byte[] Encode(StompFrameBase message)
         {
-            var bodyBytes = _frameConverter.GetFrameBytes(message);
-            return bodyBytes;
+            return _frameConverter.GetFrameBytes(message);
         }
 
         protected override StompFrameBase Decode(byte[] payload)
         {
             Log.Debug(LogContext, $"ConnectionId {ConnectionId}: Decoding message, size: {payload.Length}");
-            var frame = _frameConverter.GetFrame(payload);
-            return frame;
+            return _frameConverter.GetFrame(payload);
         }
 
         /// <summary>

@@ -70,8 +70,7 @@ namespace TelmeRia.Core.Icons
             var window = GetIconsInWindow(reelIndex, enumerationIndex);
             MapLongIcons(reelIndex, window);
 
-            var nextIcon = GetNextInternal(reelIndex, enumerationIndex);
-            return nextIcon;
+            return GetNextInternal(reelIndex, enumerationIndex);
         }
 
         public virtual int GetInitial(int reelIndex, uint enumerationId)

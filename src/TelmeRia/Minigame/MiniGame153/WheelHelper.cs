@@ -24,8 +24,7 @@ namespace TelmeRia.Minigame.MiniGame153
                 wheel.Controller = CreateRotationController(wheel, miniGame.CurrentRound.Scene);
                 StartWheel(wheel, response);
             }, true);
-            var result = new SequenceInterval(prepareAct, new DelayAction((float)wheel.StartDuration));
-            return result;
+            return new SequenceInterval(prepareAct, new DelayAction((float)wheel.StartDuration));
         }
 
         public AbstractIntervalAction GetStopWheelAnimation(WheelInfo wheel, int sectorToStop)
@@ -33,8 +32,7 @@ namespace TelmeRia.Minigame.MiniGame153
             // The stop call runs after the fixed rotation delay, so total spin time is start plus
             // rotation plus stop duration.
             var stopInterval = new FuncIntervalAction(() => wheel.Controller.Stop(sectorToStop, wheel.StopDuration, out int correctResultIndex), true);
-            var stopAnimation = new SequenceInterval(GetRotateWheelAnimation(wheel), stopInterval);
-            return stopAnimation;
+            return new SequenceInterval(GetRotateWheelAnimation(wheel), stopInterval);
         }
 
         private AbstractIntervalAction GetRotateWheelAnimation(WheelInfo wheel)

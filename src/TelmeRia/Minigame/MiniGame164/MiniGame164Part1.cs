@@ -282,14 +282,12 @@ namespace TelmeRia.Minigame.MiniGame164
 
         private AbstractAction GetFlyingAction(int pathId, int itenId)
         {
-            var result = new RotateAction(_flyingObject, FlyingDuration, 0, _dominoAnglePatterns[pathId][itenId]);
-            return result;
+            return new RotateAction(_flyingObject, FlyingDuration, 0, _dominoAnglePatterns[pathId][itenId]);
         }
 
         private AbstractAction GetBoomRotateActionAction(int pathId, int itemId)
         {
-            var result = new RotateAction(_boomObject, 100, 0, _dominoAnglePatterns[pathId][itemId]);
-            return result;
+            return new RotateAction(_boomObject, 100, 0, _dominoAnglePatterns[pathId][itemId]);
         }
 
         public override void Dispose()

@@ -409,8 +409,7 @@ namespace TelmeRia.Minigame.MiniGamePluginV3
             ValidateServerSelection(userSelection);
             // The server chose a different index. The player's index is kept in RestoredIndex and
             // the server index becomes the shown selection.
-            var result = new SelectionEventArgs(userSelection, LastSelection.ValueToServer) { RestoredIndex = { LastSelection.Index } };
-            return result;
+            return new SelectionEventArgs(userSelection, LastSelection.ValueToServer) { RestoredIndex = { LastSelection.Index } };
         }
 
         private void ValidateServerSelection(int userSelection)

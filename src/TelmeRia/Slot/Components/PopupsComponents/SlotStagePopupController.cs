@@ -39,8 +39,7 @@ namespace TelmeRia.Slot.Components.PopupsComponents
 				// The configure callback may run after the token was cancelled; this check keeps a
 				// cancelled popup off the screen.
 				token.ThrowIfCancellationRequested();
-				var result = await _stageHolder.CurrentStage.Screen.ShowPopupV3Async<TResult>(popup, token);
-				return result;
+				return await _stageHolder.CurrentStage.Screen.ShowPopupV3Async<TResult>(popup, token);
 			}
 			catch (OperationCanceledException)
 			{

@@ -13,8 +13,7 @@ namespace TelmeRia.Slot.Components.ReferenceAnimation
     {
         public static IBaseReferenceRenderObject CreateBaseReferenceRenderObject(Monosyne.Game game)
         {
-            var targetRender = new BaseReferenceRenderNode(game);
-            return targetRender;
+            return new BaseReferenceRenderNode(game);
         }
     }
     

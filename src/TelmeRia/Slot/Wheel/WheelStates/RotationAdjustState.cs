@@ -23,8 +23,7 @@ namespace TelmeRia.Slot.Wheel.WheelStates {
             
             // Rounds to the nearest millisecond, so the end angle can differ slightly from the
             // target.
-            var durationInt = Convert.ToInt32(duration);
-            return durationInt;
+            return Convert.ToInt32(duration);
         }
         
         /// <summary>
