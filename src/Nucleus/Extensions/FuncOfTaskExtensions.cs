@@ -13,9 +13,9 @@ namespace Nucleus.Extensions
         {
             if (funcOfTask != null)
             {
-                var foreachvar = funcOfTask.GetInvocationList();
+                var invocationList = funcOfTask.GetInvocationList();
 
-                foreach (Func<T1, Task> it in foreachvar)
+                foreach (Func<T1, Task> it in invocationList)
                 {
                     await it(arg1).ConfigureAwait(false);
                 }
@@ -26,9 +26,9 @@ namespace Nucleus.Extensions
         {
             if (funcOfTask != null)
             {
-                var foreachvar = funcOfTask.GetInvocationList();
+                var invocationList = funcOfTask.GetInvocationList();
 
-                foreach (Func<T1, T2, Task> it in foreachvar)
+                foreach (Func<T1, T2, Task> it in invocationList)
                 {
                     await it(arg1, arg2).ConfigureAwait(false);
                 }

@@ -68,13 +68,13 @@ namespace TelmeRia.Minigame
             // Only positive values add to the running win. Negative values are extra picks, not
             // credits.
             var totalWin = 0L;
-            var sa = true;
+            var playStartAnimation = true;
             // With saved choices, the round restarts at index 1 and skips the start animation.
             // With none, it opens normally at 0.
             var roundStart = 0;
             if (userChoices.Count > 0)
             {
-                sa = false;
+                playStartAnimation = false;
                 roundStart = 1;
 
                 var restartMessage = new RoundMessage(MessageResult.RestartMessage);
@@ -97,7 +97,7 @@ namespace TelmeRia.Minigame
                 RestoreMessages.AddRange(GetCustomRoundMessage(totalWin, (int) winValue, selectionIndex));
             }
 
-            return new NextRoundMessage(roundStart, startMsg) { PlayStartAnimation = sa };
+            return new NextRoundMessage(roundStart, startMsg) { PlayStartAnimation = playStartAnimation };
         }
 
         protected override IEnumerable<IMessageCore> ConvertResponseToMessage(BonusLevelResponse response, int localSelection)

@@ -67,11 +67,11 @@ namespace TelmeRia.Slot.Components.ProgressPanel.IconsFinders
             SpinResult spinResult = _responseWrapper.SpinResult;
             // Number of icons equals the progress gained since the last call; a decrease gives a
             // negative count and so no icons.
-            int kolvo = value - _currentProgress;
+            int gainedIconsCount = value - _currentProgress;
             _currentProgress = value;
 
             return _helper
-                      .GetRandomIcons(kolvo)
+                      .GetRandomIcons(gainedIconsCount)
                       .Select(index => new { reel = index % _slotColumns, line = index / _slotColumns })
                      .Select(icon => new IconIndex(icon.reel, icon.line, spinResult.viewReels[icon.line][icon.reel], false))
                      .ToArray();
