@@ -33,7 +33,7 @@ namespace TelmeRia.Minigame
         /// Holds the indexes of the nine items the player has not picked. The last selection and
         /// any restored choices are removed from it.
         /// </summary>
-        private readonly List<int> _notSelectedIndexes = Enumerable.Range(0, 9).ToList();
+        private readonly List<int> _notSelectedIndexes = Enumerable.Range(0, PicksCount).ToList();
         private ActionActivator _actionActivator;
         private ContainerNode _firstRoundHolder;
         private ControlNode _pantherObject;
@@ -46,8 +46,7 @@ namespace TelmeRia.Minigame
         protected override void InitializeStartMessage(IRoundMessage initMessage, BonusLevelResponse bonusMessage)
         {
             base.InitializeStartMessage(initMessage, bonusMessage);
-            // The same count as PicksCount, which stays at nine.
-            initMessage.Picks = 9;
+            initMessage.Picks = PicksCount;
             initMessage.SetValue("totalWin", bonusMessage.amount);
         }
 
@@ -195,7 +194,7 @@ namespace TelmeRia.Minigame
             RestoreMessages.Add(initMessage);
             //next message
             var nextMsg = new RoundMessage(MessageResult.RestoreFinish);
-            nextMsg.Picks = 9;
+            nextMsg.Picks = PicksCount;
             nextMsg.SetValue("totalWin", bonusMessage.amount);
             return new NextRoundMessage(0, nextMsg);
         }

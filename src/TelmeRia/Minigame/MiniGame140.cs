@@ -245,7 +245,7 @@ namespace TelmeRia.Minigame
             var revealMessage = new RoundMessage
                                 {
                                     Result = MessageResult.EntryState,
-                                    Picks = 6
+                                    Picks = PicksCount
                                 };
             
             revealMessage.SetValue("multiplier", bonusMessage.multiplayer);

@@ -191,7 +191,7 @@ namespace TelmeRia.Minigame.MiniGame125
                 yield return new RoundMessage(MessageResult.Finish)
                 {
                     AllValues = response.icons.Select(IconSelector).Cast<object>(),
-                    OtherValues = steps.Select(x => x < 3 ? "default" : "show"),
+                    OtherValues = steps.Select(x => x < WinStepsCount ? "default" : "show"),
                 };
 
                 yield return new NextRoundMessage(MiniGameEngine.LastRoundIndex, GetFinishMessage(response));

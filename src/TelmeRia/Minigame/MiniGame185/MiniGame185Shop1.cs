@@ -199,9 +199,8 @@ namespace TelmeRia.Minigame.MiniGame185
         protected override void InitializeStartMessage(IRoundMessage initMessage,
             BonusLevelResponse<BonusPrizeMessage> bonusMessage)
         {
-            // The literal 6 has the same value as ItemsCount. On a fresh start all chests are
-            // pickable.
-            SetMessageValues(initMessage, Enumerable.Range(0, 6).ToList(), bonusMessage.averageBet);
+            // On a fresh start all chests are pickable.
+            SetMessageValues(initMessage, Enumerable.Range(0, ItemsCount).ToList(), bonusMessage.averageBet);
             base.InitializeStartMessage(initMessage, bonusMessage);
         }
 

@@ -138,7 +138,7 @@ namespace TelmeRia.Minigame.MiniGame203
                 resetMessage.SetValue("notSelectedGoblinStates", this._notSelectedItems.Select(x => this.GetGoblinState(this.GetPrize(response.values[x]))).ToList());
                 resetMessage.SetValue("jackpotAnimState", this.IsJackpotWin(response) ? "win" : "default");
                 // The next set gets a fresh three picks unless the round is closed.
-                resetMessage.SetValue(PicksLeft, isClosed ? 0 : 3);
+                resetMessage.SetValue(PicksLeft, isClosed ? 0 : MaxPicksCount);
                 resetMessage.SelectionArgs = new SelectionEventArgs(new List<int>(), -1);
                 yield return resetMessage;
 
