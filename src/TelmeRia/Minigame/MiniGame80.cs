@@ -95,11 +95,11 @@ namespace TelmeRia.Minigame
             {
                 // Each replayed response carries the sum of all picks so far, which matches what a
                 // live round reports as amount.
-                levelAmount += (double)restoreIcons[i];
+                levelAmount += restoreIcons[i];
                 responses.Add(new BonusLevelResponse()
                 {
                     userSelection = userSelections[i],
-                    levelAmount = (double)restoreIcons[i],
+                    levelAmount = restoreIcons[i],
                     amount = levelAmount,
                     additionalIcons = new List<int>(stateItems[i].Cast<int>().ToList())
                 });

@@ -81,7 +81,7 @@ namespace TelmeRia.Minigame
             initMessage.Picks = _countedPicks;
             // The total win is cut to int before it is widened to long, so values outside the int
             // range do not keep their value.
-            initMessage.TotalWin = (long)(int)bonusMessage.totalWin;
+            initMessage.TotalWin = (int)bonusMessage.totalWin;
         }
         
         protected override INextRoundMessage CreateRestoreMessages(BonusLevelResponse bonusMessage)
@@ -157,7 +157,7 @@ namespace TelmeRia.Minigame
             // message is the number left after this pick; restoring starts again from three and
             // replays the picks in order.
             _countedPicks--;
-            var roundMessage = GetRoundMessage((long)(int) response.amount, _countedPicks, (int) response.levelAmount, response.userSelection);
+            var roundMessage = GetRoundMessage((int) response.amount, _countedPicks, (int) response.levelAmount, response.userSelection);
             SetDirection(roundMessage);
             
             if (roundMessage.SelectedValue > 0)
@@ -220,7 +220,7 @@ namespace TelmeRia.Minigame
                 {
                     var message = new RoundMessage(MessageResult.UnveilMultipliers)
                     {
-                        TotalWin = (long)(int) response.amount,
+                        TotalWin = (int) response.amount,
                         AllValues = response.icons.Cast<object>()
                     };
                     

@@ -13,11 +13,11 @@ namespace AutomationApi.API.Ext
         {
             if (points.Length == 0)
                 return RectangleF.Empty;
-            var minX = (int) points.Min(p => (int) p.X);
-            var minY = (int) points.Min(p => (int) p.Y);
+            var minX = points.Min(p => (int) p.X);
+            var minY = points.Min(p => (int) p.Y);
 
-            var width = (int) points.Max(p => (int) p.X) - minX;
-            var height = (int) points.Max(p => (int) p.Y) - minY;
+            var width = points.Max(p => (int) p.X) - minX;
+            var height = points.Max(p => (int) p.Y) - minY;
 
             return new RectangleF(minX, minY, width, height);
         }

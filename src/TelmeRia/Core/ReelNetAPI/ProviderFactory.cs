@@ -34,7 +34,7 @@ namespace TelmeRia.Core.ReelNetAPI
 		{
 			var providerHash = MakeHash<Tin, Tout>();
 			// Dictionary.Add throws if the same type pair is registered twice.
-			_map.Add(providerHash, (IProvider)provider);
+			_map.Add(providerHash, provider);
 		}
 
 		protected ulong MakeHash<Tin, Tout>()

@@ -101,7 +101,7 @@ namespace TelmeRia.Minigame.MiniGame100
 				// Removes the even-position amounts from the total so that replaying each pick
 				// adds them back, step by step, up to the server sum. For example, a sum of 100
 				// with amounts 10 and 20 starts from 70, then gives 80 and 100.
-				bonusWinSum -= (double)restoredIcons.Where((int _, int i) => i % 2 == 0).Sum();
+				bonusWinSum -= restoredIcons.Where((int _, int i) => i % 2 == 0).Sum();
 				// The hand values grow with each replayed pick, so every message sees the history
 				// so far.
 				List<int> handValues = new List<int>(restoredIcons.Count / 2);
@@ -120,7 +120,7 @@ namespace TelmeRia.Minigame.MiniGame100
 							restoredIcons[i + 1]
 						},
 						userChoices = new List<int>(0),
-						amount = bonusWinSum + (double)replayedAmount
+						amount = bonusWinSum + replayedAmount
 					};
 					// userChoices is empty, so replaying a pick never triggers a round change,
 					// because no round has zero picks.

@@ -108,7 +108,7 @@ namespace TelmeRia.Minigame.MiniGame223
             RestoreMessages.Add(updateRound);
 
             // Start animation is off because the game resumes rather than starts.
-            return new NextRoundMessage((int)Rounds.Bonus, initRound) {PlayStartAnimation = false};
+            return new NextRoundMessage(Rounds.Bonus, initRound) {PlayStartAnimation = false};
         }
 
         protected override IEnumerable<IMessageCore> ConvertResponseToMessage(MiniGame223BonusLevelResponse response, int localSelection)
@@ -144,7 +144,7 @@ namespace TelmeRia.Minigame.MiniGame223
                 var finishMessage = GetFinishMessage(response);
 
                 // Round 2 is chosen if any pick in this game hit the grand jackpot, else round 1.
-                yield return new NextRoundMessage(_isJackpotWin ? (int)Rounds.WinJackpot : (int)Rounds.Win, finishMessage);
+                yield return new NextRoundMessage(_isJackpotWin ? Rounds.WinJackpot : Rounds.Win, finishMessage);
 
                 SendProgressiveCompletedEvent();
             }

@@ -103,7 +103,7 @@ namespace TelmeRia.Slot.Footer {
             _footer.SetUpgradeButtonFreeSpinMode(true);
             _footer.SetAdditionalFreeSpinsMode(true);
             // Restores the accumulated free-spin total as the displayed win after reload.
-            _footer.SetTotalWin((long)((EventArgs.FreeSpins.Base)message).FreeSpinsAmount);
+            _footer.SetTotalWin((long)message.FreeSpinsAmount);
             _footer.SetInitMultiplierCount(message.IncreasingFreeSpinMultiplier);
         }
 
@@ -153,7 +153,7 @@ namespace TelmeRia.Slot.Footer {
         public virtual void Handle(EventArgs.FreeSpins.UpdateCount message) {
             _footer.SetFreeSpinMode(true);
             _footer.SetBalance(_gameSession.CurrentCoins);
-            _footer.SetFreeSpinsCounter(((EventArgs.FreeSpins.Base)message).CurrentFreeSpins, ((EventArgs.FreeSpins.Base)message).TotalFreeSpins,
+            _footer.SetFreeSpinsCounter(message.CurrentFreeSpins, message.TotalFreeSpins,
                                        message.IncreasingFreeSpinMultiplier);
         }
 

@@ -263,7 +263,7 @@ namespace TelmeRia.Slot.Footer
             this._freeSpinsPanelStrategy = freeSpinsPanelStrategy;
             this._freeSpinsPanelStrategy.SetSlotFooter(this.SlotFooter);
             this._freeSpinsPanelStrategy.EnableFreeSpins(this.IsFreeSpinCounterEnabled);
-            this._freeSpinsPanelStrategy.UpdateFreeSpinsCounter((int)this._lastFreeSpinsValue, 0L);
+            this._freeSpinsPanelStrategy.UpdateFreeSpinsCounter(this._lastFreeSpinsValue, 0L);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace TelmeRia.Slot.SlotCommon {
         /// </summary>
         public override void ProcessEnvironment() {
             _initialReels = _responseWrapper.REStartGameResponse.InitialReels;
-            _gameConfig = ((AbstractReelsGame)MachineEnvironment.ReelsGame).GameConfig;
+            _gameConfig = MachineEnvironment.ReelsGame.GameConfig;
             _slotParams = MachineEnvironment.SlotParams;
             _slotState = MachineEnvironment.SlotState;
             PrepareReels();
@@ -156,7 +156,7 @@ namespace TelmeRia.Slot.SlotCommon {
         /// InitialIcons, the server's reels are used unchanged.
         /// </summary>
         private List<List<int>> CreateInitialReels() {
-            var conf      = ((AbstractReelsGame)MachineEnvironment.ReelsGame).GameConfig;
+            var conf      = MachineEnvironment.ReelsGame.GameConfig;
             var sResponse = _responseWrapper.REStartGameResponse;
 
             // Only CurrentFreeSpins above 0 selects the free spin configuration. TotalFreeSpins
@@ -623,11 +623,11 @@ namespace TelmeRia.Slot.SlotCommon {
         }
 
         public override void Subscribe() {
-            ((IState<SpinResponse>)GameStateMachine.MakeRequest).Entering += MakeRequestOnEntering;
+            GameStateMachine.MakeRequest.Entering += MakeRequestOnEntering;
         }
 
         public override void Unsubscribe() {
-            ((IState<SpinResponse>)GameStateMachine.MakeRequest).Entering -= MakeRequestOnEntering;
+            GameStateMachine.MakeRequest.Entering -= MakeRequestOnEntering;
         }
     }
 

@@ -62,7 +62,7 @@ namespace TelmeRia.Slot.SlotCommon
             _slotState.StopGeneralFreeSpins += OnStopGeneralFreeSpins;
             
             _slotState.BeforeStopFreeSpins += SlotStateOnBeforeStopFreeSpins;
-            ((IState<SpinResponse>)GameStateMachine.MakeRequest).ParamedEntered += MakeRequestOnParamedEntered;
+            GameStateMachine.MakeRequest.ParamedEntered += MakeRequestOnParamedEntered;
         }
 
         public override void Unsubscribe()
@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.SlotCommon
 
             if (GameStateMachine != null)
             {
-                ((IState<SpinResponse>)GameStateMachine.MakeRequest).ParamedEntered -= MakeRequestOnParamedEntered;
+                GameStateMachine.MakeRequest.ParamedEntered -= MakeRequestOnParamedEntered;
             }
 
             base.Unsubscribe();

@@ -134,7 +134,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame101
         protected override IRoundMessage GetFinishMessage(BonusLevelResponse response, string formula = null)
         {
             var message = base.GetFinishMessage(response, formula);
-            var stepsValue = (List<int>) _progress.GetSteps();
+            var stepsValue = _progress.GetSteps();
             // Only all four counters at four or more count as a win.
             message.SetValue("WinType", stepsValue.Any(x => x < 4) ? "lose" : "win");
             return message;

@@ -628,7 +628,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame14
                 finishmessage.SetValue("winId", level + 1);
             }
 
-            ((ISharingMessage)finishmessage).IsShare = false;
+            finishmessage.IsShare = false;
             return finishmessage;
         }
 

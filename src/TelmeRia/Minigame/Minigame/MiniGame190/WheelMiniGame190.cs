@@ -332,7 +332,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame190
       var winJackpotItem = _jackpotPanels.First(i => i.IsWin);
       winMsg.SetValue("TotalWin", winJackpotItem.WinAmount.ToCommaSeparatedString());
       ShareTotalWin = winJackpotItem.WinAmount;
-      return new NextRoundMessage(MiniGameEngine.LastRoundIndex, (IRoundMessage)winMsg);
+      return new NextRoundMessage(MiniGameEngine.LastRoundIndex, winMsg);
     }
 
 
