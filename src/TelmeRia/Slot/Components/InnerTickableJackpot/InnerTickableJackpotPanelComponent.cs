@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Components.InnerTickableJackpot
       // Init runs once, so the handler detaches itself after the first response.
       GameStateMachine.InitGame.ParamedEntered -= InitGameOnParamedEntered;
       // Multipliers must be set before JackpotsUpdate, which reads them to build the maxima.
-      GetMultipliers(current);
+      UpdateMultipliers(current);
       JackpotsUpdate(current);
       _jackpotPanelUpdater.SetStartValues();
     }
@@ -137,7 +137,7 @@ namespace TelmeRia.Slot.Components.InnerTickableJackpot
       return current == null ? null : (System.Collections.Generic.List<ProgressiveState>) current.ProgressiveStates;
     }
 
-    private void GetMultipliers(SpinResponse current)
+    private void UpdateMultipliers(SpinResponse current)
     {
       var progressiveStates = GetProgressiveStates(current);
 
