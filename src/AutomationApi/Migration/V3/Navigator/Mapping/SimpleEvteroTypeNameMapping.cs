@@ -15,7 +15,7 @@ namespace AutomationApi.Migration.V3.Navigator.Mapping {
 
         private SceneType GetSceneType(object source) {
             var sceneType = _v3Mapping.GetSceneType(source);
-            // SceneType.None from the newer mapping is the signal to fall back, so an object known
+            // SceneType.Undefined from the newer mapping is the signal to fall back, so an object known
             // to both mappings always gets the newer name.
             return sceneType == SceneType.Undefined ? _v2Mapping.GetSceneType(source) : sceneType;
         }
