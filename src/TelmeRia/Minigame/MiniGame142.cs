@@ -101,9 +101,7 @@ namespace TelmeRia.Minigame
 
             // PlayStartAnimation is false because a restored round resumes in the middle of the
             // field.
-            var start = new NextRoundMessage(Rounds.Garden, msg) { PlayStartAnimation = false };
-
-            return start;
+            return new NextRoundMessage(Rounds.Garden, msg) { PlayStartAnimation = false };
         }
 
         protected override void InitializeStartMessage(IRoundMessage initMessage, BonusLevelResponse bonusMessage)

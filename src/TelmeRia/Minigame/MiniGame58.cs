@@ -89,9 +89,7 @@ namespace TelmeRia.Minigame
                 this.RestoreMessages.AddRange(this.GetRoundMessages(totalWin, selected, selectedIndex, allValues, maxCountValues, null));
             }
 
-            var result = new NextRoundMessage(totalValues, resultRoundMessage);
-
-            return result;
+            return new NextRoundMessage(totalValues, resultRoundMessage);
         }
 
         protected override IEnumerable<IMessageCore> ConvertResponseToMessage(BonusLevelResponse response, int localSelection)

@@ -51,9 +51,7 @@ namespace TelmeRia.Core.ReelNetAPI
 			var inHash = (ulong)inType.GetHashCode();
 			var outHash = (ulong)(uint)outType.GetHashCode();
 			// Puts the input hash in the high 32 bits and the output hash in the low 32.
-			var hash = ((inHash << 32) | outHash);
-
-			return hash;
+			return (inHash << 32) | outHash;
 		}
 	}
 }

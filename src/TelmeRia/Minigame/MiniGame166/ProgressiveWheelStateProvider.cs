@@ -78,9 +78,7 @@ namespace TelmeRia.Minigame.MiniGame166
             var previousValue = _previousWheel.values[sectorIndex];
             var currentValue = _currentWheel.values[sectorIndex];
             // Compared with a tolerance rather than ==, since the values are doubles.
-            var result = !previousValue.IsDoubleEquals(currentValue);
-
-            return result;
+            return !previousValue.IsDoubleEquals(currentValue);
         }
     }
 }

@@ -78,9 +78,7 @@ namespace TelmeRia.Minigame.Minigame.MiniGame231
 
         protected override IEnumerable<IMessageCore> ConvertResponseToMessage(Slot231BonusResponse response, int localSelection)
         {
-            var messages = _currentBonus.ConvertResponseToMessage(response, localSelection);
-
-            return messages;
+            return _currentBonus.ConvertResponseToMessage(response, localSelection);
         }
 
         private ISeparatedMiniGame231<Slot231BonusResponse> CreateBonus(Slot231BonusResponse response)

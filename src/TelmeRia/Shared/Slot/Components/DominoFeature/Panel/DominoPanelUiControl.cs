@@ -102,9 +102,7 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature.Panel
         public ControlNode GetDominoItem(int pathId, int dominoId)
         {
             var path = _sceneObject.FindById<AbstractNode>(string.Format(PathStatePattern, pathId));
-            var domino = path.FindById<ControlNode>(string.Format(DominoPathItemPattern, dominoId));
-
-            return domino;
+            return path.FindById<ControlNode>(string.Format(DominoPathItemPattern, dominoId));
         }
 
         public void ShowDomino(int pathId, int dominoId, int topDots, int bottomDots)
