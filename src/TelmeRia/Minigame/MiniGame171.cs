@@ -296,18 +296,18 @@ namespace TelmeRia.Minigame
             {
                 // A multiplayer value of zero or more counts as a jackpot win. A negative value
                 // shows the coin popup and raises no jackpot event.
-                var bJ = response.multiplayer >= 0;
+                var isJackpotWin = response.multiplayer >= 0;
 
                 MiniGameEngine.ProceedMessage(new RoundMessage(MessageResult.Restore));
 
                 var finishMessage = GetFinishMessage(response);
-                finishMessage.SetValue("WinPopupState", bJ ? _currentWheelId : CoinsWinPopupState);
+                finishMessage.SetValue("WinPopupState", isJackpotWin ? _currentWheelId : CoinsWinPopupState);
                 // Uses bonusWinSum when it is positive, otherwise the running total from this
                 // spin.
                 finishMessage.SetValue(TotalWin, (response.bonusWinSum > 0 ? response.bonusWinSum : _totalWin).ToCommaSeparatedString());
                 MiniGameEngine.ProceedMessage(new NextRoundMessage(WinPopupIndex, finishMessage));
 
-                if (bJ)
+                if (isJackpotWin)
                     EventAggregator.SendMessage(new Slot171Events.BonusJackpotWin(_currentWheelId));
             }
             else
