@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot147 {
 
     public override void Initialize() {
       base.Initialize();
-      var me = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)(object)this.MachineEnvironment;
+      var me = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)this.MachineEnvironment;
       _reelEngine = me.MultiReelEngines.ReelEngines[0];
       _actionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse);
       _drawableIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);

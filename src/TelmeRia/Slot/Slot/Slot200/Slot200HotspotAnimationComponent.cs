@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot200
       base.Initialize();
 
       // Only engine 0, the main reel area, holds the icons this component animates.
-      _reelEngine = ((MultiEngineMachineEnvironment)(object)MachineEnvironment).MultiReelEngines.ReelEngines[0];
+      _reelEngine = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiReelEngines.ReelEngines[0];
 
       _leftBox = MachineEnvironment.SlotScene.FindById<AbstractNode>("hotspot_left");
       _rightBox = MachineEnvironment.SlotScene.FindById<AbstractNode>("hotspot_right");

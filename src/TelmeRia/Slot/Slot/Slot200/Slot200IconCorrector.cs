@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot200
       // graphics params list as wild.
       if (!viewReels[2].TrueForAll((x => x == 2)))
         return;
-      var iconHolderViewReels = ((MultiEngineMachineEnvironment)(object)this.MachineEnvironment).MultiResponseHolder;
+      var iconHolderViewReels = ((MultiEngineMachineEnvironment)this.MachineEnvironment).MultiResponseHolder;
       var subViewReels = iconHolderViewReels.SubViewReels[0];
       
       // All three rows are set to 12, the id registered as a three-row super symbol, so the column

@@ -16,6 +16,6 @@ namespace TelmeRia.Slot.Slot.Slot245
     /// Builds the animation state from id and multiplier, e.g. jackpot 2 with multiplier 3 gives
     /// "win_2_x3".
     /// </summary>
-    protected override string GetShowState() => "win" + string.Format("_{0}_", (object) this.JackpotId) + string.Format("x{0}", (object) this.JackpotMultiplier);
+    protected override string GetShowState() => "win" + string.Format("_{0}_", this.JackpotId) + string.Format("x{0}", this.JackpotMultiplier);
   }
 }

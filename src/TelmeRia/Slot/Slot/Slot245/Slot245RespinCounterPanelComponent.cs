@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot245
       // Only the exit hook stays attached for the whole lifetime; request and stop hooks are
       // attached per respin round in OnRespinsEntered.
       this._stm.GetStopToEndRespins().Finished += this.OnRespinsExited;
-      this._eventAggregator.AddListener((object) this);
+      this._eventAggregator.AddListener(this);
     }
 
     public override void Unsubscribe()
@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot245
       // active.
       this._stm.GetMakeRequest().Entered -= this.OnRespinMakeRequest;
       this._stm.GetStop().ParamedEntered -= this.OnRespinStop;
-      this._eventAggregator.RemoveListener((object) this);
+      this._eventAggregator.RemoveListener(this);
       base.Unsubscribe();
     }
 

@@ -443,7 +443,7 @@ namespace TelmeRia.Slot.Slot.Slot248
                 _eventAggregator.SendMessage(new SlotEvents.Win(0L, 0));
             }
 
-            ((MultiEngineMachineEnvironment)(object)MachineEnvironment).MultiResponseHolder.SubWinLines[0].Clear();
+            ((MultiEngineMachineEnvironment)MachineEnvironment).MultiResponseHolder.SubWinLines[0].Clear();
             await RollOutSocksAsync(token);
             // The popup animation starts first. After 300 ms, covers, scene and icons are swapped
             // while it plays, and the popup is awaited last.

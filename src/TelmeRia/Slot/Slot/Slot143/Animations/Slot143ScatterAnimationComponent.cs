@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
             base.Initialize();
             // The activators are indexed per engine, so there must be one for every entry in
             // _reelEngines.
-            _wildAnimationActivators = ((MultiEngineMachineEnvironment)(object)MachineEnvironment).MultiEngineWildActivators;
+            _wildAnimationActivators = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiEngineWildActivators;
         }
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot147.Jackpot {
 
     public override void Initialize() {
       base.Initialize();
-      var me = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)(object)MachineEnvironment;
+      var me = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)MachineEnvironment;
       _reelEngine = me.MultiReelEngines.ReelEngines[0];
       _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse);
       _slotPopupController = new SlotPopupController(MachineEnvironment.EventAggregator);

@@ -47,6 +47,6 @@ public class Slot163CardInfo : AbstractSlotStoreItem
     {
         // The card's root node itself acts as the action button. The cast throws if the root is
         // not a ButtonNode.
-        return (ButtonNode)(object)rootSceneObject;
+        return (ButtonNode)rootSceneObject;
     }
 }

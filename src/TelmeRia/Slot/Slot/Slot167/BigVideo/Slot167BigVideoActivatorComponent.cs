@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot167.BigVideo
 		/// </summary>
 		protected override BigVideoActivator GetBigVideoActivator(LoadContext context, GameComponent bigVideoHolder)
 		{
-			return new Slot167BigVideoActivator(((MultiEngineMachineEnvironment)(object)MachineEnvironment).MultiReelEngines.ReelEngines[0], context, bigVideoHolder);
+			return new Slot167BigVideoActivator(((MultiEngineMachineEnvironment)MachineEnvironment).MultiReelEngines.ReelEngines[0], context, bigVideoHolder);
 		}
 
 		protected override ViewReelsSuperStackDetector GetStackDetector(Size minStackSize, Size reelAreaSize)

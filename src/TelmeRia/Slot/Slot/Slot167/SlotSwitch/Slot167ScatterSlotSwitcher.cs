@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch
 
 		protected IMultiModeSlotSwitcher CreateSlotSwitcher()
 		{
-			MultiEngineMachineEnvironment multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)(object)MachineEnvironment;
+			MultiEngineMachineEnvironment multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)MachineEnvironment;
 			Slot167SlotSwitcher slot167SlotSwitcher = new Slot167SlotSwitcher(((TelmeRia.Shared.Slot.EnvironmentComponents.MachineEnvironment)multiEngineMachineEnvironment).SlotScene,
 				multiEngineMachineEnvironment.MultiReelEngines);
 			slot167SlotSwitcher.Initialize();
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch
 		/// </summary>
 		private AbstractIntervalAction GetIconsAnimation(IEnumerable<int> activeReelEngineIndexes)
 		{
-			MultiEngineMachineEnvironment multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)(object)MachineEnvironment;
+			MultiEngineMachineEnvironment multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)MachineEnvironment;
 			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
 			// Only the first scatter id and engine 0 are used for both the icon duration and the
 			// sound; every stopped entity is read from engine 0 at each mapping's bounds.

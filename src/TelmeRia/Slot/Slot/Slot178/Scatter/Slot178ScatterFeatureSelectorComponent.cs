@@ -187,7 +187,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Scatter
         {
             // Only engines that the respin helper reports as respin engines are cleared. The
             // regular and animation engines keep their icons.
-            var reelEngines = ((MultiEngineMachineEnvironment)(object)MachineEnvironment).MultiReelEngines.ReelEngines;
+            var reelEngines = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiReelEngines.ReelEngines;
             for (var j = 0; j < reelEngines.Count; j++)
             {
                 if (!_respinHelper.IsRespinEngine(j))
