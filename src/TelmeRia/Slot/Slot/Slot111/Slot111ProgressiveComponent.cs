@@ -224,7 +224,7 @@ namespace TelmeRia.Slot.Slot.Slot111
                 flyingObj.Visible = false;
                 flyingObj.Active = false;
                 
-                var move = new MoveToObjectV3((AbstractNode)flyingObj, _flyingTargetObject)
+                var move = new MoveToObjectV3(flyingObj, _flyingTargetObject)
                 {
                     DurationInMilliseconds = flyTime,
                 };

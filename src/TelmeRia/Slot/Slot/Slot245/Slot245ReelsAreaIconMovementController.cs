@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot245
       int iconId)
     {
       // Runs the icon change as an instant action inside the movement sequence.
-      return (AbstractIntervalAction) new FuncIntervalAction((System.Action) (() => this.GetEngine(position.Y).SetIconId(position.X, 0, iconId)), true);
+      return new FuncIntervalAction((System.Action) (() => this.GetEngine(position.Y).SetIconId(position.X, 0, iconId)), true);
     }
 
     private IReelEngine GetEngine(int yPosition)
