@@ -71,11 +71,11 @@ namespace TelmeRia.Slot.Slot.Slot245
     {
       // The stop response carries the authoritative remaining count, which corrects any drift from
       // the decrement shown at request time.
-      int num = current.ReSpinCount;
-      this._framePulse.StartActionAsync((Monosyne.Actions.AbstractAction) this.GetManualUpdateAction(num, false));
+      int reSpinCount = current.ReSpinCount;
+      this._framePulse.StartActionAsync(this.GetManualUpdateAction(reSpinCount, false));
     }
 
-    private void OnRespinMakeRequest() => this._framePulse.StartActionAsync((Monosyne.Actions.AbstractAction) this.GetDecrementAction());
+    private void OnRespinMakeRequest() => this._framePulse.StartActionAsync(this.GetDecrementAction());
 
     public void Handle(TelmeRia.Core.EventArgs.ReSpins.Recovery message) => this.OnRespinsEntered(message.ReSpinsAmount);
 

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Quests {
 			_actionActivator = new ActionActivator(framePulse);
 			// Starts with an empty action so that End and Start are valid before the first
 			// animation.
-			_actionActivator.Action = (AbstractAction) new EmptyIntervalAction(0.0f);
+			_actionActivator.Action = new EmptyIntervalAction(0.0f);
 			_actionLauncher = new ActionLauncher(framePulse);
 			var cellPropsProvider = new ShiftedCounter.CellPropsProvider();
 			_value.Text = valueHolder.FindById<BitmapTextNode>("digital_txt");
@@ -97,19 +97,19 @@ namespace TelmeRia.Slot.Slot.Slot200.Quests {
 				// The shift target is read lazily so that each repeat uses the animationValue
 				// already advanced by Done.
 				var repeatingAction = new MultipleFactoredLazyAction(() => item.CountingLine.GetShiftAction(animationValue));
-				((AbstractAction) repeatingAction).Done += () => {
+				repeatingAction.Done += () => {
 					ValueAnimator.ValueItem valueItem = item;
 					// PrevValue lags one step behind the shown value, so an interrupted count
 					// resumes near the point it reached.
-					double num = animationValue;
-					animationValue = num + 1.0;
-					valueItem.PrevValue = num;
+					double previousValue = animationValue;
+					animationValue = previousValue + 1.0;
+					valueItem.PrevValue = previousValue;
 				};
-				var repeatInterval = new RepeatInterval((AbstractIntervalAction) repeatingAction, repeatCount);
-				intervalActions.Add((AbstractIntervalAction) repeatInterval);
+				var repeatInterval = new RepeatInterval(repeatingAction, repeatCount);
+				intervalActions.Add(repeatInterval);
 			}
 			_actionActivator.End();
-			_actionActivator.Action = (AbstractAction) new ParallelInterval((System.Collections.Generic.IReadOnlyList<AbstractIntervalAction>) intervalActions);
+			_actionActivator.Action = new ParallelInterval((System.Collections.Generic.IReadOnlyList<AbstractIntervalAction>) intervalActions);
 			_actionActivator.Start();
 		}
 		
