@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             }));
 
             List<List<int>> icons = SpinResult.viewReels;
-            int num = 0;
+            int roseIndex = 0;
             foreach (int reelIndex in lines)
             {
                 for (int lineIndex = 0; lineIndex < icons[reelIndex].Count; lineIndex++)
@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                     if (Slot155Helper.RoseStickyIconsIds.Contains(icons[reelIndex][rosePixieIndex]) ||
                         Slot155Helper.JackpotStickyIconsIds.Contains(icons[reelIndex][rosePixieIndex]))
                     {
-                        int rosePixieId = num;
+                        int rosePixieId = roseIndex;
                         animationAction.Add(new FuncIntervalAction(() =>
                         {
                             // Symbols past the fifth have no rose object, so their actions do
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                         }));
                         // Counts only matching symbols, so rose numbers follow symbol order, not
                         // cell position.
-                        num++;
+                        roseIndex++;
                     }
                 }
             }

@@ -152,8 +152,8 @@ namespace TelmeRia.Slot.Slot.Slot200
       // The icon id is read from the entity's drawable-index component and used to look up its
       // visual in the icon model.
       var drawableIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
-      var num = icon.Get<int>(drawableIndex);
-      var defIconVisual = MachineEnvironment.IconModel.Icon(num, true, 0).GetChildren().First();
+      var iconId = icon.Get<int>(drawableIndex);
+      var defIconVisual = MachineEnvironment.IconModel.Icon(iconId, true, 0).GetChildren().First();
 
       return Task.Delay((int) defIconVisual.FindStateDuration("anim"));
     }

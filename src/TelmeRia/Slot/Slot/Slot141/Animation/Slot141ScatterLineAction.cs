@@ -129,11 +129,11 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 
 		protected IconIndex GetIconInfo(int engineIndex, int icon)
 		{
-			int num = _engines[engineIndex].ReelConfig.ReelCount;
-			int num2 = icon % num;
-			int num3 = icon / num;
-			int icon2 = _viewReels[engineIndex][num2][num3];
-			return new IconIndex(num2, num3, icon2, true);
+			int reelCount = _engines[engineIndex].ReelConfig.ReelCount;
+			int reel = icon % reelCount;
+			int line = icon / reelCount;
+			int drawIndex = _viewReels[engineIndex][reel][line];
+			return new IconIndex(reel, line, drawIndex, true);
 		}
 
 		protected virtual Line GetScatterLine(int engineIndex, int reelCount)

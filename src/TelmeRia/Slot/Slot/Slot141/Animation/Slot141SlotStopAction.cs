@@ -60,8 +60,8 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
 			// This is true when any reel is found for the converted value 15; only engine 0 then
 			// waits WildReelStopDelay before stopping.
-			bool num = _reelFinder.FindReels(TypeExtensions.ConvertToArray(15)).Count != 0;
-			if (_engineIndex == 0 && num)
+			bool hasWildReel = _reelFinder.FindReels(TypeExtensions.ConvertToArray(15)).Count != 0;
+			if (_engineIndex == 0 && hasWildReel)
 			{
 				list.Add(new EmptyIntervalAction(_slotConfig.WildReelStopDelay));
 			}
@@ -97,12 +97,12 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 		{
 			// A jackpot icon on the reel before replaces the normal delay; for reel 0, that means
 			// the last reel of the previous engine.
-			int num = (IsJackpotInPreviousEngine(reel) || (reel != 0 && _jackpotHelper.IsJackpotIconOnReel(base.ViewReels, reel - 1))) ? _slotConfig.JackpotAnticipationReelStopDelay : parameters.Delay;
+			int stopDelay = (IsJackpotInPreviousEngine(reel) || (reel != 0 && _jackpotHelper.IsJackpotIconOnReel(base.ViewReels, reel - 1))) ? _slotConfig.JackpotAnticipationReelStopDelay : parameters.Delay;
 			int landingDelayForReel = GetLandingDelayForReel(_engineIndex, reel);
 			// The longer delay wins, so a landing effect always has time to play: a jackpot delay
 			// of 300 and a landing delay of 500 give 500.
-			int num2 = Math.Max(num, landingDelayForReel);
-			return new SingleReelStopAction(base.Engine, reel, base.ViewReels[reel], num2, parameters.ShowAnticipator, base.AnticipationConfig, parameters.AddAccelerationFromNextReel, base.Sounds, base.AnticipatorActivator);
+			int delay = Math.Max(stopDelay, landingDelayForReel);
+			return new SingleReelStopAction(base.Engine, reel, base.ViewReels[reel], delay, parameters.ShowAnticipator, base.AnticipationConfig, parameters.AddAccelerationFromNextReel, base.Sounds, base.AnticipatorActivator);
 		}
 
 		private bool IsJackpotInPreviousEngine(int reel)

@@ -26,8 +26,8 @@ namespace TelmeRia.Slot.Slot.Slot167.BigVideo
 		{
 			// Picks "play2" when any view reel icon equals 2 and "play1" otherwise, so 2 in the
 			// reels gives "play2".
-			bool flag = _stateMachine.Stop.CurrentResponse.ViewReels.SelectMany((List<int> i) => i).Any((int i) => 2 == i);
-			return string.Format(PlayStatePattern, flag ? 2 : 1);
+			bool hasWildIcon = _stateMachine.Stop.CurrentResponse.ViewReels.SelectMany((List<int> i) => i).Any((int i) => Slot167Constants.WildIconId == i);
+			return string.Format(PlayStatePattern, hasWildIcon ? 2 : 1);
 		}
 	}
 }

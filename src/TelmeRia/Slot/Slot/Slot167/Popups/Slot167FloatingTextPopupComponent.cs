@@ -68,18 +68,18 @@ namespace TelmeRia.Slot.Slot.Slot167.Popups
 		{
 			SpinResponse currentResponse = base.GameStateMachine.Stop.CurrentResponse;
 			SpinResponse previousResponse = base.GameStateMachine.Stop.PreviousResponse;
-			int num = 0;
-			int num2 = ((previousResponse != null) ? previousResponse.FreeSpins.Count : 0);
+			int freeSpinsCount = 0;
+			int previousCount = ((previousResponse != null) ? previousResponse.FreeSpins.Count : 0);
 			// New spins are the growth in FreeSpins.Count since the previous response, for example
 			// 8 now minus 3 before gives 5.
-			int num3 = currentResponse.FreeSpins.Count - num2;
+			int addedCount = currentResponse.FreeSpins.Count - previousCount;
 			// A gain of 0 or 1 gives 0. When TotalFreeSpins is above the count, one is added, so 5
 			// becomes 6.
-			if (num3 > 1)
+			if (addedCount > 1)
 			{
-				num = ((currentResponse.TotalFreeSpins > currentResponse.FreeSpins.Count) ? (num3 + 1) : num3);
+				freeSpinsCount = ((currentResponse.TotalFreeSpins > currentResponse.FreeSpins.Count) ? (addedCount + 1) : addedCount);
 			}
-			return num;
+			return freeSpinsCount;
 		}
 	}
 }

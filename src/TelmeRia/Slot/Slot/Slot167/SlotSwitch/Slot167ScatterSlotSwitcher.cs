@@ -86,11 +86,11 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch
 			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
 			// Only the first scatter id and engine 0 are used for both the icon duration and the
 			// sound; every stopped entity is read from engine 0 at each mapping's bounds.
-			int num = Slot167Constants.ScatterIconIds[0];
+			int scatterIconId = Slot167Constants.ScatterIconIds[0];
 			ReadOnlyCollection<MultiEngineReelMapping> reelMappings = multiEngineMachineEnvironment.ReelMappings;
 			TelmeRia.Core.ReelEngine engine = multiEngineMachineEnvironment.MultiReelEngines.ReelEngines[0];
-			float durationInMilliseconds = engine.IconModel.Icon(num).GetActions()["anim"].DurationInMilliseconds;
-			ISoundPlayerWrapper sound = engine.IconModel.GetIconSound(num);
+			float durationInMilliseconds = engine.IconModel.Icon(scatterIconId).GetActions()["anim"].DurationInMilliseconds;
+			ISoundPlayerWrapper sound = engine.IconModel.GetIconSound(scatterIconId);
 			list.Add(new FuncIntervalAction(delegate
 			{
 				sound.Play();
