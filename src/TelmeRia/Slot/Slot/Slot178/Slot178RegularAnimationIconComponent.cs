@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot178
         {
             base.Initialize();
 
-            var tempStickyIconScenes = MachineEnvironment.SlotScene;
+            var slotScene = MachineEnvironment.SlotScene;
             var newReelEngines = MultiEnviroment.MultiReelEngines.ReelEngines;
 
             // Engine 0 is the four-row base reel set; its stops drive landing animations.
@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot178
             var iconPrefabName =
                 MultiEnviroment.MultiSlotParams.Params[0].ResourceConvention.IconsHolderName;
             var iconsHolderComponent =
-                tempStickyIconScenes.BfSearch<GameComponent>(string.Format(iconPrefabName, _animEngineIndex));
+                slotScene.BfSearch<GameComponent>(string.Format(iconPrefabName, _animEngineIndex));
 
             _animStickyIconsScenes = ReelsIconsFactory.CreateReelIcons(MachineEnvironment.Game);
 

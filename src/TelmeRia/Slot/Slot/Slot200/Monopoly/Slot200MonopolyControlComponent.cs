@@ -173,13 +173,13 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
             // popup to close.
             var showPopupTask = _popupController.ShowAsyncV3(view);
 
-            view.Drop += HasDropDice;
+            view.Drop += DropDice;
             view.Win += WinMonopoly;
 
             await showPopupTask;
         }
 
-        private async void HasDropDice()
+        private async void DropDice()
         {
             // A null response leaves the dice and the token where they are.
             var collectResponse = await _requestHelper.CollectItemAsync<FarmCollectResponse>(
@@ -199,7 +199,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
             // position.
             _requestHelper.SetCurrentPosAfterDrop();
 
-            // Assumes the last collect was the one from HasDropDice.
+            // Assumes the last collect was the one from DropDice.
             FarmCollectResponse collectResponse = (FarmCollectResponse) _requestHelper.LastCollectResponse;
             BoardGameMessage lastMessage = _requestHelper.CurrentWin;
             _view.Close();
