@@ -26,8 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot111
 		{
 			// The shared random voice component is passed in, so voice selection is shared with
 			// its other users.
-			Slot111ActionPlanBuilder slot111ActionPlanBuilder = new Slot111ActionPlanBuilder(MachineEnvironment.ReelEngine, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject, MachineEnvironment.AnimationName, MachineEnvironment.AnticipatorActivator, MachineEnvironment.WildActivator, MachineEnvironment.FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _randomVoiceComponent);
-			return slot111ActionPlanBuilder;
+			return new Slot111ActionPlanBuilder(MachineEnvironment.ReelEngine, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject, MachineEnvironment.AnimationName, MachineEnvironment.AnticipatorActivator, MachineEnvironment.WildActivator, MachineEnvironment.FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _randomVoiceComponent);
 		}
 	}
 }

@@ -222,8 +222,7 @@ namespace TelmeRia.Slot.Slot.Slot170
             // that state must exist there.
             var stickyIconStateMachine = MachineEnvironment.IconModel.Icon(iconIndex).GetChildren().First().GetStateMachine();
             var state = (AbstractState)stickyIconStateMachine.FindStateById(nameAction);
-            int iconDuration = (int)state.EnterAction.DurationInMilliseconds;
-            return iconDuration;
+            return (int)state.EnterAction.DurationInMilliseconds;
         }
 
         protected Vector2D PositionInReels(int reelIndex, int lineIndex)

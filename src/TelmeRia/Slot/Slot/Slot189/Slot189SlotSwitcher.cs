@@ -91,25 +91,22 @@ namespace TelmeRia.Slot.Slot.Slot189
             // The text is set before the panel animation starts, so the animation already shows
             // the new count.
             var setTextAction = new FuncIntervalAction(() => UpdateRespinCounter(count));
-            var animation = new SeriesAction(setTextAction,
+            return new SeriesAction(setTextAction,
                 _respinPanel.GetAnimation(recovery ? "respin_recovery" : "respin"));
-            return animation;
         }
 
         public AbstractIntervalAction GetInitRespinCounterAnimation(int count)
         {
             var setTextAction = new FuncIntervalAction(() => UpdateRespinCounter(count));
-            var animation = new SeriesAction(setTextAction,
+            return new SeriesAction(setTextAction,
                 new DelayAction(_slotConfig.Respins.RespinCounterUpdateDelay));
-            return animation;
         }
 
         public virtual AbstractIntervalAction GetUpdateRespinCounterAnimation(int count)
         {
             var setTextAction = new FuncIntervalAction(() => UpdateRespinCounter(count));
-            var animation = new SeriesAction(setTextAction, _respinPanel.GetAnimation("respin_update"),
+            return new SeriesAction(setTextAction, _respinPanel.GetAnimation("respin_update"),
                 new DelayAction(_slotConfig.Respins.RespinCounterUpdateDelay));
-            return animation;
         }
 
         public AbstractIntervalAction GetShowSlotZoneAnimation(int zoneId)
@@ -168,8 +165,7 @@ namespace TelmeRia.Slot.Slot.Slot189
         {
             var animationSlug = $"{"completed"}";
             var animationSlug2 = $"{"default"}";
-            var animation = new SeriesAction(_respinPanel.GetAnimation(animationSlug), _respinPanel.GetAnimation(animationSlug2));
-            return animation;
+            return new SeriesAction(_respinPanel.GetAnimation(animationSlug), _respinPanel.GetAnimation(animationSlug2));
         }
 
         public void UpdateRespinCounter(int count)

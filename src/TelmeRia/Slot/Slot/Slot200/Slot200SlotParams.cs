@@ -91,8 +91,7 @@ namespace TelmeRia.Slot.Slot.Slot200
     {
       if (engineIndex == 0)
       {
-        IIconEnumerator iconEnumerator = new Slot200SymbolEnumerator(base.ReelCount, base.LineCount, SuperSymbols, (i => ReplacementIconId));
-        return iconEnumerator;
+        return new Slot200SymbolEnumerator(base.ReelCount, base.LineCount, SuperSymbols, (i => ReplacementIconId));
       }
 
       return base.CreateIconEnumerator(engineIndex, slotColumns, slotRows);

@@ -20,8 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot242
 
         public static int GetRandomIcon(this Slot242RegularConfig config)
         {
-            var rand = RandomUtils.Next(config.RegularIconsStartId, config.RegularIconsEndId);
-            return rand;
+            return RandomUtils.Next(config.RegularIconsStartId, config.RegularIconsEndId);
         }
 
         public static int GetRandomItem(this IList<int> list)

@@ -172,8 +172,7 @@ namespace TelmeRia.Slot.Slot.Slot245
                 return base.CreateIconEnumerator(engineIndex, slotColumns, slotRows);
             }
 
-            IIconEnumerator enumerator = new Slot155SymbolEnumerator(ReelCount, LineCount, SuperSymbols, i => i);
-            return enumerator;
+            return new Slot155SymbolEnumerator(ReelCount, LineCount, SuperSymbols, i => i);
         }
     }
 }

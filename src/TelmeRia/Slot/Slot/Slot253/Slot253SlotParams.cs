@@ -98,8 +98,7 @@ internal class Slot253SlotParams : MultiEngineWithAnimEngineSlotParams
 		{
 			return base.CreateIconEnumerator(engineIndex, slotColumns, slotRows);
 		}
-		SymbolEnumerator symbolEnumerator = new SymbolEnumerator(slotColumns, slotRows, base.SuperSymbols, CorrectionFunc);
-		return symbolEnumerator;
+		return new SymbolEnumerator(slotColumns, slotRows, base.SuperSymbols, CorrectionFunc);
 	}
 
 	/// <summary>

@@ -60,12 +60,11 @@ namespace TelmeRia.Slot.Slot.Slot101.Wilds
             {
                 // The sound is stopped before playing so it restarts cleanly, and it is stopped
                 // again once every cascade has finished.
-                var action = new SequenceInterval(
+                return new SequenceInterval(
                     Sounds.Stop(_sound),
                     Sounds.Play(_sound),
                     new ParallelInterval(actions),
                     Sounds.Stop(_sound));
-                return action;
             }
 
             return new Monosyne.Actions.Interval.EmptyIntervalAction(0);

@@ -81,11 +81,10 @@ namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
 
         private AbstractIntervalAction AnimationBeforeSubstitute()
         {
-            var animationBeforeSubstitute = new SequenceInterval(new List<AbstractIntervalAction>()
+            return new SequenceInterval(new List<AbstractIntervalAction>()
             {
                 _fairyAnimation.GetFairyAnim()
             });
-            return animationBeforeSubstitute;
         }
 
         /// <summary>

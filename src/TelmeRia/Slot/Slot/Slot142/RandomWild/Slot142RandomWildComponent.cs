@@ -106,12 +106,11 @@ namespace TelmeRia.Slot.Slot.Slot142.RandomWild
             });
             // The order is: substitute, hold for 100 ms, then remove the marker entities. By then
             // the stopped entity's drawable index already holds the replacement.
-            var sequence = new SequenceInterval(
+            return new SequenceInterval(
                 substituteAction,
                 new EmptyIntervalAction(0f) {DurationInMilliseconds = 100f},
                 new FuncIntervalAction(() => _reelEngine.EntitiesEngine.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker))
             );
-            return sequence;
         }
 
         private AbstractIntervalAction CreateAnimationActions(List<IconIndex> icons)

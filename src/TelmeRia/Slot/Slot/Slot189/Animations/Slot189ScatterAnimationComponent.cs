@@ -47,14 +47,13 @@ namespace TelmeRia.Slot.Slot.Slot189.Animations
       /// </summary>
       protected override AbstractIntervalAction BuildScatterLineAnimation(SpinResponse response)
       {
-         var singleWinLineScatterAction = new Slot137ScatterLineAction(_reelEngines[_regularEngineIndex],
+         return new Slot137ScatterLineAction(_reelEngines[_regularEngineIndex],
             _responseHolder.SubViewReels[_regularEngineIndex],
             _responseHolder.SubWinLines[_regularEngineIndex],
             _slotParams.MultiLineModels[_regularEngineIndex], _linesRenderObjects[_regularEngineIndex],
             MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[_regularEngineIndex]), "repeated",
             GetRegularSoundModel().GetWinSound(), GetRegularSoundModel().GetStartSpinSound(),
             _slotParams.Params[_regularEngineIndex].ScatterIcons.Select(icon => icon.IconIndex));
-         return singleWinLineScatterAction;
       }
 
       protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)

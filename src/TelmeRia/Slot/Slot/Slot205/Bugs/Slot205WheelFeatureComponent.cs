@@ -217,8 +217,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
 			// Next(100) gives 0..99, so a BugShakeProbability of 30 shakes about 30% of spins; 0
 			// never shakes and 100 or more always does.
 			var probability = RandomUtils.Next(100);
-			var result = probability < _slotConfig.BugShakeProbability;
-			return result;
+			return probability < _slotConfig.BugShakeProbability;
 		}
 
 		private bool IsWinAmountBigEnough(SpinResponse response)
@@ -375,8 +374,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
 
             var emptyAnim = new EmptyIntervalAction(isMiddle ? _slotConfig.DelayBeforeLongAnim : _slotConfig.DelayBeforeShortAnim);
 			var anim = _controller.GetReelAnimAction(resultItem, winValue);
-			var sequence = new SequenceInterval(emptyAnim, anim);
-			return sequence;
+			return new SequenceInterval(emptyAnim, anim);
 		}
 
         private bool IsNeedToMaximizeMultiplier()
@@ -386,8 +384,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
             // Maximized only right after a spin that had free spins, when row progress is 5 or
             // both progress values are 0.
             var isRefreshIdx = PreviousResponse.FreeSpins.Count > 0 && (rowIdx == 5 || (rowIdx == 0 && rowSpinsIdx == 0));
-            var result = isRefreshIdx && _switchable.IsFeatureActive;
-            return result;
+            return isRefreshIdx && _switchable.IsFeatureActive;
         }
 
         private async Task ProcessWinResults(List<AbstractIntervalAction> animations, List<Task> taskList, 

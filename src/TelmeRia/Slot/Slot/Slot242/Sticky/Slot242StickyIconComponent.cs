@@ -425,17 +425,17 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
             List<AbstractIntervalAction> animations = new List<AbstractIntervalAction>();
             // Bank pigs are left out because their own animation follows in the sequence. With no
             // other icons, an empty action keeps the sequence intact.
-            var icons2 = icons.Except(bankIcons).ToList();
-            if (icons2.Count == 0) 
+            var nonBankIcons = icons.Except(bankIcons).ToList();
+            if (nonBankIcons.Count == 0) 
             {
                 return new EmptyIntervalAction();
             }
 
-            var redPigIcons = Slot242Helper.GetRedPigIcons(_slotConfig.Respins, icons2);
+            var redPigIcons = Slot242Helper.GetRedPigIcons(_slotConfig.Respins, nonBankIcons);
             // One win sound for the whole group, red taking priority over copper, played in
             // parallel with every icon's "additional_win".
             animations.Add(Utils.GetPlaySoundAnimation(redPigIcons.Count > 0 ? _redPigWinSound : _copperPigWinSound));
-            foreach (Slot242StickedIcon icon in icons2)
+            foreach (Slot242StickedIcon icon in nonBankIcons)
             {
                 animations.Add(icon.IconScene.GetAnimation("additional_win"));
             }
@@ -478,8 +478,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
                 });
             }, true);
 
-            var animationSequence = new SeriesAction(new AbstractIntervalAction[] { anInterval, localWaitAction });
-            return animationSequence;
+            return new SeriesAction(new AbstractIntervalAction[] { anInterval, localWaitAction });
         }
 
         public AbstractIntervalAction GetWinAnimation()

@@ -73,8 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot248.Train
             // Coin prizes are multipliers of the total bet, e.g. a value of 5 at a total bet of
             // 200 shows 1000 before shortening to three significant digits.
             var converted = prize.Value * _totalBet;
-            var formatted = converted.ToShortenedString(3);
-            return formatted;
+            return converted.ToShortenedString(3);
         }
     }
 

@@ -116,9 +116,8 @@ namespace TelmeRia.Slot.Slot.Slot249.Wheel
 
         protected override IReadOnlyList<IWheelState> CreateStates()
         {
-            var rotationState = new Slot249WheelStateBuilder()
+            return new Slot249WheelStateBuilder()
                 .Build(_config);
-            return rotationState;
         }
 
         protected override ISectorDetector CreateSectorDetector()
