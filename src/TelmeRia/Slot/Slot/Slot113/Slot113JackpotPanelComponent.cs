@@ -47,11 +47,11 @@ namespace TelmeRia.Slot.Slot.Slot113
 			{
 				x.WinAnimations = new List<GameComponent>();
 			});
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < JackpotsCount; i++)
 			{
 				// Slot i is bound to node any_jackpot_(4 − i), so the panel order is the reverse
 				// of the scene order. This must match the id order used in ParseProgressiveStates.
-				string nodeName = "any_jackpot_" + (5 - i - 1);
+				string nodeName = "any_jackpot_" + (JackpotsCount - i - 1);
 				this._jackpotPanelItems[i].TextComponent = this._jackpotHolder.FindById<AbstractNode>(nodeName).FindById<BitmapTextNode>("digital_txt");
 				this.AddWinAnimation(this._jackpotHolder, this._jackpotPanelItems[i].WinAnimations, nodeName + "_win");
 				this.AddWinAnimation(this._jackpotHolder, this._jackpotPanelItems[i].WinAnimations, nodeName + "_win_darkness");
@@ -268,7 +268,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 					// Progressive ids start at 1 and map to panel slots 0–4. Any other id is
 					// ignored.
 					int index = progressiveState.id - 1;
-					bool isValidIndex = index >= 0 && index < 5;
+					bool isValidIndex = index >= 0 && index < JackpotsCount;
 					if (isValidIndex)
 					{
 						JackpotPanelItem jackpotPanelItem = this._jackpotPanelItems[index];
@@ -335,7 +335,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 
 		private void UpdateJackpots(bool onSpin)
 		{
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < JackpotsCount; i++)
 			{
 				JackpotPanelItem jackpotPanelItem = this._jackpotPanelItems[i];
 				long totalFeatureValue = base.MachineEnvironment.BetManager.TotalFeatureValue;
@@ -356,17 +356,17 @@ namespace TelmeRia.Slot.Slot.Slot113
 					// Gaps under 100 jump straight to the target with no counting. Gaps over 1000
 					// are clipped so the count never covers more than the last 1000. Gaps from 100
 					// to 1000 keep the previous start value.
-					bool isSmallDelta = delta < 100.0;
+					bool isSmallDelta = delta < DoNotCountUntil;
 					if (isSmallDelta)
 					{
 						jackpotPanelItem.PrevValue = jackpotPanelItem.CurValue;
 					}
 					else
 					{
-						bool isLargeDelta = delta > 1000.0;
+						bool isLargeDelta = delta > CountingDelta;
 						if (isLargeDelta)
 						{
-							jackpotPanelItem.PrevValue = jackpotPanelItem.CurValue - 1000.0;
+							jackpotPanelItem.PrevValue = jackpotPanelItem.CurValue - CountingDelta;
 						}
 					}
 				}
@@ -375,7 +375,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 					// Count up over at most the last 1000, or over the upper half when the value
 					// is 1000 or less. For example, 6000 counts from 5000, and 800 counts from
 					// 400.
-					double countingRange = ((jackpotPanelItem.CurValue > 1000.0) ? 1000.0 : (jackpotPanelItem.CurValue / 2.0));
+					double countingRange = ((jackpotPanelItem.CurValue > CountingDelta) ? CountingDelta : (jackpotPanelItem.CurValue / 2.0));
 					jackpotPanelItem.PrevValue = jackpotPanelItem.CurValue - countingRange;
 				}
 			}
@@ -383,7 +383,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 
 		private void OnFreeSpinsStart()
 		{
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < JackpotsCount; i++)
 			{
 				// Freezes the counters at their current values so the next animation starts
 				// without counting.
@@ -394,13 +394,13 @@ namespace TelmeRia.Slot.Slot.Slot113
 		private void StartJackpotsAnimations()
 		{
 			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < JackpotsCount; i++)
 			{
 				int closureI = i;
 				// Every counter animates from PrevValue to CurValue over 30000 ms. ValueChange
 				// writes each step back to PrevValue, so a restart continues from the number shown
 				// on screen.
-				InterpolateIntervalAction<double> interpolateIntervalAction = new InterpolateIntervalAction<double>().WithParameters(30000f, this._jackpotPanelItems[i].PrevValue, this._jackpotPanelItems[i].CurValue, new Func<double, double, float, double>(MathHelper.LinearInterpolation));
+				InterpolateIntervalAction<double> interpolateIntervalAction = new InterpolateIntervalAction<double>().WithParameters(CountingTime, this._jackpotPanelItems[i].PrevValue, this._jackpotPanelItems[i].CurValue, new Func<double, double, float, double>(MathHelper.LinearInterpolation));
 				interpolateIntervalAction.ValueChange += delegate(double x)
 				{
 					this._jackpotPanelItems[closureI].PrevValue = x;
@@ -487,7 +487,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 					{
 						// Cuts the won jackpot's remaining count to 2000 ms from the elapsed time,
 						// so it finishes during the win presentation.
-						jackpotPanelItem.CountingAnimation.DurationInMilliseconds = (int)Math.Round((double)(jackpotPanelItem.CountingAnimation.ElapsedTime + 2000f));
+						jackpotPanelItem.CountingAnimation.DurationInMilliseconds = (int)Math.Round((double)(jackpotPanelItem.CountingAnimation.ElapsedTime + WinningJackpotCountingTime));
 					}
 					// A cancellation during the wait or the popup falls through, so animations are
 					// always reset and the awaiter is always released.
@@ -545,7 +545,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 
 		private const int JackpotsCount = 5;
 
-		private readonly JackpotPanelItem[] _jackpotPanelItems = Enumerable.Range(0, 5).Select((int x) => new JackpotPanelItem()).ToArray<JackpotPanelItem>();
+		private readonly JackpotPanelItem[] _jackpotPanelItems = Enumerable.Range(0, JackpotsCount).Select((int x) => new JackpotPanelItem()).ToArray<JackpotPanelItem>();
 
 		private const int JackpotDoubloon = 1;
 

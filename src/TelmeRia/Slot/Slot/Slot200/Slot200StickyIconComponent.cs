@@ -104,8 +104,8 @@ namespace TelmeRia.Slot.Slot.Slot200 {
 		/// Indexes are row-major over 5 reels, so index 13 gives reel 3 and line 2.
 		/// </summary>
 		private void GetReelAndLine(int index, out int reel, out int line) {
-			reel = index % 5;
-			line = index / 5;
+			reel = index % ReelsCount;
+			line = index / ReelsCount;
 		}
 		
 		private void ClearSticked() {

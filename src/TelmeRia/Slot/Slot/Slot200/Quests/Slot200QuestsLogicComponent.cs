@@ -141,7 +141,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Quests
         {
             // Checks the task the quest had before this spin. The current model may already hold
             // the next task.
-            if (_previous[questId].TaskId == 3 && !_animatedReelMonster)
+            if (_previous[questId].TaskId == AllMonstersOnAReelTaskId && !_animatedReelMonster)
             {
                 var reelIndex = GetAllMonstersReelIndex();
                 if (reelIndex >= 0)
