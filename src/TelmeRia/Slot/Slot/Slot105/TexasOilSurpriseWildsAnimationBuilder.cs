@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot105
         {
             _reelsGame = reelsGame;
             _reelEngine = reelsGame.ReelEngine;
-            _iconModel = ((GameEnvironment) _context.GameEnvironment).IconModel;
+            _iconModel = _context.GameEnvironment.IconModel;
             _drawableIndex =
                 _reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
             // Half of the default action length of icon 19; the replacement icon is swapped in at

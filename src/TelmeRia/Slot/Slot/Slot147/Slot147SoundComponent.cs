@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot147
             else if(_currentSlot.SlotStateListener.IsAutoSpins)
                 StopAutoSpinSound();
             else
-                ((GameEnvironment)MachineEnvironment).RegularSpinSoundModel.GetStartSpinSound().Stop();
+                MachineEnvironment.RegularSpinSoundModel.GetStartSpinSound().Stop();
         }
 
         public void Handle(Slot147Events.GoodFortuneEnd message)
@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot147
             else if(_currentSlot.SlotStateListener.IsAutoSpins)
                 PlayAutoSpinSound();
             else
-                ((GameEnvironment)MachineEnvironment).RegularSpinSoundModel.GetStartSpinSound().Play();
+                MachineEnvironment.RegularSpinSoundModel.GetStartSpinSound().Play();
         }
     }
 }

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot155
         {
             _iconCashComponent = iconCashComponent;
             _responseWrapper = environment.ResponseWrapper;
-            _reelsConfig = ((GameEnvironment)environment).ReelConfig;
+            _reelsConfig = environment.ReelConfig;
             Roses = new GameComponent[RosesCount];
             for (int i = 1; i <= RosesCount; i++)
             {

@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot170
             _helper.Initialize(MachineEnvironment);
             // Captured once here, so the index-to-cell split below depends on the reel count at
             // initialization.
-            _slotColumns = ((MachineEnvironment)MultiEnviroment).SlotParams.ReelCount;
+            _slotColumns = MultiEnviroment.SlotParams.ReelCount;
             _reelEngine = MultiEnviroment.MultiReelEngines.ReelEngines[0];
         }
 
@@ -96,7 +96,7 @@ namespace TelmeRia.Slot.Slot.Slot170
             var stickyWildIconId = _helper.StickyIconIndex;
             // The same sound is stopped once and then replayed for each new wild, so only the
             // latest start is heard.
-            var stickyWildSound = ((GameEnvironment)MachineEnvironment).IconModel.GetIconSound(3);
+            var stickyWildSound = MachineEnvironment.IconModel.GetIconSound(3);
             stickyWildSound.Stop();
             foreach (var stickyIndex in current.StickyIndexes)
             {

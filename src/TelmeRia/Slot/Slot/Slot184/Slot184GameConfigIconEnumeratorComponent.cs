@@ -35,13 +35,13 @@ namespace TelmeRia.Slot.Slot.Slot184
         public override void Subscribe()
         {
             base.Subscribe();
-            ((GameEnvironment)MachineEnvironment).ReelEngine.SlotsStoped += OnSlotStopped;
+            MachineEnvironment.ReelEngine.SlotsStoped += OnSlotStopped;
         }
 
         public override void Unsubscribe()
         {
             base.Unsubscribe();
-            ((GameEnvironment)MachineEnvironment).ReelEngine.SlotsStoped -= OnSlotStopped;
+            MachineEnvironment.ReelEngine.SlotsStoped -= OnSlotStopped;
         }
 
         private void OnSlotStopped()

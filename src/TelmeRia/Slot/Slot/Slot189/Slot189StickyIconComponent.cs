@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot189
 
         protected override IGameStateMachine<SpinResponse> GetStateMachineInternal()
         {
-            return _stateMachine = ((GameEnvironment) MachineEnvironment).GetGameStateMachine<IRespinsStateMachine<SpinResponse>>();
+            return _stateMachine = MachineEnvironment.GetGameStateMachine<IRespinsStateMachine<SpinResponse>>();
         }
 
         public override void Initialize()

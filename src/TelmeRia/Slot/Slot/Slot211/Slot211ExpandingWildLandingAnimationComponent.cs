@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot211
                 .Select(x => new List<AbstractNode>(Enumerable.Range(0, Slot211Constants.ReelCount).Select(y => (AbstractNode)null))).ToList();
             // Actions run on the frame pulse through this provider, so pausing it freezes arrow
             // and spread animations when the game scene goes inactive.
-            _actionActivatorProvider = new Slot125ActionActivatorProvider(((Core.BaseGame.GameEnvironment)MachineEnvironment).Game.FramePulse);
+            _actionActivatorProvider = new Slot125ActionActivatorProvider(MachineEnvironment.Game.FramePulse);
         }
 
         public override void Subscribe()

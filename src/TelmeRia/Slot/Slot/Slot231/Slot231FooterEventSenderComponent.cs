@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot231
         protected override IGameStateMachine<Core.ReelNetAPI.SpinResponse> GetStateMachineInternal()
         {
             // Caches the respins state machine, so Subscribe depends on this having run first.
-            return _stateMachine = ((GameEnvironment) MachineEnvironment).GetGameStateMachine<IRespinsStateMachine<Core.ReelNetAPI.SpinResponse>>();
+            return _stateMachine = MachineEnvironment.GetGameStateMachine<IRespinsStateMachine<Core.ReelNetAPI.SpinResponse>>();
         }
 
         public override void Subscribe()

@@ -69,11 +69,11 @@ namespace TelmeRia.Slot.Slot.Slot231
         
         private async Task PlayWinLinesAsync()
         {
-            using (var actionLauncher = new ActionLauncher(((GameEnvironment) MachineEnvironment).Game.FramePulse,
+            using (var actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse,
                 MachineEnvironment.CancellationTokenSource))
             {
                 var lineAction = BuildReSpinLineAction(CurrentResponse, MachineEnvironment.GameConfig.RegularSpinConfig);
-                var clearLinesAction = new ClearLinesAction(((GameEnvironment) MachineEnvironment).LineRenderObject);
+                var clearLinesAction = new ClearLinesAction(MachineEnvironment.LineRenderObject);
                 // The lines are cleared as the last step of the same sequence, so no line stays
                 // drawn before the hammers play.
                 var combinedAction = new SequenceInterval(new AbstractIntervalAction[] {lineAction, clearLinesAction});
@@ -108,7 +108,7 @@ namespace TelmeRia.Slot.Slot.Slot231
                 {
                     if (_responseProvider.Current.ViewReels[reel][row] == 20)
                     {
-                        ((GameEnvironment) MachineEnvironment).ReelEngine.SubstituteEntity(reel, row, 20, 20, true, "anim");
+                        MachineEnvironment.ReelEngine.SubstituteEntity(reel, row, 20, 20, true, "anim");
                     }
                 }
             }
@@ -116,7 +116,7 @@ namespace TelmeRia.Slot.Slot.Slot231
 
             // The substitute entities are removed only after the animation time has passed.
             await GameTimer.Wait((int) animDuration);
-            ((GameEnvironment) MachineEnvironment).ReelEngine.EntitiesEngine.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker);
+            MachineEnvironment.ReelEngine.EntitiesEngine.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker);
         }
     }
 }

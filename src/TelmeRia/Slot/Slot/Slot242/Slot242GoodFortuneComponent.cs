@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot242
         protected override IGameStateMachine<SpinResponse> GetStateMachineInternal()
         {
             // Stores the state machine as a side effect so that Initialize can use it.
-            return _stateMachine = ((GameEnvironment)MachineEnvironment).GetGameStateMachine<IRespinsStateMachine<SpinResponse>>();
+            return _stateMachine = MachineEnvironment.GetGameStateMachine<IRespinsStateMachine<SpinResponse>>();
         }
 
         protected override bool IsStartByJackpot(SpinResponse current)

@@ -97,9 +97,9 @@ namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
 		public override void ProcessEnvironment()
 		{
 			base.ProcessEnvironment();
-			_regularSpinSoundModel = ((Core.BaseGame.GameEnvironment)MachineEnvironment).RegularSpinSoundModel;
-			_symbolSize = ((Core.BaseGame.GameEnvironment)MachineEnvironment).ReelConfig.SymbolSize;
-			_reelEngine = ((Core.BaseGame.GameEnvironment)MachineEnvironment).ReelEngine;
+			_regularSpinSoundModel = MachineEnvironment.RegularSpinSoundModel;
+			_symbolSize = MachineEnvironment.ReelConfig.SymbolSize;
+			_reelEngine = MachineEnvironment.ReelEngine;
 
 			_disableControlsAction = new FuncIntervalAction(() => MachineEnvironment.EventAggregator.SendMessageAsync<Shared.Slot.Events.SlotEvents.PopupIsOpened>());
 			_enableControlsAction = new FuncIntervalAction(() => MachineEnvironment.EventAggregator.SendMessageAsync<Events.ReelsEvents.Decelerate>());
@@ -108,7 +108,7 @@ namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
 
 			// Icon 15's default action length sets how long each sticky transformation plays
 			// before the static icon replaces it.
-			_stickyIconAnimDuration = (int)((Core.BaseGame.GameEnvironment)MachineEnvironment).IconModel.Icon(15).GetActions()[string.Empty].DurationInMilliseconds;
+			_stickyIconAnimDuration = (int)MachineEnvironment.IconModel.Icon(15).GetActions()[string.Empty].DurationInMilliseconds;
 			_freeSpinsBgContainer = SoundsScene.FindById<ControlNode>("fs_bg_sound");
 			_notificationSound = SoundsScene.FindById<ControlNode>("mystery_dlg").ToSoundWrapper();
 			BgSound = SoundsScene.FindById<ControlNode>("crab_bg").ToSoundWrapper();

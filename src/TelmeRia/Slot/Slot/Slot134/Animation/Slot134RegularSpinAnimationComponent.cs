@@ -31,12 +31,12 @@ namespace TelmeRia.Slot.Slot.Slot134.Animation
       /// </summary>
       protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse r)
       {
-         return new Slot134SlotStopAction(((GameEnvironment)MachineEnvironment).ReelEngine,
+         return new Slot134SlotStopAction(MachineEnvironment.ReelEngine,
                          r.ViewReels,
                          GetRegularSpinConfig(),
                          MachineEnvironment.GameConfig.AnticipationConfig,
                          GetRegularSoundModel(),
-                         ((GameEnvironment)MachineEnvironment).AnticipatorActivator.FirstOrDefault(), _slotConfig, _jackpotHelper);
+                         MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _slotConfig, _jackpotHelper);
       }
 
       protected override AbstractIntervalAction CreateLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
@@ -44,11 +44,11 @@ namespace TelmeRia.Slot.Slot.Slot134.Animation
          // In the coin mini-game, win lines are skipped and only the anticipation is stopped.
          if (!Slot134Helper.IsCoinsMinigame(response.freeSpinModeId))
          {
-            return new RegularSpinLineAction(((GameEnvironment)MachineEnvironment).ReelEngine,
+            return new RegularSpinLineAction(MachineEnvironment.ReelEngine,
                             response.ViewReels,
                             response.WinLines,
-                            ((GameEnvironment)MachineEnvironment).LineModel,
-                            ((GameEnvironment)MachineEnvironment).LineRenderObject,
+                            MachineEnvironment.LineModel,
+                            MachineEnvironment.LineRenderObject,
                             GetRegularSpinConfig(),
                             "repeated",
                             _wildsIconsIndexes,
@@ -66,10 +66,10 @@ namespace TelmeRia.Slot.Slot.Slot134.Animation
          // Auto-spins follow the same coin mini-game rule as manual spins.
          if (!Slot134Helper.IsCoinsMinigame(response.freeSpinModeId))
          {
-            return new AutoSpinLineAction(((GameEnvironment)MachineEnvironment).ReelEngine,
+            return new AutoSpinLineAction(MachineEnvironment.ReelEngine,
                             response.WinLines,
-                            ((GameEnvironment)MachineEnvironment).LineModel,
-                            ((GameEnvironment)MachineEnvironment).LineRenderObject,
+                            MachineEnvironment.LineModel,
+                            MachineEnvironment.LineRenderObject,
                             MachineEnvironment.GameConfig.FreeSpinConfig,
                             soundModelFactory.GetWinSound());
          }
@@ -78,8 +78,8 @@ namespace TelmeRia.Slot.Slot.Slot134.Animation
 
       protected AbstractIntervalAction GetStopAction()
       {
-         return new StopAnticipationAction(((GameEnvironment)MachineEnvironment).ReelEngine,
-                                          ((GameEnvironment)MachineEnvironment).AnticipatorActivator.FirstOrDefault(),
+         return new StopAnticipationAction(MachineEnvironment.ReelEngine,
+                                          MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
                                           MachineEnvironment.GameConfig.AnticipationConfig);
       }
    }

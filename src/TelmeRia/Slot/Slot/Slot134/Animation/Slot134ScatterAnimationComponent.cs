@@ -31,12 +31,12 @@ namespace TelmeRia.Slot.Slot.Slot134.Animation
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
         {
-            return new Slot134SlotStopAction(((GameEnvironment)MachineEnvironment).ReelEngine,
+            return new Slot134SlotStopAction(MachineEnvironment.ReelEngine,
                                          response.ViewReels,
                                          GetRegularSpinConfig(),
                                          MachineEnvironment.GameConfig.AnticipationConfig,
                                          GetRegularSoundModel(),
-                                                ((GameEnvironment)MachineEnvironment).AnticipatorActivator.FirstOrDefault(), _slotConfig, _jackpotHelper);
+                                                MachineEnvironment.AnticipatorActivator.FirstOrDefault(), _slotConfig, _jackpotHelper);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Collectible
             base.Initialize();
             // The scatter delay is as long as the sticky icon's default animation, so the
             // transition waits for that animation to finish.
-            _animDuration = (int) ((GameEnvironment)MachineEnvironment).IconModel.Icon(_helper.StickyIconIndex, true).
+            _animDuration = (int) MachineEnvironment.IconModel.Icon(_helper.StickyIconIndex, true).
                     GetActions()[string.Empty].DurationInMilliseconds;
         }
 

@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
         public void Initialize(MachineEnvironment machineEnvironment)
         {
             _gameStateMachine =
-                ((AbstractReelsGame)machineEnvironment.ReelsGame).GameEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
+                machineEnvironment.ReelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
         }
 
         /// <summary>

@@ -123,9 +123,9 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
 
             _cancellationTokenSource = MachineEnvironment.CancellationTokenSource;
 
-            _iconRendererObject = (GameComponent)((GameEnvironment)MachineEnvironment).IconRenderObject;
+            _iconRendererObject = (GameComponent)MachineEnvironment.IconRenderObject;
 
-            _reelConfig = ((GameEnvironment)MachineEnvironment).ReelEngine.ReelConfig;
+            _reelConfig = MachineEnvironment.ReelEngine.ReelConfig;
 
             // Needs _gameScene, so OnGameSceneLoaded must have run before Initialize.
             _actionLauncher = new ActionLauncher(_gameScene.Game.FramePulse, _cancellationTokenSource);

@@ -50,12 +50,12 @@ namespace TelmeRia.Slot.Slot.Slot156.BaseGame
             // Durations come from the icon model so the waits below match the dynamite and
             // detonator animations exactly.
             ExplodingAnimationDuration =
-                (int) ((GameEnvironment) machineEnvironment).IconModel.Icon(DynamiteStickyIcon)
+                (int) machineEnvironment.IconModel.Icon(DynamiteStickyIcon)
                 .GetActions()[string.Empty].DurationInMilliseconds;
             _detonatorAnimationDuration =
-                (int) ((GameEnvironment) machineEnvironment).IconModel.Icon(SuperDynamiteStickyIcon)
+                (int) machineEnvironment.IconModel.Icon(SuperDynamiteStickyIcon)
                 .GetActions()[DynamiteWildAnimationName].DurationInMilliseconds;
-            _detonatorIconSound = ((GameEnvironment) machineEnvironment).IconModel.GetIconSound(SuperDynamiteStickyIcon);
+            _detonatorIconSound = machineEnvironment.IconModel.GetIconSound(SuperDynamiteStickyIcon);
         }
 
         public override async Task<ProgressResult> UpdateProgressAsync(SpinResult spinResult,

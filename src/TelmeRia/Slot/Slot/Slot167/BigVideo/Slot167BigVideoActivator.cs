@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot167.BigVideo
 		public Slot167BigVideoActivator(TelmeRia.Core.ReelEngine engine, LoadContext context, GameComponent bigVideoHolder)
 			: base(engine, context, bigVideoHolder)
 		{
-			_stateMachine = ((GameEnvironment)context.GameEnvironment).GetGameStateMachine<IGameStateMachine<SpinResponse>>();
+			_stateMachine = context.GameEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
 		}
 
 		private string GetPlayeState()

@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch
 		protected IMultiModeSlotSwitcher CreateSlotSwitcher()
 		{
 			MultiEngineMachineEnvironment multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)MachineEnvironment;
-			Slot167SlotSwitcher slot167SlotSwitcher = new Slot167SlotSwitcher(((TelmeRia.Shared.Slot.EnvironmentComponents.MachineEnvironment)multiEngineMachineEnvironment).SlotScene,
+			Slot167SlotSwitcher slot167SlotSwitcher = new Slot167SlotSwitcher(multiEngineMachineEnvironment.SlotScene,
 				multiEngineMachineEnvironment.MultiReelEngines);
 			slot167SlotSwitcher.Initialize();
 			return slot167SlotSwitcher;

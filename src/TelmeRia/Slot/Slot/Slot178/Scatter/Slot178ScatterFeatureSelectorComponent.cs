@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Scatter
         public override void Initialize()
         {
             base.Initialize();
-            _drawIndex = ((GameEnvironment)MachineEnvironment).ReelEngine.EntitiesEngine
+            _drawIndex = MachineEnvironment.ReelEngine.EntitiesEngine
                 .GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
         }
 

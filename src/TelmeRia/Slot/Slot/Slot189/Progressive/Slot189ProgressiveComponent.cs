@@ -64,10 +64,10 @@ namespace TelmeRia.Slot.Slot.Slot189.Progressive
             _respinReelEngine = multiEngineComponents.First();
             _respinReelEngine.ReelStoped += OnRespinReelStopped;
 
-            _idleActionActivator = new ActionActivator(((GameEnvironment) MachineEnvironment).Game.FramePulse);
+            _idleActionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse);
             // The idle delay is random within the configured range and is drawn again after each
             // idle animation.
-            _idleTimer = new GameTimer(GetIdleAnimationTime(), ((GameEnvironment) multiEnviroment).Game.FramePulse, GameTimer.TimerMode.Interval);
+            _idleTimer = new GameTimer(GetIdleAnimationTime(), multiEnviroment.Game.FramePulse, GameTimer.TimerMode.Interval);
             _idleTimer.Elapsed += OnIdleAnimation;
 
             _progressBarHolder = MachineEnvironment.SlotScene.FindById<AbstractNode>("progress_bar");
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot189.Progressive
                 var engine = multiEngineComponents[i];
                 var engines = new ReadOnlyCollection<ReelEngine>(new List<ReelEngine>() { engine });
                 var flyingObjectActivatorBase = new Slot125FlyingObjectActivatorBase(MachineEnvironment.SlotScene,
-                                                                                     ((GameEnvironment) MachineEnvironment).Game,
+                                                                                     MachineEnvironment.Game,
                                                                                      MachineEnvironment.ResourceFactory,
                                                                                      engines,
                                                                                      FlyObjectName,

@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot190.InGameBonus
                 startParams,
                 MachineEnvironment.CancellationTokenSource.Token,
                 _fakeReelSelector,
-                new ActionLauncher(((Game)MachineEnvironment.SlotsGame).FramePulse, MachineEnvironment.CancellationTokenSource),
+                new ActionLauncher(MachineEnvironment.SlotsGame.FramePulse, MachineEnvironment.CancellationTokenSource),
                 _winEffect,
                 _winEffectOverlay,
                 _bonusWinDelay,

@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot190.ProgressPanel
 
         public void Initialize(ProgressPanelViewParameters parameters)
         {
-            _reelEngine = ((GameEnvironment)parameters.MachineEnvironment).ReelEngine;
+            _reelEngine = parameters.MachineEnvironment.ReelEngine;
             _drawIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
             // The substitute icon must define a "transition" action, or this indexer throws during
             // initialisation.

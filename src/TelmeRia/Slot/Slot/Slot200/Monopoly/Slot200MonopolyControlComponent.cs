@@ -72,7 +72,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
             base.Subscribe();
 
             GameStateMachine.InitGame.Entered += OnInitGame;
-            ((GameEnvironment)MachineEnvironment).ReelEngine.ReelAccelerated += OnReelAccelerated;
+            MachineEnvironment.ReelEngine.ReelAccelerated += OnReelAccelerated;
         }
 
         public override void Unsubscribe()
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
                 GameStateMachine.InitGame.Entered -= OnInitGame;
             }
 
-            ((GameEnvironment)MachineEnvironment).ReelEngine.ReelAccelerated -= OnReelAccelerated;
+            MachineEnvironment.ReelEngine.ReelAccelerated -= OnReelAccelerated;
 
             base.Unsubscribe();
         }

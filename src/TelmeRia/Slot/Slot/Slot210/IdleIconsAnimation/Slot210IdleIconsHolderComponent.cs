@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation
         {
             base.Initialize();
 
-            _iconsScene = new IconsNode(((GameEnvironment)MachineEnvironment).Game)
+            _iconsScene = new IconsNode(MachineEnvironment.Game)
             {
                 DrawOrder = Slot210Constants.ReelIconAnimationOrder
             };
@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation
         {
             base.Subscribe();
 
-            ((GameEnvironment)MachineEnvironment).ReelEngine.ReelStoped += OnReelStoped;
+            MachineEnvironment.ReelEngine.ReelStoped += OnReelStoped;
             GameStateMachine.MakeRequest.Entering += ClearIdleIcons;
         }
 
@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation
                 GameStateMachine.MakeRequest.Entering -= ClearIdleIcons;
             }
 
-            ((GameEnvironment)MachineEnvironment).ReelEngine.ReelStoped -= OnReelStoped;
+            MachineEnvironment.ReelEngine.ReelStoped -= OnReelStoped;
 
             base.Unsubscribe();
         }
@@ -92,7 +92,7 @@ namespace TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation
 
                     // Animated variants use ids offset by 26 from the reel symbol id.
                     int iconId = port.IconId + 26;
-                    var iconToPosition = ((GameEnvironment)MachineEnvironment).ReelEngine.IconModel.Icon(iconId).GetChildren()[0];
+                    var iconToPosition = MachineEnvironment.ReelEngine.IconModel.Icon(iconId).GetChildren()[0];
 
                     iconToPosition.PostStateMachineEvent("idle");
 
@@ -132,7 +132,7 @@ namespace TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation
             {
                 // Cell index is reel plus line times reel count; e.g. reel 2, line 1, five reels
                 // gives 7, 12, 17. Negative lines give cells outside the view.
-                result.Add(reelIndex + (line + i) * ((GameEnvironment)MachineEnvironment).ReelConfig.ReelCount);
+                result.Add(reelIndex + (line + i) * MachineEnvironment.ReelConfig.ReelCount);
             }
 
             return result;

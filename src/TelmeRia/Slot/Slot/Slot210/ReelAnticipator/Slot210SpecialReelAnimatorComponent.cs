@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot210.ReelAnticipator
 
             // One rose object per view line, looked up as anim_2_0, anim_2_1 and so on; the index
             // equals the line number used by DropRosesAnim.
-            for (int i = 0; i < ((GameEnvironment)MachineEnvironment).ReelConfig.LineCount; i++)
+            for (int i = 0; i < MachineEnvironment.ReelConfig.LineCount; i++)
             {
                 _droppedRoses.Add((GameComponent)MachineEnvironment.SlotScene.FindById($"{Anim2}{i}"));
             }

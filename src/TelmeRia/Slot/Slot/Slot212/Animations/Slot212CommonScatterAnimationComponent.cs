@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot212.Animations
                 MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[engineIndex]),
                 _gameConfigs[engineIndex].AnticipationConfig,
                 GetRegularSoundModel(),
-                ((Core.BaseGame.GameEnvironment)MachineEnvironment).AnticipatorActivator[engineIndex],
+                MachineEnvironment.AnticipatorActivator[engineIndex],
                 _landingAnimators,
                 _isUseAnticipation,
                 null);

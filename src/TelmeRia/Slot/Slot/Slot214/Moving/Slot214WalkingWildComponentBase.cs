@@ -158,7 +158,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Moving
 
         private void CreateTimer()
         {
-            _timer = new GameTimer(_moveToCollideDelay, ((GameEnvironment)MachineEnvironment).Game.FramePulse);
+            _timer = new GameTimer(_moveToCollideDelay, MachineEnvironment.Game.FramePulse);
             _timer.Elapsed += ShowCollideIcons;
         }
 

@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
             var animationConvention = new AnimationNameConvention();
             var floatObject = Utils.Load(this.MachineEnvironment.ResourceFactory, FlyObjectName);
 
-            var render = new Slot178MovableReferenceRenderNode(((GameEnvironment) this.MachineEnvironment).Game);
+            var render = new Slot178MovableReferenceRenderNode(this.MachineEnvironment.Game);
             var flyHolder = _slotScene.BfSearch<GameComponent>("fly_holder");
 
             // The holder's position is recorded so FixPosition can subtract it, because the render

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
             var animationConvention = new Slot178StaticReferenceAnimationNameConvention();
             var floatObject = Utils.Load(this.MachineEnvironment.ResourceFactory, WildObjectName);
 
-            var render = new ReferenceAnticipatorsRenderNode(((GameEnvironment) this.MachineEnvironment).Game);
+            var render = new ReferenceAnticipatorsRenderNode(this.MachineEnvironment.Game);
             var wildHolder = _wildHolder;
             // Taken before children are added and passed to the activator as the offset for local
             // coordinates.
