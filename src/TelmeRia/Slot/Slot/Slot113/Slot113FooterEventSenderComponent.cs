@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 
             // Only a List of states is checked; any other collection type skips this test and the
             // win is sent.
-            var states = current.ProgressiveStates as System.Collections.Generic.List<ProgressiveState>;
+            var states = current.ProgressiveStates;
             if (states != null)
             {
                 // Any progressive checkpoint suppresses the win message for this spin.

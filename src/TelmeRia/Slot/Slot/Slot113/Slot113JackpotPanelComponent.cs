@@ -258,7 +258,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 
 		private void ParseProgressiveStates(SpinResponse spinResult, bool isInit = false)
 		{
-			List<ProgressiveState> states = ((spinResult != null) ? spinResult.ProgressiveStates : null) as List<ProgressiveState>;
+			List<ProgressiveState> states = (spinResult != null) ? spinResult.ProgressiveStates : null;
 			bool noStates = states == null;
 			if (!noStates)
 			{

@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot122
 
             // A ProgressiveStates value that is not a List of ProgressiveState gives null and
             // fails on Count.
-            var states = current.ProgressiveStates as List<ProgressiveState>;
+            var states = current.ProgressiveStates;
 
             for (var i = 0; i < states.Count; i++)
             {

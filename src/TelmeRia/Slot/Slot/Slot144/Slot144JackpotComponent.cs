@@ -148,7 +148,7 @@ namespace TelmeRia.Slot.Slot.Slot144
 
             // Only a List of ProgressiveState is read. A null response or any other collection
             // type leaves every item unchanged.
-            var states = spinResult.ProgressiveStates as List<ProgressiveState>;
+            var states = spinResult.ProgressiveStates;
             if (states == null) return;
 
             for (int i = 0; i < states.Count; i++)

@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot147
             // SingleOrDefault throws if the id or the win type appears more than once. If
             // ProgressiveStates is not a List<ProgressiveState>, the result is null, which counts
             // as no jackpot.
-            var progState = (current.ProgressiveStates as List<ProgressiveState>)?.SingleOrDefault(x => x.id == JackpotProgressiveId);
+            var progState = current.ProgressiveStates?.SingleOrDefault(x => x.id == JackpotProgressiveId);
             var checkpoints = progState?.checkpoints;
             return checkpoints?.SingleOrDefault(x => x.winType == "COLLECT_TOTAL_BET_MULTIPLIER_PRIZE");
         }

@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot150 {
         }
 
         private void ParseProgressiveStates(SpinResponse spinResult) {
-            var states = spinResult?.ProgressiveStates as List<ProgressiveState>;
+            var states = spinResult?.ProgressiveStates;
             if (states == null) return;
             for (int i = 0; i < states.Count; i++) {
                 var state = states[i];

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot184
         public override SpinResponse ConvertObject(SpinGameResponse obj)
         {
             var spinResponse = base.ConvertObject(obj);
-            var spinProgressives = spinResponse.ProgressiveStates as List<ProgressiveState>;
+            var spinProgressives = spinResponse.ProgressiveStates;
             var gameStage = obj.spinResult.gameStage;
             // Only the first response sets up the previous stage from the progressive counts.
             if (!_stageInited)

@@ -139,7 +139,7 @@ namespace TelmeRia.Slot.Slot.Slot190
                 return;
             }
 
-            foreach (var jackpotState in spinResult.ProgressiveStates as List<ProgressiveState>)
+            foreach (var jackpotState in spinResult.ProgressiveStates)
             {
                 int jackpotId = jackpotState.id;
 

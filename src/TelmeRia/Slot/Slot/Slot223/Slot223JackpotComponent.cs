@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.Slot.Slot223
         {
             // First throws if no state matches the tier progress id; the current progress value
             // picks the state event, such as tier_2.
-            var level = (LastResponse.ProgressiveStates as System.Collections.Generic.List<Slots.Common.API.Model.Machine.ProgressiveState>)
+            var level = LastResponse.ProgressiveStates
                 .First(x => x.id == _slotConfig.RightQuest.TierProgressId).currentProgress;
             JackpotHolder.PostStateMachineEvent("tier_" + level);
         }

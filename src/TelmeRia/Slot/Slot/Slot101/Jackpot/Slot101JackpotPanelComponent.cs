@@ -131,7 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
 
         private static List<ProgressiveState> GetProgressiveStates(SpinResponse current)
         {
-            return (List<ProgressiveState>)current?.ProgressiveStates;
+            return current?.ProgressiveStates;
         }
 
         private void GetMultipliers(SpinResponse current)
@@ -174,7 +174,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
         {
             // Resets only the first tier that has checkpoints, which is the same tier the icon
             // component pays out.
-            var current = (GameStateMachine.Stop.CurrentResponse?.ProgressiveStates) as List<ProgressiveState>;
+            var current = GameStateMachine.Stop.CurrentResponse?.ProgressiveStates;
             if (current == null)
             {
                 return;

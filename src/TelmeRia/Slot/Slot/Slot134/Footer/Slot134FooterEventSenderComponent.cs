@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Footer
 		/// </summary>
 		private bool IsJackpotActive(SpinResponse response)
 		{
-			return (response?.ProgressiveStates as List<Slots.Common.API.Model.Machine.ProgressiveState>)?.Exists(item => item.checkpoints != null) ?? false;
+			return response?.ProgressiveStates?.Exists(item => item.checkpoints != null) ?? false;
 		}
 	}
 }

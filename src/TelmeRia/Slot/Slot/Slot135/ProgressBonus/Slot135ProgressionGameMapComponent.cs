@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
             // shown again.
             if (current.IsScatter)
             {
-                await ShowMapAsync(current.ProgressiveStates as List<ProgressiveState>);
+                await ShowMapAsync(current.ProgressiveStates);
             }
         }
 

@@ -223,7 +223,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Jackpot
 
         protected void ParseProgressiveStates(SpinResponse spinResult, bool isInit = false)
         {
-            var progressiveStates = spinResult?.ProgressiveStates as List<ProgressiveState>;
+            var progressiveStates = spinResult?.ProgressiveStates;
             if (progressiveStates == null)
             {
                 return;

@@ -126,7 +126,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
 
         protected override List<ProgressiveState> GetProgressiveStates(SpinResponse current)
         {
-            var currentJackpots = (List<ProgressiveState>)current?.ProgressiveStates;
+            var currentJackpots = current?.ProgressiveStates;
             // Returns null unless the response carries at least as many states as the panel shows.
             // Extra states are dropped.
             return currentJackpots == null || currentJackpots.Count < Panel.JackpotCount ? 

@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot171.BreakingTiles
         {
             // Throws if the response has no progressive state with id 3. The cast requires
             // ProgressiveStates to be a List.
-            var progressiveState = ((List<ProgressiveState>) Response.ProgressiveStates)
+            var progressiveState = Response.ProgressiveStates
                 .First(i => i.id == 3);
             // Each 20 progress points add one level, starting from level 1. For example, 45 gives
             // 45 / 20 + 1 = 3. Full progress wraps back to level 1.

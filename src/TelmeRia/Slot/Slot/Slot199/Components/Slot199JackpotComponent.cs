@@ -202,7 +202,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
         {
             if (spinResult == null)
                 return;
-            var progressiveStates = spinResult.ProgressiveStates as List<ProgressiveState>;
+            var progressiveStates = spinResult.ProgressiveStates;
             if (progressiveStates == null)
                 return;
             foreach (var progressiveState in progressiveStates)

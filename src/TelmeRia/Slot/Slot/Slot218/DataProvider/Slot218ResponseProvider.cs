@@ -167,7 +167,7 @@ namespace TelmeRia.Slot.Slot.Slot218.DataProvider
         /// </summary>
         private ProgressiveState GetEggProgress(SpinResponse response, int progressId)
         {
-            return (response.ProgressiveStates as List<ProgressiveState>)
+            return response.ProgressiveStates
                 ?.FirstOrDefault(x => x.id == progressId) ?? new ProgressiveState();
         }
 

@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot231.DataProvider
         {
             // Falls back to an empty progress of 0 out of 250 when the states are not a List or
             // hold no entry with id 0.
-            return (response.ProgressiveStates as List<ProgressiveState>)
+            return response.ProgressiveStates
                    ?.FirstOrDefault(x => x.id == TicketsProgressiveId) ??
                    new ProgressiveState
                    {

@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot249.FeatureBet
             // The progressive ids, with id 0 left out, are passed to the popup as the multiplier
             // list for every button. The cast assumes ProgressiveStates is a
             // List<ProgressiveState>.
-            var progList = (CurrentResponse.ProgressiveStates as List<ProgressiveState>).Where(i => i.id != 0).Select(i => i.id).ToList();
+            var progList = CurrentResponse.ProgressiveStates.Where(i => i.id != 0).Select(i => i.id).ToList();
 
             // Bets are ordered by reel count, so button index i is the i-th option by reel count.
             // Each value is BetValue times FeatureValue, widened to long first so the product does
