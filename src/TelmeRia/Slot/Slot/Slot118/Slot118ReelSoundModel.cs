@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot118
 
         private void StopSounds()
         {
-            foreach (var sound in MiniSlotSounds.FindByType<SoundPlayerNode>().Select(sound => SoundPlayerWrapperBuilder.ToSoundWrapper((GameComponent)sound)))
+            foreach (var sound in MiniSlotSounds.FindByType<SoundPlayerNode>().Select(sound => SoundPlayerWrapperBuilder.ToSoundWrapper(sound)))
             {
                 sound.Stop();
             }

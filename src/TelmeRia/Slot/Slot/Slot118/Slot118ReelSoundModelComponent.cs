@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot118
                     if (gameComponent != null)
                     {
                         // Reels whose anticipator node is missing get no entry in the dictionary.
-                        anticipatorSounds[reel] = ((Monosyne.Components.GameComponent)gameComponent.FindByType<Monosyne.Scene.V3.SoundPlayerNode>().First())
+                        anticipatorSounds[reel] = gameComponent.FindByType<Monosyne.Scene.V3.SoundPlayerNode>().First()
                             .ToSoundWrapper();
                     }
                 }

@@ -108,7 +108,7 @@ namespace TelmeRia.Slot.Slot.Slot125
                     Icon = new AnimElement(icon.GetAnimation("active"), icon.GetAnimation("dimmed")), 
                     Effect = new AnimElement(effect.GetAnimation("active"), effect.GetAnimation("dimmed")),
                     Jackpot = new AnimElement(((GameComponent)node).GetAnimation("active"), ((GameComponent)node).GetAnimation("dimmed")),
-                    Sound = ((GameComponent)MachineEnvironment.SoundsScene.FindById(String.Format(SoundTemplate, index - 1))).ToSoundWrapper(), 
+                    Sound = MachineEnvironment.SoundsScene.FindById(String.Format(SoundTemplate, index - 1)).ToSoundWrapper(), 
                     ActionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse, null),
                     ReelIcons = new List<IconIndex>()
                 };

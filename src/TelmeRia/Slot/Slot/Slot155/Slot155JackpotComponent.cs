@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot155
 
                 _jackpotItems[i].Texts = jackpot.FindAllById<GameComponent>("JP_txt").ToArray();
                 jackpotItem.Video = MachineEnvironment.SlotParams.SceneVersion != SceneVersion.OLD_SCENE_VERSION
-                    ? (GameComponent)jackpot.FindByType<VideoSpriteSceneObject>().First()
+                    ? jackpot.FindByType<VideoSpriteSceneObject>().First()
                     : jackpot.FindByType<VideoSpriteNode>().First();
                 _jackpotItems[i].Video.Hidden = true;
                 _jackpotItems[i].Video.Deinitialize();

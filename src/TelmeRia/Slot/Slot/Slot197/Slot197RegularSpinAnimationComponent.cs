@@ -62,7 +62,7 @@ namespace TelmeRia.Slot.Slot.Slot197
             // The upper bound is exclusive, so nodes random_0 to random_4 must exist in the sounds
             // scene.
             var i = RandomUtils.Next(0, RandomVoiceCount);
-            return ((AbstractNode)MachineEnvironment.SoundsScene)
+            return MachineEnvironment.SoundsScene
                 .FindById<AbstractNode>($"random_{i}").ToSoundWrapper();
         }
     }

@@ -66,10 +66,10 @@ namespace TelmeRia.Slot.Slot.Slot211
             var multiEngineMachineEnvironment = (MultiEngineMachineEnvironment)MachineEnvironment;
 
             _reelEngine = multiEngineMachineEnvironment.MultiReelEngines.ReelEngines[0];
-            _wildHolder = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("arrow_wilds_holder");
+            _wildHolder = MachineEnvironment.SlotScene.FindById<AbstractNode>("arrow_wilds_holder");
             _symbolSize = _reelEngine.ReelConfig.SymbolSize;
             _drawableIndex = _reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
-            _arrowSound = ((AbstractNode) MachineEnvironment.SoundsScene).FindById<AbstractNode>("arrow_anim_sound").GetSound();
+            _arrowSound = MachineEnvironment.SoundsScene.FindById<AbstractNode>("arrow_anim_sound").GetSound();
             // Arrow cache indexed [line][reel], LineCount x ReelCount (3 x 5), filled lazily on
             // first landing at each cell.
             _arrowObjects = Enumerable.Range(0, Slot211Constants.LineCount)

@@ -30,9 +30,9 @@ namespace TelmeRia.Slot.Slot.Slot231
         public override void Initialize()
         {
             base.Initialize();
-            _featuresPanel = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("feature_panel");
-            _background = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("bg_top");
-            _reels = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("reel_bg_0");
+            _featuresPanel = MachineEnvironment.SlotScene.FindById<AbstractNode>("feature_panel");
+            _background = MachineEnvironment.SlotScene.FindById<AbstractNode>("bg_top");
+            _reels = MachineEnvironment.SlotScene.FindById<AbstractNode>("reel_bg_0");
             var freeSpinSigns = new Dictionary<FreeSpinsFeature, AbstractNode>
             {
                 {FreeSpinsFeature.Multiplier, _featuresPanel.FindById<AbstractNode>("fs_multi")},

@@ -29,9 +29,9 @@ namespace TelmeRia.Slot.Slot.Slot231
         public override void Initialize()
         {
             base.Initialize();
-            var featurePanel = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractNode>("feature_panel");
+            var featurePanel = MachineEnvironment.SlotScene.FindById<AbstractNode>("feature_panel");
             _progressBar = featurePanel.FindById<ProgressBarNode>("progress");
-            _pointsText = ((AbstractNode) MachineEnvironment.SlotScene).FindById<AbstractTextRendererNode>("points_txt");
+            _pointsText = MachineEnvironment.SlotScene.FindById<AbstractTextRendererNode>("points_txt");
         }
 
         public override void Subscribe()

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot231
         public override void Initialize()
         {
             base.Initialize();
-            _hammerWinSound = ((AbstractNode) MachineEnvironment.SoundsScene)
+            _hammerWinSound = MachineEnvironment.SoundsScene
                 .FindById<GameComponent>("icon_20_sound")
                 .ToSoundWrapper();
         }

@@ -52,8 +52,8 @@ namespace TelmeRia.Slot.Slot.Slot249
 
             ControlNode freeSpinsProgressObject = (ControlNode)_freeSpinsProgressObjectList[itemIndex];
 
-            ((ContainerNode)freeSpinsProgressObject).EventFilters.Clear();
-            ((ContainerNode)freeSpinsProgressObject).EventFilters.Add(new EventFilterByEventName("win", () =>
+            freeSpinsProgressObject.EventFilters.Clear();
+            freeSpinsProgressObject.EventFilters.Add(new EventFilterByEventName("win", () =>
             {
                 UpdateFreeSpinsCounters(itemIndex, textValue);
                 _tcs.TrySetResult();

@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot122.ReferenceObjects
             this._anticipatorsByReels = new List<BatFlyingInfo?>();
             // Wraps the bat in a reference model node at the same place in the parent, so the
             // render can draw it at many positions.
-            ContainerNode parent = (ContainerNode)(referencedObject.Parent as ControlNode);
+            ContainerNode parent = referencedObject.Parent as ControlNode;
             ReferenceModelNode modelNode = new ReferenceModelNode(referencedObject.Game);
             parent.RemoveChild(referencedObject);
             modelNode.AddChild(referencedObject);

@@ -227,11 +227,11 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
         protected virtual void InitBreakingTilesFeature()
         {
             var soundsScene = MachineEnvironment.SoundsScene;
-            _breakSound = SoundPlayerWrapperBuilder.ToSoundWrapper((GameComponent)soundsScene.FindById(BreakSound));
-            _flySound = SoundPlayerWrapperBuilder.ToSoundWrapper((GameComponent)soundsScene.FindById(FlySound));
-            _levelSound = SoundPlayerWrapperBuilder.ToSoundWrapper((GameComponent)soundsScene.FindById(LevelSound));
+            _breakSound = SoundPlayerWrapperBuilder.ToSoundWrapper(soundsScene.FindById(BreakSound));
+            _flySound = SoundPlayerWrapperBuilder.ToSoundWrapper(soundsScene.FindById(FlySound));
+            _levelSound = SoundPlayerWrapperBuilder.ToSoundWrapper(soundsScene.FindById(LevelSound));
 
-            _tiles.Initialize((GameComponent)MachineEnvironment.SlotScene, _reelConfig, _breakSound);
+            _tiles.Initialize(MachineEnvironment.SlotScene, _reelConfig, _breakSound);
             _progressBar.Initialize(_gameScene, _levelSound);
 
             // Rebuilds tiles and bar from the last spin on load. The count of broken positions

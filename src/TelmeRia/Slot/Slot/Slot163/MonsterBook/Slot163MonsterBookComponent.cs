@@ -56,6 +56,6 @@ internal partial class Slot163MonsterBookComponent : BaseSlotMarketComponent
     /// </summary>
     protected override void UpdateBookButton()
     {
-        ((ControlNode)MarketButton).PostStateMachineEvent(RequestHelper.IsEnoughGemsToBuyCard(GemsCount) ? "up2" : "up");
+        MarketButton.PostStateMachineEvent(RequestHelper.IsEnoughGemsToBuyCard(GemsCount) ? "up2" : "up");
     }
 }

@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot167.Popups
 		public override void Initialize()
 		{
 			base.Initialize();
-			PopupSceneObject = ((AbstractNode)MachineEnvironment.SlotScene).BfSearch<ControlNode>(PopupSceneObjectName);
+			PopupSceneObject = MachineEnvironment.SlotScene.BfSearch<ControlNode>(PopupSceneObjectName);
 		}
 
 		/// <summary>

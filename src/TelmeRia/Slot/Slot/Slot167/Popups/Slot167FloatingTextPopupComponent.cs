@@ -31,8 +31,8 @@ namespace TelmeRia.Slot.Slot.Slot167.Popups
 		{
 			base.Initialize();
 			_actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse);
-			_spinCountText = ((AbstractNode)MachineEnvironment.SlotScene).BfSearch<BitmapTextNode>("freespin_text");
-			_countSound = ((AbstractNode)MachineEnvironment.SoundsScene).BfSearch<ControlNode>("feature_counter_sound").GetSound();
+			_spinCountText = MachineEnvironment.SlotScene.BfSearch<BitmapTextNode>("freespin_text");
+			_countSound = MachineEnvironment.SoundsScene.BfSearch<ControlNode>("feature_counter_sound").GetSound();
 		}
 
 		public async void Run(Awaiter<bool> awaiter)

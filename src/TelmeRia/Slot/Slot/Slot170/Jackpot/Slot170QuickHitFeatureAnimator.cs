@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
             for (var i = 0; i < 10; i++)
             {
                 var item = machineEnvironment.GameScene.FindById($"{JackpotItemID}{i}");
-                _jackpotItems.Add((GameComponent) item);
+                _jackpotItems.Add(item);
             }
         }
 

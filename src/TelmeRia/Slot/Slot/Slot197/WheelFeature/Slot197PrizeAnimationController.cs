@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
             // the animation is skipped.
             if (state == "freespins")
             {
-                ((BitmapTextNode) _animObjects[reel].FindById<BitmapTextNode>(FreeSpinsCountId)).TextRenderer.Text =
+                _animObjects[reel].FindById<BitmapTextNode>(FreeSpinsCountId).TextRenderer.Text =
                     value;
             }
 

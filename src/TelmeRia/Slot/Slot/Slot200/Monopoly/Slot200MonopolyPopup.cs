@@ -144,7 +144,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
 
         private void SetPrizeValue(int index, string coins)
         {
-            ((BitmapTextNode)_field.FindById<AbstractNode>("field_" + index).FindById<BitmapTextNode>("prize_pool")).TextRenderer.Text = coins;
+            _field.FindById<AbstractNode>("field_" + index).FindById<BitmapTextNode>("prize_pool").TextRenderer.Text = coins;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot210.ReelAnticipator
             // equals the line number used by DropRosesAnim.
             for (int i = 0; i < MachineEnvironment.ReelConfig.LineCount; i++)
             {
-                _droppedRoses.Add((GameComponent)MachineEnvironment.SlotScene.FindById($"{Anim2}{i}"));
+                _droppedRoses.Add(MachineEnvironment.SlotScene.FindById($"{Anim2}{i}"));
             }
             _actionLauncher = new ActionLauncher(MachineEnvironment.SlotScene.Game.FramePulse);
         }

@@ -74,9 +74,9 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
             };
             _denominationModel.AddBet(lastBetModel);
 
-            _jackpotPanel = ((AbstractNode)MachineEnvironment.SlotScene).FindById<AbstractNode>(SlotNodeNames.Jackpot);
-            _jackpotButton = ((AbstractNode)MachineEnvironment.SlotScene).FindById<AbstractNode>(SlotNodeNames.JackpotButton);
-            _upgradeBetButton = ((AbstractNode)MachineEnvironment.SlotScene).FindById<ButtonNode>(SlotNodeNames.UpgradeButton);
+            _jackpotPanel = MachineEnvironment.SlotScene.FindById<AbstractNode>(SlotNodeNames.Jackpot);
+            _jackpotButton = MachineEnvironment.SlotScene.FindById<AbstractNode>(SlotNodeNames.JackpotButton);
+            _upgradeBetButton = MachineEnvironment.SlotScene.FindById<ButtonNode>(SlotNodeNames.UpgradeButton);
             _upgradeBetButton.Clicked += UpgradeButtonClicked;
             UpdateDenomination();
             var isMaxJackpot = IsMaxJackpot(_betManager.FeatureValue);

@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Moving
 
         public override void Initialize()
         {
-            var sceneNode = (MachineEnvironment.SlotScene as AbstractNode).FindById<AbstractNode>(_sceneId);
+            var sceneNode = MachineEnvironment.SlotScene.FindById<AbstractNode>(_sceneId);
             // The collision controller reuses the Sherlock controller type with a different naming
             // convention.
             _sherlockIconsController = new SherlockIconsController(sceneNode, new CharacterNameConvention("sherlock"));

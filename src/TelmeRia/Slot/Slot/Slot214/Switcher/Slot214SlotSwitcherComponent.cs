@@ -90,8 +90,8 @@ namespace TelmeRia.Slot.Slot.Slot214.Switcher
             // _regularEngineIndexes.
             var regCollection = _regularEngineIndexes.Select(x => engines[x]).ToArray();
 
-            var irene = ((Monosyne.Scene.V3.AbstractNode)env.SlotScene).FindById<Monosyne.Scene.V3.AbstractNode>(Slot214Constants.IreneSpinsSceneId);
-            var sherlock = ((Monosyne.Scene.V3.AbstractNode)env.SlotScene).FindById<Monosyne.Scene.V3.AbstractNode>(Slot214Constants.SherlockSpinsSceneId);
+            var irene = env.SlotScene.FindById<Monosyne.Scene.V3.AbstractNode>(Slot214Constants.IreneSpinsSceneId);
+            var sherlock = env.SlotScene.FindById<Monosyne.Scene.V3.AbstractNode>(Slot214Constants.SherlockSpinsSceneId);
 
             var slotModes = new List<SlotModeInfo>();
             slotModes.Add(new SlotModeInfo(SlotMode.RegularSpins, regCollection));

@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents
         public override void Initialize()
         {
             base.Initialize();
-            _anticipationSound = ((AbstractNode)MachineEnvironment.SoundsScene)
+            _anticipationSound = MachineEnvironment.SoundsScene
                 .FindById<GameComponent>("anticipationStart")
                 .ToSoundWrapper();
         }
