@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot106
                         () =>
                         {
                             _anticipationActivator.Start(reelI);
-                            Engine.ChangeVelocity(reelI, new Vector2D(0, (float)anticipationConfig.AnticipatedSpinSpeed),
+                            Engine.ChangeVelocity(reelI, new Vector2D(0, anticipationConfig.AnticipatedSpinSpeed),
                                 anticipationConfig.AcceleratedDuration);
                             sounds.GetReelAccelerationSound().Play();
                         })
@@ -139,7 +139,7 @@ namespace TelmeRia.Slot.Slot.Slot106
                         () =>
                         {
                             _anticipationActivator.Start(reelI);
-                            Engine.ChangeVelocity(reelI, new Vector2D(0, (float)anticipationConfig.AnticipatedSpinSpeed),
+                            Engine.ChangeVelocity(reelI, new Vector2D(0, anticipationConfig.AnticipatedSpinSpeed),
                                 anticipationConfig.AcceleratedDuration);
                             sounds.GetReelAccelerationSound().Play();
                         })
@@ -184,7 +184,7 @@ namespace TelmeRia.Slot.Slot.Slot106
                         sounds.GetReelAccelerationSound().Play();
                     }, true));
                 actions.Add(Discrete(spinConfig.SpinStartDelay, 
-                    () => Engine.Start(reelI, new Vector2D(0, (float)spinConfig.SpinSpeed), spinConfig.AccelerationDuration)));
+                    () => Engine.Start(reelI, new Vector2D(0, spinConfig.SpinSpeed), spinConfig.AccelerationDuration)));
             }
 
             // Дополнительное ожидание

@@ -235,7 +235,7 @@ namespace TelmeRia.Slot.Slot.Slot109
                     : System.Math.Abs(movingData.Direction);
 
                 // Sign of Direction decides whether the enumeration index moves forward or back.
-                var direct = (int)Math.Sign(movingData.Direction) * direction;
+                var direct = Math.Sign(movingData.Direction) * direction;
 
                 var firstIndex = entity.Get<uint>(_enumerationIndex);
                 // Negative rows lie above the visible area and get no win index mapping.

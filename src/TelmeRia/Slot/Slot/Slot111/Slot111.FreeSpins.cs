@@ -504,7 +504,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             interpolateAction.WithParameters(
                 duration,
                 _totalWin,
-                (double)_totalWin + win,
+                _totalWin + win,
                 MathHelper.LinearInterpolation);
             interpolateAction.ValueChange += SetFooterWinValue;
 

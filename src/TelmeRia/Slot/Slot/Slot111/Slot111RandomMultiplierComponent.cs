@@ -251,7 +251,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         {
             // Counts from the base win to the full win over 1000 ms. For example, 600 with
             // multiplier 3 counts from 200 to 600. Integer division happens before the cast.
-            var updateBalanceAnimation = new InterpolateIntervalAction<double>().WithParameters(1000, (double) (spinResult.winAmount / spinResult.randomEventMultiplier), spinResult.winAmount, MathHelper.LinearInterpolation);
+            var updateBalanceAnimation = new InterpolateIntervalAction<double>().WithParameters(1000, spinResult.winAmount / spinResult.randomEventMultiplier, spinResult.winAmount, MathHelper.LinearInterpolation);
             updateBalanceAnimation.ValueChange += x =>
             {
                 _footer.Footer.SetWin((long)System.Math.Round(x));

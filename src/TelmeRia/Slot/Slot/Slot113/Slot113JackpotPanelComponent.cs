@@ -344,7 +344,7 @@ namespace TelmeRia.Slot.Slot.Slot113
 				// its prize pool. During a spin the pool is always added. With a pool of 5000, a
 				// feature value of 100 and a multiplier of 10, the shown value is 6000, or 1000
 				// right after a win.
-				double value = ((!onSpin && jackpotPanelItem.IsWin) ? 0.0 : jackpotPanelItem.PrizePool) + (double)totalFeatureValue * multiplier;
+				double value = ((!onSpin && jackpotPanelItem.IsWin) ? 0.0 : jackpotPanelItem.PrizePool) + totalFeatureValue * multiplier;
 				jackpotPanelItem.CurValue = value;
 				// On a spin the counter carries on from the number it last showed, unless this
 				// jackpot was won on the previous response. In that case it restarts like any

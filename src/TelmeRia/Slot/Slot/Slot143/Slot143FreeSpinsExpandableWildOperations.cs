@@ -41,8 +41,8 @@ namespace TelmeRia.Slot.Slot.Slot143
                 // Only the first wild id found on the reel is used, even when several wild ids
                 // share that reel.
                 var iconIndex = wildEnumerator.GetIconIndex(wildId, reelIndex, viewReels);
-                var iconPosition = wildEnumerator.GetIconPosition((int)begin, wildList.Count());
-                var reelActivatorParameter = new ReelActivatorParameters(reelIndex, iconPosition, iconIndex, (int) begin);
+                var iconPosition = wildEnumerator.GetIconPosition(begin, wildList.Count());
+                var reelActivatorParameter = new ReelActivatorParameters(reelIndex, iconPosition, iconIndex, begin);
                 reelParameters.Add(reelActivatorParameter);
                 actions.Add(ExpandableWildBeginAction(reelIndex1, iconPosition, wildId, begin, wildActivator));
                 actions.Add(ExpandableWildBeginDuration(reelIndex, iconPosition, iconIndex, begin, wildActivator));

@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot147
             base.Initialize();
 
             // The timer is created looped but stopped; the first SetRandomText call starts it.
-            _timer = new GameTimer((float)_slotConfig.RandomTextsInterval, MachineEnvironment.Game.FramePulse, GameTimer.TimerMode.Interval);
+            _timer = new GameTimer(_slotConfig.RandomTextsInterval, MachineEnvironment.Game.FramePulse, GameTimer.TimerMode.Interval);
             _timer.Elapsed += SetRandomText;
             _timer.Stop();
 

@@ -292,7 +292,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                     
                     if (dest >= 0 && dest < 3)
                     {
-                        _iconEnumerator.SetMappedWinIndex(reel, dest, (uint) ((long) currentEnumeration + enumerationStep));
+                        _iconEnumerator.SetMappedWinIndex(reel, dest, (uint) (currentEnumeration + enumerationStep));
                     }
 
                     entity.AddComponent(ComponentNames.PositionInReel, dest);
@@ -300,7 +300,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                     
                     entity.AddComponent(ComponentNames.BrakingInterpolate, newVelocityInterpolation);
                     entity.AddComponent(ComponentNames.FinalPosition, new Vector2D(currentPosition.X, dest * _config.SymbolSize.Y));
-                    entity.AddComponent(ComponentNames.FinalEnumerationIndex, (uint) ((long) currentEnumeration + enumerationStep));
+                    entity.AddComponent(ComponentNames.FinalEnumerationIndex, (uint) (currentEnumeration + enumerationStep));
                 }
             }
 

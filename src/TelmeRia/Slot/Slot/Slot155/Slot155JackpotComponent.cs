@@ -380,7 +380,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             StartJackpotsAnimations(true);
 
             // Reports the jackpot amount and the spin's own win together as one total.
-            MachineEnvironment.EventAggregator.SendMessage<Win>(new Win((long)(winItem.WinAmount + spinResponse.WinAmount)));
+            MachineEnvironment.EventAggregator.SendMessage<Win>(new Win(winItem.WinAmount + spinResponse.WinAmount));
         }
 
         private bool CheckJackpotCondition(List<List<int>> viewReels, List<IconIndex> restoredIcons, out int jackpotIndex, out int reel, out int line, out int jackpotIconId)

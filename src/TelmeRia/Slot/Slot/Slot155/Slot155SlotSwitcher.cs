@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                                                                {
                                                                    UpdateRespinCounter(count);
                                                                }, true),
-                                        new DelayAction((float)_slotConfig.RespinCounterUpdateDelay)
+                                        new DelayAction(_slotConfig.RespinCounterUpdateDelay)
                                     });
         }
 
@@ -98,7 +98,7 @@ namespace TelmeRia.Slot.Slot.Slot155
                                                                    UpdateRespinCounter(count);
                                                                }, true),
                                         _respinPanel.GetAnimation("recycle"),
-                                        new DelayAction((float)_slotConfig.RespinCounterUpdateDelay)
+                                        new DelayAction(_slotConfig.RespinCounterUpdateDelay)
                                     });
         }
 

@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot159
 
             // Vertical spacing divides by LineCount - 1 because the start and end holders mark the
             // first and last row. Example: holders 200 apart with 3 lines gives 100 per row.
-            var symbolSize = new Vector2D((endPos.Position.X - startPos.Position.X) / (float)ReelCount, (endPos.Position.Y - startPos.Position.Y) / (float)(LineCount - 1));
+            var symbolSize = new Vector2D((endPos.Position.X - startPos.Position.X) / ReelCount, (endPos.Position.Y - startPos.Position.Y) / (LineCount - 1));
             var config = new DefaultReelsConfig(new Vector2D(holder.TransformModel.Position), new Vector2D(symbolSize.X * ReelCount, symbolSize.Y * LineCount), symbolSize, ReelCount, LineCount);
             // SuperSymbols must not be empty, because Max throws on an empty sequence. Every entry
             // of Slot159Constants.LongIcons adds one.

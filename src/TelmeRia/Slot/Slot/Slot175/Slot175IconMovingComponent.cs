@@ -196,7 +196,7 @@ namespace TelmeRia.Slot.Slot.Slot175
                 }
                 
                 var velocityInterpolation = new VelocityInterpolation()
-                    .WithParameters((float) (_integratedTime[reel]),
+                    .WithParameters(_integratedTime[reel],
                         new Vector2D(0f, maxVelocity.Y),
                         Vector2D.Zero
                         , Vector2D.LinearInterpolation)

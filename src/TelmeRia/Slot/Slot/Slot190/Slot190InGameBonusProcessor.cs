@@ -167,8 +167,8 @@ namespace TelmeRia.Slot.Slot.Slot190
             
             // Assumes the play response is a SpinGameResponse; its win type falls back to Win when
             // it cannot be parsed.
-            return new Slot190BonusResult(winAmount, (long)CurrentResponse.totalWin,
-                ((SpinGameResponse)CurrentResponse).winType.ParseValuedEnum(ExtraWinType.Normal));
+            return new Slot190BonusResult(winAmount, CurrentResponse.totalWin,
+                CurrentResponse.winType.ParseValuedEnum(ExtraWinType.Normal));
         }
 
         protected virtual long GetWinAmount(SelectionResult selectionResult)

@@ -103,7 +103,7 @@ namespace TelmeRia.Slot.Slot.Slot190
                 // A won item drops its prize pool while counting, so only the bet part is shown,
                 // e.g. bet 100 times 50 gives 5000.
                 double newValue = (isCountAllowed && item.IsWin ? 0 : item.PrizePool)
-                    + ((double)totalBet * mutiplier);
+                    + (totalBet * mutiplier);
                 item.CurValue = newValue;
 
                 if (isCountAllowed && !item.IsAfterWin)

@@ -80,7 +80,7 @@ namespace TelmeRia.Slot.Slot.Slot205
                 throw new System.InvalidOperationException("The server did not provide features configuration!");
             }
 
-            _betForProgressValue = (long) MachineEnvironment.BetManager.GetBetValue(configuredDenominations[1]);
+            _betForProgressValue = MachineEnvironment.BetManager.GetBetValue(configuredDenominations[1]);
         }
 
         private void ParseProgressState(SpinResponse response)

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot221
                 var lineIndex = (start + i) * factor;
                 // Example: moving down with offset 3 and i = 1 gives line -1 and win index -1 + 3
                 // = 2; i = 3 gives line -3 and win index 0.
-                var winIndex = (int)(lineIndex + (long)offset * axis);
+                var winIndex = (int)(lineIndex + offset * axis);
                 var easyWinSymbol = winTape[winIndex];
                 // Drawables are only swapped for downward moves, and only where the cache has an
                 // entity at that line.

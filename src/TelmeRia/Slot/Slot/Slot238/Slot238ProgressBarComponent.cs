@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot238
             var denominationFeature = StartGameResponse.GetDenominationFeature();
             // The last denomination feature entry sets the bet needed to unlock; an empty list
             // makes Last() throw here.
-            _betForProgressValue = (long) MachineEnvironment.BetManager.GetBetValue(denominationFeature.Last());
+            _betForProgressValue = MachineEnvironment.BetManager.GetBetValue(denominationFeature.Last());
         }
 
         public override void Subscribe()

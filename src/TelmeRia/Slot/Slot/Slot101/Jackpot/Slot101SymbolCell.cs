@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
         /// </summary>
         public Task ShiftAsync()
         {
-            var nextRowPos = new Vector2D(Position.X, Position.Y - (float)_textNode.BoundingRect.Height);
+            var nextRowPos = new Vector2D(Position.X, Position.Y - _textNode.BoundingRect.Height);
             return _textNode.MoveAsync(nextRowPos, _shiftDuration);
         }
 

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Jackpot
         {
             // Each show creates a new timer; StopTimer runs only when the hide action is
             // requested.
-            _hideTimer = new GameTimer((float) _tooltipHideTime, _game.FramePulse);
+            _hideTimer = new GameTimer(_tooltipHideTime, _game.FramePulse);
             _hideTimer.Elapsed += OnTimer;
             _hideTimer.Start();
         }

@@ -536,7 +536,7 @@ namespace TelmeRia.Slot.Slot.Slot163.MonsterBook
         {
             // Fixed delay after the animation; onDone is skipped if the popup was closed
             // meanwhile.
-            var doneAction = new DelayAction((float)_config.MonsterBook.DelayAfterAllCardsOpened);
+            var doneAction = new DelayAction(_config.MonsterBook.DelayAfterAllCardsOpened);
             doneAction.Done += () =>
             {
                 if (!IsCanceled)

@@ -146,8 +146,8 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
             await _actionLauncher.StartActionAsync(
                 new ParallelInterval(
                     movingTask,
-                    new SequenceInterval(new EmptyIntervalAction((float)StaticIconsAnimationDelay), staticTask),
-                    new SequenceInterval(new EmptyIntervalAction((float)TransformIconsDelay), transformTask)));
+                    new SequenceInterval(new EmptyIntervalAction(StaticIconsAnimationDelay), staticTask),
+                    new SequenceInterval(new EmptyIntervalAction(TransformIconsDelay), transformTask)));
             awaiter.Release();
         }
 
@@ -243,7 +243,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
 
             return new SequenceInterval(
                 new ParallelInterval(stratAnim),
-                new EmptyIntervalAction((float)StaticIconsAnimDuration),
+                new EmptyIntervalAction(StaticIconsAnimDuration),
                 new ParallelInterval(stopAnim)
             );
         }
@@ -277,7 +277,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
 
             return new SequenceInterval(
                 new ParallelInterval(increaseMultiplierTasks),
-                new EmptyIntervalAction((float)MovingObjectsAnimDuration),
+                new EmptyIntervalAction(MovingObjectsAnimDuration),
                 new ParallelInterval(flyingTasks));
         }
 

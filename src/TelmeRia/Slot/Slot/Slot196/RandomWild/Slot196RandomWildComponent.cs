@@ -162,7 +162,7 @@ namespace TelmeRia.Slot.Slot.Slot196.RandomWild
             }, true);
             return new SequenceInterval(
                 sustituteIcon,
-                new DelayAction((float)_config.RandomWild.SubstituteRemoveDelay),
+                new DelayAction(_config.RandomWild.SubstituteRemoveDelay),
                 new FuncIntervalAction(() =>
                 {
                     _reelEngine.EntitiesEngine
@@ -208,7 +208,7 @@ namespace TelmeRia.Slot.Slot.Slot196.RandomWild
             // Waits DelayBeforeReplaceIcons before any coin bursts, then all cells animate
             // together.
             return new SequenceInterval(
-                new DelayAction((float)_config.RandomWild.DelayBeforeReplaceIcons),
+                new DelayAction(_config.RandomWild.DelayBeforeReplaceIcons),
                 new ParallelInterval(actions));
         }
 

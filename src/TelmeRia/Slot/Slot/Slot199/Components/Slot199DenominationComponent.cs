@@ -93,7 +93,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
             }
 
             // The bet value goes through int before long, so any fractional part is dropped.
-            _betManager.SetFeatureValue((long) (int) maxBet.Value);
+            _betManager.SetFeatureValue((int) maxBet.Value);
             MachineEnvironment.EventAggregator.SendMessageAsync(
                 new BetChanged(_betManager.FeatureValue, _betManager.TotalFeatureValue));
             var isActive = IsJackpotActive(_betManager.FeatureValue);

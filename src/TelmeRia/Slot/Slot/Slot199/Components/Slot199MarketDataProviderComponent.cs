@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
                     var currencyModel = new FeatureModel
                     {
                         Type = feature.type,
-                        Count = (int) feature.balance,
+                        Count = feature.balance,
                     };
                     CurrentModel.FeatureModels.Add(currencyModel);
                     isChanged = true;
@@ -118,7 +118,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
                 }
 
                 int existingFeatureAmount = existingFeature.Count;
-                int actualFeatureAmount = (int) feature.balance;
+                int actualFeatureAmount = feature.balance;
                 if (existingFeatureAmount != actualFeatureAmount)
                 {
                     existingFeature.Count = actualFeatureAmount;
@@ -156,14 +156,14 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
                 var existingCardModel = CurrentModel.CardModels.FirstOrDefault(c => c.Id == cardMessage.CardId);
                 if (existingCardModel == null)
                 {
-                    var cardModel = new CardModel((int) cardMessage.CardPrice, cardMessage.PrizeType, cardMessage.CardId);
+                    var cardModel = new CardModel(cardMessage.CardPrice, cardMessage.PrizeType, cardMessage.CardId);
                     CurrentModel.CardModels.Add(cardModel);
                     isChanged = true;
                     continue;
                 }
 
                 int existingCardPrice = existingCardModel.Price;
-                int actualCardPrice = (int) cardMessage.CardPrice;
+                int actualCardPrice = cardMessage.CardPrice;
                 if (existingCardPrice != actualCardPrice)
                 {
                     existingCardModel.Price = actualCardPrice;

@@ -217,7 +217,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
                     case "QUEST":
                     {
                         // PrizeValue is used as the monster id for the popup.
-                        await ShowQuestPopup((int) collectResponse.CardMessage.PrizeValue, (long) collectResponse.collectWin, StageToken);
+                        await ShowQuestPopup(collectResponse.CardMessage.PrizeValue, (long) collectResponse.collectWin, StageToken);
                         UpdateBalance((long) collectResponse.collectWin);
                         break;
                     }

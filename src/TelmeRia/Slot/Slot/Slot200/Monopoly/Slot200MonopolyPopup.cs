@@ -134,7 +134,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
                     case "QUEST":
                         // Single throws if no quest, or more than one, matches the id carried in
                         // PrizeValue.
-                        var quest = quests.Single(x => x.Id == (int)messages[i].PrizeValue);
+                        var quest = quests.Single(x => x.Id == messages[i].PrizeValue);
                         coins = quest.Balance * _machineEnvironment.BetManager.TotalFeatureValue + quest.PrizePool;
                         SetPrizeValue(i, coins.ToCommaSeparatedString());
                         break;

@@ -79,7 +79,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
 
                 for (var j = 0; j < reelData.Count; j++)
                 {
-                    var type = (int) reelData[j].Value;
+                    var type = reelData[j].Value;
                     var item = new WheelFeatureDataItem(i, j, type);
                     CurrentSet.Add(item);
                 }

@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
                 {
                     var wilds = DetectWilds(response.ViewReels[i]);
                     // First() throws if the server sends a value that has no configured feature.
-                    var item = _featureConfig.Features.First(f => f.FeatureValue == (int)feature.Value);
+                    var item = _featureConfig.Features.First(f => f.FeatureValue == feature.Value);
                     result.Add(new RandomFeatureTriggerInfo<IMultiWheelFeatureItem>(item, i, wilds));
                 }
             }

@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
             var result = new InterpolateIntervalAction<Vector2D>
             {
                 InterpolateFunction = Vector2D.LinearInterpolationDelegate,
-                DurationInMilliseconds = (int) FeatureConfig.SingleMoveDuration * turnoverCount,
+                DurationInMilliseconds = FeatureConfig.SingleMoveDuration * turnoverCount,
                 StartValue = source.TransformModel.Position,
                 EndValue = target.TransformModel.Position,
             };

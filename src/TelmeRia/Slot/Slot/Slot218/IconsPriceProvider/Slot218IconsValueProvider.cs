@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot218.IconsPriceProvider
             {
                 // Paytable value times bet, cut toward zero to whole credits, e.g. 25 at bet 1.5
                 // gives 37.
-                var price = (double) iconsPaytable[id] * bet;
+                var price = iconsPaytable[id] * bet;
                 result.Add(id, (long) price);
             }
 

@@ -139,7 +139,7 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
                 // Example: a bet value of 2 and a feature value of 500 show 1000.
                 var values = BetManager.FeatureBetValues
                     .OrderBy(i => i.Reels.Count)
-                    .Select(i => (long)i.BetValue * BetManager.FeatureValue)
+                    .Select(i => i.BetValue * BetManager.FeatureValue)
                     .ToList();
 
                 _popup.SetFeatureBetValues(values);

@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot231.Features
         /// </summary>
         protected Vector2D PositionOnReel(int reelIndex, int lineIndex)
         {
-            return new Vector2D((float) _reelConfig.SymbolSize.X * reelIndex, _reelConfig.SymbolSize.Y * lineIndex);
+            return new Vector2D(_reelConfig.SymbolSize.X * reelIndex, _reelConfig.SymbolSize.Y * lineIndex);
         }
 
         protected void PlayLandingForIcon(int iconId)

@@ -139,7 +139,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
         {
             await _actionLauncher.StartActionAsync(
                 new SequenceInterval(
-                    new DelayAction((float)_slotConfig.Respins.DelayBeforeRespinsStart),
+                    new DelayAction(_slotConfig.Respins.DelayBeforeRespinsStart),
                     CreateFreeSpinAnimation(CurrentResponse),
                     _stickyProcessor.GetBankPigIconsWinAnimation()));
 
@@ -182,7 +182,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
         {
             await _stickyProcessor.StickIconsAsync();
 
-            await _actionLauncher.StartActionAsync(new SequenceInterval(_stickyProcessor.GetWinAnimation(), new DelayAction((float)_slotConfig.Respins.DelayBeforeRespinsEnd)));
+            await _actionLauncher.StartActionAsync(new SequenceInterval(_stickyProcessor.GetWinAnimation(), new DelayAction(_slotConfig.Respins.DelayBeforeRespinsEnd)));
 
             // The red-pig win and the super jackpot are counted apart. The end popup and the final
             // Win event carry the sum. The End event carries only the red-pig win.
@@ -206,7 +206,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
                 // it inside the total.
                 _eventAggregator.SendMessage(new TelmeRia.Shared.Slot.Events.SlotEvents.Win(jackpotWin, CurrentResponse.FreeSpinsAmount));
 
-                await _actionLauncher.StartActionAsync(new DelayAction((float)_slotConfig.Respins.DelayAfterJackpotWin));
+                await _actionLauncher.StartActionAsync(new DelayAction(_slotConfig.Respins.DelayAfterJackpotWin));
             }
 
             await _popupController.ShowPopupAsync(_slotConfig.Respins.RespinsEndPopupPath, winAmount + jackpotWin);
@@ -311,7 +311,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Animations
             var parallelAnimation = new ParallelInterval(
                 playAnimation,
                 new SequenceInterval(
-                    new DelayAction((float)_slotConfig.Respins.DelayBeforeSubstitute),
+                    new DelayAction(_slotConfig.Respins.DelayBeforeSubstitute),
                     substituteAnimation));
 
             return new SeriesAction(parallelAnimation, waitAction);

@@ -177,8 +177,8 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
             {
                 // The first prize is cast to long before it is multiplied, so any fraction is
                 // dropped. A prize of 2.5 at bet 100 gives 200, not 250.
-                long price = (long)payTableItem.Prizes.First() * Bet;
-                SetIconPrice(icon, (double)price);
+                long price = payTableItem.Prizes.First() * Bet;
+                SetIconPrice(icon, price);
             }
             var dynamicIcons = CurrentResponse.GetDynamicIcons();
 
@@ -189,7 +189,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
             if (dynamicIcon != null)
             {
                 long price = dynamicIcon.value * Bet;
-                SetIconPrice(icon, (double)price);
+                SetIconPrice(icon, price);
             }
         }
 

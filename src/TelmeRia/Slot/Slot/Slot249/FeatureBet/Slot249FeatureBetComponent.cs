@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot249.FeatureBet
             // Bets are ordered by reel count, so button index i is the i-th option by reel count.
             // Each value is BetValue times FeatureValue, widened to long first so the product does
             // not overflow int.
-            var betValues = BetManager.FeatureBetValues.OrderBy(i=> i.Reels.Count).Select(i => (long)i.BetValue * BetManager.FeatureValue).ToList();
+            var betValues = BetManager.FeatureBetValues.OrderBy(i=> i.Reels.Count).Select(i => i.BetValue * BetManager.FeatureValue).ToList();
 
             _popup.SetFeatureBetValuesAndMultipliers(progList, betValues, _customConfig.ButtonMultiplierList.ButtonMultiplierList);
             _popup.Selected += OnFeatureSelected;

@@ -298,7 +298,7 @@ namespace TelmeRia.Slot.Slot.Slot252.StickyIcons
             var idleAnimations = pearlsToAnimation.Select(x => x.IconScene.IdleAnimation).ToList();
             return new SequenceInterval(
                 new ParallelInterval(
-                    new DelayAction((float)_slotConfig.Respins.TotalWinAnimationDuration),
+                    new DelayAction(_slotConfig.Respins.TotalWinAnimationDuration),
                     new FuncIntervalAction(() => _eventAggregator.SendMessageAsync<Update>(new Update(winAmount))),
                     new ParallelInterval(winAnimations)),
                 new ParallelInterval(idleAnimations));
@@ -366,7 +366,7 @@ namespace TelmeRia.Slot.Slot.Slot252.StickyIcons
                 jpAnimations.Add(new LazyTaskAction((_) => _popupController.ShowJackpotPopupAsync<Slot252RegularJackpotWinPopup>(jackpotWin, jpState), _stageHolder.CurrentStage.StageCancellationToken));
             }
             jpAnimations.Add(new ParallelInterval(
-                new DelayAction((float)_slotConfig.Respins.TotalWinAnimationDuration),
+                new DelayAction(_slotConfig.Respins.TotalWinAnimationDuration),
                 new FuncIntervalAction(() => _eventAggregator.SendMessageAsync<Update>(new Update(jackpotWin * jackpotIcons.Count)))));
 
             return new SeriesAction(jpAnimations);
@@ -383,7 +383,7 @@ namespace TelmeRia.Slot.Slot.Slot252.StickyIcons
                 new ParallelInterval(idleAnimations),
                 new LazyTaskAction((_) => _popupController.ShowJackpotPopupAsync<Slot252MegaJackpotWinPopup>(jackpotWin, "mega_jp"), _stageHolder.CurrentStage.StageCancellationToken),
                 new ParallelInterval(
-                    new DelayAction((float)_slotConfig.Respins.TotalWinAnimationDuration),
+                    new DelayAction(_slotConfig.Respins.TotalWinAnimationDuration),
                     new FuncIntervalAction(() => _eventAggregator.SendMessageAsync<Update>(new Update(jackpotWin)))));
         }
 

@@ -70,7 +70,7 @@ public class Slot256ReelAnticipatorFactory : IReelAnticipatorFactory
 			anticipationContainer.AddChild(slot256ScatterAnticipator);
 			// Places the overlay one symbol width per reel index; for example, reel 2 with a
 			// symbol width of 200 sits at x = 400.
-			slot256ScatterAnticipator.TransformModel.Position = new Vector2D((float)_reelEngine.ReelConfig.SymbolSize.X * (float)result.ReelIndex, 0f);
+			slot256ScatterAnticipator.TransformModel.Position = new Vector2D(_reelEngine.ReelConfig.SymbolSize.X * result.ReelIndex, 0f);
 			// The dispose wrapper removes the overlay from the container when anticipation ends.
 			anticipators.Add(new DisposeReelAnticipator<Slot256ScatterAnticipator>(anticipationContainer, slot256ScatterAnticipator));
 			anticipators.Add(new AccelerateSoundReelAnticipator(_soundModel.GetReelAccelerationSound()));

@@ -134,9 +134,9 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm
             }
             collectResult.CurrencyBalance.ForEach(currency =>
             {
-                Currencies[GetFarmCurrencyTypeFromString(currency.type)].Quantity = (int)currency.balance;
+                Currencies[GetFarmCurrencyTypeFromString(currency.type)].Quantity = currency.balance;
             });
-            itemInfo.ItemPrice = (int)collectResult.CardMessage.CardPrice;
+            itemInfo.ItemPrice = collectResult.CardMessage.CardPrice;
             itemInfo.ProgressState = FarmPageItemProgress.NoProgress;
             itemInfo.Progress = 0;
             // Resetting to Unknown lets UpdateAvailabilityToBuy replace the state. WasBought would
@@ -162,7 +162,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm
         {
             // The indexer throws for a type that was not added at init. An unknown string maps to
             // Unknown, which is never added.
-            currencies.ForEach(item => { Currencies[GetFarmCurrencyTypeFromString(item.type)].Quantity = (int)item.balance; });
+            currencies.ForEach(item => { Currencies[GetFarmCurrencyTypeFromString(item.type)].Quantity = item.balance; });
         }
 
         private FarmCurrencyType GetFarmCurrencyTypeFromString(string type)
@@ -216,11 +216,11 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm
 
         private void UpdateFarmPageItemInfoWithCardMessage(Slot185FarmPageItemInfo itemInfo, FarmCardMessage cardMessage)
         {
-            itemInfo.PrizeValue = (int)cardMessage.PrizeValue;
+            itemInfo.PrizeValue = cardMessage.PrizeValue;
             itemInfo.Type = cardMessage.PrizeType.ToLowerInvariant().ParseValuedEnum(FarmCurrencyType.Unknown);
             // Progress is capped at 100 and split into steps of 50: 0-49 gives 0, 50-99 gives 1,
             // 100 gives 2.
-            itemInfo.Progress = Math.Min((int)cardMessage.CardProgress, MaxProgressValue);
+            itemInfo.Progress = Math.Min(cardMessage.CardProgress, MaxProgressValue);
             itemInfo.ProgressState = (FarmPageItemProgress)(itemInfo.Progress / 50);
             var storedItemInfo = _storage.GetStoreItemInfo(itemInfo.ItemId, 0);
             // If the stored state matches and was already shown, the animation is skipped.
@@ -260,7 +260,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm
                     var bonusItemInfo = new Slot185MarketPageBonusItemInfo
                     {
                         Type = priceItem.type.ToLowerInvariant().ParseValuedEnum(FarmCurrencyType.Unknown),
-                        ItemPrice = (int)priceItem.balance
+                        ItemPrice = priceItem.balance
                     };
                     // The id is index*count+offset. With 3 bonus games this gives 0-2, 3-5 and
                     // 6-8, which matches box ids 3N+j. Any other count breaks that match.

@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket.Market
             {
                 // Writes into the list by CardId. This needs CardId to be a valid index into the
                 // price list.
-                _pricesList[cardMessage.CardId] = (int)cardMessage.CardPrice;
+                _pricesList[cardMessage.CardId] = cardMessage.CardPrice;
             }
             return farmCollectResponse;
         }
