@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot108
                 {
                     // The default length of the summary win sound is the length of one line blink,
                     // read from a blink action built with no lines object.
-                    float speed = ActionPlans.Line.Blink((IReelsLinesObject)null, blinkDuration, blinkIterations).DurationInMilliseconds;
+                    float speed = ActionPlans.Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds;
 
                     if (wildActivator != null && animationData[0].Wilds.Count > 0)
                     {

@@ -324,7 +324,7 @@ namespace TelmeRia.Slot.Slot.Slot108
                     }   
             );
 
-            var allSubstitutesAction = new ParallelInterval((IReadOnlyList<AbstractIntervalAction>)new List<AbstractIntervalAction>
+            var allSubstitutesAction = new ParallelInterval(new List<AbstractIntervalAction>
             {
                 singleSubstituteSequenceInterval
             });

@@ -295,7 +295,7 @@ namespace TelmeRia.Slot.Slot.Slot117
                 progressActions.Add(new FuncIntervalAction(() => { _valueTxt.TextRenderer.Text = $"{step}/{size}"; }));
             }
 
-            return progressActions.Count > 0 ? new SequenceInterval(progressActions) : (AbstractIntervalAction) new EmptyIntervalAction(0);
+            return progressActions.Count > 0 ? new SequenceInterval(progressActions) : new EmptyIntervalAction(0);
         }
 
         /// <summary>

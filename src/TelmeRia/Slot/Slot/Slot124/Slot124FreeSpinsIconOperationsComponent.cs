@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.Slot.Slot124
                         }
                     }),
                     new FuncIntervalAction(() => entity.Set(_drawableIndex, Slot124Constants.GetSubstituteId(icon))),
-                    iconSound == null ? (AbstractIntervalAction)new EmptyIntervalAction() : new StopSoundAction(iconSound)));
+                    iconSound == null ? new EmptyIntervalAction() : new StopSoundAction(iconSound)));
 
             // Runs the animation start, the sound and the substitution sequence in parallel, so
             // the sequence's wait sets the total length.

@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot143
         /// The base engine and the free-spin engine use different column heights.
         /// </summary>
         public override IReadOnlyList<int> ReelsColumnsHeight => _isBaseReelEngine
-                                                                     ? (IReadOnlyList<int>) Slot143Constants.BaseGameReelsColumnsHeight 
+                                                                     ? Slot143Constants.BaseGameReelsColumnsHeight
                                                                      : Slot143Constants.FsReelsColumnsHeight;
 
         private readonly bool _isBaseReelEngine;

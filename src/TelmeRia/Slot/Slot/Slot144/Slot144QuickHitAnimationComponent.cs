@@ -149,7 +149,7 @@ namespace TelmeRia.Slot.Slot.Slot144
 
                 actions.Add(localI == _animItemsCount
                     ? _jackpotItems[localI].PostStateMachineEventAndWait(JackpotAnimActiveTop1StateId, 0)
-                    : (AbstractIntervalAction)new FuncIntervalAction(() =>
+                    : new FuncIntervalAction(() =>
                         _jackpotItems[localI].PostStateMachineEvent(JackpotAnimTriggerStateId)));
             }
 

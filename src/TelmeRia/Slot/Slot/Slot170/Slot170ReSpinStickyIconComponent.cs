@@ -221,7 +221,7 @@ namespace TelmeRia.Slot.Slot.Slot170
             // Duration is read from the enter action of the named state of the icon's first child;
             // that state must exist there.
             var stickyIconStateMachine = MachineEnvironment.IconModel.Icon(iconIndex).GetChildren().First().GetStateMachine();
-            var state = (AbstractState)stickyIconStateMachine.FindStateById(nameAction);
+            var state = stickyIconStateMachine.FindStateById(nameAction);
             return (int)state.EnterAction.DurationInMilliseconds;
         }
 

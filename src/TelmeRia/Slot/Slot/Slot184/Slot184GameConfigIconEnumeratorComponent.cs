@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot184
 		private readonly List<List<List<int>>> _stagesFreeSpinFakeReels = new List<List<List<int>>>();
 
 		public Slot184GameConfigIconEnumeratorComponent(Slot184Config config)
-			: base((IConfigReelsPreparer) null)
+			: base(null)
 		{
 			this._config = config;
         }

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot221
             // Plays when the spin wins more than the total feature value; throws if the bet
             // manager is not a FeatureBetFeatureManager.
             provider.RegisterCondition("RandomSoundPlay",
-                new FuncCondition<SpinResponse>(r => ((GameFeatureManager)(FeatureBetFeatureManager)_betManagerProvider.BetManager).TotalFeatureValue < r.WinAmount));
+                new FuncCondition<SpinResponse>(r => ((FeatureBetFeatureManager)_betManagerProvider.BetManager).TotalFeatureValue < r.WinAmount));
             
             // True when the game was restored while free spins were still pending in the start
             // response.

@@ -13,11 +13,11 @@ namespace TelmeRia.Slot.Slot.Slot245
     public void RegisterConditions(IConditionProvider provider)
     {
       // Always true, so jackpot updates run on every spin.
-      provider.RegisterCondition("JackpotUpdate", (IConditionBase) new ValueCondition<SpinResponse, int>(true));
+      provider.RegisterCondition("JackpotUpdate", new ValueCondition<SpinResponse, int>(true));
       // Counts as a win as soon as any progress has been made.
-      provider.RegisterCondition("JackpotWin", (IConditionBase) new FuncCondition<ProgressiveState>((System.Func<ProgressiveState, bool>) (state => state.currentProgress > 0)));
+      provider.RegisterCondition("JackpotWin", new FuncCondition<ProgressiveState>(state => state.currentProgress > 0));
       // Evaluated against the current spin response from the provider rather than a passed value.
-      provider.RegisterCondition("IsReSpins", (IConditionBase) new IsReSpins<SpinResponse>().WrapWithProvider<SpinResponse>(this._responseProvider));
+      provider.RegisterCondition("IsReSpins", new IsReSpins<SpinResponse>().WrapWithProvider<SpinResponse>(this._responseProvider));
     }
   }
 }

@@ -47,20 +47,20 @@ namespace TelmeRia.Slot.Slot.Slot245
 
     public int FallenIconsStartAnimationDelay { get; private set; } = 1000;
 
-    public IList<int> CashIconIds { get; private set; } = (IList<int>) new List<int>();
+    public IList<int> CashIconIds { get; private set; } = new List<int>();
 
-    public IDictionary<int, IList<int>> SlotModeEngineIndexes { get; private set; } = (IDictionary<int, IList<int>>) new Dictionary<int, IList<int>>();
+    public IDictionary<int, IList<int>> SlotModeEngineIndexes { get; private set; } = new Dictionary<int, IList<int>>();
 
     /// <summary>
     /// Throws if the mode has no entry in SlotModeEngineIndexes.
     /// </summary>
     public IList<int> GetModeEngineIndexes(int mode) => this.SlotModeEngineIndexes[mode];
 
-    public IList<int> SpecialFallenIconIds { get; private set; } = (IList<int>) new List<int>();
+    public IList<int> SpecialFallenIconIds { get; private set; } = new List<int>();
 
-    public IDictionary<FallenIconType, IList<int>> FallenIconsPrizeTypes { get; private set; } = (IDictionary<FallenIconType, IList<int>>) new Dictionary<FallenIconType, IList<int>>();
+    public IDictionary<FallenIconType, IList<int>> FallenIconsPrizeTypes { get; private set; } = new Dictionary<FallenIconType, IList<int>>();
 
-    public IDictionary<int, IList<int>> FallenIconsStateIds { get; private set; } = (IDictionary<int, IList<int>>) new Dictionary<int, IList<int>>();
+    public IDictionary<int, IList<int>> FallenIconsStateIds { get; private set; } = new Dictionary<int, IList<int>>();
 
     /// <summary>
     /// Integer keys fall back to the defaults shown; collection keys are read without defaults, so
@@ -91,14 +91,14 @@ namespace TelmeRia.Slot.Slot.Slot245
     /// Returns the key of the first state group holding the icon; throws if no group contains it,
     /// and if groups overlap the result depends on dictionary order.
     /// </summary>
-    public int GetIconPrizeType(int iconId) => this.FallenIconsStateIds.First<KeyValuePair<int, IList<int>>>((System.Func<KeyValuePair<int, IList<int>>, bool>) (i => i.Value.Contains(iconId))).Key;
+    public int GetIconPrizeType(int iconId) => this.FallenIconsStateIds.First<KeyValuePair<int, IList<int>>>(i => i.Value.Contains(iconId)).Key;
 
-    public IDictionary<LandingIconType, IList<int>> LandingIcons { get; private set; } = (IDictionary<LandingIconType, IList<int>>) new Dictionary<LandingIconType, IList<int>>();
+    public IDictionary<LandingIconType, IList<int>> LandingIcons { get; private set; } = new Dictionary<LandingIconType, IList<int>>();
 
     /// <summary>
     /// Maps server jackpot ids to names; ids outside 0 to 3 are not mapped.
     /// </summary>
-    public IDictionary<int, NamedJackpot> JackpotIndexNames { get; } = (IDictionary<int, NamedJackpot>) new Dictionary<int, NamedJackpot>()
+    public IDictionary<int, NamedJackpot> JackpotIndexNames { get; } = new Dictionary<int, NamedJackpot>()
     {
       {
         0,

@@ -49,10 +49,10 @@ namespace TelmeRia.Slot.Slot.Slot245
     {
       // First throws if no jackpot has this id, so items must be created only from ids present in
       // _jackpots.
-      return (IJackpotItemDataProvider) new FeatureMessageJackpotDataProvider(item, this._eventAggregator, MachineEnvironment.BetManager, this._jackpots.First<JackpotItemMessage>((System.Func<JackpotItemMessage, bool>) (i => i.Id == item.Id)));
+      return new FeatureMessageJackpotDataProvider(item, this._eventAggregator, MachineEnvironment.BetManager, this._jackpots.First<JackpotItemMessage>(i => i.Id == item.Id));
     }
 
-    public IReadOnlyList<Slots.Common.API.Model.Machine.MultiplierItem> JackpotPrizeMultipliers => (IReadOnlyList<Slots.Common.API.Model.Machine.MultiplierItem>) this._jackpotPrizeMultipliers;
+    public IReadOnlyList<Slots.Common.API.Model.Machine.MultiplierItem> JackpotPrizeMultipliers => this._jackpotPrizeMultipliers;
 
     private List<Slots.Common.API.Model.Machine.MultiplierItem> _jackpotPrizeMultipliers = new List<Slots.Common.API.Model.Machine.MultiplierItem>();
   }

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot245
       this._multiReelEngine = multiReelEngine;
       // Resolved once at construction, so the respin mode's engine list must already be loaded
       // from config.
-      this._respinEngineIndexConfig = config.GetModeEngineIndexes(((ISlotSwitcherConfig) config).RespinSlotMode);
+      this._respinEngineIndexConfig = config.GetModeEngineIndexes(config.RespinSlotMode);
     }
 
     protected override InterpolateIntervalAction<Vector2D> GetMoveAction(
@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot245
     {
       InterpolateIntervalAction<Vector2D> moveAction = base.GetMoveAction(source, targetPosition);
       // Eases in and out on a 0 to 1 scale, making moves start and end slowly.
-      moveAction.WithTimeFunction((System.Func<float, float>) (t => Expo.EaseInOut(t, 0.0f, 1f)));
+      moveAction.WithTimeFunction(t => Expo.EaseInOut(t, 0.0f, 1f));
       return moveAction;
     }
 
@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot245
       int iconId)
     {
       // Runs the icon change as an instant action inside the movement sequence.
-      return new FuncIntervalAction((System.Action) (() => this.GetEngine(position.Y).SetIconId(position.X, 0, iconId)), true);
+      return new FuncIntervalAction(() => this.GetEngine(position.Y).SetIconId(position.X, 0, iconId), true);
     }
 
     private IReelEngine GetEngine(int yPosition)

@@ -42,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot256
             // The order matters: reel stop sound, per-reel stop actions, a wait for every reel,
             // then the slot stop sound and its fade, so the fade never starts while a reel still
             // turns.
-            return ((ActionBuilder<SlotStopActionBuilder>)new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Async)
+            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Async)
                     .AddReelStopSound()
                     .AddReelStopAction((rb, index) =>
                     {
@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot256
                     }, BuildType.Async)
                     .AddWaitSlotStop()
                     .AddSlotStopSound()
-                    .AddFadeSlotStopSound())
+                    .AddFadeSlotStopSound()
                 .Build();
         }
 

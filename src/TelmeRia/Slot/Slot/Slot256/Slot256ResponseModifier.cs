@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot256
                 
                 // Substitute icon
                 current.ViewReels[iconIndex.Reel][iconIndex.Line] = substitutedIconId;
-                ((List<object>) featureMessage.Values).Add(dynamicIcon);
+                featureMessage.Values.Add(dynamicIcon);
             }
 
             current.Features.Add(featureMessage);

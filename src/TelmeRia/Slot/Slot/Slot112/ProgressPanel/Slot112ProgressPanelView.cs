@@ -313,7 +313,7 @@ namespace TelmeRia.Slot.Slot.Slot112.ProgressPanel
             }
 
             resetActions.Add(new FuncIntervalAction(() => _pepperBlinking.PostStateMachineEvent("static"), true));
-            var series = new ParallelInterval((IReadOnlyList<AbstractIntervalAction>) resetActions);
+            var series = new ParallelInterval(resetActions);
             // When cancelled only the sound stop above takes effect; the visual reset is skipped.
             if (!_cancellationTokenSource.IsCancellationRequested)
                 _actionLauncher.StartActionAsync(series);

@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot134.Scatter
             var response = await MiniGameRequestor.SendScatterRequestAsync(index) ?? throw new System.OperationCanceledException("response is null");
             await Popup.StopRotateAsync(response);
 
-            ((IContentView)Popup).Close();
+            Popup.Close();
 
             return GetSlotBonusResult(response);
         }

@@ -111,7 +111,7 @@ namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
                 new EmptyIntervalAction((int)surrogateIconDuration + SubstituteAnimDelay),
                 new FuncIntervalAction(() => iconEntity.Set(_drawableIndex, _substituteIcons.GetSubstituteIconId(iconIndex.DrawableIndex)),
                     true),
-                sound == null ? (AbstractIntervalAction)new EmptyIntervalAction(0) : new StopSoundAction(sound)
+                sound == null ? new EmptyIntervalAction(0) : new StopSoundAction(sound)
             ));
             return new ParallelInterval(actions);
         }

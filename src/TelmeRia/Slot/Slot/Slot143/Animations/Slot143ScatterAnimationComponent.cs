@@ -73,7 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
             // ones. The cast gives both branches of the conditional one common type.
             var wildOperation = MachineEnvironment.SlotState.IsRegularFreespins
                 ? _freeSpinsWildOperations
-                : (ExpandableWildOperations)_regularSpinsWildOperations;
+                : _regularSpinsWildOperations;
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new Slot143ScatterExpandableWildLineAction(
                     _reelEngines[i],
@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
                     soundModel.GetStartSpinSound(),
                     Slot143Constants.ScatterIds,
                     Slot143Constants.WildIds,
-                    ((DefaultGraphicsSlotParams)_slotParams).WildEnumerator,
+                    _slotParams.WildEnumerator,
                     _wildAnimationActivators[i],
                     wildOperation));
         }

@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot167.Jackpot
 			// A jackpot win needs 20 icons, with at most one jackpot on the reels and no delay
 			// after stop.
 			base.JackpotMinimumIconsToWin = 20;
-			base.MaxJackpotsOnReels = (IList<int>)new int[1]{1};
+			base.MaxJackpotsOnReels = new int[1]{1};
 			base.SlotAfterStopDelay = 0;
 		}
 	}

@@ -84,7 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot177.Scatter
 
         protected override async Task<IWheelOfFortunePopup> CreateScatterPopupAsync()
         {
-            return (IWheelOfFortunePopup) await UiControlFactory.CreateAndInitializeAsync<Slot177WheelOfFortunePopup>(CancellationToken);
+            return await UiControlFactory.CreateAndInitializeAsync<Slot177WheelOfFortunePopup>(CancellationToken);
         }
 
         protected override ProgressBonusResult GetSlotBonusResult(ScatterResponse response)

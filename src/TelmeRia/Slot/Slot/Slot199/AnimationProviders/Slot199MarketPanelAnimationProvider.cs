@@ -8,7 +8,7 @@ namespace TelmeRia.Slot.Slot.Slot199.AnimationProviders
 	{
 		public AbstractIntervalAction GetUpdateAction(IActionStateProvider stateProvider, string updateState, Action setAction = null)
 		{
-			var actionByState = stateProvider.GetActionByState(updateState) ?? (AbstractIntervalAction)new EmptyIntervalAction();
+			var actionByState = stateProvider.GetActionByState(updateState) ?? new EmptyIntervalAction();
 
 			var action = setAction != null
 				? new FuncIntervalAction(setAction)

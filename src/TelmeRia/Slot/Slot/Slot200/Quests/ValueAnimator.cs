@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Quests {
 				intervalActions.Add(repeatInterval);
 			}
 			_actionActivator.End();
-			_actionActivator.Action = new ParallelInterval((System.Collections.Generic.IReadOnlyList<AbstractIntervalAction>) intervalActions);
+			_actionActivator.Action = new ParallelInterval(intervalActions);
 			_actionActivator.Start();
 		}
 		
@@ -122,7 +122,7 @@ namespace TelmeRia.Slot.Slot.Slot200.Quests {
 				holder.AddChild(text);
 				digits.Add(text);
 			}
-			return new ShiftedCounter.LineCells(holder.BoundingRect.Size(), sample.BoundingRect.Size(), ShiftDuration, (System.Collections.Generic.IEnumerable<GameComponent>) digits, cellPropsProvider);
+			return new ShiftedCounter.LineCells(holder.BoundingRect.Size(), sample.BoundingRect.Size(), ShiftDuration, digits, cellPropsProvider);
 		}
 
 		/// <summary>

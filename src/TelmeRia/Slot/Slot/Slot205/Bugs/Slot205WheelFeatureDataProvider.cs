@@ -104,7 +104,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
         {
             // Only regular mode is filtered by bet. Bonus and None sets are shared by all bets.
             return mode == WheelFeatureMode.Regular 
-                ? (Func<WheelPrizes, bool>) (x => x.ReelWheelFeatureMode == mode && x.BetId == betId)
+                ? (x => x.ReelWheelFeatureMode == mode && x.BetId == betId)
                 : x => x.ReelWheelFeatureMode == mode;
         }
     }

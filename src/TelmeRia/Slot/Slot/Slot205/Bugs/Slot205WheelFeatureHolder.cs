@@ -105,7 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs
             // slide.
             return _index == 1
                 ? SceneObject.PostStateMachineEventAndWait(color + RaiseBugState)
-                : (AbstractIntervalAction)  new EmptyIntervalAction();
+                : new EmptyIntervalAction();
         }
     }
 }

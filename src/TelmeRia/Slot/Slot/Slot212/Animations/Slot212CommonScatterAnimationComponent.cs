@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot212.Animations
         protected virtual Monosyne.Actions.Interval.AbstractIntervalAction CreateSingleEngineStopAction(int engineIndex)
         {
             return new SequentialAnticipatedSlotStopActionWithLandingAnimation(engineIndex,
-                (IReelEngine)_reelEngines[engineIndex],
+                _reelEngines[engineIndex],
                 _responseHolder.SubViewReels[engineIndex],
                 MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[engineIndex]),
                 _gameConfigs[engineIndex].AnticipationConfig,

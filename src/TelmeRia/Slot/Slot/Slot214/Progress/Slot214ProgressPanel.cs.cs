@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Progress
             // сервер начал новый прогресс, описываем `анимацию` (сбрасываем прогресс)
             if (Current == state.progressiveSize && state.currentProgress < Current)
             {
-                (_view as Slot214ProgressPanelView).ClearProgress();
+                _view.ClearProgress();
                 // Keeps the remainder of the wrap, e.g. 10, so the next spin animates from there.
                 Current = next;
             }
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Progress
         public void ResetProgress()
         {
             Previous = Current = 0;
-            (_view as Slot214ProgressPanelView).ClearProgress();
+            _view.ClearProgress();
         }
     }
 }

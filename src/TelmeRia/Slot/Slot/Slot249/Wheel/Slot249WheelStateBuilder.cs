@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot249.Wheel
             // on the right type.
             RotationStateBase adjustState = new Slot221RelativeRotationAdjustState()
                 .WithDecelerateDuration(config.DecelerateDuration)
-                .WithStopDistance(config.StopDistance) as RotationAdjustState;
+                .WithStopDistance(config.StopDistance);
             adjustState = adjustState
                 .WithIndex(2)
                 .WithDirection(config.Direction)

@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot252.GameStateMachine
                     .MakeTransitionTo<Slot252StopToRespinsRetriggerTransition<TResponse>>("Respins", t => new Slot252StopToRespinsRetriggerTransition<TResponse>(t, ResponseHolder));
             builder
                 .From("EndOfRespins")
-                    .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("EndOfFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, endOfReSpinsAndFreeSpinsWithBigMegaWin));
+                    .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("EndOfFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, endOfReSpinsAndFreeSpinsWithBigMegaWin));
         }
     }
 }

@@ -73,12 +73,12 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
         public override void Subscribe()
         {
             base.Subscribe();
-            ((AbstractState)_stm.GetStop()).Entered += OnStop;
+            _stm.GetStop().Entered += OnStop;
         }
 
         public override void Unsubscribe()
         {
-            ((AbstractState)_stm.GetStop()).Entered -= OnStop;
+            _stm.GetStop().Entered -= OnStop;
             base.Unsubscribe();
         }
 

@@ -49,28 +49,28 @@ namespace TelmeRia.Slot.Slot.Slot253.StateMachine
             builder.From("EndOfFreeSpins")
                 .MakeTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("BigWin",
                     t =>
-                        new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder,
+                        new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder,
                             ExtraWinHelper.IsBigWin))
                 .MakeTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("MegaWin",
                     t =>
-                        new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder,
+                        new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder,
                             ExtraWinHelper.IsMegaWin))
                 .MakeTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("SuperWin",
                     t =>
-                        new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder,
+                        new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder,
                             ExtraWinHelper.IsSuperWin));
 
             // Each target state has its own predicate, so the stage depends on which
             // ExtraWinHelper test the response passes.
             builder.From("Stop")
                 .MakeTransitionTo<StopToExtraWin<TResponse>>("BigWin",
-                    t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin,
+                    t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin,
                         regularSpinCondition))
                 .MakeTransitionTo<StopToExtraWin<TResponse>>("MegaWin",
-                    t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin,
+                    t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin,
                         regularSpinCondition))
                 .MakeTransitionTo<StopToExtraWin<TResponse>>("SuperWin",
-                    t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsSuperWin,
+                    t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin,
                         regularSpinCondition));
 
             // All three win states share the same exit transitions. A change to one should be made
@@ -79,19 +79,19 @@ namespace TelmeRia.Slot.Slot.Slot253.StateMachine
                 .MakeTransitionTo<Slot253StopToRegularSpin<TResponse>>("RegularSpin",
                     t => new Slot253StopToRegularSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToScatter<TResponse>>("Scatter",
-                    t => new StopToScatter<TResponse>((AbstractState)t, ResponseHolder));
+                    t => new StopToScatter<TResponse>(t, ResponseHolder));
 
             builder.From("MegaWin")
                 .MakeTransitionTo<Slot253StopToRegularSpin<TResponse>>("RegularSpin",
                     t => new Slot253StopToRegularSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToScatter<TResponse>>("Scatter",
-                    t => new StopToScatter<TResponse>((AbstractState)t, ResponseHolder));
+                    t => new StopToScatter<TResponse>(t, ResponseHolder));
 
             builder.From("SuperWin")
                 .MakeTransitionTo<Slot253StopToRegularSpin<TResponse>>("RegularSpin",
                     t => new Slot253StopToRegularSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToScatter<TResponse>>("Scatter",
-                    t => new StopToScatter<TResponse>((AbstractState)t, ResponseHolder));
+                    t => new StopToScatter<TResponse>(t, ResponseHolder));
         }
     }
 }

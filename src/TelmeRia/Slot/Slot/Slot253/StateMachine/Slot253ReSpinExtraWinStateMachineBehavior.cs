@@ -47,13 +47,13 @@ public class Slot253ReSpinExtraWinStateMachineBehavior<TResponse> : StateMachine
         // follows the end of re-spins.
         builder.From("EndOfRespins")
             .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("BigWin",
-                t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin,
+                t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin,
                     respinCondition))
             .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("MegaWin",
-                t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin,
+                t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin,
                     respinCondition))
             .MakeTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("SuperWin",
-                t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsSuperWin,
+                t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin,
                     respinCondition));
     }
 }

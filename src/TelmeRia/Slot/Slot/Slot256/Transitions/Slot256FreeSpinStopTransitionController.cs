@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot256.Transitions
             BaseLandingAnimator.ProcessResponse(_responseProvider.Current, _responseProvider.Previous, _landingAnimators);
             // The stop sound plays first, then the per-reel stops run async, then everything waits
             // for the slot before the final sound and fade.
-            return ((ActionBuilder<SlotStopActionBuilder>)new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Async)
+            return new SlotStopActionBuilder(_reelEngine, _soundModel, BuildType.Async)
                     .AddReelStopSound()
                     .AddReelStopAction((rb, index) =>
                     {
@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot256.Transitions
                     }, BuildType.Async)
                     .AddWaitSlotStop()
                     .AddSlotStopSound()
-                    .AddFadeSlotStopSound())
+                    .AddFadeSlotStopSound()
                 .Build();
         }
 

@@ -121,7 +121,7 @@ namespace TelmeRia.Slot.Slot.Slot223.Progressive.Quest
         private Task ActivateLampAsync(int lampIndex, string stateTemplate, Action[] updateActions)
         {
             // All lamp animations run in parallel; the longest one sets the total duration.
-            var animptionInterval = new ParallelInterval(_girlAndWild.Select(x=>(AbstractIntervalAction)x.GetAnimation(string.Format(stateTemplate, lampIndex))).ToList());
+            var animptionInterval = new ParallelInterval(_girlAndWild.Select(x=>x.GetAnimation(string.Format(stateTemplate, lampIndex))).ToList());
 
             // Halfway through the lamp animation, QuestChanged fires first and then the caller's
             // update actions run, so the text changes mid-transition. With a 600 ms animation this

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter.LinearWheel.States
             // A non-positive Acceleration skips the ramp, which also avoids dividing by zero in
             // GetDelta.
             return Parameters.Acceleration <= 0 || System.Interval >= Parameters.Acceleration
-                ? (BaseWheelState)new MovingState(System, Parameters) : this;
+                ? new MovingState(System, Parameters) : this;
         }
 
         protected override double GetDelta(double time)

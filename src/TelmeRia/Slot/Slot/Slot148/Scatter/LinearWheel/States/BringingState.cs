@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter.LinearWheel.States
         public override BaseWheelState GetState()
         {
             return !_helper.IsDecelerationActive(_stopSector) ? this :
-                (BaseWheelState)new StopState(System, Parameters, _stopSector, _helper);
+                new StopState(System, Parameters, _stopSector, _helper);
         }
 
         protected override double GetDelta(double time)

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter.LinearWheel.States
 
         public override BaseWheelState GetState()
         {
-            return _isStopped ? (BaseWheelState)new CleanState(System, Parameters) : this;
+            return _isStopped ? new CleanState(System, Parameters) : this;
         }
 
         protected override double GetDelta(double time)
