@@ -84,15 +84,15 @@ namespace TelmeRia.Slot.Slot.Slot100
                     {
                         // When the source icon's animation ends, it is swapped for the empty wild.
                         // The handler removes itself so it runs only once.
-                        void Hdl(Entity entity)
+                        void OnAnimationStopped(Entity entity)
                         {
                             if (ReferenceEquals(entity, stoppedEntity))
                             {
                                 stoppedEntity.Set(drawIdx, _parameters.RespinEmptyWildId);
-                                reelEngine.AnimationStopped -= Hdl;
+                                reelEngine.AnimationStopped -= OnAnimationStopped;
                             }
                         }
-                        reelEngine.AnimationStopped += Hdl;
+                        reelEngine.AnimationStopped += OnAnimationStopped;
                         reelEngine.StartAnimation(stoppedEntity);
                     }
                     

@@ -147,15 +147,15 @@ namespace TelmeRia.Slot.Slot.Slot143
                     // this correction pass.
                     if (_integratedTime[reel] == 0.0)
                     {
-                        var ostIn = currentPosition.Y;
-                        // ostart is the offset inside the current symbol. For Y=250 and a symbol
+                        var positionY = currentPosition.Y;
+                        // This is the offset inside the current symbol. For Y=250 and a symbol
                         // height of 100 it is 50.
-                        var ostart = ostIn - (float) Math.Floor(ostIn / _config.SymbolSize.Y) * _config.SymbolSize.Y;
+                        var offsetInSymbol = positionY - (float) Math.Floor(positionY / _config.SymbolSize.Y) * _config.SymbolSize.Y;
 
                         // The distance left to travel is divided by the speed to give a time. It
                         // is one symbol shorter when moving upward, because the partial symbol
                         // already counts.
-                        var segment = ((maxVelocity.Y < 0 ? Math.Abs(movementInfo.Direction) - 1 : Math.Abs(movementInfo.Direction)) * _config.SymbolSize.Y - Math.Sign(maxVelocity.Y) * ostart) / Math.Abs(maxVelocity.Y);
+                        var segment = ((maxVelocity.Y < 0 ? Math.Abs(movementInfo.Direction) - 1 : Math.Abs(movementInfo.Direction)) * _config.SymbolSize.Y - Math.Sign(maxVelocity.Y) * offsetInSymbol) / Math.Abs(maxVelocity.Y);
                         _integratedTime[reel] = segment / _integratedDest[reel];
                         var interpolation = new VelocityInterpolation().WithParameters(1, new Vector2D(1, 1), Vector2D.Zero, Vector2D.LinearInterpolation).WithTimeFunction(Back.EaseIn);
                         var integrate = _integrationHelper.Integrate(interpolation, 1 / _integratedTime[reel]);
