@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot105
             // and whether it has given up.
             int[] reelsWereCounted = new int[config.AnticipationIcons.Length];
             int[] iconsCountInAntReels = new int[config.AnticipationIcons.Length];
-            bool[] antDidLimWorkWhenNotAllmaxReels = new bool[config.AnticipationIcons.Length];
+            bool[] anticipatorGaveUp = new bool[config.AnticipationIcons.Length];
 
             bool lockReelAccelerationSound = false;
             
@@ -50,9 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot105
                 }
             };
             actions.Add(new FuncIntervalAction(() => engine.ReelDirectionChange += playstop, true));
-            for (int reelsRepInd = 0; reelsRepInd < viewReels.Count; reelsRepInd++)
+            for (int reelIndex = 0; reelIndex < viewReels.Count; reelIndex++)
             {
-                int closureReel = reelsRepInd;
+                int closureReel = reelIndex;
                 // Remembers the delay slot so it can be swapped for a longer suspense delay later.
                 int SequensStopsDelay = actions.Count;
                 actions.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot105
                 int SequensSpinStop = actions.Count;
                 for (int anticipatorNum = 0; anticipatorNum < config.AnticipationIcons.Length; anticipatorNum++)
                 {
-                    if (!antDidLimWorkWhenNotAllmaxReels[anticipatorNum] && Array.IndexOf(config.AnticipationReels[anticipatorNum], reelsRepInd) != -1)
+                    if (!anticipatorGaveUp[anticipatorNum] && Array.IndexOf(config.AnticipationReels[anticipatorNum], reelIndex) != -1)
                     {
                         reelsWereCounted[anticipatorNum]++;
 
@@ -168,7 +168,7 @@ namespace TelmeRia.Slot.Slot.Slot105
                                 ,true));
                             }
                             // Once set, this anticipator is skipped on all later reels.
-                            antDidLimWorkWhenNotAllmaxReels[anticipatorNum] = true;
+                            anticipatorGaveUp[anticipatorNum] = true;
                         }
                     }
                 }

@@ -18,14 +18,14 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
             var filter = en.GetFilterByName(new[] { ComponentNames.DrawableIndex, ComponentNames.Position });
             var entities = en.GetEntities(filter).Array;
             var indexDrawable = en.GetComponentIndex(ComponentNames.DrawableIndex);
-            var indexSin = en.GetComponentIndex(ComponentNames.LineIndex);
+            var indexLine = en.GetComponentIndex(ComponentNames.LineIndex);
             var indexReel = en.GetComponentIndex(ComponentNames.ReelIndex);
 
             foreach (var entitie in entities)
             {
-                var sin = entitie.Get<int>(indexSin);
-                var rell = entitie.Get<int>(indexReel);
-                var setId = generateIcon(rell, sin);
+                var line = entitie.Get<int>(indexLine);
+                var reel = entitie.Get<int>(indexReel);
+                var setId = generateIcon(reel, line);
                 entitie.Set(indexDrawable, setId);
             }
         }
