@@ -107,27 +107,23 @@ namespace TelmeRia.Slot.Slot.Slot108
 
 		protected override List<AbstractIntervalAction> MakeCustomSequenceActions(List<List<int>> viewReels, List<AbstractIntervalAction> startWilds, List<AbstractIntervalAction> stopWilds, AnimationLinesData data, ISpinConfig config, IReelSoundModel sounds, int blinkIterations)
 		{
-			var actions = new List<AbstractIntervalAction>
+			return new List<AbstractIntervalAction>
 			{
 				TelmeRia.Core.BaseGame.ActionPlans.Sounds.Stop(sounds.GetStartSpinSound()),
 				new ParallelInterval(startWilds),
 				new ParallelInterval(TelmeRia.Core.BaseGame.ActionPlans.Line.StartLineAnimations(Engine, lineRenderer, data, animationName, config.BlinkDuration, blinkIterations, WildIcons, WildEnumerator, viewReels, wildActivator), Slot108ActionPlans.Sounds.StartLineSound(Engine, data, animationName, config.BlinkDuration, blinkIterations, sounds, WildIcons, WildEnumerator, viewReels, wildActivator)),
 				new ParallelInterval(stopWilds)
 			};
-
-			return actions;
 		}
 
 		protected override List<AbstractIntervalAction> MakeRegularLineSequenceActions(List<List<int>> viewReels, List<AbstractIntervalAction> startWilds, List<AbstractIntervalAction> stopWilds, AnimationLinesData data, ISpinConfig config, IReelSoundModel sounds, int blinkIterations)
 		{
-			var actions = new List<AbstractIntervalAction>
+			return new List<AbstractIntervalAction>
 			{
 				new ParallelInterval(startWilds),
 				new ParallelInterval(new RepeatInterval(TelmeRia.Core.BaseGame.ActionPlans.Line.StartLineAnimations(Engine, lineRenderer, data, animationName, config.BlinkDuration, config.BlinkIterations, WildIcons, WildEnumerator, viewReels, wildActivator)), Slot108ActionPlans.Sounds.StartLineSound(Engine, data, animationName, config.BlinkDuration, blinkIterations, sounds, WildIcons, WildEnumerator, viewReels, wildActivator)),
 				new ParallelInterval(stopWilds)
 			};
-
-			return actions;
 		}
 
 		protected override AnimationLinesDataItem MakeExcludedLineDataItem(Line winLine, List<List<int>> viewReels, int wildIconIndex = -1)

@@ -281,13 +281,11 @@ namespace TelmeRia.Slot.Slot.Slot111
 
             // Waits for the symbol animation, swaps in the bonus symbol, then after 100 ms removes
             // the substitute marker entities left by the swap.
-            var action = new SequenceInterval(
+            return new SequenceInterval(
                 new EmptyIntervalAction(substituteBackDelay), 
                 substituteAction,
                 new EmptyIntervalAction {DurationInMilliseconds = 100},
                 new FuncIntervalAction(() => Engine.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker)));
-
-            return action;
         }
 
         /// <summary>

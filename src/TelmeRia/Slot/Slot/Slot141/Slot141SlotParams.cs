@@ -73,14 +73,12 @@ internal class Slot141SlotParams : MultiEngineSlotParams
 
     private DefaultGraphicsSlotParams GetGraphicsSlotParam(int rowsCount)
     {
-        var result = new DefaultGraphicsSlotParams
+        return new DefaultGraphicsSlotParams
         {
             ReelCount = ReelCount,
             LineCount = rowsCount,
             ResourceConvention = new MultiEngineResourceNameConvention()
         };
-
-        return result;
     }
 
     /// <summary>

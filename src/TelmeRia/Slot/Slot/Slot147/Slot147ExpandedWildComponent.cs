@@ -143,12 +143,10 @@ namespace TelmeRia.Slot.Slot.Slot147
             
             // The substitute shows for 100 ms and is then removed; by then the "default" pose of
             // the expanded wild object covers the reel.
-            var animation = new SequenceInterval(
+            return new SequenceInterval(
                 new FuncIntervalAction(Substitute, true),
                 new EmptyIntervalAction(0f) {DurationInMilliseconds = 100f},
                 new FuncIntervalAction(RemoveSubtitutions, true));
-            
-            return animation;
         }
 
         /// <summary>
@@ -234,9 +232,7 @@ namespace TelmeRia.Slot.Slot.Slot147
             
             // Substitution runs in parallel with the wobble-then-default sequence, so the total
             // length is set by the longer branch.
-            var mainSeq = new ParallelInterval(seq, new SequenceInterval(reelActions));
-
-            return mainSeq;
+            return new ParallelInterval(seq, new SequenceInterval(reelActions));
         }
         
         /// <summary>

@@ -96,14 +96,12 @@ namespace TelmeRia.Slot.Slot.Slot147
             // The teaser runs in this order: the start event, show, default, the end event, and
             // then the transition's own animation, which is therefore delayed rather than
             // replaced.
-            var featureAction = new SequenceInterval(
+            return new SequenceInterval(
                 _featureStartAction,
                 _goodFortuneAnimation.GetAnimation("show"),
                 _goodFortuneAnimation.GetAnimation("default"),
                 _featureEndAction,
                 baseAnimation);
-
-            return featureAction;
         }
 
         protected virtual bool IsStartByProbability()

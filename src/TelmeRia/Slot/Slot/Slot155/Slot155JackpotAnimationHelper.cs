@@ -134,11 +134,9 @@ namespace TelmeRia.Slot.Slot.Slot155
 
 			// The symbol swap waits until the "jp2red" animation has finished, so the reel change
 			// stays covered by the rose.
-			var result = new SequenceInterval(soundAction, 
+			return new SequenceInterval(soundAction, 
 				_jackpotRoses[jackpotIndex].PostStateMachineEventAndWait("jp2red"), 
 				transformIconAction);
-
-			return result;
 		}
 
 

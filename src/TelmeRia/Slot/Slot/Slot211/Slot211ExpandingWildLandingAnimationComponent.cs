@@ -252,7 +252,7 @@ namespace TelmeRia.Slot.Slot.Slot211
                 // every replaced icon can finish before the config's extra delay ends the action.
                 var spreadIconsDelay = iconIds.Max(x => _reelEngine.IconModel.Icon(x).GetActions()[string.Empty].DurationInMilliseconds);
 
-                var animationAction = new ParallelInterval(
+                return new ParallelInterval(
                     new AbstractIntervalAction[]
                     {
                         new ParallelInterval(arrowAnimations),
@@ -261,8 +261,6 @@ namespace TelmeRia.Slot.Slot.Slot211
                             new ParallelInterval(iconActions)),
                         new DelayAction(spreadIconsDelay + _slotConfig.ExpandingWild.DelayAfterIconReplace)
                     });
-            
-                return animationAction;
             }
             return arrowAction;
         }

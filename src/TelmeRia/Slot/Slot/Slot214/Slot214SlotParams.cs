@@ -51,15 +51,13 @@ namespace TelmeRia.Slot.Slot.Slot214
 
         private DefaultGraphicsSlotParams GetGraphicsSlotParam(int rowsCount)
         {
-            var graphicsSlotParam = new DefaultGraphicsSlotParams
+            return new DefaultGraphicsSlotParams
             {
                 LineCount = rowsCount,
                 ReelCount = 5,
                 SceneVersion = SceneVersion.V3,
                 ResourceConvention = new MultiEngineResourceNameConvention()
             };
-
-            return graphicsSlotParam;
         }
 
         /// <summary>

@@ -121,7 +121,7 @@ namespace TelmeRia.Slot.Slot.Slot245
 
         private DefaultGraphicsSlotParams GetSymbolGraphicsSlotParam()
         {
-            var p = new SymbolIconsSlotParams
+            return new SymbolIconsSlotParams
             {
                 ReelCount = ReelCount,
                 LineCount = LineCount,
@@ -131,8 +131,6 @@ namespace TelmeRia.Slot.Slot.Slot245
                 ScatterIcons = new List<IconDescr> { new IconDescr(1, 1) },
                 SuperSymbols = CreateSuperSymbols()
             };
-
-            return p;
         }
 
         /// <summary>
@@ -150,15 +148,13 @@ namespace TelmeRia.Slot.Slot.Slot245
 
         private DefaultGraphicsSlotParams GetDefaultGraphicsSlotParam(int rowsCount)
         {
-            var p = new DefaultGraphicsSlotParams
+            return new DefaultGraphicsSlotParams
             {
                 ReelCount = ReelCount,
                 LineCount = rowsCount,
                 BonusIcons = new List<IconDescr>(),
                 ResourceConvention = new MultiEngineResourceNameConvention()
             };
-
-            return p;
         }
 
         /// <summary>

@@ -84,12 +84,10 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
             }
 
             // The loop keeps going until it is skipped; each part can be skipped on its own.
-            var action = new SeriesAction(
+            return new SeriesAction(
                 new SkippableSeriesAction(allActionsSeries),
                 new RepeatInterval(new SkippableSeriesAction(singleLinesPlay))
             );
-
-            return action;
         }
 
         protected override bool CheckWinLinesCondition()

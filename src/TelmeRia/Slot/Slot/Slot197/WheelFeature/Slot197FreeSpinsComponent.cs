@@ -52,10 +52,8 @@ namespace TelmeRia.Slot.Slot.Slot197.WheelFeature
         {
             var wheelFeature = (CurrentResponse ?? MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse)
                 .GetWheelFeature(); 
-            var result = wheelFeature
+            return wheelFeature
                 .Any(x => x.Won && x.Type == PrizeType.FreeGames);
-
-            return result;
         }
     }
 }

@@ -82,13 +82,11 @@ namespace TelmeRia.Slot.Slot.Slot199.AnimationProviders
 
         private AbstractIntervalAction GetFlyAnimation(AbstractNode flyComponent, AbstractNode startPosition, AbstractNode pointToFly, int flyDuration)
         {
-            var iconMoveAction = new MoveFromToObjectActionV3(flyComponent, startPosition, pointToFly)
+            return new MoveFromToObjectActionV3(flyComponent, startPosition, pointToFly)
             {
                 DurationInMilliseconds = flyDuration,
                 InterpolateFunction = Vector2D.LinearInterpolationDelegate
             };
-            
-            return iconMoveAction;
         }
     }
 }

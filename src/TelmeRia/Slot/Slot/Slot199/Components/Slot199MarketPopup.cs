@@ -169,9 +169,7 @@ namespace TelmeRia.Slot.Slot.Slot199.Components
 				return null;
 			}
 
-			var cardViewModel = new CardViewModel(cardTransform, model.Id);
-
-			return cardViewModel;
+			return new CardViewModel(cardTransform, model.Id);
 		}
 		
 		private void BuyButtonClicked(int id)

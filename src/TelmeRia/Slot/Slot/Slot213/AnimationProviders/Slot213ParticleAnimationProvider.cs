@@ -41,10 +41,8 @@ namespace TelmeRia.Slot.Slot.Slot213.AnimationProviders
                 new EmptyIntervalAction(WaitDelay));
 
             // The hide animation plays only after both the flight and the wait have ended.
-            var animationWithDelayToFinish = new SequenceInterval(animationMoveToObjectWithoutLag, 
+            return new SequenceInterval(animationMoveToObjectWithoutLag, 
                 endFlyAnimation);
-
-            return animationWithDelayToFinish;
         }
 
         /// <summary>

@@ -504,10 +504,8 @@ namespace TelmeRia.Slot.Slot.Slot235.Animations {
 			// progress, the delay is MageDelay * 2; without it, DragonFlyDelay * 2 +
 			// DragonComingDelay.
 			var mageProgress = response.ReSpinCount == 0 ? response.GetProgressValue(MageProgressId) : 0;
-			var delay = mageProgress > 0 ? 
+			return mageProgress > 0 ? 
 				_config.MageDelay * count : _config.DragonFlyDelay * count + _config.DragonComingDelay;
-
-			return delay;
 		}
 
 		public AbstractIntervalAction GetWildReelWinAction(int reel) =>

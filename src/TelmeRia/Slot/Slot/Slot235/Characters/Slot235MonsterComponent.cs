@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Characters
         /// </summary>
         IList<Monster> CreateMonsters()
         {
-            var monsters = new List<Monster>
+            return new List<Monster>
             {
                 new Monster(0, ForestId, 18, "Giant Spider", false),
                 new Monster(1, ForestId, 19, "Goblin", false),
@@ -87,8 +87,6 @@ namespace TelmeRia.Slot.Slot.Slot235.Characters
                 new Monster(5, MountainsId, 23, "Rock Giant", false),
                 new Monster(TopMonsterId, MountainsId, 26, "Volcanus", true),
             };
-
-            return monsters;
         }
 
         public override void Subscribe()
