@@ -131,7 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot260.ExplosiveIcons
                 devilAnimation,
                 new SequenceIntervalEx
                 (
-                    new EmptyIntervalAction((float)_explosiveIconsConfig.DeltaTimeBetweenDevilAndWildAnim),
+                    new EmptyIntervalAction(_explosiveIconsConfig.DeltaTimeBetweenDevilAndWildAnim),
                     new ParallelInterval(wildAnimations)
                 )
             );
@@ -211,7 +211,7 @@ namespace TelmeRia.Slot.Slot.Slot260.ExplosiveIcons
                 // starts at once.
                 icons.Add(new SequenceInterval
                 (
-                    new EmptyIntervalAction((float)(_explosiveIconsConfig.DeltaTimeWildAnim * icon.Key)),
+                    new EmptyIntervalAction(_explosiveIconsConfig.DeltaTimeWildAnim * icon.Key),
                     new ParallelInterval(turnIntoWildActions)
                 ));
             }
