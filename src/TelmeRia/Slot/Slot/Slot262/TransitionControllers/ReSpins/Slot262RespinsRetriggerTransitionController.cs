@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot262.TransitionControllers.ReSpins
         /// </summary>
         internal override AbstractIntervalAction BuildTransitionAction() => new SequenceInterval(
             _counterPanel.GetManualUpdateAction(_responseProvider.Current.ReSpinCount, true),
-            new DelayAction((float)_config.RespinRetriggerDelay)
+            new DelayAction(_config.RespinRetriggerDelay)
         );
 
         protected override TransitionIndex GetTransitionIndex() =>
