@@ -121,7 +121,7 @@ namespace TelmeRia.Slot.Slot.Slot263.Scatter
             var contents =
                 _sectorConfig
                     .GroupBy(i => i.Value)
-                    .ToDictionary(k => k.Key, v => new WheelSectorContent(v.Key, (long) 0));
+                    .ToDictionary(k => k.Key, v => new WheelSectorContent(v.Key, 0));
 
             // Labels take their text from coinPrizes, not from the config, so coinPrizes needs at
             // least as many entries as SectorPrizes.
