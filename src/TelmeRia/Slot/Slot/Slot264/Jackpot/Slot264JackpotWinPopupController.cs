@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot264.Jackpot
             var coinsWinValue = GetCoinsWinValue(jackpotIds, jackpotValues);
             actions.Add(new FuncIntervalAction(() => _spinStopFooter.SetWin(coinsWinValue, 0), true));
 
-            actions.Add(new DelayAction((float)_respinsConfig.DelayBeforeWinUpdate));
+            actions.Add(new DelayAction(_respinsConfig.DelayBeforeWinUpdate));
 
             foreach (var jackpotId in jackpotIds)
             {
@@ -140,7 +140,7 @@ namespace TelmeRia.Slot.Slot.Slot264.Jackpot
         }
         private void AddProgressiveStatesJackpots(ref List<int> jackpotIconIds)
         {
-            var progressiveStates = _responseProvider.Current?.ProgressiveStates as List<ProgressiveState>;
+            var progressiveStates = _responseProvider.Current?.ProgressiveStates;
             if (progressiveStates == null)
             {
                 return;
@@ -193,7 +193,7 @@ namespace TelmeRia.Slot.Slot.Slot264.Jackpot
         }
         private void SetProgressiveJackpotValues(ref List<long> jackpotValues)
         {
-            var progressiveStates = _responseProvider.Current?.ProgressiveStates as List<ProgressiveState>;
+            var progressiveStates = _responseProvider.Current?.ProgressiveStates;
             if (progressiveStates == null)
             {
                 return;

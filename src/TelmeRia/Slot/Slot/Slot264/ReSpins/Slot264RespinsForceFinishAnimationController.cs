@@ -137,7 +137,7 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
                 {
                     _stickyController.ShowAllStickyIcons();
                 }, useEndOfFrame: true),
-                new EmptyIntervalAction((float)_respinsConfig.DelayBeforeWinUpdate),
+                new EmptyIntervalAction(_respinsConfig.DelayBeforeWinUpdate),
                 new OnceFactoredLazyAction(() => _stickyController.GetStartAnimation()),
                 new SeriesAction(_winPopupController.GetJackpotPopupSequence()),
                 new FuncIntervalAction(_switcher.SwitchToRegular, useEndOfFrame: true),

@@ -104,7 +104,7 @@ namespace TelmeRia.Slot.Slot.Slot264.SlotSwitcher
             if (cancellationToken.IsCancellationRequested)
                 return;
             
-            _switcherObject.Value.PostStateMachineEvent(((ISlotSwitcherConfig)_switchConfig).RespinSlotMode.ToString());
+            _switcherObject.Value.PostStateMachineEvent(_switchConfig.RespinSlotMode.ToString());
             _switcher.Value.Switch(_switchConfig.RespinSlotMode);
         }
 
