@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot266.ProgressiveChests
         /// </summary>
         protected override AbstractIntervalAction GetAnimation(AbstractNode stepScene, string state)
         {
-            return ((AbstractNode)stepScene).PostStateMachineEventAndWait(state);
+            return stepScene.PostStateMachineEventAndWait(state);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot266.ProgressiveChests
         /// </summary>
         public void SetDefaultState()
         {
-            ((AbstractNode)_stepScene).PostStateMachineEvent("static");
+            _stepScene.PostStateMachineEvent("static");
         }
     }
 }
