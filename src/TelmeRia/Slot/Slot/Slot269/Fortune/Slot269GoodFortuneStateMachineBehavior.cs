@@ -53,21 +53,21 @@ namespace TelmeRia.Slot.Slot.Slot269.Fortune
             // otherwise the usual MakeRequest transitions apply.
             builder
                 .From("MakeRequest").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(GoodFortune,
-                    t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, fortuneCondition));
+                    t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, fortuneCondition));
 
             // Copies each Stop transition and its action from MakeRequest, so a response that
             // stops from MakeRequest stops the same way from GoodFortune.
             builder
                 .From(GoodFortune).BuildTransitionTo<MakeRequestToStopBeginRespins<TResponse>>("Stop",
-                    t => new MakeRequestToStopBeginRespins<TResponse>((AbstractState)t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
+                    t => new MakeRequestToStopBeginRespins<TResponse>(t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
                 .BuildTransitionTo<MakeRequestToStopBeginFreeSpin<TResponse>>("Stop",
-                    t => new MakeRequestToStopBeginFreeSpin<TResponse>((AbstractState)t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
+                    t => new MakeRequestToStopBeginFreeSpin<TResponse>(t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
                 .BuildTransitionTo<MakeRequestToStopFreeSpin<TResponse>>("Stop",
-                    t => new MakeRequestToStopFreeSpin<TResponse>((AbstractState)t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
+                    t => new MakeRequestToStopFreeSpin<TResponse>(t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
                 .BuildTransitionTo<MakeRequestToStopRegularSpin<TResponse>>("Stop",
-                    t => new MakeRequestToStopRegularSpin<TResponse>((AbstractState)t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
+                    t => new MakeRequestToStopRegularSpin<TResponse>(t, ResponseHolder)).TakingActionFrom("MakeRequest").Then()
                 .BuildTransitionTo<MakeRequestToStopScatter<TResponse>>("Stop",
-                    t => new MakeRequestToStopScatter<TResponse>((AbstractState)t, ResponseHolder)).TakingActionFrom("MakeRequest");
+                    t => new MakeRequestToStopScatter<TResponse>(t, ResponseHolder)).TakingActionFrom("MakeRequest");
         }
     }
 }

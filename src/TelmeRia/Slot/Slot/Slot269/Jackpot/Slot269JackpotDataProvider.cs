@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot269.Jackpot
             foreach (var jackpot in _jackpots)
             {
                 // One item per jackpot from the start response, in that order.
-                yield return CreateItemDataProvider((IJackpotItem)CreateItem(jackpot.Id, NamedJackpot.None));
+                yield return CreateItemDataProvider(CreateItem(jackpot.Id, NamedJackpot.None));
             }
         }
 

@@ -50,9 +50,9 @@ namespace TelmeRia.Slot.Slot.Slot269.Jackpot
                 // exist on the panel.
                 var jackpotItem = _panel[jackpot.Id];
                 var winAction = jackpotItem.GetWinAction();
-                var delay = new EmptyIntervalAction((float)_config.JackpotWinDelay);
+                var delay = new EmptyIntervalAction(_config.JackpotWinDelay);
                 var popupAction = _popupController.GetJackpotPopupAction(jackpot.Id);
-                var delayPopup = new EmptyIntervalAction((float)_config.BeforeJackpotPopupDelay);
+                var delayPopup = new EmptyIntervalAction(_config.BeforeJackpotPopupDelay);
                 var updateJackpot = _winController.GetUpdateAction(jackpot.Value);
 
                 // The counter update runs before the popup, so the stored win already includes
