@@ -205,7 +205,7 @@ namespace  TelmeRia.Slot.Slot.Slot270.Book {
             _bookPopup.DisableItems();
             
             var pageIndex = _currentPageIndex;
-            var result = (Slot270CollectResponse) await _requestHelper.CollectItemOnPageAsync<Slot270CollectResponse>(selection, pageIndex, mergedToken);
+            var result = await _requestHelper.CollectItemOnPageAsync<Slot270CollectResponse>(selection, pageIndex, mergedToken);
             if (result == null) return;
             
             mergedToken.ThrowIfCancellationRequested();

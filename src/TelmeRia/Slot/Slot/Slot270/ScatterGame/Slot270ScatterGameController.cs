@@ -127,7 +127,7 @@ namespace TelmeRia.Slot.Slot.Slot270.ScatterGame
             
             // Adds the new win to the first collected amount in the response, or 0 when it has
             // none; e.g. 12 collected plus 3 won gives 15.
-            var totalCollectedCount = ((IEnumerable<int>)_responseProvider.Current.GetCollectedWatermarksAmount()).FirstOrDefault() + winWatermarksAmount;
+            var totalCollectedCount = _responseProvider.Current.GetCollectedWatermarksAmount().FirstOrDefault() + winWatermarksAmount;
             await _stickyWatermarkController.UpdateIndicatorProgressAsync(totalCollectedCount);
             await PlayLooseItemsAnimationsAsync(scatterPickObjects, userSelection, response, token);
             await _scatterPickComponentObject.Value.PostStateMachineEventAsync("hide", token);

@@ -148,7 +148,7 @@ namespace TelmeRia.Slot.Slot.Slot270.SwapIconsFeature
         {
             // The checkpoints are appended, not replaced, so calling this a second time adds
             // duplicate steps.
-            var progressiveStates = _startGameResponseProvider.Response.SpinResponse.ProgressiveStates as List<ProgressiveState>;
+            var progressiveStates = _startGameResponseProvider.Response.SpinResponse.ProgressiveStates;
             if (progressiveStates == null)
             {
                 return;

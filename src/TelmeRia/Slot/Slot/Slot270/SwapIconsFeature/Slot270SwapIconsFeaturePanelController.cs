@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot270.SwapIconsFeature
                 SetUpperPanelAnimalState(currentProgressId);
                 SetUpperPanelRemainCounter(remainToReachProgress);
             });
-            var upperInfoPanelWinAnimationAction = isProgressCompleted ? (AbstractIntervalAction)new EmptyIntervalAction(0f) : GetUpperInfoPanelWinAnimation();
+            var upperInfoPanelWinAnimationAction = isProgressCompleted ? new EmptyIntervalAction(0f) : GetUpperInfoPanelWinAnimation();
             var parallelInterval = new ParallelInterval(updatePanelAction, upperInfoPanelWinAnimationAction);
             var sequenceInterval = new SequenceInterval(flyingFireAction, indicatorAction, winIndicatorAction, parallelInterval);
             return sequenceInterval;
