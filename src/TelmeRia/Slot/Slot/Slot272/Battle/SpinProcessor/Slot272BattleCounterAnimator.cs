@@ -40,11 +40,11 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.SpinProcessor
             _framePulse = framePulse;
             // Counter nodes are looked up lazily by the config's holder names; the dim and glow
             // children must be named "dimmedCounter" and "counterGlow" inside each holder.
-            _hunterCounter = new Lazy<AbstractNode>(() => ((AbstractNode) _slotSceneProvider.SlotScene).FindById<AbstractNode>(_battleConfig.HunterCounterHolderName));
+            _hunterCounter = new Lazy<AbstractNode>(() => _slotSceneProvider.SlotScene.FindById<AbstractNode>(_battleConfig.HunterCounterHolderName));
             _hunterCounterDim = new Lazy<AbstractNode>(() => _hunterCounter.Value.FindById<AbstractNode>("dimmedCounter"));
             _hunterCounterGlow = new Lazy<AbstractNode>(() => _hunterCounter.Value.FindById<AbstractNode>("counterGlow"));
 
-            _monsterCounter = new Lazy<AbstractNode>(() => ((AbstractNode) _slotSceneProvider.SlotScene).FindById<AbstractNode>(_battleConfig.MonsterCounterHolderName));
+            _monsterCounter = new Lazy<AbstractNode>(() => _slotSceneProvider.SlotScene.FindById<AbstractNode>(_battleConfig.MonsterCounterHolderName));
             _monsterCounterDim = new Lazy<AbstractNode>(() => _monsterCounter.Value.FindById<AbstractNode>("dimmedCounter"));
             _monsterCounterGlow = new Lazy<AbstractNode>(() => _monsterCounter.Value.FindById<AbstractNode>("counterGlow"));
         }

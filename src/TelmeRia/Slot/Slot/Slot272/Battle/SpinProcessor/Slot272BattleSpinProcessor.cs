@@ -133,7 +133,7 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.SpinProcessor
             var actionQueue = new SeriesAction
             (
                 spinAction,
-                new DelayAction((float) spinConfig.ContinueDuration),
+                new DelayAction(spinConfig.ContinueDuration),
                 stop
             );
             return _framePulse.StartActionAsync(actionQueue, token);

@@ -102,7 +102,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups
                 var stage = _stageHolder.CurrentStage;
                 try
                 {
-                    await stage.Screen.ShowModalPopupV3Async((IContentViewWithResult<Monosyne.Unit>)Popup, stage.StageCancellationToken);
+                    await stage.Screen.ShowModalPopupV3Async(Popup, stage.StageCancellationToken);
                 }
                 catch (OperationCanceledException) { }
             }

@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor {
 
             // Resolved on first use, so the slot scene must already be loaded when the first
             // symbol stops or RemoveAll is called.
-            _megaSymbolHolder = new Lazy<AbstractNode>(() => ((AbstractNode)_slotSceneProvider.SlotScene).FindById<AbstractNode>(_megaSymbolConfig.MegaSymbolStopHolderName));
+            _megaSymbolHolder = new Lazy<AbstractNode>(() => _slotSceneProvider.SlotScene.FindById<AbstractNode>(_megaSymbolConfig.MegaSymbolStopHolderName));
         }
 
         /// <summary>

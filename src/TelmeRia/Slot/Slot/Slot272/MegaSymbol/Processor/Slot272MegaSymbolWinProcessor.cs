@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor {
                                         .Select(x => Enumerable.Repeat(0, _regularConfig.LineCount)
                                                                .ToList())
                                         .ToList();
-            _megaSymbolHolder = new Lazy<AbstractNode>(() => ((AbstractNode)_slotSceneProvider.SlotScene).FindById<AbstractNode>(_megaSymbolConfig.MegaSymbolWinHolderName));
+            _megaSymbolHolder = new Lazy<AbstractNode>(() => _slotSceneProvider.SlotScene.FindById<AbstractNode>(_megaSymbolConfig.MegaSymbolWinHolderName));
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.StickyIcons.EngineInteractor
 		/// </summary>
 		private IReadOnlyList<AbstractNode> GetReelEngineHolders(List<int> indexes) 
             => indexes
-                .Select(i => ((AbstractNode) _slotSceneProvider.SlotScene).FindById<AbstractNode>(string.Format(StickyHolderTemplate, i)))
+                .Select(i => _slotSceneProvider.SlotScene.FindById<AbstractNode>(string.Format(StickyHolderTemplate, i)))
                 .ToList();
 
 		/// <summary>

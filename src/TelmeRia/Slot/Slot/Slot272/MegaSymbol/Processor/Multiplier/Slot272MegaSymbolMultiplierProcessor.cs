@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Processor.Multiplier {
         private List<Slot272MegaSymbolMultiplier> GetMultipliers() {
             // Takes the scene nodes under "multipliers" that match "multiplier{0}"; there is one
             // slot per node.
-            var multiplierNodes = ((AbstractNode)_slotSceneProvider.SlotScene).FindById<AbstractNode>("multipliers").FindAllByPattern<AbstractNode>(MultiplierPattern);
+            var multiplierNodes = _slotSceneProvider.SlotScene.FindById<AbstractNode>("multipliers").FindAllByPattern<AbstractNode>(MultiplierPattern);
             return multiplierNodes
                 .Select(x => new Slot272MegaSymbolMultiplier(x, _framePulse))
                 .ToList();

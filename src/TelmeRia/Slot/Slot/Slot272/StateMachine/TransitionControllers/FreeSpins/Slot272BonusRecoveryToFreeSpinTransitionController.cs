@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot272.StateMachine.TransitionControllers.FreeSpin
         internal override AbstractIntervalAction BuildTransitionAction()
         {
             // The cast selects the non-generic DoSpin overload of the state machine.
-            return new FuncIntervalAction(() => ((IGameStateMachine)_stateMachine).DoSpin(), true);
+            return new FuncIntervalAction(() => _stateMachine.DoSpin(), true);
         }
 
         protected override TransitionIndex GetTransitionIndex()
