@@ -225,7 +225,7 @@ namespace TelmeRia.Slot.Slot.Slot273.FeatureBet
             // avoid int overflow, e.g. 3 × 500 = 1500.
             var featureBetValues =  BetManager.FeatureBetValues
                 .OrderBy(i => i.Reels.Count)
-                .Select(i => (long)i.BetValue * BetManager.FeatureValue)
+                .Select(i => i.BetValue * BetManager.FeatureValue)
                 .ToList();
             _popup.SetFeatureBetValues(featureBetValues);
 

@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Paytable
             }
 
             var valueList = _betManager.FeatureBetValues.OrderBy(i => i.Reels.Count)
-                .Select(i => ((long)i.BetValue * _betManager.FeatureValue)).ToList();
+                .Select(i => (i.BetValue * _betManager.FeatureValue)).ToList();
 
             _popup = await _factory.CreateAndInitializeAsync<Slot273PaytablePopup>(cancellationToken);
             // The handler is removed again on close, so repeated opens do not stack handlers.
