@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters
                 // character must already be in the repository or Clear throws.
                 _characterRepository.Clear(_charactersConfig.FreeSpinsModeIdToCharacterUiId[previousFeature.Value]);
                 // The cast truncates the free-spins count to int.
-                _spinStopFooter.SetFreeSpinsCounter((int)_responseProvider.Current.FreeSpins.Count, _responseProvider.Current.TotalFreeSpins);
+                _spinStopFooter.SetFreeSpinsCounter(_responseProvider.Current.FreeSpins.Count, _responseProvider.Current.TotalFreeSpins);
             }
         }
     }

@@ -19,6 +19,6 @@ public class Slot276EndFreeSpinsDataProvider
     /// throws.
     /// </summary>
     public int GetFreeSpinsCount() =>
-        (_responseProvider.Current.ProgressiveStates as List<Slots.Common.API.Model.Machine.ProgressiveState>)
+        _responseProvider.Current.ProgressiveStates
         .First().currentProgress;
 }

@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Progressive
         {
             // The holder node is shared by all targets and looked up at most once, on first use.
             var flightTargetHolders = new Lazy<AbstractNode>(() =>
-                ((AbstractNode)sceneProvider.SlotScene).FindById<AbstractNode>("flight_target_holders"));
+                sceneProvider.SlotScene.FindById<AbstractNode>("flight_target_holders"));
 
             foreach (var id in featuresId)
             {

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Progressive
             var lastActions = flightIcons.Select(icon =>
                 new MoveToObjectV3(icon, _flightTargetsProvider.GetFlightTargetByFeatureId(icon.FeatureId))
                     .WithInterpolateFunction(Vector2D.LinearInterpolationDelegate)
-                    .WithDuration((float) _flyingConfig.FlightDuration)
+                    .WithDuration(_flyingConfig.FlightDuration)
             ).ToList();
                 
             // The token is passed to the frame pulse, so cancelling can stop the move before the
@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Progressive
             return _framePulse.StartActionAsync(new MoveToObjectV3(flightIcons,
                     _flightTargetsProvider.GetFlightTargetByFeatureId(flightIcons.FeatureId))
                 .WithInterpolateFunction(Vector2D.LinearInterpolationDelegate)
-                .WithDuration((float)_flyingConfig.FlightDuration), token);
+                .WithDuration(_flyingConfig.FlightDuration), token);
         }
     }
 }

@@ -102,17 +102,17 @@ namespace TelmeRia.Slot.Slot.Slot276.Sounds
 		{
 			// Lazy because the sound scene may not be loaded when this is constructed; the node is
 			// looked up once, on first play or stop.
-			_autoSpinSound = new Lazy<AbstractNode>(() => ((AbstractNode)slotSceneProvider.SoundScene).FindById<AbstractNode>("reels_spin_1"));
+			_autoSpinSound = new Lazy<AbstractNode>(() => slotSceneProvider.SoundScene.FindById<AbstractNode>("reels_spin_1"));
 		}
 
 		public void Play()
 		{
-			((AbstractNode)_autoSpinSound.Value).PostStateMachineEvent("sound");
+			_autoSpinSound.Value.PostStateMachineEvent("sound");
 		}
 
 		public void StopSound()
 		{
-			((AbstractNode)_autoSpinSound.Value).PostStateMachineEvent("stop_sound");
+			_autoSpinSound.Value.PostStateMachineEvent("stop_sound");
 		}
 	}
 }

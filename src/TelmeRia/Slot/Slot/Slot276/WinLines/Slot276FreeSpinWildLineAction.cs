@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot276.WinLines
         protected override AbstractIntervalAction Build()
         {
             // No wins still waits Config.NoWinDelay, so the sequence timing stays consistent.
-            if (WinLines.Count == 0) return new DelayAction((float)Config.NoWinDelay);
+            if (WinLines.Count == 0) return new DelayAction(Config.NoWinDelay);
             return new SequenceInterval(
             new PlaySoundAction(WinSound),
             AllLineBlinkAction(WinLines),

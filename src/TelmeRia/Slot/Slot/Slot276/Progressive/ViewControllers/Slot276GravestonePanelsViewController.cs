@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Progressive.ViewControllers
 
             // Lazy because the slot scene may not be ready at construction.
             _gravestonePanels = new Lazy<AbstractNode>(() =>
-                ((AbstractNode)sceneProvider.SlotScene).FindById<AbstractNode>("feature_panel"));
+                sceneProvider.SlotScene.FindById<AbstractNode>("feature_panel"));
         }
 
         public void Hide()
