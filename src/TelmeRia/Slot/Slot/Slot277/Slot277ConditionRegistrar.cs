@@ -175,7 +175,7 @@ namespace TelmeRia.Slot.Slot.Slot277
 
 			// The last denomination entry is taken as the threshold, so that list's order decides
 			// when the indicator lights.
-			var minDenomination = (long)_betManagerProvider.BetManager.GetBetValue(denomsFeature.Last());
+			var minDenomination = _betManagerProvider.BetManager.GetBetValue(denomsFeature.Last());
 
 			return _betManagerProvider.BetManager.FeatureValue >= minDenomination;
 		}

@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
             _multiSlotParams = multiSlotParams;
 
             _boxesRevealSound = new Lazy<ISoundPlayerWrapper>(() =>
-                ((GameComponent)((AbstractNode)slotSceneProvider.SoundScene).FindById("icon_13_sound")).ToSoundWrapper());
+                ((GameComponent)slotSceneProvider.SoundScene.FindById("icon_13_sound")).ToSoundWrapper());
         }
 
         public WinLineActionType ActionType => WinLineActionType.FreeSpinLine;
@@ -128,7 +128,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
             var list = new List<GameComponent>();
             for (var i = 0; i < _multiSlotParams.Params.Count; i++)
             {
-                list.Add((GameComponent)((AbstractNode)_slotSceneProvider.SlotScene)
+                list.Add((GameComponent)_slotSceneProvider.SlotScene
                     .FindById((string.Format(_multiSlotParams.Params[i].ResourceConvention.AnimIconHolderName, i))));
             }
 

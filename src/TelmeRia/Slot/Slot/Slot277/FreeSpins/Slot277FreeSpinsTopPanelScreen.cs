@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
         {
             // Every field node is looked up inside the top panel node, not the whole scene.
             _freeSpinsTopPanelScene = new Lazy<AbstractNode>(
-                () => ((AbstractNode)slotSceneProvider.SlotScene).FindById<AbstractNode>(freeSpinsConfig.TopPanelNodeId));
+                () => slotSceneProvider.SlotScene.FindById<AbstractNode>(freeSpinsConfig.TopPanelNodeId));
             _freeSpinsPrize = new Lazy<BitmapTextNode>(
                 () => _freeSpinsTopPanelScene.Value.FindById<BitmapTextNode>(freeSpinsConfig.TotalWinFieldId));
             _freeSpinsCounter = new Lazy<BitmapTextNode>(

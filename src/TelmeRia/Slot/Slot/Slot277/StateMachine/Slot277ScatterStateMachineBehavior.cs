@@ -82,62 +82,62 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             // reaches the same variant as a live one. When adding or renaming a variant, change
             // all three blocks and the matching exit below.
             builder.From("InitGame").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "WinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperSpinsScatter));
+                "WinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperSpinsScatter));
 
             builder.From("Bonus").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "WinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperSpinsScatter));
+                "WinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperSpinsScatter));
 
             builder.From("BonusRecovery").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "WinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperSpinsScatter));
+                "WinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "WildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "BoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSpinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWinsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperWildsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWildsScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperBoxesScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperBoxesScatter)).MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
+                            "SuperSpinsScatter", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperSpinsScatter));
 
             // Each variant state leaves for BeginFreeSpins only while its own condition, including
             // IsScatter, still holds for the held response. So a response that no longer matches
             // keeps the machine in the variant state rather than starting free spins.
             builder.From("WinsScatter")
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("BeginFreeSpins", 
-                    t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWinsScatter));
+                    t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWinsScatter));
 
             builder.From("WildsScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isWildsScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isWildsScatter));
 
             builder.From("BoxesScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isBoxesScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isBoxesScatter));
 
             builder.From("SpinsScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSpinsScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSpinsScatter));
 
             builder.From("SuperWinsScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWinsScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWinsScatter));
 
             builder.From("SuperWildsScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperWildsScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperWildsScatter));
 
             builder.From("SuperBoxesScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperBoxesScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperBoxesScatter));
 
             builder.From("SuperSpinsScatter").MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
-                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder, isSuperSpinsScatter));
+                "BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isSuperSpinsScatter));
         }
     }
 }

@@ -74,26 +74,26 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             // only during regular spins.
             builder
                 .From("Bonus")
-                .MakeTransitionTo<StopToExtraWin<TResponse>>("BigWin", t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin, isRegularSpinCondition))
-                .MakeTransitionTo<StopToExtraWin<TResponse>>("MegaWin", t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin, isRegularSpinCondition));
+                .MakeTransitionTo<StopToExtraWin<TResponse>>("BigWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, isRegularSpinCondition))
+                .MakeTransitionTo<StopToExtraWin<TResponse>>("MegaWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, isRegularSpinCondition));
             builder
                 .From("BonusRecovery")
-                .MakeTransitionTo<StopToExtraWin<TResponse>>("BigWin", t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin, isRegularSpinCondition))
-                .MakeTransitionTo<StopToExtraWin<TResponse>>("MegaWin", t => new StopToExtraWin<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin, isRegularSpinCondition));
+                .MakeTransitionTo<StopToExtraWin<TResponse>>("BigWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, isRegularSpinCondition))
+                .MakeTransitionTo<StopToExtraWin<TResponse>>("MegaWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, isRegularSpinCondition));
             
             // A regular spin with no extra win goes through Progression; extra wins take the
             // BigWin or MegaWin route instead.
             builder
                 .From("Stop")
-                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>((AbstractState)t,
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>(t,
                     ResponseHolder,isRegularSpinCondition.And(isExtraWin.GetInverted())));
 
             // Progression continues into RegularSpin or Bonus, and the Bonus branch reuses the
             // action of the Stop-to-Bonus transition.
             builder
                 .From("Progression")
-                .MakeTransitionTo<ConditionalTransition>("RegularSpin", t => new ConditionalTransition((AbstractState)t, isRegularSpinCondition.ToResponseCondition().WrapWithProvider(_responseProvider)))
-                .BuildTransitionTo<ConditionalTransition>("Bonus", t => new ConditionalTransition((AbstractState)t, new IsBonus<TResponse>().WrapWithProvider(_responseProvider)))
+                .MakeTransitionTo<ConditionalTransition>("RegularSpin", t => new ConditionalTransition(t, isRegularSpinCondition.ToResponseCondition().WrapWithProvider(_responseProvider)))
+                .BuildTransitionTo<ConditionalTransition>("Bonus", t => new ConditionalTransition(t, new IsBonus<TResponse>().WrapWithProvider(_responseProvider)))
                 .TakingActionFromOther<StopToBonus<TResponse>>("Stop");
 
             // A win that follows a jackpot returns straight to Idle; any other win still passes
@@ -101,13 +101,13 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             // during regular spins.
             builder
                 .From("BigWin")
-                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Idle", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin)))
-                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin.GetInverted())));
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Idle", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin)))
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin.GetInverted())));
 
             builder
                 .From("MegaWin")
-                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Idle", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin)))
-                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>((AbstractState)t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin.GetInverted())));
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Idle", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin)))
+                .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("Progression", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,isRegularSpinCondition.And(isJackpotsExtraWin.GetInverted())));
         }
     }
 }

@@ -56,8 +56,8 @@ namespace TelmeRia.Slot.Slot.Slot277.SuperBonus
         public override void Subscribe()
         {
             base.Subscribe();
-            ((AbstractState)_gameStateMachine.GetIdle()).Entering += SubscribeIndicatorButton;
-            ((AbstractState)_gameStateMachine.GetMakeRequest()).Entering += UnsubscribeIndicatorButton;
+            _gameStateMachine.GetIdle().Entering += SubscribeIndicatorButton;
+            _gameStateMachine.GetMakeRequest().Entering += UnsubscribeIndicatorButton;
         }
 
         /// <summary>
@@ -66,8 +66,8 @@ namespace TelmeRia.Slot.Slot.Slot277.SuperBonus
         /// </summary>
         public override void Unsubscribe()
         {
-            ((AbstractState)_gameStateMachine.GetIdle()).Entering -= SubscribeIndicatorButton;
-            ((AbstractState)_gameStateMachine.GetMakeRequest()).Entering -= UnsubscribeIndicatorButton;
+            _gameStateMachine.GetIdle().Entering -= SubscribeIndicatorButton;
+            _gameStateMachine.GetMakeRequest().Entering -= UnsubscribeIndicatorButton;
             base.Unsubscribe();
         }
 
