@@ -62,49 +62,49 @@ namespace TelmeRia.Slot.Slot.Slot278
             // Leaving "Stop" for "Progress" depends only on the feature-start condition; the
             // respin and free-spin end states use the feature-end condition.
             builder.From("Stop").MakeTransitionTo<ConditionalTransition>("Progress",
-                t => new ConditionalTransition((AbstractState)t, _isProgressUpdateOnFeatureStart));
+                t => new ConditionalTransition(t, _isProgressUpdateOnFeatureStart));
 
             builder.From("EndOfFreeSpins").MakeTransitionTo<ConditionalTransition>("Progress",
-                t => new ConditionalTransition((AbstractState)t, _isProgressUpdateOnFeatureEnd));
+                t => new ConditionalTransition(t, _isProgressUpdateOnFeatureEnd));
 
             builder.From("EndOfRespins").MakeTransitionTo<ConditionalTransition>("Progress",
-                t => new ConditionalTransition((AbstractState)t, _isProgressUpdateOnFeatureEnd));
+                t => new ConditionalTransition(t, _isProgressUpdateOnFeatureEnd));
 
             // Outgoing transitions are listed in sequence, from the regular-spin check to the
             // bonus fallback; "BigWin", "MegaWin" and "SuperWin" each get a free-spin variant and
             // a respin variant.
             builder.From("Progress")
                 .BuildTransitionTo<ConditionalTransition>("Idle",
-                    t => new ConditionalTransition((AbstractState)t, _isRegularSpin))
+                    t => new ConditionalTransition(t, _isRegularSpin))
                 .Then()
                 .BuildTransitionTo<StopToScatter<TResponse>>("Scatter",
-                    t => new StopToScatter<TResponse>((AbstractState)t, ResponseHolder))
+                    t => new StopToScatter<TResponse>(t, ResponseHolder))
                 .TakingActionFrom("Stop")
                 .Then()
                 .BuildTransitionTo<StopToBeginRespins<TResponse>>("BeginRespins",
-                    t => new StopToBeginRespins<TResponse>((AbstractState)t, ResponseHolder))
+                    t => new StopToBeginRespins<TResponse>(t, ResponseHolder))
                 .TakingActionFrom("Stop")
                 .Then()
                 .BuildTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("BigWin",
-                    t => new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin))
+                    t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin))
                 .Then()
                 .BuildTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("MegaWin",
-                    t => new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin))
+                    t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin))
                 .Then()
                 .BuildTransitionTo<EndOfFreeSpinExtraWinTransition<TResponse>>("SuperWin",
-                    t => new EndOfFreeSpinExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsSuperWin))
+                    t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin))
                 .Then()
                 .BuildTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("BigWin",
-                    t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsBigWin, _isRs))
+                    t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsBigWin, _isRs))
                 .Then()
                 .BuildTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("MegaWin",
-                    t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsMegaWin, _isRs))
+                    t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsMegaWin, _isRs))
                 .Then()
                 .BuildTransitionTo<EndRespinsToExtraWinTransition<TResponse>>("SuperWin",
-                    t => new EndRespinsToExtraWinTransition<TResponse>((AbstractState)t, ResponseHolder, ExtraWinHelper.IsSuperWin, _isRs))
+                    t => new EndRespinsToExtraWinTransition<TResponse>(t, ResponseHolder, ExtraWinHelper.IsSuperWin, _isRs))
                 .Then()
                 .MakeTransitionTo<ConditionalTransition>("Bonus",
-                    t => new ConditionalTransition((AbstractState)t, _isBonusWithoutExtraWin));
+                    t => new ConditionalTransition(t, _isBonusWithoutExtraWin));
 
             // The default bonus exits to the end-of-feature states are removed, so bonus always
             // returns to idle; otherwise "Progress" could be re-entered through "EndOfFreeSpins"
@@ -113,7 +113,7 @@ namespace TelmeRia.Slot.Slot.Slot278
                 .RemoveTransitionTo<BonusToEndFreeSpin<TResponse>>("EndOfFreeSpins")
                 .RemoveTransitionTo<BonusToEndRespins<TResponse>>("EndOfRespins")
                 .MakeTransitionTo<ConditionalTransition>("Idle",
-                    t => new ConditionalTransition((AbstractState)t, true.ToCondition()));
+                    t => new ConditionalTransition(t, true.ToCondition()));
 
             // The immediate-stop transition out of "Stop" is refreshed because this behavior adds
             // another transition from "Stop".

@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Modules
                         c.Resolve<ISlot278Config>().ScatterIconIds))
                 .As<IGraphicsSlotParams>()
                 .InstancePerLifetimeScope()
-                .OnActivated(h => ((MultiEngineSlotParams) h.Instance).PostConstruction());
+                .OnActivated(h => h.Instance.PostConstruction());
             
             // Each section is registered under its own type, so consumers do not need the whole
             // config.

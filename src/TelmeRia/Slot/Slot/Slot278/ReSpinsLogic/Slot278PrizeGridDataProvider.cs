@@ -155,8 +155,8 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic
         public long GetRespinWinAmount()
         {
             // Respin win is the collapsing total minus the base win amount.
-            return (long)_spinResponse.Current.CollapsingWinAmount -
-                   (long)_spinResponse.Current.WinAmount;
+            return _spinResponse.Current.CollapsingWinAmount -
+                   _spinResponse.Current.WinAmount;
         }
 
         public IList<PrizeGridItemData> GetRespinIcons()
