@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot279
                         c.Resolve<ISlot278Config>().ScatterIconIds))
                 .As<IGraphicsSlotParams>()
                 .InstancePerLifetimeScope()
-                .OnActivated(h => { ((MultiEngineSlotParams) h.Instance).PostConstruction(); });
+                .OnActivated(h => { h.Instance.PostConstruction(); });
 
             // These expose config sections as their own services so consumers can depend on one
             // section instead of the whole config.
