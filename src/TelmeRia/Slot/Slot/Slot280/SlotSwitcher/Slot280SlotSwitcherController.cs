@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotSwitcher
             var switcherConfig = configuration.SwitcherConfig;
             // FindById is handed the holder name from the config; the node it returns becomes the
             // only scene animated for that mode.
-            var slotHolder = ((AbstractNode)_sceneProvider.SlotScene).FindById<AbstractNode>(switcherConfig.HolderName);
+            var slotHolder = _sceneProvider.SlotScene.FindById<AbstractNode>(switcherConfig.HolderName);
             var slotEngines = _slotConfigurator.GetEnginesByMode(configuration.Mode).ToList();
 
             return new Slot280SlotActivationInfo((int)configuration.Mode, slotEngines, new List<AbstractNode> { slotHolder }, switcherConfig.ActiveState, switcherConfig.InactiveState, switcherConfig.AnimActiveState, switcherConfig.AnimInactiveState);

@@ -105,7 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
         protected IActivityEngineDetector CreateActivityEngineDetector(IConditionProvider conditionProvider)
         {
             return new ActivityConditionEngineAdapter(
-                    (ICondition<SpinResponse, SpinResponse>)conditionProvider.GetCondition<IResponseCondition<SpinResponse>>(this.Mode.ToString()));
+                    conditionProvider.GetCondition<IResponseCondition<SpinResponse>>(this.Mode.ToString()));
         }
 
         protected IGraphicsSlotParams GetGameParams(int reelsCount, int linesCount, IList<int> scatterIcons = null)

@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.AllMine.StickyIcons
             var iconsHolderName = slotParams.Params[_stickyDto.EngineIndex].ResourceConvention.IconsHolderName;
             // The holder id is a format string filled with the engine index, e.g. a name with
             // "{0}" and engine 2 gives the holder of engine 2.
-            var holderObject = sceneProvider.SlotScene.FindById<Monosyne.Scene.V3.AbstractNode>(string.Format(iconsHolderName, (object)_stickyDto.EngineIndex));
+            var holderObject = sceneProvider.SlotScene.FindById<Monosyne.Scene.V3.AbstractNode>(string.Format(iconsHolderName, _stickyDto.EngineIndex));
 
             var node = new IconsNode(sceneProvider.SlotScene.Game);
             node.Initialize();

@@ -205,7 +205,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.ReSpins
         {
             var sequence = new Monosyne.Actions.Interval.SequenceInterval(
                 _counterPanel.GetManualUpdateAction(_responseProvider.Current.ReSpinCount, true),
-                new Monosyne.Actions.Interval.DelayAction((float)_respinConfig.RespinRetriggerDelay)
+                new Monosyne.Actions.Interval.DelayAction(_respinConfig.RespinRetriggerDelay)
             );
 
             return _framePulse.StartActionAsync(sequence, token);
