@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot281.Bonus
             else
             {
                 // The cast truncates any fractional part of the bonus win amount.
-                _response.Current.WinAmount = (long) message.WinAmount;
+                _response.Current.WinAmount = message.WinAmount;
             }
         }
     }

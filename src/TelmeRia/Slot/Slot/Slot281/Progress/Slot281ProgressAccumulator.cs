@@ -70,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot281.Progress
 		{
 			// Sound plays only when the step changed and is not zero. Example: going from step 2
 			// to step 3 plays state_3, while staying on 3 or resetting to 0 is silent.
-			AbstractIntervalAction soundAction = ((_currentStep == _prevStep || _currentStep == 0) ? ((AbstractIntervalAction)new EmptyIntervalAction()) : _sound.Value.PostStateMachineEventAndWait($"state_{index}"));
+			AbstractIntervalAction soundAction = ((_currentStep == _prevStep || _currentStep == 0) ? new EmptyIntervalAction() : _sound.Value.PostStateMachineEventAndWait($"state_{index}"));
 			AbstractIntervalAction backgroundAction = _background.Value.PostStateMachineEventAndWait($"state_{index}");
 			return new ParallelInterval(backgroundAction, soundAction);
 		}
