@@ -32,26 +32,26 @@ namespace TelmeRia.Slot.Slot.Slot282
       IsFreeSpins<SpinResponse> isFreeSpins = new IsFreeSpins<SpinResponse>();
       // Free spins start only on the transition from zero to a positive count; with no previous
       // response the null-conditional makes the comparison false.
-      conditionProvider.RegisterCondition("IsFreeSpinsStart", (IConditionBase) new ResponseFuncCondition<SpinResponse>((Func<SpinResponse, SpinResponse, bool>) ((current, previous) => current.FreeSpins.Count > 0 && previous?.FreeSpins.Count == 0)));
-      conditionProvider.RegisterCondition("IsStackedIcons", (IConditionBase) new ResponseFuncCondition<SpinResponse>(new Func<SpinResponse, SpinResponse, bool>(this.IsStackedIcons)));
-      conditionProvider.RegisterCondition("IsFreeSpins", (IConditionBase) isFreeSpins);
+      conditionProvider.RegisterCondition("IsFreeSpinsStart", new ResponseFuncCondition<SpinResponse>((current, previous) => current.FreeSpins.Count > 0 && previous?.FreeSpins.Count == 0));
+      conditionProvider.RegisterCondition("IsStackedIcons", new ResponseFuncCondition<SpinResponse>(new Func<SpinResponse, SpinResponse, bool>(this.IsStackedIcons)));
+      conditionProvider.RegisterCondition("IsFreeSpins", isFreeSpins);
       // A retrigger is a scatter hit while free spins are already active.
-      conditionProvider.RegisterCondition("IsFreeSpinsReTrigger", (IConditionBase) ((ICondition<SpinResponse, SpinResponse>) isFreeSpins).And<SpinResponse, SpinResponse>((ICondition<SpinResponse, SpinResponse>) new FuncCondition<SpinResponse, SpinResponse>((Func<SpinResponse, SpinResponse, bool>) ((current, previous) => current.IsScatter))).ToResponseCondition<SpinResponse>().WrapWithProvider(this._responseProvider));
-      conditionProvider.RegisterCondition("IsFreeSpinsEnd", (IConditionBase) new IsFreeSpinsEnd<SpinResponse>());
-      conditionProvider.RegisterCondition("IsExtraWin", (IConditionBase) new ResponseFuncCondition<SpinResponse>((Func<SpinResponse, SpinResponse, bool>) ((current, previous) => current.WinType.IsBigWinOrMegaWin())));
-      conditionProvider.RegisterCondition("IsRegularSpins", (IConditionBase) new IsRegularSpin<SpinResponse>(isFreeSpins, (IResponseCondition<SpinResponse>) new IsReSpins<SpinResponse>()));
+      conditionProvider.RegisterCondition("IsFreeSpinsReTrigger", isFreeSpins.And<SpinResponse, SpinResponse>(new FuncCondition<SpinResponse, SpinResponse>((current, previous) => current.IsScatter)).ToResponseCondition<SpinResponse>().WrapWithProvider(this._responseProvider));
+      conditionProvider.RegisterCondition("IsFreeSpinsEnd", new IsFreeSpinsEnd<SpinResponse>());
+      conditionProvider.RegisterCondition("IsExtraWin", new ResponseFuncCondition<SpinResponse>((current, previous) => current.WinType.IsBigWinOrMegaWin()));
+      conditionProvider.RegisterCondition("IsRegularSpins", new IsRegularSpin<SpinResponse>(isFreeSpins, new IsReSpins<SpinResponse>()));
       // A random sound plays only for a win above the total feature value that is neither big nor
       // mega and is not a bonus.
-      conditionProvider.RegisterCondition("RandomSoundPlay", (IConditionBase) new FuncCondition<SpinResponse>((Func<SpinResponse, bool>) (r => r.WinAmount > this._betManagerProvider.BetManager.TotalFeatureValue && !r.WinType.IsBigWinOrMegaWin() && !r.IsBonus)));
+      conditionProvider.RegisterCondition("RandomSoundPlay", new FuncCondition<SpinResponse>(r => r.WinAmount > this._betManagerProvider.BetManager.TotalFeatureValue && !r.WinType.IsBigWinOrMegaWin() && !r.IsBonus));
       // True only for the first response, when there is no previous one.
-      conditionProvider.RegisterCondition("OnStartCondition", (IConditionBase) new ResponseFuncCondition<SpinResponse>((Func<SpinResponse, SpinResponse, bool>) ((current, previous) => previous == null)).WrapWithProvider(this._responseProvider));
+      conditionProvider.RegisterCondition("OnStartCondition", new ResponseFuncCondition<SpinResponse>((current, previous) => previous == null).WrapWithProvider(this._responseProvider));
     }
 
     private bool IsStackedIcons(SpinResponse current, SpinResponse previous)
     {
       SuperStackDescription superStack = this._stackDetector.GetSuperStack(current);
       // Requires a valid super stack in which every stacked icon is in the configured stacked set.
-      return superStack.IsValid && superStack.StackIcons.All<IconInfo>((Func<IconInfo, bool>) (i => this._regularConfig.StackedIcons.Contains(i.IconId)));
+      return superStack.IsValid && superStack.StackIcons.All<IconInfo>(i => this._regularConfig.StackedIcons.Contains(i.IconId));
     }
   }
 }

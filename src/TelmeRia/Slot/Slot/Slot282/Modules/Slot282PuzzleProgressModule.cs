@@ -42,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot282.Modules
 
             // The bonus is tagged with PuzzleBonusId from config and shared per scope as the
             // ISlotBonus that the panel component receives.
-            builder.Register(c => (ISlotBonus)new PuzzleProgressBonus(c.Resolve<Slots.Common.StagesBase.IStageHolder>(),
+            builder.Register(c => new PuzzleProgressBonus(c.Resolve<Slots.Common.StagesBase.IStageHolder>(),
                 c.Resolve<Slots.Common.IEventAggregator>()).WithBonusId(c.Resolve<Slot282PuzzleConfig>().PuzzleBonusId))
                 .As<ISlotBonus>().InstancePerLifetimeScope();
         }
