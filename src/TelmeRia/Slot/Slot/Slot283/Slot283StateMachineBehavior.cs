@@ -130,7 +130,7 @@ namespace TelmeRia.Slot.Slot.Slot283
             // The pre-bonus animation state is the only entry into Bonus added here, so every
             // route into the bonus goes through it.
             builder.From(Slot283StateMachineStates.BeforeBonusAnimationsState)
-                .BuildTransitionTo<StopToBonus<TResponse>>("Bonus", t => new StopToBonus<TResponse>((AbstractState)t, ResponseHolder));
+                .BuildTransitionTo<StopToBonus<TResponse>>("Bonus", t => new StopToBonus<TResponse>(t, ResponseHolder));
         }
     }
 }

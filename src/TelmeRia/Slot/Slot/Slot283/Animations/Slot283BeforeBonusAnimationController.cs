@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
         index = stickyObjectList.Count - 1;
         // The holder position is read in world space and converted into the gem's parent space,
         // because the move action works in parent-local coordinates.
-        Vector2D localPosition = _diamondHoldersObject.Value.FindById<AbstractNode>(string.Format("PlaceHolder_{0}_{1}", (object) index, (object) placeHolderId)).TransformModel.WorldTransform.Position;
+        Vector2D localPosition = _diamondHoldersObject.Value.FindById<AbstractNode>(string.Format("PlaceHolder_{0}_{1}", index, placeHolderId)).TransformModel.WorldTransform.Position;
         Vector2D vector2D = iconObject.Parent.CalculateWorldToLocal(localPosition);
         flyActionList.Add(new FuncIntervalAction((() => iconObject.SetState("fly"))));
         flyActionList.Add(GetMoveAction(iconObject, vector2D));
@@ -86,7 +86,7 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
       });
       FuncIntervalAction hideDefaultIcons = new FuncIntervalAction((() => SetVisibleIcons(false)));
       FuncIntervalAction showDefaultIcons = new FuncIntervalAction((() => SetVisibleIcons(true)));
-      ParallelInterval flyList = new ParallelInterval((IReadOnlyList<AbstractIntervalAction>) flyActionList);
+      ParallelInterval flyList = new ParallelInterval(flyActionList);
       FuncIntervalAction off = new FuncIntervalAction((() => SetStickyIconsVisibility(false)));
       FuncIntervalAction on = new FuncIntervalAction((() => SetStickyIconsVisibility(true)));
       ParallelInterval iconAnimationAndSound = new ParallelInterval(new AbstractIntervalAction[2]
@@ -113,12 +113,12 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
 
     private InterpolateIntervalAction<Vector2D> GetMoveAction(AbstractNode source, Vector2D targetPosition)
     {
-      return ((InterpolateIntervalAction<Vector2D>) new MoveToPositionActionV3(source, targetPosition, 1000)).WithInterpolateFunction(Vector2D.LinearInterpolationDelegate);
+      return new MoveToPositionActionV3(source, targetPosition, 1000).WithInterpolateFunction(Vector2D.LinearInterpolationDelegate);
     }
 
     private void SetStickyIconsVisibility(bool isVisible)
     {
-      _stickyObjectList?.ForEach((Action<Slot283DiamondObjectUiControl>) (i => i.Visible = isVisible));
+      _stickyObjectList?.ForEach(i => i.Visible = isVisible);
     }
 
     private void SetVisibleIcons(bool isVisible)
@@ -151,7 +151,7 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
     {
       // Disposes the gems from the last fly animation; the list is not cleared, so calling this a
       // second time will dispose them again.
-      _stickyObjectList?.ForEach((Action<Slot283DiamondObjectUiControl>) (i => i.RemoveFromParentAndDispose()));
+      _stickyObjectList?.ForEach(i => i.RemoveFromParentAndDispose());
       _slotObject?.Value.PostStateMachineEvent("default");
     }
   }

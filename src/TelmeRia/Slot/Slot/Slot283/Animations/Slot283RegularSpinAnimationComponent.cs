@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
       BaseLandingAnimator.ProcessResponse(this.GameStateMachine.Stop, this._landingAnimators);
       // One stop action is built per engine index i, each with the matching engine, view reels,
       // configs and anticipator; the engines are then run as a series with anticipation.
-      return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(this._reelEngines, this._gameConfigs, (Func<int, AbstractIntervalAction>) (i => (AbstractIntervalAction) new Slot151SlotStopActionWithManyScatters(this._reelEngines[i], this._responseHolder.SubViewReels[i], this._gameConfigs[i].FreeSpinConfig, this._gameConfigs[i].AnticipationConfig, this.GetRegularSoundModel(), this.MachineEnvironment.AnticipatorActivator[i], this._landingAnimators, 1, i)));
+      return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(this._reelEngines, this._gameConfigs, i => new Slot151SlotStopActionWithManyScatters(this._reelEngines[i], this._responseHolder.SubViewReels[i], this._gameConfigs[i].FreeSpinConfig, this._gameConfigs[i].AnticipationConfig, this.GetRegularSoundModel(), this.MachineEnvironment.AnticipatorActivator[i], this._landingAnimators, 1, i));
     }
 
     public AbstractIntervalAction GetAction()

@@ -172,7 +172,7 @@ namespace TelmeRia.Slot.Slot.Slot283.FeatureBet
 			_popup.ThrowCanceledIfNull();
 			// Values are ordered by reel count and scaled by FeatureValue, e.g. BetValue 3 ×
 			// FeatureValue 50 = 150.
-			List<long> featureBetValues = BetManager.FeatureBetValues.OrderBy((FeatureBetMultiplierItem i) => i.Reels.Count).Select((FeatureBetMultiplierItem i) => (long)i.BetValue * ((GameFeatureManager)BetManager).FeatureValue)
+			List<long> featureBetValues = BetManager.FeatureBetValues.OrderBy((FeatureBetMultiplierItem i) => i.Reels.Count).Select((FeatureBetMultiplierItem i) => i.BetValue * BetManager.FeatureValue)
 				.ToList();
 			_popup.SetFeatureBetValues(featureBetValues);
 			// FeatureBetId indexes the same reel-count order as the values above.
