@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot4
             // cycle, or one wild cycle animation when a wild is part of the win.
             if (animationData[0].LinesBatch.Count > 0)
             {
-                float duration = ActionPlans.Line.Blink((IReelsLinesObject)null, blinkDuration, blinkIterations).DurationInMilliseconds;
+                float duration = ActionPlans.Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds;
 
                 if (wildActivator != null && animationData[0].Wilds.Count > 0)
                 {
@@ -136,7 +136,7 @@ namespace TelmeRia.Slot.Slot.Slot4
             }
             // With no lines, an empty zero-length action is returned so callers always get a
             // runnable action.
-            return actions.Count > 0 ? (AbstractIntervalAction)new SequenceInterval(actions) : new EmptyIntervalAction(0);
+            return actions.Count > 0 ? new SequenceInterval(actions) : new EmptyIntervalAction(0);
         }
     }
 }
