@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot58
         /// </summary>
         private void SetVisible(int reelIndex, int iconPosition, bool visible)
         {
-            var symbol = (Entity)Engine.GetStopedEntity(reelIndex, iconPosition);
+            var symbol = Engine.GetStopedEntity(reelIndex, iconPosition);
             if (symbol != null)
             {
                 Engine.SetVisible(symbol, visible);
