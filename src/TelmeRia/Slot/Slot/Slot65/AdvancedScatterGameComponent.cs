@@ -80,7 +80,7 @@ namespace TelmeRia.Slot.Slot.Slot65
             var scatterResponse = await ApiRequestHelper.SpinData<ScatterResponse>(apiRequest =>
             {
                 apiRequest.Selection = selection;
-                MachineEnvironment.ScatterPayTableModifier.ModifyScatterPayTable((AbstractScatterApiRequest)apiRequest);
+                MachineEnvironment.ScatterPayTableModifier.ModifyScatterPayTable(apiRequest);
             });
 
             // The chosen entry is kept so the ScatterIsFinished event can report its Id as the
