@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot67
             return new SequenceInterval(
                     BuildStopAnticipatorAnimations(anticipatorConfig), Line.ClearLines(lineRenderer),
                     Sounds.PlayLooping(sounds.GetStartSpinSound()),
-                    Slot67ActionPlans.Spin.SpinStart(Engine, config.SpinStartDelay, new Vector2D(0, (float)config.SpinSpeed), config.AccelerationDuration, config.SymbolReels));
+                    Slot67ActionPlans.Spin.SpinStart(Engine, config.SpinStartDelay, new Vector2D(0, config.SpinSpeed), config.AccelerationDuration, config.SymbolReels));
         }
 
         /// <summary>

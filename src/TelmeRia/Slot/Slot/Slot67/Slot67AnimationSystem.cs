@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot67
             // StopAnimations hides it again.
             if (sceneIcon != null && _iconModel.StateMachines.TryGetValue(sceneIcon, out stateMachine))
 			{
-                ((GameComponent)_iconModel.StateMachines[sceneIcon]).Visible = true;
+                _iconModel.StateMachines[sceneIcon].Visible = true;
 			}
             base.StartAnimations(entities, action);
 		}

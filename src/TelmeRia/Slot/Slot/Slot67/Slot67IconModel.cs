@@ -136,7 +136,7 @@ public class Slot67IconModel : SymbolIconModel
 		foreach (GameComponent child in sceneObject.GetChildren())
 		{
 			// Children whose Id is not a string are skipped.
-			string childId = child.Id as String;
+			string childId = child.Id;
 			if (childId != null)
 			{
 				Match match = regex.Match(childId.ToString());

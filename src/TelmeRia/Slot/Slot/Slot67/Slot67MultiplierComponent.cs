@@ -123,8 +123,8 @@ namespace TelmeRia.Slot.Slot.Slot67
 		{
 			// Starts the particle at the centre of the big icon. For example, Size 3 with a
 			// 100-pixel icon adds 150 to each axis.
-			Vector2D iconPos = new Vector2D(animObject.TransformModel.Position.X + _bigIconAnimationPosition.TransformModel.WorldTransform.Position.X + ((float)iconData.Size  * this._iconSize.X) / 2,
-											animObject.TransformModel.Position.Y + _bigIconAnimationPosition.TransformModel.WorldTransform.Position.Y + ((float)iconData.Size * this._iconSize.Y) / 2);
+			Vector2D iconPos = new Vector2D(animObject.TransformModel.Position.X + _bigIconAnimationPosition.TransformModel.WorldTransform.Position.X + (iconData.Size  * this._iconSize.X) / 2,
+											animObject.TransformModel.Position.Y + _bigIconAnimationPosition.TransformModel.WorldTransform.Position.Y + (iconData.Size * this._iconSize.Y) / 2);
 			this._flyingObject.TransformModel.Position = _footer.Footer.SlotFooter.WinHolder.CalculateWorldToLocal(iconPos);
 		}
 		private void CreateAnimationSequence(ControlNode animObject)
