@@ -141,7 +141,7 @@ namespace TelmeRia.Slot.Slot.Slot74
                     }
                 }
 
-                return lineActions.Count > 0 ? (AbstractIntervalAction)new SequenceInterval(lineActions) : new EmptyIntervalAction(0f);
+                return lineActions.Count > 0 ? new SequenceInterval(lineActions) : new EmptyIntervalAction(0f);
             }
 
             /// <summary>

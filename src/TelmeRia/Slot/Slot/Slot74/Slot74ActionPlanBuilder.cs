@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot74
                 {
                     _princessComponent.PlayReSpinSound();
                 }),
-                ActionPlans.Spin.SpinStart(Engine, config.SpinStartDelay, new Vector2D(0f, (float)config.SpinSpeed), config.AccelerationDuration),
+                ActionPlans.Spin.SpinStart(Engine, config.SpinStartDelay, new Vector2D(0f, config.SpinSpeed), config.AccelerationDuration),
             };
             return new SequenceInterval(actions);
         }

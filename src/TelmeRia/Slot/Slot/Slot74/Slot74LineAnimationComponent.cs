@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot74
 
         public override void ProcessEnvironment()
         {
-            _reelConfig = ((GameEnvironment)MachineEnvironment).ReelEngine.ReelConfig;
+            _reelConfig = MachineEnvironment.ReelEngine.ReelConfig;
         }
 
         public override void Load(LoadContext context)

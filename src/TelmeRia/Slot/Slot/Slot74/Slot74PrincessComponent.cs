@@ -47,8 +47,8 @@ namespace TelmeRia.Slot.Slot.Slot74
 
         public override void ProcessEnvironment()
         {
-            _reelConfig = ((GameEnvironment)MachineEnvironment).ReelEngine.ReelConfig;
-            _iconRendererObject = (AbstractNode)((GameEnvironment)MachineEnvironment).IconRenderObject;
+            _reelConfig = MachineEnvironment.ReelEngine.ReelConfig;
+            _iconRendererObject = (AbstractNode)MachineEnvironment.IconRenderObject;
         }
 
         public override void Load(LoadContext context)

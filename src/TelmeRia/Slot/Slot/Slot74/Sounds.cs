@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.Slot.Slot74
                     lineSounds.Add(Core.BaseGame.ActionPlans.Sounds.Stop(sound));
                 }
 
-                return lineSounds.Count > 0 ? (AbstractIntervalAction)new SequenceInterval(lineSounds) : new EmptyIntervalAction(0f);
+                return lineSounds.Count > 0 ? new SequenceInterval(lineSounds) : new EmptyIntervalAction(0f);
             }
         }
     }
