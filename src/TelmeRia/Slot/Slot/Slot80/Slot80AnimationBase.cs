@@ -54,8 +54,8 @@ namespace TelmeRia.Slot.Slot.Slot80
         /// </summary>
         public virtual void Initialize(MachineEnvironment machineEnvironment)
         {
-            ReelEngine = ((GameEnvironment)machineEnvironment).ReelEngine;
-            IconModel = ((GameEnvironment)machineEnvironment).IconModel;
+            ReelEngine = machineEnvironment.ReelEngine;
+            IconModel = machineEnvironment.IconModel;
             DrawableIndex = ReelEngine.EntitiesEngine.GetComponentIndex(ComponentNames.DrawableIndex);
         }
 

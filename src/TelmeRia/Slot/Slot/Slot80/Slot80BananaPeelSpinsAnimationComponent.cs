@@ -46,8 +46,8 @@ namespace TelmeRia.Slot.Slot.Slot80
         {
             // Creates the activator from the loaded scene and resources and binds it to the reel
             // engine.
-            _wildActivator = CreateWildActivator(_scene, _resourceFactory, (GameEnvironment)MachineEnvironment);
-            _wildActivator.Engine = ((GameEnvironment)MachineEnvironment).ReelEngine;
+            _wildActivator = CreateWildActivator(_scene, _resourceFactory, MachineEnvironment);
+            _wildActivator.Engine = MachineEnvironment.ReelEngine;
         }
 
         public override void Initialize()

@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot80
         /// </summary>
         public override void Initialize()
         {
-            ((GameEnvironment)_context.GameEnvironment).IconRenderObject.IconDrawOrderComparer = new Slot80IconDrawOrderComparer();
+            _context.GameEnvironment.IconRenderObject.IconDrawOrderComparer = new Slot80IconDrawOrderComparer();
         }
     }
 }

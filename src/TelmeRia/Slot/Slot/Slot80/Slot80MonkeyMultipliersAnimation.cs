@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot80
                 new SequenceInterval(
                     new EmptyIntervalAction(ShowMultiplierDelay),
                     new Monosyne.Actions.FuncIntervalAction(() => _multiplier.PostStateMachineEvent("show")),
-                    new EmptyIntervalAction((_multiplier.StateMachine as AbstractState)
+                    new EmptyIntervalAction(_multiplier.StateMachine
                         .FindStateById("show").EnterAction.DurationInMilliseconds),
                     GetTotalWinAnimation(response.WinAmount, response.RandomEventMultiplier),
                     new Monosyne.Actions.FuncIntervalAction(() => _multiplier.PostStateMachineEvent("default")),

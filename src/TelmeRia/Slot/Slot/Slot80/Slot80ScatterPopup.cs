@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot80
         {
             base.OnConfigure(dto);
             SetTouchable(false);
-            var animState = ((AbstractState)_sceneObject.FindById<ControlNode>("welcome").StateMachine).FindStateById("anim");
+            var animState = _sceneObject.FindById<ControlNode>("welcome").StateMachine.FindStateById("anim");
             // The handler unsubscribes itself, so touch is enabled only once per configure.
             System.Action onWelcomeShown = null;
             onWelcomeShown = () =>
