@@ -55,11 +55,11 @@ namespace TelmeRia.Slot.Slot.Slot82 {
       // wild, and any other multiplied stack is kept as it is.
       while (superStacks.Count > 0) {
         if (superStacks[0].withMultiplier) {
-          if (superStacks[0].leadIconId != (int) Slot82Constants.SplitWildIconId) {
+          if (superStacks[0].leadIconId != Slot82Constants.SplitWildIconId) {
             break;
           }
 
-          superStacks[0].leadIconId = (int) Slot82Constants.WildIconId;
+          superStacks[0].leadIconId = Slot82Constants.WildIconId;
           break;
         }
 
