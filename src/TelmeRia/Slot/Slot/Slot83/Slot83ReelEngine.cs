@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                 // example, 5 lines with offset -100 and symbol height 100 give y = 5 - 2 = 3, and
                 // y goes down as j goes down.
                 var y = InternalConfig.LineCount - (int)(Math.Abs(InternalConfig.Offset.Y) / InternalConfig.SymbolSize.Y + 1f);
-                for (var j = (int)InternalConfig.LineCount - 1; j >= 0; --j)
+                for (var j = InternalConfig.LineCount - 1; j >= 0; --j)
                 {
                     var entity = new Entity(EntitiesEngine);
 
