@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot93
 
     public override void ProcessEnvironment()
     {
-      CollectSandFalls(((GameEnvironment) MachineEnvironment).ReelConfig.ReelCount);
+      CollectSandFalls(MachineEnvironment.ReelConfig.ReelCount);
     }
 
     public override void OnGameSceneLoaded(GameComponent scene)

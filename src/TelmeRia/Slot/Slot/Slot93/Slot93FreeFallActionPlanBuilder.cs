@@ -124,7 +124,7 @@ namespace TelmeRia.Slot.Slot.Slot93
             }
 
             return anim.Count > 0
-                ? (AbstractIntervalAction)new ParallelInterval(anim)
+                ? new ParallelInterval(anim)
                 : new EmptyIntervalAction(0);
         }
 

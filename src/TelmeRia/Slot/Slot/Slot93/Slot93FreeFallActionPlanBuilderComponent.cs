@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot93
         {
             base.Load(context);
             // The game config is read in Load, so Load must run before ProcessEnvironment.
-            _gameConfig = ((AbstractReelsGame)context.ReelsGame).GameConfig;
+            _gameConfig = context.ReelsGame.GameConfig;
         }
 
         public override void ProcessEnvironment()
