@@ -128,7 +128,7 @@ namespace TelmeRia.Slot.Slot.Slot94
 
             List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 
-            var velocity = new Vector2D(0.0f, (Single)config.AnticipatedSpinSpeed);
+            var velocity = new Vector2D(0.0f, config.AnticipatedSpinSpeed);
             // Adds a handler for this plan, removed at its end, and the handler plays the reel
             // stop sound on every direction change.
             Action<Int32> playStop = (i) =>

@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot94
         /// <summary>
         /// The cast keeps the conditional typed as the shared base of both branches.
         /// </summary>
-        public AbstractIntervalAction DancerAction => ReferenceObject.IsHaveDancers ? (AbstractIntervalAction)_girlWalkAction : new EmptyIntervalAction();
+        public AbstractIntervalAction DancerAction => ReferenceObject.IsHaveDancers ? _girlWalkAction : new EmptyIntervalAction();
 
         public CabaretRougeBaseDancersComponent(IEventAggregator eventAggregator)
         {

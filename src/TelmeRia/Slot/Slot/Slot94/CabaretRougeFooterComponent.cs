@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot94
     {
         protected override SpinStopFooter CreateFooter(LoadContext context, ISlotFooter footerScene)
         {
-            return PostConstructionFactory.Create((Func<CabaretFooter>) (() => new CabaretFooter(context.ResponseWrapper.AutoSpinEnabled, MachineEnvironment.EventAggregator)), footerScene);
+            return PostConstructionFactory.Create(() => new CabaretFooter(context.ResponseWrapper.AutoSpinEnabled, MachineEnvironment.EventAggregator), footerScene);
         }
 
         public override void Subscribe()

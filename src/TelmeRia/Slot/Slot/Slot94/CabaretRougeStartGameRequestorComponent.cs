@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot94
         public override void Subscribe()
         {
             base.Subscribe();
-            MachineEnvironment.EventAggregator.AddListener(this, (bool?) false);
+            MachineEnvironment.EventAggregator.AddListener(this, false);
         }
 
         public override void Unsubscribe()
