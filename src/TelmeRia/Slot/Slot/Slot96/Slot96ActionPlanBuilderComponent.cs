@@ -33,8 +33,8 @@ namespace TelmeRia.Slot.Slot.Slot96
 		/// </summary>
 		public override void ProcessEnvironment()
 		{
-			_borders = new Slot96SpecificAnticipatorBorders(((GameEnvironment)base.MachineEnvironment).AnticipatorActivator.Last(), _slotColumns, _soundsScene);
-			((GameEnvironment)base.MachineEnvironment).AbstractActionPlanBuilder = new Slot96ActionPlanBuilder(((GameEnvironment)base.MachineEnvironment).ReelEngine, ((GameEnvironment)base.MachineEnvironment).LineModel, ((GameEnvironment)base.MachineEnvironment).LineRenderObject, ((GameEnvironment)base.MachineEnvironment).AnimationName, ((GameEnvironment)base.MachineEnvironment).AnticipatorActivator, ((GameEnvironment)base.MachineEnvironment).WildActivator, ((GameEnvironment)base.MachineEnvironment).FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _borders);
+			_borders = new Slot96SpecificAnticipatorBorders(base.MachineEnvironment.AnticipatorActivator.Last(), _slotColumns, _soundsScene);
+			base.MachineEnvironment.AbstractActionPlanBuilder = new Slot96ActionPlanBuilder(base.MachineEnvironment.ReelEngine, base.MachineEnvironment.LineModel, base.MachineEnvironment.LineRenderObject, base.MachineEnvironment.AnimationName, base.MachineEnvironment.AnticipatorActivator, base.MachineEnvironment.WildActivator, base.MachineEnvironment.FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _borders);
 		}
 
 		public void Run(Awaiter<bool> awaiter)
