@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot98
 
 		public override void ProcessEnvironment()
 		{
-			((GameEnvironment)MachineEnvironment).AbstractActionPlanBuilder = new Slot98ActionPlanBuilder(((GameEnvironment)MachineEnvironment).ReelEngine, ((GameEnvironment)MachineEnvironment).LineModel, ((GameEnvironment)MachineEnvironment).LineRenderObject, ((GameEnvironment)MachineEnvironment).AnimationName, ((GameEnvironment)MachineEnvironment).AnticipatorActivator, ((GameEnvironment)MachineEnvironment).WildActivator, ((GameEnvironment)MachineEnvironment).FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _randomVoiceComponent);
+			MachineEnvironment.AbstractActionPlanBuilder = new Slot98ActionPlanBuilder(MachineEnvironment.ReelEngine, MachineEnvironment.LineModel, MachineEnvironment.LineRenderObject, MachineEnvironment.AnimationName, MachineEnvironment.AnticipatorActivator, MachineEnvironment.WildActivator, MachineEnvironment.FeatureActivator, _graphicsSlotParams.WildIcons, _graphicsSlotParams.WildEnumerator, _randomVoiceComponent);
 		}
 	}
 }
