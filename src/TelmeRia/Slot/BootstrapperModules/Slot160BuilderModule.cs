@@ -30,9 +30,9 @@ namespace TelmeRia.Slot.BootstrapperModules
                     new Slot160ProgressPanelComponent(new PuzzleProgressPanel(new PuzzleProgressPanelView(),
                         c.Resolve<ISlotStateProvider>(), new List<int>(), 0, 2), c.Resolve<ISlotBonus>()))
                 .InstancePerLifetimeScope();
-            // The bonus is cast to ProgressBonus to call WithBonusId. It is then exposed only as
+            // The bonus gets its id from WithBonusId. It is then exposed only as
             // ISlotBonus, so it cannot be resolved by its concrete type.
-            builder.Register(c => ((ProgressBonus) new PuzzleProgressBonus(c.Resolve<IStageHolder>(), c.Resolve<IEventAggregator>())).WithBonusId(31))
+            builder.Register(c => new PuzzleProgressBonus(c.Resolve<IStageHolder>(), c.Resolve<IEventAggregator>()).WithBonusId(31))
                 .As<ISlotBonus>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot152ProgressPopupEventSenderComponent>().As<PopupEventSenderComponent>().InstancePerLifetimeScope();

@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // Like Slot160, this uses bonus id 31. It is the ISlotBonus injected into the panel
             // above.
             builder.Register(c =>
-                    ((ProgressBonus)new PuzzleProgressBonus(c.Resolve<IStageHolder>(), c.Resolve<IEventAggregator>()))
+                    new PuzzleProgressBonus(c.Resolve<IStageHolder>(), c.Resolve<IEventAggregator>())
                     .WithBonusId(31))
                 .As<ISlotBonus>().InstancePerLifetimeScope();
 

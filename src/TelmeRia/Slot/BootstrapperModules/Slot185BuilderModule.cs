@@ -110,11 +110,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot185ProgressPanelView>().InstancePerLifetimeScope();
             builder.RegisterType<Slot185FeatureActivationFactory>().As<IPuzzleFeatureActivationFactory>().InstancePerLifetimeScope();
 
-            // The cast makes WithBonusId apply on the ProgressBonus type; bonus id 31 is then
-            // exposed as ISlotBonus.
-            builder.Register(c => ((ProgressBonus)new PuzzleProgressBonus(
+            // Bonus id 31 is set by WithBonusId and the bonus is exposed as ISlotBonus.
+            builder.Register(c => new PuzzleProgressBonus(
                     c.Resolve<IStageHolder>(),
-                     c.Resolve<IEventAggregator>()))
+                     c.Resolve<IEventAggregator>())
                     .WithBonusId(31))
                 .As<ISlotBonus>()
                 .InstancePerLifetimeScope();

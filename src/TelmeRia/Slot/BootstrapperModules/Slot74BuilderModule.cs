@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // Resolves the same scoped sticky wild component registered above, so the activator
             // and other users share one instance; the cast requires Slot74Params to derive from
             // DefaultGraphicsSlotParams.
-            builder.Register(c => new Slot74WildActivatorComponent(5, ((DefaultGraphicsSlotParams)c.Resolve<Slot74Params>()).WildIcons, c.Resolve<Slot74StickyWildComponent>(), 1, new List<int> {1,2,3})).As<CommonWildActivatorComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new Slot74WildActivatorComponent(5, c.Resolve<Slot74Params>().WildIcons, c.Resolve<Slot74StickyWildComponent>(), 1, new List<int> {1,2,3})).As<CommonWildActivatorComponent>().InstancePerLifetimeScope();
         }
     }
 }

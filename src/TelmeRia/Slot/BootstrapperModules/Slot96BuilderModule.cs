@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             // The machine id is passed as a typed int so Autofac can fill the constructor's int
             // parameter; the cast keeps the constant typed as int.
             builder.RegisterType<MultiplierManager>()
-                .WithParameter(TypedParameter.From((int)MachineId))
+                .WithParameter(TypedParameter.From(MachineId))
                 .As<GameFeatureManager>()
                 .AsSelf()
                 .InstancePerLifetimeScope();

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
 			BaseLandingAnimator.ProcessResponse<SpinResponse>(GameStateMachine.Stop, _landingAnimators);
 			// Only the first anticipator activator is used; a null activator list passes null
 			// rather than failing.
-			return new SequentialAnticipatedSlotStopActionWithLandingAnimation(0, ((GameEnvironment)MachineEnvironment).ReelEngine, response.ViewReels, GetRegularSpinConfig(), MachineEnvironment.GameConfig.AnticipationConfig, GetRegularSoundModel(), ((GameEnvironment)MachineEnvironment).AnticipatorActivator?.FirstOrDefault(), _landingAnimators);
+			return new SequentialAnticipatedSlotStopActionWithLandingAnimation(0, MachineEnvironment.ReelEngine, response.ViewReels, GetRegularSpinConfig(), MachineEnvironment.GameConfig.AnticipationConfig, GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator?.FirstOrDefault(), _landingAnimators);
 		}
 	}
 }
