@@ -172,9 +172,8 @@ namespace TelmeRia.Slot.Slot.Slot260.ExplosiveIcons
                 // Each position becomes a flat icon index using the reel count and the special
                 // exploding id from config. The timer object is passed through as it is, not
                 // copied.
-                var iconModels = explosiveIconsByCurrentBet.ExplosionTimersByPositions.Where(predicate).
+                return explosiveIconsByCurrentBet.ExplosionTimersByPositions.Where(predicate).
                     Select(i => new Slot260ExplosiveIconsItemModel(i.Position.GetIndex(_regularConfig.ReelCount, _explosiveIconsConfig.SpecialExplodingId), i.ExplosionTimer)).ToList();
-                return iconModels;
             }
             return _defaultItemModel;
         }
