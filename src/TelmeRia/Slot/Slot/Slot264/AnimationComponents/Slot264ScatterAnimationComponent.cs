@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot264.AnimationComponents
 
             // All engines play their scatter lines in parallel, unlike the stop, which runs in
             // series.
-            var scatterAnimation = MultiEngineUtils.CreateAllEnginesParallelAction(
+            return MultiEngineUtils.CreateAllEnginesParallelAction(
                 _reelEngines,
                 i => new Slot264ScatterLineAction(
                     _reelEngines[i],
@@ -81,7 +81,6 @@ namespace TelmeRia.Slot.Slot.Slot264.AnimationComponents
                     isFreeSpins
                 )
             );
-            return scatterAnimation;
         }
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
