@@ -55,15 +55,13 @@ namespace TelmeRia.Slot.Slot.Slot270.StateControllers
 
             // Order matters: skip is enabled first, the swaps and multipliers play unskippably,
             // then the skippable lines run beside the total win update, and skip is disabled last.
-            var action = new SequenceInterval(
+            return new SequenceInterval(
                 toSkip,
                 swapIcons,
                 multipliers,
                 new ParallelInterval(_skippableAction, updateTotalWin),
                 toDisableSkip
             );
-
-            return action;
         }
 
         private void ToSkip()

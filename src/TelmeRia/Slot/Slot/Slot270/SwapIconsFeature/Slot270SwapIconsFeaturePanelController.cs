@@ -83,8 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot270.SwapIconsFeature
             });
             var upperInfoPanelWinAnimationAction = isProgressCompleted ? new EmptyIntervalAction(0f) : GetUpperInfoPanelWinAnimation();
             var parallelInterval = new ParallelInterval(updatePanelAction, upperInfoPanelWinAnimationAction);
-            var sequenceInterval = new SequenceInterval(flyingFireAction, indicatorAction, winIndicatorAction, parallelInterval);
-            return sequenceInterval;
+            return new SequenceInterval(flyingFireAction, indicatorAction, winIndicatorAction, parallelInterval);
         }
         
         /// <summary>
@@ -179,8 +178,7 @@ namespace TelmeRia.Slot.Slot.Slot270.SwapIconsFeature
                 flyAnimationsList.Add(_flyingFireItems.Value.FindById<AbstractNode>($"{"win"}_{iconIndex.Reel}_{iconIndex.Line}").GetAnimation("show"));
             }
 
-            var flyInterval = new ParallelInterval(flyAnimationsList);
-            return flyInterval;
+            return new ParallelInterval(flyAnimationsList);
         }
         
         /// <summary>

@@ -21,8 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot270.Book.Popups
         /// </summary>
         public Task ShowPopupAsync(string state, string pageId)
         {
-            var popup = ShowCompletePageAnimationPopupAsync(state, pageId);
-            return popup;
+            return ShowCompletePageAnimationPopupAsync(state, pageId);
         }
 
         private Task ShowCompletePageAnimationPopupAsync(string state, string message)
