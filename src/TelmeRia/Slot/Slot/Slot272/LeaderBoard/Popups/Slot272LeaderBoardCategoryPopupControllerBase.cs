@@ -154,8 +154,7 @@ namespace TelmeRia.Slot.Slot.Slot272.LeaderBoard.Popups
             params Slot272LeaderBoardUiProcessor[] processors)
         {
             var startIndex = GetStartIndex(processors.ToList(), startCategory);
-            var iterator = new CircularIterator<Slot272LeaderBoardUiProcessor>(processors, startIndex);
-            return iterator;
+            return new CircularIterator<Slot272LeaderBoardUiProcessor>(processors, startIndex);
         }
 
         private Task UpdateDataAsync(CancellationToken token)
