@@ -146,9 +146,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
             // the only IGraphicsSlotParams registered here.
             builder.Register(c => PostConstructionFactory.Create(() =>
             {
-                var res = new Slot276SlotParams();
-
-                return res;
+                return new Slot276SlotParams();
             })).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot276FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
@@ -207,7 +205,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                 // pause, then the badge is disabled only when the "IsAnyFreeSpinsNext" condition
                 // holds, then the total win resets before free spins and their background sound
                 // start.
-                var stateController = new WorkerStateMachineController(
+                return new WorkerStateMachineController(
                     new CompositeSequenceWorker(
                         c.Resolve<Slot276FooterLockingWorker>(),
                         c.Resolve<Slot276FreeSpinsStartCoinsUpdatingWorker>(),
@@ -222,8 +220,6 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                         c.Resolve<Slot276GravestoneDisabledWorker>(),
                         c.Resolve<Slot276KeysDisappearingWorker>()),
                     c.Resolve<IStageHolder>(), "Scatter");
-
-                return stateController;
             }).As<IStateMachineStateController>().InstancePerLifetimeScope();
 
             // No lifetime is given, so each resolve creates a new sound component and controller.
