@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot277
 
 		private IGraphicsSlotParams GetSymbolGraphicsSlotParams(Size size)
 		{
-			var symbolGraphicsParams = new DefaultGraphicsSlotParams
+			return new DefaultGraphicsSlotParams
 			{
 				LineCount = size.Height,
 				ReelCount = size.Width,
@@ -73,8 +73,6 @@ namespace TelmeRia.Slot.Slot.Slot277
 				ScatterIcons = new List<IconDescr>(),
 				BonusIcons = new List<IconDescr> { new IconDescr(1, 1) }
 			};
-
-			return symbolGraphicsParams;
 		}
 
 		private MultiEngineReelMapping CreateReelMapping(Size size, IActivityEngineDetector detector)

@@ -111,12 +111,11 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
         /// </summary>
         private List<Line> GetBoxesLines()
         {
-            var lines = _responseHolder
+            return _responseHolder
                 .SubWinLines[_freeSpinsConfig.EngineIndex]
                 .Where(l => l.IconsIndexes.Count == SingleIconLineIconsCount)
                 .Select(l=> new Line { LineIndex = DefaultWinLineId, IconsIndexes = l.IconsIndexes, WinAmount = l.WinAmount})
                 .ToList();
-            return lines;
         }
 
         /// <summary>
