@@ -39,8 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Icons
             // The reel and line counts come from the regular engine only.
             var parameters = _multiSlotParams.Params[_config.RegularEngineIndex];
 
-            var viewReels = ViewReelsExtensions.RandomizeAndWrapInViewReels(_config.RegularIconIds, parameters.LineCount, parameters.ReelCount);
-            return viewReels;
+            return ViewReelsExtensions.RandomizeAndWrapInViewReels(_config.RegularIconIds, parameters.LineCount, parameters.ReelCount);
         }
     }
 }

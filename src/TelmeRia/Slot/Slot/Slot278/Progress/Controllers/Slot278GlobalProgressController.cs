@@ -49,9 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Progress.Controllers
             // call that touches the meter, not in the constructor.
             var uiProgressNode = _sceneProvider.SlotScene.FindById<ControlNode>("super_bonus");
 
-            var uiProgress = new Slot278GlobalProgressUiControl(uiProgressNode);
-
-            return uiProgress;
+            return new Slot278GlobalProgressUiControl(uiProgressNode);
         }
         
         public void SetProgress(Slot278GlobalProgressData data)
