@@ -65,15 +65,13 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
         {
             // Throws if no configuration has this mode. If several share the mode, only the first
             // one found is used.
-            var engineIndexes = _slotConfigurations.First(x => x.Mode == mode).EngineIndexes.ToList();
-            return engineIndexes;
+            return _slotConfigurations.First(x => x.Mode == mode).EngineIndexes.ToList();
         }
 
         public IList<ReelEngine> GetEnginesByMode(Slot280GameMode mode)
         {
             var engineIndexes = GetEngineIndexesByMode(mode);
-            var engines = _multiReelEngine.ReelEngines.GetItemsByIndex(engineIndexes);
-            return engines;
+            return _multiReelEngine.ReelEngines.GetItemsByIndex(engineIndexes);
         }
 
         /// <summary>
@@ -101,8 +99,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration
         public IList<ReelEngine> GetEnginesByType(Slot280SlotType type)
         {
             var engineIndexes = GetEngineIndexesByType(type);
-            var engines = _multiReelEngine.ReelEngines.GetItemsByIndex(engineIndexes);
-            return engines;
+            return _multiReelEngine.ReelEngines.GetItemsByIndex(engineIndexes);
         }
 
         /// <summary>
