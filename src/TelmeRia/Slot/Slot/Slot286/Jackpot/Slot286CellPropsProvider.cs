@@ -9,10 +9,8 @@ namespace TelmeRia.Slot.Slot.Slot286.Jackpot
         /// </summary>
         public CellPropsProvider GetCellPropsProvider()
         {
-            var cp = new CellPropsProvider() // set default kerning
+            return new CellPropsProvider() // set default kerning
                 .WithDefaultKerning(1f);
-
-            return cp;
         }
     }
 }

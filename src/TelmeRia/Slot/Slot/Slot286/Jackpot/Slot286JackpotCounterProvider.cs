@@ -50,8 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot286.Jackpot
         public LineCells BuildCountingLine(BitmapTextNode sample, ContainerNode holder)
         {
             var symbols = GetCountingLineTextFields(sample, holder);
-            var lineCells = new LineCells(holder.BoundingRect.Size(), sample.BoundingRect.Size(), _jackpotConfig.JackpotShiftDuration, symbols, _cellPropsProvider.GetCellPropsProvider());
-            return lineCells;
+            return new LineCells(holder.BoundingRect.Size(), sample.BoundingRect.Size(), _jackpotConfig.JackpotShiftDuration, symbols, _cellPropsProvider.GetCellPropsProvider());
         }
     }
 }
