@@ -28,9 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot287
             Tuple<Range, string> pigConfig)
         {
             // Keeps input order; an empty input gives an empty list.
-            var result = icons.Where(x => pigConfig.Item1.Contains(x.Icon.DrawableIndex)).ToList();
-
-            return result;
+            return icons.Where(x => pigConfig.Item1.Contains(x.Icon.DrawableIndex)).ToList();
         }
 
         public List<Slot242StickedIcon> GetBankIcons(List<Slot242StickedIcon> icons)
