@@ -67,14 +67,12 @@ namespace TelmeRia.Slot.Slot.Slot288.Animations
 
             // Bounds are inclusive: an icon at X=1 with Width=2 covers reels 1 and 2. If icons
             // overlap, the first match in holder order wins.
-            var res = icons.FirstOrDefault(i => 
+            return icons.FirstOrDefault(i => 
                 i.ReelsPosition.X <= reelIndex && 
                 i.ReelsPosition.X + i.ReelsSize.Width - 1 >= reelIndex &&
                 i.ReelsPosition.Y <= lineIndex && 
                 i.ReelsPosition.Y + i.ReelsSize.Height - 1 >= lineIndex  
             );
-
-            return res;
         }
     }
 }

@@ -68,14 +68,12 @@ namespace TelmeRia.Slot.Slot.Slot288.Animations
 
             // Inclusive cell cover test: position X..X+Width-1 and Y..Y+Height-1. The first icon
             // in holder order is used.
-            var res = icons.FirstOrDefault(i =>
+            return icons.FirstOrDefault(i =>
                 i.ReelsPosition.X <= reelIndex && 
                 i.ReelsPosition.X + i.ReelsSize.Width - 1 >= reelIndex &&
                 i.ReelsPosition.Y <= lineIndex && 
                 i.ReelsPosition.Y + i.ReelsSize.Height - 1 >= lineIndex  
             );
-
-            return res;
         }
     }
 }
