@@ -83,9 +83,8 @@ namespace TelmeRia.Slot.Slot.Slot290
                 return base.CreateIconEnumerator(engineIndex, slotColumns , slotRows);
             }
 
-            var enumerator = new SymbolEnumerator(slotColumns, slotRows,
+            return new SymbolEnumerator(slotColumns, slotRows,
                 SuperSymbols, CorrectionFunc);
-            return enumerator;
         }
 
         /// <summary>

@@ -54,9 +54,8 @@ namespace TelmeRia.Slot.Slot.Slot290.WinLineAction
             // response exists.
             var response = _responseProvider.Current;
 
-            var action = new ScatterNoWinLineAction(_reelEngine, response.ViewReels, response.WinLines, _lineModelProvider.LineModel, _lineRenderer, _gameConfig.RegularSpinConfig, "repeated", _soundModel.GetWinSound(), _soundModel.GetStartSpinSound(),
+            return new ScatterNoWinLineAction(_reelEngine, response.ViewReels, response.WinLines, _lineModelProvider.LineModel, _lineRenderer, _gameConfig.RegularSpinConfig, "repeated", _soundModel.GetWinSound(), _soundModel.GetStartSpinSound(),
                 _slotParams.ScatterIcons.ToConvertedList(icon => icon.IconIndex));
-            return action;
         }
     }
 }
