@@ -110,13 +110,11 @@ namespace TelmeRia.Slot.Slot.Slot58
                 }
             }
 
-            var result = new SequenceInterval(new List<AbstractIntervalAction>
+            return new SequenceInterval(new List<AbstractIntervalAction>
             {
                 new ParallelInterval(groupScatterActions),
                 new ParallelInterval(groupScatterFinishedActions)
             });
-
-            return result;
         }
     }
 }
