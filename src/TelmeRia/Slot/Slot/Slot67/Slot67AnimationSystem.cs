@@ -33,8 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot67
         /// </summary>
         protected ControlNode GetSceneIcon(int reelIndex, int drawIndex)
         {
-            var result = (_iconModel.GetComplexRenderTargetIcon(drawIndex) ?? _iconModel.Icon(reelIndex, drawIndex, true)) as ControlNode;
-            return result;
+            return (_iconModel.GetComplexRenderTargetIcon(drawIndex) ?? _iconModel.Icon(reelIndex, drawIndex, true)) as ControlNode;
 		}
 
         public override void StartAnimation(Entity entity, string animation, System.Action onAnimEnded = null)
