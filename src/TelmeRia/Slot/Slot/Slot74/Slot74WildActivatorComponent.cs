@@ -28,9 +28,8 @@ namespace TelmeRia.Slot.Slot.Slot74
         {
             // A wild animation finishing on a reel triggers creation of the sticky wild on that
             // reel.
-            var activator = new Slot74WildActivator(wilds, gameEnvironment.ReelConfig.SymbolSize,
+            return new Slot74WildActivator(wilds, gameEnvironment.ReelConfig.SymbolSize,
                 animIconHolder, _wildIndexes, nameConvention, _stickyWildComponent.CreateStickyWildAction);
-            return activator;
         }
     }
 }
