@@ -93,13 +93,11 @@ namespace TelmeRia.Slot.Slot.Slot94
             ISpinConfig spinConfig,
             IReelSoundModel sounds)
         {
-            var plan = new SequenceInterval(new List<AbstractIntervalAction>
+            return new SequenceInterval(new List<AbstractIntervalAction>
             {
                 AnticipationSpinStop(Engine, viewReels, config, spinConfig, anticipatorActivator, sounds),
                 ActionPlans.Sounds.FadeStop(sounds.GetStartSpinSound())
             });
-
-            return plan;
         }
 
         /// <summary>
