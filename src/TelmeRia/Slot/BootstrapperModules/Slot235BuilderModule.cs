@@ -59,8 +59,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             // Registered as its own type only; nothing here exposes it under an interface.
             builder.Register(c => {
-                var eventSender = new Slot214EventSender(new MultiEngine.ActivityDetectors.ReSpins.ReSpinsActivityEngineDetector());
-                return eventSender;
+                return new Slot214EventSender(new MultiEngine.ActivityDetectors.ReSpins.ReSpinsActivityEngineDetector());
             }).InstancePerLifetimeScope();
 
             // Unlike its neighbours this one has no lifetime set, so Autofac's default gives a new

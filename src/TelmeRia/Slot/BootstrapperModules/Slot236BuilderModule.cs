@@ -156,8 +156,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => {
                 // One config object serves both ISlot236Config and ILandingIconsConfig within a
                 // scope.
-                var config = c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot236SlotConfig>(MachineId);
-                return config;
+                return c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot236SlotConfig>(MachineId);
             })
             .As<ISlot236Config>()
             .As<ILandingIconsConfig>()
