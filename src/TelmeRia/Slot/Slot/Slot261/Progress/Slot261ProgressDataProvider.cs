@@ -27,9 +27,9 @@ namespace TelmeRia.Slot.Slot.Slot261.Progress
             var state = GetState();
             // A value below the previous one marks the data as new. For example, previous 9 and
             // current 1 gives true, while equal values give false.
-            var isNef = state.currentProgress < previousProgress;
+            var isNew = state.currentProgress < previousProgress;
             
-            return new Slot261ProgressData(state.currentProgress, state.progressiveSize, isNef, state.nextProgressiveSize);
+            return new Slot261ProgressData(state.currentProgress, state.progressiveSize, isNew, state.nextProgressiveSize);
         }
     }
 }
