@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot280.IconModel
             }
             // Empty typed list only serves to fix the tuple shape for the shared entries gathered
             // below.
-            var refactored = new List<(int EngineIndex, string IconsFileName, IList<Symbol> SuperSymbols, IList<Slot280AdditionalIcons> AdditionalIcons)>()
+            var sharedEntries = new List<(int EngineIndex, string IconsFileName, IList<Symbol> SuperSymbols, IList<Slot280AdditionalIcons> AdditionalIcons)>()
                 .Select(x => (EngineIndex: x.Item1, IconsFileName: x.Item2, SuperSymbols: x.Item3, AdditionalIcons: x.Item4))
                 .ToList();
 
@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot280.IconModel
                     .Select(x => (EngineIndex: x.config.EngineIndexes[x.i], x.v.IconsFileName, SuperSymbols: GetSuperSymbols(x.config.EngineIndexes[x.i]), x.config.IconModelsConfig[x.i].AdditionalIcons))
                     .ToList();
 
-                refactored.AddRange(mappings);
+                sharedEntries.AddRange(mappings);
             }
             
             var symbolComparer = new Slot280SymbolEqualityComparer();
@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot280.IconModel
             // Each group becomes one mapping whose super symbols and additional icons are the
             // union across its engines, e.g. engines 1 and 3 sharing a file give one mapping with
             // indexes [1, 3].
-            foreach (var file in refactored.GroupBy(x => x.IconsFileName))
+            foreach (var file in sharedEntries.GroupBy(x => x.IconsFileName))
             {
                 var engineIndexes = file.Select(x => x.EngineIndex).ToList();
                 // Symbols count as the same when index, height and width all match, so the same
