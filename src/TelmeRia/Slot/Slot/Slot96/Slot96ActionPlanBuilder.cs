@@ -52,19 +52,19 @@ namespace TelmeRia.Slot.Slot.Slot96
 
 		private AbstractIntervalAction AnticipationSpinStop(List<List<int>> viewReels, IAnticipationConfig config, ISpinConfig spinConfig, IList<IReelAnimationActivator> anticipatorActivators, IReelSoundModel sounds)
 		{
-			int[] array = new int[config.AnticipationIcons.Length];
-			int[] array2 = new int[config.AnticipationIcons.Length];
-			bool flag = false;
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			int[] countedReels = new int[config.AnticipationIcons.Length];
+			int[] foundIcons = new int[config.AnticipationIcons.Length];
+			bool anticipationOver = false;
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 			Vector2D velocity = new Vector2D(0f, config.AnticipatedSpinSpeed);
 			// Empty when no two neighbouring reels match. In that case the borders and enumerator
 			// get an empty set and every reel takes the ordinary per-reel branch.
-			List<int> list2 = FindTheSameReels(viewReels);
-			_borders.Start(list2);
-			_enumerator.SetSpecificReels(list2);
-			foreach (int item in list2)
+			List<int> sameReels = FindTheSameReels(viewReels);
+			_borders.Start(sameReels);
+			_enumerator.SetSpecificReels(sameReels);
+			foreach (int sameReel in sameReels)
 			{
-				Engine.ChangeVelocity(item, velocity, config.AcceleratedDuration);
+				Engine.ChangeVelocity(sameReel, velocity, config.AcceleratedDuration);
 			}
 			// Restarts the stop-reel sound whenever the engine reports a reel direction change.
 			// The handler is attached at the start of the sequence and detached as the final step,
@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.Slot.Slot96
 					stopReelSound.Play();
 				}
 			}
-			list.Add(new FuncIntervalAction(delegate
+			actions.Add(new FuncIntervalAction(delegate
 			{
 				Engine.ReelDirectionChange += OnChangeDirection;
 			}, useEndOfFrame: true));
@@ -88,14 +88,14 @@ namespace TelmeRia.Slot.Slot.Slot96
 				int closureReel = i;
 				// Index of the next action to be added for this reel. A later reel can overwrite
 				// that slot with a longer delay once a win becomes one icon away.
-				int count = list.Count;
-				if (list2.Contains(closureReel))
+				int count = actions.Count;
+				if (sameReels.Contains(closureReel))
 				{
-					// Copy of the matching reels, taken because list2 is cleared below. The copy
+					// Copy of the matching reels, taken because sameReels is cleared below. The copy
 					// is what the deferred stop closure iterates over.
-					List<int> antReels = new List<int>(list2);
-					list.Add(ActionPlans.Delay(config.ContinueDurationAnticipating));
-					list.Add(new FuncIntervalAction(delegate
+					List<int> antReels = new List<int>(sameReels);
+					actions.Add(ActionPlans.Delay(config.ContinueDurationAnticipating));
+					actions.Add(new FuncIntervalAction(delegate
 					{
 						_enumerator.ResetSpecificReels();
 						foreach (int reel in antReels)
@@ -106,35 +106,35 @@ namespace TelmeRia.Slot.Slot.Slot96
 							Engine.Stop(reel, viewReels[closureReel]);
 						}
 					}, useEndOfFrame: true));
-					list.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
-					foreach (int item2 in list2)
+					actions.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
+					foreach (int groupReel in sameReels)
 					{
 						// The whole group is counted as anticipation reels here, whether or not
 						// AnticipationReels lists them.
-						array[0]++;
-						if (viewReels[item2].Contains(config.AnticipationIcons[0]))
+						countedReels[0]++;
+						if (viewReels[groupReel].Contains(config.AnticipationIcons[0]))
 						{
-							array2[0]++;
-							ReelAnticipatorStart(config, anticipatorActivators, sounds, list, item2);
+							foundIcons[0]++;
+							ReelAnticipatorStart(config, anticipatorActivators, sounds, actions, groupReel);
 						}
 					}
-					list.Add(new FuncIntervalAction(_borders.Stop, useEndOfFrame: false));
+					actions.Add(new FuncIntervalAction(_borders.Stop, useEndOfFrame: false));
 					// Clearing prevents a second entry into this branch. The index jump below
 					// skips the rest of the group. For example, group {1,2,3} reached at i=1 sets
 					// i to 3, and the loop increment moves on to reel 4.
-					list2.Clear();
+					sameReels.Clear();
 					i += antReels.Count - 1;
 					// Reels left to stop plus icons already found cannot reach MinIconsForWin. For
 					// example, 5 reels, 3 counted and 1 found gives 5-3+1=3; with a minimum of 4,
 					// anticipation ends.
-					if (config.AnticipationReels[0].Length - array[0] + array2[0] < config.MinIconsForWin[0])
+					if (config.AnticipationReels[0].Length - countedReels[0] + foundIcons[0] < config.MinIconsForWin[0])
 					{
-						bool isLose = array2[0] < config.MinIconsForWin[0];
+						bool isLose = foundIcons[0] < config.MinIconsForWin[0];
 						if (isLose)
 						{
-							flag = true;
+							anticipationOver = true;
 						}
-						list.Add(new FuncIntervalAction(delegate
+						actions.Add(new FuncIntervalAction(delegate
 						{
 							for (int k = 0; k < config.AnticipationReels[0].Length; k++)
 							{
@@ -150,76 +150,76 @@ namespace TelmeRia.Slot.Slot.Slot96
 					}
 					// Starts the acceleration sound once, and only when reels remain and at most
 					// one more icon is needed.
-					if (i + 1 < viewReels.Count && array2[0] >= config.MinIconsForWin[0] - 1 && !settedSound)
+					if (i + 1 < viewReels.Count && foundIcons[0] >= config.MinIconsForWin[0] - 1 && !settedSound)
 					{
 						settedSound = true;
-						list.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
+						actions.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
 					}
 				}
 				else
 				{
-					list.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
-					list.Add(new FuncIntervalAction(delegate
+					actions.Add(ActionPlans.Delay(spinConfig.SpinStopDelay));
+					actions.Add(new FuncIntervalAction(delegate
 					{
 						Engine.Stop(closureReel, viewReels[closureReel]);
 					}, useEndOfFrame: true));
 					if (settedSound && i + 1 < viewReels.Count)
 					{
 						ISoundPlayerWrapper reelAccelerationSound = sounds.GetReelAccelerationSound();
-						list.Add(Sounds.Stop(reelAccelerationSound));
-						list.Add(Sounds.Play(reelAccelerationSound));
+						actions.Add(Sounds.Stop(reelAccelerationSound));
+						actions.Add(Sounds.Play(reelAccelerationSound));
 					}
-					int count2 = list.Count;
-					// flag stays set after anticipation has been ruled out, so later reels only
+					int insertIndex = actions.Count;
+					// anticipationOver stays set after anticipation has been ruled out, so later reels only
 					// stop and count nothing.
-					if (!flag && Array.IndexOf(config.AnticipationReels[0], i) != -1)
+					if (!anticipationOver && Array.IndexOf(config.AnticipationReels[0], i) != -1)
 					{
-						array[0]++;
-						if (array2[0] >= config.MinIconsForWin[0] - 1)
+						countedReels[0]++;
+						if (foundIcons[0] >= config.MinIconsForWin[0] - 1)
 						{
 							// Replaces the plain SpinStopDelay added for this reel with the longer
 							// anticipation delay once a win is one icon away.
-							list[count] = ActionPlans.Delay(config.ContinueDurationAnticipating);
+							actions[count] = ActionPlans.Delay(config.ContinueDurationAnticipating);
 						}
 						if (viewReels[i].Contains(config.AnticipationIcons[0]))
 						{
-							array2[0]++;
+							foundIcons[0]++;
 							// On reaching one-short-of-win, waits for this reel to stop and then
 							// speeds up every reel to its right. The sequence is inserted before
 							// the anticipator start that is added after it.
-							if (array2[0] == config.MinIconsForWin[0] - 1)
+							if (foundIcons[0] == config.MinIconsForWin[0] - 1)
 							{
-								List<AbstractIntervalAction> list3 = new List<AbstractIntervalAction>();
-								list3.Add(Spin.WaitForStopReel(Engine, closureReel));
+								List<AbstractIntervalAction> accelerationActions = new List<AbstractIntervalAction>();
+								accelerationActions.Add(Spin.WaitForStopReel(Engine, closureReel));
 								if (!settedSound)
 								{
-									list3.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
+									accelerationActions.Add(Sounds.Play(sounds.GetReelAccelerationSound()));
 									settedSound = true;
 								}
-								list3.Add(new FuncIntervalAction(delegate
+								accelerationActions.Add(new FuncIntervalAction(delegate
 								{
 									for (int m = closureReel + 1; m < Engine.ReelConfig.ReelCount; m++)
 									{
 										Engine.ChangeVelocity(m, velocity, config.AcceleratedDuration);
 									}
 								}, useEndOfFrame: true));
-								list.Insert(count2, new SequenceInterval(list3));
+								actions.Insert(insertIndex, new SequenceInterval(accelerationActions));
 							}
 							else
 							{
-								list.Add(Spin.WaitForStopReel(Engine, closureReel));
+								actions.Add(Spin.WaitForStopReel(Engine, closureReel));
 							}
-							ReelAnticipatorStart(config, anticipatorActivators, sounds, list, closureReel);
+							ReelAnticipatorStart(config, anticipatorActivators, sounds, actions, closureReel);
 						}
-						else if (config.AnticipationReels[0].Length - array[0] + array2[0] < config.MinIconsForWin[0])
+						else if (config.AnticipationReels[0].Length - countedReels[0] + foundIcons[0] < config.MinIconsForWin[0])
 						{
 							// With no icons found so far, no anticipator has started, so there is
 							// nothing to stop.
-							if (array2[0] != 0)
+							if (foundIcons[0] != 0)
 							{
-								list.Add(Spin.WaitForStopReel(Engine, closureReel));
-								bool isLose2 = array2[0] < config.MinIconsForWin[0];
-								list.Add(new FuncIntervalAction(delegate
+								actions.Add(Spin.WaitForStopReel(Engine, closureReel));
+								bool isLose2 = foundIcons[0] < config.MinIconsForWin[0];
+								actions.Add(new FuncIntervalAction(delegate
 								{
 									for (int j = 0; j < config.AnticipationReels[0].Length; j++)
 									{
@@ -231,13 +231,13 @@ namespace TelmeRia.Slot.Slot.Slot96
 									}
 								}, useEndOfFrame: true));
 							}
-							flag = true;
+							anticipationOver = true;
 						}
 					}
 				}
 			}
-			list.Add(Spin.WaitForSlotStop(Engine));
-			list.Add(new FuncIntervalAction(delegate
+			actions.Add(Spin.WaitForSlotStop(Engine));
+			actions.Add(new FuncIntervalAction(delegate
 			{
 				// Only AnticipationIcons[0] is used as the icon, while every configured reel list
 				// is walked.
@@ -249,12 +249,12 @@ namespace TelmeRia.Slot.Slot.Slot96
 					}
 				}
 			}, useEndOfFrame: true));
-			list.Add(Sounds.Stop(sounds.GetReelAccelerationSound()));
-			list.Add(new FuncIntervalAction(delegate
+			actions.Add(Sounds.Stop(sounds.GetReelAccelerationSound()));
+			actions.Add(new FuncIntervalAction(delegate
 			{
 				Engine.ReelDirectionChange -= OnChangeDirection;
 			}, useEndOfFrame: true));
-			return new SequenceInterval(list);
+			return new SequenceInterval(actions);
 		}
 
 		public override AbstractIntervalAction BuildScatterLineAnimation(List<TelmeRia.Core.ReelNetAPI.Line> winLines, List<List<int>> viewReels, ISpinConfig config, IAnticipationConfig anticipatorConfig, IReelSoundModel sounds)
@@ -264,12 +264,12 @@ namespace TelmeRia.Slot.Slot.Slot96
 
 		protected override List<AbstractIntervalAction> MakeScatterSequenceActions(List<List<int>> viewReels, ISpinConfig config, IReelSoundModel sounds, List<AbstractIntervalAction> startWilds, List<AbstractIntervalAction> stopWilds, AnimationLinesData data)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
-			list.Add(Sounds.Stop(sounds.GetStartSpinSound()));
-			list.Add(new ParallelInterval(startWilds));
-			list.Add(new ParallelInterval(Line.StartLineAnimations(Engine, lineRenderer, data, animationName, config.BlinkDuration, config.BlinkIterations, WildIcons, WildEnumerator, viewReels, wildActivator), StartLineSound(Engine, data, animationName, config.BlinkDuration, config.BlinkIterations, sounds, WildIcons, WildEnumerator, viewReels, wildActivator)));
-			list.Add(new ParallelInterval(stopWilds));
-			return list;
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
+			actions.Add(Sounds.Stop(sounds.GetStartSpinSound()));
+			actions.Add(new ParallelInterval(startWilds));
+			actions.Add(new ParallelInterval(Line.StartLineAnimations(Engine, lineRenderer, data, animationName, config.BlinkDuration, config.BlinkIterations, WildIcons, WildEnumerator, viewReels, wildActivator), StartLineSound(Engine, data, animationName, config.BlinkDuration, config.BlinkIterations, sounds, WildIcons, WildEnumerator, viewReels, wildActivator)));
+			actions.Add(new ParallelInterval(stopWilds));
+			return actions;
 		}
 
 		/// <summary>
@@ -279,72 +279,72 @@ namespace TelmeRia.Slot.Slot.Slot96
 		/// </summary>
 		public static AbstractIntervalAction StartLineSound(ReelEngine engine, AnimationLinesData animationData, string animation, float blinkDuration, int blinkIterations, IReelSoundModel sounds, List<IconDescr> wildIcons, IWildEnumerator wildEnumerator, List<List<int>> viewReels, IReelAnimationActivator wildActivator = null)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 			if (animationData[0].LinesBatch.Count != 0)
 			{
-				float num = Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds;
+				float firstBatchDelay = Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds;
 				if (wildActivator != null && animationData[0].Wilds.Count > 0)
 				{
 					IconIndex iconIndex = animationData[0].IconsBatch.FindAll((IconIndex p) => wildIcons.Any((IconDescr wild) => wild.IconIndex == p.DrawableIndex)).FirstOrDefault();
 					if (iconIndex != null)
 					{
-						num = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, iconIndex.DrawableIndex, WildActivator.CycleAnimation);
+						firstBatchDelay = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, iconIndex.DrawableIndex, WildActivator.CycleAnimation);
 					}
 				}
-				list.Add(ActionPlans.Delay(num));
+				actions.Add(ActionPlans.Delay(firstBatchDelay));
 			}
 			for (int i = 1; i < animationData.Count; i++)
 			{
-				float num2 = 0f;
-				int num3 = -1;
-				foreach (IconIndex item2 in animationData[i].IconsBatch)
+				float batchDuration = 0f;
+				int soundIconIndex = -1;
+				foreach (IconIndex batchIcon in animationData[i].IconsBatch)
 				{
-					if (!item2.IsAnimated)
+					if (!batchIcon.IsAnimated)
 					{
 						continue;
 					}
-					if (engine.IconModel.Icon(item2.DrawableIndex, animated: true, item2.Reel) is ControlNode controlNode && controlNode.Actions.TryGetValue(animation, out AbstractAction value))
+					if (engine.IconModel.Icon(batchIcon.DrawableIndex, animated: true, batchIcon.Reel) is ControlNode controlNode && controlNode.Actions.TryGetValue(animation, out AbstractAction value))
 					{
 						float durationInMilliseconds = ((AbstractIntervalAction)value).DurationInMilliseconds;
-						if (durationInMilliseconds > num2)
+						if (durationInMilliseconds > batchDuration)
 						{
-							num2 = durationInMilliseconds;
+							batchDuration = durationInMilliseconds;
 						}
 					}
 					if (animationData[i].Wilds.Count > 0 && wildActivator != null)
 					{
-						int num4 = -1;
-						foreach (IconIndex item3 in animationData[i].IconsBatch.Where((IconIndex icon) => wildIcons.Any((IconDescr wild) => wild.IconIndex == icon.DrawableIndex)))
+						int wildDrawableIndex = -1;
+						foreach (IconIndex batchWild in animationData[i].IconsBatch.Where((IconIndex icon) => wildIcons.Any((IconDescr wild) => wild.IconIndex == icon.DrawableIndex)))
 						{
-							num4 = item3.DrawableIndex;
+							wildDrawableIndex = batchWild.DrawableIndex;
 						}
-						if (num4 != -1)
+						if (wildDrawableIndex != -1)
 						{
-							int iconIndex2 = wildEnumerator.GetIconIndex(num4, item2.Reel, viewReels);
+							int wildIconIndex = wildEnumerator.GetIconIndex(wildDrawableIndex, batchIcon.Reel, viewReels);
 							// When the batch contains a wild, the duration is overwritten rather
 							// than compared against the maximum so far.
-							num2 = wildActivator.AnimationDuration(item2.Reel, item2.Line, iconIndex2, WildActivator.CycleAnimation);
+							batchDuration = wildActivator.AnimationDuration(batchIcon.Reel, batchIcon.Line, wildIconIndex, WildActivator.CycleAnimation);
 						}
 					}
 					// The sound is chosen from the first animated icon that is neither a wild nor
 					// drawable index 2. If none qualifies, the first icon of the batch is used.
-					if (num3 == -1 && !(wildIcons.Any((IconDescr wildIcon) => wildIcon.IconIndex == item2.DrawableIndex) || item2.DrawableIndex == 2))
+					if (soundIconIndex == -1 && !(wildIcons.Any((IconDescr wildIcon) => wildIcon.IconIndex == batchIcon.DrawableIndex) || batchIcon.DrawableIndex == 2))
 					{
-						num3 = item2.DrawableIndex;
+						soundIconIndex = batchIcon.DrawableIndex;
 					}
 				}
-				if (num3 == -1 && animationData[i].IconsBatch.Count > 0)
+				if (soundIconIndex == -1 && animationData[i].IconsBatch.Count > 0)
 				{
-					num3 = animationData[i].IconsBatch.First().DrawableIndex;
+					soundIconIndex = animationData[i].IconsBatch.First().DrawableIndex;
 				}
-				ISoundPlayerWrapper iconSound = engine.IconModel.GetIconSound(num3);
-				list.Add(Sounds.Play(iconSound));
-				list.Add(ActionPlans.Delay(num2));
-				list.Add(Sounds.Stop(iconSound));
+				ISoundPlayerWrapper iconSound = engine.IconModel.GetIconSound(soundIconIndex);
+				actions.Add(Sounds.Play(iconSound));
+				actions.Add(ActionPlans.Delay(batchDuration));
+				actions.Add(Sounds.Stop(iconSound));
 			}
-			if (list.Count > 0)
+			if (actions.Count > 0)
 			{
-				return new SequenceInterval(list);
+				return new SequenceInterval(actions);
 			}
 			return new EmptyIntervalAction();
 		}
@@ -358,52 +358,52 @@ namespace TelmeRia.Slot.Slot.Slot96
 		{
 			actions.Add(new FuncIntervalAction(delegate
 			{
-				int num = config.AnticipationIcons[0];
-				anticipatorActivators[0].Start(antReel, -1, num, num);
-				StopAnticipatorSound(sounds, antReel, num);
+				int iconId = config.AnticipationIcons[0];
+				anticipatorActivators[0].Start(antReel, -1, iconId, iconId);
+				StopAnticipatorSound(sounds, antReel, iconId);
 			}, useEndOfFrame: true));
 		}
 
 		private List<int> FindTheSameReels(List<List<int>> viewReels)
 		{
-			List<int> list = new List<int>();
-			bool flag = false;
+			List<int> sameReels = new List<int>();
+			bool foundMatch = false;
 			// Stops at the first mismatch after a match, so only the first run of consecutive
 			// identical columns is returned. Each column is compared over the length of the left
 			// reel.
 			for (int i = 0; i < viewReels.Count - 1; i++)
 			{
-				int num = i;
-				int num2 = i + 1;
-				List<int> list2 = viewReels[num];
-				List<int> list3 = viewReels[num2];
-				bool flag2 = true;
+				int leftReel = i;
+				int rightReel = i + 1;
+				List<int> leftColumn = viewReels[leftReel];
+				List<int> rightColumn = viewReels[rightReel];
+				bool columnsMatch = true;
 				for (int j = 0; j < viewReels[i].Count; j++)
 				{
-					if (list2[j] != list3[j])
+					if (leftColumn[j] != rightColumn[j])
 					{
-						flag2 = false;
+						columnsMatch = false;
 						break;
 					}
 				}
-				if (flag2)
+				if (columnsMatch)
 				{
-					flag = true;
-					if (!list.Contains(num))
+					foundMatch = true;
+					if (!sameReels.Contains(leftReel))
 					{
-						list.Add(num);
+						sameReels.Add(leftReel);
 					}
-					if (!list.Contains(num2))
+					if (!sameReels.Contains(rightReel))
 					{
-						list.Add(num2);
+						sameReels.Add(rightReel);
 					}
 				}
-				else if (flag)
+				else if (foundMatch)
 				{
 					break;
 				}
 			}
-			return list;
+			return sameReels;
 		}
 	}
 }
