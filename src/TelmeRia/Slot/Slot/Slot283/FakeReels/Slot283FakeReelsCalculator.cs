@@ -48,48 +48,48 @@ namespace TelmeRia.Slot.Slot.Slot283.FakeReels
 		/// </summary>
 		private List<List<int>> Corrector()
 		{
-			List<List<int>> list = new List<List<int>>();
+			List<List<int>> reels = new List<List<int>>();
 			for (int i = 0; i < _fakeReelsConfig.SpinedReels.Count; i++)
 			{
-				List<int> list2 = _fakeReelsConfig.SpinedReels[i].ToList();
-				FindAndReplace(i, list2);
-				list.Add(list2);
+				List<int> reel = _fakeReelsConfig.SpinedReels[i].ToList();
+				FindAndReplace(i, reel);
+				reels.Add(reel);
 			}
-			return list;
+			return reels;
 		}
 
 		/// <summary>
 		/// Each diamond run of LineCount cells becomes a shuffled mix; e.g. last index 3, bet 1,
-		/// LineCount 3: num 2 gives empty, empty, diamond.
+		/// LineCount 3: emptiesLeft 2 gives empty, empty, diamond.
 		/// </summary>
 		private void FindAndReplace(int reelId, List<int> reel)
 		{
-			int num = PenultimateBet - _betManager.FeatureBetId;
+			int emptiesLeft = PenultimateBet - _betManager.FeatureBetId;
 			int icon = _fakeReelsConfig.DiamondsByReels[reelId];
-			List<int> list = new List<int>();
+			List<int> runCells = new List<int>();
 			for (int i = 0; i < LineCount; i++)
 			{
-				list.Add((num <= 0) ? icon : _fakeReelsConfig.EmptyDiamond);
-				num--;
+				runCells.Add((emptiesLeft <= 0) ? icon : _fakeReelsConfig.EmptyDiamond);
+				emptiesLeft--;
 			}
-			int num2 = 0;
-			int num3 = 0;
+			int searchStart = 0;
+			int matchIndex = 0;
 			while (true)
 			{
 				// Searches from past the last rewritten run, so inserted diamonds are not matched
 				// again.
-				num3 = reel.FindIndex(num2, (int i) => i == icon);
-				if (num3 < 0)
+				matchIndex = reel.FindIndex(searchStart, (int i) => i == icon);
+				if (matchIndex < 0)
 				{
 					break;
 				}
 				// Assumes a full run of LineCount cells from each match; a shorter tail makes
 				// RemoveRange throw.
-				reel.RemoveRange(num3, LineCount);
-				reel.InsertRange(num3, from i in list
+				reel.RemoveRange(matchIndex, LineCount);
+				reel.InsertRange(matchIndex, from i in runCells
 					orderby RandomUtils.Next()
 					select i);
-				num2 = num3 + LineCount;
+				searchStart = matchIndex + LineCount;
 			}
 		}
 	}
