@@ -18,23 +18,23 @@ namespace TelmeRia.Slot.Slot.Slot283
 		/// </summary>
 		public void RegisterConditions(IConditionProvider conditionProvider)
 		{
-			ICondition value = ConditionExtensions.WrapWithProvider(new IsFreeSpinsEnd<SpinResponse>(), _responseProvider);
-			conditionProvider.RegisterCondition("IsFreeSpinsEnd", value);
+			ICondition isFreeSpinsEnd = ConditionExtensions.WrapWithProvider(new IsFreeSpinsEnd<SpinResponse>(), _responseProvider);
+			conditionProvider.RegisterCondition("IsFreeSpinsEnd", isFreeSpinsEnd);
 			// True only for the first response in a session that is already a bonus, meaning play
 			// resumed inside a bonus. Current is read without a null check, so it must be set
 			// before this is evaluated.
 			conditionProvider.RegisterCondition("IsBonusRecovery", new FuncCondition(() => _responseProvider.Previous == null && _responseProvider.Current.IsBonus));
 			// Unlike the BeforeBonus conditions, this one does not require IsBonus.
-			ResponseFuncCondition<SpinResponse> value2 = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsSuperWin(current.WinType));
-			conditionProvider.RegisterCondition("BonusToSuperWin", value2);
-			ResponseFuncCondition<SpinResponse> value3 = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsBigWin(current.WinType) && current.IsBonus);
-			conditionProvider.RegisterCondition("BeforeBonusBigWin", value3);
-			ResponseFuncCondition<SpinResponse> value4 = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsMegaWin(current.WinType) && current.IsBonus);
-			conditionProvider.RegisterCondition("BeforeBonusMegaWin", value4);
-			ResponseFuncCondition<SpinResponse> value5 = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsSuperWin(current.WinType) && current.IsBonus);
-			conditionProvider.RegisterCondition("BeforeBonusSuperWin", value5);
-			IsBonus<SpinResponse> value6 = new IsBonus<SpinResponse>();
-			conditionProvider.RegisterCondition("IsBonus", value6);
+			ResponseFuncCondition<SpinResponse> bonusToSuperWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsSuperWin(current.WinType));
+			conditionProvider.RegisterCondition("BonusToSuperWin", bonusToSuperWin);
+			ResponseFuncCondition<SpinResponse> beforeBonusBigWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsBigWin(current.WinType) && current.IsBonus);
+			conditionProvider.RegisterCondition("BeforeBonusBigWin", beforeBonusBigWin);
+			ResponseFuncCondition<SpinResponse> beforeBonusMegaWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsMegaWin(current.WinType) && current.IsBonus);
+			conditionProvider.RegisterCondition("BeforeBonusMegaWin", beforeBonusMegaWin);
+			ResponseFuncCondition<SpinResponse> beforeBonusSuperWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsSuperWin(current.WinType) && current.IsBonus);
+			conditionProvider.RegisterCondition("BeforeBonusSuperWin", beforeBonusSuperWin);
+			IsBonus<SpinResponse> isBonus = new IsBonus<SpinResponse>();
+			conditionProvider.RegisterCondition("IsBonus", isBonus);
 		}
 	}
 }
