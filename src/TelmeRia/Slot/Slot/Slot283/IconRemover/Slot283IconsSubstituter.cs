@@ -31,16 +31,16 @@ namespace TelmeRia.Slot.Slot.Slot283.IconRemover
 		public void RemoveIcons()
 		{
 			// EmptyIcons must hold at least one entry, or First throws.
-			int num = _substituteConfig.EmptyIcons.First();
-			var list = _responseProvider.Current.FindIcons(_substituteConfig.SubstituteIcons);
+			int emptyIcon = _substituteConfig.EmptyIcons.First();
+			var substituteIcons = _responseProvider.Current.FindIcons(_substituteConfig.SubstituteIcons);
 			int engineIndex = _engineIndexProvider.GetEngineIndex();
 			// Resolve the engine by the current game mode so the icons change on the visible
 			// reels.
 			ReelEngine reelEngine = _multiReelEngine.ReelEngines[engineIndex];
 			Monosyne.Entities.Index componentIndex = reelEngine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
-			foreach (var item in list)
+			foreach (var item in substituteIcons)
 			{
-				reelEngine.GetForceStopedEntity(item.Reel, item.Line).Set(componentIndex, num);
+				reelEngine.GetForceStopedEntity(item.Reel, item.Line).Set(componentIndex, emptyIcon);
 			}
 			// Markers are removed only after all drawables are swapped.
 			reelEngine.EntitiesEngine.RemoveEntitiesByFilter(SubstituteSystem.SubstituteMarker);
