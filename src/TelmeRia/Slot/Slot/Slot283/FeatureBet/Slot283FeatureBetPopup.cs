@@ -34,10 +34,10 @@ namespace TelmeRia.Slot.Slot.Slot283.FeatureBet
 				i.PostStateMachineEvent("inactive");
 			});
 			// Lights every level from id down to 0; id must be below both list sizes.
-			for (int num = id; num >= 0; num--)
+			for (int index = id; index >= 0; index--)
 			{
-				_lineObjectList[num].PostStateMachineEvent("active");
-				_buttonNodes[num].PostStateMachineEvent("enable");
+				_lineObjectList[index].PostStateMachineEvent("active");
+				_buttonNodes[index].PostStateMachineEvent("enable");
 			}
 		}
 
