@@ -39,12 +39,12 @@ namespace TelmeRia.Slot.Slot.Slot269.Jackpot
                     .ValueAsDouble();
                 // The double value is truncated toward zero by the long cast, so 1234.9 is stored
                 // as 1234.
-                var temp = new JackpotItemMessage
+                var jackpotItem = new JackpotItemMessage
                 {
                     Id = jackpot.id,
                     Value = (long)jackpotValue
                 };
-                _jackpots.Add(temp);
+                _jackpots.Add(jackpotItem);
             }
             // Runs after the list is filled, because the base initialization reads the jackpot
             // items that GetItems builds from _jackpots.
