@@ -75,9 +75,9 @@ namespace TelmeRia.Slot.Slot.Slot275.ExtraWinLine
 
 			var parallelTasks = new List<Task>();
 			_footer.ToBusyStop();
-			foreach (var num in extraLineIcons)
+			foreach (var iconIndex in extraLineIcons)
 			{
-				var index = _response.Current.ViewReels.GetIndex(num);
+				var index = _response.Current.ViewReels.GetIndex(iconIndex);
 				var entity = _engine.GetStopedEntity(index.Reel, index.Line);
 				// Every icon of the line animates at once; the footer stays busy until all finish
 				// plus LightingAnimationDelay.
