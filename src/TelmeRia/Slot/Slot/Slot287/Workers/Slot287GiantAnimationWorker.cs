@@ -25,13 +25,13 @@ internal class Slot287GiantAnimationWorker : IWorker
     {
         // Only the icon at reel 1, row 0 is checked, so a giant symbol is spotted by its top cell
         // on that reel.
-        int num = _spinResponse.Current.ViewReels[1][0];
+        int topIconId = _spinResponse.Current.ViewReels[1][0];
         // The two checks are separate, so an id in both sets plays both animations.
-        if (_respinConfig.GiantGreenEmeraldIcons.Item1.Contains(num))
+        if (_respinConfig.GiantGreenEmeraldIcons.Item1.Contains(topIconId))
         {
             _giantIcon.ShowAnim(isBlack: false);
         }
-        if (_respinConfig.GiantBlackEmeraldIcons.Item1.Contains(num))
+        if (_respinConfig.GiantBlackEmeraldIcons.Item1.Contains(topIconId))
         {
             _giantIcon.ShowAnim(isBlack: true);
         }
