@@ -109,14 +109,14 @@ namespace TelmeRia.Slot.Slot.Slot283
 		/// </summary>
 		protected override void DefineMapReels()
 		{
-			IActivityEngineDetector detector = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x4"));
-			IActivityEngineDetector detector2 = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x5"));
-			IActivityEngineDetector detector3 = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x6"));
-			InActivityEngineDetector detector4 = new InActivityEngineDetector(detector, detector2, detector3);
-			ReelMappings.Add(CreateReelMapping(ViewReelsSize, detector4));
-			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x4.ToMonosyneSize(), detector));
-			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x5.ToMonosyneSize(), detector2));
-			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x6.ToMonosyneSize(), detector3));
+			IActivityEngineDetector freeSpins5x4Detector = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x4"));
+			IActivityEngineDetector freeSpins5x5Detector = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x5"));
+			IActivityEngineDetector freeSpins5x6Detector = CreateActivityConditionDetector(GetCondition("IsFreeSpins5x6"));
+			InActivityEngineDetector regularDetector = new InActivityEngineDetector(freeSpins5x4Detector, freeSpins5x5Detector, freeSpins5x6Detector);
+			ReelMappings.Add(CreateReelMapping(ViewReelsSize, regularDetector));
+			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x4.ToMonosyneSize(), freeSpins5x4Detector));
+			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x5.ToMonosyneSize(), freeSpins5x5Detector));
+			ReelMappings.Add(CreateReelMapping(_freespinConfig.ViewReelsSize5x6.ToMonosyneSize(), freeSpins5x6Detector));
 		}
 
 		private MultiEngineReelMapping CreateReelMapping(Monosyne.Size size, IActivityEngineDetector detector)
