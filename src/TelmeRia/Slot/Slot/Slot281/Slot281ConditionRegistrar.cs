@@ -30,10 +30,10 @@ namespace TelmeRia.Slot.Slot.Slot281
 			conditionProvider.RegisterCondition("IsBonusRecovery", new FuncCondition(() => false == (_spinResponseProvider.Previous != null) && _startGameResponseProvider.Response.HasBonus));
 			// TotalFreeSpins of zero limits this to the win that closes the bonus, not wins during
 			// free spins.
-			ResponseFuncCondition<SpinResponse> condition = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsBigWin(current.WinType) && current.TotalFreeSpins == 0);
-			conditionProvider.RegisterCondition("BonusToBigWin", condition);
-			ResponseFuncCondition<SpinResponse> condition2 = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsMegaWin(current.WinType) && current.TotalFreeSpins == 0);
-			conditionProvider.RegisterCondition("BonusToMegaWin", condition2);
+			ResponseFuncCondition<SpinResponse> bonusToBigWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsBigWin(current.WinType) && current.TotalFreeSpins == 0);
+			conditionProvider.RegisterCondition("BonusToBigWin", bonusToBigWin);
+			ResponseFuncCondition<SpinResponse> bonusToMegaWin = new ResponseFuncCondition<SpinResponse>((SpinResponse current, SpinResponse previous) => ExtraWinHelper.IsMegaWin(current.WinType) && current.TotalFreeSpins == 0);
+			conditionProvider.RegisterCondition("BonusToMegaWin", bonusToMegaWin);
 		}
 	}
 }
