@@ -85,18 +85,18 @@ namespace TelmeRia.Slot.Slot.Slot4
                         if (animationData[i].Wilds.Count > 0 && wildActivator != null)
                         {
                             // If the batch holds several wilds, only the last one found is kept.
-                            int forma = -1;
+                            int wildDrawableIndex = -1;
                             var wildIcon = animationData[i].IconsBatch.Where(icon => wildIcons.Any(wild => wild.IconIndex == icon.DrawableIndex));
                             foreach (IconIndex icon in wildIcon)
                             {
-                                forma = icon.DrawableIndex;
+                                wildDrawableIndex = icon.DrawableIndex;
                             }
-                            if (forma != -1)
+                            if (wildDrawableIndex != -1)
                             {
-                                int iconIndex2 = wildEnumerator.GetIconIndex(forma, iconIndex.Reel, viewReels);
+                                int wildIconIndex = wildEnumerator.GetIconIndex(wildDrawableIndex, iconIndex.Reel, viewReels);
                                 // A wild cycle animation replaces the icon-based duration, even
                                 // when that duration was longer.
-                                animationStartTime = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, iconIndex2, WildActivator.CycleAnimation);
+                                animationStartTime = wildActivator.AnimationDuration(iconIndex.Reel, iconIndex.Line, wildIconIndex, WildActivator.CycleAnimation);
 
                             }
 
