@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot270.StateControllers
             // LazyTaskAction defers the task until the action runs and passes it the stage
             // cancellation token, so leaving the stage cancels the scatter game.
             return new LazyTaskAction(
-                token => _scatterActionProvider.GetScatterActionsAsync(token),
+                token => _scatterActionProvider.PlayScatterAsync(token),
                 _stageHolder.CurrentStage.StageCancellationToken
             );
         }

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot270.Transitions
             _fakeReelsController = fakeReelsController;
         }
 
-        public async Task GetScatterActionsAsync(CancellationToken token)
+        public async Task PlayScatterAsync(CancellationToken token)
         {
             // Cancellation is checked before any side effect, so a cancelled call leaves the
             // footer and the mode untouched.
