@@ -125,8 +125,8 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
         // Each character has two mode ids, a feature id from its own config and a free-spin id
         // from _freeSpinsConfig. The character condition holds for either one.
         var isFsDracula = new IsFreeSpinModeId<SpinResponse>(_freeSpinsConfig.DraculaId);
-        var isDndActive = new CompositeResponseCondition<SpinResponse>(true, isFsDraculaActive, isFsDracula);
-        conditionProvider.RegisterCondition(_draculaNameConvention.IsCharacter, isDndActive);
+        var isDraculaActive = new CompositeResponseCondition<SpinResponse>(true, isFsDraculaActive, isFsDracula);
+        conditionProvider.RegisterCondition(_draculaNameConvention.IsCharacter, isDraculaActive);
         
         var isDraculaNext = new Slot276IsFeatureNext<SpinResponse>(_draculaConfig.FeatureId);
         var isDraculaAsNext = new Slot276IsFeatureNext<SpinResponse>(_freeSpinsConfig.DraculaId);
@@ -183,8 +183,8 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
             isFrankLastCondition.WrapWithProvider(_responseProvider));
         
         var isFsWolfMan = new IsFreeSpinModeId<SpinResponse>(_freeSpinsConfig.WolfManId);
-        var isFwmActive = new CompositeResponseCondition<SpinResponse>(true, isFsWolfManActive, isFsWolfMan);
-        conditionProvider.RegisterCondition(_wolfManNameConvention.IsCharacter, isFwmActive);
+        var isWolfManActive = new CompositeResponseCondition<SpinResponse>(true, isFsWolfManActive, isFsWolfMan);
+        conditionProvider.RegisterCondition(_wolfManNameConvention.IsCharacter, isWolfManActive);
         
         var isWolfManNext = new Slot276IsFeatureNext<SpinResponse>(_wolfManConfig.FeatureId);
         var isFsWolfManNext = new Slot276IsFeatureNext<SpinResponse>(_freeSpinsConfig.WolfManId);
@@ -204,8 +204,8 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
             isWolfManLastCondition.WrapWithProvider(_responseProvider));
         
         var isFsCleo = new IsFreeSpinModeId<SpinResponse>(_freeSpinsConfig.CleoId);
-        var isFcActive = new CompositeResponseCondition<SpinResponse>(true, isFsCleo, isFsCleoActive);
-        conditionProvider.RegisterCondition(_cleoNameConvention.IsCharacter, isFcActive);
+        var isCleoActive = new CompositeResponseCondition<SpinResponse>(true, isFsCleo, isFsCleoActive);
+        conditionProvider.RegisterCondition(_cleoNameConvention.IsCharacter, isCleoActive);
         
         var isCleoNext = new Slot276IsFeatureNext<SpinResponse>(_cleoConfig.FeatureId);
         var isFsCleoNext = new Slot276IsFeatureNext<SpinResponse>(_freeSpinsConfig.CleoId);
@@ -223,11 +223,11 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
             isCleoLastCondition.WrapWithProvider(_responseProvider));
         
         var isFsHunter = new IsFreeSpinModeId<SpinResponse>(_freeSpinsConfig.HunterId);
-        var isFhActive = new CompositeResponseCondition<SpinResponse>(true, isFsHunterActive, isFsHunter);
+        var isHunterActive = new CompositeResponseCondition<SpinResponse>(true, isFsHunterActive, isFsHunter);
         // Registered bare, so it does not read from _responseProvider. IsCharacter for the Hunter,
         // registered next, also covers the Hunter feature mode.
         conditionProvider.RegisterCondition("IsHunterFreeSpins", isFsHunter);
-        conditionProvider.RegisterCondition(_hunterNameConvention.IsCharacter, isFhActive);
+        conditionProvider.RegisterCondition(_hunterNameConvention.IsCharacter, isHunterActive);
         
         var isHunterNext = new Slot276IsFeatureNext<SpinResponse>(_hunterConfig.FeatureId);
         var isFsHunterNext = new Slot276IsFeatureNext<SpinResponse>(_freeSpinsConfig.HunterId);
