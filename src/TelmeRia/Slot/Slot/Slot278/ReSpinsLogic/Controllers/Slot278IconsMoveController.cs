@@ -69,11 +69,11 @@ using UI;
 			foreach (var icon in _iconsToMove)
 			{
 				var holder = _gridController.GetItem(icon.PositionFrom);
-				var ii = await CreateIcehouseAsync(holder, token);
-				_preparedIcons.Add(icon.PositionFrom, ii);
+				var icehouse = await CreateIcehouseAsync(holder, token);
+				_preparedIcons.Add(icon.PositionFrom, icehouse);
 
 				var prize = prizes.First(x => x.Position == icon.PositionFrom);
-				ii.Show(prize);
+				icehouse.Show(prize);
 			}
 		}
 		public async Task MoveIconsAsync(CancellationToken token)
