@@ -116,11 +116,11 @@ namespace TelmeRia.Slot.Slot.Slot272.MegaSymbol.Controller
 
         public async Task WinAsync(System.Threading.CancellationToken token)
         {
-            var sps = _responseProvider.Current.GetSpreadIconsFeature();
+            var spreadIcons = _responseProvider.Current.GetSpreadIconsFeature();
             // The stop symbols play their win while the win symbols replace them. The stop symbols
             // are removed only after both have finished, so nothing disappears before its
             // replacement is shown.
-            await Task.WhenAll(_stopProcessor.WinAsync(token), _winProcessor.ReplaceAsync(sps, token));
+            await Task.WhenAll(_stopProcessor.WinAsync(token), _winProcessor.ReplaceAsync(spreadIcons, token));
             _stopProcessor.RemoveAll();
         }
 
