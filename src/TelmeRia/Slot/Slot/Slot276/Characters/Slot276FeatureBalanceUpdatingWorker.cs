@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters
     {
         private readonly Slot276SlotCoinsController _coinsController;
         private readonly IResponseProvider<SpinResponse> _responseProvider;
-        private readonly ICondition _isFreeSpinsStartOrFreeSpins;
+        private readonly ICondition _isFreeSpinsNow;
 
         public Slot276FeatureBalanceUpdatingWorker(
             Slot276SlotCoinsController coinsController,
@@ -23,14 +23,12 @@ namespace TelmeRia.Slot.Slot.Slot276.Characters
         {
             _coinsController = coinsController;
             _responseProvider = responseProvider;
-            // Although the field name suggests a wider check, the condition looked up is
-            // IsFreeSpinsNow.
-            _isFreeSpinsStartOrFreeSpins = conditionProvider.GetCondition<ICondition>(Conditions.Slot276ConditionsConstants.IsFreeSpinsNow);
+            _isFreeSpinsNow = conditionProvider.GetCondition<ICondition>(Conditions.Slot276ConditionsConstants.IsFreeSpinsNow);
         }
 
         public Task DoWorkAsync(CancellationToken token)
         {
-            if (!_isFreeSpinsStartOrFreeSpins.IsSatisfied())
+            if (!_isFreeSpinsNow.IsSatisfied())
             {
                 _coinsController.UpdateBalance(_responseProvider.Current.GetFreeSpinFeaturesWin().FeatureWin);
             }
