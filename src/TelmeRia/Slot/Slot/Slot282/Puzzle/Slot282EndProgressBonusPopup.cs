@@ -10,10 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
     [SlotResource("slot/progress_map/win/scene.object")]
     public class Slot282EndProgressBonusPopup : PopupV3Layout<Unit>
     {
-        /// <summary>
-        /// Despite its name, this field shows the total win.
-        /// </summary>
-        private BitmapTextNode _multiplierText;
+        private BitmapTextNode _totalWinText;
         private ButtonNode _closeButton;
 
         public Slot282EndProgressBonusPopup(ContainerNode node) : base(node)
@@ -25,13 +22,13 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
         /// </summary>
         public void SetWinAmount(double winAmount)
         {
-            _multiplierText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
+            _totalWinText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
         }
         
         protected override void InitializeComponents()
         {
             base.InitializeComponents();
-            _multiplierText = _sceneObject.FindById<BitmapTextNode>("totalwin_text");
+            _totalWinText = _sceneObject.FindById<BitmapTextNode>("totalwin_text");
             _closeButton = _sceneObject.FindById<ButtonNode>("back_button");
 
             // Removed again in Dispose.
