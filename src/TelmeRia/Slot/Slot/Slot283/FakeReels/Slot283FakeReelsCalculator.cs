@@ -17,10 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot283.FakeReels
 
 		private readonly Slot273RegularConfig _regularConfig;
 
-		/// <summary>
-		/// Despite its name, this is the last index of FeatureBetValues.
-		/// </summary>
-		private int PenultimateBet => _betManager.FeatureBetValues.Count - 1;
+		private int LastBetIndex => _betManager.FeatureBetValues.Count - 1;
 
 		private int LineCount => _slotParams.Params[_regularConfig.RegularEngineIndex].LineCount;
 
@@ -36,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot283.FakeReels
 		{
 			// At the top bet the configured reels are used unchanged; lower bets get a copy where
 			// some diamonds are blanked.
-			if (_betManager.FeatureBetId >= PenultimateBet)
+			if (_betManager.FeatureBetId >= LastBetIndex)
 			{
 				return _fakeReelsConfig.SpinedReels;
 			}
@@ -64,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot283.FakeReels
 		/// </summary>
 		private void FindAndReplace(int reelId, List<int> reel)
 		{
-			int emptiesLeft = PenultimateBet - _betManager.FeatureBetId;
+			int emptiesLeft = LastBetIndex - _betManager.FeatureBetId;
 			int icon = _fakeReelsConfig.DiamondsByReels[reelId];
 			List<int> runCells = new List<int>();
 			for (int i = 0; i < LineCount; i++)
