@@ -29,11 +29,10 @@ namespace TelmeRia.Slot.Slot.Slot276.StartSlot
     /// </summary>
     public class Slot276StartSlotPopupController : ShowStartSlotPopupController 
     {
-        private ICondition _isProgressiveEnabled;
+        private ICondition _isAlreadyPlayedBet;
         public Slot276StartSlotPopupController(IConditionProvider conditionProvider, SlotUiControlFactory slotUiControlFactory, IStageHolder stageHolder) : base(slotUiControlFactory, stageHolder) 
         {
-            // The field name aside, this reads the already-played-bet condition.
-            _isProgressiveEnabled = conditionProvider.GetCondition<ICondition>("IsAlreadyPlayedBet");
+            _isAlreadyPlayedBet = conditionProvider.GetCondition<ICondition>("IsAlreadyPlayedBet");
         }
 
         protected override async Task OnInitializeAsync()
@@ -45,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot276.StartSlot
 
                 // A player who has not yet bet sees the progression view; anyone else sees the
                 // animation.
-                if (!_isProgressiveEnabled.IsSatisfied())
+                if (!_isAlreadyPlayedBet.IsSatisfied())
                 {
                     _popup.ShowCustomState("progression");
                 }
