@@ -71,15 +71,14 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
         
         private void CopyListToList(List<List<int>> src, List<List<int>> dst, Point position)
         {
-            // X offsets the outer reel index and Y offsets the row inside each reel; the loop
-            // variable names are swapped relative to this.
-            for (int i = 0, y = position.X; i < src.Count; i++, y++)
+            // X offsets the outer reel index and Y offsets the row inside each reel.
+            for (int i = 0, x = position.X; i < src.Count; i++, x++)
             {
-                for (int j = 0, x = position.Y; j < src[i].Count; j++, x++)
+                for (int j = 0, y = position.Y; j < src[i].Count; j++, y++)
                 {
                     // The target grid must be large enough for the offset block, or the write
                     // throws ArgumentOutOfRangeException.
-                    dst[y][x] = src[i][j];
+                    dst[x][y] = src[i][j];
                 }
             }
         }
