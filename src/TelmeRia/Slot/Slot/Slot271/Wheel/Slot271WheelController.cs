@@ -27,8 +27,8 @@ namespace TelmeRia.Slot.Slot.Slot271.Wheel
         /// start 100 gives slowdown from index 75.
         /// </summary>
         private const float PartIndexBeforeWin = 0.75f;
-        private const float SpeedUpOfWheel = 0.1f;
-        private const float SlowDownOfWheel = 0.2f;
+        private const float SlowDownOfWheel = 0.1f;
+        private const float SpeedUpOfWheel = 0.2f;
 
         public Slot271WheelController(IFramePulse framePulse, IReadOnlyDictionary<int, Slots.Common.API.Model.Machine.WheelPrize> allPrizes, IHeadCarriage train, List<ICarriage> carriages, float initialPosition,
             float stopPosition, float offScreenPosition, ITrainSound trainSound)
@@ -131,14 +131,14 @@ namespace TelmeRia.Slot.Slot.Slot271.Wheel
         protected override void Accelerate()
         {
             // Past the slowdown point, speed drops toward LowSpeed; otherwise it climbs to a cap
-            // of 15. The constant names are swapped relative to which one is used.
+            // of 15.
             if (_prizeIndex >= PartIndexBeforeWin * _winStartIndex && _currentSpeed > LowSpeed)
             {
-                _currentSpeed -= SpeedUpOfWheel;
+                _currentSpeed -= SlowDownOfWheel;
             }
             else if (_currentSpeed < 15f)
             {
-                _currentSpeed += SlowDownOfWheel;
+                _currentSpeed += SpeedUpOfWheel;
             }
         }
         
@@ -158,7 +158,7 @@ namespace TelmeRia.Slot.Slot.Slot271.Wheel
 
             // Below 0.1 the wheel is treated as stopped; the sound stops and the awaiting task
             // completes once.
-            if (_currentSpeed < SpeedUpOfWheel)
+            if (_currentSpeed < SlowDownOfWheel)
             {
                 _state = TrainState.Steady;
                 _trainSound.StopAsync();
