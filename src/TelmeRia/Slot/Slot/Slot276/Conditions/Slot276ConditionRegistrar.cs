@@ -304,10 +304,10 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
         
         // Despite the registered name, this is true on any spin where a feature mode is active and
         // that same feature is not named as next.
-        var isAnyFeatureSpin = new CompositeResponseCondition<SpinResponse>(true, isLastFeatureDracula, isLastFeatureFrank, 
+        var isAnyLastFeatureSpin = new CompositeResponseCondition<SpinResponse>(true, isLastFeatureDracula, isLastFeatureFrank, 
                                           isLastFeatureWolfMan, isLastFeatureCleo, isLastFeatureHunter);
         
-        conditionProvider.RegisterCondition("IsFirstSpinMultipleFeature", isAnyFeatureSpin.WrapWithProvider(_responseProvider));
+        conditionProvider.RegisterCondition("IsFirstSpinMultipleFeature", isAnyLastFeatureSpin.WrapWithProvider(_responseProvider));
         
         // In Hunter free spins the free-spin badge amount decides. Otherwise the feature badge
         // amount does. Zero or less hides the badge.
@@ -336,7 +336,7 @@ public class Slot276ConditionRegistrar : IConditionRegistrar
         conditionProvider.RegisterCondition("IsAnyMultipleFeatureSpin", isAnyMultipleFeatureSpin);
         
         var isRegularSpinModerOrFsStartOrFirstSpinMultipleFeature = new CompositeResponseCondition<SpinResponse>(true,
-                                                   isRegularSpinMode, onFreeSpinStartCondition, isAnyFeatureSpin);
+                                                   isRegularSpinMode, onFreeSpinStartCondition, isAnyLastFeatureSpin);
         conditionProvider.RegisterCondition("IsRegularSpinModerOrFsStartOrFirstSpinMultipleFeature",
             isRegularSpinModerOrFsStartOrFirstSpinMultipleFeature.WrapWithProvider(_responseProvider));
     }
