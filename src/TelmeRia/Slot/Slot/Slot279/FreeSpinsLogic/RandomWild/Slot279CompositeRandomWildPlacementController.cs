@@ -60,7 +60,7 @@ public class Slot279CompositeRandomWildPlacementController : ISlot236RandomWildP
             
     private IList<PlacementIndex> CreatePlacements(IList<IconIndex> sourcePositions)
     {
-        var dictionary = new List<PlacementIndex>();
+        var placements = new List<PlacementIndex>();
         // The reel set depends on whether the round is super free spins.
         foreach (var reelIndex in _isSuperFs.IsSatisfied()
             ? _config.SuperFreeSpinsWildReelIndexes
@@ -70,9 +70,9 @@ public class Slot279CompositeRandomWildPlacementController : ISlot236RandomWildP
             var position = sourcePositions.FirstOrDefault(i => i.Reel == reelIndex);
             if (position == null)
                 continue;
-            dictionary.Add(new PlacementIndex(position, _innerControllers[reelIndex], new List<IconIndex>()));
+            placements.Add(new PlacementIndex(position, _innerControllers[reelIndex], new List<IconIndex>()));
         }
-        return dictionary;
+        return placements;
     }
 
     private IList<IconIndex> GetSourceIconPositions()
