@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
             _multiSlotParams = multiSlotParams;
 
             _boxesRevealSound = new Lazy<ISoundPlayerWrapper>(() =>
-                ((GameComponent)slotSceneProvider.SoundScene.FindById("icon_13_sound")).ToSoundWrapper());
+                slotSceneProvider.SoundScene.FindById("icon_13_sound").ToSoundWrapper());
         }
 
         public WinLineActionType ActionType => WinLineActionType.FreeSpinLine;
@@ -127,7 +127,7 @@ namespace TelmeRia.Slot.Slot.Slot277.FreeSpins
             var list = new List<GameComponent>();
             for (var i = 0; i < _multiSlotParams.Params.Count; i++)
             {
-                list.Add((GameComponent)_slotSceneProvider.SlotScene
+                list.Add(_slotSceneProvider.SlotScene
                     .FindById((string.Format(_multiSlotParams.Params[i].ResourceConvention.AnimIconHolderName, i))));
             }
 
