@@ -104,8 +104,8 @@ namespace TelmeRia.Slot.Slot.Slot54
 		
 		public override void ProcessEnvironment()
 		{
-			_reelConfig = ((GameEnvironment)MachineEnvironment).ReelEngine.ReelConfig;
-			_iconRendererObject = ((GameEnvironment)MachineEnvironment).IconRenderObject.GameComponent;
+			_reelConfig = MachineEnvironment.ReelEngine.ReelConfig;
+			_iconRendererObject = MachineEnvironment.IconRenderObject.GameComponent;
 		}
 
 
