@@ -96,7 +96,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
         {
             // Unsubscribes immediately, so multipliers are read only from the first init response.
             GameStateMachine.InitGame.ParamedEntered -= OnInitGameParamEntered;
-            GetMultipliers(current);
+            UpdateMultipliers(current);
             JackpotsUpdate(current);
             _panel.NextJackpotInfo();
         }
@@ -134,7 +134,7 @@ namespace TelmeRia.Slot.Slot.Slot101.Jackpot
             return current?.ProgressiveStates;
         }
 
-        private void GetMultipliers(SpinResponse current)
+        private void UpdateMultipliers(SpinResponse current)
         {
             var progressiveStates = GetProgressiveStates(current);
 

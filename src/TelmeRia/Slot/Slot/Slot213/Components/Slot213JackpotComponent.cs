@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
             _jackpotText = MachineEnvironment.SlotScene.FindById<AbstractTextRendererNode>("jackpot_0");
 
             IList<ProgressiveState> prgstates = StartGameResponse.GetProgressiveStates();
-            GetMultipliers(prgstates);
+            AddMultipliers(prgstates);
             int defaultId = 1;
             double mplNotSelected = _multipliers[defaultId];
 
@@ -135,7 +135,7 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
         /// Leaves the table empty on null or empty input, and a later lookup by key then throws.
         /// Duplicate ids throw on Add.
         /// </summary>
-        private void GetMultipliers(IList<ProgressiveState> states)
+        private void AddMultipliers(IList<ProgressiveState> states)
         {
             if (states.IsNullOrEmpty())
             {
