@@ -6,8 +6,8 @@ using TelmeRia.Slot.Components.LandingAnimator;
 namespace TelmeRia.Slot.Slot.Slot119.Jackpot
 {
     /// <summary>
-    /// Allows landing effects on reel 0 always, on reel 1 only if reel 0 shows icon 28, and on the
-    /// remaining reels only if reels 0 and 1 both show it.
+    /// Allows landing effects on reel 0 always, on reel 1 only if reel 0 shows the jackpot icon 29,
+    /// and on the remaining reels only if reels 0 and 1 both show it.
     /// </summary>
     internal class Slot119JackpotLandingAnimator : BaseLandingAnimator {
         private readonly bool[] _landingConditions;
@@ -25,12 +25,12 @@ namespace TelmeRia.Slot.Slot.Slot119.Jackpot
 
             _landingConditions[0] = true;
 
-            if (viewReels[0].IndexOf(28) < 0)
+            if (viewReels[0].IndexOf(Slot119Helper.JackpotIconId) < 0)
                 return;
 
             _landingConditions[1] = true;
 
-            if (viewReels[1].IndexOf(28) < 0)
+            if (viewReels[1].IndexOf(Slot119Helper.JackpotIconId) < 0)
                 return;
 
             for (int i = 2; i < _landingConditions.Length; i++)
