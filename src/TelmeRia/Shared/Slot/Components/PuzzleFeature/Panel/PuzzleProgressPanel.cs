@@ -71,10 +71,8 @@ class PuzzleProgressPanel : ProgressPanel<PuzzleProgressPanelView>
         ProgressFeatureStatus = PuzzleProgressFeatureStatus.Undefined;
 
         // чекпоинты могут отсутствовать, даже после перехода на логику макс прогресса
-        if (progressiveState.checkpoints.Any())
-        {
-            _calculator = new PuzzleProgressCalculator(progressiveState);
-        }
+        // Without checkpoints the calculator takes the whole lap as one piece.
+        _calculator = new PuzzleProgressCalculator(progressiveState);
 
         Current = progressiveState.currentProgress;
 
