@@ -138,9 +138,9 @@ namespace TelmeRia.Slot.Actions.Stop {
     }
 
     protected virtual AbstractIntervalAction GetShowAnticipatorAction(int anticipatorId, int anticipatorIconId, int reel) {
-      // The first matching row is used. Because the caller checks Contains first, IndexOf does not
-      // return -1 here.
-      int iconPosition = _iconsOnReel.ToList().IndexOf(anticipatorIconId);
+      // The first matching row is used. An icon not on the reel (the landing-animation variant shows
+      // its highlight anyway) takes row 0, the row the hide uses.
+      int iconPosition = Math.Max(0, _iconsOnReel.ToList().IndexOf(anticipatorIconId));
       return new FuncIntervalAction(() => { _anticipatorActivators.Start(reel, iconPosition, anticipatorIconId, anticipatorId); }, true);
     }
 
