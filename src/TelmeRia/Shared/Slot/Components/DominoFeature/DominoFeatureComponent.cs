@@ -269,9 +269,9 @@ namespace TelmeRia.Shared.Slot.Components.DominoFeature
                     ThrowIfCancellationRequested();
                     await ShowMapPopup(true);
 
-                    // Progress that is an exact multiple of the line length gives no prize here;
-                    // only the congratulation and the map are shown.
-                    if (_currentProgress % DominoConstants.DominoesAmountInLine != 0)
+                    // Only a completed line (progress an exact multiple of the line length) gives
+                    // the prize; a board within the line shows the congratulation and the map.
+                    if (_currentProgress % DominoConstants.DominoesAmountInLine == 0)
                     {
                         ThrowIfCancellationRequested();
                         var winAmount = GetWinAmount();
