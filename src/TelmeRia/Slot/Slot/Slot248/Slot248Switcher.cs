@@ -321,9 +321,9 @@ namespace TelmeRia.Slot.Slot.Slot248
 
         private long CalclulateWin(WheelPrize prize)
         {
-            // The cast applies to Value before the multiplication, so any fraction is dropped. For
-            // example, 2.5 with a feature value of 100 gives 200.
-            return (long) prize.Value * MachineEnvironment.BetManager.TotalFeatureValue;
+            // The multiplier keeps its fraction and the product is rounded. For example, 2.5 with a
+            // feature value of 100 gives 250.
+            return (long) Math.Round(prize.Value * MachineEnvironment.BetManager.TotalFeatureValue);
         }
 
         private Task HandleJackpotWinAsync(WheelPrize prize)
