@@ -103,8 +103,8 @@ namespace TelmeRia.Slot.Slot.Slot262.StickyIcons.Frame
         /// </summary>
         private List<IconIndex> GetIconsToStick()
         {
-            _reelMapping.ReelMappings[_regularConfig.RegularEngineIndex].ExtractSubViewReels(_responseProvider.Current.ViewReels);
-            return _responseProvider.Current.FindIcons(_postConfig.AllPotAndJackpotsIcons).ToList();
+            var viewReels = _reelMapping.ReelMappings[_regularConfig.RegularEngineIndex].ExtractSubViewReels(_responseProvider.Current.ViewReels);
+            return viewReels.Find(_postConfig.AllPotAndJackpotsIcons).ToList();
         }
     }
 }
