@@ -310,10 +310,16 @@ namespace TelmeRia.Slot.Slot.Slot200.Monopoly
             // Opens free spins with the server's count, then starts a spin once the start sequence
             // completes.
             MachineEnvironment.EventAggregator.SendMessage(new Start(awaiter, 0, freeSpinsQuantity, freeSpinsQuantity, -1));
-            await awaiter.Task.WithCancellation(StageToken);
+            try
+            {
+                await awaiter.Task.WithCancellation(StageToken);
 
-            MachineEnvironment.EventAggregator.SendMessage(new UpdateCount(freeSpinsQuantity, freeSpinsQuantity, 0));
-            GameStateMachine.DoSpin();
+                MachineEnvironment.EventAggregator.SendMessage(new UpdateCount(freeSpinsQuantity, freeSpinsQuantity, 0));
+                GameStateMachine.DoSpin();
+            }
+            catch (OperationCanceledException)
+            {
+            }
         }
 
         private void UpdateBalance(long winAmount)
