@@ -39,12 +39,12 @@ namespace TelmeRia.Slot.Slot.Slot213.Components
         {
             BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
-            // Reels use the free-spin config here, not the spin config for the current slot state.
+            // Reels use the spin config for the current slot state, as the spin start does.
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines, _gameConfigs, i => new Slot213SequentialAnticipatedSlotStopActionWithLandingAnimation(
                 i,
                 _reelEngines[i],
                 _responseHolder.SubViewReels[i],
-                _gameConfigs[i].FreeSpinConfig,
+                _slotState.GetSpinConfig(_gameConfigs[i]),
                 _gameConfigs[i].AnticipationConfig,
                 GetRegularSoundModel(),
                 MachineEnvironment.AnticipatorActivator[i],
