@@ -46,6 +46,18 @@ namespace BrivaRix.Tests.Machines
             Assert.Same(config.RegularSpinConfig, FieldOf(stop, "SpinConfig"));
         }
 
+        [Fact]
+        public void Slot242sScatterSpinStopPlaysTheAnticipationStartSound()
+        {
+            var config = new ReelsEngineConfig();
+            config.Mapper[SlotState.Regular] = "regular";
+            config.SpinConfigs["regular"] = config.RegularSpinConfig;
+
+            var stop = StopActionOf("TelmeRia.Slot.Slot.Slot242.Animations.Slot242ScatterAnimationComponent", config);
+
+            Assert.NotNull(FieldOf(stop, "_startAnticipationSound"));
+        }
+
         /// <summary>
         /// The component, loaded on one engine with its scenes and state machine, builds its stop; this is the engine's own.
         /// </summary>

@@ -16,8 +16,7 @@ using TelmeRia.Slot.MultiEngine.Actions.Scale;
 namespace TelmeRia.Slot.Slot.Slot242.Animations;
 
 /// <summary>
-/// Same stop sequence as the regular spin component, but _anticipationSound is never assigned in
-/// this class.
+/// Same stop sequence as the regular spin component, with the same anticipation sound.
 /// </summary>
 internal class Slot242ScatterAnimationComponent : MultiEngineScaleScatterAnimationComponent
 {
@@ -27,6 +26,12 @@ internal class Slot242ScatterAnimationComponent : MultiEngineScaleScatterAnimati
     public Slot242ScatterAnimationComponent(IList<ILandingAnimator> landingAnimators)
     {
         _landingAnimators = landingAnimators;
+    }
+
+    public override void Initialize()
+    {
+        base.Initialize();
+        _anticipationSound = MachineEnvironment.SoundsScene.FindById<AbstractNode>("anticipationStart").GetSound();
     }
 
     protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
