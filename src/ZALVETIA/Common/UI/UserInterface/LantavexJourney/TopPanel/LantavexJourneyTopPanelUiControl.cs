@@ -115,9 +115,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LantavexJourney.TopPanel
             // whether or not the timer is running.
             _sparesButton.Clicked += ()=> { StarConverterButtonClicked?.Invoke(); };
             _sparesTimer.Clicked += ()=> { StarConverterButtonClicked?.Invoke(); };
-            // The play video button raises MenuButtonClicked, not VideoButtonClicked. Code that
-            // subscribes only to VideoButtonClicked is never notified by this control.
-            _playVideoButton.Clicked += () => { MenuButtonClicked?.Invoke(); };
+            _playVideoButton.Clicked += () => { VideoButtonClicked?.Invoke(); };
 
             // Display names for each kingdom, used by ChangeGroupNameAsync(KingdomType). A kingdom
             // that is missing here makes that lookup throw KeyNotFoundException.
