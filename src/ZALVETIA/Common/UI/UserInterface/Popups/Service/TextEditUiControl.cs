@@ -30,10 +30,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.Service
         {
             _model = model;
             _control.Name = model.Name;
-            _control.Text = model.Data;
             // String rows always turn numeric filtering off, because a control instance may be
-            // reused after being in num mode.
+            // reused after being in num mode; before the text, so the string is not reverted.
             _control.SetNumMode(false);
+            _control.Text = model.Data;
         }
 
         protected override void OnInitialize()
