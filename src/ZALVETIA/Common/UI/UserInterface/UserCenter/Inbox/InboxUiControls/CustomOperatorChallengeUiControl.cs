@@ -68,6 +68,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls
 
         protected override void OnInitialize()
         {
+            base.OnInitialize();
             // Attached through a lambda, so this handler cannot be detached and lasts as long as
             // the button.
             _infoBtn.Clicked += () => { OnViewPrizesButtonClicked?.Invoke(); };
@@ -75,7 +76,6 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls
 
         public void SetChallengeName(string name)
         {
-            base.OnInitialize();
             _custom_challenge_title_txt.TextRenderer.Text = name;
         }
 
