@@ -1,10 +1,13 @@
 using Monosyne;
 using Monosyne.Events;
+using Monosyne.Ext;
 using Monosyne.Input;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
+using TelmeRia.Slot.Footer.SpinButtons.AutoSpin;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using Xunit;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace BrivaRix.Tests.TelmeRia
 {
@@ -32,6 +35,25 @@ namespace BrivaRix.Tests.TelmeRia
 
             Assert.Equal(1, clicks);
             Assert.Equal(1, longClicks);
+        }
+    
+        /// <summary>
+        /// The end of the auto spins turns the auto spin button back to its spin look ("up3"), not to the stop look
+        /// ("up6") of the same set.
+        /// </summary>
+        [Fact]
+        public void WhenItsAutoSpinsEndTheAutoSpinButtonShowsSpinAgain()
+        {
+            var button = new ButtonNode(new SlotsGame()) { Blank = true };
+            var events = new EventAggregator();
+            var view = new AutoSpinButtonView(button, events, false);
+
+            events.SendMessage(new AutoSpinEvents.Start(10));
+            Assert.Equal("up4", button.GetActiveStateId());
+            events.SendMessage(new AutoSpinEvents.End(0));
+
+            Assert.Equal("up3", button.GetActiveStateId());
+            view.Dispose();
         }
     }
 }

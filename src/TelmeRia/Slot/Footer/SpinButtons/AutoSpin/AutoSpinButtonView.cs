@@ -100,14 +100,14 @@ namespace TelmeRia.Slot.Footer.SpinButtons.AutoSpin
         }
 
         /// <summary>
-        /// The flag is cleared only after ToEnabledSpin. While it is still true, the override maps
+        /// The flag is cleared before ToEnabledSpin. While it is still true, the override would map
         /// ToEnabledSpin to the stop look.
         /// </summary>
         public void Handle(End message)
         {
             StateIds = DisabledInRegular;
-            ToEnabledSpin();
             _isInAutoSpin = false;
+            ToEnabledSpin();
             _spinsCountText.TextRenderer.Text = string.Empty;
         }
 
