@@ -36,7 +36,7 @@ namespace BrivaRix.Tests.TelmeRia
             Assert.Equal(1, clicks);
             Assert.Equal(1, longClicks);
         }
-    
+
         /// <summary>
         /// The end of the auto spins turns the auto spin button back to its spin look ("up3"), not to the stop look
         /// ("up6") of the same set.
