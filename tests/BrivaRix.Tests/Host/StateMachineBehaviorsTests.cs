@@ -1,7 +1,16 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using Autofac;
 using Slots.Common;
 using Slots.Common.Slot;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot282.StateMachine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
@@ -44,6 +53,31 @@ namespace BrivaRix.Tests.Host
                 Made(277);
                 Made(281);
             });
+        }
+
+        /// <summary>Slot 282: after a big win the free spins begin on the spin that starts them, not again within them.</summary>
+        [Fact]
+        public void Slot282BigWinGoesToTheFreeSpinsBeginningOnlyOnTheSpinThatStartsThem()
+        {
+            var holder = new ResponseHolder<SpinResponse>();
+            var registrar = (IConditionRegistrar) Activator.CreateInstance(typeof(Slot282SlotStateMachineBehavior<>).Assembly
+                .GetType("TelmeRia.Slot.Slot.Slot282.Slot282ConditionRegistrar"), new object[4]);
+            var conditions = new ConditionProvider(new Lazy<IEnumerable<IConditionRegistrar>>(() => new[] { registrar }));
+            var machine = new GenericGameStateMachine<SpinResponse>(new SlotsGame().FramePulse, holder, new IStateMachineBehavior[]
+            {
+                new CoreGameStateMachineBehavior<SpinResponse>(null, holder), new ExtraWinStateMachineBehavior<SpinResponse>(holder),
+                new Slot282SlotStateMachineBehavior<SpinResponse>(holder, conditions)
+            });
+            var toBegin = machine.GetTransition<ConditionalResponseTransition<SpinResponse>>("BigWin", "BeginFreeSpins");
+            bool Begins(int before, int now)
+            {
+                holder.PushResponse(new SpinResponse { FreeSpins = new FreeSpin { Count = before } });
+                holder.PushResponse(new SpinResponse { FreeSpins = new FreeSpin { Count = now } });
+                return toBegin.EventTest(new ResponseEvent<SpinResponse>(holder.CurrentResponse));
+            }
+
+            Assert.True(Begins(0, 10));
+            Assert.False(Begins(5, 4));
         }
     }
 }

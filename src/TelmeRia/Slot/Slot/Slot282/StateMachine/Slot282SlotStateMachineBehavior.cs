@@ -104,7 +104,7 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
                         stackedIconsCondition.And(endFreeSpinsCondition.GetInverted())))
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("BeginFreeSpins",
                     t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
-                        freeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
+                        startFreeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
             
             builder.From("MegaWin")
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("StackedIcon",
@@ -112,7 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
                         stackedIconsCondition.And(endFreeSpinsCondition.GetInverted())))
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("BeginFreeSpins",
                     t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
-                        freeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
+                        startFreeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
             
             builder.From("SuperWin")
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("StackedIcon",
@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
                         stackedIconsCondition.And(endFreeSpinsCondition.GetInverted())))
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("BeginFreeSpins",
                     t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
-                        freeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
+                        startFreeSpinsCondition.And(endFreeSpinsCondition.GetInverted())));
             
             // StackedIcon replaces Stop as the exit point: transitions that already exist from
             // Stop reuse Stop's actions, so the flow after the animation matches a spin without
