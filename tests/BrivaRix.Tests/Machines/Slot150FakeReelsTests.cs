@@ -2,13 +2,47 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
+using Slots.Common;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot283.FakeReels;
 using Xunit;
 
 namespace BrivaRix.Tests.Machines
 {
     public class Slot150FakeReelsTests
     {
+        private class Requests : ISpinRequestor<SpinResponse>
+        {
+            public Task<SpinResponse> DoRequest() => Task.FromResult(new SpinResponse { FreeSpins = new FreeSpin() });
+        }
+
+        private class FakeReels : IFakeReelsController
+        {
+            public int Updates;
+
+            public void UpdateFakeReels() => Updates++;
+        }
+
+        [Fact]
+        public void Slot283FakeReelsAreMadeAgainWhenASpinStarts()
+        {
+            var holder = new ResponseHolder<SpinResponse>();
+            var machine = new GenericGameStateMachine<SpinResponse>(new SlotsGame().FramePulse, holder,
+                new[] { new CoreGameStateMachineBehavior<SpinResponse>(new Requests(), holder) });
+            var reels = new FakeReels();
+            new Slot283FakeReelsComponent(machine, reels).Subscribe();
+            machine.DoStart(new SpinResponse { FreeSpins = new FreeSpin() });
+
+            machine.DoSpin();
+
+            Assert.Equal(1, reels.Updates);
+        }
+
         [Fact]
         public void EachEngineFakeReelsShowOnlyIconsThatMakeThatEngineAloneActive()
         {

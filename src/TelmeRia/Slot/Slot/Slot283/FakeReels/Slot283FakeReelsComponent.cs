@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FakeReels;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using Monosyne.Events;
 using Monosyne.Utils;
@@ -17,6 +18,18 @@ namespace TelmeRia.Slot.Slot.Slot283.FakeReels
 		{
 			_stateMachine = stateMachine;
 			_fakeReelsController = fakeReelsController;
+		}
+
+		public override void Subscribe()
+		{
+			base.Subscribe();
+			_stateMachine.GetIdleToMakeRequest().Triggered += OnTriggered;
+		}
+
+		public override void Unsubscribe()
+		{
+			_stateMachine.GetIdleToMakeRequest().Triggered -= OnTriggered;
+			base.Unsubscribe();
 		}
 
 		private void OnTriggered(Event obj)
