@@ -78,13 +78,24 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter
 
             var response = await MiniGameRequestor.SendScatterRequestAsync(0);
             // A missing response is turned into a cancellation so the caller's cancel handler ends
-            // the bonus quietly.
+            // the bonus quietly; the wheel is halted first, since no Stop will come for it.
             if (response == null)
+            {
+                _wheelController.Cancel();
                 throw new OperationCanceledException("response is null");
+            }
 
             // The wheel keeps spinning for the configured Rotation time, 5000 ms for Slot148,
-            // before stopping is requested.
-            await GameTimer.Wait(_parameters.Rotation, token: token);
+            // before stopping is requested; a cancel during that wait halts it.
+            try
+            {
+                await GameTimer.Wait(_parameters.Rotation, token: token);
+            }
+            catch (OperationCanceledException)
+            {
+                _wheelController.Cancel();
+                throw;
+            }
 
             int sector = response.Choose;
             // Max count 1: the moving system releases it once when the wheel reaches the clean

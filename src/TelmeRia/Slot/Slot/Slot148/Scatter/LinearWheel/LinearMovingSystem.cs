@@ -69,6 +69,13 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter.LinearWheel
             _currentState = new BringingState(this, _parameters, stopSector, _helper);
         }
 
+        public void Cancel()
+        {
+            // Halts the wheel where it is, without landing on a sector, for a bonus that ends
+            // before Stop is asked.
+            _pulse.FramePulsate -= Update;
+        }
+
         public void ProcessCleaning()
         {
             // Unsubscribes first so no further frame moves the wheel after it has stopped.

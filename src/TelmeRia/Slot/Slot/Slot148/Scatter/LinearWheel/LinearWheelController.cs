@@ -29,5 +29,10 @@ namespace TelmeRia.Slot.Slot.Slot148.Scatter.LinearWheel
         {
             _system.Stop(sector, trigger);
         }
+
+        public void Cancel()
+        {
+            _system.Cancel();
+        }
     }
 }
