@@ -57,13 +57,13 @@ namespace TelmeRia.Slot.Slot.Slot122
             var entity = GetReelEngine(iconIndex).EntityCache[parameters.ReelNumber, parameters.IconPosition];
 
             // The animation starts only when nothing is still remembered as running, so a -2 call
-            // over a running icon just moves the stored position.
+            // over a running icon leaves it, and its stored position, as they are.
             if (entity != null && _previousParameters == null)
             {
                 GetReelEngine(iconIndex).StartAnimation(entity, _animationName);
             }
 
-            _previousParameters = parameters;
+            _previousParameters = _previousParameters ?? parameters;
         }
 
 
