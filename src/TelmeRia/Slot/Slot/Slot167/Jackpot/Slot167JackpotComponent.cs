@@ -41,12 +41,13 @@ namespace TelmeRia.Slot.Slot.Slot167.Jackpot
 
 		/// <summary>
 		/// A jackpot win on stop locks the slot, and it stays locked until the jackpot popup
-		/// finishes.
+		/// finishes; its big video, which plays after the stop, completes a fresh source.
 		/// </summary>
 		private void OnStop(SpinResponse current, SpinResponse previous)
 		{
 			if (JackpotItems.Any((JackpotPanelItem i) => i.IsWin))
 			{
+				_bigVideoWaitCompletionSource = new TaskCompletionSource<bool>();
 				LockSlot();
 			}
 		}
@@ -101,10 +102,9 @@ namespace TelmeRia.Slot.Slot.Slot167.Jackpot
 
 		public void Handle(Slot167Events.BigVideoDone message)
 		{
-			// A fresh source is made after completing, so the next jackpot waits for its own
-			// video; a video finishing with no waiter lets the next wait through at once.
+			// The source stays completed, so a video finishing before Run waits lets that wait
+			// through; the next jackpot's stop makes a fresh one for its own video.
 			_bigVideoWaitCompletionSource?.TrySetResult(result: true);
-			_bigVideoWaitCompletionSource = new TaskCompletionSource<bool>();
 		}
 
 		private void LockSlot()
