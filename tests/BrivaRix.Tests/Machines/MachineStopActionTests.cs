@@ -58,10 +58,22 @@ namespace BrivaRix.Tests.Machines
             Assert.NotNull(FieldOf(stop, "_startAnticipationSound"));
         }
 
+        [Fact]
+        public void Slot189sScatterSpinStopPlaysTheAnticipationStartSound()
+        {
+            var config = new ReelsEngineConfig();
+            config.Mapper[SlotState.Regular] = "regular";
+            config.SpinConfigs["regular"] = config.RegularSpinConfig;
+
+            var stop = StopActionOf("TelmeRia.Slot.Slot.Slot189.Animations.Slot189ScatterAnimationComponent", config, 0);
+
+            Assert.NotNull(FieldOf(stop, "_startAnticipationSound"));
+        }
+
         /// <summary>
         /// The component, loaded on one engine with its scenes and state machine, builds its stop; this is the engine's own.
         /// </summary>
-        private static AbstractIntervalAction StopActionOf(string componentType, IGameConfig config)
+        private static AbstractIntervalAction StopActionOf(string componentType, IGameConfig config, params object[] args)
         {
             var game = new SlotsGame();
             var sounds = new ContainerNode(game);
@@ -82,7 +94,7 @@ namespace BrivaRix.Tests.Machines
                 AbstractGameStateMachine = stateMachine,
             };
             var component = (SlotComponent) Activator.CreateInstance(typeof(SlotsGame).Assembly.GetType(componentType), Any, null,
-                new object[] { new List<ILandingAnimator>() }, null);
+                new object[] { new List<ILandingAnimator>() }.Concat(args).ToArray(), null);
             component.SetGameEnvironment(environment);
             component.InitializeStateMachine();
             component.Initialize();

@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using ReelsEngine.V2ToV3Migration;
+using Slots.Common.Utils.Machines;
 
 namespace TelmeRia.Slot.Slot.Slot189.Animations
 {
@@ -39,6 +40,12 @@ namespace TelmeRia.Slot.Slot.Slot189.Animations
       {
          _landingAnimators = landingAnimators;
          _regularEngineIndex = regularEngineIndex;
+      }
+
+      public override void Initialize()
+      {
+         base.Initialize();
+         _anticipationSound = MachineEnvironment.SoundsScene.FindById<AbstractNode>("anticipationStart").GetSound();
       }
 
       /// <summary>
