@@ -123,6 +123,9 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.StickyIcons
                 var icon = await _stickyLoader.LoadStickyObjectAsync(descriptor, token);
 
                 icon.Holder.AddChild(icon.IconScene);
+                // Tracked as soon as it is attached, so UnStickIcons disposes it even when its
+                // appear below is cancelled.
+                _stickedIcons.Add(icon);
 
                 // Matches on IconId only, since a poster placed on stop is always an alive
                 // monster.
@@ -134,10 +137,6 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.StickyIcons
                 _soundProvider.PlayPosterAppearSound();
 
                 await icon.IconScene.AppearAsync(token);
-
-                // An icon whose appear is cancelled is never added, so UnStickIcons will not
-                // dispose it.
-                _stickedIcons.Add(icon);
             }
             catch (OperationCanceledException)
             {
