@@ -95,6 +95,10 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.StickyIcons
                 ).Id;
             }
 
+            // Tracked as soon as they are attached, so UnStickIcons disposes them even when the
+            // animations below are cancelled.
+            _stickedIcons.AddRange(stickedIcons);
+
             // Alive posters show only the small icon, while dead ones also show their price. All
             // of the animations run at the same time.
             await Task.WhenAll
@@ -103,10 +107,6 @@ namespace TelmeRia.Slot.Slot.Slot272.Battle.StickyIcons
                 Task.WhenAll(aliveMonsters.Select(x => x.IconScene.ShowSmallAsync(token))),
                 Task.WhenAll(deadMonsters.Select(x => x.IconScene.ShowSmallWithPriceAsync(token)))
             );
-
-            // Icons are added only after every animation has finished, so a cancellation during
-            // the awaits leaves them out of _stickedIcons.
-            _stickedIcons.AddRange(stickedIcons);
         }
 
         /// <summary>
