@@ -1,7 +1,9 @@
+using System;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.Widgets;
 using Xunit;
+using ZALVETIA.Common.UI.UserInterface.Palace;
 
 namespace BrivaRix.Tests.SlotsCommon
 {
@@ -20,6 +22,23 @@ namespace BrivaRix.Tests.SlotsCommon
             parallax.Update(GameTime.Zero, null, null);
 
             Assert.Equal(new Vector2D(-45, 15), sky.TransformModel.Position);
+        }
+
+        [Fact]
+        public void TheClosedPalaceNoLongerMovesItsCloudsOnTheFrame()
+        {
+            var game = new Game();
+            var palace = new PalaceMainSceneUiControl(new ContainerNode(game) { Blank = true });
+            palace.Initialize();
+            var content = new ContainerNode(game);
+            palace.ParallaxBindingNode = content;
+            var start = palace.SmallCloudsHolder.TransformModel.Position;
+
+            palace.Dispose();
+            content.TransformModel.Position = new Vector2D(100, 0);
+            game.Tick(TimeSpan.FromMilliseconds(16));
+
+            Assert.Equal(start, palace.SmallCloudsHolder.TransformModel.Position);
         }
     }
 }

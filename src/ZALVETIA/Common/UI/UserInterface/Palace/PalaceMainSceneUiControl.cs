@@ -175,10 +175,13 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
             // big clouds at 0.3, which gives the depth effect.
             _parallaxWidget.AddLayout(_middleHolder0, _middleHolder0.BoundingRect, 0.15f);
             _parallaxWidget.AddLayout(_middleHolder1, _middleHolder1.BoundingRect, 0.3f);
-            // Updates every frame; the lambda is never removed from FramePulsate, so it keeps a
-            // reference to this control after Dispose.
-            FramePulse.FramePulsate +=
-                (time) => _parallaxWidget.Update(Game.GameTime, TransformModel, EmptyModelCollection);
+            // Updates every frame until Dispose removes it from FramePulsate.
+            FramePulse.FramePulsate += OnFramePulsate;
+        }
+
+        private void OnFramePulsate(float time)
+        {
+            _parallaxWidget.Update(Game.GameTime, TransformModel, EmptyModelCollection);
         }
 
         /// <summary>
@@ -268,12 +271,14 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
         public void UnhighlightComponent() { }
 
         /// <summary>
-        /// Only the parallax widget is disposed here; the scene nodes are left to the base class.
+        /// Only the parallax widget and its frame update are released here; the scene nodes are left
+        /// to the base class.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
+                FramePulse.FramePulsate -= OnFramePulsate;
                 _parallaxWidget?.Dispose();
             }
 
