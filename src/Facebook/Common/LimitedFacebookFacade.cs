@@ -51,8 +51,7 @@ namespace Facebook.Common
 
         protected override Task<FacebookUser> GetMeInternal(string[] userFields)
         {
-            // Field list is ignored; the limited interface returns a fixed profile.
-            return _facebook.GetMe();
+            return _facebook.GetMe(userFields);
         }
 
         protected override Task LogoutInternal()

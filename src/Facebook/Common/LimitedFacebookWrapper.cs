@@ -82,8 +82,7 @@ namespace Facebook.Common
 
         public Task<FacebookUser> GetMe(string[] userFields = null)
         {
-            // Requested fields are dropped.
-            return _facebook.GetMe();
+            return _facebook.GetMe(userFields);
         }
 
         public Task<IEnumerable<FacebookFriend>> GetFriends()

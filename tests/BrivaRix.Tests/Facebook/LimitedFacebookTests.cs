@@ -27,6 +27,17 @@ namespace BrivaRix.Tests.Facebook
         }
 
         [Fact]
+        public async Task GetMeAsksTheLimitedLoginForTheRequestedFields()
+        {
+            IFacebook facebook = new LimitedFacebookWrapper(new LimitedFacebookFacade(_login));
+
+            await facebook.Authenticate();
+            await facebook.GetMe(new[] {"email"});
+
+            Assert.Equal(new[] {"email"}, _login.Fields);
+        }
+
+        [Fact]
         public async Task LimitedLoginRefusesCallsBeforeSignInAndWhatItCannotDo()
         {
             IFacebook facebook = new LimitedFacebookWrapper(new LimitedFacebookFacade(_login));
@@ -45,6 +56,7 @@ namespace BrivaRix.Tests.Facebook
             public bool SessionExpired;
             public int SignIns;
             public int SignOuts;
+            public string[] Fields;
 
             public string Api => "v1";
             public event Func<Task> DialogOpened = () => Task.CompletedTask;
@@ -58,6 +70,7 @@ namespace BrivaRix.Tests.Facebook
 
             public Task<FacebookUser> GetMe(string[] userFields = null)
             {
+                Fields = userFields;
                 if (SessionExpired)
                 {
                     SessionExpired = false;
