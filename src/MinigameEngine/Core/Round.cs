@@ -463,8 +463,8 @@ namespace MinigameEngine.Core
         private void StartCore(IRoundMessage message)
         {
             // Only a fresh init starts the round automatically; a restored round waits for the
-            // engine to start it.
-            if ((message.Result == MessageResult.InitRound) && (message.IsRestore == false))
+            // engine to start it, as does a round loaded with no message.
+            if ((message?.Result == MessageResult.InitRound) && (message.IsRestore == false))
             {
                 Start();
             }

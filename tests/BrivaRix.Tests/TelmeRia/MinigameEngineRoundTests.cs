@@ -66,5 +66,20 @@ namespace BrivaRix.Tests.TelmeRia
             Assert.NotNull(ready);
             Assert.True(engine.CurrentRound.IsStarted);
         }
+
+        [Fact]
+        public void ARoundLoadedWithoutAMessageEndsItsFinishAnimation()
+        {
+            var game = new Game(new AndroidPlatform(null, new AndroidPlatformOptions()));
+            var config = new XmlMiniGameConfigurationReader(new MemoryStream(Encoding.UTF8.GetBytes(Config))).Read();
+            var round = new Round(config.Rounds[0], new TemplateHolder(config.TemplateConfiguration), new Service(), new Resources(game), SceneVersion.V2);
+            var ended = false;
+            round.OnEnded += (s, e) => ended = true;
+            round.Load(new SceneObject(game), null);
+
+            round.PlayFinishAnimation(new RoundMessage(MessageResult.Win));
+
+            Assert.True(ended);
+        }
     }
 }
