@@ -68,6 +68,25 @@ namespace BrivaRix.Tests.TelmeRia
         }
 
         [Fact]
+        public void AStateStepFromAStateTheElementIsNotInDoesNotEnterItsState()
+        {
+            var game = new Game(new AndroidPlatform(null, new AndroidPlatformOptions()));
+            var config = new XmlMiniGameConfigurationReader(new MemoryStream(Encoding.UTF8.GetBytes(
+                "<MiniGame name='pick'><Rounds><Round name='chests' type='Scene' scene='chests.scene'><Execute><Element name='Win'><Group>" +
+                "<data type='ComponentAction' elementId='chest' eventId='Open' fromState='Closed' iterations='2'/>" +
+                "</Group></Element></Execute></Round></Rounds></MiniGame>"))).Read();
+            var round = new Round(config.Rounds[0], new TemplateHolder(config.TemplateConfiguration), new Service(), new Resources(game), SceneVersion.V2);
+            var scene = new SceneObject(game);
+            var chest = new SceneObject(game) {Id = "chest"};
+            scene.AddChild(chest);
+            round.Load(scene, null);
+
+            round.ProceedMessage(new RoundMessage(MessageResult.Win));
+
+            Assert.Empty(chest.StateMachine.GetActiveStates());
+        }
+
+        [Fact]
         public void ARoundLoadedWithoutAMessageEndsItsFinishAnimation()
         {
             var game = new Game(new AndroidPlatform(null, new AndroidPlatformOptions()));

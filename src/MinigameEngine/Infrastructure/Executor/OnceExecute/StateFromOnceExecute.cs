@@ -4,7 +4,7 @@ namespace MinigameEngine.Infrastructure.Executor.OnceExecute
 {
     /// <summary>
     /// Enters the state only if the machine is currently in the given from-state; otherwise it
-    /// counts as an already ended pass.
+    /// ends at once, with no pass or loop of the state.
     /// </summary>
     internal class StateFromOnceExecute : StateOnceExecute
     {
@@ -34,7 +34,8 @@ namespace MinigameEngine.Infrastructure.Executor.OnceExecute
             }
             else
             {
-                StateEnded();
+                Unsubscribe(State);
+                RaiseDoneEvent();
             }
         }
     }

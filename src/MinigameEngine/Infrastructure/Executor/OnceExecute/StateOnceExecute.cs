@@ -117,7 +117,7 @@ namespace MinigameEngine.Infrastructure.Executor.OnceExecute
             }
         }
 
-        private void Unsubscribe(AbstractState state)
+        protected void Unsubscribe(AbstractState state)
         {
             if (state.EnterAction != null)
             {
