@@ -337,7 +337,9 @@ namespace WebSockets
             int doubleNewLineIndex;
             do
             {
-                await peekableStream.PeekAsync(128, cancellationToken);
+                // One byte at a time, so no byte after the header is taken off the socket: what follows (a body, the
+                // next response, the first frames after a switch of protocols) is read from there.
+                await peekableStream.PeekAsync(1, cancellationToken);
                 doubleNewLineIndex = FindSubarray(peekableStream.PeekedBytes, HttpConstants.DoubleHttpNewLineBytes);
             } while (doubleNewLineIndex == -1);
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Security;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Threading.Tasks;
 using WebSockets;
 using WebSockets.Sockets;
@@ -95,6 +97,23 @@ namespace BrivaRix.Tests.WebSockets
             Assert.Equal(Net.WebSocketCloseStatus.NormalClosure, serverResult.CloseStatus);
             Assert.Equal("done", serverResult.CloseStatusDescription);
             Assert.Equal(CloseReason.ClosingHandshakeSent, (await closed.Task.WaitAsync(Wait)).Reason);
+        }
+
+        [Fact]
+        public async Task KeepsTheFinalResponseThatCameInTheSameReadAsAnInformationalOne()
+        {
+            using var server = new LoopbackWebSocketServer();
+            var serverSide = Task.Run(async () =>
+            {
+                var bytes = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\nHTTP/1.1 200 OK\r\nContent-Length: 2\r\n\r\nok");
+                await (await server.AcceptStreamAsync()).WriteAsync(bytes, 0, bytes.Length);
+            });
+
+            var request = new HttpGetRequest(new Uri($"http://127.0.0.1:{server.Port}/"));
+            var responses = await new CustomHttpClient(new SocketFactory()).GetAllResponsesAsync(request, new SocketProtection[0]).WaitAsync(Wait);
+
+            Assert.Equal("ok", responses.Last().BodyString);
+            await serverSide;
         }
 
         [Fact]
