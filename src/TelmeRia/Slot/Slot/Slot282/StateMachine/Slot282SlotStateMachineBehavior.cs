@@ -68,7 +68,6 @@ namespace TelmeRia.Slot.Slot.Slot282.StateMachine
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             // conditions 
-            var freeSpinsCondition = _conditionProvider.GetCondition<ICondition<TResponse, TResponse>>("IsFreeSpins");
             var startFreeSpinsCondition = _conditionProvider.GetCondition<ICondition<TResponse, TResponse>>("IsFreeSpinsStart");
             var stackedIconsCondition = _conditionProvider.GetCondition<ICondition<TResponse, TResponse>>("IsStackedIcons");
             var extraWinCondition = _conditionProvider.GetCondition<ICondition<TResponse, TResponse>>("IsExtraWin");
