@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using AndroidHost;
 using Autofac;
 using GameServer;
+using Slots.Common.BlockingAction;
 using Slots.Common.Machines;
 using Slots.Common.Screen;
 using TelmeRia.Shared;
@@ -51,6 +53,12 @@ namespace BrivaRix.Tests.Zalvetia
             {
                 Environment.SetEnvironmentVariable("HOME", home);
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+                // The blocking action queue is one for the process: an earlier app, never closed, may have left a popup
+                // in it that no frame will close, and the actions behind it. The app starts with it empty, as in a
+                // process of its own.
+                var queue = BlockingActionQueue.Instance;
+                typeof(BlockingActionQueue).GetField("_running", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(queue, null);
+                ((Queue<BlockingActionCommand>) typeof(BlockingActionQueue).GetField("_waiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(queue)).Clear();
                 new AndroidSystem(_ => { }).Install(home, server.Address);
                 var device = new AndroidDevice(typeof(BrivaRixGame).Assembly, _ => { });
                 device.Launch(0);
