@@ -56,10 +56,8 @@ namespace BrivaRix.Tests.Bonus
             public IGameService Games;
             public Reels Reels = new Reels();
 
-            /// <summary>The node of the machine's screen, beneath any popup: the blank scenes of the top panel and of a popup
-            /// (a big win's at a random spin) make any node they are asked for.</summary>
-            public T Shown<T>(string id) where T : AbstractNode =>
-                Device.Activity.Game.Children.OfType<AbstractNode>().Single(n => n.Id == "Slot/Screen/scene.object").FindById<T>(id);
+            /// <summary>The node of the machine's screen, beneath any popup.</summary>
+            public T Shown<T>(string id) where T : AbstractNode => Device.OnSlotScreen<T>(id);
 
             public void Tap(WidgetNode widget) => Device.Tap(widget);
 

@@ -37,6 +37,11 @@ namespace BrivaRix.Tests.Start
             device.Tap(container.Resolve<LobbyScreen>().LobbyScreenRoomsManager.GetRoomBuilder(RoomName.Lobby).RoomScroll
                 .FindByType<LobbyIconDownloadingUiControl>().First(i => i.SlotId == gameId).SceneObject.FindById<ButtonNode>("IconButton"));
 
+        /// <summary>A node of the machine's slot screen, beneath any popup: the blank scenes of the top panel and of a popup
+        /// (a big win's at a random spin) make any node they are asked for.</summary>
+        public static T OnSlotScreen<T>(this AndroidDevice device, string id) where T : AbstractNode =>
+            device.Activity.Game.Children.OfType<AbstractNode>().Single(n => n.Id == "Slot/Screen/scene.object").FindById<T>(id);
+
         /// <summary>A button of a scene shown on the screen (a popup, the slot screen), null while the scene is not shown.</summary>
         public static ButtonNode ShownButton(this AndroidDevice device, string scene, string id) =>
             device.Activity.Game.Children.OfType<AbstractNode>().FirstOrDefault(n => n.Id == scene)?.FindById<ButtonNode>(id);

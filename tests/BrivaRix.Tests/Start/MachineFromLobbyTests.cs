@@ -59,10 +59,8 @@ namespace BrivaRix.Tests.Start
                 Assert.False(Lobby.IsShown(device.Activity));
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
-                T Shown<T>(string id) where T : AbstractNode =>
-                    device.Activity.Game.Children.OfType<AbstractNode>().Single(n => n.Id == "Slot/Screen/scene.object").FindById<T>(id);
-                var totalBet = long.Parse(Shown<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
-                device.Tap(Shown<ButtonNode>("spin_button"));
+                var totalBet = long.Parse(device.OnSlotScreen<BitmapTextNode>("totalBetText").TextRenderer.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
+                device.Tap(device.OnSlotScreen<ButtonNode>("spin_button"));
                 Assert.True(device.RunFrames(() => session.CurrentCoins != balance, TimeSpan.FromSeconds(30)));
                 Assert.Equal(balance - totalBet, session.CurrentCoins);
 
