@@ -124,6 +124,8 @@ namespace BrivaRix.Tests.Bonus
                 Close(machine, "StartFreeSpinsPopup", "start_button");
                 machine.Tap(device.ShownButton(screen, "spinsVal0Button"));
                 Assert.True(device.RunFrames(() => device.ShownButton("EndFreeSpinsPopup", "back_button") != null, Wait * 2));
+                // The popup shows with its scale brought from nothing to full (its back_button has no place till then).
+                device.RunFrames(() => false, System.TimeSpan.FromSeconds(1));
 
                 // The popup's blank scene places its back_button on the placeholders' walk, over no button of the machine
                 // or the top panel, where a tap could press nothing beneath; a real one lies over the machine: it is put

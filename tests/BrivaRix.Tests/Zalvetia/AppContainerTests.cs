@@ -48,6 +48,11 @@ namespace BrivaRix.Tests.Zalvetia
             var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             var oldContext = SynchronizationContext.Current;
             using var server = new LoopbackGameServer { Log = serverLog ?? (_ => { }) };
+            // A random spin draws no scatter (icon 9) or bonus (icon 10), which the tests deal with the cheat panel: a
+            // feature drawn now and then, as free spins drawn again in free spins, opens a popup that waits for a tap.
+            var weights = server.Games.Data["machine"]["weights"].AsArray();
+            weights[8] = 0;
+            weights[9] = 0;
             server.Start();
             try
             {
